@@ -286,7 +286,7 @@ namespace CloudStorage2
                 if (expectedTag == null || expectedTag.Length == 0)
                     throw new CryptographicException("tag not exists.");
 
-                if (!StringUtil.X(expectedTag, mac.GetTag()))
+                if (!StringUtil.SameBytes(expectedTag, mac.GetTag()))
                 {
                     throw new CodecException(2001, "Failed to decrypt: invalid cipher/tag.");
                 }

@@ -94,7 +94,7 @@ namespace CloudStorage2
 				}
 				arr[i] = (byte)(0x80 | (8 - i)); // since in last step we have 
 				//  decrease the "i" one more time.
-				return StringUtil.v(arr, i, 9 - i);
+				return StringUtil.SliceBytes(arr, i, 9 - i);
 			}
 		}
 
@@ -228,25 +228,25 @@ namespace CloudStorage2
 		// Append an octet string from text.
 		public void WriteOctetStringFromText(string text)
 		{
-			this.WriteTagged(4, StringUtil.fd(text));
+			this.WriteTagged(4, StringUtil.Utf8Bytes(text));
 		}
 
 		// Append an UTF8String.
 		public void WriteUtf8String(string text)
 		{
-			this.WriteTagged(12, StringUtil.fh(text));
+			this.WriteTagged(12, StringUtil.BytesOf(text));
 		}
 
 		// Append an IA5String.
 		public void WriteIA5String(string text)
 		{
-			this.WriteTagged(22, StringUtil.fd(text));
+			this.WriteTagged(22, StringUtil.Utf8Bytes(text));
 		}
 
 		// Append a T61String.
 		public void WriteT61String(string text)
 		{
-			this.WriteTagged(20, StringUtil.fd(text));
+			this.WriteTagged(20, StringUtil.Utf8Bytes(text));
 		}
 
 		// Append an BMP string.
@@ -266,7 +266,7 @@ namespace CloudStorage2
 		public void WritePrintableString(string text)
 		{
 			if (!IsPrintable(text)) throw new CodecException(445, "CAsnBuilder: invalid printable string '" + text + "'");
-			this.WriteTagged(19, StringUtil.fd(text));
+			this.WriteTagged(19, StringUtil.Utf8Bytes(text));
 		}
 
 		// Append a time.
@@ -285,12 +285,12 @@ namespace CloudStorage2
 
 		public void WriteUtcTime(string time)
 		{
-			this.WriteTagged(23, StringUtil.fd(time));
+			this.WriteTagged(23, StringUtil.Utf8Bytes(time));
 		}
 
 		public void WriteGeneralizedTime(string time)
 		{
-			this.WriteTagged(24, StringUtil.fd(time));
+			this.WriteTagged(24, StringUtil.Utf8Bytes(time));
 		}
 
 		// append an oid
@@ -302,13 +302,13 @@ namespace CloudStorage2
 		// append an oid with the given tag
 		public void WriteOidWithTag(int tag, string oid)
 		{
-			string[] parts = StringUtil.i(oid, ".", true);
+			string[] parts = StringUtil.SplitText(oid, ".", true);
 			long[] arcs = new long[parts.Length];
 			for (int i = 0; i < parts.Length; i++)
 			{
 				try
 				{
-					arcs[i] = StringUtil.fI(parts[i]);
+					arcs[i] = StringUtil.ParseLong(parts[i]);
 				}
 				catch (Exception)
 				{
@@ -412,7 +412,7 @@ namespace CloudStorage2
 						break;
 					}
 				}
-				return StringUtil.v(bytes, skip, 8 - skip);
+				return StringUtil.SliceBytes(bytes, skip, 8 - skip);
 			}
 			else if (value < 128)
 			{
@@ -434,7 +434,7 @@ namespace CloudStorage2
 					bytes[i] = 0;
 					i--;
 				}
-				return StringUtil.v(bytes, i + 1, 8 - i);
+				return StringUtil.SliceBytes(bytes, i + 1, 8 - i);
 			}
 		}
 	}

@@ -682,7 +682,7 @@ namespace CloudStorage2
 				// at most 255 arcs fit.
 				if (h != j)
 				{
-					c[d++] = (int) (long) System.Int64.Parse(StringUtil.W(str, h, j));
+					c[d++] = (int) (long) System.Int64.Parse(StringUtil.Slice(str, h, j));
 				}
 			}
 			int[] p = new int[d];
@@ -1350,7 +1350,7 @@ namespace CloudStorage2
 			            throw new CodecException(446, "No more data.");
 					// Each child gets its own copy of its whole element, so children do not share
 					// Data with the parent.
-					AsnCodec next = new AsnCodec(StringUtil.v(Data, elementStart[0], elementEnd[0] - elementStart[0]));
+					AsnCodec next = new AsnCodec(StringUtil.SliceBytes(Data, elementStart[0], elementEnd[0] - elementStart[0]));
 					next.Tag = tag[0];
 					children.Add(next);
 					z = elementEnd[0];

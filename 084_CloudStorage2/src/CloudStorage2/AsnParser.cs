@@ -78,7 +78,7 @@ namespace CloudStorage2
 			// The check counts from the cursor, so "start" is an offset relative to "offset", not
 			// an absolute index.
 			this.EnsureAvailable(start + count);
-			return StringUtil.v(this.data, this.offset + start, count);
+			return StringUtil.SliceBytes(this.data, this.offset + start, count);
 		}
 
 		private byte[] PeekRange(int start, int count)
@@ -202,7 +202,7 @@ namespace CloudStorage2
 			}
 
 			tag_and_total_length = PeekAt(start, 2 + len_need_read);
-			lenh = StringUtil.J(tag_and_total_length, 2, len_need_read);
+			lenh = StringUtil.ReadBigEndianInt(tag_and_total_length, 2, len_need_read);
 
 			// A negative value or a length reaching past the end of the data is rejected before
 			// any caller reads the content.
@@ -249,7 +249,7 @@ namespace CloudStorage2
 		private byte[] Read(int count)
 		{
 			this.EnsureAvailable(count);
-			byte[] bytes = StringUtil.v(this.data, this.offset, count);
+			byte[] bytes = StringUtil.SliceBytes(this.data, this.offset, count);
 			this.offset += count;
 
 			// Every read has to update the enclosing elements, or HasMoreChildren would compare
@@ -714,7 +714,7 @@ namespace CloudStorage2
 		public string ReadAsciiString()
 		{
 			byte[] content = this.ReadContent();
-			return StringUtil.fk(content);
+			return StringUtil.DecodeUtf8Bytes(content);
 		}
 
 		public byte[] ReadAnyContent()
@@ -725,7 +725,7 @@ namespace CloudStorage2
 		public string ReadUtf8String()
 		{
 			byte[] content = this.ReadContent();
-			return StringUtil.fR(content);
+			return StringUtil.Utf8Text(content);
 		}
 
 		public string ReadBmpString()
@@ -773,13 +773,13 @@ namespace CloudStorage2
 		public string ReadUtcTimeString()
 		{
 			byte[] content = this.ReadContent();
-			return StringUtil.fk(content);
+			return StringUtil.DecodeUtf8Bytes(content);
 		}
 
 		public string ReadGeneralizedTimeString()
 		{
 			byte[] content = this.ReadContent();
-			return StringUtil.fk(content);
+			return StringUtil.DecodeUtf8Bytes(content);
 		}
 
 	}

@@ -365,8 +365,8 @@ namespace CloudStorage2
 			// "a:b:c" fails because "b:c" is not a valid local name.
 			if (colon > 0) 
 			{
-				prefix[0] = StringUtil.W(name, 0, colon);
-				localName[0] = StringUtil.ok(name, colon + 1);
+				prefix[0] = StringUtil.Slice(name, 0, colon);
+				localName[0] = StringUtil.TextFrom(name, colon + 1);
 				valid = this.IsValidName(prefix[0]);
 				valid = valid && this.IsValidName(localName[0]);
 			}

@@ -90,7 +90,7 @@ namespace CloudStorage2
 
         public bool MatchesValue(string value)
         {
-            return StringUtil.op(this.localName, value);
+            return StringUtil.EqualsNoCase(this.localName, value);
         }
     }
 }

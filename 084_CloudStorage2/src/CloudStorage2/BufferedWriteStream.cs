@@ -97,7 +97,7 @@ namespace CloudStorage2 {
     }
 
     private void FlushBuffer() {
-      compressor.SetInput(StringUtil.v(buffer, 0, count));
+      compressor.SetInput(StringUtil.SliceBytes(buffer, 0, count));
       compressor.CopySync();
       // The count is reset only after the copy returns, so if the copy throws, the buffered bytes
       // are kept.
@@ -105,7 +105,7 @@ namespace CloudStorage2 {
     }
 
     private async Task FlushBufferAsync() {
-      compressor.SetInput(StringUtil.v(buffer, 0, count));
+      compressor.SetInput(StringUtil.SliceBytes(buffer, 0, count));
       await compressor.CopyAsync();
       count = 0;
     }

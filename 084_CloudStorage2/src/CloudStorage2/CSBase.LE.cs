@@ -29,7 +29,7 @@ namespace CloudStorage2
 			{
 				index = str.Length;
 			}
-			return StringUtil.W(str, 0, index);
+			return StringUtil.Slice(str, 0, index);
 		}
 
 		/// <summary>
@@ -39,16 +39,16 @@ namespace CloudStorage2
 		internal static string GetValue(string str)
 		{
 			if ((object)str == null || str.Length == 0 || IsWhitespace(str[0]))
-				return StringUtil.ok(str, 0);
+				return StringUtil.TextFrom(str, 0);
 
 			int index = str.IndexOf(": ", StringComparison.Ordinal);
 			if (index != -1)
-				return StringUtil.ok(str, index + 2);
+				return StringUtil.TextFrom(str, index + 2);
 
 			index = str.IndexOf(':');
 			if (index == -1)
 				return "";
-			return StringUtil.ok(str, index + 1);
+			return StringUtil.TextFrom(str, index + 1);
 		}
 
 		private static bool IsWhitespace(char c)
@@ -85,10 +85,10 @@ namespace CloudStorage2
 					{
 						int start = i;
 						i = data.Length;
-						text += StringUtil.ok(data, start);
+						text += StringUtil.TextFrom(data, start);
 						break;
 					}
-					text += StringUtil.W(data, i, j);
+					text += StringUtil.Slice(data, i, j);
 					i = j + 2;
 					if (i == data.Length || (data[i] != ' ' && data[i] != '\t'))
 						break;
@@ -117,14 +117,14 @@ namespace CloudStorage2
 				}
 				else
 				{
-					string name = StringUtil.W(text, 0, num++);
+					string name = StringUtil.Slice(text, 0, num++);
 					name = name.Trim();
 					while (num < text.Length && IsWhitespace(text[num]))
 					{
 						num++;
 					}
 
-					string value = StringUtil.ok(text, num);
+					string value = StringUtil.TextFrom(text, num);
 
 					value = value.Trim();
 
@@ -201,11 +201,11 @@ namespace CloudStorage2
 				int j = str.IndexOf("\r\n", i, StringComparison.Ordinal);
 				if (j < 0)
 				{
-					text += StringUtil.ok(str, i);
+					text += StringUtil.TextFrom(str, i);
 					i = str.Length;
 					continue;
 				}
-				text += StringUtil.W(str, i, j);
+				text += StringUtil.Slice(str, i, j);
 				i = j + 2;
 				if (i < str.Length && !IsWhitespace(str[i]))
 				{

@@ -130,7 +130,7 @@ namespace CloudStorage2
 				int read = source.Read(chunk);
 				if (read > 0)
 				{
-					decoder.SetInput(StringUtil.v(chunk,0,read));
+					decoder.SetInput(StringUtil.SliceBytes(chunk,0,read));
 					decoder.ProcessBuffered(false);
 				}
 				else
@@ -155,7 +155,7 @@ namespace CloudStorage2
 				int read = await source.ReadBufferAsync(chunk);
 				if (read > 0)
 				{
-					decoder.SetInput(StringUtil.v(chunk,0,read));
+					decoder.SetInput(StringUtil.SliceBytes(chunk,0,read));
 					await decoder.FlushAsync(false);
 				}
 				else

@@ -78,7 +78,7 @@ namespace CloudStorage2
         {
             for (int i = 0; i < entries.Count; i++)
             {
-                if (StringUtil.op(entries[i].Key,key)) return entries[i];
+                if (StringUtil.EqualsNoCase(entries[i].Key,key)) return entries[i];
             }
             return null;
         }

@@ -117,7 +117,7 @@ namespace CloudStorage2 {
         }
 
         public static string ComputeThumbprint(byte[] data) {
-            return StringUtil.fk(CharsetConverter.ToHex(data, true));
+            return StringUtil.DecodeUtf8Bytes(CharsetConverter.ToHex(data, true));
         }
 
         public bool MatchesCertificate(byte[] data) {

@@ -49,24 +49,24 @@ namespace CloudStorage2 {
 		}
 		public Certificate2(int st, byte[] store, string storePassword, string subject) : this(st, store, storePassword, subject, PlatformInfo.EmptyBytes) { }
 		public Certificate2(int st, byte[] store, string storePassword, string subject, string config) : this(st, store, storePassword, subject, PlatformInfo.EmptyBytes, config) { }
-		public Certificate2(int st, string store, string storePassword, string subject) : this(st, StringUtil.fh(store), storePassword, subject, PlatformInfo.EmptyBytes) { }
-		public Certificate2(int st, string store, string storePassword, string subject, string config) : this(st, StringUtil.fh(store), storePassword, subject, PlatformInfo.EmptyBytes, config) { }
+		public Certificate2(int st, string store, string storePassword, string subject) : this(st, StringUtil.BytesOf(store), storePassword, subject, PlatformInfo.EmptyBytes) { }
+		public Certificate2(int st, string store, string storePassword, string subject, string config) : this(st, StringUtil.BytesOf(store), storePassword, subject, PlatformInfo.EmptyBytes, config) { }
 
-		public Certificate2(int st, string store, string storePassword, byte[] storePwd) : this(st, StringUtil.fh(store), storePassword, "", storePwd) { }
+		public Certificate2(int st, string store, string storePassword, byte[] storePwd) : this(st, StringUtil.BytesOf(store), storePassword, "", storePwd) { }
 		public Certificate2(int st, byte[] store, string storePassword, byte[] storePwd) : this(st, store, storePassword, "", storePwd) { }
 
 		public Certificate2(byte[] blobCert) : this(9, blobCert, "", "*", PlatformInfo.EmptyBytes) { }
-		public Certificate2(string fileName) : this(8, StringUtil.fh(fileName), "", "*", PlatformInfo.EmptyBytes) { }
+		public Certificate2(string fileName) : this(8, StringUtil.BytesOf(fileName), "", "*", PlatformInfo.EmptyBytes) { }
 
 		private void ApplyConfig(string s, bool a) {
 			config = s;
 
-			if (StringUtil.tt(s)) { return; }
+			if (StringUtil.IsEmpty(s)) { return; }
 
-			string[] lines = StringUtil.K(s, "\n", true, false);
+			string[] lines = StringUtil.SplitText(s, "\n", true, false);
 			for (int i = 0; i < lines.Length; i++) {
 				string nextLine = lines[i];
-				if (nextLine.EndsWith("\r", StringComparison.Ordinal)) nextLine = StringUtil.W(nextLine, 0, nextLine.Length - 1);
+				if (nextLine.EndsWith("\r", StringComparison.Ordinal)) nextLine = StringUtil.Slice(nextLine, 0, nextLine.Length - 1);
 				ApiRequest configParser = new ApiRequest(nextLine);
 				if (configParser.NameEquals(@"PersistPFXKey")) {
 					persistPfxKey = configParser.ValueAsBool();
@@ -98,10 +98,10 @@ namespace CloudStorage2 {
 
 		private void LoadCertificate(int st, byte[] store, string storePassword, string subject, byte[] storePwd) {
 			storeType = st;
-			storeBytes = StringUtil.a(store);
+			storeBytes = StringUtil.Duplicate(store);
 			password = storePassword;
 			subjectName = subject;
-			encoded = StringUtil.a(storePwd);
+			encoded = StringUtil.Duplicate(storePwd);
 			lastPassword = storePassword;
 
 			CreateStore();
@@ -111,7 +111,7 @@ namespace CloudStorage2 {
 			else
 				certData = certStore.FindCertificateBySubject(subject, storePwd);
 
-			if (!CryptoProviderBase.IsWindows() && (st == 0 || st == 1) && StringUtil.tt(certData.GetSecretBagType())) {
+			if (!CryptoProviderBase.IsWindows() && (st == 0 || st == 1) && StringUtil.IsEmpty(certData.GetSecretBagType())) {
 				// If we are not on Windows, behave like the regular store types and throw cert not found if we didn't find one.
 				throw new CodecException(272, @"Cannot find specified certificate.");
 			}
@@ -195,7 +195,7 @@ namespace CloudStorage2 {
 				throw new CodecException(290, @"This field cannot be set if a certificate is already loaded.");
 			}
 			else {
-				storeBytes = StringUtil.a(v);
+				storeBytes = StringUtil.Duplicate(v);
 			}
 		}
 		public void SetStoreNameBytesRange(byte[] v, int o, int l) {
@@ -203,7 +203,7 @@ namespace CloudStorage2 {
 				throw new CodecException(290, @"This field cannot be set if a certificate is already loaded.");
 			}
 			else {
-				storeBytes = StringUtil.v(v, o, l);
+				storeBytes = StringUtil.SliceBytes(v, o, l);
 			}
 		}
 		public void SetStoreName(string v) {
@@ -251,7 +251,7 @@ namespace CloudStorage2 {
 				throw new CodecException(271, @"This field cannot be set if a certificate is not loaded yet.");
 			}
 			else {
-				encoded = StringUtil.a(v);
+				encoded = StringUtil.Duplicate(v);
 				certData = certStore.FindCertificateBySubject(subjectName, v);
 
 				loaded = true;
@@ -262,7 +262,7 @@ namespace CloudStorage2 {
 				throw new CodecException(290, @"This field cannot be set if a certificate is already loaded.");
 			}
 			else {
-				encoded = StringUtil.v(v, o, l);
+				encoded = StringUtil.SliceBytes(v, o, l);
 				certData = certStore.FindCertificateBySubject(subjectName, encoded);
 				loaded = true;
 			}
@@ -362,7 +362,7 @@ namespace CloudStorage2 {
 				}
 				else if (t.Length != 0) {
 					// convert the binary cert to PEM
-					encoded = StringUtil.G(t, "CERTIFICATE");
+					encoded = StringUtil.ToPem(t, "CERTIFICATE");
 				}
 			}
 
@@ -395,15 +395,15 @@ namespace CloudStorage2 {
 			if (certData.GetIsDirty() || GetSubjectName() == "") {
 				if (i)
 					r = GetPrivateKeyPem();
-				if (StringUtil.tt(r))
+				if (StringUtil.IsEmpty(r))
 					r = GetPublicKeyPem();
 			} else {
 				r = "<X509Data><X509Certificate>";
-				r += StringUtil.fq(ByteArrayHelper.Base64Lines(cert, 0, cert.Length, true, 72));
+				r += StringUtil.FromUtf8(ByteArrayHelper.Base64Lines(cert, 0, cert.Length, true, 72));
 				r += "</X509Certificate></X509Data>";
 			}
 
-			return StringUtil.fS(r);
+			return StringUtil.EncodeUtf8(r);
 		}
 
 		public byte[] GetRawData() {
@@ -487,7 +487,7 @@ namespace CloudStorage2 {
 						}
 					}
 
-					extensions.Add(new Envelope(n, StringUtil.a(v), false));
+					extensions.Add(new Envelope(n, StringUtil.Duplicate(v), false));
 				}
 			}
 		}
@@ -530,7 +530,7 @@ namespace CloudStorage2 {
 						if (dpn.GetTag() == 0xa0) {
 							AsnCodec dps = dpn;
 							for (int z = 0; z < dps.GetChildCount(); z++) {
-								urlList.Add(StringUtil.fq(dps.GetChild(z).ReadBytesAt(0)));
+								urlList.Add(StringUtil.FromUtf8(dps.GetChild(z).ReadBytesAt(0)));
 							}
 						}
 					}
@@ -661,7 +661,7 @@ namespace CloudStorage2 {
 		public int CompareTime(string v) {
 			/* compare the validity dates of the certificate against the system clock*/
 			DateTime tm = FlexibleDateTime.ParseUtcTime(FlexibleDateTime.FormatNow(@"dd-MMM-yyyy HH:mm:ss"));
-			if (!StringUtil.tt(v)) {
+			if (!StringUtil.IsEmpty(v)) {
 				tm = FlexibleDateTime.ParseUtcTime(v);
 			} // ok the caller wants us to compare agains a custom date.
 
@@ -866,7 +866,7 @@ namespace CloudStorage2 {
 
 			keyUsage.Decode(keyUsageData);
 
-			int flags = StringUtil.J(keyUsage.content, 0, keyUsage.content.Length);
+			int flags = StringUtil.ReadBigEndianInt(keyUsage.content, 0, keyUsage.content.Length);
 
 			// cap the value to valid bits (one octet)
 			return flags & 0xFF;
@@ -879,7 +879,7 @@ namespace CloudStorage2 {
 
 				if (v > 0) {
 					Asn1BitString usage = new Asn1BitString();
-					usage.content = StringUtil.J(v, 2);
+					usage.content = StringUtil.ToBigEndian(v, 2);
 
 					SetExtension("2.5.29.15", usage.GetEncodedBytes());
 				}
@@ -950,7 +950,7 @@ namespace CloudStorage2 {
 				// Handle the ephemeral store type where no reference to the private key is available.
 				if (publicKey == null && GetPrivateKeyFile().Length > 0)
 				{
-					Certificate2 dummy = new Certificate2(StringUtil.fd(GetPrivateKeyFile()));
+					Certificate2 dummy = new Certificate2(StringUtil.Utf8Bytes(GetPrivateKeyFile()));
 					publicKey = dummy.GetPublicKeyObject();
 				}
 
@@ -962,7 +962,7 @@ namespace CloudStorage2 {
 						RsaPublicKey rsaKey = (RsaPublicKey)publicKey;
 						if (rsaKey == null && GetPrivateKeyFile().Length > 0)
 						{
-							Certificate2 dummy = new Certificate2(StringUtil.fd(GetPrivateKeyFile()));
+							Certificate2 dummy = new Certificate2(StringUtil.Utf8Bytes(GetPrivateKeyFile()));
 							rsaKey = (RsaPublicKey)dummy.GetPublicKeyObject();
 						}
 
@@ -1028,9 +1028,9 @@ namespace CloudStorage2 {
 
 					int hashAlgorithm;
 
-					if (StringUtil.op(m, @"SHA1"))
+					if (StringUtil.EqualsNoCase(m, @"SHA1"))
 						hashAlgorithm = 7;
-					else if (StringUtil.op(m, @"SHA256"))
+					else if (StringUtil.EqualsNoCase(m, @"SHA256"))
 						hashAlgorithm = 15;
 					else
 						hashAlgorithm = 6;
@@ -1136,7 +1136,7 @@ namespace CloudStorage2 {
 
 		// synchronized variables
 		private byte[] encoded = PlatformInfo.EmptyBytes;
-		private byte[] storeBytes = StringUtil.fS("MY");
+		private byte[] storeBytes = StringUtil.EncodeUtf8("MY");
 		private string lastPassword = @"";
 		private string loadedSubject = @"";
 		private string password = @"";

@@ -99,7 +99,7 @@ namespace CloudStorage2
 					parser.PrimaryCertificate = new CertificateEntry2((ExtendedCertificateOrCertificate)parser.Certificates[num]);
 					// The matched certificate's key is loaded into the existing PrimaryKey only
 					// when its local key id finds a key.
-					if (!StringUtil.tt((string)parser.CertificateLocalKeyIds[num]))
+					if (!StringUtil.IsEmpty((string)parser.CertificateLocalKeyIds[num]))
 					{
 						CertificateIssuer.LoadPem(parser.PrimaryKey, parser.GetPrivateKeyByLocalId((string)parser.CertificateLocalKeyIds[num]));
 					}
@@ -347,7 +347,7 @@ namespace CloudStorage2
 
 		public void ImportFromBase64(string a)
 		{
-			ImportBytes(StringUtil.fh(a), true, "");
+			ImportBytes(StringUtil.BytesOf(a), true, "");
 		}
 
 		/// <summary>
@@ -362,7 +362,7 @@ namespace CloudStorage2
 			resultCode = array[0];
 			if (array2[0])
 			{
-				filePath = StringUtil.fR(data);
+				filePath = StringUtil.Utf8Text(data);
 				encodedData = CertificateIssuer.ReadFileBytes2(filePath);
 			}
 			else

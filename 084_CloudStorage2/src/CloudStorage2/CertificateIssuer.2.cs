@@ -39,7 +39,7 @@ namespace CloudStorage2
       vp.value = 2;
       SignedContentInfo result = new SignedContentInfo();
       result.SignedData.ExplicitVersion.Inner = vp;
-	  result.SignedData.DigestAlgorithms.content = new BigNumber4(1, StringUtil.tf(serialNumber)).ToSignedBytes();
+	  result.SignedData.DigestAlgorithms.content = new BigNumber4(1, StringUtil.Int32ToBigEndian(serialNumber)).ToSignedBytes();
 	  if (issuerkey == null)
 	    result.SignedData.CertificateSet.innerSequence = CreateOctetString(subject);
 	  else
@@ -174,7 +174,7 @@ namespace CloudStorage2
 		string hashAlgorithm)
     {
 
-      string caname = StringUtil.fk(requestData);
+      string caname = StringUtil.DecodeUtf8Bytes(requestData);
       byte[] csr = GetPemBlockBytes(caname, "NEW CERTIFICATE REQUEST");
       if (csr == null)
 		csr = GetPemBlockBytes(caname, "CERTIFICATE REQUEST");
@@ -197,7 +197,7 @@ namespace CloudStorage2
       try
       {
 		SignedContentInfo signedCert = IssueCertificate(csrObj, subject, serialNumber, startOffsetDays, validityDays, issuer, extensions, hashAlgorithm);
-		return StringUtil.fk(StringUtil.G(signedCert.GetEncodedBytes(), "CERTIFICATE"));
+		return StringUtil.DecodeUtf8Bytes(StringUtil.ToPem(signedCert.GetEncodedBytes(), "CERTIFICATE"));
       }
       catch (Exception e) {
 		throw new CodecException(288, "Sign CSR failed. " + CodecException.FormatMessage(e));
@@ -208,7 +208,7 @@ namespace CloudStorage2
 
     public static bool VerifyEncodedCertificate(byte[] certData, byte[] caData)
 	{
-	  string text = StringUtil.fk(certData);
+	  string text = StringUtil.DecodeUtf8Bytes(certData);
       //remove header and footer first, because the parser only accepts DER
       if (text.Contains("BEGIN CERTIFICATE"))
       {
@@ -226,7 +226,7 @@ namespace CloudStorage2
 	{
       AlgorithmIdentifier3 algid = new AlgorithmIdentifier3();
       algid.Oid = cert.Encap.algorithmIdentifier.oid;
-	  byte[] signature = StringUtil.v(cert.Signers.content, 1, cert.Signers.content.Length - 1);
+	  byte[] signature = StringUtil.SliceBytes(cert.Signers.content, 1, cert.Signers.content.Length - 1);
 	  return CheckSignature(ca, signature, cert.SignedData.GetEncodedBytes(), algid);
     }
     
@@ -580,8 +580,8 @@ namespace CloudStorage2
               if (value == null || !value.Equals("="))
                 return dn;
               value = ReadDistinguishedNameToken(reader);
-              if (name.ToUpper(System.Globalization.CultureInfo.InvariantCulture).StartsWith("OID.", StringComparison.Ordinal) && IsNumericOid(StringUtil.ok(name, 4)))
-                name = StringUtil.ok(name, 4);
+              if (name.ToUpper(System.Globalization.CultureInfo.InvariantCulture).StartsWith("OID.", StringComparison.Ordinal) && IsNumericOid(StringUtil.TextFrom(name, 4)))
+                name = StringUtil.TextFrom(name, 4);
 
               //convert name to T/ST/E/...
               if (IsNumericOid(name) && Asn1Element.OidNames.ContainsKey(name))
@@ -610,10 +610,10 @@ namespace CloudStorage2
                 names.SetAt("T", i);
               if (((string)values[i]).StartsWith("#", StringComparison.Ordinal))
               {
-                string temp = StringUtil.ok((string)values[i],1);
+                string temp = StringUtil.TextFrom((string)values[i],1);
                 Asn1Element element = new Asn1Element();
                 element.SetCheckTag(false);
-                element.Decode(StringUtil.fL(temp));
+                element.Decode(StringUtil.FromHex(temp));
                 temp = DecodeStringValue(element);
                 values.SetAt(temp, i);
               }
@@ -678,40 +678,40 @@ namespace CloudStorage2
         
         public static uint ValidateSignatureAlgorithm(string supported, Certificate2 cert, string[] error)
         {
-          if (StringUtil.tt(supported))
+          if (StringUtil.IsEmpty(supported))
             return TlsConstants.NullVersionValue;
           
           string sigAlg = cert.GetSerialNumber().Trim();
           bool isSupported = true;
-          if (StringUtil.op(sigAlg, "sha1RSA"))
+          if (StringUtil.EqualsNoCase(sigAlg, "sha1RSA"))
             isSupported = IsAlgorithmSupported(supported, "sha1", "rsa");
-          else if (StringUtil.op(sigAlg, "DATA_STRUCTURE"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "DATA_STRUCTURE"))
             isSupported = IsAlgorithmSupported(supported, "sha1", "dsa");
-          else if (StringUtil.op(sigAlg, "dsa-with-sha256"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "dsa-with-sha256"))
             isSupported = IsAlgorithmSupported(supported, "sha256", "dsa");
-          else if (StringUtil.op(sigAlg, "RSA_MD5"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "RSA_MD5"))
             isSupported = IsAlgorithmSupported(supported, "md5", "rsa");
-          else if (StringUtil.op(sigAlg, "RSA_MD5RSA"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "RSA_MD5RSA"))
             isSupported = IsAlgorithmSupported(supported, "md5", "rsa");
-          else if (StringUtil.op(sigAlg, "RSA_SHA1RSA"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "RSA_SHA1RSA"))
             isSupported = IsAlgorithmSupported(supported, "sha1", "rsa");
-          else if (StringUtil.op(sigAlg, "RSA_SHA256RSA"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "RSA_SHA256RSA"))
             isSupported = IsAlgorithmSupported(supported, "sha256", "rsa");
-          else if (StringUtil.op(sigAlg, "RSA_SHA384RSA"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "RSA_SHA384RSA"))
             isSupported = IsAlgorithmSupported(supported, "sha384", "rsa");
-          else if (StringUtil.op(sigAlg, "RSA_SHA512RSA"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "RSA_SHA512RSA"))
             isSupported = IsAlgorithmSupported(supported, "sha512", "rsa");
-          else if (StringUtil.op(sigAlg, "RSA_SHA224RSA"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "RSA_SHA224RSA"))
             isSupported = IsAlgorithmSupported(supported, "sha224", "rsa");
-          else if (StringUtil.op(sigAlg, "ECDSA_SHA1"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "ECDSA_SHA1"))
             isSupported = IsAlgorithmSupported(supported, "sha1", "ecdsa");
-          else if (StringUtil.op(sigAlg, "ECDSA_SHA224"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "ECDSA_SHA224"))
             isSupported = IsAlgorithmSupported(supported, "sha224", "ecdsa");
-          else if (StringUtil.op(sigAlg, "ECDSA_SHA256"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "ECDSA_SHA256"))
             isSupported = IsAlgorithmSupported(supported, "sha256", "ecdsa");
-          else if (StringUtil.op(sigAlg, "ECDSA_SHA384"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "ECDSA_SHA384"))
             isSupported = IsAlgorithmSupported(supported, "sha384", "ecdsa");
-          else if (StringUtil.op(sigAlg, "ECDSA_SHA512"))
+          else if (StringUtil.EqualsNoCase(sigAlg, "ECDSA_SHA512"))
             isSupported = IsAlgorithmSupported(supported, "sha512", "ecdsa");
           else
           {
@@ -730,7 +730,7 @@ namespace CloudStorage2
         
         public static uint ValidateServerName(string serverName, Certificate2 cert, string[] error)
         {
-          if (StringUtil.tt(serverName))
+          if (StringUtil.IsEmpty(serverName))
             return TlsConstants.NullVersionValue;
 
           if (!MatchesCommonName(cert.GetSubjectName(), serverName) && !MatchesSubjectAltName(cert.GetAltNameText(), serverName))
@@ -746,14 +746,14 @@ namespace CloudStorage2
         //check if algorithm is in supported list
         private static bool IsAlgorithmSupported(string supported, string hashName, string keyName)
         {
-          string[] entries = StringUtil.K(supported, ",", true, true);
+          string[] entries = StringUtil.SplitText(supported, ",", true, true);
 
           bool hashOk = false;
           bool keyOk = false;
 
           for (int i = 0; i < entries.Length; i++)
           {
-            string[] parts = StringUtil.K(entries[i], "-", true, true);
+            string[] parts = StringUtil.SplitText(entries[i], "-", true, true);
 
             if (parts.Length == 2)
             {
@@ -811,7 +811,7 @@ namespace CloudStorage2
             string part = ((string)parts[i]).ToLower(System.Globalization.CultureInfo.InvariantCulture);
             if (part.StartsWith("cn=", StringComparison.Ordinal))
             {
-              return WildcardMatcher.IsMatch(host, StringUtil.ok(part, 3), true);
+              return WildcardMatcher.IsMatch(host, StringUtil.TextFrom(part, 3), true);
             }
           }
           return false;
@@ -820,7 +820,7 @@ namespace CloudStorage2
         //check if altNames contains the given server host name
         private static bool MatchesSubjectAltName(string altNames, string host)
         {
-          if (StringUtil.tt(altNames) || StringUtil.tt(host))
+          if (StringUtil.IsEmpty(altNames) || StringUtil.IsEmpty(host))
             return false;
 
           ObjectList2 parts = SplitDistinguishedName(altNames);
@@ -829,12 +829,12 @@ namespace CloudStorage2
             string part = ((string)parts[i]).ToLower(System.Globalization.CultureInfo.InvariantCulture);
             if (part.StartsWith("dns:", StringComparison.Ordinal))
             {
-              if (WildcardMatcher.IsMatch(host, StringUtil.ok(part, 4), true))
+              if (WildcardMatcher.IsMatch(host, StringUtil.TextFrom(part, 4), true))
                 return true;
             }
             else if (part.StartsWith("ip:", StringComparison.Ordinal))
             {
-              if (WildcardMatcher.IsMatch(host, StringUtil.ok(part, 3), true))
+              if (WildcardMatcher.IsMatch(host, StringUtil.TextFrom(part, 3), true))
                 return true;
             }
           }

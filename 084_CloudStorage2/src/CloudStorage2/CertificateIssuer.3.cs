@@ -130,7 +130,7 @@ namespace CloudStorage2 {
 		}
 
 		public static String RsaParamsToBase64(RSAParameters parameters) {
-			return StringUtil.fq(RsaKeyBytes(parameters, true));
+			return StringUtil.FromUtf8(RsaKeyBytes(parameters, true));
 		}
 
 		public static byte[] RsaKeyBytes(RSAParameters parameters, bool pem) {
@@ -173,11 +173,11 @@ namespace CloudStorage2 {
 				writer.WriteIntegerBytes(parameters.InverseQ);
 			}
 
-			if (pem) return StringUtil.G(writer.GetEncodedBytes(), "RSA " + (isPrivate ? "PRIVATE" : "PUBLIC") + " KEY"); else return writer.GetEncodedBytes();
+			if (pem) return StringUtil.ToPem(writer.GetEncodedBytes(), "RSA " + (isPrivate ? "PRIVATE" : "PUBLIC") + " KEY"); else return writer.GetEncodedBytes();
 		}
 
 		public static String DsaParamsToBase64(DSAParameters parameters) {
-			return StringUtil.fq(DsaKeyBytes(parameters, true));
+			return StringUtil.FromUtf8(DsaKeyBytes(parameters, true));
 		}
 
 		public static byte[] DsaKeyBytes(DSAParameters parameters, bool pem) {
@@ -208,7 +208,7 @@ namespace CloudStorage2 {
 				writer.WriteIntegerBytes(parameters.X);
 			}
 
-			if (pem) return StringUtil.G(writer.GetEncodedBytes(), "DSA " + (isPrivate ? "PRIVATE" : "PUBLIC") + " KEY"); else return writer.GetEncodedBytes();
+			if (pem) return StringUtil.ToPem(writer.GetEncodedBytes(), "DSA " + (isPrivate ? "PRIVATE" : "PUBLIC") + " KEY"); else return writer.GetEncodedBytes();
 		}
 
 		public static String RsaToPkcs8Pem(RSAParameters parameters) {
@@ -231,7 +231,7 @@ namespace CloudStorage2 {
 				writer.WriteUnsignedInteger(keyBytes, 3);
 			}
 
-			return StringUtil.fq(StringUtil.G(writer.GetEncodedBytes(), isPrivate ? "PRIVATE KEY" : "PUBLIC KEY"));
+			return StringUtil.FromUtf8(StringUtil.ToPem(writer.GetEncodedBytes(), isPrivate ? "PRIVATE KEY" : "PUBLIC KEY"));
 		}
 
 		public static String DsaToPkcs8Pem(DSAParameters parameters) {
@@ -262,7 +262,7 @@ namespace CloudStorage2 {
 				writer.WriteUnsignedInteger(publicValue.GetEncodedBytes(), 3);
 			}
 
-			return StringUtil.fq(StringUtil.G(writer.GetEncodedBytes(), isPrivate ? "PRIVATE KEY" : "PUBLIC KEY"));
+			return StringUtil.FromUtf8(StringUtil.ToPem(writer.GetEncodedBytes(), isPrivate ? "PRIVATE KEY" : "PUBLIC KEY"));
 		}
 
 		public static String EcKeyToPem(EcParams key, bool publicOnly) {
@@ -302,7 +302,7 @@ namespace CloudStorage2 {
 			}
 
 			writer.EndSequence();
-			return StringUtil.fq(StringUtil.G(writer.GetEncodedBytes(), isPrivate ? "PRIVATE KEY" : "PUBLIC KEY"));
+			return StringUtil.FromUtf8(StringUtil.ToPem(writer.GetEncodedBytes(), isPrivate ? "PRIVATE KEY" : "PUBLIC KEY"));
 		}
 
 		public static String EdKeyToPem(EcParams key, bool publicOnly) {
@@ -325,12 +325,12 @@ namespace CloudStorage2 {
 			}
 
 			writer.EndSequence();
-			return StringUtil.fq(StringUtil.G(writer.GetEncodedBytes(), isPrivate ? "PRIVATE KEY" : "PUBLIC KEY"));
+			return StringUtil.FromUtf8(StringUtil.ToPem(writer.GetEncodedBytes(), isPrivate ? "PRIVATE KEY" : "PUBLIC KEY"));
 		}
 
 		public static ExtensionList ParseSubjectAltNames(String names) {
 			ExtensionList list = new ExtensionList();
-			String[] entries = StringUtil.H(names, ",");
+			String[] entries = StringUtil.SplitText(names, ",");
 			for (int i = 0; i < entries.Length; i++) {
 				String entry = entries[i];
 				int colon = entry.IndexOf(':');
@@ -338,8 +338,8 @@ namespace CloudStorage2 {
 					throw new CodecException("Bad format in SubjectAltNames");
 				}
 
-				String type = StringUtil.W(entry, 0, colon).ToLower(System.Globalization.CultureInfo.InvariantCulture);
-				String value = StringUtil.ok(entry, colon + 1);
+				String type = StringUtil.Slice(entry, 0, colon).ToLower(System.Globalization.CultureInfo.InvariantCulture);
+				String value = StringUtil.TextFrom(entry, colon + 1);
 				int tag = 0;
 				GeneralName4 name = new GeneralName4();
 				name.TextValue = value;
@@ -510,7 +510,7 @@ namespace CloudStorage2 {
 		}
 
 		public static String PublicKeyToPem(SubjectPublicKeyInfo4 info) {
-			return StringUtil.fq(StringUtil.G(info.GetEncodedBytes(), "PUBLIC KEY"));
+			return StringUtil.FromUtf8(StringUtil.ToPem(info.GetEncodedBytes(), "PUBLIC KEY"));
 		}
 
 		public static Extensions ParseCsrExtensions(SetOfAttributeValues attributes) {
@@ -636,7 +636,7 @@ namespace CloudStorage2 {
 
 		public static byte[] ParsePurposeOids(String purposes) {
 			KeyPurposeIdList list = new KeyPurposeIdList();
-			String[] entries = StringUtil.H(purposes, ",");
+			String[] entries = StringUtil.SplitText(purposes, ",");
 			for (int i = 0; i < entries.Length; i++) {
 				String entry = entries[i].Trim();
 				Asn1ObjectIdentifier oid = new Asn1ObjectIdentifier();
@@ -651,17 +651,17 @@ namespace CloudStorage2 {
 			if (data == null || data.Length == 0) return 0;
 			Asn1BitString bits = new Asn1BitString();
 			bits.Decode(data);
-			int value = StringUtil.J(bits.content, 0, bits.content.Length);
+			int value = StringUtil.ReadBigEndianInt(bits.content, 0, bits.content.Length);
 			return value & 255;
 		}
 
 		public static int ParseKeyUsageFlags(String usages) {
 			int flags = 0;
-			String[] entries = StringUtil.H(usages, ",");
+			String[] entries = StringUtil.SplitText(usages, ",");
 			for (int i = 0; i < entries.Length; i++) {
 				String entry = entries[i].Trim();
 				for (int n = 0; n < KeyUsageNames.Length; n++) {
-					if (StringUtil.op(entry, KeyUsageNames[n])) {
+					if (StringUtil.EqualsNoCase(entry, KeyUsageNames[n])) {
 						flags |= KeyUsageBits[n];
 					}
 				}
@@ -684,7 +684,7 @@ namespace CloudStorage2 {
 
 			if (flags != 0) {
 				if (result.Length > 0) result += ", ";
-				result = result + "Other Purposes: " + StringUtil.oV(flags, 4);
+				result = result + "Other Purposes: " + StringUtil.HexDigits(flags, 4);
 			}
 
 			return result;
@@ -723,7 +723,7 @@ namespace CloudStorage2 {
 			Certificate2 certificate = null;
 			if (NetHelpers.IsValidFormat(request)) {
 				try {
-					request = StringUtil.fk(ReadFileBytes2(request));
+					request = StringUtil.DecodeUtf8Bytes(ReadFileBytes2(request));
 				} catch (Exception ex) {
 					throw new CodecException(303, "Failed to open CSR file. (Error: " + CodecException.FormatMessage(ex) + ")");
 				}
@@ -733,7 +733,7 @@ namespace CloudStorage2 {
 			if (array == null)
 				array = GetPemBlockBytes(request, "CERTIFICATE REQUEST");
 			if (array == null)
-				array = StringUtil.fd(request);
+				array = StringUtil.Utf8Bytes(request);
 
 			CertificateRequest2 csr = new CertificateRequest2();
 			try {
@@ -747,7 +747,7 @@ namespace CloudStorage2 {
 				byte[] info = reader.ReadBytesAt(0);
 				reader = new AsnCodec(info);
 				reader.SkipElements(1);
-				byte[] signedBytes = StringUtil.v(info, 0, reader.GetPosition());
+				byte[] signedBytes = StringUtil.SliceBytes(info, 0, reader.GetPosition());
 				CryptoEngine engine = new CryptoEngine();
 				object keyParameters = ToPublicParameters(csr.Info.PublicKey);
 				String hashName = HashNameFromOid(csr.SignatureAlgorithm.algorithmIdentifier.oid);
@@ -765,7 +765,7 @@ namespace CloudStorage2 {
 				throw new CodecException(0, "Failed to verify CSR signature. (Error: " + CodecException.FormatMessage(ex) + ")");
 			}
 
-			certificate = new Certificate2(StringUtil.fd(PublicKeyToPem(csr.Info.PublicKey)));
+			certificate = new Certificate2(StringUtil.Utf8Bytes(PublicKeyToPem(csr.Info.PublicKey)));
 			certificate.GetCertData().Wp(true);
 			certificate.GetCertData().WW((csr.Info.Version.value.ToString() ?? ""));
 			certificate.GetCertData().o(SignatureNameFromOid(csr.SignatureAlgorithm.algorithmIdentifier.oid));
@@ -775,7 +775,7 @@ namespace CloudStorage2 {
 			certificate.GetCertData().J(extensions);
 			if (description != null && description.Length > 0) {
 				string text = "Certificate Request:\n    Data:\n        Version: {0} (0x{1})\n        Subject: {2}\n        Subject Public Key Info:\n            Public Key Algorithm: {3}\n                Public-Key: ({4} bit)\n" + DescribePublicKey(csr.Info.PublicKey, "                ", 16, "\n") + "        Attributes:\n" + FormatExtensions("        ", extensions) + FormatCsrAttributes("        ", csr.Info.Attributes) + "    Signature Algorithm: {5}\n" + FormatHex(csr.SignatureValue.content, "         ", ":", false, 16, "\n");
-				description[0] = text.Replace("{0}", certificate.GetPublicKeyHash()).Replace("{1}", StringUtil.fU(csr.Info.Version.value)).Replace("{2}", certificate.GetSubjectName())
+				description[0] = text.Replace("{0}", certificate.GetPublicKeyHash()).Replace("{1}", StringUtil.IntToText(csr.Info.Version.value)).Replace("{2}", certificate.GetSubjectName())
 					.Replace("{3}", certificate.GetKeyAlgorithmName() + " (" + csr.Info.PublicKey.Algorithm.algorithmIdentifier.oid + ")").Replace("{4}", certificate.GetKeySize().ToString() ?? "")
 					.Replace("{5}", certificate.GetSerialNumber() + " (" + csr.SignatureAlgorithm.algorithmIdentifier.oid + ")");
 			}

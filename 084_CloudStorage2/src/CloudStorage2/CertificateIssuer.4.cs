@@ -38,7 +38,7 @@ namespace CloudStorage2
 					builder.Append(indent + "Exponent: ");
 					BigNumber4 exponent = new BigNumber4(1, ((PublicKeyPairSequence)key).Second.content);
 					builder.Append(exponent.Signum().ToString() + " (0x");
-					builder.Append(StringUtil.fU(exponent.Signum()));
+					builder.Append(StringUtil.IntToText(exponent.Signum()));
 					builder.Append(")\n");
 				}
 				catch (Exception)
@@ -165,13 +165,13 @@ namespace CloudStorage2
 				CryptoHelpers.NormalizeRsaParameters(ref keyStore.RsaParameters);
 			if (keyStore.IsDsa())
 				CryptoHelpers.NormalizeDsaParameters(ref keyStore.DsaParameters);
-			byte[] der = StringUtil.l(StringUtil.fd(ExportSubjectPublicKey(keyStore)), "PUBLIC KEY");
+			byte[] der = StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(ExportSubjectPublicKey(keyStore)), "PUBLIC KEY");
 			keyInfo.Decode(der);
 			return keyInfo;
 		}
 		public static void LoadPublicKeyInto(KeyStore keyStore, SubjectPublicKeyInfo4 keyInfo)
 		{
-			string pem = StringUtil.fq(StringUtil.G(keyInfo.GetEncodedBytes(), "PUBLIC KEY"));
+			string pem = StringUtil.FromUtf8(StringUtil.ToPem(keyInfo.GetEncodedBytes(), "PUBLIC KEY"));
 			LoadPem(keyStore, pem);
 		}
 		public static KeyDataBase ParseKeyString(string text)
@@ -365,7 +365,7 @@ namespace CloudStorage2
 				CryptoEngine hmac = new CryptoEngine();
 				hmac.InitializeHmac("HMACSHA1", CryptoEngine.ComputeHash("SHA1", macKeyText.ToByteArray()));
 				hmac.UpdateHmacRange(macData.ToArray(), 0, macData.GetLength(), true);
-				mac = StringUtil.fc(hmac.GetHmacResult());
+				mac = StringUtil.ToLowerHex(hmac.GetHmacResult());
 			}
 			catch (Exception ex)
 			{
@@ -379,16 +379,16 @@ namespace CloudStorage2
 					byte[] aesKey = new byte[32];
 					byte[] aesIv = new byte[16];
 					byte[] privateBytes = privateBlob.ToArray();
-					if (StringUtil.op(encryption, "aes256-cbc"))
+					if (StringUtil.EqualsNoCase(encryption, "aes256-cbc"))
 					{
 						CryptoEngine cipher = new CryptoEngine();
 						PacketBuffer keyMaterial = new PacketBuffer();
 						keyMaterial.WriteInt32(0);
-						keyMaterial.WriteBytes(StringUtil.fS(password));
+						keyMaterial.WriteBytes(StringUtil.EncodeUtf8(password));
 						byte[] firstHash = CryptoEngine.ComputeHash("SHA1", keyMaterial.ToArray());
 						keyMaterial.Reset();
 						keyMaterial.WriteInt32(1);
-						keyMaterial.WriteBytes(StringUtil.fS(password));
+						keyMaterial.WriteBytes(StringUtil.EncodeUtf8(password));
 						byte[] secondHash = CryptoEngine.ComputeHash("SHA1", keyMaterial.ToArray());
 						Array.Copy(firstHash, 0, aesKey, 0, 20);
 						Array.Copy(secondHash, 0, aesKey, 20, 12);
@@ -424,13 +424,13 @@ namespace CloudStorage2
 			privateWriter.SetFormat(1);
 			privateWriter.SetLineLength(64);
 			privateWriter.Process(2);
-			string publicLines = StringUtil.fq(publicWriter.GetOutput());
+			string publicLines = StringUtil.FromUtf8(publicWriter.GetOutput());
 			if (publicLines.EndsWith("\r\n", StringComparison.Ordinal))
-				publicLines = StringUtil.W(publicLines, 0, publicLines.Length - 2);
-			string privateLines = StringUtil.fq(privateWriter.GetOutput());
+				publicLines = StringUtil.Slice(publicLines, 0, publicLines.Length - 2);
+			string privateLines = StringUtil.FromUtf8(privateWriter.GetOutput());
 			if (privateLines.EndsWith("\r\n", StringComparison.Ordinal))
-				privateLines = StringUtil.W(privateLines, 0, privateLines.Length - 2);
-			return StringUtil.fd("PuTTY-User-Key-File-2: " + algorithmName + "\r\n" + "Encryption: " + encryption + "\r\n" + "Comment: " + keyComment + "\r\n" + "Public-Lines: " + ((publicBlob.GetLength() + 47) / 48).ToString() + "\r\n" + publicLines + "\r\n" + "Private-Lines: " + ((privateText.CharCount() + 47) / 48).ToString() + "\r\n" + privateLines + "\r\n" + "Private-MAC: " + mac + "\r\n");
+				privateLines = StringUtil.Slice(privateLines, 0, privateLines.Length - 2);
+			return StringUtil.Utf8Bytes("PuTTY-User-Key-File-2: " + algorithmName + "\r\n" + "Encryption: " + encryption + "\r\n" + "Comment: " + keyComment + "\r\n" + "Public-Lines: " + ((publicBlob.GetLength() + 47) / 48).ToString() + "\r\n" + publicLines + "\r\n" + "Private-Lines: " + ((privateText.CharCount() + 47) / 48).ToString() + "\r\n" + privateLines + "\r\n" + "Private-MAC: " + mac + "\r\n");
 		}
 		public static string ExportJwk(KeyStore keyStore, bool includePrivate)
 		{
@@ -439,17 +439,17 @@ namespace CloudStorage2
 			if (keyStore.keyType == 1)
 			{
 				json.Add("\"kty\":\"RSA\"");
-				json.Add(",\"n\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Modulus)) + "\"");
-				json.Add(",\"e\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Exponent)) + "\"");
+				json.Add(",\"n\":\"" + StringUtil.ToBase64Url(StripLeadingZero(keyStore.RsaParameters.Modulus)) + "\"");
+				json.Add(",\"e\":\"" + StringUtil.ToBase64Url(StripLeadingZero(keyStore.RsaParameters.Exponent)) + "\"");
 				if (includePrivate)
 				{
 					keyStore.RsaParameters = keyStore.ExportRsaPrivateParameters();
-					json.Add(",\"d\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.D)) + "\"");
-					json.Add(",\"p\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.P)) + "\"");
-					json.Add(",\"q\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Q)) + "\"");
-					json.Add(",\"dp\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.DP)) + "\"");
-					json.Add(",\"dq\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.DQ)) + "\"");
-					json.Add(",\"qi\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.InverseQ)) + "\"");
+					json.Add(",\"d\":\"" + StringUtil.ToBase64Url(StripLeadingZero(keyStore.RsaParameters.D)) + "\"");
+					json.Add(",\"p\":\"" + StringUtil.ToBase64Url(StripLeadingZero(keyStore.RsaParameters.P)) + "\"");
+					json.Add(",\"q\":\"" + StringUtil.ToBase64Url(StripLeadingZero(keyStore.RsaParameters.Q)) + "\"");
+					json.Add(",\"dp\":\"" + StringUtil.ToBase64Url(StripLeadingZero(keyStore.RsaParameters.DP)) + "\"");
+					json.Add(",\"dq\":\"" + StringUtil.ToBase64Url(StripLeadingZero(keyStore.RsaParameters.DQ)) + "\"");
+					json.Add(",\"qi\":\"" + StringUtil.ToBase64Url(StripLeadingZero(keyStore.RsaParameters.InverseQ)) + "\"");
 				}
 			}
 			else if (keyStore.keyType == 3)
@@ -489,11 +489,11 @@ namespace CloudStorage2
 				}
 				byte[] xBytes = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.publicX, keyStore.EcdsaParameters.FieldSize());
 				byte[] yBytes = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.publicY, keyStore.EcdsaParameters.FieldSize());
-				json.Add(",\"x\":\"" + StringUtil.n(xBytes) + "\"");
-				json.Add(",\"y\":\"" + StringUtil.n(yBytes) + "\"");
+				json.Add(",\"x\":\"" + StringUtil.ToBase64Url(xBytes) + "\"");
+				json.Add(",\"y\":\"" + StringUtil.ToBase64Url(yBytes) + "\"");
 				byte[] dBytes = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.privateValue, keyStore.EcdsaParameters.FieldSize());
 				if (includePrivate)
-					json.Add(",\"d\":\"" + StringUtil.n(dBytes) + "\"");
+					json.Add(",\"d\":\"" + StringUtil.ToBase64Url(dBytes) + "\"");
 			}
 			else if (keyStore.keyType == 4)
 			{
@@ -518,10 +518,10 @@ namespace CloudStorage2
 				{
 					throw new CodecException(283, "Unsupported algorithm.");
 				}
-				json.Add(",\"x\":\"" + StringUtil.n(keyStore.EdDsaParameters.edPublicValue) + "\"");
+				json.Add(",\"x\":\"" + StringUtil.ToBase64Url(keyStore.EdDsaParameters.edPublicValue) + "\"");
 				if (includePrivate)
 				{
-					json.Add(",\"d\":\"" + StringUtil.n(keyStore.EdDsaParameters.edPrivateValue) + "\"");
+					json.Add(",\"d\":\"" + StringUtil.ToBase64Url(keyStore.EdDsaParameters.edPrivateValue) + "\"");
 				}
 			}
 			else
@@ -538,8 +538,8 @@ namespace CloudStorage2
 					{
 						continue;
 					}
-					int valueType = (int)StringUtil.fI(StringUtil.W(name, 4, 5));
-					name = StringUtil.ok(name, 6);
+					int valueType = (int)StringUtil.ParseLong(StringUtil.Slice(name, 4, 5));
+					name = StringUtil.TextFrom(name, 6);
 					if ("kty".Equals(name))
 					{
 						continue;
@@ -609,13 +609,13 @@ namespace CloudStorage2
 				default:
 					throw new CodecException(288, "Cannot export to PKCS8.");
 			}
-			if (StringUtil.tt(password))
+			if (StringUtil.IsEmpty(password))
 				return pem;
 			else
 			{
-				byte[] der = StringUtil.l(StringUtil.fd(pem), "PRIVATE KEY");
+				byte[] der = StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(pem), "PRIVATE KEY");
 				byte[] encrypted = EncryptPkcs8(password, der);
-				return StringUtil.fk(StringUtil.G(encrypted, "ENCRYPTED PRIVATE KEY"));
+				return StringUtil.DecodeUtf8Bytes(StringUtil.ToPem(encrypted, "ENCRYPTED PRIVATE KEY"));
 			}
 		}
 		public static string ExportPkcs1(KeyStore keyStore)
@@ -632,23 +632,23 @@ namespace CloudStorage2
 			if (keyStore.keyType == 1)
 			{
 				System.Security.Cryptography.RSAParameters rsaParams = keyStore.ExportRsaPrivateParameters();
-				if (StringUtil.tt(password))
+				if (StringUtil.IsEmpty(password))
 					return RsaParamsToBase64(rsaParams);
 				else
 				{
-					byte[] wrapped = WrapPemEncrypted(StringUtil.l(StringUtil.fd(RsaParamsToBase64(rsaParams)), "RSA PRIVATE KEY"), "RSA PRIVATE KEY", password);
-					return StringUtil.fk(wrapped);
+					byte[] wrapped = WrapPemEncrypted(StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(RsaParamsToBase64(rsaParams)), "RSA PRIVATE KEY"), "RSA PRIVATE KEY", password);
+					return StringUtil.DecodeUtf8Bytes(wrapped);
 				}
 			}
 			else if (keyStore.keyType == 2)
 			{
 				System.Security.Cryptography.DSAParameters dsaParams = keyStore.ExportDsaPrivateParameters();
-				if (StringUtil.tt(password))
+				if (StringUtil.IsEmpty(password))
 					return DsaParamsToBase64(dsaParams);
 				else
 				{
-					byte[] wrapped = WrapPemEncrypted(StringUtil.l(StringUtil.fd(DsaParamsToBase64(dsaParams)), "DSA PRIVATE KEY"), "DSA PRIVATE KEY", password);
-					return StringUtil.fk(wrapped);
+					byte[] wrapped = WrapPemEncrypted(StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(DsaParamsToBase64(dsaParams)), "DSA PRIVATE KEY"), "DSA PRIVATE KEY", password);
+					return StringUtil.DecodeUtf8Bytes(wrapped);
 				}
 			}
 			else
@@ -722,7 +722,7 @@ namespace CloudStorage2
 			}
 			if (ssh2Format)
 			{
-				return StringUtil.fk(StringUtil.Q(blob.ToArray(), "SSH2 PUBLIC KEY", 4, lineLength, comment));
+				return StringUtil.DecodeUtf8Bytes(StringUtil.Q(blob.ToArray(), "SSH2 PUBLIC KEY", 4, lineLength, comment));
 			}
 			else
 			{
@@ -761,7 +761,7 @@ namespace CloudStorage2
 			            line = "ssh-ed448 ";
 			        }
 			    }
-				line += StringUtil.fq(StringUtil.EncodeBase64(blob.ToArray(), true)).Replace("\r\n", "");
+				line += StringUtil.FromUtf8(StringUtil.EncodeBase64(blob.ToArray(), true)).Replace("\r\n", "");
 				if (comment.Length > 0)
 				{
 					line = line + " " + comment;
@@ -840,11 +840,11 @@ namespace CloudStorage2
 				payload = EncryptPrivateKeyCore(payload, password, cipherName, null, true, null, 0, null);
 			container.WriteLengthPrefixed(payload);
 			container.SetInt32(4, container.GetLength());
-			return StringUtil.fk(StringUtil.Q(container.ToArray(), "SSH2 ENCRYPTED PRIVATE KEY", 4, lineLength, comment));
+			return StringUtil.DecodeUtf8Bytes(StringUtil.Q(container.ToArray(), "SSH2 ENCRYPTED PRIVATE KEY", 4, lineLength, comment));
 		}
 		public static string ExportOpenSshPrivateKey(KeyStore keyStore, string password, string comment)
 		{
-			return StringUtil.fk(StringUtil.G(EncodeOpenSshPrivateKey(keyStore, password, comment, "aes256-cbc", 16), "OPENSSH PRIVATE KEY"));
+			return StringUtil.DecodeUtf8Bytes(StringUtil.ToPem(EncodeOpenSshPrivateKey(keyStore, password, comment, "aes256-cbc", 16), "OPENSSH PRIVATE KEY"));
 		}
 		public static byte[] ExportPrivateKeyBlob(KeyStore keyStore)
 		{
@@ -857,11 +857,11 @@ namespace CloudStorage2
 				CryptoHelpers.NormalizeRsaParameters(ref rsaParams);
 				int bitLength = rsaParams.Modulus.Length << 3;
 				blob.Write(BCryptNative.RsaPrivateBlobMagic);
-				blob.Write(StringUtil.oJ(bitLength, 4));
-				blob.Write(StringUtil.oJ(rsaParams.Exponent.Length, 4));
-				blob.Write(StringUtil.oJ(rsaParams.Modulus.Length, 4));
-				blob.Write(StringUtil.oJ(rsaParams.P.Length, 4));
-				blob.Write(StringUtil.oJ(rsaParams.Q.Length, 4));
+				blob.Write(StringUtil.ToLittleEndian(bitLength, 4));
+				blob.Write(StringUtil.ToLittleEndian(rsaParams.Exponent.Length, 4));
+				blob.Write(StringUtil.ToLittleEndian(rsaParams.Modulus.Length, 4));
+				blob.Write(StringUtil.ToLittleEndian(rsaParams.P.Length, 4));
+				blob.Write(StringUtil.ToLittleEndian(rsaParams.Q.Length, 4));
 				blob.Write(rsaParams.Exponent);
 				blob.Write(rsaParams.Modulus);
 				blob.Write(rsaParams.P);
@@ -895,20 +895,20 @@ namespace CloudStorage2
 		public static KeyStore ImportKeyBlob(byte[] blob)
 		{
 		    KeyStore keyStore = new KeyStore();
-			string magic = StringUtil.K(blob, 0, 4);
+			string magic = StringUtil.Utf8Decode(blob, 0, 4);
 			if (magic.StartsWith("RSA", StringComparison.Ordinal))
 			{
 				keyStore.keyType = 1;
 				int offset = 4;
-				int bitLength = (int)StringUtil.u(blob, offset, 4);
+				int bitLength = (int)StringUtil.ReadLittleEndian(blob, offset, 4);
 				offset += 4;
-				int exponentLength = (int)StringUtil.u(blob, offset, 4);
+				int exponentLength = (int)StringUtil.ReadLittleEndian(blob, offset, 4);
 				offset += 4;
-				int modulusLength = (int)StringUtil.u(blob, offset, 4);
+				int modulusLength = (int)StringUtil.ReadLittleEndian(blob, offset, 4);
 				offset += 4;
-				int prime1Length = (int)StringUtil.u(blob, offset, 4);
+				int prime1Length = (int)StringUtil.ReadLittleEndian(blob, offset, 4);
 				offset += 4;
-				int prime2Length = (int)StringUtil.u(blob, offset, 4);
+				int prime2Length = (int)StringUtil.ReadLittleEndian(blob, offset, 4);
 				offset += 4;
 				keyStore.RsaParameters.Exponent = new byte[exponentLength];
 				Array.Copy(blob, offset, keyStore.RsaParameters.Exponent, 0, exponentLength);

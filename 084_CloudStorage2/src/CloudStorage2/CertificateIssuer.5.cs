@@ -23,16 +23,16 @@ namespace CloudStorage2
                 rounds = 16;
             }
 
-            if (StringUtil.tt(password))
+            if (StringUtil.IsEmpty(password))
             {
                 cipher = "none";
                 kdfName = "none";
             }
-            else if (StringUtil.tt(cipher))
+            else if (StringUtil.IsEmpty(cipher))
             {
                 cipher = "aes256-cbc";
             }
-            else if (!StringUtil.op(cipher, "aes256-cbc"))
+            else if (!StringUtil.EqualsNoCase(cipher, "aes256-cbc"))
             {
                 throw new CodecException(283, "Cannot encode certificate: unsupported encryption algorithm " + cipher);
             }
@@ -49,7 +49,7 @@ namespace CloudStorage2
             try
             {
                 // The KDF options (uint32 flag, string salt, uint32 rounds) and the cipher’s IV must be generated and stored in the private keyfile
-                if (StringUtil.op(kdfName, "bcrypt"))
+                if (StringUtil.EqualsNoCase(kdfName, "bcrypt"))
                 {
                     byte[] salt = CryptoEngine.GenerateRandomBytes(16);
                     CertificateIssuer.DeriveBcryptKey(password, kdfName, salt, rounds, cipherKey, cipherIv);
@@ -60,7 +60,7 @@ namespace CloudStorage2
 
                     output.WriteLengthPrefixed(kdfOptions.ToArray());
                 }
-                else if (StringUtil.op(kdfName, "none"))
+                else if (StringUtil.EqualsNoCase(kdfName, "none"))
                 {
                     output.WriteString(string.Empty);
                 }
@@ -180,7 +180,7 @@ namespace CloudStorage2
 
                 privateBlob.WriteBytes(padding);
                 byte[] data = privateBlob.ToArray();
-                if (StringUtil.op(cipher, "aes256-cbc"))
+                if (StringUtil.EqualsNoCase(cipher, "aes256-cbc"))
                 {
                     // encrypt using all the 48 derived bytes
                     CryptoEngine engine = new CryptoEngine();
@@ -208,7 +208,7 @@ namespace CloudStorage2
         public static void DeriveBcryptKey(string password, string kdfName, byte[] salt, int rounds, byte[] key, byte[] iv)
         {
             // https://cvsweb.openbsd.org/cgi-bin/cvsweb/~checkout~/src/usr.bin/ssh/PROTOCOL.key
-            if (StringUtil.op(kdfName, "bcrypt"))
+            if (StringUtil.EqualsNoCase(kdfName, "bcrypt"))
             {
                 if (CryptoProviderBase.useFipsCompliant)
                 {
@@ -224,7 +224,7 @@ namespace CloudStorage2
                 int totalLength = remaining;
                 CryptoEngine sha = new CryptoEngine();
                 sha.InitializeHash("sha512");
-                byte[] passwordBytes = StringUtil.fS(password);
+                byte[] passwordBytes = StringUtil.EncodeUtf8(password);
                 byte[] passwordHash = sha.HashBytes(passwordBytes);
                 byte[] countSalt = new byte[salt.Length + 4]; // salt + counter
                 NetHelpers.CopyBytes(salt, 0, countSalt, 0, salt.Length);
@@ -427,7 +427,7 @@ namespace CloudStorage2
                 string argonSalt = field[1];
                 try
                 {
-                    argonOutput = CryptoEngine.DeriveArgon2(CryptoEngine.ParseArgon2Type(kdf), StringUtil.fS(passphrase), StringUtil.fL(argonSalt), int.Parse(passes), int.Parse(memory), int.Parse(parallelism), 80);
+                    argonOutput = CryptoEngine.DeriveArgon2(CryptoEngine.ParseArgon2Type(kdf), StringUtil.EncodeUtf8(passphrase), StringUtil.FromHex(argonSalt), int.Parse(passes), int.Parse(memory), int.Parse(parallelism), 80);
                 }
                 catch (Exception)
                 {
@@ -451,8 +451,8 @@ namespace CloudStorage2
             }
 
             string mac = field[1];
-            byte[] privateBlob = CertificateIssuer.EnsureUnsignedBytes(StringUtil.fS(privateText));
-            byte[] publicBlob = CertificateIssuer.EnsureUnsignedBytes(StringUtil.fS(publicText));
+            byte[] privateBlob = CertificateIssuer.EnsureUnsignedBytes(StringUtil.EncodeUtf8(privateText));
+            byte[] publicBlob = CertificateIssuer.EnsureUnsignedBytes(StringUtil.EncodeUtf8(publicText));
             byte[] macKey;
             if (encryption.Equals("aes256-cbc"))
             {
@@ -470,7 +470,7 @@ namespace CloudStorage2
                     }
                     else
                     {
-                        byte[] passphraseBytes = StringUtil.fS(passphrase);
+                        byte[] passphraseBytes = StringUtil.EncodeUtf8(passphrase);
                         CryptoEngine sha = new CryptoEngine();
                         sha.InitializeHash("SHA1");
                         sha.UpdateHashRange(new byte[4], 0, 4, false);
@@ -481,7 +481,7 @@ namespace CloudStorage2
                         sha.UpdateHash(passphraseBytes, true);
                         NetHelpers.CopyBytes(sha.GetHashResult(), 0, aesKey, 20, 12);
                         sha.FinalizeProvider();
-                        sha.UpdateHash(StringUtil.fS("putty-private-key-file-mac-key"), false);
+                        sha.UpdateHash(StringUtil.EncodeUtf8("putty-private-key-file-mac-key"), false);
                         sha.UpdateHash(passphraseBytes, true);
                         macKey = sha.GetHashResult();
                     }
@@ -506,7 +506,7 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    macKey = CryptoEngine.ComputeHash("sha1", StringUtil.fS("putty-private-key-file-mac-key"));
+                    macKey = CryptoEngine.ComputeHash("sha1", StringUtil.EncodeUtf8("putty-private-key-file-mac-key"));
                 }
             }
 
@@ -516,11 +516,11 @@ namespace CloudStorage2
             macData.WriteString(comment);
             macData.WriteLengthPrefixed(publicBlob);
             macData.WriteLengthPrefixed(privateBlob);
-            string computedMac = StringUtil.fc(CryptoEngine.ComputeHmac(
+            string computedMac = StringUtil.ToLowerHex(CryptoEngine.ComputeHmac(
                 version == 3 ? "hmacsha256" : "hmacsha1",
                 macKey,
                 macData.ToArray()));
-            if (!StringUtil.op(mac, computedMac))
+            if (!StringUtil.EqualsNoCase(mac, computedMac))
             {
                 if (encryption.Equals("aes256-cbc"))
                 {
@@ -546,7 +546,7 @@ namespace CloudStorage2
                 throw new CodecException(ex, 271, message);
             }
 
-            if (StringUtil.op(keyTypeName, "ssh-rsa"))
+            if (StringUtil.EqualsNoCase(keyTypeName, "ssh-rsa"))
             {
                 key.keyType = 1;
                 try
@@ -563,7 +563,7 @@ namespace CloudStorage2
                     throw new CodecException(280, CertificateIssuer.BadPasswordMessage);
                 }
             }
-            else if (StringUtil.op(keyTypeName, "ssh-dss"))
+            else if (StringUtil.EqualsNoCase(keyTypeName, "ssh-dss"))
             {
                 key.keyType = 2;
                 try
@@ -579,7 +579,7 @@ namespace CloudStorage2
                     throw new CodecException(280, CertificateIssuer.BadPasswordMessage);
                 }
             }
-            else if (StringUtil.op(keyTypeName, "ssh-ed25519") || StringUtil.op(keyTypeName, "ssh-ed448"))
+            else if (StringUtil.EqualsNoCase(keyTypeName, "ssh-ed25519") || StringUtil.EqualsNoCase(keyTypeName, "ssh-ed448"))
             {
                 key.keyType = 4;
                 byte[] privateBytes, publicBytes;
@@ -593,11 +593,11 @@ namespace CloudStorage2
                     throw new CodecException(280, CertificateIssuer.BadPasswordMessage);
                 }
 
-                key.EdDsaParameters.curveId = StringUtil.op(keyTypeName, "ssh-ed25519") ? 3 : 4;
+                key.EdDsaParameters.curveId = StringUtil.EqualsNoCase(keyTypeName, "ssh-ed25519") ? 3 : 4;
                 key.EdDsaParameters.edPublicValue = publicBytes;
                 key.EdDsaParameters.edPrivateValue = privateBytes;
             }
-            else if (StringUtil.op(keyTypeName, "ecdsa-sha2-" + "nistp256") || StringUtil.op(keyTypeName, "ecdsa-sha2-" + "nistp384") || StringUtil.op(keyTypeName, "ecdsa-sha2-" + "nistp521"))
+            else if (StringUtil.EqualsNoCase(keyTypeName, "ecdsa-sha2-" + "nistp256") || StringUtil.EqualsNoCase(keyTypeName, "ecdsa-sha2-" + "nistp384") || StringUtil.EqualsNoCase(keyTypeName, "ecdsa-sha2-" + "nistp521"))
             {
                 key.keyType = 3;
                 try
@@ -630,8 +630,8 @@ namespace CloudStorage2
                 return position;
             }
 
-            field[0] = StringUtil.W(line[0], 0, colon).Trim();
-            field[1] = StringUtil.ok(line[0], colon + 1).Trim();
+            field[0] = StringUtil.Slice(line[0], 0, colon).Trim();
+            field[1] = StringUtil.TextFrom(line[0], colon + 1).Trim();
             return position;
         }
 
@@ -736,22 +736,22 @@ namespace CloudStorage2
                     }
                     else if ("x".Equals(name))
                     {
-                        key.EcdsaParameters.publicX = StringUtil.Z(value);
+                        key.EcdsaParameters.publicX = StringUtil.DecodeBase64Url(value);
                     }
                     else if ("y".Equals(name))
                     {
-                        key.EcdsaParameters.publicY = StringUtil.Z(value);
+                        key.EcdsaParameters.publicY = StringUtil.DecodeBase64Url(value);
                     }
                     else if ("d".Equals(name))
                     {
-                        key.EcdsaParameters.privateValue = StringUtil.Z(value);
+                        key.EcdsaParameters.privateValue = StringUtil.DecodeBase64Url(value);
                     }
                 }
 
                 if (key.keyType == 1)
                 {
                     // RSA key.
-                    byte[] bytes = StringUtil.Z(value);
+                    byte[] bytes = StringUtil.DecodeBase64Url(value);
                     if ("n".Equals(name))
                     {
                         key.RsaParameters.Modulus = bytes;
@@ -814,11 +814,11 @@ namespace CloudStorage2
                     }
                     else if ("x".Equals(name))
                     {
-                        key.EdDsaParameters.edPublicValue = StringUtil.Z(value);
+                        key.EdDsaParameters.edPublicValue = StringUtil.DecodeBase64Url(value);
                     }
                     else if ("d".Equals(name))
                     {
-                        key.EdDsaParameters.edPrivateValue = StringUtil.Z(value);
+                        key.EdDsaParameters.edPrivateValue = StringUtil.DecodeBase64Url(value);
                     }
                 }
 
@@ -844,11 +844,11 @@ namespace CloudStorage2
             if (NetHelpers.SyncContains(key.metadata, "JWK_" + 1.ToString() + "_x5c"))
             {
                 string chainText = (string)NetHelpers.SyncGet(key.metadata, "JWK_" + 1.ToString() + "_x5c");
-                chainText = StringUtil.t(chainText, new char[] { '[', ']', '"', '\r', '\n' });
-                string[] chain = StringUtil.i(chainText, ",", true);
+                chainText = StringUtil.TrimEndChars(chainText, new char[] { '[', ']', '"', '\r', '\n' });
+                string[] chain = StringUtil.SplitText(chainText, ",", true);
                 for (int c = 0; c < chain.Length; c++)
                 {
-                    chain[c] = "-----BEGIN CERTIFICATE-----\r\n" + StringUtil.t(chain[c], new char[] { ' ', '"' }) + "\r\n-----END CERTIFICATE-----";
+                    chain[c] = "-----BEGIN CERTIFICATE-----\r\n" + StringUtil.TrimEndChars(chain[c], new char[] { ' ', '"' }) + "\r\n-----END CERTIFICATE-----";
                 }
 
                 NetHelpers.SyncSet(key.metadata, "JWK-CertChain", chain);
@@ -862,13 +862,13 @@ namespace CloudStorage2
             if (NetHelpers.SyncContains(key.metadata, "JWK_" + 3.ToString() + "_nbf"))
             {
                 string notBefore = (string)NetHelpers.SyncGet(key.metadata, "JWK_" + 3.ToString() + "_nbf");
-                NetHelpers.SyncSet(key.metadata, "JWK-NotBefore", new FlexibleDateTime(StringUtil.fI(notBefore) * 1000L).FormatWithZone("dd-MMM-yyyy HH:mm:ss"));
+                NetHelpers.SyncSet(key.metadata, "JWK-NotBefore", new FlexibleDateTime(StringUtil.ParseLong(notBefore) * 1000L).FormatWithZone("dd-MMM-yyyy HH:mm:ss"));
             }
 
             if (NetHelpers.SyncContains(key.metadata, "JWK_" + 3.ToString() + "_exp"))
             {
                 string notAfter = (string)NetHelpers.SyncGet(key.metadata, "JWK_" + 3.ToString() + "_exp");
-                NetHelpers.SyncSet(key.metadata, "JWK-NotAfter", new FlexibleDateTime(StringUtil.fI(notAfter) * 1000L).FormatWithZone("dd-MMM-yyyy HH:mm:ss"));
+                NetHelpers.SyncSet(key.metadata, "JWK-NotAfter", new FlexibleDateTime(StringUtil.ParseLong(notAfter) * 1000L).FormatWithZone("dd-MMM-yyyy HH:mm:ss"));
             }
         }
 
@@ -1134,13 +1134,13 @@ namespace CloudStorage2
                 int space = line.IndexOf(' ');
                 int start = space + 1;
                 space = line.IndexOf(' ', start);
-                if (space > 0 && StringUtil.W(line, space + 1, line.Length).Trim().Length > 0)
+                if (space > 0 && StringUtil.Slice(line, space + 1, line.Length).Trim().Length > 0)
                 {
-                    NetHelpers.SyncSet(key.metadata, "Comment", StringUtil.W(line, space + 1, line.Length).Trim());
+                    NetHelpers.SyncSet(key.metadata, "Comment", StringUtil.Slice(line, space + 1, line.Length).Trim());
                 }
 
-                line = StringUtil.W(line, start, space > 0 ? space : line.Length);
-                CertificateIssuer.ParseSshPublicKeyBlob(key, StringUtil.fd(line));
+                line = StringUtil.Slice(line, start, space > 0 ? space : line.Length);
+                CertificateIssuer.ParseSshPublicKeyBlob(key, StringUtil.Utf8Bytes(line));
             }
             else
             {
@@ -1164,7 +1164,7 @@ namespace CloudStorage2
                 throw new CodecException(ex, 271, message);
             }
 
-            if (StringUtil.op(keyTypeName, "ssh-rsa"))
+            if (StringUtil.EqualsNoCase(keyTypeName, "ssh-rsa"))
             {
                 try
                 {
@@ -1178,7 +1178,7 @@ namespace CloudStorage2
                     throw new CodecException(280, message);
                 }
             }
-            else if (StringUtil.op(keyTypeName, "ssh-dss"))
+            else if (StringUtil.EqualsNoCase(keyTypeName, "ssh-dss"))
             {
                 try
                 {
@@ -1208,10 +1208,10 @@ namespace CloudStorage2
                     throw new CodecException(280, message);
                 }
             }
-            else if (StringUtil.op(keyTypeName, "ssh-ed25519") || StringUtil.op(keyTypeName, "ssh-ed448"))
+            else if (StringUtil.EqualsNoCase(keyTypeName, "ssh-ed25519") || StringUtil.EqualsNoCase(keyTypeName, "ssh-ed448"))
             {
                 key.keyType = 4;
-                key.EdDsaParameters.curveId = StringUtil.op(keyTypeName, "ssh-ed25519") ? 3 : 4;
+                key.EdDsaParameters.curveId = StringUtil.EqualsNoCase(keyTypeName, "ssh-ed25519") ? 3 : 4;
                 key.EdDsaParameters.edPublicValue = reader.ReadLengthPrefixed();
                 key.EdDsaParameters.edPrivateValue = null;
             }

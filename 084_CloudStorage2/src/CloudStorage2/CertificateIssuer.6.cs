@@ -231,23 +231,23 @@ namespace CloudStorage2
             // KEY", because that generic text is also a substring of each specific header.
             if (h.Contains("RSA PUBLIC"))
             {
-                keyblob = StringUtil.l(StringUtil.fd(h), "RSA PUBLIC KEY");
+                keyblob = StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(h), "RSA PUBLIC KEY");
                 g.keyType = 1;
             }
             else if (h.Contains("DSA PUBLIC"))
             {
-                keyblob = StringUtil.l(StringUtil.fd(h), "DSA PUBLIC KEY");
+                keyblob = StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(h), "DSA PUBLIC KEY");
                 g.keyType = 2;
             }
             else if (h.Contains("EC PUBLIC"))
             {
-                keyblob = StringUtil.l(StringUtil.fd(h), "EC PUBLIC KEY");
+                keyblob = StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(h), "EC PUBLIC KEY");
                 g.keyType = 3;
             }
             else if (h.Contains("PUBLIC KEY"))
             {
                 isPKCS8 = true;
-                keyblob = StringUtil.l(StringUtil.fd(h), "PUBLIC KEY");
+                keyblob = StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(h), "PUBLIC KEY");
                 string oid = ReadPublicKeyOid(keyblob);
                 // 1.2.840.113549.1.1.10 is RSASSA-PSS, and it is loaded with the same RSA layout
                 // as rsaEncryption.
@@ -381,7 +381,7 @@ namespace CloudStorage2
             {
                 errorMessage = CodecException.FormatMessage(E);
             }
-            if (!StringUtil.tt(errorMessage))
+            if (!StringUtil.IsEmpty(errorMessage))
                 throw new CodecException(280, "Error decoding key: " + errorMessage);
 
         }
@@ -395,23 +395,23 @@ namespace CloudStorage2
             // KEY", which is a substring of each of them.
             if (h.Contains("RSA PRIVATE"))
             {
-                keyblob = StringUtil.l(StringUtil.fd(h), "RSA PRIVATE KEY");
+                keyblob = StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(h), "RSA PRIVATE KEY");
                 g.keyType = 1;
             }
             else if (h.Contains("DSA PRIVATE"))
             {
-                keyblob = StringUtil.l(StringUtil.fd(h), "DSA PRIVATE KEY");
+                keyblob = StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(h), "DSA PRIVATE KEY");
                 g.keyType = 2;
             }
             else if (h.Contains("EC PRIVATE"))
             {
-                keyblob = StringUtil.l(StringUtil.fd(h), "EC PRIVATE KEY");
+                keyblob = StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(h), "EC PRIVATE KEY");
                 g.keyType = 3;
             }
             else if (h.Contains("PRIVATE KEY"))
             {
                 isPKCS8 = true;
-                keyblob = StringUtil.l(StringUtil.fd(h), "PRIVATE KEY");
+                keyblob = StringUtil.DecodePemOrBase64(StringUtil.Utf8Bytes(h), "PRIVATE KEY");
                 string oid = ReadPrivateKeyOid(keyblob);
                 if (oid.Equals("1.2.840.113549.1.1.1") || oid.Equals("1.2.840.113549.1.1.10"))
                 {
@@ -627,7 +627,7 @@ namespace CloudStorage2
             {
                 errorMessage = CodecException.FormatMessage(E);
             }
-            if (!StringUtil.tt(errorMessage))
+            if (!StringUtil.IsEmpty(errorMessage))
                 throw new CodecException(280, "Error decoding key: " + errorMessage);
 
         }
@@ -659,7 +659,7 @@ namespace CloudStorage2
                 }
                 else if (g.CertificateRawData().Length > 0)
                 {
-                    return StringUtil.G(g.CertificateRawData(), "CERTIFICATE");
+                    return StringUtil.ToPem(g.CertificateRawData(), "CERTIFICATE");
                 }
                 else if (g.HasKey())
                 {
@@ -667,9 +667,9 @@ namespace CloudStorage2
                     {
                         if (!g.HasOtherKey())
                             throw new CodecException(288, "Cannot export public key to PKCS8 private key format.");
-                        return StringUtil.fd(ExportEncryptedPkcs8(g.GetActiveKey(), k));
+                        return StringUtil.Utf8Bytes(ExportEncryptedPkcs8(g.GetActiveKey(), k));
                     }
-                    return StringUtil.fd(ExportSubjectPublicKey(g.GetActiveKey()));
+                    return StringUtil.Utf8Bytes(ExportSubjectPublicKey(g.GetActiveKey()));
                 }
             }
             else if (h.Equals("PFX") || h.Equals("PKCS12"))
@@ -720,14 +720,14 @@ namespace CloudStorage2
                 {
                     throw new CodecException(288, "Cannot export key to X509 format.");
                 }
-                return StringUtil.G(g.CertificateRawData(), "CERTIFICATE");
+                return StringUtil.ToPem(g.CertificateRawData(), "CERTIFICATE");
             }
             else if (h.Equals("XML"))
             {
                 if ((!j) && g.CertificateRawData().Length > 0)
                 {
                     // append the certificate directly to the XML document
-                    return StringUtil.fd("<X509Data><X509Certificate>" + StringUtil.fk(StringUtil.EncodeBase64(g.CertificateRawData(), true))
+                    return StringUtil.Utf8Bytes("<X509Data><X509Certificate>" + StringUtil.DecodeUtf8Bytes(StringUtil.EncodeBase64(g.CertificateRawData(), true))
                                  + "</X509Certificate></X509Data>");
                 }
                 else if (g.GetActiveKey() != null)
@@ -737,11 +737,11 @@ namespace CloudStorage2
                     // RSA or DSA keys
                     if (g.HasRsaKey())
                     {
-                        return (j) ? StringUtil.fd(RsaToXml(g.ExportRsaPrivateParameters(), true)) : StringUtil.fd(RsaToXml(g.ExportRsaPublicParameters(), false));
+                        return (j) ? StringUtil.Utf8Bytes(RsaToXml(g.ExportRsaPrivateParameters(), true)) : StringUtil.Utf8Bytes(RsaToXml(g.ExportRsaPublicParameters(), false));
                     }
                     else if (g.HasDsaKey())
                     {
-                        return (j) ? StringUtil.fd(DsaToXml(g.ExportDsaPrivateParameters(), true)) : StringUtil.fd(DsaToXml(g.ExportDsaPublicParameters(), false));
+                        return (j) ? StringUtil.Utf8Bytes(DsaToXml(g.ExportDsaPrivateParameters(), true)) : StringUtil.Utf8Bytes(DsaToXml(g.ExportDsaPublicParameters(), false));
                     }
                     else
                     {
@@ -757,9 +757,9 @@ namespace CloudStorage2
                 {
                     if (!g.HasOtherKey())
                         throw new CodecException(288, "Cannot export public key to PKCS8 private key format.");
-                    return StringUtil.fd(ExportEncryptedPkcs8(g.GetActiveKey(), k));
+                    return StringUtil.Utf8Bytes(ExportEncryptedPkcs8(g.GetActiveKey(), k));
                 }
-                return StringUtil.fd(ExportSubjectPublicKey(g.GetActiveKey()));
+                return StringUtil.Utf8Bytes(ExportSubjectPublicKey(g.GetActiveKey()));
             }
             else if (h.Equals("PEM"))
             {
@@ -787,9 +787,9 @@ namespace CloudStorage2
                 {
                     if (!g.HasOtherKey())
                         throw new CodecException(288, "Cannot export public key to PKCS1/PEM private key format.");
-                    return StringUtil.fd(ExportPkcs1Private(g.GetActiveKey(), k));
+                    return StringUtil.Utf8Bytes(ExportPkcs1Private(g.GetActiveKey(), k));
                 }
-                return StringUtil.fd(ExportPkcs1(g.GetActiveKey()));
+                return StringUtil.Utf8Bytes(ExportPkcs1(g.GetActiveKey()));
             }
             else if (h.ToLower(System.Globalization.CultureInfo.InvariantCulture).StartsWith("openssh", StringComparison.Ordinal))
             {
@@ -800,33 +800,33 @@ namespace CloudStorage2
                     if (!g.HasOtherKey())
                         throw new CodecException(288, "Cannot export public key to OpenSSHPrivateKey format.");
                     string commentForOpenSSH = NetHelpers.SyncGet(g.GetActiveKey().metadata, "comment") == null ? "" : (string)NetHelpers.SyncGet(g.GetActiveKey().metadata, "comment");
-                    return StringUtil.fd(ExportOpenSshPrivateKey(g.GetActiveKey(), k, commentForOpenSSH));
+                    return StringUtil.Utf8Bytes(ExportOpenSshPrivateKey(g.GetActiveKey(), k, commentForOpenSSH));
                 }
                 // OpenSSH2|linelen
-                string[] op = StringUtil.i(h, "|", true);
+                string[] op = StringUtil.SplitText(h, "|", true);
                 // The format may carry "|n" to set the line length, which defaults to 72. A
                 // non-numeric n makes int.Parse throw FormatException.
                 int lineLen = op.Length > 1 ? int.Parse(op[1]) : 72;
 
-                return StringUtil.fd(ExportSshPublicKey(g.GetActiveKey(), false, lineLen, comment));
+                return StringUtil.Utf8Bytes(ExportSshPublicKey(g.GetActiveKey(), false, lineLen, comment));
             }
             else if (h.ToLower(System.Globalization.CultureInfo.InvariantCulture).StartsWith("ssh2publickey", StringComparison.Ordinal))
             {
                 if (g.GetActiveKey() == null)
                     throw new CodecException(288, "Cannot export certificate to SSH2PublicKey format.");
 
-                string[] arr = StringUtil.i(h, "|", true);
+                string[] arr = StringUtil.SplitText(h, "|", true);
                 int linelen = arr.Length > 1 ? int.Parse(arr[1]) : 72;
-                return StringUtil.fd(ExportSshPublicKey(g.GetActiveKey(), true, linelen, comment));
+                return StringUtil.Utf8Bytes(ExportSshPublicKey(g.GetActiveKey(), true, linelen, comment));
             }
             else if (h.ToLower(System.Globalization.CultureInfo.InvariantCulture).StartsWith("ssh2privatekey", StringComparison.Ordinal))
             {
                 if (g.GetActiveKey() == null)
                     throw new CodecException(288, "Cannot export certificate to SSH2PublicKey format.");
                 // SSH2PrivateKey|linelen
-                string[] arr = StringUtil.i(h, "|", true);
+                string[] arr = StringUtil.SplitText(h, "|", true);
                 int linelen = arr.Length > 1 ? int.Parse(arr[1]) : 72;
-                return StringUtil.fd(ExportSsh2PrivateKey(g.GetActiveKey(), linelen, comment, k));
+                return StringUtil.Utf8Bytes(ExportSsh2PrivateKey(g.GetActiveKey(), linelen, comment, k));
             }
             else if (h.Equals("JWK"))
             {
@@ -837,7 +837,7 @@ namespace CloudStorage2
                 g.GetActiveKey().metadata = (Hashtable)NetHelpers.SyncGet(p, "CertAttrs");
                 if ((j) && !g.HasOtherKey())
                     throw new CodecException(288, "Cannot export public key to JWK private key format.");
-                return StringUtil.fd(ExportJwk(g.GetActiveKey(), j));
+                return StringUtil.Utf8Bytes(ExportJwk(g.GetActiveKey(), j));
             }
             else if (h.Equals("PPK"))
             {
@@ -929,7 +929,7 @@ namespace CloudStorage2
             // C3 .... Only one byte is removed, and an empty array throws
             // IndexOutOfRangeException.
             if (g[0] == 0)
-                return StringUtil.v(g, 1, g.Length - 1);
+                return StringUtil.SliceBytes(g, 1, g.Length - 1);
             else
                 return g;
         }
@@ -1234,7 +1234,7 @@ namespace CloudStorage2
                         ElementNode e2 = node.FindChild("X509Certificate");
                         if (e2 != null)
                         {
-                            h.Add(new CertificateEntry2(StringUtil.R(e2.GetText())));
+                            h.Add(new CertificateEntry2(StringUtil.FromBase64Text(e2.GetText())));
                         }
                     }
                     else if (node.Matches("RSAKeyValue"))
@@ -1247,17 +1247,17 @@ namespace CloudStorage2
                         {
                             ElementNode n2 = node.ChildAt(j2);
                             if (n2.Matches("Modulus"))
-                                comp.RsaParameters.Modulus = StringUtil.R(n2.GetText());
+                                comp.RsaParameters.Modulus = StringUtil.FromBase64Text(n2.GetText());
                             else if (n2.Matches("Exponent"))
-                                comp.RsaParameters.Exponent = StringUtil.R(n2.GetText());
+                                comp.RsaParameters.Exponent = StringUtil.FromBase64Text(n2.GetText());
                             else if (n2.Matches("D"))
-                                comp.RsaParameters.D = StringUtil.R(n2.GetText());
+                                comp.RsaParameters.D = StringUtil.FromBase64Text(n2.GetText());
                             else if (n2.Matches("P"))
-                                comp.RsaParameters.P = StringUtil.R(n2.GetText());
+                                comp.RsaParameters.P = StringUtil.FromBase64Text(n2.GetText());
                             else if (n2.Matches("Q"))
-                                comp.RsaParameters.Q = StringUtil.R(n2.GetText());
+                                comp.RsaParameters.Q = StringUtil.FromBase64Text(n2.GetText());
                             else if (n2.Matches("InverseQ"))
-                                comp.RsaParameters.InverseQ = StringUtil.R(n2.GetText());
+                                comp.RsaParameters.InverseQ = StringUtil.FromBase64Text(n2.GetText());
                         }
 
                         j.Add(comp);
@@ -1271,15 +1271,15 @@ namespace CloudStorage2
                         {
                             ElementNode n2 = node.ChildAt(j2);
                             if (n2.Matches("P"))
-                                comp.DsaParameters.P = StringUtil.R(n2.GetText());
+                                comp.DsaParameters.P = StringUtil.FromBase64Text(n2.GetText());
                             else if (n2.Matches("Q"))
-                                comp.DsaParameters.Q = StringUtil.R(n2.GetText());
+                                comp.DsaParameters.Q = StringUtil.FromBase64Text(n2.GetText());
                             else if (n2.Matches("G"))
-                                comp.DsaParameters.G = StringUtil.R(n2.GetText());
+                                comp.DsaParameters.G = StringUtil.FromBase64Text(n2.GetText());
                             else if (n2.Matches("Y"))
-                                comp.DsaParameters.Y = StringUtil.R(n2.GetText());
+                                comp.DsaParameters.Y = StringUtil.FromBase64Text(n2.GetText());
                             else if (n2.Matches("X"))
-                                comp.DsaParameters.X = StringUtil.R(n2.GetText());
+                                comp.DsaParameters.X = StringUtil.FromBase64Text(n2.GetText());
                         }
 
                         j.Add(comp);

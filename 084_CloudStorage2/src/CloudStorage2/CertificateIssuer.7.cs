@@ -43,7 +43,7 @@ namespace CloudStorage2 {
 				if (s[p] == '\n' || s[p] == '\r') break;
 			}
 			// copy the string
-			line[0] = StringUtil.W(s, start, p);
+			line[0] = StringUtil.Slice(s, start, p);
 			// if CRLF move past CR
 			if (p + 1 < s.Length && s[p] == '\r' && s[p + 1] == '\n') return p + 2;
 			// else if CR or LF move past CR or LF
@@ -128,13 +128,13 @@ namespace CloudStorage2 {
 			p += 4;
 			// The label is the first marker with dashes, tabs and "BEGIN" removed. It is compared
 			// with the END marker treated the same way.
-			var match = StringUtil.W(s, 0, p).Replace('-', ' ').Replace('\t', ' ').Replace("BEGIN", "").Trim();
+			var match = StringUtil.Slice(s, 0, p).Replace('-', ' ').Replace('\t', ' ').Replace("BEGIN", "").Trim();
 			if (p < s.Length && s[p] == '-') p++; // allow one extra dash
-			d.Add(StringUtil.W(s, 0, p)).Add("\r\n");
+			d.Add(StringUtil.Slice(s, 0, p)).Add("\r\n");
 			var q = s.IndexOf("----", p, StringComparison.Ordinal);
 			if (q < 0) return "";
-			d.Add(StringUtil.W(s, p, q)).Add("\r\n");
-			var r = StringUtil.ok(s, q);
+			d.Add(StringUtil.Slice(s, p, q)).Add("\r\n");
+			var r = StringUtil.TextFrom(s, q);
 			if (!r.EndsWith("----", StringComparison.Ordinal)) return "";
 			if (!match.Equals(r.Replace('-', ' ').Replace('\t', ' ').Replace("END", "").Trim())) return "";
 			d.Add(r);
@@ -200,9 +200,9 @@ namespace CloudStorage2 {
 					    if ((ch.Length != 4 && ch.Length != 5) || !t.EndsWith(ch, StringComparison.Ordinal)) {
 						    E = "Invalid begin: " + t;
 					    } else {
-						    t = StringUtil.W(t, ch.Length, t.Length - ch.Length).Trim();
+						    t = StringUtil.Slice(t, ch.Length, t.Length - ch.Length).Trim();
 						    if (t.StartsWith("BEGIN ", StringComparison.Ordinal)) {
-							    id = StringUtil.ok(t, "BEGIN ".Length).Trim();
+							    id = StringUtil.TextFrom(t, "BEGIN ".Length).Trim();
 							    state = TAG;
 						    } else {
 							    E = "Invalid begin: " + t;
@@ -253,7 +253,7 @@ namespace CloudStorage2 {
 					    if (IsBase64Line(line[0])) {
 						    data.Add(line[0]);
 					    } else {
-						    decoded = StringUtil.R(data.ToString());
+						    decoded = StringUtil.FromBase64Text(data.ToString());
 						    state = END;
 						    continue;
 					    }
@@ -261,7 +261,7 @@ namespace CloudStorage2 {
 				    case END:
 					    t = line[0];
 					    if (t.StartsWith(ch, StringComparison.Ordinal) && t.EndsWith(ch, StringComparison.Ordinal)) {
-						    t = StringUtil.W(t, ch.Length, t.Length - ch.Length).Trim();
+						    t = StringUtil.Slice(t, ch.Length, t.Length - ch.Length).Trim();
 						    if (t.Equals("END " + id)) {
 							    tags.Add(id);
 							    heads.Add(headers);
@@ -325,7 +325,7 @@ namespace CloudStorage2 {
 				// Only short text input (under 1024 bytes) that does not start with a PEM marker
 				// is tested as a file reference. Larger input is always parsed as data.
 				if (bytes.Length < 1024 && StringUtil.tO(bytes)) {
-					var dtb = StringUtil.fR(bytes);
+					var dtb = StringUtil.Utf8Text(bytes);
 					if (!dtb.StartsWith("-----BEGIN ", StringComparison.Ordinal) && NetHelpers.IsValidFormat(dtb)) {
 						if (eD != null) eD.Add("Input data is in file format.\r\n");
 						bytes = ReadFileBytes2(dtb);
@@ -335,7 +335,7 @@ namespace CloudStorage2 {
 				}
 			}
 
-			var s = StringUtil.fk(bytes);
+			var s = StringUtil.DecodeUtf8Bytes(bytes);
 			var isa = StringUtil.tO(bytes);
 			var xmlCertificates = new ObjectList2();
 			var xmlKeys = new ObjectList2();
@@ -370,7 +370,7 @@ namespace CloudStorage2 {
 						if (detectType != null) detectType[0] = isfile ? 7 : 6;
 						var item = new CollectionEntry {
 							Certificate = nCertificate,
-							RawBytes = StringUtil.G(bin, "CERTIFICATE")
+							RawBytes = StringUtil.ToPem(bin, "CERTIFICATE")
 						};
 						tps.AddEntry(item);
 						c = nCertificate;
@@ -379,7 +379,7 @@ namespace CloudStorage2 {
 						if (detectType != null) detectType[0] = isfile ? 7 : 6;
 						var item = new CollectionEntry {
 							Key = nPrivk,
-							RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+							RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 						};
 						tps.AddEntry(item);
 					} else if (tag.Equals("SSH2 PUBLIC KEY")) {
@@ -387,7 +387,7 @@ namespace CloudStorage2 {
 						if (detectType != null) detectType[0] = isfile ? 7 : 6;
 						var item = new CollectionEntry {
 							Key = nPrivk,
-							RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+							RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 						};
 						item.Key.SetPublicKeyPemBody(StringUtil.EncodeBase64(bin, true));
 						tps.AddEntry(item);
@@ -396,7 +396,7 @@ namespace CloudStorage2 {
 						if (detectType != null) detectType[0] = isfile ? 7 : 6;
 						var item = new CollectionEntry {
 							Key = nPrivk,
-							RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+							RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 						};
 						tps.AddEntry(item);
 					} else {
@@ -409,7 +409,7 @@ namespace CloudStorage2 {
 								if (detectType != null) detectType[0] = isfile ? 7 : 6;
 								var item = new CollectionEntry {
 									Key = nPrivk,
-									RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+									RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 								};
 								tps.AddEntry(item);
 								privk = nPrivk;
@@ -420,11 +420,11 @@ namespace CloudStorage2 {
 							}
 						}
 						if (tag.Equals("PUBLIC KEY")) {
-							ParsePublicKeyPem(nPrivk, StringUtil.fk(StringUtil.G(bin, "PUBLIC KEY")));
+							ParsePublicKeyPem(nPrivk, StringUtil.DecodeUtf8Bytes(StringUtil.ToPem(bin, "PUBLIC KEY")));
 							if (detectType != null) detectType[0] = isfile ? 7 : 6;
 							var item = new CollectionEntry {
 								Key = nPrivk,
-								RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+								RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 							};
 							item.Key.SetPublicKeyPemBody(StringUtil.EncodeBase64(bin, true));
 							tps.AddEntry(item);
@@ -435,9 +435,9 @@ namespace CloudStorage2 {
 							// text is turned into bytes and passed with the cipher name to
 							// DecryptPrivateKey.
 							if ((headers != null) && (NetHelpers.SyncGet(headers, "DEK-Info") != null)) {
-								var DEKInfo = StringUtil.i((string)NetHelpers.SyncGet(headers, "DEK-Info"), ",", true);
+								var DEKInfo = StringUtil.SplitText((string)NetHelpers.SyncGet(headers, "DEK-Info"), ",", true);
 								encSpec = DEKInfo[0];
-								encIV = StringUtil.R(8, StringUtil.fS(DEKInfo[1]));
+								encIV = StringUtil.DecodeFormat(8, StringUtil.EncodeUtf8(DEKInfo[1]));
 							}
 							if (tag.Equals("RSA PRIVATE KEY")) {
 								try {
@@ -446,7 +446,7 @@ namespace CloudStorage2 {
 									if (detectType != null) detectType[0] = isfile ? 7 : 6;
 									var item = new CollectionEntry {
 										Key = nPrivk,
-										RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+										RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 									};
 									tps.AddEntry(item);
 									privk = nPrivk;
@@ -463,7 +463,7 @@ namespace CloudStorage2 {
 									if (detectType != null) detectType[0] = isfile ? 7 : 6;
 									var item = new CollectionEntry {
 										Key = nPrivk,
-										RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+										RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 									};
 									tps.AddEntry(item);
 									privk = nPrivk;
@@ -480,7 +480,7 @@ namespace CloudStorage2 {
 									if (detectType != null) detectType[0] = isfile ? 7 : 6;
 									var item = new CollectionEntry {
 										Key = nPrivk,
-										RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+										RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 									};
 									tps.AddEntry(item);
 									privk = nPrivk;
@@ -491,29 +491,29 @@ namespace CloudStorage2 {
 								}
 							}
 							if (tag.Equals("RSA PUBLIC KEY")) {
-								ParsePublicKeyPem(nPrivk, StringUtil.fk(StringUtil.G(bin, "RSA PUBLIC KEY")));
+								ParsePublicKeyPem(nPrivk, StringUtil.DecodeUtf8Bytes(StringUtil.ToPem(bin, "RSA PUBLIC KEY")));
 								if (detectType != null) detectType[0] = isfile ? 7 : 6;
 								var item = new CollectionEntry {
 									Key = nPrivk,
-									RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+									RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 								};
 								item.Key.SetPublicKeyPemBody(StringUtil.EncodeBase64(bin, true));
 								tps.AddEntry(item);
 							} else if (tag.Equals("DSA PUBLIC KEY")) {
-								ParsePublicKeyPem(nPrivk, StringUtil.fk(StringUtil.G(bin, "DSA PUBLIC KEY")));
+								ParsePublicKeyPem(nPrivk, StringUtil.DecodeUtf8Bytes(StringUtil.ToPem(bin, "DSA PUBLIC KEY")));
 								if (detectType != null) detectType[0] = isfile ? 7 : 6;
 								var item = new CollectionEntry {
 									Key = nPrivk,
-									RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+									RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 								};
 								item.Key.SetPublicKeyPemBody(StringUtil.EncodeBase64(bin, true));
 								tps.AddEntry(item);
 							} else if (tag.Equals("EC PUBLIC KEY")) {
-								ParsePublicKeyPem(nPrivk, StringUtil.fk(StringUtil.G(bin, "EC PUBLIC KEY")));
+								ParsePublicKeyPem(nPrivk, StringUtil.DecodeUtf8Bytes(StringUtil.ToPem(bin, "EC PUBLIC KEY")));
 								if (detectType != null) detectType[0] = isfile ? 7 : 6;
 								var item = new CollectionEntry {
 									Key = nPrivk,
-									RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
+									RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(nPrivk))
 								};
 								item.Key.SetPublicKeyPemBody(StringUtil.EncodeBase64(bin, true));
 								tps.AddEntry(item);
@@ -552,7 +552,7 @@ namespace CloudStorage2 {
 				if (isa) {
 					// Text that is Base64 only, without PEM markers, is decoded so that the DER
 					// checks below see binary data.
-					if (IsBase64Document(s)) bytes = StringUtil.R(s); // decode the Base64 content
+					if (IsBase64Document(s)) bytes = StringUtil.FromBase64Text(s); // decode the Base64 content
 				}
 				if (AsnCodec.IsValidElement(bytes, true)) {
 					try {
@@ -560,7 +560,7 @@ namespace CloudStorage2 {
 						if (detectType != null) detectType[0] = isfile ? 7 : 6;
 						var item = new CollectionEntry {
 							Certificate = nCertificate,
-							RawBytes = StringUtil.G(bytes, "CERTIFICATE")
+							RawBytes = StringUtil.ToPem(bytes, "CERTIFICATE")
 						};
 						tps.AddEntry(item);
 						if (eD != null) eD.Add("Successfully parsed ASN.1 input data as X509 certificate.\r\n");
@@ -624,14 +624,14 @@ namespace CloudStorage2 {
 						var item = new CollectionEntry {
 							Certificate = (CertificateEntry2)xmlCertificates[i]
 						};
-						item.RawBytes = StringUtil.G(item.Certificate.GetEncoded(), "CERTIFICATE");
+						item.RawBytes = StringUtil.ToPem(item.Certificate.GetEncoded(), "CERTIFICATE");
 						tps.AddEntry(item);
 					}
 					for (var i = 0; i < xmlKeys.Count; i++) {
 						var item = new CollectionEntry {
 							Key = (KeyStore)xmlKeys[i]
 						};
-						item.RawBytes = StringUtil.fd(ExportPkcs8(item.Key));
+						item.RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(item.Key));
 						tps.AddEntry(item);
 					}
 					if (eD != null) eD.Add("Successfully parsed ASCII input data as XML.\r\n");
@@ -646,7 +646,7 @@ namespace CloudStorage2 {
 					var item = new CollectionEntry {
 						Key = kp
 					};
-					item.RawBytes = StringUtil.fd(ExportPkcs8(item.Key));
+					item.RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(item.Key));
 					tps.AddEntry(item);
 					if (eD != null) eD.Add("Successfully parsed ASCII input data as PPK.\r\n");
 					return;
@@ -667,7 +667,7 @@ namespace CloudStorage2 {
 					var item = new CollectionEntry {
 						Key = kp
 					};
-					item.RawBytes = StringUtil.fd(ExportPkcs8(item.Key));
+					item.RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(item.Key));
 					tps.AddEntry(item);
 					if (eD != null) eD.Add("Successfully parsed ASCII input data as JWK.\r\n");
 					return;
@@ -681,7 +681,7 @@ namespace CloudStorage2 {
 					// stay in tps.
 					if (s.StartsWith("ssh-", StringComparison.Ordinal) && (s.Contains("\n") || s.Contains("\r"))) {
 						s = s.Replace("\r\n", "\n").Replace("\r", "\n");
-						lines = StringUtil.K(s, "\n", true, false);
+						lines = StringUtil.SplitText(s, "\n", true, false);
 					}
 					for (var i = 0; i < lines.Length; i++) {
 						s = lines[i];
@@ -691,11 +691,11 @@ namespace CloudStorage2 {
 						var item = new CollectionEntry {
 							Key = kp
 						};
-						item.RawBytes = StringUtil.fd(ExportPkcs8(item.Key));
-						var toks = StringUtil.K(s, " ", true, false);
+						item.RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(item.Key));
+						var toks = StringUtil.SplitText(s, " ", true, false);
 						// The second space-separated token is the Base64 key body of an OpenSSH
 						// line, for example in "ssh-rsa AAAA... comment".
-						if (toks.Length >= 2) item.Key.SetPublicKeyPemBody(StringUtil.fd(toks[1]));
+						if (toks.Length >= 2) item.Key.SetPublicKeyPemBody(StringUtil.Utf8Bytes(toks[1]));
 						tps.AddEntry(item);
 						if (eD != null) eD.Add("Successfully parsed ASCII input data as OpenSSH public key.\r\n");
 					}
@@ -710,7 +710,7 @@ namespace CloudStorage2 {
 					var item = new CollectionEntry {
 						Key = kp
 					};
-					item.RawBytes = StringUtil.fd(ExportPkcs8(item.Key));
+					item.RawBytes = StringUtil.Utf8Bytes(ExportPkcs8(item.Key));
 					tps.AddEntry(item);
 					if (eD != null) eD.Add("Successfully parsed ASCII input data as SSH public key without header.\r\n");
 					return;
@@ -846,7 +846,7 @@ namespace CloudStorage2 {
 		/// empty list for input that StringUtil.tt rejects.
 		/// </summary>
 		public static System.Collections.Generic.List<Certificate2> SplitCertificates(string s) {
-			if (StringUtil.tt(s)) return new System.Collections.Generic.List<Certificate2>();
+			if (StringUtil.IsEmpty(s)) return new System.Collections.Generic.List<Certificate2>();
 			var parts = new System.Collections.Generic.List<string>();
 			const string certMark = "-----BEGIN CERTIFICATE-----";
 			var sep = 0;
@@ -854,11 +854,11 @@ namespace CloudStorage2 {
 			while (true) {
 				p = s.IndexOf(certMark, p, StringComparison.Ordinal);
 				if (p > sep) {
-					parts.Add(StringUtil.W(s, sep, p));
+					parts.Add(StringUtil.Slice(s, sep, p));
 					sep = p;
 				} else if (p < 0) {
 					if (!(sep < 0)) {
-						parts.Add(StringUtil.ok(s, sep));
+						parts.Add(StringUtil.TextFrom(s, sep));
 					}
 					break;
 				}
@@ -882,7 +882,7 @@ namespace CloudStorage2 {
 				candidates = GetTrustedRootCertificates(user);
 			} else if (!IsClientTrustAvailable()) {
 				if (Environment.OSVersion.Platform == PlatformID.Unix) {
-					if (!StringUtil.tt(f)) candidates = GetCertificatesFromPaths(f);
+					if (!StringUtil.IsEmpty(f)) candidates = GetCertificatesFromPaths(f);
 				}
 			}
 			return candidates;

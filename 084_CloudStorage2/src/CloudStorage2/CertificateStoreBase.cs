@@ -49,7 +49,7 @@ namespace CloudStorage2 {
             // password.
             this.sourceName = keyPassword;
             this.storeType = type;
-            this.dataHash = StringUtil.a(data);
+            this.dataHash = StringUtil.Duplicate(data);
             LoadData(type, data);
         }
 
@@ -59,7 +59,7 @@ namespace CloudStorage2 {
         private void LoadData(int type, byte[] data) {
             // These store types carry a file name in data, so the file contents are read first.
             if (type == 6 || type == 8 || type == 13 || type == 14 || type == 16 || type == 18 || type == 21) {
-                data = CertificateIssuer.ReadFileBytes(StringUtil.fR(data));
+                data = CertificateIssuer.ReadFileBytes(StringUtil.Utf8Text(data));
             }
 
             // Empty data leaves the store empty without an error.
@@ -105,7 +105,7 @@ namespace CloudStorage2 {
                             string encoded = CertificateIssuer.ExportSubjectPublicKey(this.collection.GetActiveKey());
                             // The PEM framing is removed so only the base64 body is kept.
                             encoded = encoded.Replace("-----BEGIN PUBLIC KEY-----\r\n", "").Replace("-----END PUBLIC KEY-----\r\n", "");
-                            this.publicKeyData = StringUtil.fd(encoded);
+                            this.publicKeyData = StringUtil.Utf8Bytes(encoded);
                         }
                     }
                 }
@@ -236,8 +236,8 @@ namespace CloudStorage2 {
                         match = entry;
                         break;
                     }
-                    else if (StringUtil.op(fn, subject) ||
-                        StringUtil.op(CertificateIssuer.NormalizeDistinguishedName(fn), CertificateIssuer.NormalizeDistinguishedName(subject))) {
+                    else if (StringUtil.EqualsNoCase(fn, subject) ||
+                        StringUtil.EqualsNoCase(CertificateIssuer.NormalizeDistinguishedName(fn), CertificateIssuer.NormalizeDistinguishedName(subject))) {
                         match = entry;
                         break;
                     }
@@ -250,7 +250,7 @@ namespace CloudStorage2 {
 
                     // An exact encoded-data match overrides a substring match, but runs only when
                     // no earlier rule broke out of the loop.
-                    if (StringUtil.X(CertificateIssuer.UnwrapPemBlock(certificateData), this.GetEncodedData(entry.certificateRecord))) {
+                    if (StringUtil.SameBytes(CertificateIssuer.UnwrapPemBlock(certificateData), this.GetEncodedData(entry.certificateRecord))) {
                         match = entry;
                     }
                 }
@@ -331,7 +331,7 @@ namespace CloudStorage2 {
         }
 
         protected internal byte[] GetEncodedData(ExtendedCertificateOrCertificate certificate) {
-            return StringUtil.a(certificate.GetEncodedBytes2());
+            return StringUtil.Duplicate(certificate.GetEncodedBytes2());
         }
 
         protected internal string GetNotBefore(ExtendedCertificateOrCertificate certificate) {
@@ -444,7 +444,7 @@ namespace CloudStorage2 {
                     match = entry;
                 }
 
-                if (StringUtil.X(CertificateIssuer.UnwrapPemBlock(certificateData), this.GetEncodedData(entry.certificateRecord))) {
+                if (StringUtil.SameBytes(CertificateIssuer.UnwrapPemBlock(certificateData), this.GetEncodedData(entry.certificateRecord))) {
                     match = entry;
                 }
             }
@@ -476,7 +476,7 @@ namespace CloudStorage2 {
                     match = entry;
                 }
 
-                if (StringUtil.X(CertificateIssuer.UnwrapPemBlock(certificateData), this.GetEncodedData(entry.certificateRecord))) {
+                if (StringUtil.SameBytes(CertificateIssuer.UnwrapPemBlock(certificateData), this.GetEncodedData(entry.certificateRecord))) {
                     match = entry;
                 }
             }
@@ -497,7 +497,7 @@ namespace CloudStorage2 {
                 encoded = key.GetEncoded();
             }
 
-            return StringUtil.fq(StringUtil.G(encoded, "PUBLIC KEY"));
+            return StringUtil.FromUtf8(StringUtil.ToPem(encoded, "PUBLIC KEY"));
         }
 
         /// <summary>
@@ -519,7 +519,7 @@ namespace CloudStorage2 {
                         encoded = key.GetEncoded();
                     }
 
-                    return StringUtil.fq(StringUtil.G(encoded, "PRIVATE KEY"));
+                    return StringUtil.FromUtf8(StringUtil.ToPem(encoded, "PRIVATE KEY"));
                 }
 
                 return null;
@@ -583,7 +583,7 @@ namespace CloudStorage2 {
                 first = ((CertificateEntry3)this.entries[0]).certificateRecord;
 
             if (first != null) {
-                chain.Add(new Certificate2(StringUtil.G(this.GetEncodedData(first), "CERTIFICATE")));
+                chain.Add(new Certificate2(StringUtil.ToPem(this.GetEncodedData(first), "CERTIFICATE")));
 
                 this.AppendIssuers(first, chain);
             }
@@ -610,7 +610,7 @@ namespace CloudStorage2 {
                 string subject = CertificateStoreBase.GetSubjectKey(entry.certificateRecord);
 
                 if (issuerKey.Equals(subject)) {
-                    Certificate2 issuerCertificate = new Certificate2(StringUtil.G(this.GetEncodedData(entry.certificateRecord), "CERTIFICATE"));
+                    Certificate2 issuerCertificate = new Certificate2(StringUtil.ToPem(this.GetEncodedData(entry.certificateRecord), "CERTIFICATE"));
                     try {
                         if (CertificateIssuer.VerifyIssuerSignature(certificate.Certificate, issuerCertificate)) {
                             chain.Add(issuerCertificate);
@@ -634,7 +634,7 @@ namespace CloudStorage2 {
         public virtual void EnumerateCertificates(CertificateCollector collector) {
             for (int i = 0; i < this.entries.Count; i++) {
                 ExtendedCertificateOrCertificate cert = ((CertificateEntry3)this.entries[i]).certificateRecord;
-                collector.AddEntry(StringUtil.G(this.GetEncodedData(cert), "CERTIFICATE"), GetSubjectKey(cert), GetIssuerKey(cert), this.GetSerialHex(cert), false);
+                collector.AddEntry(StringUtil.ToPem(this.GetEncodedData(cert), "CERTIFICATE"), GetSubjectKey(cert), GetIssuerKey(cert), this.GetSerialHex(cert), false);
             }
         }
 

@@ -183,13 +183,13 @@ internal sealed class CertificateValidator {
 
 		if (!string.IsNullOrEmpty(requiredUsages)) {
 			string[] required;
-			required = StringUtil.H(requiredUsages, ",");
+			required = StringUtil.SplitText(requiredUsages, ",");
 
 			string[] usages;
-			usages = StringUtil.H(chain[0].GetEnhancedKeyUsage(), ",");
+			usages = StringUtil.SplitText(chain[0].GetEnhancedKeyUsage(), ",");
 
 			for (int g = 0; g < required.Length; g++) {
-				if (!StringUtil.oe(usages, required[g])) {
+				if (!StringUtil.ContainsItem(usages, required[g])) {
 					status[0] |= 16;
 					if (certStatus != null) certStatus[0] |= 8;
 				}
@@ -266,10 +266,10 @@ internal sealed class CertificateValidator {
 	// Remove the certificates whose key identifier is in the given comma separated list.
 	private void RemoveExcluded(List<Certificate2> list, string names) {
 		if (string.IsNullOrEmpty(names)) return;
-		string[] excluded = StringUtil.K(names, ",", true, false);
+		string[] excluded = StringUtil.SplitText(names, ",", true, false);
 		for (int q = list.Count - 1; q >= 0; q--) {
 			for (int s = 0; s < excluded.Length; s++) {
-				if (StringUtil.op(excluded[s], list[q].GetSubjectKeyIdentifier())) {
+				if (StringUtil.EqualsNoCase(excluded[s], list[q].GetSubjectKeyIdentifier())) {
 					list.RemoveAt(q);
 					break;
 				}
@@ -471,7 +471,7 @@ internal sealed class CertificateValidator {
 				}
 
 				byte[] array;
-				array = StringUtil.fL(certificate.GetSignatureAlgorithm());
+				array = StringUtil.FromHex(certificate.GetSignatureAlgorithm());
 				for (int i = 0; i < crl.SerialNumbers.Count; i++) {
 					if (CertificateIssuer.AreBytesEqual((byte[])crl.SerialNumbers[i], array)) {
 						// Verify the date of revocation if supplied
@@ -646,7 +646,7 @@ internal sealed class CertificateValidator {
 			if (headers != null)
 				for (num = 0; num < headers.Count; num += 2) {
 					string name = headers[num];
-					if (StringUtil.op(name, "Content-Type")) {
+					if (StringUtil.EqualsNoCase(name, "Content-Type")) {
 						request.ContentType = headers[num + 1];
 					} else {
 						request.Headers.Add(headers[num], headers[num + 1]);

@@ -134,7 +134,7 @@ namespace CloudStorage2 {
         }
         internal static string GetSuiteNameById(int id) {
             string text = (string)NetHelpers.SyncGet(suiteNamesById, id);
-            if (StringUtil.tt(text)) {
+            if (StringUtil.IsEmpty(text)) {
                 text = "Unknown (" + id.ToString() + ")";
             }
             return text;
@@ -559,7 +559,7 @@ namespace CloudStorage2 {
         }
         private static System.Security.Cryptography.KeyedHashAlgorithm CreateHmacByKind(int kind) {
             string text = GetHmacName(kind);
-            if (StringUtil.tt(text)) {
+            if (StringUtil.IsEmpty(text)) {
                 return null;
             }
             return CreateKeyedHashAlgorithm(text);
@@ -812,7 +812,7 @@ namespace CloudStorage2 {
         }
         public bool MatchesAnyPattern(string[] patterns) {
             for (int i = 0; i < patterns.Length; i++) {
-                if (StringUtil.op(patterns[i], name)) {
+                if (StringUtil.EqualsNoCase(patterns[i], name)) {
                     return true;
                 }
             }
@@ -843,7 +843,7 @@ namespace CloudStorage2 {
                 list.Add(enabledSuites[i]);
             }
             if (suiteNames.IndexOf("*", System.StringComparison.Ordinal) == -1) {
-                string[] names = StringUtil.i(suiteNames, ";", true);
+                string[] names = StringUtil.SplitText(suiteNames, ";", true);
                 list = new ObjectList2();
                 for (int j = 0; j < names.Length; j++) {
                     CipherSuite2 suite = FindByName(names[j]);
@@ -893,7 +893,7 @@ namespace CloudStorage2 {
         private static bool IsEnabledSuiteName(string suiteName) {
             for (int i = 0; i < enabledSuites.Count; i++) {
                 CipherSuite2 suite = (CipherSuite2)enabledSuites[i];
-                if (StringUtil.op(suiteName, suite.GetName())) {
+                if (StringUtil.EqualsNoCase(suiteName, suite.GetName())) {
                     return true;
                 }
             }
@@ -908,7 +908,7 @@ namespace CloudStorage2 {
         }
         public static CipherSuite2 SelectSuite(int[] offeredIds, Certificate2 certificate, ObjectList2 supportedGroups, string allowedNames, bool certificateRequired, bool allowWeak, bool preferTls13, int maxVersion) {
             bool useEnabledList = allowedNames.IndexOf("*", System.StringComparison.Ordinal) >= 0;
-            string[] patterns = StringUtil.i(allowedNames, ";", true);
+            string[] patterns = StringUtil.SplitText(allowedNames, ";", true);
             ObjectList2 candidates = new ObjectList2();
             int certificateCurve = -1;
             if (certificate != null && certificate.GetKeyAlgorithmCode() == 3) {
@@ -931,7 +931,7 @@ namespace CloudStorage2 {
             for (int j = 0; j < offeredIds.Length; j++) {
                 CipherSuite2 suite = (CipherSuite2)NetHelpers.SyncGet(suitesById, offeredIds[j]);
                 if (suite != null) {
-                    if (StringUtil.op(suite.GetKeyExchangeName(), "DH")) {
+                    if (StringUtil.EqualsNoCase(suite.GetKeyExchangeName(), "DH")) {
                         continue;
                     }
                     if (!allowWeak && suite.IsWeak()) {

@@ -55,9 +55,9 @@ namespace CloudStorage2
 			{
 				if (reader.AsksForValue())
 				{
-					return StringUtil.fq(this.GetOutgoingData());
+					return StringUtil.FromUtf8(this.GetOutgoingData());
 				}
-				this.SetOutgoingBytes(StringUtil.fS(reader.ValueString()));
+				this.SetOutgoingBytes(StringUtil.EncodeUtf8(reader.ValueString()));
 				return "";
 			}
 			if (reader.NameEquals("FirewallListener"))
@@ -246,8 +246,8 @@ namespace CloudStorage2
 			if (reader.NameEquals("SSLExtensions"))
 			{
 				// A null conversion result reads as an empty string.
-				if (reader.AsksForValue()) return StringUtil.fc(serverRandom) ?? "";
-				serverRandom = StringUtil.fL(reader.ValueText());
+				if (reader.AsksForValue()) return StringUtil.ToLowerHex(serverRandom) ?? "";
+				serverRandom = StringUtil.FromHex(reader.ValueText());
 				return "";
 			}
 			if (reader.NameEquals("AllowWeakDHKeys"))

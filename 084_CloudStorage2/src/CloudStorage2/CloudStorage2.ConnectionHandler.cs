@@ -64,7 +64,7 @@ namespace CloudStorage2
             Negotiator.SetProtocolFlags(enabledProtocols);
             // allowSessionReuse is the client-mode flag ("SSLClientMode", true by default). As a client the
             // server name is proxyUsername, or the remote host when that is empty; in server mode the local host name.
-            Negotiator.SetServerName(allowSessionReuse ? StringUtil.tt(proxyUsername) ? GetRemoteHost() : proxyUsername : GetLocalHost());
+            Negotiator.SetServerName(allowSessionReuse ? StringUtil.IsEmpty(proxyUsername) ? GetRemoteHost() : proxyUsername : GetLocalHost());
             Negotiator.SetVerifyPeer(isRecording);
             Negotiator.SetHandshakeDone(UsePlatformApi ? useSecureFallback : useInsecureFallback);
             Negotiator.SetHostNameFilter(cipherSuites);

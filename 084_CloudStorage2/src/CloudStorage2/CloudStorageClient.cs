@@ -431,7 +431,7 @@ value.SetTo(time.FormatLocal(DateFormat.AsString()));
 		private void SplitPath(string text, string separator, StringList result) {
 // The result list is cleared first, so earlier contents are never carried over.
 result.b();
-string[] parts = StringUtil.H(text, separator);
+string[] parts = StringUtil.SplitText(text, separator);
 for (int i = 0; i < parts.Length; i++) {
 if (parts[i].Length > 0) {
 result.R(parts[i]);

@@ -11,7 +11,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 		// The terminator goes to the engine at once only when connected; otherwise it is applied
 		// later from the stored field.
 		lock (this.syncObject) {
-			this.receivedData = StringUtil.a(data);
+			this.receivedData = StringUtil.Duplicate(data);
 			if (this.connectionState == 2) {
 				this.engine.SetTerminator(this.receivedData);
 			}
@@ -175,7 +175,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	private string BuildUserAgentHeader() {
 		string userAgent = credentials.GetStatusText();
 		// An empty user agent produces no header line at all.
-		if (!StringUtil.tt(userAgent)) {
+		if (!StringUtil.IsEmpty(userAgent)) {
 			return "User-Agent: " + userAgent + "\r\n";
 		} else {
 			return "";
@@ -245,7 +245,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 			result = new byte[length + 2];
 			result[0] = 3;
 			result[1] = length;
-			Array.Copy(StringUtil.fS(address), 0, result, 2, length);
+			Array.Copy(StringUtil.EncodeUtf8(address), 0, result, 2, length);
 		}
 		return result;
 	}
@@ -268,7 +268,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 				readSize = (byte)(length + 2);
 				break;
 			case 4:
-				prefix = StringUtil.fW(length) + ":";
+				prefix = StringUtil.FormatInt(length) + ":";
 				readSize = 0x11;
 				break;
 			default:
@@ -383,10 +383,10 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	public static void ValidateCipherSuites(bool useInternal, string suites) {
 		// A single "*" allows every suite and skips validation. Otherwise names are split on ";"
 		// and each must resolve, or the first bad name is reported.
-		if (StringUtil.op(suites.Trim(), "*")) {
+		if (StringUtil.EqualsNoCase(suites.Trim(), "*")) {
 			return;
 		}
-		string[] names = StringUtil.i(suites, ";", true);
+		string[] names = StringUtil.SplitText(suites, ";", true);
 		for (int i = 0; i < names.Length; i++) {
 			bool valid = true;
 			if (useInternal) {
@@ -454,10 +454,10 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 			} else if (clientCert != null) {
 				byte[] clientRaw = clientCert.GetRawCertificate();
 				if (!accept[0] && clientRaw.Length != 0) {
-					if (StringUtil.X(clientRaw, TlsConstants.AsteriskLabel)) {
+					if (StringUtil.SameBytes(clientRaw, TlsConstants.AsteriskLabel)) {
 						accept[0] = true;
 					} else {
-						accept[0] = StringUtil.S(clientRaw, serverCert.GetRawCertificate());
+						accept[0] = StringUtil.BytesMatch(clientRaw, serverCert.GetRawCertificate());
 					}
 				}
 			}
@@ -465,10 +465,10 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 			if (!accept[0] && trustedCertificate != null) {
 				byte[] trustedRaw = trustedCertificate.GetRawCertificate();
 				if (trustedRaw.Length != 0) {
-					if (StringUtil.X(trustedRaw, TlsConstants.AsteriskLabel)) {
+					if (StringUtil.SameBytes(trustedRaw, TlsConstants.AsteriskLabel)) {
 						accept[0] = true;
 					} else {
-						accept[0] = StringUtil.S(trustedRaw, serverCert.GetRawCertificate());
+						accept[0] = StringUtil.BytesMatch(trustedRaw, serverCert.GetRawCertificate());
 					}
 				}
 			}

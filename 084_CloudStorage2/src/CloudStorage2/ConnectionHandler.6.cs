@@ -29,7 +29,7 @@ namespace CloudStorage2 {
         request = request + "Proxy-Authorization: Basic " + proxyAuth + "\r\n";
       }
       request += BuildUserAgentHeader();
-      await ProcessIncomingAsync(StringUtil.fS(request));
+      await ProcessIncomingAsync(StringUtil.EncodeUtf8(request));
       // Queued bytes in sendBuffer go out after the headers and before the closing blank line, so
       // they are sent as extra header lines.
       if (sendBuffer.Length != 0) await ProcessIncomingAsync(sendBuffer);
@@ -59,16 +59,16 @@ namespace CloudStorage2 {
           if (firewallAddress[9] == 50) {
             await CompleteConnectionAsync();
           } else if (firewallAddress[9] == 52 || firewallAddress[9] == 53) {
-            throw new CodecException(118, "Firewall error. " + StringUtil.oM(firewallAddress, textEncoding) + ".");
+            throw new CodecException(118, "Firewall error. " + StringUtil.DecodeWith(firewallAddress, textEncoding) + ".");
           }
         } catch (Exception) {
-          throw new CodecException(118, "Firewall error. " + StringUtil.oM(firewallAddress, textEncoding) + ".");
+          throw new CodecException(118, "Firewall error. " + StringUtil.DecodeWith(firewallAddress, textEncoding) + ".");
         }
       }
       if (length == data.Length) {
         OnDataArrived(data);
       } else {
-        OnDataArrived(StringUtil.v(data, 0, length));
+        OnDataArrived(StringUtil.SliceBytes(data, 0, length));
       }
     }
 
@@ -80,14 +80,14 @@ namespace CloudStorage2 {
       string digest = ComputeAuthToken(GetAuthMethod(), credentials.User(), credentials.Password(), GetRemoteHost(), "");
       FireLog(2, GetAuthenticatorName(), "Info");
       string request = "CONNECT " + remoteHost + ":" + remotePort.ToString() + " HTTP/1.0\r\nProxy-Authorization: " + GetAuthMethod() + " " + digest + "\r\nProxy-Connection: Keep-Alive\r\n" + BuildUserAgentHeader() + "\r\n";
-      await ProcessIncomingAsync(StringUtil.fS(request));
+      await ProcessIncomingAsync(StringUtil.EncodeUtf8(request));
       if (sendBuffer.Length != 0) await ProcessIncomingAsync(sendBuffer);
       firewallStage = 1;
     }
 
     private async System.Threading.Tasks.Task SendPlainConnectAsync() {
       string request = "CONNECT " + remoteHost + ":" + remotePort.ToString() + " HTTP/1.0\r\nHost: " + remoteHost + ":" + remotePort.ToString() + "\r\nContent-Length: 0\r\nProxy-Connection: Keep-Alive\r\nPragma: no-cache\r\n" + BuildUserAgentHeader() + "\r\n";
-      await ProcessIncomingAsync(StringUtil.fS(request));
+      await ProcessIncomingAsync(StringUtil.EncodeUtf8(request));
       if (sendBuffer.Length != 0) await ProcessIncomingAsync(sendBuffer);
       firewallStage = 1;
     }
@@ -113,8 +113,8 @@ namespace CloudStorage2 {
           statusLine = incomingQueue.GetText();
           spaceIndex = statusLine.IndexOf(" ", StringComparison.Ordinal);
           secondSpaceIndex = statusLine.IndexOf(" ", spaceIndex + 1, StringComparison.Ordinal);
-          statusCode = StringUtil.W(statusLine, spaceIndex + 1, secondSpaceIndex);
-          statusText = StringUtil.ok(statusLine, secondSpaceIndex + 1);
+          statusCode = StringUtil.Slice(statusLine, spaceIndex + 1, secondSpaceIndex);
+          statusText = StringUtil.TextFrom(statusLine, secondSpaceIndex + 1);
           int status = int.Parse(statusCode.Trim());
           // Only 401, 407 or a 2xx reply may continue; 401 and 407 lead to the digest round, and
           // anything else closes the negotiation and raises error 118.
@@ -152,20 +152,20 @@ namespace CloudStorage2 {
           }
           string headerName = HeaderParser.GetName(statusLine);
           string headerValue = HeaderParser.GetValue(statusLine);
-          if (StringUtil.op(headerName, "Content-Length")) {
+          if (StringUtil.EqualsNoCase(headerName, "Content-Length")) {
             // Reuses handshakeStage as the body byte count and sequenceNumber as the count of
             // bytes read so far.
             handshakeStage = int.Parse(headerValue.Trim());
             sequenceNumber = 0;
             isRenegotiating = false;
-          } else if (StringUtil.op(headerName, "Proxy-Authenticate")) {
+          } else if (StringUtil.EqualsNoCase(headerName, "Proxy-Authenticate")) {
             // Only a Proxy-Authenticate challenge starting with "digest", compared
             // case-insensitively, is stored for building the digest reply.
             if (headerValue.ToLower(CultureInfo.InvariantCulture).Trim().StartsWith("digest", StringComparison.Ordinal)) {
               buffer.ParseChallenge(headerValue);
             }
-          } else if (StringUtil.op(headerName, "Transfer-Encoding")) {
-            if (headerValue.Length > 0 && StringUtil.op(headerValue, "Chunked")) {
+          } else if (StringUtil.EqualsNoCase(headerName, "Transfer-Encoding")) {
+            if (headerValue.Length > 0 && StringUtil.EqualsNoCase(headerValue, "Chunked")) {
               isRenegotiating = true;
             }
           }
@@ -209,7 +209,7 @@ namespace CloudStorage2 {
           }
           string target;
           // A non-empty K() value from the credentials replaces host:port as the digest target.
-          if (!StringUtil.tt(credentials.Description())) target = credentials.Description();
+          if (!StringUtil.IsEmpty(credentials.Description())) target = credentials.Description();
           else {
             target = GetRemoteHost() + ":" + GetRemotePort().ToString();
           }
@@ -217,7 +217,7 @@ namespace CloudStorage2 {
           buffer.SetRequest("CONNECT", target, CryptoProviderBase.emptyBytes);
           string authorization = buffer.BuildAuthorizationHeader();
           string connectRequest = "CONNECT " + GetRemoteHost() + ":" + GetRemotePort().ToString() + " HTTP/1.0\r\nContent-Length: 0\r\nProxy-Connection: Keep-Alive\r\nPragma: no-cache\r\nProxy-Authorization: " + authorization + "\r\n" + BuildUserAgentHeader() + "\r\n";
-          await ProcessIncomingAsync(StringUtil.fS(connectRequest));
+          await ProcessIncomingAsync(StringUtil.EncodeUtf8(connectRequest));
           firewallStage = 5;
           break;
         }
@@ -225,8 +225,8 @@ namespace CloudStorage2 {
           statusLine = incomingQueue.GetText();
           spaceIndex = statusLine.IndexOf(" ", StringComparison.Ordinal);
           secondSpaceIndex = statusLine.IndexOf(" ", spaceIndex + 1, StringComparison.Ordinal);
-          statusCode = StringUtil.W(statusLine, spaceIndex + 1, secondSpaceIndex);
-          statusText = StringUtil.ok(statusLine, secondSpaceIndex + 1);
+          statusCode = StringUtil.Slice(statusLine, spaceIndex + 1, secondSpaceIndex);
+          statusText = StringUtil.TextFrom(statusLine, secondSpaceIndex + 1);
           // After the digest CONNECT, anything other than 2xx ends the negotiation with error 118.
           if (statusCode[0] != '2') {
             await NegotiateAsync(false, false);

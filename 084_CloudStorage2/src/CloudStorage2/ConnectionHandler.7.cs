@@ -103,7 +103,7 @@ namespace CloudStorage2
 						await this.NegotiateAsync(false);
 						// proxyHost is set here, so later calls take the else branch and feed the
 						// certificate chain instead.
-						this.proxyHost = ((this.keyPassword == null) ? this.incomingQueue.Text() : StringUtil.oM(this.incomingQueue.ToBytes(), this.keyPassword));
+						this.proxyHost = ((this.keyPassword == null) ? this.incomingQueue.Text() : StringUtil.DecodeWith(this.incomingQueue.ToBytes(), this.keyPassword));
 						this.incomingQueue.Empty();
 						NetHelpers.NoOp(this.syncObject);
 					}

@@ -35,7 +35,7 @@ namespace CloudStorage2
 					throw new CodecException(118, "Firewall error. Only resolved ip addresses are accepted.");
 				}
 			}
-			byte[] user = StringUtil.fS(credentials.GetUser());
+			byte[] user = StringUtil.EncodeUtf8(credentials.GetUser());
 			byte[] request = new byte[user.Length + 9];
 			request[0] = 4;
 			request[1] = 1;
@@ -53,8 +53,8 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task ReconnectAsync()
 		{
-			byte[] user = StringUtil.fS(credentials.GetUser());
-			byte[] host = StringUtil.fS(remoteHost);
+			byte[] user = StringUtil.EncodeUtf8(credentials.GetUser());
+			byte[] host = StringUtil.EncodeUtf8(remoteHost);
 			byte[] request = new byte[8 + user.Length + 1 + host.Length + 1];
 			request[0] = 4;
 			request[1] = 1;
@@ -114,8 +114,8 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task ProcessResponseAsync()
 		{
-			byte[] user = StringUtil.fS(credentials.GetUser());
-			byte[] password = StringUtil.fS(credentials.GetPassword());
+			byte[] user = StringUtil.EncodeUtf8(credentials.GetUser());
+			byte[] password = StringUtil.EncodeUtf8(credentials.GetPassword());
 			byte[] request = new byte[3 + user.Length + password.Length];
 			request[0] = 1;
 			request[1] = (byte)user.Length;
@@ -195,7 +195,7 @@ namespace CloudStorage2
 				{
 					for (index = 0; index < 15; index++)
 					{
-						authHeader += StringUtil.fW((int)data[index]);
+						authHeader += StringUtil.FormatInt((int)data[index]);
 						if (index < 14)
 						{
 							authHeader += ":";
@@ -250,8 +250,8 @@ namespace CloudStorage2
 					line = incomingQueue.GetText();
 					firstSpace = line.IndexOf(" ", StringComparison.Ordinal);
 					secondSpace = line.IndexOf(" ", firstSpace + 1, StringComparison.Ordinal);
-					code = StringUtil.W(line, firstSpace + 1, secondSpace);
-					reason = StringUtil.ok(line, secondSpace + 1);
+					code = StringUtil.Slice(line, firstSpace + 1, secondSpace);
+					reason = StringUtil.TextFrom(line, secondSpace + 1);
 					int status = int.Parse(code.Trim());
 					if (status != 401 && status != 407 && code[0] != '2')
 					{
@@ -270,23 +270,23 @@ namespace CloudStorage2
 					line = incomingQueue.GetText();
 					string headerName = HeaderParser.GetName(line);
 					string headerValue = HeaderParser.GetValue(line);
-					if (StringUtil.op(headerName, "Content-Length"))
+					if (StringUtil.EqualsNoCase(headerName, "Content-Length"))
 					{
 						handshakeStage = int.Parse(headerValue.Trim());
 						sequenceNumber = 0;
 					}
-					else if (StringUtil.op(headerName, "Proxy-Authenticate"))
+					else if (StringUtil.EqualsNoCase(headerName, "Proxy-Authenticate"))
 					{
 						// "NTLM <token>" or "Negotiate <token>": only the base64 challenge is kept.
 						string authName = GetAuthMethod();
 						if (headerValue.Length > authName.Length + 1)
 						{
-							outgoingQueue.AddBytes(StringUtil.GetBytes(StringUtil.ok(headerValue, authName.Length + 1)));
+							outgoingQueue.AddBytes(StringUtil.GetBytes(StringUtil.TextFrom(headerValue, authName.Length + 1)));
 						}
 					}
-					else if (StringUtil.op(headerName, "Transfer-Encoding"))
+					else if (StringUtil.EqualsNoCase(headerName, "Transfer-Encoding"))
 					{
-						if (headerValue.Length > 0 && StringUtil.op(headerValue, "Chunked"))
+						if (headerValue.Length > 0 && StringUtil.EqualsNoCase(headerValue, "Chunked"))
 						{
 							isRenegotiating = true;
 						}
@@ -327,8 +327,8 @@ namespace CloudStorage2
 					line = incomingQueue.GetText();
 					firstSpace = line.IndexOf(" ", StringComparison.Ordinal);
 					secondSpace = line.IndexOf(" ", firstSpace + 1, StringComparison.Ordinal);
-					code = StringUtil.W(line, firstSpace + 1, secondSpace);
-					reason = StringUtil.ok(line, secondSpace + 1);
+					code = StringUtil.Slice(line, firstSpace + 1, secondSpace);
+					reason = StringUtil.TextFrom(line, secondSpace + 1);
 					if (code[0] != '2')
 					{
 						await NegotiateAsync(false, false);
@@ -372,7 +372,7 @@ namespace CloudStorage2
 			}
 			string token = ComputeAuthToken(GetAuthMethod(), credentials.User(), credentials.Password(), GetRemoteHost(), outgoingQueue.GetText());
 			string request = "CONNECT " + GetRemoteHost() + ":" + GetRemotePort().ToString() + " HTTP/1.0\r\nProxy-Authorization: " + GetAuthMethod() + " " + token + "\r\nProxy-Connection: Keep-Alive\r\n" + BuildUserAgentHeader() + "\r\n";
-			await ProcessIncomingAsync(StringUtil.fS(request));
+			await ProcessIncomingAsync(StringUtil.EncodeUtf8(request));
 			isRenegotiating = false;
 			handshakeStage = sequenceNumber = 0;
 			firewallStage = 4;

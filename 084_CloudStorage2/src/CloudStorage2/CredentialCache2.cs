@@ -30,7 +30,7 @@ namespace CloudStorage2 {
                         matches.Add(i);
                     }
                 }
-                if (matches.Count > 1 && !StringUtil.tt(realm)) {
+                if (matches.Count > 1 && !StringUtil.IsEmpty(realm)) {
                     // Walks backwards so RemoveAt does not shift indices still to be visited.
                     for (int n = matches.Count - 1; n >= 0 && matches.Count > 1; n--) {
                         CredentialRecord candidate = (CredentialRecord)Entries.J((int)matches[n]);

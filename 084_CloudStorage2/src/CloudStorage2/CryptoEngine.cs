@@ -892,13 +892,13 @@ namespace CloudStorage2 {
 		}
 
 		public static int ParseArgon2Type(string a) {
-			if (StringUtil.op(a, "Argon2d")) {
+			if (StringUtil.EqualsNoCase(a, "Argon2d")) {
 				return 0;
 			}
-			if (StringUtil.op(a, "Argon2i")) {
+			if (StringUtil.EqualsNoCase(a, "Argon2i")) {
 				return 1;
 			}
-			if (StringUtil.op(a, "Argon2id")) {
+			if (StringUtil.EqualsNoCase(a, "Argon2id")) {
 				return 2;
 			}
 			throw new CryptographicException("Unsupported Argon2 type.");

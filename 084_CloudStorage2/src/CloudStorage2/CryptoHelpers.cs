@@ -543,7 +543,7 @@ namespace CloudStorage2
         {
             // An EdDSA key combined with a hash name that passes tt is signed over the raw data.
             // Every other case hashes the data first and signs the digest.
-            if (key is EcParams && ((EcParams)key).IsEdwards() && StringUtil.tt(hashName))
+            if (key is EcParams && ((EcParams)key).IsEdwards() && StringUtil.IsEmpty(hashName))
             {
                 AsymmetricAlgorithm algorithm = CreateAsymmetricAlgorithm("EdDSA");
                 if (algorithm is EcDsaCngKey)
@@ -686,7 +686,7 @@ namespace CloudStorage2
         {
             try
             {
-                if (key is EcParams && ((EcParams)key).IsEdwards() && StringUtil.tt(hashName))
+                if (key is EcParams && ((EcParams)key).IsEdwards() && StringUtil.IsEmpty(hashName))
                 {
                     AsymmetricAlgorithm algorithm = CreateAsymmetricAlgorithm("EdDSA");
                     if (algorithm is EcDsaCngKey)

@@ -47,7 +47,7 @@ namespace CloudStorage2
           length -= overlap;
           // Example: nextOffset is 100 and a 30-byte block arrives at 90. The first 10 bytes are
           // dropped, and the remaining 20 start at 100.
-          data = StringUtil.v(data, overlap, (int)length);
+          data = StringUtil.SliceBytes(data, overlap, (int)length);
           start = this.nextOffset;
         }
         /// Figure out what to do with the new data block

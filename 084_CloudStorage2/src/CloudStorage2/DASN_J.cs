@@ -149,8 +149,8 @@ namespace CloudStorage2
 				int length = d.Length;
 				string host = resolver.RemoteHost();
 				int port = resolver.RemotePort();
-				byte[] prefix = StringUtil.ob(length, 2);
-				d = StringUtil.oU(prefix, d);
+				byte[] prefix = StringUtil.ToBigEndianBytes(length, 2);
+				d = StringUtil.Concat(prefix, d);
 				length += 2;
 				await this.ProcessAsync(0);
 				if (this.IsConnected2())
@@ -205,7 +205,7 @@ namespace CloudStorage2
 			// The size is read from the first two buffered bytes and excludes them, so a whole
 			// reply needs size + 2 bytes; a 300-byte reply is taken out once 302 bytes are
 			// present.
-			int size = StringUtil.J(buffer.ToBytes(), 0, 2);
+			int size = StringUtil.ReadBigEndianInt(buffer.ToBytes(), 0, 2);
 			if (buffer.Size() >= size + 2)
 			{
 				await this.resolver.ParseResponseAsync(buffer.BytesFrom(2), host, port);

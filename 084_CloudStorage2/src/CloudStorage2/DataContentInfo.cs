@@ -75,7 +75,7 @@ internal sealed class DataContentInfo : Asn1OctetString
           else
           {
             // Fallback behavior
-            byte[] previous = StringUtil.a(content);
+            byte[] previous = StringUtil.Duplicate(content);
             // Gathering grows the array by one copy per segment. With segments of 10, 20 and 5
             // bytes, content becomes 10, then 30, then 35 bytes long.
             content = new byte[previous.Length + this.length]; // Allocate for current bytes read plus bytes just read.
@@ -123,7 +123,7 @@ internal sealed class DataContentInfo : Asn1OctetString
             else
             {
               // Fallback behavior
-              byte[] previous = StringUtil.a(content);
+              byte[] previous = StringUtil.Duplicate(content);
               content = new byte[previous.Length + this.length]; // Allocate for current bytes read plus bytes just read.
               System.Array.Copy(previous, 0, content, 0, previous.Length);
               System.Array.Copy(data, contentStart, content, previous.Length, this.length); // Copy only this.length bytes from the input buffer.
@@ -151,7 +151,7 @@ internal sealed class DataContentInfo : Asn1OctetString
         else
         {
           // Fallback behavior
-          content = StringUtil.v(data, offset, this.length);
+          content = StringUtil.SliceBytes(data, offset, this.length);
         }
         offset += this.length;
       }

@@ -70,7 +70,7 @@ namespace CloudStorage2
 				// The exported blob holds a 4-byte magic and a 4-byte key length, then P, G, the
 				// public value and the private value, each of the stated length; the public value
 				// therefore starts at 8 + 2 * length.
-				int length = (int)StringUtil.u(array2, 4, 4);
+				int length = (int)StringUtil.ReadLittleEndian(array2, 4, 4);
 				var publicValue = new byte[length];
 				var privateValue = new byte[length];
 				Array.Copy(array2, 8 + 2 * length, publicValue, 0, length);

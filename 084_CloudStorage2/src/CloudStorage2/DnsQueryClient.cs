@@ -368,7 +368,7 @@ namespace CloudStorage2
 
 				ClearResults();
 
-				queryName = StringUtil.f(name);
+				queryName = StringUtil.OrEmpty(name);
 
 				int requestType;
 
@@ -468,9 +468,9 @@ namespace CloudStorage2
 
 				nameBytes = ByteArrayHelper.Utf8Bytes(queryName);
 
-				if (useIdns == true && StringUtil.tY(queryName) == false)
+				if (useIdns == true && StringUtil.IsAscii(queryName) == false)
 				{
-					nameBytes = ByteArrayHelper.Utf8Bytes(StringUtil.ff(queryName));
+					nameBytes = ByteArrayHelper.Utf8Bytes(StringUtil.ToAsciiHost(queryName));
 				}
 
 				// Each dot-separated run becomes a length-prefixed label. For example, "a.bc"

@@ -113,7 +113,7 @@ namespace CloudStorage2
     public override void SetServer(string server)
     {
       if (IsActive()) TaskHelper.n(SetActiveAsync(false));
-      if (!StringUtil.tt(server) && server.ToLower(CultureInfo.InvariantCulture).StartsWith("https://", StringComparison.Ordinal))
+      if (!StringUtil.IsEmpty(server) && server.ToLower(CultureInfo.InvariantCulture).StartsWith("https://", StringComparison.Ordinal))
       {
         dohUrl = server;
       }
@@ -143,7 +143,7 @@ namespace CloudStorage2
         throw new CodecException(220, message);
       }
 
-      return StringUtil.fq(GetFieldDataByName((ResourceRecord)records[index], fieldName));
+      return StringUtil.FromUtf8(GetFieldDataByName((ResourceRecord)records[index], fieldName));
     }
 
     /// <summary>
@@ -155,7 +155,7 @@ namespace CloudStorage2
       for (int index = 0; index < record.GetFieldCount(); index++)
       {
         record.SelectField(index);
-        if (StringUtil.op(fieldName, record.GetFieldName())) return record.GetFieldBytes();
+        if (StringUtil.EqualsNoCase(fieldName, record.GetFieldName())) return record.GetFieldBytes();
       }
       throw new CodecException(221, "Field name not found.");
     }
@@ -371,7 +371,7 @@ namespace CloudStorage2
       }
 
       ClearResults();
-      queryName = StringUtil.f(hostname);
+      queryName = StringUtil.OrEmpty(hostname);
 
       if (useDnsApiDll)
       {
@@ -443,10 +443,10 @@ namespace CloudStorage2
       LogMessage("Request: id = " + transactionId.ToString() + ", recursive = " + recursionDesired.ToString() + ", domain: " + hostname, "Info");
 
       byte position = 0;
-      byte[] nameBytes = StringUtil.fS(queryName);
-      if (useIdns && !StringUtil.tY(queryName))
+      byte[] nameBytes = StringUtil.EncodeUtf8(queryName);
+      if (useIdns && !StringUtil.IsAscii(queryName))
       {
-        nameBytes = StringUtil.fS(StringUtil.ff(queryName));
+        nameBytes = StringUtil.EncodeUtf8(StringUtil.ToAsciiHost(queryName));
       }
 
       while (position < nameBytes.Length)
@@ -492,15 +492,15 @@ namespace CloudStorage2
     {
       int sectionIndex = 2;
 
-      if (StringUtil.op("additional", section))
+      if (StringUtil.EqualsNoCase("additional", section))
       {
         sectionIndex = 2;
       }
-      else if (StringUtil.op("authority", section))
+      else if (StringUtil.EqualsNoCase("authority", section))
       {
         sectionIndex = 1;
       }
-      else if (StringUtil.op("answer", section))
+      else if (StringUtil.EqualsNoCase("answer", section))
       {
         sectionIndex = 0;
       }
@@ -556,7 +556,7 @@ namespace CloudStorage2
 
       if (result.Length == 0)
       {
-        string[] groups = StringUtil.K(address, ":", true, true);
+        string[] groups = StringUtil.SplitText(address, ":", true, true);
 
         try // it might be ipv6
         {
@@ -632,9 +632,9 @@ namespace CloudStorage2
       {
         JsonNode entry = records.GetChildAt(index);
 
-        int ttl = (int)StringUtil.fI(entry.FindChild("TTL").GetValue());
-        int recordType = (int)StringUtil.fI(entry.FindChild("type").GetValue());
-        ResourceRecord record = new ResourceRecord(StringUtil.t(entry.FindChild("name").GetValue(), new char[] { '.' }), recordType, ttl, entry.FindChild("data").GetValue());
+        int ttl = (int)StringUtil.ParseLong(entry.FindChild("TTL").GetValue());
+        int recordType = (int)StringUtil.ParseLong(entry.FindChild("type").GetValue());
+        ResourceRecord record = new ResourceRecord(StringUtil.TrimEndChars(entry.FindChild("name").GetValue(), new char[] { '.' }), recordType, ttl, entry.FindChild("data").GetValue());
 
         if (sectionName.Equals("ANSWERS")) recordSections[0].Add(record);
         else if (sectionName.Equals("AUTHORITY RECORDS")) recordSections[1].Add(record);
@@ -654,7 +654,7 @@ namespace CloudStorage2
       if (handlerMode == 3 && dohMethod == 2)
       {
         JsonStreamConverter json = new JsonStreamConverter(this, syncObject);
-        json.SetInputPath(StringUtil.fq(response));
+        json.SetInputPath(StringUtil.FromUtf8(response));
         json.SetEnabled(true);
         json.SetStringOptions(1);
         await json.ReadInputAsync();
@@ -687,7 +687,7 @@ namespace CloudStorage2
 
         if (position == 0)
         {
-          name = StringUtil.t(questions.FindChild("name").GetValue(), new char[] { '.' });
+          name = StringUtil.TrimEndChars(questions.FindChild("name").GetValue(), new char[] { '.' });
           line = (line + "\t\t" + name + ", type = " + questions.FindChild("type").GetValue());
 
           LogProtocol(line);
@@ -705,7 +705,7 @@ namespace CloudStorage2
 
             JsonNode question = questions.GetChildAt(index);
 
-            name = StringUtil.t(question.FindChild("name").GetValue(), new char[] { '.' });
+            name = StringUtil.TrimEndChars(question.FindChild("name").GetValue(), new char[] { '.' });
             line = (line + "\t\t" + name + ", type = " + question.FindChild("type").GetValue());
 
             LogProtocol(line);
@@ -730,7 +730,7 @@ namespace CloudStorage2
           LogProtocol("\tComment: " + json.GetErrorMessage());
         }
 
-        if (StringUtil.tt(statusMessage)) statusMessage = "OK";
+        if (StringUtil.IsEmpty(statusMessage)) statusMessage = "OK";
 
         isProcessing = true;
         NotifyResult(transactionId, name, replyCode, statusMessage, false);
@@ -831,7 +831,7 @@ namespace CloudStorage2
           }
         }
 
-        if (StringUtil.tt(statusMessage)) statusMessage = "OK";
+        if (StringUtil.IsEmpty(statusMessage)) statusMessage = "OK";
 
         isProcessing = true;
         NotifyResult(id, questionName.Text(), replyCode, statusMessage, authoritative != 0);

@@ -105,13 +105,13 @@ namespace CloudStorage2
             // The prefix is the character count, not the encoded byte count, so a reader can only
             // split the data correctly if each character maps to a fixed number of bytes.
             await this.WriteIntAsync(stream, text.Length);
-            byte[] bytes = StringUtil.fS(text);
+            byte[] bytes = StringUtil.EncodeUtf8(text);
             await stream.WriteBytesAsync(bytes, 0, bytes.Length);
         }
 
         private async Task WriteIntAsync(ContentStream stream, int value)
         {
-            byte[] bytes = StringUtil.tf(value);
+            byte[] bytes = StringUtil.Int32ToBigEndian(value);
             await stream.WriteBytesAsync(bytes, 0, bytes.Length);
         }
     }

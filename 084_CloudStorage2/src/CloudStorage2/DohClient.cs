@@ -64,7 +64,7 @@ namespace CloudStorage2
                 }
                 else if (resolver.GetDoHMethod() == 1)
                 {
-                    SetUrl2(StringUtil.t(resolver.GetDohUrl() + "?dns=" + StringUtil.n(query), new char[] { '=' }));
+                    SetUrl2(StringUtil.TrimEndChars(resolver.GetDohUrl() + "?dns=" + StringUtil.ToBase64Url(query), new char[] { '=' }));
                     SetUserAgent("application/dns-message");
                     await DrainResponseAsync(1);
                 }

@@ -94,10 +94,10 @@ namespace CloudStorage2
 					blobType = BCryptNative.DsaPublicBlob;
 				}
 				blob.Write(blobMagic);
-				blob.Write(StringUtil.oJ(keyBits / 8, 4)); // Key length
+				blob.Write(StringUtil.ToLittleEndian(keyBits / 8, 4)); // Key length
 				if (this.parameters.Seed != null && this.parameters.Seed.Length != 0)
 				{
-					blob.Write(StringUtil.ob(this.parameters.Counter, 4));
+					blob.Write(StringUtil.ToBigEndianBytes(this.parameters.Counter, 4));
 					blob.Write(this.parameters.Seed);
 				}
 				else
@@ -145,24 +145,24 @@ namespace CloudStorage2
 					blobType = BCryptNative.DsaPublicBlob;
 				}
 				blob.Write(blobMagic);
-				blob.Write(StringUtil.oJ(keyBits / 8, 4)); // Key length
+				blob.Write(StringUtil.ToLittleEndian(keyBits / 8, 4)); // Key length
 				// Two 4-byte header fields, each holding 1, follow the key length; ReadKeyBlob
 				// skips them when it reads an extended blob.
-				blob.Write(StringUtil.oJ(1L, 4));
-				blob.Write(StringUtil.oJ(1L, 4));
+				blob.Write(StringUtil.ToLittleEndian(1L, 4));
+				blob.Write(StringUtil.ToLittleEndian(1L, 4));
 				if (this.parameters.Seed != null && this.parameters.Seed.Length != 0)
 				{
-					blob.Write(StringUtil.oJ(this.parameters.Seed.Length, 4));
-					blob.Write(StringUtil.oJ(this.parameters.Q.Length, 4));
-					blob.Write(StringUtil.ob(this.parameters.Counter, 4));
+					blob.Write(StringUtil.ToLittleEndian(this.parameters.Seed.Length, 4));
+					blob.Write(StringUtil.ToLittleEndian(this.parameters.Q.Length, 4));
+					blob.Write(StringUtil.ToBigEndianBytes(this.parameters.Counter, 4));
 					blob.Write(this.parameters.Seed);
 				}
 				else
 				{
 					// Without a seed, both the seed length and the group size take Q's length, so
 					// the filler below matches the declared seed length.
-					blob.Write(StringUtil.oJ(this.parameters.Q.Length, 4));
-					blob.Write(StringUtil.oJ(this.parameters.Q.Length, 4));
+					blob.Write(StringUtil.ToLittleEndian(this.parameters.Q.Length, 4));
+					blob.Write(StringUtil.ToLittleEndian(this.parameters.Q.Length, 4));
 					blob.Write(new byte[]
 					{
 						byte.MaxValue,
@@ -330,7 +330,7 @@ namespace CloudStorage2
 			{
 				// In the short layout, Seed, Q and X are always read as 20 bytes, and only P, G
 				// and Y use the key length from the header.
-				int keyLength = (int)StringUtil.u(array, offset, 4); // Key length
+				int keyLength = (int)StringUtil.ReadLittleEndian(array, offset, 4); // Key length
 				offset += 4;
 				result.Counter = (int)StringUtil.S(array, offset, 4);
 				offset += 4;
@@ -357,13 +357,13 @@ namespace CloudStorage2
 			}
 			else // Extended modulus for key length > 1024
 			{
-				int keyLength = (int)StringUtil.u(array, offset, 4); // P and G and Y length
+				int keyLength = (int)StringUtil.ReadLittleEndian(array, offset, 4); // P and G and Y length
 				// Skips the key length and the two 4-byte fields that ImportParametersCore writes
 				// as 1.
 				offset += 12; // 4 bytes for key length plus two 4-byte header fields
-				int seedLength = (int)StringUtil.u(array, offset, 4);
+				int seedLength = (int)StringUtil.ReadLittleEndian(array, offset, 4);
 				offset += 4;
-				int groupSize = (int)StringUtil.u(array, offset, 4);
+				int groupSize = (int)StringUtil.ReadLittleEndian(array, offset, 4);
 				offset += 4;
 				result.Counter = (int)StringUtil.S(array, offset, 4);
 				offset += 4;

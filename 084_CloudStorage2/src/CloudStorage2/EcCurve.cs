@@ -36,7 +36,7 @@ namespace CloudStorage2
             {
                 // The seed is copied on the way in and on the way out, so callers cannot change
                 // the stored bytes.
-                this.seed = StringUtil.a(seed);
+                this.seed = StringUtil.Duplicate(seed);
             }
         }
         public EcField Field()
@@ -53,7 +53,7 @@ namespace CloudStorage2
         }
         public byte[] Seed()
         {
-            return seed == null ? null : StringUtil.a(seed);
+            return seed == null ? null : StringUtil.Duplicate(seed);
         }
         public override bool Equals(Object obj)
         {

@@ -389,7 +389,7 @@ namespace CloudStorage2 {
             if (kdf == TruncateKdf) {
                 // The truncated secret is passed to StringUtil.ta after every native resource has
                 // been freed.
-                StringUtil.ta(secret);
+                StringUtil.ZeroOut(secret);
             }
             return secret;
         }

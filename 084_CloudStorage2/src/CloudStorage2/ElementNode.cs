@@ -155,12 +155,12 @@ namespace CloudStorage2
                 if ((index = step.IndexOf("[", System.StringComparison.Ordinal)) > -1)
                 {
                     end = step.IndexOf("]", index, System.StringComparison.Ordinal);
-                    predicate = StringUtil.W(step, index + 1, end).Trim();
-                    step = StringUtil.W(step, 0, index).Trim();
+                    predicate = StringUtil.Slice(step, index + 1, end).Trim();
+                    step = StringUtil.Slice(step, 0, index).Trim();
                 }
                 if (!((index = step.IndexOf(":", System.StringComparison.Ordinal)) == -1))
                 {
-                    string uri = this.ResolvePrefix(StringUtil.W(step, 0, index).Trim());
+                    string uri = this.ResolvePrefix(StringUtil.Slice(step, 0, index).Trim());
                     if (uri.Length == 0)
                     {
                         return null;
@@ -169,7 +169,7 @@ namespace CloudStorage2
                     {
                         uri += "/";
                     }
-                    step = uri + StringUtil.ok(step, index + 1).Trim();
+                    step = uri + StringUtil.TextFrom(step, index + 1).Trim();
                 }
                 if (self && step.Length > 0 && !this.Matches(step))
                 {
@@ -223,7 +223,7 @@ namespace CloudStorage2
                         string attrValue = "";
                         if ((index = predicate.IndexOf("=", 1, System.StringComparison.Ordinal)) > 1)
                         {
-                            attrName = StringUtil.W(predicate, 1, index).Trim();
+                            attrName = StringUtil.Slice(predicate, 1, index).Trim();
                             index++;
                             end = predicate.Length - 1;
                             char quote = predicate[end];
@@ -242,11 +242,11 @@ namespace CloudStorage2
                                     end--;
                                 }
                             }
-                            attrValue = StringUtil.W(predicate, index, end + 1).Trim();
+                            attrValue = StringUtil.Slice(predicate, index, end + 1).Trim();
                         }
                         else
                         {
-                            attrName = StringUtil.ok(predicate, 1).Trim();
+                            attrName = StringUtil.TextFrom(predicate, 1).Trim();
                         }
                         if (!self)
                         {
@@ -270,7 +270,7 @@ namespace CloudStorage2
                         end = 0;
                         if ((index = predicate.IndexOf("-", System.StringComparison.Ordinal)) > -1)
                         {
-                            string offset = StringUtil.ok(predicate, index + 1).Trim();
+                            string offset = StringUtil.TextFrom(predicate, index + 1).Trim();
                             if (IsNumber(offset))
                             {
                                 end = ParseNumber(offset);
@@ -361,8 +361,8 @@ namespace CloudStorage2
             int index = (name).IndexOf(":", System.StringComparison.Ordinal);
             if (!(index < 0))
             {
-                prefix = StringUtil.W(name, 0, index);
-                name = StringUtil.ok(name, index + 1);
+                prefix = StringUtil.Slice(name, 0, index);
+                name = StringUtil.TextFrom(name, index + 1);
             }
             int i = 0;
             while (i < this.Namespaces.Count)

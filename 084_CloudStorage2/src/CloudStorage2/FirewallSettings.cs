@@ -196,7 +196,7 @@ namespace CloudStorage2
 			CharsetConverter encoder = new CharsetConverter(null, new object());
 			encoder.SetFormat(1);
 			encoder.SetLineLength(65535);
-			encoder.SetInput(StringUtil.fS(this.user + ":" + this.password));
+			encoder.SetInput(StringUtil.EncodeUtf8(this.user + ":" + this.password));
 			// A CodecException thrown at this step is swallowed, so the authorization is still
 			// taken from whatever the encoder holds.
 			try
@@ -206,7 +206,7 @@ namespace CloudStorage2
 			catch (CodecException)
 			{
 			}
-			this.authorization = StringUtil.fk(encoder.GetOutput());
+			this.authorization = StringUtil.DecodeUtf8Bytes(encoder.GetOutput());
 		}
 
 		public bool IsEnabled()

@@ -25,7 +25,7 @@ namespace CloudStorage2
             int length;
             if (utcTime)
             {
-                year = Int32.Parse(StringUtil.W(text, 0, 2));
+                year = Int32.Parse(StringUtil.Slice(text, 0, 2));
                 if (year > 50)
                     text = "19" + text;
                 else
@@ -69,7 +69,7 @@ namespace CloudStorage2
                     if (text.EndsWith("Z", StringComparison.Ordinal))
                     {
                         suffix = "Z";
-                        text = StringUtil.W(text, 0, text.Length - 1);
+                        text = StringUtil.Slice(text, 0, text.Length - 1);
                         textLength--;
                     }
                     if (textLength == 10)
@@ -139,7 +139,7 @@ namespace CloudStorage2
         private string FormatCore(string format)
         {
             if (format.EndsWith("zzz", StringComparison.Ordinal))
-                format = StringUtil.W(format, 0, format.Length - 3) + "-XXxx";
+                format = StringUtil.Slice(format, 0, format.Length - 3) + "-XXxx";
 
             try
             {
@@ -147,7 +147,7 @@ namespace CloudStorage2
                 string offset = "";
                 if (format.EndsWith("-XXxx", StringComparison.Ordinal))
                 {
-                    format = StringUtil.W(format, 0, format.Length - 5);
+                    format = StringUtil.Slice(format, 0, format.Length - 5);
                     int offsetMs = (int)this.GetTimeZone().BaseUtcOffset.TotalMilliseconds;
                     if (!(offsetMs < 0))
                     {
@@ -371,7 +371,7 @@ namespace CloudStorage2
         {
             string original = text;
             if (format.EndsWith("zzz", StringComparison.Ordinal))
-                format = StringUtil.W(format, 0, format.Length - 3) + "-XXxx";
+                format = StringUtil.Slice(format, 0, format.Length - 3) + "-XXxx";
             string offset = "";
             bool isUtc = false;
             if (format.EndsWith("-XXxx", StringComparison.Ordinal))

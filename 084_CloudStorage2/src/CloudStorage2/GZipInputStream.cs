@@ -39,7 +39,7 @@ namespace CloudStorage2 {
       CompressedBytesUsed += count + ((value > 0) ? 0 : 1);
       if (value == -1 || count > 500)
         throw new CodecException(102, "File name unreadable.");
-      return StringUtil.tt(encoding) ? StringUtil.fq(bytes.ToBytes()) : StringUtil.oM(bytes.ToBytes(), encoding);
+      return StringUtil.IsEmpty(encoding) ? StringUtil.FromUtf8(bytes.ToBytes()) : StringUtil.DecodeWith(bytes.ToBytes(), encoding);
     }
 
     public void ReadHeader(string encoding) {

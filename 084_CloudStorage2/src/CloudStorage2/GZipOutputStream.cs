@@ -56,23 +56,23 @@ namespace CloudStorage2 {
 			// The extra-flags byte is 0, and the OS byte 255 means unknown.
 			InnerStream.wL(255);
 			if (fileName.Length > 0) {
-				if (StringUtil.tt(encoding)) {
-					var bytes = StringUtil.fS(fileName);
+				if (StringUtil.IsEmpty(encoding)) {
+					var bytes = StringUtil.EncodeUtf8(fileName);
 					InnerStream.Lj(bytes, 0, bytes.Length);
 				}
 				else {
-					var bytes = StringUtil.oI(fileName, encoding);
+					var bytes = StringUtil.ToCharsetBytes(fileName, encoding);
 					InnerStream.Lj(bytes, 0, bytes.Length);
 				}
 				InnerStream.wL(0);
 			}
 			if (comment.Length > 0) {
-				if (StringUtil.tt(encoding)) {
-					var bytes = StringUtil.fS(comment);
+				if (StringUtil.IsEmpty(encoding)) {
+					var bytes = StringUtil.EncodeUtf8(comment);
 					InnerStream.Lj(bytes, 0, bytes.Length);
 				}
 				else {
-					var bytes = StringUtil.oI(comment, encoding);
+					var bytes = StringUtil.ToCharsetBytes(comment, encoding);
 					InnerStream.Lj(bytes, 0, bytes.Length);
 				}
 				InnerStream.wL(0);

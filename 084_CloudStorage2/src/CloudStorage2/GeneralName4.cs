@@ -30,13 +30,13 @@ namespace CloudStorage2
                 case 1:
                 case 2:
                 case 6:
-                    c.WriteRaw(StringUtil.fS(TextValue));
+                    c.WriteRaw(StringUtil.EncodeUtf8(TextValue));
                     break;
                 // iPAddress: OctetString
                 case 7:
                     // Only dotted four-part addresses are written. Each part is masked to one
                     // byte, so "300" becomes 44 (300 & 0xFF).
-                    String[] g = StringUtil.H(TextValue, ".");
+                    String[] g = StringUtil.SplitText(TextValue, ".");
                     if (g.Length != 4)
                     {
                         throw new CodecException(TextValue + " not supported");
@@ -114,7 +114,7 @@ namespace CloudStorage2
                 byte[] aB = ((OtherName2)element).Content.Inner.content;
                 int aA = 0;
                 for (aA = 0; aA < aB.Length && aB[aA] != 0; aA++) ;
-                TextValue = StringUtil.K(aB, 0, aA);
+                TextValue = StringUtil.Utf8Decode(aB, 0, aA);
             }
             else if (f == 7)
             {
@@ -130,7 +130,7 @@ namespace CloudStorage2
             }
             else
             {
-                TextValue = StringUtil.fq(element.content);
+                TextValue = StringUtil.FromUtf8(element.content);
             }
 
             headerLength = element.headerLength;

@@ -138,7 +138,7 @@ namespace CloudStorage2 {
             }
         }
         public byte[] ReceiveAsync() {
-            return StringUtil.fd(outputText.AsString());
+            return StringUtil.Utf8Bytes(outputText.AsString());
         }
         public ObjectList2 GetPostData() {
             return jobs;
@@ -333,13 +333,13 @@ namespace CloudStorage2 {
                 // error 602 is raised.
                 if (!HasCookieJar()) throw new CodecException(602, "You must set TransferredRequest to On first.");
                 if (request.AsksForValue()) {
-                    return StringUtil.fk(ResponseBody) + StringUtil.fk(RequestHeaders.ToBytes());
+                    return StringUtil.DecodeUtf8Bytes(ResponseBody) + StringUtil.DecodeUtf8Bytes(RequestHeaders.ToBytes());
                 } else {
                     return "";
                 }
             } else if (request.NameEquals("RawResponse") || request.NameEquals("FullResponse")) {
                 if (request.AsksForValue()) {
-                    return GetStatusLine() + "\r\n" + GetOutputString() + "\r\n" + StringUtil.fR(GetOutputBytes());
+                    return GetStatusLine() + "\r\n" + GetOutputString() + "\r\n" + StringUtil.Utf8Text(GetOutputBytes());
                 } else {
                     return "";
                 }
@@ -1253,7 +1253,7 @@ namespace CloudStorage2 {
             // The content hash is taken over the final body, which is empty for operations that
             // send no body. The signer always uses it, but only archive and part uploads also send
             // it as a header.
-            SetBody(StringUtil.fd(body.AsString()));
+            SetBody(StringUtil.Utf8Bytes(body.AsString()));
             AwsRequestSigner.HashSha256Hex(body, contentHash);
             if (operation == 8 || operation == 19) {
                 AddHeader2("x-amz-content-sha256", contentHash.AsString());
@@ -1648,9 +1648,9 @@ namespace CloudStorage2 {
                 // empty fields.
                 isJsonResponse = IsJsonResponse();
                 if (isJsonResponse) {
-                    await jsonReader.aD(StringUtil.fR(GetOutputBytes()));
+                    await jsonReader.aD(StringUtil.Utf8Text(GetOutputBytes()));
                 } else if (IsXmlResponse()) {
-                    await xmlParser.AppendChunkAsync(StringUtil.fR(GetOutputBytes()));
+                    await xmlParser.AppendChunkAsync(StringUtil.Utf8Text(GetOutputBytes()));
                 }
             }
         }

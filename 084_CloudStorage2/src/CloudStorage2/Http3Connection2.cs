@@ -144,16 +144,16 @@ namespace CloudStorage2 {
       // pairs at the first colon.
       headers.Add(session.GetPath() + (session.GetPort() != defaultPort ? ":" + session.GetPort().ToString() : ""));
       string requestText = await session.ExecuteAsync(method, false);
-      string[] lines = StringUtil.H(requestText, "\r\n");
+      string[] lines = StringUtil.SplitText(requestText, "\r\n");
       for (int i = 0; i < lines.Length; i++) {
         string text = lines[i];
         int num = text.IndexOf(":", StringComparison.Ordinal);
         if (num >= 0) {
-          string name = StringUtil.W(text, 0, num).Trim();
-          string value = StringUtil.ok(text, num + 1).Trim();
+          string name = StringUtil.Slice(text, 0, num).Trim();
+          string value = StringUtil.TextFrom(text, num + 1).Trim();
           // Host is dropped in favour of :authority, and Connection is left out because HTTP/3
           // does not allow connection-specific headers.
-          if (!StringUtil.op(name, "Host") && !StringUtil.op(name, "Connection")) {
+          if (!StringUtil.EqualsNoCase(name, "Host") && !StringUtil.EqualsNoCase(name, "Connection")) {
             headers.Add(name);
             headers.Add(value);
           }
@@ -189,12 +189,12 @@ namespace CloudStorage2 {
         byte[] buffer = new byte[5242880];
         while ((count = await body.ReadIntoAsync(buffer, 0, buffer.Length)) > 0) {
           if (session.GetLogLevel() >= 3) {
-            session.LogDebug(StringUtil.fR(StringUtil.v(8, buffer, 0, count, true)), "RequestBody");
+            session.LogDebug(StringUtil.Utf8Text(StringUtil.v(8, buffer, 0, count, true)), "RequestBody");
           }
           DataFrame4 frame = new DataFrame4();
           // The buffer is passed as it is only when full, so a frame never holds stale bytes from
           // an earlier read.
-          frame.SetData(count == buffer.Length ? buffer : StringUtil.v(buffer, 0, count));
+          frame.SetData(count == buffer.Length ? buffer : StringUtil.SliceBytes(buffer, 0, count));
           // The stream stays open while data frames are sent; it is ended once a read returns no
           // more data.
           await SendFrameAsync(streamId, frame, -1, false);
@@ -386,8 +386,8 @@ namespace CloudStorage2 {
     private void ParseContentLength(ObjectList2 headers) {
       for (int i = 0; i < headers.Count; i += 2) {
         string name = (string)headers[i];
-        if (StringUtil.op(name, "content-length")) {
-          contentLength = StringUtil.fI((string)headers[i + 1]);
+        if (StringUtil.EqualsNoCase(name, "content-length")) {
+          contentLength = StringUtil.ParseLong((string)headers[i + 1]);
         }
       }
     }
@@ -429,7 +429,7 @@ namespace CloudStorage2 {
               // A push stream puts a variable-length push ID after the type byte. It is read from
               // a copy that starts after the type byte, and its length is skipped here; the shared
               // increment below skips the type byte itself.
-              PacketBuffer2 header = new PacketBuffer2(StringUtil.v(data, 1, data.Length - 1));
+              PacketBuffer2 header = new PacketBuffer2(StringUtil.SliceBytes(data, 1, data.Length - 1));
               long pushId = header.ReadVarInt();
               NetHelpers.SyncSet(pushStreams, streamId, pushId);
               Log(3, "Peer Push Stream opened(id=" + streamId.ToString() + ", push id=" + pushId.ToString() + ")", "Info");
@@ -444,7 +444,7 @@ namespace CloudStorage2 {
             } else {
               // An unrecognised stream type returns before a buffer is created, so later data on
               // this stream comes back through this same branch and raises the error again.
-              RaiseError(202, "Unknown Server Initiated Unidirectional Stream: " + streamId.ToString() + ", ignore the data: " + StringUtil.fc(data));
+              RaiseError(202, "Unknown Server Initiated Unidirectional Stream: " + streamId.ToString() + ", ignore the data: " + StringUtil.ToLowerHex(data));
               return;
             }
             offset++;

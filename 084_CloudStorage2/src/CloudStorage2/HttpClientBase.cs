@@ -562,7 +562,7 @@ namespace CloudStorage2
 					return 0L;
 				}
 			}
-			else if (!StringUtil.tt(uploadFile))
+			else if (!StringUtil.IsEmpty(uploadFile))
 			{
 				System.IO.FileInfo file = new System.IO.FileInfo(uploadFile);
 				if (!file.Exists)
@@ -742,7 +742,7 @@ namespace CloudStorage2
 		// The Transfer event for a part of a buffer.
 		protected internal void FireTransferPart(int direction, long transferred, byte[] data, int offset, int count)
 		{
-			ReceiveData(direction, transferred, StringUtil.v(data, offset, count));
+			ReceiveData(direction, transferred, StringUtil.SliceBytes(data, offset, count));
 		}
 
 		// The upload stream is closed after the transfer (CloseStreamAfterTransfer).

@@ -2006,7 +2006,7 @@ namespace CloudStorage2
 					}
 					if (logLevel >= 3)
 					{
-						LogDetail(StringUtil.t(buffer, 0, read), "RequestBody");
+						LogDetail(StringUtil.DecodeUtf8Range(buffer, 0, read), "RequestBody");
 					}
 					WriteBlock(buffer, 0, read, 2);
 					if (useChunkedEncoding)
@@ -2652,7 +2652,7 @@ namespace CloudStorage2
 							totalBytes += data.Length;
 							if (logLevel >= 3)
 							{
-								LogDetail(StringUtil.of(data, length), "ResponseBody");
+								LogDetail(StringUtil.LogText(data, length), "ResponseBody");
 							}
 							if (bodyMode == 1)
 							{
@@ -2702,7 +2702,7 @@ namespace CloudStorage2
 							totalBytes += length;
 							if (logLevel >= 3)
 							{
-								LogDetail(StringUtil.of(data, length), "ResponseBody");
+								LogDetail(StringUtil.LogText(data, length), "ResponseBody");
 							}
 						}
 						AdvanceChunkState();
@@ -2786,7 +2786,7 @@ namespace CloudStorage2
 					}
 					if (logLevel >= 3)
 					{
-						LogDetail(StringUtil.of(data, length), "ResponseBody");
+						LogDetail(StringUtil.LogText(data, length), "ResponseBody");
 					}
 					bytesTransferred += received;
 					totalBytes += ((decoder.GetEncoding() != null && length > 0) ? length : received);
@@ -3424,7 +3424,7 @@ namespace CloudStorage2
 		{
 			bool[] isIPv6 = new[] {false};
 			string[] query = new[] {""};
-			StringUtil.A(requestUrl, scheme, urlHost, urlPath, query, user, pass, urlPort, isIPv6, isRedirect, encodeQueryString, encodeRedirectLocation, encodeUrl, HttpScheme, 80, HttpsScheme, 443, ((CryptoBase) this).GetCharsetName(), urlEncoder);
+			StringUtil.SplitUrl(requestUrl, scheme, urlHost, urlPath, query, user, pass, urlPort, isIPv6, isRedirect, encodeQueryString, encodeRedirectLocation, encodeUrl, HttpScheme, 80, HttpsScheme, 443, ((CryptoBase) this).GetCharsetName(), urlEncoder);
 			if (isIPv6[0])
 			{
 				SetUseIPv6(true);
@@ -3446,7 +3446,7 @@ namespace CloudStorage2
 		{
 			if (useIdns && !ByteArrayHelper.IsAscii(hostName))
 			{
-				host = StringUtil.ff(hostName);
+				host = StringUtil.ToAsciiHost(hostName);
 			}
 			else
 			{
@@ -3728,7 +3728,7 @@ namespace CloudStorage2
 		}
 		public virtual void SetUserName(string value)
 		{
-			userName = StringUtil.f(value);
+			userName = StringUtil.OrEmpty(value);
 		}
 		public virtual string GetPassword()
 		{
@@ -3736,11 +3736,11 @@ namespace CloudStorage2
 		}
 		public virtual void SetPassword(string value)
 		{
-			password = StringUtil.f(value);
+			password = StringUtil.OrEmpty(value);
 		}
 		public virtual void SetAuthorizationToken(string value)
 		{
-			authorization = StringUtil.f(value);
+			authorization = StringUtil.OrEmpty(value);
 			if (base.Offset != 2 && base.Offset != 6)
 			{
 				base.Offset = 2;
@@ -3872,7 +3872,7 @@ namespace CloudStorage2
 		}
 		public void SetRequestMethodOverride(string method)
 		{
-			requestMethodOverride = StringUtil.f(method);
+			requestMethodOverride = StringUtil.OrEmpty(method);
 		}
 		public byte[] GetResponseBytes()
 		{
@@ -4004,7 +4004,7 @@ namespace CloudStorage2
 			ByteArrayHelper.PutLittleEndian(delegFlag | mutualFlag | replayFlag | sequenceFlag | confFlag, checksum, 20, 4);
 			client.ApplyConfigProperty("GSSChecksum=" + ByteArrayHelper.DecodeText(checksum));
 			client.tb();
-			string token = ByteArrayHelper.Utf8String(StringUtil.o(WrapSpnegoToken(client.y()), false));
+			string token = ByteArrayHelper.Utf8String(StringUtil.Base64Bytes(WrapSpnegoToken(client.y()), false));
 			string messageId = ByteArrayHelper.NewId();
 			string contextId = ByteArrayHelper.NewId();
 			string envelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RST/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityToken Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\">      <t:TokenType>http://schemas.xmlsoap.org/ws/2005/02/sc/sct</t:TokenType>      <t:RequestType>http://schemas.xmlsoap.org/ws/2005/02/trust/Issue</t:RequestType>      <t:KeySize>256</t:KeySize>      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + token + "</t:BinaryExchange>    </t:RequestSecurityToken>  </s:Body></s:Envelope>";

@@ -106,16 +106,16 @@ namespace CloudStorage2 {
 				// verb travels in X-HTTP-Method-Override, added further down.
 				headerWriter.Add((UsesHttp1() ? "POST" : method) + " ");
 				bool proxied = ProxyAuthenticator.MatchesBypassList(Gk(), pathText, port, hostName);
-				if (ProxyManager.GetHost().Length > 0 && ProxyManager.GetModeOrDefault(StringUtil.op(hostName, SecureScheme)) != 3 && !proxied) {
+				if (ProxyManager.GetHost().Length > 0 && ProxyManager.GetModeOrDefault(StringUtil.EqualsNoCase(hostName, SecureScheme)) != 3 && !proxied) {
 					headerWriter.Add(hostName + "://" + pathText);
 					if (!isDefaultPort) headerWriter.Add(":" + port.ToString());
 				}
 				if (chunkedEncoding) headerWriter.Add(proxyAddress);
 				else headerWriter.Add(lastHost);
-				headerWriter.Add(" HTTP/" + (StringUtil.tt(localAddress) ? httpVersion : localAddress) + "\r\n");
+				headerWriter.Add(" HTTP/" + (StringUtil.IsEmpty(localAddress) ? httpVersion : localAddress) + "\r\n");
 			}
-			string prefix = cacheControl.Length > 4 ? StringUtil.W(cacheControl, 0, 5) : "";
-			bool hasHostHeader = StringUtil.op(prefix, "host:");
+			string prefix = cacheControl.Length > 4 ? StringUtil.Slice(cacheControl, 0, 5) : "";
+			bool hasHostHeader = StringUtil.EqualsNoCase(prefix, "host:");
 			if (!hasHostHeader && !chunkedEncoding) {
 				headerWriter.Add("Host: " + pathText);
 				if (!isDefaultPort) headerWriter.Add(":" + port.ToString());
@@ -214,15 +214,15 @@ namespace CloudStorage2 {
 			ResponseBody = await DownloadBytesAsync(method);
 			sessionId = oneShotCookie;
 			string requestHeaders = await ExecuteAsync(method, false);
-			string[] lines = StringUtil.H(requestHeaders, "\r\n");
+			string[] lines = StringUtil.SplitText(requestHeaders, "\r\n");
 			for (int index = 0; index < lines.Length; index++) {
 				string line = lines[index];
 				int colon = line.IndexOf(":", StringComparison.Ordinal);
 				if (colon >= 0) {
-					string name = StringUtil.W(line, 0, colon).Trim();
-					string value = StringUtil.ok(line, colon + 1).Trim();
+					string name = StringUtil.Slice(line, 0, colon).Trim();
+					string value = StringUtil.TextFrom(line, colon + 1).Trim();
 					// Host is dropped because :authority already carries it in HTTP/2.
-					if (!StringUtil.op(name, "Host")) {
+					if (!StringUtil.EqualsNoCase(name, "Host")) {
 						headers.Add(name);
 						headers.Add(value);
 					}

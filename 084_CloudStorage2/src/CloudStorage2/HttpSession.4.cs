@@ -199,10 +199,10 @@ namespace CloudStorage2
 				{
 					((WebRequest)request).Proxy = WebProxy.GetDefaultProxy();
 				}
-				else if (!StringUtil.tt(this.ProxyManager.GetHost()))
+				else if (!StringUtil.IsEmpty(this.ProxyManager.GetHost()))
 				{
 					((WebRequest)request).Proxy = new WebProxy(this.ProxyManager.GetHost(), this.ProxyManager.GetPort());
-					if (!StringUtil.tt(this.ProxyManager.GetUserName()))
+					if (!StringUtil.IsEmpty(this.ProxyManager.GetUserName()))
 					{
 						((WebRequest)request).Proxy.Credentials = 
 							new NetworkCredential(this.ProxyManager.GetUserName(), this.ProxyManager.GetPassword());
@@ -437,7 +437,7 @@ namespace CloudStorage2
 					for (int i = 0; i < values.Length; i++)
 					{
 						string value = values[i];
-						this.headersOut.AddBytes(StringUtil.oI(key + ": " + value + "\r\n", this.settings.GetCharset()));
+						this.headersOut.AddBytes(StringUtil.ToCharsetBytes(key + ": " + value + "\r\n", this.settings.GetCharset()));
 						this.ProcessResponseHeader(key, value);
 					}
 				}
@@ -481,7 +481,7 @@ namespace CloudStorage2
 								{
 									this.bodyOut.AppendBytes(buf2, 0, bytesRead2);
 								}
-								this.ReceiveData(1, this.bytesReceived2, StringUtil.v(buf2, 0, bytesRead2));
+								this.ReceiveData(1, this.bytesReceived2, StringUtil.SliceBytes(buf2, 0, bytesRead2));
 							}
 							else if (this.BufferOffset == 2)
 							{

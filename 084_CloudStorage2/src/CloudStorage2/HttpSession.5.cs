@@ -195,7 +195,7 @@ namespace CloudStorage2 {
 			// it is assumed only through a proxy when Gw() is false.
 			if (GetClientId().Length > 0) {
 				LogDetail("Received ALPN: " + GetClientId(), "Info");
-				string[] protocols = StringUtil.H(GetClientId(), ",");
+				string[] protocols = StringUtil.SplitText(GetClientId(), ",");
 				for (int index = 0; index < protocols.Length; index++) {
 					if (protocols[index].Equals("h2")) {
 						useHttp2 = true;

@@ -23,7 +23,7 @@ namespace CloudStorage2
 					{
 						headersOut.AppendBytes(Buffer, 0, ByteCount); headersOut.Write(CryptoProviderBase.crLfBytes);
 
-						string Line = StringUtil.t(Buffer, 0, ByteCount);
+						string Line = StringUtil.DecodeUtf8Range(Buffer, 0, ByteCount);
 						string HeaderName = HeaderParser.GetName(Line);
 						string HeaderValue = HeaderParser.GetValue(Line);
 						LogDebug(Line, "ResponseHeaders");
@@ -134,7 +134,7 @@ namespace CloudStorage2
 						{
 							try
 							{
-								string ChunkSizeText = StringUtil.t(Buffer, 0, ByteCount).Trim();
+								string ChunkSizeText = StringUtil.DecodeUtf8Range(Buffer, 0, ByteCount).Trim();
 								if (!(logLevel < 3))
 								{
 									LogDebug(ChunkSizeText, "ResponseBody");
@@ -145,7 +145,7 @@ namespace CloudStorage2
 								int SemicolonIndex = ChunkSizeText.IndexOf(";", StringComparison.Ordinal);
 								if (SemicolonIndex > 0)
 								{
-									ChunkSizeText = StringUtil.W(ChunkSizeText, 0, SemicolonIndex);
+									ChunkSizeText = StringUtil.Slice(ChunkSizeText, 0, SemicolonIndex);
 								}
 
 								bytesSent = ParseNumber(ChunkSizeText, 16);
@@ -190,7 +190,7 @@ namespace CloudStorage2
 						{
 							headersOut.AppendBytes(Buffer, 0, ByteCount); headersOut.Write(CryptoProviderBase.crLfBytes);
 
-							string TrailerLine = StringUtil.t(Buffer, 0, ByteCount);
+							string TrailerLine = StringUtil.DecodeUtf8Range(Buffer, 0, ByteCount);
 							string TrailerName = HeaderParser.GetName(TrailerLine);
 							string TrailerValue = HeaderParser.GetValue(TrailerLine);
 
@@ -266,7 +266,7 @@ namespace CloudStorage2
 
 							if (!(logLevel < 3))
 							{
-								LogDebug(StringUtil.of(Buffer, ByteCount), "ResponseBody");
+								LogDebug(StringUtil.LogText(Buffer, ByteCount), "ResponseBody");
 							}
 
 							if (BufferOffset == 1) // memory
@@ -326,7 +326,7 @@ namespace CloudStorage2
 
 							if (!(logLevel < 3))
 							{
-								LogDebug(StringUtil.of(Buffer, ByteCount), "ResponseBody");
+								LogDebug(StringUtil.LogText(Buffer, ByteCount), "ResponseBody");
 							}
 						}
 
@@ -350,11 +350,11 @@ namespace CloudStorage2
 			{
 				string HeaderName = (string) ((ObjectList2) Input)[0];
 				string HeaderValue = (string) ((ObjectList2) Input)[1];
-				byte[] HeaderBytes = StringUtil.fh(HeaderName + ":" + HeaderValue);
+				byte[] HeaderBytes = StringUtil.BytesOf(HeaderName + ":" + HeaderValue);
 				headersOut.AddBytes(HeaderBytes); headersOut.Write(CryptoProviderBase.crLfBytes);
 				if (!(logLevel < 3))
 				{
-					LogDebug(StringUtil.fR(HeaderBytes), "ResponseHeaders");
+					LogDebug(StringUtil.Utf8Text(HeaderBytes), "ResponseHeaders");
 				}
 
 				ProcessResponseHeader(HeaderName, HeaderValue);
@@ -426,7 +426,7 @@ namespace CloudStorage2
 
 					if (!(logLevel < 3))
 					{
-						LogDebug(StringUtil.of(BodyBytes, BodyCount), "ResponseBody");
+						LogDebug(StringUtil.LogText(BodyBytes, BodyCount), "ResponseBody");
 					}
 
 					bytesReceived2 += BodyLength;
@@ -578,7 +578,7 @@ namespace CloudStorage2
 					// Prepare to copy from an input stream
 					ContentStream Stream = base.uploadSource;
 					bool OwnsStream = closeStreamAfterTransfer;
-					if (Stream == null && !StringUtil.tt(uploadFile))
+					if (Stream == null && !StringUtil.IsEmpty(uploadFile))
 					{
 						// no stream supplied, use our internal source stream with the compressor.
 						Stream = new FileChunkReader(uploadFile);

@@ -57,7 +57,7 @@ internal partial class HttpSession : HttpClientBase
      contentOffset = Options.ValueAsLong();
    }
    else if (Options.NameEquals("TransferredData") && Options.AsksForValue())
-     return StringUtil.fq(GetOutputBytes());
+     return StringUtil.FromUtf8(GetOutputBytes());
    else if (Options.NameEquals("ResetTransferredData") && Options.AsksForValue())
      FlushBodyOut();
    else if (Options.NameEquals("TransferredHeaders") && Options.AsksForValue())
@@ -66,16 +66,16 @@ internal partial class HttpSession : HttpClientBase
      return GetStatusLine();
    else if (Options.NameEquals("StatusCode") && Options.AsksForValue())
    { string HostName = GetStatusLine();
-     if (!StringUtil.tt(HostName))
+     if (!StringUtil.IsEmpty(HostName))
        return ParseStatusCode(HostName);
    }
    else if (Options.NameEquals("TransferredRequest"))
    { if (Options.AsksForValue())
        return GetCookieHeader() ?? "";
-     EnableCookies(StringUtil.op(Options.ValueText(), "On"));
+     EnableCookies(StringUtil.EqualsNoCase(Options.ValueText(), "On"));
    }
    else if (Options.NameEquals("SentHeaders") && Options.AsksForValue())
-     return (ResponseBody == null) ? "" : MaskSensitiveHeaders(StringUtil.fq(ResponseBody), cookieDomain);
+     return (ResponseBody == null) ? "" : MaskSensitiveHeaders(StringUtil.FromUtf8(ResponseBody), cookieDomain);
    else if (Options.NameEquals("SecureHeaderFields"))
    { if (Options.AsksForValue())
        return cookieDomain;
@@ -237,7 +237,7 @@ internal partial class HttpSession : HttpClientBase
      proxyEnabled = !Options.ValueAsBool();
    }
    else if (Options.NameEquals("SpnegoSecurityData"))
-   { if (!Options.AsksForValue() && StringUtil.op(Options.ValueString(), "kerberos"))
+   { if (!Options.AsksForValue() && StringUtil.EqualsNoCase(Options.ValueString(), "kerberos"))
        return await ReadHeadersAsync();
      else
        return await ReadBodyAsync();

@@ -103,7 +103,7 @@ namespace CloudStorage2
 					if (reuse)
 					{
 						OptionPair connection = HeaderParser.FindHeader(headers, "Connection");
-						reuse = connection == null || !StringUtil.op(connection.GetValue(), "close");
+						reuse = connection == null || !StringUtil.EqualsNoCase(connection.GetValue(), "close");
 					}
 					bool[] dropConnection = new bool[] { !reuse };
 					bool retry = false;
@@ -191,8 +191,8 @@ namespace CloudStorage2
 						string[] password = new string[] { "" };
 						int[] redirectPort = new int[] { port };
 						bool[] ipv6 = new bool[1];
-						StringUtil.A(redirectLocation, scheme, host, path, query, user, password, redirectPort, ipv6, true, autoDecompress, sendChunked, allowRedirect, PlainScheme, 80, SecureScheme, 443, ((CryptoProviderBase)this).GetCharset(), proxySettings);
-						follow = StringUtil.op(hostName, scheme[0]);
+						StringUtil.SplitUrl(redirectLocation, scheme, host, path, query, user, password, redirectPort, ipv6, true, autoDecompress, sendChunked, allowRedirect, PlainScheme, 80, SecureScheme, 443, ((CryptoProviderBase)this).GetCharset(), proxySettings);
+						follow = StringUtil.EqualsNoCase(hostName, scheme[0]);
 						break;
 				}
 				if (follow)
@@ -251,8 +251,8 @@ namespace CloudStorage2
 			{
 				throw new CodecException(152, "No server specified in URL.");
 			}
-			bool secure = StringUtil.op(hostName, SecureScheme);
-			if (!secure && !StringUtil.op(hostName, PlainScheme))
+			bool secure = StringUtil.EqualsNoCase(hostName, SecureScheme);
+			if (!secure && !StringUtil.EqualsNoCase(hostName, PlainScheme))
 			{
 				throw new CodecException(153, "Specified URLScheme (" + hostName + ") is invalid.");
 			}
@@ -326,7 +326,7 @@ namespace CloudStorage2
 				SetRemoteHost(pathText);
 				SetRemotePort(port);
 			}
-			if (!StringUtil.tt(DefaultUserAgent))
+			if (!StringUtil.IsEmpty(DefaultUserAgent))
 			{
 				firewall.SetStatusText(DefaultUserAgent);
 			}
@@ -428,7 +428,7 @@ namespace CloudStorage2
 
 		private bool IsSecureUrl()
 		{
-			return StringUtil.op(hostName, SecureScheme);
+			return StringUtil.EqualsNoCase(hostName, SecureScheme);
 		}
 
 		public void SetPipelining(bool value)
@@ -507,20 +507,20 @@ namespace CloudStorage2
 					{
 						if (logIt) LogDetail("AuthScheme: Negotiate", "Info");
 						string spn = GetServicePrincipalName();
-						if (StringUtil.tt(spn))
+						if (StringUtil.IsEmpty(spn))
 						{
 							spn = "HTTP/" + pathText;
 						}
 						string token;
-						if (streamClosed || !StringUtil.tt(kerberosSettings.GetKeytabFile()))
+						if (streamClosed || !StringUtil.IsEmpty(kerberosSettings.GetKeytabFile()))
 						{
-							if (StringUtil.tt(kerberosSettings.GetKeytabFile()) && StringUtil.tt(kerberosSettings.GetCacheFile()))
+							if (StringUtil.IsEmpty(kerberosSettings.GetKeytabFile()) && StringUtil.IsEmpty(kerberosSettings.GetCacheFile()))
 							{
 								kerberosSettings.SetPassword(password);
 							}
 							kerberosSettings.SetSpn(spn);
 							kerberosSettings.SetUser(user);
-							if (StringUtil.tt(kerberosSettings.GetKdcHost()))
+							if (StringUtil.IsEmpty(kerberosSettings.GetKdcHost()))
 							{
 								kerberosSettings.SetKdcHost(pathText);
 							}
@@ -589,7 +589,7 @@ namespace CloudStorage2
 		// The values of the header fields named in the comma-separated list are masked.
 		private string MaskSensitiveHeaders(string text, string fieldList)
 		{
-			if (StringUtil.tt(fieldList))
+			if (StringUtil.IsEmpty(fieldList))
 			{
 				return text;
 			}

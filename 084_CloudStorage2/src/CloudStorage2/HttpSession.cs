@@ -31,7 +31,7 @@ namespace CloudStorage2 {
 				// "HTTP/1.1 404 Not Found" that is "Not Found". On any parse failure an empty
 				// string comes back instead of an exception, so callers can always append the
 				// result.
-				string bh = StringUtil.ok(ae, ae.IndexOf(bf, System.StringComparison.Ordinal) + bf.Length + 1);
+				string bh = StringUtil.TextFrom(ae, ae.IndexOf(bf, System.StringComparison.Ordinal) + bf.Length + 1);
 				return bh;
 			} catch (System.Exception) {
 				return "";
@@ -56,7 +56,7 @@ namespace CloudStorage2 {
 				// other header value is replaced entirely by asterisks, so an unknown scheme word
 				// is never written to the log.
 				if (!(!authorizationHeader.StartsWith("Basic ", System.StringComparison.Ordinal) && !authorizationHeader.StartsWith("Digest ", System.StringComparison.Ordinal) && !authorizationHeader.StartsWith("NTLM ", System.StringComparison.Ordinal)) || authorizationHeader.StartsWith("Negotiate ", System.StringComparison.Ordinal)) {
-					bh = StringUtil.W(authorizationHeader, 0, authorizationHeader.IndexOf(' '));
+					bh = StringUtil.Slice(authorizationHeader, 0, authorizationHeader.IndexOf(' '));
 					bh = bh + " ";
 				}
 				bh = bh + "******";
@@ -96,7 +96,7 @@ namespace CloudStorage2 {
 					// The redirected request is sent without a body, so the byte array is emptied
 					// here.
 					bodyBytes = CryptoProviderBase.emptyBytes; // GET request doesn't have a body
-					if (originalUrl.Length > 0 && !StringUtil.op(originalUrl, "GET")) {
+					if (originalUrl.Length > 0 && !StringUtil.EqualsNoCase(originalUrl, "GET")) {
 						// Any verb other than GET is cleared so the follow-up request does not
 						// repeat it.
 						SetRequestVerb(""); // clear the method on redirect
@@ -113,7 +113,7 @@ namespace CloudStorage2 {
 				}
 				// The message holds everything after the first space of the status line, for
 				// example "404 Not Found".
-				bi = "HTTP protocol error. " + StringUtil.ok(UserAgent, UserAgent.IndexOf(' ') + 1) + ".";
+				bi = "HTTP protocol error. " + StringUtil.TextFrom(UserAgent, UserAgent.IndexOf(' ') + 1) + ".";
 				// A 407 gets its own error code so callers can tell proxy failures apart from
 				// server failures.
 				if (ae.Equals("407"))
@@ -197,7 +197,7 @@ namespace CloudStorage2 {
 				} else if ((authSchemeId == 7 || authSchemeId == 5) && bn.IndexOf("negotiate", System.StringComparison.Ordinal) > -1) {
 					realm = ai;
 					ParseChallengeToken(realm);
-				} else if (headersSent && authSchemeId == 5 && StringUtil.tt(realm) && bn.IndexOf("ntlm", System.StringComparison.Ordinal) > -1) {
+				} else if (headersSent && authSchemeId == 5 && StringUtil.IsEmpty(realm) && bn.IndexOf("ntlm", System.StringComparison.Ordinal) > -1) {
 					realm = ai;
 					if (authorizationHeader.ToLower(CultureInfo.InvariantCulture).StartsWith("negotiate", System.StringComparison.Ordinal))
 						authorizationHeader = "";
@@ -239,7 +239,7 @@ namespace CloudStorage2 {
 					SetError(cl);
 				}
 			} else if (ae.StartsWith("transfer-encoding", System.StringComparison.Ordinal)) {
-				if (StringUtil.op(ai.Trim(), "chunked"))
+				if (StringUtil.EqualsNoCase(ai.Trim(), "chunked"))
 					bodyMode = 2;
 			} else if (ae.StartsWith("content-type", System.StringComparison.Ordinal)) {
 				// Parameters are removed, so "text/html; charset=utf-8" is stored as "text/html".
@@ -247,7 +247,7 @@ namespace CloudStorage2 {
 				if (cq == -1) {
 					cq = ai.Length;
 				}
-				contentType = StringUtil.W(ai, 0, cq);
+				contentType = StringUtil.Slice(ai, 0, cq);
 			} else if (ae.StartsWith("set-cookie", System.StringComparison.Ordinal)) {
 				Cookie2 ct = Cookie2.Parse(ai);
 				if (ct != null) {
@@ -371,7 +371,7 @@ namespace CloudStorage2 {
 									ai = true;
 								}
 								OptionPair bq = HeaderParser.FindHeader(headers, "Proxy-Connection");
-								ae[0] = bq != null && StringUtil.op(bq.GetValue(), "close");
+								ae[0] = bq != null && StringUtil.EqualsNoCase(bq.GetValue(), "close");
 							} else if (authorizationHeader.Length == 0 || credentialToken.Length != 0) {
 								// A header that already holds an NTLM token is not sent again.
 								// This stops an endless challenge loop.
@@ -450,14 +450,14 @@ namespace CloudStorage2 {
 				bo = false;
 				// A change of host, path or port closes the current connection before the new
 				// values are applied.
-				if (!(StringUtil.op(hostName, bd[0]) && StringUtil.op(pathText, bf[0])) || !(port == bb[0])) {
+				if (!(StringUtil.EqualsNoCase(hostName, bd[0]) && StringUtil.EqualsNoCase(pathText, bf[0])) || !(port == bb[0])) {
 					TaskHelper.n(ConnectOrDisconnectAsync(false, false));
 					bo = true;
 				}
-				if (!StringUtil.op(bd[0], "")) {
+				if (!StringUtil.EqualsNoCase(bd[0], "")) {
 					hostName = bd[0];
 				}
-				if (!StringUtil.op(bf[0], "")) {
+				if (!StringUtil.EqualsNoCase(bf[0], "")) {
 					SetPath(bf[0]);
 				}
 				if (bb[0] != 0) {
@@ -471,18 +471,18 @@ namespace CloudStorage2 {
 				// Credentials from a redirect are kept unless they are empty, so a redirect with
 				// no user information does not wipe the configured ones, except when retryCount is
 				// 1.
-				if (!((!ai || retryCount == 1) && StringUtil.op(bi[0], "")) || !StringUtil.op(bj[0], "")) {
+				if (!((!ai || retryCount == 1) && StringUtil.EqualsNoCase(bi[0], "")) || !StringUtil.EqualsNoCase(bj[0], "")) {
 					acceptLanguage = bi[0];
 					acceptHeader = bj[0];
 				}
 				if (!ai) {
-					if (port != bn || !StringUtil.op(pathText, bk)) {
+					if (port != bn || !StringUtil.EqualsNoCase(pathText, bk)) {
 						RemoveExpiredCookies();
 					}
 				}
 				// A different port or path makes the earlier challenges invalid for the new
 				// target.
-				if (port != bn || !StringUtil.op(pathText, bk)) {
+				if (port != bn || !StringUtil.EqualsNoCase(pathText, bk)) {
 					domain = realm = credentialToken = "";
 				}
 				authAttempts = 0; // left over digest response from last transaction
@@ -492,11 +492,11 @@ namespace CloudStorage2 {
 		private void ResolveTarget(string ae, string[] ai, string[] bb, string[] bd, string[] bf, string[] bh, int[] bi, bool bj) {
 			bool[] bk = new bool[1];
 			string[] bn = new string[]{""}; // query path
-			StringUtil.A(ae, ai, bb, bd, bn, bf, bh, bi, bk, bj, autoDecompress, sendChunked, allowRedirect, PlainScheme, 80, SecureScheme, 443, ((CryptoProviderBase)this).GetCharset(), proxySettings);
+			StringUtil.SplitUrl(ae, ai, bb, bd, bn, bf, bh, bi, bk, bj, autoDecompress, sendChunked, allowRedirect, PlainScheme, 80, SecureScheme, 443, ((CryptoProviderBase)this).GetCharset(), proxySettings);
 			if (bk[0]) {
 				SetUseIPv6(true);
 			}
-			if (!StringUtil.op(bn[0], "")) {
+			if (!StringUtil.EqualsNoCase(bn[0], "")) {
 				// The query is joined back onto the path, so "/a" with "x=1" becomes "/a?x=1".
 				bd[0] = bd[0] + "?" + bn[0];
 			}
@@ -507,8 +507,8 @@ namespace CloudStorage2 {
 		} // GetPath
 
 		private void SetPath(string ae) {
-			if (decodeUrlPath && (!StringUtil.tY(ae))) { // if we wanted to utf-8 encode and we can
-				pathText = StringUtil.ff(ae);
+			if (decodeUrlPath && (!StringUtil.IsAscii(ae))) { // if we wanted to utf-8 encode and we can
+				pathText = StringUtil.ToAsciiHost(ae);
 			} else {
 				pathText = ae;
 			}
@@ -535,11 +535,11 @@ namespace CloudStorage2 {
 		} // GetBody
 
 		public void SetBody(byte[] ae) {
-			bodyBytes = StringUtil.a(ae);
+			bodyBytes = StringUtil.Duplicate(ae);
 		} // SetBody
 
 		public void SetBodySegment(byte[] ae, int ai, int bb) {
-			bodyBytes = StringUtil.v(ae, ai, bb);
+			bodyBytes = StringUtil.SliceBytes(ae, ai, bb);
 		} // SetBodySegment
 
 		public virtual string GetMethod() {
@@ -563,7 +563,7 @@ namespace CloudStorage2 {
 		} // EnableCookies
 
 		public string GetCookieHeader() {
-			return RequestHeaders == null ? "" : StringUtil.fq(RequestHeaders.ToBytes());
+			return RequestHeaders == null ? "" : StringUtil.FromUtf8(RequestHeaders.ToBytes());
 		} // GetCookieHeader
 
 		public bool AcceptsGzip() {
@@ -618,7 +618,7 @@ namespace CloudStorage2 {
 					break;
 				case 4: // NTLM
 					ProxyManager.AuthorizationHeader = "";
-					if ((proxyEnabled && StringUtil.op(credentialToken, "")) || !StringUtil.op(domain, "")) {
+					if ((proxyEnabled && StringUtil.EqualsNoCase(credentialToken, "")) || !StringUtil.EqualsNoCase(domain, "")) {
 						ae = ProxyManager.GetSchemeName();
 						LogDetail("Proxy AuthScheme: " + ae, "Info");
 						ProxyManager.AuthorizationHeader = authScheme + " " + GetAuthToken(authScheme, ProxyManager.GetUserName(), ProxyManager.GetPassword(), pathText, credentialToken);
@@ -627,18 +627,18 @@ namespace CloudStorage2 {
 					break;
 				case 5: // Negotiate
 					ProxyManager.AuthorizationHeader = "";
-					if (proxyEnabled || !StringUtil.op(domain, "")) {
+					if (proxyEnabled || !StringUtil.EqualsNoCase(domain, "")) {
 						ae = ProxyManager.GetSchemeName();
 						LogDetail("Proxy AuthScheme: " + ae, "Info");
 						string bk = ProxyManager.GetChallenge();
-						if (StringUtil.tt(bk))
+						if (StringUtil.IsEmpty(bk))
 							bk = "HTTP/" + pathText;
 						ProxyManager.AuthorizationHeader = "Negotiate " + GetAuthToken("Negotiate", ProxyManager.GetUserName(), ProxyManager.GetPassword(), bk, credentialToken);
 						LogDetail(base.u(), "ProxyRequest");
 					}
 					break;
 			}
-			if (!StringUtil.tt(ae)) {
+			if (!StringUtil.IsEmpty(ae)) {
 				LogDetail("Proxy Authorization: " + MaskPassword(ProxyManager.AuthorizationHeader), "Info");
 				string bp = "Authenticating to Proxy: Server '" + ProxyManager.GetHost() + "' on port " + ProxyManager.GetPort().ToString() + " with AuthScheme " + ae + ". User:'" + ProxyManager.GetUserName() + "', Password:'" + MaskPassword(ProxyManager.GetPassword()) + "'";
 				LogDetail(bp, "Info");
@@ -658,7 +658,7 @@ namespace CloudStorage2 {
 		} // GetDomain
 
 		public virtual void SetDomain(string ae) {
-			acceptLanguage = StringUtil.f(ae);
+			acceptLanguage = StringUtil.OrEmpty(ae);
 		} // SetDomain
 
 		public virtual string GetPathAndQuery() {
@@ -666,11 +666,11 @@ namespace CloudStorage2 {
 		} // GetPathAndQuery
 
 		public virtual void SetPathAndQuery(string ae) {
-			acceptHeader = StringUtil.f(ae);
+			acceptHeader = StringUtil.OrEmpty(ae);
 		} // SetPathAndQuery
 
 		public virtual void SetAuthorizationHeader(string ae) {
-			authorizationHeader = StringUtil.f(ae);
+			authorizationHeader = StringUtil.OrEmpty(ae);
 			// Setting a header directly moves the scheme to 2, unless it is already 2 or 6.
 			if (authSchemeId != 2 && authSchemeId != 6)
 				authSchemeId = 2;
@@ -743,7 +743,7 @@ namespace CloudStorage2 {
 
 		public void ValidateHttpVersion(string ae) {
 			// valid values are 1.0, 1.1, 2.0, 3.0
-			if (StringUtil.tt(ae) || !"1.0".Equals(ae) && !"1.1".Equals(ae) && !"2.0".Equals(ae) && !"3.0".Equals(ae)) {
+			if (StringUtil.IsEmpty(ae) || !"1.0".Equals(ae) && !"1.1".Equals(ae) && !"2.0".Equals(ae) && !"3.0".Equals(ae)) {
 				throw new CodecException(202, "Invalid HTTP version. Please use a supported HTTP version (1.0, 1.1, 2.0, 3.0).");
 			}
 		} // ValidateHttpVersion
@@ -800,7 +800,7 @@ namespace CloudStorage2 {
 		} // GetHeaders
 
 		public void SetRequestVerb(string ae) {
-			originalUrl = StringUtil.f(ae);
+			originalUrl = StringUtil.OrEmpty(ae);
 		} // SetRequestVerb
 
 		public byte[] GetOutputBytes() {
@@ -915,7 +915,7 @@ namespace CloudStorage2 {
 				// Control bytes other than CR and LF are written in hex, so binary data cannot
 				// corrupt the log line.
 				if (bh < 32 && bh != 13 && bh != 10) {
-					bd.Append("0x" + StringUtil.oV(bh, 1));
+					bd.Append("0x" + StringUtil.HexDigits(bh, 1));
 				} else {
 					bd.Append((char)bh);
 				}

@@ -73,7 +73,7 @@ namespace CloudStorage2
 		public void SetRecordToFile(string path) { recordToFile = path ?? ""; }
 		public string GetRecordToString() { return recorder == null ? "" : StringUtil.GetString(recorder.ToBytes()); }
 		/// <summary>"on" (any case) starts an empty record; anything else stops recording to a string.</summary>
-		public void SetRecordToString(string value) { recorder = StringUtil.op(value, "on") ? new ByteBuffer3() : null; }
+		public void SetRecordToString(string value) { recorder = StringUtil.EqualsNoCase(value, "on") ? new ByteBuffer3() : null; }
 
 		/// <summary>
 		/// Opens the recording of a new connection (OpenRecording): any earlier record file is closed

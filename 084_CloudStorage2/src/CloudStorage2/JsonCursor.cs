@@ -950,10 +950,10 @@ namespace CloudStorage2 {
 				if ((charClass & 5) > 0) {
 					string token = GetToken();
 					int valueType = 0;
-					if (StringUtil.op(token, "true") || StringUtil.op(token, "false")) {
+					if (StringUtil.EqualsNoCase(token, "true") || StringUtil.EqualsNoCase(token, "false")) {
 						valueType = 4;
 					}
-					else if (StringUtil.op(token, "null")) {
+					else if (StringUtil.EqualsNoCase(token, "null")) {
 						valueType = 5;
 					}
 					else {
@@ -1490,10 +1490,10 @@ namespace CloudStorage2 {
 				if ((charClass & 5) > 0) {
 					string token = GetToken();
 					int valueType = 0;
-					if (StringUtil.op(token, "true") || StringUtil.op(token, "false")) {
+					if (StringUtil.EqualsNoCase(token, "true") || StringUtil.EqualsNoCase(token, "false")) {
 						valueType = 4;
 					}
-					else if (StringUtil.op(token, "null")) {
+					else if (StringUtil.EqualsNoCase(token, "null")) {
 						valueType = 5;
 					}
 					else {
@@ -1699,7 +1699,7 @@ namespace CloudStorage2 {
 
 		public void InsertNamedNode(string name, string value, int valueType, int placement) {
 			if (this.SelectedNode == null) throw new CodecException(202, "No element is selected by XPath.");
-			if (StringUtil.tt(name)) throw new CodecException(10232, "Name cannot be null or empty.");
+			if (StringUtil.IsEmpty(name)) throw new CodecException(10232, "Name cannot be null or empty.");
 
 			// Same placement rules as InsertNode, but for objects; the name is escaped before it
 			// is stored.
@@ -1811,7 +1811,7 @@ namespace CloudStorage2 {
 			case 0:
 			case 1:
 			case 6:
-				if (!StringUtil.tt(value)) {
+				if (!StringUtil.IsEmpty(value)) {
 					// A separate cursor builds the tree so this cursor's buffer, state and
 					// selection are untouched. Any parse failure is reported as 202 "Invalid
 					// value."

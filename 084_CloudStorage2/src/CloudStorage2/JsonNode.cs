@@ -189,7 +189,7 @@ namespace CloudStorage2 {
                         // A "last()-n" form steps back n matches from the end. "last()" alone
                         // gives s = 0, which means the last match.
                         if ((q = w.IndexOf('-')) > -1) {
-                            string an = StringUtil.ok(w, q + 1).Trim();
+                            string an = StringUtil.TextFrom(w, q + 1).Trim();
                             if (IsNumber(an)) {
                                 s = ParseNumber(an);
                             } else {
@@ -276,7 +276,7 @@ namespace CloudStorage2 {
                     } else if (s.StartsWith("last()", System.StringComparison.Ordinal)) {
                         p = 0;
                         if ((m = s.IndexOf("-", System.StringComparison.Ordinal)) > -1) {
-                            string ag = StringUtil.ok(s, m + 1).Trim();
+                            string ag = StringUtil.TextFrom(s, m + 1).Trim();
                             if (IsNumber(ag)) {
                                 p = ParseNumber(ag);
                             } else {
@@ -319,7 +319,7 @@ namespace CloudStorage2 {
             if (c.Length == 0 || c.Equals("*")) {
                 return true;
             }
-            return StringUtil.op(name, c);
+            return StringUtil.EqualsNoCase(name, c);
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace CloudStorage2 {
                         int w = c.IndexOf("]", l, System.StringComparison.Ordinal);
                         // A '[' with no ']' after it is kept as an ordinary character.
                         if (w > l) {
-                            e[0] = StringUtil.W(c, l + 1, w);
+                            e[0] = StringUtil.Slice(c, l + 1, w);
                             break;
                         }
                     }
@@ -360,8 +360,8 @@ namespace CloudStorage2 {
                 int ac = c.IndexOf("[", System.StringComparison.Ordinal);
                 int ad = c.IndexOf("]", ac, System.StringComparison.Ordinal);
                 if (ad > ac) {
-                    e[0] = StringUtil.W(c, ac + 1, ad);
-                    return StringUtil.W(c, 0, ac);
+                    e[0] = StringUtil.Slice(c, ac + 1, ad);
+                    return StringUtil.Slice(c, 0, ac);
                 }
             }
             return c;

@@ -715,7 +715,7 @@ namespace CloudStorage2
             if (outputStream != null) {
                 byte[] bytes;
                 try {
-                    bytes = StringUtil.oI(text, settings.W());
+                    bytes = StringUtil.ToCharsetBytes(text, settings.W());
                     await outputStream.WriteBytesAsync(bytes, 0, bytes.Length);
                     bytes = null;
                 } catch (System.IO.IOException ex) {

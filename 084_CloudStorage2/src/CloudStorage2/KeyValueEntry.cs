@@ -26,7 +26,7 @@ namespace CloudStorage2
 
 		public bool MatchesKey(string key)
 		{
-			return StringUtil.op(key, this.key);
+			return StringUtil.EqualsNoCase(key, this.key);
 		}
 
 		public override string ToString()
@@ -198,7 +198,7 @@ namespace CloudStorage2
 			// A key that starts with '*' keeps its whole name as its base.
 			if (star > 0)
 			{
-				key = StringUtil.W(key, 0, star);
+				key = StringUtil.Slice(key, 0, star);
 			}
 			return key;
 		}
@@ -239,11 +239,11 @@ namespace CloudStorage2
 			int secondQuote = text.IndexOf('\'', firstQuote + 1);
 			if (firstQuote > 0 && secondQuote > firstQuote)
 			{
-				charset = StringUtil.W(text, 0, firstQuote);
-				language = StringUtil.W(text, firstQuote + 1, secondQuote);
-				text = StringUtil.ok(text, secondQuote + 1);
+				charset = StringUtil.Slice(text, 0, firstQuote);
+				language = StringUtil.Slice(text, firstQuote + 1, secondQuote);
+				text = StringUtil.TextFrom(text, secondQuote + 1);
 			}
-			byte[] bytes = StringUtil.fd(text);
+			byte[] bytes = StringUtil.Utf8Bytes(text);
 			ByteBuffer3 buffer = new ByteBuffer3();
 			buffer.SetCharset(charset);
 			int j = 0;

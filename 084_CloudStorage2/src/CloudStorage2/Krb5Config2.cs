@@ -6,7 +6,7 @@ namespace CloudStorage2 {
         public void Load(string fileName) {
             Reset();
             FileName = fileName;
-            if (StringUtil.tt(fileName)) return;
+            if (StringUtil.IsEmpty(fileName)) return;
             System.Collections.Generic.List<string> lines = ReadLines(fileName);
             System.Collections.Generic.List<string> defaults = this.GetSection(lines, "libdefaults");
             System.Collections.Generic.List<string> realmLines;
@@ -18,9 +18,9 @@ namespace CloudStorage2 {
             // Later duplicate keys override earlier ones.
             for (; l < defaults.Count; l++) {
                 pair = SplitKeyValue(defaults[l]);
-                if (StringUtil.op(pair[0], "default_realm")) {
+                if (StringUtil.EqualsNoCase(pair[0], "default_realm")) {
                     this.DefaultRealm = pair[1];
-                } else if (StringUtil.op(pair[0], "dns_lookup_kdc")) {
+                } else if (StringUtil.EqualsNoCase(pair[0], "dns_lookup_kdc")) {
                     // Only the exact lowercase text "true" enables the flag.
                     DnsLookupKdc = pair[1].Equals("true");
                 }
@@ -39,16 +39,16 @@ namespace CloudStorage2 {
                     entry = SplitKeyValue(line);
                     // A "NAME = {" line opens a realm block; other keys apply to the open block,
                     // so a key outside any block dereferences null.
-                    if (StringUtil.op(entry[1], "{")) {
+                    if (StringUtil.EqualsNoCase(entry[1], "{")) {
                         realm = new RealmConfig();
                         realm.Realm = entry[0];
                         Realms.Add(realm);
-                    } else if (StringUtil.op(entry[0], "default_domain")) {
+                    } else if (StringUtil.EqualsNoCase(entry[0], "default_domain")) {
                         realm.DefaultDomain = entry[1];
-                    } else if (StringUtil.op(entry[0], "kdc")) {
+                    } else if (StringUtil.EqualsNoCase(entry[0], "kdc")) {
                         // A realm may list several kdc lines; all are kept in order.
                         realm.Kdcs.Add(entry[1]);
-                    } else if (StringUtil.op(entry[0], "admin_server")) {
+                    } else if (StringUtil.EqualsNoCase(entry[0], "admin_server")) {
                         realm.AdminServer = entry[1];
                     }
                 }
@@ -75,7 +75,7 @@ namespace CloudStorage2 {
                     string[] capathPair = SplitKeyValue(capathLine);
                     // Nested blocks are not tracked: an inner "{" starts a new entry and its "}"
                     // closes the outer as well.
-                    if (StringUtil.op(capathPair[1], "{")) {
+                    if (StringUtil.EqualsNoCase(capathPair[1], "{")) {
                         capath = new CapathEntry();
                         capath.Name = capathPair[0];
                         CapathList.Add(capath);
@@ -90,7 +90,7 @@ namespace CloudStorage2 {
         public System.Collections.Generic.List<string> GetKdcs(string realm) {
             for (int c = 0; c < Realms.Count; c++) {
                 // The first realm with a matching name wins; an unknown realm gives an empty list.
-                if (StringUtil.op(realm, Realms[c].Realm)) {
+                if (StringUtil.EqualsNoCase(realm, Realms[c].Realm)) {
                     // Returns the stored list itself, so caller changes alter the configuration.
                     return Realms[c].Kdcs;
                 }
@@ -99,7 +99,7 @@ namespace CloudStorage2 {
         }
         public string GetAdminServer(string realm) {
             for (int c = 0; c < Realms.Count; c++) {
-                if (StringUtil.op(realm, Realms[c].Realm)) {
+                if (StringUtil.EqualsNoCase(realm, Realms[c].Realm)) {
                     return Realms[c].AdminServer;
                 }
             }
@@ -128,8 +128,8 @@ namespace CloudStorage2 {
                 // Read failures surface as CodecException wrapping the cause.
                 throw new CodecException(ex);
             }
-            text = StringUtil.fR(data).Replace("\r\n", "\n").Replace("\r", "\n");
-            rawLines = StringUtil.K(text, "\n", true, false);
+            text = StringUtil.Utf8Text(data).Replace("\r\n", "\n").Replace("\r", "\n");
+            rawLines = StringUtil.SplitText(text, "\n", true, false);
             result = new System.Collections.Generic.List<string>();
             int h = 0;
             while (h < rawLines.Length) {
@@ -171,13 +171,13 @@ namespace CloudStorage2 {
             // including a "}" that isn't matched above.
             if (eq < 0) throw new CodecException(202, "Invalid Krb5 config file: " + line);
             string[] pair = new string[2];
-            pair[0] = StringUtil.t(StringUtil.W(line, 0, eq), blanks);
-            pair[1] = StringUtil.t(StringUtil.ok(line, eq + 1), blanks);
+            pair[0] = StringUtil.TrimEndChars(StringUtil.Slice(line, 0, eq), blanks);
+            pair[1] = StringUtil.TrimEndChars(StringUtil.TextFrom(line, eq + 1), blanks);
             // Cuts a trailing comment from the value at the first '#' or ';', then trims spaces
             // and tabs again.
             for (int g = 0; g < pair[1].Length; g++) {
                 if (pair[1][g] == '#' || pair[1][g] == ';') {
-                    pair[1] = StringUtil.t(StringUtil.W(pair[1], 0, g), blanks);
+                    pair[1] = StringUtil.TrimEndChars(StringUtil.Slice(pair[1], 0, g), blanks);
                     break;
                 }
             }

@@ -29,7 +29,7 @@ namespace CloudStorage2
         public MailHeaderCodec(bool detect)
 		{
 			if (detect) {
-				if (StringUtil.Q().CodePage == 932) {
+				if (StringUtil.DefaultEncoding().CodePage == 932) {
 					SetMode(1);
 				} else {
 					SetMode(0);
@@ -93,10 +93,10 @@ namespace CloudStorage2
 				encName = "";
 			}
 			int sep = encName.IndexOf("/", StringComparison.Ordinal);
-			charset = sep == -1 ? encName : StringUtil.W(encName, 0, sep);
+			charset = sep == -1 ? encName : StringUtil.Slice(encName, 0, sep);
 			// Without a slash, both charset and fallback take the whole value, so "X" sets both to
 			// "X".
-			fallbackCharset = sep == -1 ? encName : StringUtil.ok(encName, sep + 1);
+			fallbackCharset = sep == -1 ? encName : StringUtil.TextFrom(encName, sep + 1);
         }
         internal String GetCharset()
         {
@@ -169,14 +169,14 @@ namespace CloudStorage2
                 for (int i = 0; i < content.Length; i++) {
                     char c = content[i];
                     if (c == ' ' || c == '\t' || c == '\r' || c == '\n') {
-                        curLen = Flush(sb, StringUtil.fd(sbb.AsString()), curLen, maxLength);
+                        curLen = Flush(sb, StringUtil.Utf8Bytes(sbb.AsString()), curLen, maxLength);
                         sbb = new TextBuilder2(c.ToString() ?? "");
                     }
                     else {
                         sbb.Add(c);
                     }
                 }
-                Flush(sb, StringUtil.fd(sbb.AsString()), curLen, maxLength);
+                Flush(sb, StringUtil.Utf8Bytes(sbb.AsString()), curLen, maxLength);
             }
 			else {
 				ByteBuffer3 line = new ByteBuffer3();
@@ -196,8 +196,8 @@ namespace CloudStorage2
 					}
 				}
 				else line.Put(PlatformInfo.SpaceBytes);
-				byte[] prefix = StringUtil.fd("=?" + encodeCharset + "?B?");
-				byte[] suffix = StringUtil.fd("?=");
+				byte[] prefix = StringUtil.Utf8Bytes("=?" + encodeCharset + "?B?");
+				byte[] suffix = StringUtil.Utf8Bytes("?=");
 				int lew = prefix.Length + suffix.Length;
 				// Room for payload: line length minus 4 and the "=?cs?B?" and "?=" overhead, times
 				// 3/4 for Base64 growth. With 76 and "UTF-8", that is (76 - 4 - 12) * 3 / 4 = 45.
@@ -226,7 +226,7 @@ namespace CloudStorage2
 						else {
 							endPos -= 2;
 						}
-						enc.SetInput(StringUtil.oI(StringUtil.W(content, fixedCt, endPos), encodeCharset));
+						enc.SetInput(StringUtil.ToCharsetBytes(StringUtil.Slice(content, fixedCt, endPos), encodeCharset));
 						enc.Process(2);
 						byte[] bytes = enc.GetOutput();
 
@@ -305,7 +305,7 @@ namespace CloudStorage2
             }
             segment += word;
             Split(sb, segment.ToString(), currentCharset, previousCharset, maxLength);
-			return StringUtil.fk(sb.ToBytes());
+			return StringUtil.DecodeUtf8Bytes(sb.ToBytes());
         }
         /// <summary>Decodes "=?[charset]?[B or Q]?[encoded-string]?=" character sequences.</summary>
         /// <param name="mimeheader">The MIME Header to decode.</param>
@@ -333,17 +333,17 @@ namespace CloudStorage2
 					break;
 				// Blank text between encoded words is dropped once output exists, since whitespace
 				// between adjacent encoded words is dropped.
-				string row = StringUtil.W(mimeheader, curPos, beginPos - 2);
+				string row = StringUtil.Slice(mimeheader, curPos, beginPos - 2);
                 ret+=ret.Length>0 && row.Trim().Length == 0 ? "" : row;
 				delimPos = mimeheader.IndexOf("?", beginPos, StringComparison.Ordinal);
 				if (delimPos == -1)
 					break;
-				var wordCharset = StringUtil.W(mimeheader, beginPos, delimPos);
+				var wordCharset = StringUtil.Slice(mimeheader, beginPos, delimPos);
 				delimPos++;
 				delimPos2 = mimeheader.IndexOf("?", delimPos, StringComparison.Ordinal);
 				if (delimPos2 == -1)
 					break;
-				string BQ = StringUtil.W(mimeheader, delimPos, delimPos2);
+				string BQ = StringUtil.Slice(mimeheader, delimPos, delimPos2);
 				delimPos2++;
 				curPos = mimeheader.IndexOf("?=", delimPos2, StringComparison.Ordinal);
 				if (curPos == -1) {
@@ -351,26 +351,26 @@ namespace CloudStorage2
 					curPos = beginPos - 2;
 					break;
 				}
-				string encstr = StringUtil.W(mimeheader, delimPos2, curPos);
+				string encstr = StringUtil.Slice(mimeheader, delimPos2, curPos);
 
 				try {
 					// Any encoding name other than "b" is treated as Quoted-Printable, where "_"
 					// stands for a space.
-					int wordEnc = StringUtil.op(BQ, "b") ? 1 : 2;
+					int wordEnc = StringUtil.EqualsNoCase(BQ, "b") ? 1 : 2;
 					if (wordEnc == 2) { // Quoted Printable
 						encstr = encstr.Replace('_', ' ');
 					}
-					decoder.SetInputBytes(StringUtil.fd(encstr));
+					decoder.SetInputBytes(StringUtil.Utf8Bytes(encstr));
 					decoder.SetFormat(wordEnc);
 					decoder.Process(1);
-					ret += StringUtil.oM(decoder.GetOutputBytes(), wordCharset);
+					ret += StringUtil.DecodeWith(decoder.GetOutputBytes(), wordCharset);
 				}
 				catch (Exception) {
 				}
 
 				curPos += 2;
 			}
-            ret += StringUtil.ok(mimeheader, curPos);
+            ret += StringUtil.TextFrom(mimeheader, curPos);
 
             String retp = "";
             curPos = 0;
@@ -382,7 +382,7 @@ namespace CloudStorage2
 					beginPos = ret.IndexOf("\x1b$B", curPos, StringComparison.Ordinal);
 				if (beginPos == -1)
 					break;
-				retp += StringUtil.W(ret, curPos, beginPos);
+				retp += StringUtil.Slice(ret, curPos, beginPos);
 				curPos = ret.IndexOf("\x1b(B", beginPos, StringComparison.Ordinal);
 				if (curPos == -1)
 					curPos = ret.IndexOf("\x1b(J", beginPos, StringComparison.Ordinal);
@@ -393,7 +393,7 @@ namespace CloudStorage2
 				}
 				curPos += 3;
 				try {
-					retp += StringUtil.oM(StringUtil.fd(StringUtil.W(ret, beginPos, curPos)), "ISO-2022-JP");
+					retp += StringUtil.DecodeWith(StringUtil.Utf8Bytes(StringUtil.Slice(ret, beginPos, curPos)), "ISO-2022-JP");
 				}
 				catch (Exception) {
 				}
@@ -401,7 +401,7 @@ namespace CloudStorage2
             // This appends the text after the last ISO-2022-JP run; when there is none, curPos is
             // 0 and the whole string is appended.
             if (curPos >= 0 && curPos < ret.Length) {
-                retp+=StringUtil.ok(ret, curPos);
+                retp+=StringUtil.TextFrom(ret, curPos);
             }
             return retp.Trim();
         }
@@ -413,21 +413,21 @@ namespace CloudStorage2
 		internal string DecodeBytes(byte[] bytes, int offset, int length)
 		{
             // An empty charset counts as unset and uses the default decoding.
-            return !(charset == null || charset.Length <= 0) ? StringUtil.S(bytes, offset, length, charset) : StringUtil.K(bytes, offset, length);
+            return !(charset == null || charset.Length <= 0) ? StringUtil.S(bytes, offset, length, charset) : StringUtil.Utf8Decode(bytes, offset, length);
 		}
         /// <summary>Decodes a byte array, using the charset when one is set.</summary>
         /// <param name="bytes">The input bytes.</param>
         /// <returns>Decoded text string.</returns>
         internal string ToText(byte[] bytes)
         {
-            return !(charset == null || charset.Length <= 0) ? StringUtil.oM(bytes, charset) : StringUtil.fq(bytes);
+            return !(charset == null || charset.Length <= 0) ? StringUtil.DecodeWith(bytes, charset) : StringUtil.FromUtf8(bytes);
         }
         /// <summary>Encodes a string, using the fallback charset when one is set.</summary>
         /// <param name="str">The input string.</param>
         /// <returns>The encoded bytes.</returns>
         internal byte[] EncodeBytes(String str)
         {
-            return !(fallbackCharset == null || fallbackCharset.Length <= 0) ? StringUtil.oI(str, fallbackCharset) : StringUtil.fS(str);
+            return !(fallbackCharset == null || fallbackCharset.Length <= 0) ? StringUtil.ToCharsetBytes(str, fallbackCharset) : StringUtil.EncodeUtf8(str);
         }
         internal byte[] M(string text) { return EncodeBytes(text); }
         internal string v() { return GetCharset(); }

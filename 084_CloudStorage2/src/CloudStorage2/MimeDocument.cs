@@ -420,7 +420,7 @@ namespace CloudStorage2
 
         public void SetTempFilePath(string path)
         {
-            tempFilePath = StringUtil.f(path);
+            tempFilePath = StringUtil.OrEmpty(path);
         }
 
         public string GetTempFilePath()
@@ -525,9 +525,9 @@ namespace CloudStorage2
                         {
                             string path;
                             if (settings.v().Length > 0)
-                                path = StringUtil.oM(sourceBytes, settings.v());
+                                path = StringUtil.DecodeWith(sourceBytes, settings.v());
                             else
-                                path = StringUtil.fq(sourceBytes);
+                                path = StringUtil.FromUtf8(sourceBytes);
                             // The path is rebuilt from sourceBytes, so the file must still exist
                             // at the same name when the part is decoded, not only when it is
                             // loaded.
@@ -535,7 +535,7 @@ namespace CloudStorage2
                         }
                         catch (IOException)
                         {
-                            throw new CodecException(303, "Could not open file \"" + StringUtil.fq(rootPart.Body) + "\".");
+                            throw new CodecException(303, "Could not open file \"" + StringUtil.FromUtf8(rootPart.Body) + "\".");
                         }
 
                         break;
@@ -695,18 +695,18 @@ namespace CloudStorage2
                             string path;
                             if (settings.v().Length > 0)
                             {
-                                path = StringUtil.oM(sourceBytes, settings.v());
+                                path = StringUtil.DecodeWith(sourceBytes, settings.v());
                             }
                             else
                             {
-                                path = StringUtil.fq(sourceBytes);
+                                path = StringUtil.FromUtf8(sourceBytes);
                             }
 
                             source = (ContentStream)new StreamAdapter3((ContentStream)new FileChunkReader(path));
                         }
                         catch (IOException)
                         {
-                            throw new CodecException(303, "Could not open file \"" + StringUtil.fq(rootPart.Body) + "\".");
+                            throw new CodecException(303, "Could not open file \"" + StringUtil.FromUtf8(rootPart.Body) + "\".");
                         }
 
                         break;
@@ -900,7 +900,7 @@ namespace CloudStorage2
             else
             {
                 reader.SetRequireDelimiter(true);
-                reader.SetBoundary(StringUtil.fS("--" + GetBoundary()));
+                reader.SetBoundary(StringUtil.EncodeUtf8("--" + GetBoundary()));
                 reader.ReadString(settings);
                 // The root body is the preamble before the first delimiter, minus the "--" +
                 // boundary that was just consumed. For boundary "abc" that is 5 bytes.
@@ -925,7 +925,7 @@ namespace CloudStorage2
                     if (headerBlock.Length == 0 && GetAllowBlankLineBeforeHeaders())
                     {
                         headerBlock = reader.ReadBytes();
-                        if (headerBlock.Length != 0 && !ByteBuffer3.HasPrefix(headerBlock, StringUtil.fS("--")))
+                        if (headerBlock.Length != 0 && !ByteBuffer3.HasPrefix(headerBlock, StringUtil.EncodeUtf8("--")))
                         {
                             if (!ByteBuffer3.HasPrefix(headerBlock, CryptoProviderBase.crLfBytes))
                             {
@@ -938,7 +938,7 @@ namespace CloudStorage2
 
                     // A block starting with "--" is the tail of the closing delimiter
                     // "--boundary--", so parsing stops there without adding a part.
-                    if (ByteBuffer3.HasPrefix(headerBlock, StringUtil.fS("--")))
+                    if (ByteBuffer3.HasPrefix(headerBlock, StringUtil.EncodeUtf8("--")))
                         break;
                     part = CreatePart();
                     // The block starts with the CRLF that ends the delimiter line. Those 2 bytes
@@ -964,7 +964,7 @@ namespace CloudStorage2
                     part.RawOffset = partStart;
                     part.BodyOffset = reader.GetPosition();
                     reader.SetRequireDelimiter(true);
-                    reader.SetBoundary(StringUtil.fd(delimiter));
+                    reader.SetBoundary(StringUtil.Utf8Bytes(delimiter));
                     // The part must be followed by another delimiter. If none is found, the part
                     // either runs to end of input (AllowMissingBoundary) or the parse fails with
                     // error 282.
@@ -1053,7 +1053,7 @@ namespace CloudStorage2
             else
             {
                 reader.SetRequireDelimiter(true);
-                await reader.SetBoundaryAsync(StringUtil.fS("--" + GetBoundary()));
+                await reader.SetBoundaryAsync(StringUtil.EncodeUtf8("--" + GetBoundary()));
                 await reader.ReadStringAsync(settings);
                 rootPart.BodyLength = reader.GetPosition() - rootPart.BodyOffset - (GetBoundary().Length + 2);
                 string delimiter = "--" + GetBoundary();
@@ -1067,7 +1067,7 @@ namespace CloudStorage2
                     if (headerBlock.Length == 0 && GetAllowBlankLineBeforeHeaders())
                     {
                         headerBlock = await reader.ReadBytesAsync();
-                        if (headerBlock.Length != 0 && !ByteBuffer3.HasPrefix(headerBlock, StringUtil.fS("--")))
+                        if (headerBlock.Length != 0 && !ByteBuffer3.HasPrefix(headerBlock, StringUtil.EncodeUtf8("--")))
                         {
                             if (!ByteBuffer3.HasPrefix(headerBlock, CryptoProviderBase.crLfBytes))
                             {
@@ -1078,7 +1078,7 @@ namespace CloudStorage2
                         }
                     }
 
-                    if (ByteBuffer3.HasPrefix(headerBlock, StringUtil.fS("--")))
+                    if (ByteBuffer3.HasPrefix(headerBlock, StringUtil.EncodeUtf8("--")))
                         break;
                     MimePart2 part;
                     part = CreatePart();
@@ -1099,7 +1099,7 @@ namespace CloudStorage2
                     part.RawOffset = partStart;
                     part.BodyOffset = reader.GetPosition();
                     reader.SetRequireDelimiter(true);
-                    await reader.SetBoundaryAsync(StringUtil.fd(delimiter));
+                    await reader.SetBoundaryAsync(StringUtil.Utf8Bytes(delimiter));
                     if (!await reader.SkipToBoundaryAsync())
                     {
                         if (GetAllowMissingBoundary())
@@ -1160,7 +1160,7 @@ namespace CloudStorage2
                     // A boundary is generated only when none is set. It is "boundary" followed by
                     // text derived from a random 31-bit value, so each write gets a fresh boundary
                     // unless one was set earlier.
-                    SetBoundary(boundaryPrefix + StringUtil.fk(StringUtil.b(1, StringUtil.tf(CryptoEngine.NextRandomUInt31()))));
+                    SetBoundary(boundaryPrefix + StringUtil.DecodeUtf8Bytes(StringUtil.b(1, StringUtil.Int32ToBigEndian(CryptoEngine.NextRandomUInt31()))));
                 }
             }
 
@@ -1228,7 +1228,7 @@ namespace CloudStorage2
             for (int i = 0; i < headers.Count; i++)
             {
                 OptionPair header = (OptionPair)headers[i];
-                NotifyData(partIndex, header.GetName(), StringUtil.fS(header.GetValue()));
+                NotifyData(partIndex, header.GetName(), StringUtil.EncodeUtf8(header.GetValue()));
             }
 
             part.ProcessHeaders(headers, true, ReferenceEquals(part, rootPart));
@@ -1238,12 +1238,12 @@ namespace CloudStorage2
             // is replaced by windows-1252. If several entries match, the last one wins.
             if (alternateCharsetNames.Length > 0 && charset.Length > 0 && alternateCharsetNames.ToLower(CultureInfo.InvariantCulture).Contains(charset.ToLower(CultureInfo.InvariantCulture) + ":"))
             {
-                string[] names = StringUtil.i(alternateCharsetNames, ";", true);
+                string[] names = StringUtil.SplitText(alternateCharsetNames, ";", true);
                 for (int i = 0; i < names.Length; i++)
                 {
                     if (names[i].ToLower(CultureInfo.InvariantCulture).StartsWith(charset.ToLower(CultureInfo.InvariantCulture) + ":", StringComparison.Ordinal))
                     {
-                        part.SetCharset(StringUtil.ok(names[i], charset.Length + 1));
+                        part.SetCharset(StringUtil.TextFrom(names[i], charset.Length + 1));
                     }
                 }
             }
@@ -1272,7 +1272,7 @@ namespace CloudStorage2
                 {
                     source = part.GetBodyStreamValue();
                 }
-                else if (!StringUtil.tt(part.GetBodyText()))
+                else if (!StringUtil.IsEmpty(part.GetBodyText()))
                 {
                     try
                     {
@@ -1353,7 +1353,7 @@ namespace CloudStorage2
                 {
                     source = part.GetBodyStreamValue();
                 }
-                else if (!StringUtil.tt(await part.GetBodyTextAsync()))
+                else if (!StringUtil.IsEmpty(await part.GetBodyTextAsync()))
                 {
                     try
                     {
@@ -1470,12 +1470,12 @@ namespace CloudStorage2
             // that the delimiter line below uses.
             string rootHeaders = BuildHeaders(rootPart);
             if (includeHeaders)
-                WriteBytes(output, StringUtil.fd(rootHeaders));
+                WriteBytes(output, StringUtil.Utf8Bytes(rootHeaders));
             if (parts.Count > 0)
             {
                 if (leadingCrLf)
                     WriteBytes(output, CryptoProviderBase.crLfBytes);
-                byte[] delimiter = StringUtil.fd("--" + GetBoundary());
+                byte[] delimiter = StringUtil.Utf8Bytes("--" + GetBoundary());
                 WriteBytes(output, delimiter);
                 progress = 0;
                 // Set before the part loop so WritePartBody can divide by it. Starting at 1 keeps
@@ -1490,14 +1490,14 @@ namespace CloudStorage2
                 {
                     MimePart2 part = GetPart(i);
                     WriteBytes(output, CryptoProviderBase.crLfBytes);
-                    WriteBytes(output, StringUtil.fd(BuildHeaders(part)));
+                    WriteBytes(output, StringUtil.Utf8Bytes(BuildHeaders(part)));
                     WriteBytes(output, CryptoProviderBase.crLfBytes);
                     WritePart(output, i);
                     WriteBytes(output, CryptoProviderBase.crLfBytes);
                     WriteBytes(output, delimiter);
                 }
 
-                WriteBytes(output, StringUtil.fd("--\r\n"));
+                WriteBytes(output, StringUtil.Utf8Bytes("--\r\n"));
             }
         }
 
@@ -1509,14 +1509,14 @@ namespace CloudStorage2
             string rootHeaders = BuildHeaders(rootPart);
             if (includeHeaders)
             {
-                await WriteBytesAsync(output, StringUtil.fd(rootHeaders));
+                await WriteBytesAsync(output, StringUtil.Utf8Bytes(rootHeaders));
             }
 
             if (parts.Count > 0)
             {
                 if (leadingCrLf)
                     await WriteBytesAsync(output, CryptoProviderBase.crLfBytes);
-                byte[] delimiter = StringUtil.fd("--" + GetBoundary());
+                byte[] delimiter = StringUtil.Utf8Bytes("--" + GetBoundary());
                 await WriteBytesAsync(output, delimiter);
                 progress = 0;
                 totalLength = 1;
@@ -1529,14 +1529,14 @@ namespace CloudStorage2
                 {
                     MimePart2 part = GetPart(i);
                     await WriteBytesAsync(output, CryptoProviderBase.crLfBytes);
-                    await WriteBytesAsync(output, StringUtil.fd(BuildHeaders(part)));
+                    await WriteBytesAsync(output, StringUtil.Utf8Bytes(BuildHeaders(part)));
                     await WriteBytesAsync(output, CryptoProviderBase.crLfBytes);
                     await WritePartAsync(output, i);
                     await WriteBytesAsync(output, CryptoProviderBase.crLfBytes);
                     await WriteBytesAsync(output, delimiter);
                 }
 
-                await WriteBytesAsync(output, StringUtil.fd("--\r\n"));
+                await WriteBytesAsync(output, StringUtil.Utf8Bytes("--\r\n"));
             }
         }
 
@@ -1590,13 +1590,13 @@ namespace CloudStorage2
                             // Header text already set on the root part becomes the header block,
                             // so ParseStream does not read headers from the input. Encoding uses
                             // settings.v() when that is non-empty.
-                            headerBytes = StringUtil.oI(GetSourceFileName(), settings.v());
-                            path = StringUtil.oM(sourceBytes, settings.v());
+                            headerBytes = StringUtil.ToCharsetBytes(GetSourceFileName(), settings.v());
+                            path = StringUtil.DecodeWith(sourceBytes, settings.v());
                         }
                         else
                         {
-                            headerBytes = StringUtil.fS(GetSourceFileName());
-                            path = StringUtil.fq(sourceBytes);
+                            headerBytes = StringUtil.EncodeUtf8(GetSourceFileName());
+                            path = StringUtil.FromUtf8(sourceBytes);
                         }
 
                         source = (ContentStream)new StreamAdapter3((ContentStream)new FileChunkReader(path));
@@ -1608,11 +1608,11 @@ namespace CloudStorage2
                         sourceBytes = rootPart.Body;
                         if (settings.v().Length > 0)
                         {
-                            headerBytes = StringUtil.oI(GetSourceFileName(), settings.v());
+                            headerBytes = StringUtil.ToCharsetBytes(GetSourceFileName(), settings.v());
                         }
                         else
                         {
-                            headerBytes = StringUtil.fS(GetSourceFileName());
+                            headerBytes = StringUtil.EncodeUtf8(GetSourceFileName());
                         }
 
                         source = new ByteArrayStream3(rootPart.Body);
@@ -1624,11 +1624,11 @@ namespace CloudStorage2
                         sourceBytes = rootPart.Body;
                         if (settings.v().Length > 0)
                         {
-                            headerBytes = StringUtil.oI(GetSourceFileName(), settings.v());
+                            headerBytes = StringUtil.ToCharsetBytes(GetSourceFileName(), settings.v());
                         }
                         else
                         {
-                            headerBytes = StringUtil.fS(GetSourceFileName());
+                            headerBytes = StringUtil.EncodeUtf8(GetSourceFileName());
                         }
 
                         source = inputStream;
@@ -1640,7 +1640,7 @@ namespace CloudStorage2
                         break;
                     case 3:
                         // For a file save the root body holds the target file name.
-                        target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(StringUtil.fq(rootPart.Body)));
+                        target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(StringUtil.FromUtf8(rootPart.Body)));
                         WriteDocument(target);
                         break;
                     case 4:
@@ -1725,13 +1725,13 @@ namespace CloudStorage2
                         string path;
                         if (settings.v().Length > 0)
                         {
-                            headerBytes = StringUtil.oI(GetSourceFileName(), settings.v());
-                            path = StringUtil.oM(sourceBytes, settings.v());
+                            headerBytes = StringUtil.ToCharsetBytes(GetSourceFileName(), settings.v());
+                            path = StringUtil.DecodeWith(sourceBytes, settings.v());
                         }
                         else
                         {
-                            headerBytes = StringUtil.fS(GetSourceFileName());
-                            path = StringUtil.fq(sourceBytes);
+                            headerBytes = StringUtil.EncodeUtf8(GetSourceFileName());
+                            path = StringUtil.FromUtf8(sourceBytes);
                         }
 
                         source = (ContentStream)new StreamAdapter3((ContentStream)new FileChunkReader(path));
@@ -1743,11 +1743,11 @@ namespace CloudStorage2
                         sourceBytes = rootPart.Body;
                         if (settings.v().Length > 0)
                         {
-                            headerBytes = StringUtil.oI(GetSourceFileName(), settings.v());
+                            headerBytes = StringUtil.ToCharsetBytes(GetSourceFileName(), settings.v());
                         }
                         else
                         {
-                            headerBytes = StringUtil.fS(GetSourceFileName());
+                            headerBytes = StringUtil.EncodeUtf8(GetSourceFileName());
                         }
 
                         source = new ByteArrayStream3(rootPart.Body);
@@ -1759,11 +1759,11 @@ namespace CloudStorage2
                         sourceBytes = rootPart.Body;
                         if (settings.v().Length > 0)
                         {
-                            headerBytes = StringUtil.oI(GetSourceFileName(), settings.v());
+                            headerBytes = StringUtil.ToCharsetBytes(GetSourceFileName(), settings.v());
                         }
                         else
                         {
-                            headerBytes = StringUtil.fS(GetSourceFileName());
+                            headerBytes = StringUtil.EncodeUtf8(GetSourceFileName());
                         }
 
                         source = inputStream;
@@ -1772,7 +1772,7 @@ namespace CloudStorage2
                         await ParseStreamAsync(source, source.AvailableCount());
                         break;
                     case 3:
-                        target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(StringUtil.fq(rootPart.Body)));
+                        target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(StringUtil.FromUtf8(rootPart.Body)));
                         await WriteDocumentAsync(target);
                         break;
                     case 4:

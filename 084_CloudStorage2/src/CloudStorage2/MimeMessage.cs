@@ -296,7 +296,7 @@ namespace CloudStorage2
 		
 		public void SetTempFilePath(string newTempFile)
 		{
-			tempFilePath = StringUtil.f(newTempFile);
+			tempFilePath = StringUtil.OrEmpty(newTempFile);
 		}
 		
 		/// <summary>Specifies the temporary file used during certain operations on large messages.</summary>

@@ -149,8 +149,8 @@ namespace CloudStorage2 {
 			// The check requires sIndex > 0, so a value that starts with ";" is stored whole as
 			// the disposition and no parameters are parsed.
 			if (sIndex > 0) {
-				Disposition = StringUtil.W(contDisposition, 0, sIndex);
-				ParseDispositionParameters(StringUtil.ok(contDisposition, sIndex + 1));
+				Disposition = StringUtil.Slice(contDisposition, 0, sIndex);
+				ParseDispositionParameters(StringUtil.TextFrom(contDisposition, sIndex + 1));
 			}
 			else {
 				Disposition = contDisposition;
@@ -235,8 +235,8 @@ namespace CloudStorage2 {
 		{
 			int sIndex = contType.IndexOf(";", StringComparison.Ordinal);
 			if (sIndex > 0) {
-				ContentType = StringUtil.W(contType, 0, sIndex);
-				ParseContentTypeParameters(StringUtil.ok(contType, sIndex + 1));
+				ContentType = StringUtil.Slice(contType, 0, sIndex);
+				ParseContentTypeParameters(StringUtil.TextFrom(contType, sIndex + 1));
 			}
 			else {
 				ContentType = contType;
@@ -295,20 +295,20 @@ namespace CloudStorage2 {
 			encodingName = encodingName.Trim();
 			// Header values can end with a stray semicolon, for example "base64;". It is removed
 			// and the rest trimmed again so that the name lookup still matches.
-			if (encodingName.EndsWith(";", StringComparison.Ordinal)) encodingName = StringUtil.W(encodingName, 0, encodingName.Length - 1).Trim();
+			if (encodingName.EndsWith(";", StringComparison.Ordinal)) encodingName = StringUtil.Slice(encodingName, 0, encodingName.Length - 1).Trim();
 			TransferEncodingName = encodingName;
 			// If the name matches nothing, the index stays -1 and the raw name is kept.
 			TransferEncodingIndex = -1;
 
 			// Convert string encoding name to numerical encoding value
-			if (StringUtil.op("x-uuencode", encodingName) || StringUtil.op("x-uue", encodingName)) {
+			if (StringUtil.EqualsNoCase("x-uuencode", encodingName) || StringUtil.EqualsNoCase("x-uue", encodingName)) {
 				// The x-uuencode and x-uue aliases are not in encodingNames. They map to index 5
 				// here, while TransferEncodingName keeps the alias as it was written.
 				TransferEncodingIndex = 5;
 			}
 			else {
 				for (int i = 0; i < encodingNames.Length; i++) {
-					if (StringUtil.op(encodingNames[i], encodingName)) {
+					if (StringUtil.EqualsNoCase(encodingNames[i], encodingName)) {
 						TransferEncodingIndex = i;
 						return;
 					}
@@ -337,7 +337,7 @@ namespace CloudStorage2 {
 			// application/octet-stream and leaves the encoding unchanged.
 			if (ContentType.Length == 0 && lastDot > -1) {
 				try {
-					string s = StringUtil.ok(filename, lastDot + 1).ToLower(CultureInfo.InvariantCulture);
+					string s = StringUtil.TextFrom(filename, lastDot + 1).ToLower(CultureInfo.InvariantCulture);
 					string[] aa;
 					if ((aa = (string[]) NetHelpers.SyncGet(mimeTypes, s)) != null) {
 						SetContentType(aa[0]);
@@ -528,7 +528,7 @@ namespace CloudStorage2 {
 				parent.ProcessPart(this, text);
 				IsLoaded = true;
 				// A charset the part did not declare falls back to the document's charset.
-				if (StringUtil.tt(Charset)) {
+				if (StringUtil.IsEmpty(Charset)) {
 					Charset = parent.GetCharset();
 				}
 				parent = null;
@@ -541,7 +541,7 @@ namespace CloudStorage2 {
 			if (!IsLoaded && parent != null) {
 				await parent.ProcessPartAsync(this, text);
 				IsLoaded = true;
-				if (StringUtil.tt(Charset)) {
+				if (StringUtil.IsEmpty(Charset)) {
 					Charset = parent.GetCharset();
 				}
 				parent = null;
@@ -689,7 +689,7 @@ namespace CloudStorage2 {
 		{
 			// When no charset is set and the message flag is on, the value comes from the body
 			// bytes. Reading them can trigger loading from the parent.
-			if (StringUtil.tt(Charset) && GetMessageFlag()) {
+			if (StringUtil.IsEmpty(Charset) && GetMessageFlag()) {
 				byte[] b = GetBody();
 				if (b != null && b.Length != 0) {
 					return StringUtil.E(b);

@@ -90,7 +90,7 @@ namespace CloudStorage2
 			xxlocalhost = "";
 			statusText = "";
 			queryDomain = hostName;
-			byte[] qbytestream = StringUtil.fS(hostName);
+			byte[] qbytestream = StringUtil.EncodeUtf8(hostName);
 			int dotloc = 1+ hostName.LastIndexOf('@');
 			int labellength;
 			int dl;
@@ -192,7 +192,7 @@ namespace CloudStorage2
 						return bytestream.Length;
 					if(retval==0)
 						retval=offset+2;
-					offset=StringUtil.J(bytestream,offset,2) & 0x3fff;
+					offset=StringUtil.ReadBigEndianInt(bytestream,offset,2) & 0x3fff;
 				}
 				else
 				{
@@ -201,7 +201,7 @@ namespace CloudStorage2
 						return bytestream.Length;
 					if(sb.CharCount()>0)
 						sb.Add('.');
-					sb.Add(StringUtil.t(bytestream,offset+1,len));
+					sb.Add(StringUtil.DecodeUtf8Range(bytestream,offset+1,len));
 					offset+=len+1;
 				}
 			}
@@ -216,7 +216,7 @@ namespace CloudStorage2
 			TextBuilder2 sb =new TextBuilder2();
 			if(response.Length<12)
 				return;
-			int id = StringUtil.J(response,0,2);
+			int id = StringUtil.ReadBigEndianInt(response,0,2);
 			int qr = (response[3]&0x0f);
 			int offset=12,count;
 			bool bad=false;
@@ -249,10 +249,10 @@ namespace CloudStorage2
 				return;
 			}
 	
-			int question= StringUtil.J(response,4,2);
-			int answer=   StringUtil.J(response,6,2);
-			int auths=    StringUtil.J(response,8,2);
-			int odds=     StringUtil.J(response,10,2);
+			int question= StringUtil.ReadBigEndianInt(response,4,2);
+			int answer=   StringUtil.ReadBigEndianInt(response,6,2);
+			int auths=    StringUtil.ReadBigEndianInt(response,8,2);
+			int odds=     StringUtil.ReadBigEndianInt(response,10,2);
 	
 			if (answer==0)
 			{
@@ -275,16 +275,16 @@ namespace CloudStorage2
 				offset=SkipName(response,offset,record);
 				if(offset+10>response.Length)
 					break;
-				int type=StringUtil.J(response,offset,2);
+				int type=StringUtil.ReadBigEndianInt(response,offset,2);
 				offset+=2;
-				int klass=StringUtil.J(response,offset,2);
+				int klass=StringUtil.ReadBigEndianInt(response,offset,2);
 				offset+=2;
-				int ttl=StringUtil.J(response,offset,4);
+				int ttl=StringUtil.ReadBigEndianInt(response,offset,4);
 				offset+=4;
-				count=StringUtil.J(response,offset,2);
+				count=StringUtil.ReadBigEndianInt(response,offset,2);
 				offset+=2;
 				if(type==15 && klass==1 && offset+2<=response.Length){
-					int pri=StringUtil.J(response,offset,2);
+					int pri=StringUtil.ReadBigEndianInt(response,offset,2);
 					found=true;
 					record = new TextBuilder2();
 		

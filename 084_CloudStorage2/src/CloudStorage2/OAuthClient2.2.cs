@@ -195,7 +195,7 @@ namespace CloudStorage2 {
         try {
           await DisconnectAsync();
 
-          SetAuthorizationHeader("Bearer " + StringUtil.f(3, userName));
+          SetAuthorizationHeader("Bearer " + StringUtil.EncodeInFormat(3, userName));
 
           SetUrl2("https://api.office.com/discovery/v2.0/me/services");
 
@@ -236,7 +236,7 @@ namespace CloudStorage2 {
           var apiVersion = ResolvePath("serviceApiVersion");
 
           // A service must match both capability and API version. The first match wins.
-          if (StringUtil.op(capability, redirectLocation) && StringUtil.op(apiVersion, state)) {
+          if (StringUtil.EqualsNoCase(capability, redirectLocation) && StringUtil.EqualsNoCase(apiVersion, state)) {
             oauthCode = ResolvePath("serviceEndpointUri");
             serviceResourceId = ResolvePath("serviceResourceId");
             break;
@@ -259,7 +259,7 @@ namespace CloudStorage2 {
       CodecException pendingError = null;
 
       try {
-        SetBody(StringUtil.fh(formBody));
+        SetBody(StringUtil.BytesOf(formBody));
 
         SetMethod("application/x-www-form-urlencoded");
 
@@ -307,11 +307,11 @@ namespace CloudStorage2 {
 
         if (nm.Equals("access_token")) {
           UserName(element.GetSecond());
-          var parts = StringUtil.H(userName, ".");
+          var parts = StringUtil.SplitText(userName, ".");
 
           // Only a token with exactly three dot-separated segments has its middle segment decoded.
           // Other tokens are stored without decoding.
-          if (parts.Length == 3 && StringUtil.fB(StringUtil.fd(parts[1]))) {
+          if (parts.Length == 3 && StringUtil.fB(StringUtil.Utf8Bytes(parts[1]))) {
             // Restores base64 padding the payload segment may lack. A length of 22 (22 % 4 == 2)
             // gets "==" to reach 24, and 23 gets "=". A remainder of 0 needs nothing.
             if (parts[1].Length % 4 == 2) {
@@ -321,7 +321,7 @@ namespace CloudStorage2 {
             }
 
             try {
-              lastResponse = StringUtil.fk(StringUtil.R(parts[1]));
+              lastResponse = StringUtil.DecodeUtf8Bytes(StringUtil.FromBase64Text(parts[1]));
             } catch (System.Exception) {
               // An undecodable payload skips only the payload parse. The remaining response fields
               // are still read.

@@ -226,7 +226,7 @@ namespace CloudStorage2
          {
             // The value is prefixed with "Bearer ", after running it through StringUtil.f when
             // fetchUserInfo is set.
-            return "Bearer " + (this.fetchUserInfo ? StringUtil.f(3, this.userName) : this.userName);
+            return "Bearer " + (this.fetchUserInfo ? StringUtil.EncodeInFormat(3, this.userName) : this.userName);
          }
       }
 
@@ -297,7 +297,7 @@ namespace CloudStorage2
                   await this.PollTokenAsync();
                   // Use verification_uri when verification_url is absent, since servers may return
                   // either name.
-                  if (StringUtil.tt(this.GetHeaderValue("verification_url")))
+                  if (StringUtil.IsEmpty(this.GetHeaderValue("verification_url")))
                   {
                      url = this.GetHeaderValue("verification_uri");
                   }
@@ -314,7 +314,7 @@ namespace CloudStorage2
                   urlBuilder.AppendCharacter(this.authUri.IndexOf("?", StringComparison.Ordinal) < 0 ? '?' : '&');
                   this.AddEntry("client_id", this.clientId);
                   string responseType = this.ResponseBody3();
-                  if (StringUtil.tt(responseType))
+                  if (StringUtil.IsEmpty(responseType))
                   {
                      // With no explicit response type, "token" is sent for grant phase 1 and
                      // "code" for all others.
@@ -388,13 +388,13 @@ namespace CloudStorage2
                   // into the state value.
                   this.RefreshToken("https://oauth.vendor.example/oauth");
                   await this.ConnectAsync();
-                  string localUrl = StringUtil.ToBase64(StringUtil.fh("http://localhost:" + this.ConnectionRetries().ToString()));
+                  string localUrl = StringUtil.ToBase64(StringUtil.BytesOf("http://localhost:" + this.ConnectionRetries().ToString()));
                   this.SetOauthState(localUrl);
                }
                else if (!this.ReceiveAsync().Equals(""))
                {
                   await this.ConnectAsync();
-                  string redirectUrl = StringUtil.ToBase64(StringUtil.fh("http://localhost:" + this.ConnectionRetries().ToString()));
+                  string redirectUrl = StringUtil.ToBase64(StringUtil.BytesOf("http://localhost:" + this.ConnectionRetries().ToString()));
                   this.SetOauthState(redirectUrl);
                }
             }
@@ -416,7 +416,7 @@ namespace CloudStorage2
             // saved and returned.
             if (tokenValue.StartsWith("Bearer ", StringComparison.Ordinal))
             {
-               tokenValue = StringUtil.ok(tokenValue, "Bearer ".Length);
+               tokenValue = StringUtil.TextFrom(tokenValue, "Bearer ".Length);
             }
 
             // The timestamp is taken after the request completes, so the saved lifetime counts

@@ -49,7 +49,7 @@ internal partial class OAuthClient2 : HttpSession {
 				string content = config + "OauthToken=" +  blockedHosts[index * 4] + "\r\nOauthRefreshToken=" +  blockedHosts[index * 4 + 1] + "\r\nOauthTokenTimestamp=" +  blockedHosts[index * 4 + 2] + "\r\nOauthTokenExpiresIn=" +  blockedHosts[index * 4 + 3];
 				await OpenUrlAsync(tokenFile);
 				locked = true;
-				await WriteBytesAsync(StringUtil.fd(content), tokenFile);
+				await WriteBytesAsync(StringUtil.Utf8Bytes(content), tokenFile);
 				await ValidateStateAsync(tokenFile);
 				// Cleared only after the unlock succeeds, so the finally block retries the unlock
 				// if the write or unlock throws.
@@ -190,7 +190,7 @@ internal partial class OAuthClient2 : HttpSession {
 			byte[] data = CertificateIssuer.ReadFileBytes2 ( tokenFile);
 			await ValidateStateAsync( tokenFile);
 			locked = false;
-			string text = StringUtil.fk(data);
+			string text = StringUtil.DecodeUtf8Bytes(data);
 			string grantType = "";
 			string clientId = "";
 			string clientSecret = "";
@@ -201,7 +201,7 @@ internal partial class OAuthClient2 : HttpSession {
 			string refreshToken = "";
 			string timestamp = "";
 			string expiresIn = "";
-			string[] lines =  StringUtil.i(text, "\r\n", true);
+			string[] lines =  StringUtil.SplitText(text, "\r\n", true);
 			int lineIndex = 0;
 			for ( ;( lineIndex < lines.Length); lineIndex = lineIndex + 1) {
 				string line = lines[lineIndex];
@@ -210,7 +210,7 @@ internal partial class OAuthClient2 : HttpSession {
 				if (lines[lineIndex].Length > 0 && line.EndsWith ("=", StringComparison.Ordinal)) {
 					lines[lineIndex] = line + " ";
 				}
-				string[] pair =  StringUtil.K(lines[lineIndex], "=", true, true);
+				string[] pair =  StringUtil.SplitText(lines[lineIndex], "=", true, true);
 				if (!(pair.Length == 2)) {
 					 LogInfo("Invalid OAuth cache file line '" + lines[lineIndex] + "', ignoring it.");
 					continue;

@@ -321,7 +321,7 @@ namespace CloudStorage2
 					reader = new FileChunkReader(parser);
 					byte[] data = new byte[reader.AvailableCount()];
 					reader.ReadFully(data, 0, data.Length);
-					json = StringUtil.fR(data);
+					json = StringUtil.Utf8Text(data);
 				}
 				cursor = new JsonCursor(null, new object());
 				cursor.D(true);
@@ -557,7 +557,7 @@ namespace CloudStorage2
 		{
 			for (int i = 0; i < headerEntries.Count; i++) {
 				StringPair entry = (StringPair)headerEntries[i];
-				if (StringUtil.op(entry.GetFirst(), name)) {
+				if (StringUtil.EqualsNoCase(entry.GetFirst(), name)) {
 					return entry.GetSecond();
 				}
 			}
@@ -770,10 +770,10 @@ namespace CloudStorage2
 			
 			// In signing mode 1, an empty issuer or subject falls back to the client id.
 			if (signingMode == 1) {
-				if (StringUtil.tt(issuer)) {
+				if (StringUtil.IsEmpty(issuer)) {
 					issuer = clientId;
 				}
-				if (StringUtil.tt(subject)) {
+				if (StringUtil.IsEmpty(subject)) {
 					subject = clientId;
 				}
 			}
@@ -790,14 +790,14 @@ namespace CloudStorage2
 			if (signingMode == 1) {
 				Certificate2 certificate = new Certificate2(keyFormat, privateKeyPem, privateKeyPassword, keyUsage);
 				
-				WriteJsonField("x5t", StringUtil.n(StringUtil.fL(certificate.GetIssuerDisplayName())), builder);
+				WriteJsonField("x5t", StringUtil.ToBase64Url(StringUtil.FromHex(certificate.GetIssuerDisplayName())), builder);
 			}
 			
 			EndJsonObject(builder);
 			
 			// The header is built and encoded before the algorithm is checked. A value other than
 			// RS256 still fails, with error 814, once the signature step is reached.
-			assertion = StringUtil.f(14, builder.AsString());
+			assertion = StringUtil.EncodeInFormat(14, builder.AsString());
 			
 			
 			// Issued-at is in whole seconds. For example, iat 1000000 with the default 3600
@@ -816,13 +816,13 @@ namespace CloudStorage2
 			
 			EndJsonObject(builder);
 			
-			assertion = assertion + "." + StringUtil.f(14, builder.AsString());
+			assertion = assertion + "." + StringUtil.EncodeInFormat(14, builder.AsString());
 			
 			
-			if (!IsNullOrEmpty(signingAlgorithm) && StringUtil.op(signingAlgorithm, "RS256")) {
+			if (!IsNullOrEmpty(signingAlgorithm) && StringUtil.EqualsNoCase(signingAlgorithm, "RS256")) {
 				// The signature covers exactly "header.claims" as built so far. It must be
 				// appended last.
-				assertion = assertion + "." + StringUtil.fR(StringUtil.b(14, SignPayload(assertion, keyFormat, privateKeyPem, privateKeyPassword, keyUsage)));
+				assertion = assertion + "." + StringUtil.Utf8Text(StringUtil.b(14, SignPayload(assertion, keyFormat, privateKeyPem, privateKeyPassword, keyUsage)));
 			} else {
 				throw new CodecException(814, "Invalid JWT signature algorithm.");
 			}
@@ -847,7 +847,7 @@ namespace CloudStorage2
 			try {
 				Certificate2 certificate = new Certificate2(format, key, keyPassword, usage);
 				
-				signature = CryptoHelpers.SignHashData(CertificateIssuer.ExtractRsaKey(certificate), StringUtil.fh(payload), "sha256");
+				signature = CryptoHelpers.SignHashData(CertificateIssuer.ExtractRsaKey(certificate), StringUtil.BytesOf(payload), "sha256");
 			} catch (Exception ex) {
 				// Every signing failure surfaces as error 815 and keeps the inner exception.
 				throw new CodecException(ex, 815, "The JWT signature operation failed: " + CodecException.FormatMessage(ex));
@@ -951,8 +951,8 @@ namespace CloudStorage2
 			// dropped, and '+' and '/' become '-' and '_' so the value can travel in a URL. The
 			// verifier is stored in the field before any challenge is derived, so a later token
 			// request can send it.
-			this.pkceVerifier = StringUtil.n(CryptoHelpers.GenerateRandomBytes(32));
-			this.pkceVerifier = StringUtil.H(this.pkceVerifier, "=")[0];
+			this.pkceVerifier = StringUtil.ToBase64Url(CryptoHelpers.GenerateRandomBytes(32));
+			this.pkceVerifier = StringUtil.SplitText(this.pkceVerifier, "=")[0];
 			this.pkceVerifier = this.pkceVerifier.Replace("+", "-");
 			this.pkceVerifier = this.pkceVerifier.Replace("/", "_");
 			
@@ -964,8 +964,8 @@ namespace CloudStorage2
 			if (pkceMethod == 2) {
 				string challenge = "";
 				try {
-					byte[] hash = CryptoHelpers.ComputeHashOf("SHA256", StringUtil.fS(this.pkceVerifier));
-					challenge = StringUtil.n(hash).TrimEnd('=').Replace("+", "-").Replace("/", "_");
+					byte[] hash = CryptoHelpers.ComputeHashOf("SHA256", StringUtil.EncodeUtf8(this.pkceVerifier));
+					challenge = StringUtil.ToBase64Url(hash).TrimEnd('=').Replace("+", "-").Replace("/", "_");
 				} catch (Exception) {
 				}
 				return challenge;

@@ -32,7 +32,7 @@ namespace CloudStorage2 {
     /// This is true when the request holds a client id, according to the StringUtil.tt test on it.
     /// </summary>
     public bool GetStatusKind() {
-      return !StringUtil.tt(request.GetClientId());
+      return !StringUtil.IsEmpty(request.GetClientId());
     }
 
     public bool GetPostData() {
@@ -411,10 +411,10 @@ namespace CloudStorage2 {
       }
       else if (line.NameEquals("OAuthWebServerCertStore")) {
         if (line.AsksForValue()) {
-          retVal = StringUtil.fk(certStore);
+          retVal = StringUtil.DecodeUtf8Bytes(certStore);
         }
         else {
-          certStore = StringUtil.fd(line.ValueText());
+          certStore = StringUtil.Utf8Bytes(line.ValueText());
           retVal = "";
         }
       }
@@ -489,7 +489,7 @@ namespace CloudStorage2 {
           retVal = GetCookieHeader() ?? "";
         }
         else {
-          EnableCookies(StringUtil.op(line.ValueText(), "On"));
+          EnableCookies(StringUtil.EqualsNoCase(line.ValueText(), "On"));
           retVal = "";
         }
       }

@@ -23,7 +23,7 @@ namespace CloudStorage2 {
         }
 
         public void SetIssuerCertificate(byte[] certificate) {
-            this.issuerCertificate = StringUtil.a(certificate);
+            this.issuerCertificate = StringUtil.Duplicate(certificate);
         }
 
         public void AddSerialNumber(byte[] certificate) {
@@ -37,7 +37,7 @@ namespace CloudStorage2 {
         public byte[] BuildRequest() {
             AsnCodec request = new AsnCodec();
             request.BeginSequence();
-            bool hasRequestor = !StringUtil.tt(this.requestorName);
+            bool hasRequestor = !StringUtil.IsEmpty(this.requestorName);
             if (hasRequestor) {
                 // 161 is context tag [1], the requestor name; it is written only when a name was
                 // set.
@@ -92,7 +92,7 @@ namespace CloudStorage2 {
         /// case-insensitively by prefix, so "dnsname:x" also maps to DNS.
         /// </summary>
         private static void WriteRequestorName(AsnCodec codec, string name) {
-            bool empty = StringUtil.tt(name);
+            bool empty = StringUtil.IsEmpty(name);
             if (!empty) {
                 int num = name.IndexOf(':');
                 bool flag = num < 0;
@@ -101,8 +101,8 @@ namespace CloudStorage2 {
                     throw new CodecException(202, "Bad format in RequestorName");
                 }
 
-                string text = StringUtil.W(name, 0, num).ToLower(System.Globalization.CultureInfo.InvariantCulture);
-                string text2 = StringUtil.ok(name, num + 1);
+                string text = StringUtil.Slice(name, 0, num).ToLower(System.Globalization.CultureInfo.InvariantCulture);
+                string text2 = StringUtil.TextFrom(name, num + 1);
                 int num2 = 0;
                 GeneralName4 generalName = new GeneralName4();
                 generalName.TextValue = text2;
@@ -280,7 +280,7 @@ namespace CloudStorage2 {
             if (flag) {
                 this.responderId = data.ResponderId.ByName.ToString();
             } else {
-                this.responderId = StringUtil.fc(data.ResponderId.ByKeyHash);
+                this.responderId = StringUtil.ToLowerHex(data.ResponderId.ByKeyHash);
             }
 
             this.producedAt = data.ResponderId.ProducedAt;
@@ -292,7 +292,7 @@ namespace CloudStorage2 {
             bool flag2 = requestNonce != null;
             if (flag2) {
                 X509Extension2 responseNonce = this.FindExtension(this.responseExtensions, "1.3.6.1.5.5.7.48.1.2");
-                bool flag3 = responseNonce == null || !StringUtil.X(requestNonce.Value, responseNonce.Value);
+                bool flag3 = responseNonce == null || !StringUtil.SameBytes(requestNonce.Value, responseNonce.Value);
                 if (flag3) {
                     throw new CodecException(280, "Invalid response Nonce");
                 }
@@ -309,7 +309,7 @@ namespace CloudStorage2 {
                     // anything else is compared as a distinguished name.
                     if (this.responderId.Length == 40) {
                         byte[] keyHash = CryptoEngine.ComputeHash("SHA1", certificate.TbsCertificate.SubjectPublicKeyInfo.PublicKey);
-                        flag4 = !StringUtil.fc(keyHash).Equals(this.responderId);
+                        flag4 = !StringUtil.ToLowerHex(keyHash).Equals(this.responderId);
                         if (flag4) {
                             continue;
                         }
@@ -399,7 +399,7 @@ namespace CloudStorage2 {
         /// number.
         /// </summary>
         private static bool CertificateIdsMatch(CertificateId first, CertificateId second) {
-            return first.HashAlgorithm.Oid.Equals(second.HashAlgorithm.Oid) && StringUtil.X(first.IssuerNameHash, second.IssuerNameHash) && StringUtil.X(first.IssuerKeyHash, second.IssuerKeyHash) && StringUtil.X(first.SerialNumber, second.SerialNumber);
+            return first.HashAlgorithm.Oid.Equals(second.HashAlgorithm.Oid) && StringUtil.SameBytes(first.IssuerNameHash, second.IssuerNameHash) && StringUtil.SameBytes(first.IssuerKeyHash, second.IssuerKeyHash) && StringUtil.SameBytes(first.SerialNumber, second.SerialNumber);
         }
 
         private byte[] issuerCertificate = CryptoProviderBase.emptyBytes;

@@ -52,7 +52,7 @@ namespace CloudStorage2
 
 		public bool MatchesName(string name)
 		{
-			return StringUtil.op(name, this.name);
+			return StringUtil.EqualsNoCase(name, this.name);
 		}
 	}
 }

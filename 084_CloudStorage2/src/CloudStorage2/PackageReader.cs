@@ -171,7 +171,7 @@ namespace CloudStorage2
                     data.Write(chunk, 0, read);
                 }
                 byte[] bytes = data.ToArray();
-                return StringUtil.K(bytes, 0, bytes.Length);
+                return StringUtil.Utf8Decode(bytes, 0, bytes.Length);
             }
         }
 
@@ -184,8 +184,8 @@ namespace CloudStorage2
             // example, "a:b" gives prefix "a" and local name "b".
             if (colon > 0)
             {
-                prefix = StringUtil.W(qualifiedName, 0, colon);
-                localName = StringUtil.ok(qualifiedName, colon + 1);
+                prefix = StringUtil.Slice(qualifiedName, 0, colon);
+                localName = StringUtil.TextFrom(qualifiedName, colon + 1);
             }
             RegisterNamespace(prefix, namespaceUri);
             return new RouteKey(prefix, localName, namespaceUri, qualifiedName);
@@ -218,7 +218,7 @@ namespace CloudStorage2
                     throw new CodecException(204, "Unexpected end of file");
                 total += read;
             }
-            return StringUtil.J(intBuffer, 0, 4);
+            return StringUtil.ReadBigEndianInt(intBuffer, 0, 4);
         }
     }
 }

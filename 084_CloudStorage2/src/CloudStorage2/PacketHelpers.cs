@@ -9,7 +9,7 @@ namespace CloudStorage2
         public static byte[] BuildPacket(bool client, String cipher_suite, byte[] random, byte[] session_id) {
             AsnCodec writer = new AsnCodec();
             writer.WriteInteger(client ? 1 : 0);
-            writer.WriteOctetString(StringUtil.fd(cipher_suite));
+            writer.WriteOctetString(StringUtil.Utf8Bytes(cipher_suite));
             writer.WriteOctetString(random);
             writer.WriteOctetString(session_id);
             writer.WriteInt64(Clock.MonotonicMilliseconds());

@@ -19,7 +19,7 @@ namespace CloudStorage2 {
         /// but "../x" is not.
         /// </summary>
         public static bool IsDottedPath(string path) {
-            if (StringUtil.tt(path)) return false; else if (path[0] == '$') return true; else if (path[0] == '/') return false; else if (path.IndexOf("['", System.StringComparison.Ordinal) >= 0 && path.IndexOf("']", System.StringComparison.Ordinal) > 0) return true; else {
+            if (StringUtil.IsEmpty(path)) return false; else if (path[0] == '$') return true; else if (path[0] == '/') return false; else if (path.IndexOf("['", System.StringComparison.Ordinal) >= 0 && path.IndexOf("']", System.StringComparison.Ordinal) > 0) return true; else {
                 int dot = path.IndexOf('.');
                 if (dot > 0 && path.Length > dot + 1 && path[dot + 1] != '.' && !(path[dot + 1] == '/')) return true; else return false;
             }
@@ -41,13 +41,13 @@ namespace CloudStorage2 {
                         if (previous == '.') {
                             result.Add("..");
                         } else if (i - start > 0) {
-                            result.Add(StringUtil.W(path, start, i));
+                            result.Add(StringUtil.Slice(path, start, i));
                         }
                         start = i + 1;
                         break;
                     case '[':
                         if (i - start > 0) {
-                            result.Add(StringUtil.W(path, start, i));
+                            result.Add(StringUtil.Slice(path, start, i));
                         }
                         // Start stays on the '[' so an unquoted bracket token keeps its brackets.
                         start = i;
@@ -56,9 +56,9 @@ namespace CloudStorage2 {
                         // For "['name']" the quotes and brackets are skipped, giving "name"; "[3]"
                         // is kept whole as "[3]".
                         if (previous == '\'') {
-                            result.Add(StringUtil.W(path, start + 2, i - 1));
+                            result.Add(StringUtil.Slice(path, start + 2, i - 1));
                         } else {
-                            result.Add(StringUtil.W(path, start, i + 1));
+                            result.Add(StringUtil.Slice(path, start, i + 1));
                         }
                         start = i + 1;
                         break;
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
                 }
                 // Adds the trailing segment after the last separator.
                 if (start < length) {
-                    result.Add(StringUtil.ok(path, start));
+                    result.Add(StringUtil.TextFrom(path, start));
                 }
                 return result;
             }

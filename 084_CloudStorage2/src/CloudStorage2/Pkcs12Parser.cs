@@ -40,7 +40,7 @@ namespace CloudStorage2
 			// decoder always receives a converted form.
 			if (!StringUtil.fV(a))
 			{
-				a = StringUtil.R(1, a);
+				a = StringUtil.DecodeFormat(1, a);
 			}
 			password = b;
 			EncryptedInfoSequence info = new EncryptedInfoSequence();
@@ -76,7 +76,7 @@ namespace CloudStorage2
 			// not necessarily the key of certificate 0.
 			for (int j = 0; j < CertificateLocalKeyIds.Count; j++)
 			{
-				if (!StringUtil.tt(GetPrivateKeyByLocalId((string)CertificateLocalKeyIds[j])))
+				if (!StringUtil.IsEmpty(GetPrivateKeyByLocalId((string)CertificateLocalKeyIds[j])))
 				{
 					PrimaryKey = new KeyStore();
 					CertificateIssuer.LoadPem(PrimaryKey, GetPrivateKeyByLocalId((string)CertificateLocalKeyIds[j]));
@@ -133,7 +133,7 @@ namespace CloudStorage2
 				{
 					KeyLocalKeyIds.Add(GetAttributeValue(bag.attributesField.Children, "1.2.840.113549.1.9.21"));
 					KeyFriendlyNames.Add(GetAttributeValue(bag.attributesField.Children, "1.2.840.113549.1.9.20"));
-					PrivateKeys.Add(StringUtil.fk(StringUtil.G(DecryptPrivateKeyInfo(bag.bagValueField.Inner.GetEncodedBytes()), "PRIVATE KEY")));
+					PrivateKeys.Add(StringUtil.DecodeUtf8Bytes(StringUtil.ToPem(DecryptPrivateKeyInfo(bag.bagValueField.Inner.GetEncodedBytes()), "PRIVATE KEY")));
 				}
 			}
 		}
@@ -152,15 +152,15 @@ namespace CloudStorage2
 						// A localKeyId is read only from an OCTET STRING (tag 4), and a friendly
 						// name only from a BMPString (tag 30). Any other tag yields an empty
 						// string.
-						return StringUtil.J(content, 0, content.Length).ToString() ?? "";
+						return StringUtil.ReadBigEndianInt(content, 0, content.Length).ToString() ?? "";
 					}
 					if (b.Equals("1.2.840.113549.1.9.20") && element.tagNumber == 30)
 					{
-						string w = StringUtil.oM(content, "UTF-16BE");
+						string w = StringUtil.DecodeWith(content, "UTF-16BE");
 						// Trailing NUL characters are stripped from the UTF-16BE decoded name.
 						while (w.Length > 0 && w[w.Length - 1] == '\0')
 						{
-							w = StringUtil.W(w, 0, w.Length - 1);
+							w = StringUtil.Slice(w, 0, w.Length - 1);
 						}
 						return w;
 					}
@@ -380,36 +380,36 @@ namespace CloudStorage2
 			keyAlgorithm = info.SerialNumber.algorithmIdentifier.oid;
 			if (keyAlgorithm.Equals("1.2.840.113549.1.1.1"))
 			{
-				byte[] array2 = StringUtil.a(info.SignatureAlgorithm.content);
+				byte[] array2 = StringUtil.Duplicate(info.SignatureAlgorithm.content);
 				info = new TbsCertificate3();
 				info.Version.value = 0;
 				info.SerialNumber.algorithmIdentifier.oid = keyAlgorithm;
 				info.SignatureAlgorithm.content = array2;
-				return StringUtil.a(info.GetEncodedBytes());
+				return StringUtil.Duplicate(info.GetEncodedBytes());
 			}
 			if (keyAlgorithm.Equals("1.2.840.10040.4.1"))
 			{
-				byte[] array3 = StringUtil.a(info.SignatureAlgorithm.content);
+				byte[] array3 = StringUtil.Duplicate(info.SignatureAlgorithm.content);
 				TbsCertificate3 info2 = new TbsCertificate3();
 				info2.Version.value = 0;
 				info2.SerialNumber = info.SerialNumber;
 				info2.SignatureAlgorithm.content = array3;
-				return StringUtil.a(info2.GetEncodedBytes());
+				return StringUtil.Duplicate(info2.GetEncodedBytes());
 			}
 			if (keyAlgorithm.Equals("1.2.840.10045.2.1"))
 			{
-				byte[] array4 = StringUtil.a(info.SignatureAlgorithm.content);
+				byte[] array4 = StringUtil.Duplicate(info.SignatureAlgorithm.content);
 				TbsCertificate3 info3 = new TbsCertificate3();
 				info3.Version.value = 0;
 				info3.SerialNumber = info.SerialNumber;
 				info3.SignatureAlgorithm.content = array4;
-				return StringUtil.a(info3.GetEncodedBytes());
+				return StringUtil.Duplicate(info3.GetEncodedBytes());
 			}
 			// Ed25519, Ed448, X25519 and X448 keys are written as version 1. When no public key is
 			// stored, it is derived from the private key and attached with context tag 129.
 			if (keyAlgorithm.Equals("1.3.101.112") || keyAlgorithm.Equals("1.3.101.113"))
 			{
-				byte[] array5 = StringUtil.a(info.SignatureAlgorithm.content);
+				byte[] array5 = StringUtil.Duplicate(info.SignatureAlgorithm.content);
 				TbsCertificate3 info4 = new TbsCertificate3();
 				info4.Version.value = 1;
 				info4.SerialNumber = info.SerialNumber;
@@ -426,11 +426,11 @@ namespace CloudStorage2
 					info.TrailingBytes = writer.GetEncodedBytes();
 				}
 				info4.TrailingBytes = info.TrailingBytes;
-				return StringUtil.a(info4.GetEncodedBytes());
+				return StringUtil.Duplicate(info4.GetEncodedBytes());
 			}
 			if (keyAlgorithm.Equals("1.3.101.110") || keyAlgorithm.Equals("1.3.101.111"))
 			{
-				byte[] array6 = StringUtil.a(info.SignatureAlgorithm.content);
+				byte[] array6 = StringUtil.Duplicate(info.SignatureAlgorithm.content);
 				TbsCertificate3 info5 = new TbsCertificate3();
 				info5.Version.value = 1;
 				info5.SerialNumber = info.SerialNumber;
@@ -447,7 +447,7 @@ namespace CloudStorage2
 					info.TrailingBytes = writer2.GetEncodedBytes();
 				}
 				info5.TrailingBytes = info.TrailingBytes;
-				return StringUtil.a(info5.GetEncodedBytes());
+				return StringUtil.Duplicate(info5.GetEncodedBytes());
 			}
 			// Unrecognised key algorithms yield null.
 			return null;

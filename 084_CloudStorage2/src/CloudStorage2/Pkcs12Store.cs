@@ -15,7 +15,7 @@ namespace CloudStorage2 {
         /// </summary>
         public override void OpenStore(int type, byte[] data, string password) {
             if (type == 2) {
-                data = CertificateIssuer.ReadFileBytes2(StringUtil.fR(data));
+                data = CertificateIssuer.ReadFileBytes2(StringUtil.Utf8Text(data));
             }
             base.OpenStore(type, data, password);
         }

@@ -24,7 +24,7 @@ namespace CloudStorage2 {
             // Type 11 means data holds a file name; the file contents then replace data before
             // decoding.
             if (type == 11) {
-                string filename = StringUtil.fR(data);
+                string filename = StringUtil.Utf8Text(data);
                 PemParser file = new PemParser(filename);
 
                 if (!NetHelpers.IsValidFormat(filename)) {
@@ -39,8 +39,8 @@ namespace CloudStorage2 {
                 }
             }
 
-            byte[] beginHeader = StringUtil.fd("-----BEGIN PKCS7-----");
-            byte[] endHeader = StringUtil.fd("-----END PKCS7-----");
+            byte[] beginHeader = StringUtil.Utf8Bytes("-----BEGIN PKCS7-----");
+            byte[] endHeader = StringUtil.Utf8Bytes("-----END PKCS7-----");
 
             // Handles PEM-framed .p7b data: the bytes between the header and footer, with line
             // breaks trimmed at both ends, are decoded from text before parsing.
@@ -64,21 +64,21 @@ namespace CloudStorage2 {
                 while (end >= 0 &&
                     (data[end] == 13 || data[end] == 10)) end--;
 
-                data = StringUtil.R(1, StringUtil.v(data, content, end - content + 1));
+                data = StringUtil.DecodeFormat(1, StringUtil.SliceBytes(data, content, end - content + 1));
             }
             else if (StringUtil.tO(data)) {
-                string text = StringUtil.fR(data);
+                string text = StringUtil.Utf8Text(data);
                 int start = text.IndexOf("-----BEGIN PKCS #7 SIGNED DATA-----", StringComparison.Ordinal);
 
                 if (start >= 0) {
                     int lastEnd = text.IndexOf("-----END PKCS #7 SIGNED DATA-----", start, StringComparison.Ordinal);
                     if (lastEnd > start) {
                         start += "-----BEGIN PKCS #7 SIGNED DATA-----".Length;
-                        text = StringUtil.W(text, start, lastEnd);
+                        text = StringUtil.Slice(text, start, lastEnd);
                         // Removes all whitespace so line-wrapped base64 decodes.
                         text = text.Replace("\r", "").Replace("\n", "").Replace("\t", "").Replace(" ", "");
                         try {
-                            byte[] decoded = StringUtil.R(text);
+                            byte[] decoded = StringUtil.FromBase64Text(text);
                             data = decoded;
                         }
                         catch (Exception) {
@@ -210,7 +210,7 @@ namespace CloudStorage2 {
                 if (subject.Equals("*")) {
                     match = entry;
                 }
-                else if (StringUtil.op(fn, subject) || StringUtil.op(CertificateIssuer.NormalizeDistinguishedName(fn), CertificateIssuer.NormalizeDistinguishedName(subject))) {
+                else if (StringUtil.EqualsNoCase(fn, subject) || StringUtil.EqualsNoCase(CertificateIssuer.NormalizeDistinguishedName(fn), CertificateIssuer.NormalizeDistinguishedName(subject))) {
                     match = entry;
                 }
                 else if (match == null && (fn.ToLower(CultureInfo.InvariantCulture).IndexOf(subject.ToLower(CultureInfo.InvariantCulture), StringComparison.Ordinal) > -1 ||
@@ -219,7 +219,7 @@ namespace CloudStorage2 {
                 }
 
                 // The data comparison runs for every entry, whatever the subject matched.
-                if (StringUtil.X(CertificateIssuer.UnwrapPemBlock(publicKey), this.GetEncodedData(entry.certificateRecord))) {
+                if (StringUtil.SameBytes(CertificateIssuer.UnwrapPemBlock(publicKey), this.GetEncodedData(entry.certificateRecord))) {
                     match = entry;
                 }
             }

@@ -123,7 +123,7 @@ namespace CloudStorage2
 		
 		public void SetPassword(string value)
 		{
-			password = StringUtil.f(value);
+			password = StringUtil.OrEmpty(value);
 			UpdateAuthorizationHeader();
 		}
 		
@@ -144,7 +144,7 @@ namespace CloudStorage2
 		
 		public void SetUserName(string value)
 		{
-			userName = StringUtil.f(value);
+			userName = StringUtil.OrEmpty(value);
 			UpdateAuthorizationHeader();
 		}
 		
@@ -366,7 +366,7 @@ namespace CloudStorage2
 									// if at end of host and only one wildcard left on the exception chain, match
 									while (strExcp.Length > 0 && strExcp[0] == '*')
 									{
-										strExcp = StringUtil.ok(strExcp, 1);
+										strExcp = StringUtil.TextFrom(strExcp, 1);
 									}
 									
 									// Trailing asterisks match whatever host text remains,
@@ -382,7 +382,7 @@ namespace CloudStorage2
 									// Only the literal text up to the next asterisk is searched
 									// for, e.g. "*abc*def" searches the host for "abc" and leaves
 									// "*def" for a later pass.
-									string subexcp = (pos < 0) ? strExcp : StringUtil.W(strExcp, 0, pos);
+									string subexcp = (pos < 0) ? strExcp : StringUtil.Slice(strExcp, 0, pos);
 									int host_index = strHost.IndexOf(subexcp, StringComparison.Ordinal);
 									
 									if (host_index < 0)
@@ -392,7 +392,7 @@ namespace CloudStorage2
 									}
 									
 									// chop off the end of the host string, i.e. allow the wildcard to "eat" it
-									strHost = StringUtil.ok(strHost, host_index);
+									strHost = StringUtil.TextFrom(strHost, host_index);
 								}
 								else
 								{
@@ -408,11 +408,11 @@ namespace CloudStorage2
 									
 									// A host shorter than pos characters cannot match, so the
 									// entry counts as no match and later entries are still tested.
-									if (strHost.Length >= pos && StringUtil.W(strHost, 0, pos).Equals(StringUtil.W(strExcp, 0, pos)))
+									if (strHost.Length >= pos && StringUtil.Slice(strHost, 0, pos).Equals(StringUtil.Slice(strExcp, 0, pos)))
 									{
 										// characters matched, chop and continue
-										strHost = StringUtil.ok(strHost, pos);
-										strExcp = StringUtil.ok(strExcp, pos);
+										strHost = StringUtil.TextFrom(strHost, pos);
+										strExcp = StringUtil.TextFrom(strExcp, pos);
 									}
 									else
 									{

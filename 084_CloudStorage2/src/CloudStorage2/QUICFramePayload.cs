@@ -788,7 +788,7 @@ namespace CloudStorage2
             this.FrameType = tag;
             ErrorCode = errc;
             FrameType3 = ft;
-            Reason = StringUtil.fh(rpw);
+            Reason = StringUtil.BytesOf(rpw);
         }
 
         public override void Read(PacketBuffer2 buffer)
@@ -827,7 +827,7 @@ namespace CloudStorage2
         public string GetErrorDescription()
         {
             if (Reason != null && Reason.Length != 0)
-                return StringUtil.fR(Reason);
+                return StringUtil.Utf8Text(Reason);
 
             if (this.FrameType != 0x1c)
                 return "No error description";
@@ -873,7 +873,7 @@ namespace CloudStorage2
             if (Reason != null && Reason.Length != 0)
             {
                 str = str + ", " +
-                          "Reason: " + StringUtil.fR(Reason);
+                          "Reason: " + StringUtil.Utf8Text(Reason);
             }
             else
             {

@@ -154,7 +154,7 @@ namespace CloudStorage2
 
         public async Task SendTextAsync(long streamId, string text)
         {
-            if (StringUtil.tt(text)) return;
+            if (StringUtil.IsEmpty(text)) return;
             byte[] data = settings.M(text);
             await SendBytesAsync(streamId, data, 0, data.Length);
         }
@@ -345,13 +345,13 @@ namespace CloudStorage2
                             int packetType = Packet.PeekPacketType(buffer);
                             if (packetType == 224 && !tlsSession.HasHandshakeKeys())
                             {
-                                queuedHandshakePackets.Add(StringUtil.a(data));
+                                queuedHandshakePackets.Add(StringUtil.Duplicate(data));
                                 LogDebug("Queueing handshake packet (" + data.Length.ToString() + "bytes) for later decryption");
                                 break;
                             }
                             if (packetType == 64 && !tlsSession.HasEarlyKeys())
                             {
-                                queuedAppPackets.Add(StringUtil.a(data));
+                                queuedAppPackets.Add(StringUtil.Duplicate(data));
                                 LogDebug("Queueing app packet (" + data.Length.ToString() + "bytes) for later decryption");
                                 break;
                             }
@@ -559,7 +559,7 @@ namespace CloudStorage2
                 }
 
                 state = StateClosed;
-                await OnErrorAsync((int)frame.ErrorCode, StringUtil.fR(frame.Reason));
+                await OnErrorAsync((int)frame.ErrorCode, StringUtil.Utf8Text(frame.Reason));
             }
         }
 

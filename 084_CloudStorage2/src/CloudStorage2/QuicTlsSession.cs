@@ -462,12 +462,12 @@ namespace CloudStorage2
                 // the decision to the callback.
                 if (!accept[0] && knownFingerprint.Length > 0)
                 {
-                    if (StringUtil.X(knownFingerprint, TlsConstants.AsteriskLabel))
+                    if (StringUtil.SameBytes(knownFingerprint, TlsConstants.AsteriskLabel))
                     {
                         accept[0] = true;
                     } else
                     { 
-                        accept[0] = StringUtil.S(knownFingerprint, certificate.GetRawCertificate());
+                        accept[0] = StringUtil.BytesMatch(knownFingerprint, certificate.GetRawCertificate());
                     }
                 }
             }

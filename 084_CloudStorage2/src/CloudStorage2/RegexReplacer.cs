@@ -76,7 +76,7 @@ namespace CloudStorage2
         /// <summary>Returns the part of the source string between the previous match and the current one.</summary>
         public String GetPrefix()
         {
-            return StringUtil.W(input, prevEnd, matchStart);
+            return StringUtil.Slice(input, prevEnd, matchStart);
         }
         /// <summary>Appends the replacement for the current match.</summary>
         public void AppendReplacement(TextBuilder2 sb, String formula)
@@ -86,7 +86,7 @@ namespace CloudStorage2
 		/// <summary>Returns the rest of the source string following a match.</summary>
         public String GetSuffix()
         {
-            return StringUtil.ok(input, matchEnd);
+            return StringUtil.TextFrom(input, matchEnd);
         }
         /// <summary>Replaces all matches.</summary>
 		/// <param name="sb">Builder ready to accept the replaced text.</param>

@@ -55,7 +55,7 @@ namespace CloudStorage2
 				{
 					ri = "0" + ri;
 				}
-				b = StringUtil.W(b, 0, fnind) + ri + StringUtil.ok(b, fnind + wild_i);
+				b = StringUtil.Slice(b, 0, fnind) + ri + StringUtil.TextFrom(b, fnind + wild_i);
 				rolloverCount++;
 			}
 			exists = new PemParser(b).G();

@@ -62,7 +62,7 @@ namespace CloudStorage2
 				{
 					ri = "0" + ri;
 				}
-				b = StringUtil.W(b, 0, fnind) + ri + StringUtil.ok(b, fnind + wild_i);
+				b = StringUtil.Slice(b, 0, fnind) + ri + StringUtil.TextFrom(b, fnind + wild_i);
 				// Incremented after building the name, so the first file is index 0 and
 				// GetFileIndex returns the number of files opened.
 				rolloverCount++;
@@ -85,7 +85,7 @@ namespace CloudStorage2
 		}
 		public override void Write(string b)
 		{
-			Write(StringUtil.Q().GetBytes(b));
+			Write(StringUtil.DefaultEncoding().GetBytes(b));
 		}
 
 		public override void Write(long b)

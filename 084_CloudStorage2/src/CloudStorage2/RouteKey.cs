@@ -48,8 +48,8 @@ namespace CloudStorage2 {
 
     public Boolean Matches(String value) {
       // True when value equals Alias or Key, or when the full path equals value.
-      return !(!StringUtil.op(Alias, value) && !StringUtil.op(this.Key, value))
-             || StringUtil.op(value, GetFullPath());
+      return !(!StringUtil.EqualsNoCase(Alias, value) && !StringUtil.EqualsNoCase(this.Key, value))
+             || StringUtil.EqualsNoCase(value, GetFullPath());
     }
   }
 }

@@ -169,7 +169,7 @@ internal byte[] DecryptOaep(byte[] a, byte[] c, object e, string f) {
  byte[] r = new byte[k];
  System.Array.Copy(q, 0, r, (k - q.Length), q.Length);
  MaskGenerator z = new MaskGenerator();
- if (!StringUtil.tt(f)) {
+ if (!StringUtil.IsEmpty(f)) {
   try {
    z.SetHashAlgorithm(f);
   } catch (Exception ex) {
@@ -327,7 +327,7 @@ internal byte[] EncryptOaep(byte[] a, byte[] c, byte[] e, object f, string l) {
  k[t++] = 1;
  System.Array.Copy(a, 0, k, t, a.Length);
  MaskGenerator ab = new MaskGenerator();
- if (!StringUtil.tt(l)) {
+ if (!StringUtil.IsEmpty(l)) {
   try {
    ab.SetHashAlgorithm(l);
   } catch (Exception ex) {

@@ -1730,7 +1730,7 @@ namespace CloudStorage2
     {
       lock (SyncRoot)
       {
-        sslProviderName = StringUtil.f(value);
+        sslProviderName = StringUtil.OrEmpty(value);
       }
     }
 
@@ -2048,7 +2048,7 @@ namespace CloudStorage2
         if (connectionState == StateClosed || connectionState == StateDisconnecting)
         {
           localHost = host;
-          connection.SetLocalHost(StringUtil.f(host));
+          connection.SetLocalHost(StringUtil.OrEmpty(host));
         }
         else
         {
@@ -2101,7 +2101,7 @@ namespace CloudStorage2
       {
         if (connectionState == StateClosed || connectionState == StateDisconnecting)
         {
-          remoteHost = StringUtil.f(host);
+          remoteHost = StringUtil.OrEmpty(host);
         }
         else
         {

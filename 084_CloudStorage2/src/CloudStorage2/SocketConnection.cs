@@ -776,7 +776,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 		if (Host != null) await Host.ReportFatalAsync(error);
 			}
 	public virtual async System.Threading.Tasks.Task SendBytesAsync(byte[] data, bool complete) {
-		await Host.ReceiveAsync(StringUtil.a(data), complete);
+		await Host.ReceiveAsync(StringUtil.Duplicate(data), complete);
 		}
 	public virtual void ReportError(CodecException error) { Host.ReportError(error); }
 	public virtual System.Threading.Tasks.Task HostRefreshAsync() {

@@ -7,18 +7,18 @@ namespace CloudStorage2
     internal partial class StringUtil
     {
         /// <summary>The text, or "" for null.</summary>
-        public static string f(string text) { return text ?? ""; }
+        public static string OrEmpty(string text) { return text ?? ""; }
 
         /// <summary>The first count bytes as text, for the log.</summary>
-        public static string of(byte[] data, int count) { return ByteArrayHelper.DecodeRange(data, 0, count); }
+        public static string LogText(byte[] data, int count) { return ByteArrayHelper.DecodeRange(data, 0, count); }
 
-        public static byte[] fh(string text) { return GetBytes(text); }
+        public static byte[] BytesOf(string text) { return GetBytes(text); }
 
         /// <summary>Whether the text is plain ASCII, so it needs no IDN encoding.</summary>
-        public static bool tY(string text) { return ByteArrayHelper.IsAscii(text); }
+        public static bool IsAscii(string text) { return ByteArrayHelper.IsAscii(text); }
 
         /// <summary>The ASCII (IDN) form of a host name.</summary>
-        public static string ff(string host) { return new IdnMapping().GetAscii(host); }
+        public static string ToAsciiHost(string host) { return new IdnMapping().GetAscii(host); }
 
         /// <summary>Whether the text starts with the prefix, ignoring case.</summary>
         public static bool StartsWith(string text, string prefix)
@@ -32,7 +32,7 @@ namespace CloudStorage2
             return Encoding.ASCII.GetBytes(Convert.ToBase64String(data, wrap ? Base64FormattingOptions.InsertLineBreaks : Base64FormattingOptions.None));
         }
 
-        public static byte[] o(byte[] data, bool wrap) { return EncodeBase64(data, wrap); }
+        public static byte[] Base64Bytes(byte[] data, bool wrap) { return EncodeBase64(data, wrap); }
 
         /// <summary>
         /// Splits a URL into scheme, host, path, query, user, password and port. A redirect may
@@ -41,7 +41,7 @@ namespace CloudStorage2
         /// The path is percent-encoded when encodeUrl is set (on a redirect when encodeRedirect is
         /// set), the query when encodeQuery is set.
         /// </summary>
-        public static void A(string url, string[] scheme, string[] host, string[] path, string[] query, string[] user, string[] password, int[] port, bool[] ipv6, bool redirect, bool encodeQuery, bool encodeRedirect, bool encodeUrl, string plainScheme, int plainPort, string secureScheme, int securePort, string charset, object encoder)
+        public static void SplitUrl(string url, string[] scheme, string[] host, string[] path, string[] query, string[] user, string[] password, int[] port, bool[] ipv6, bool redirect, bool encodeQuery, bool encodeRedirect, bool encodeUrl, string plainScheme, int plainPort, string secureScheme, int securePort, string charset, object encoder)
         {
             string rest = url.Trim();
             int hash = rest.IndexOf('#');
@@ -133,7 +133,7 @@ namespace CloudStorage2
         /// <summary>Percent-encodes every byte that is neither a letter, a digit nor one of the kept chars.</summary>
         private static string EncodeUrlPart(string text, string keep, string charset)
         {
-            Encoding encoding = StringUtil.tt(charset) ? Encoding.UTF8 : Encoding.GetEncoding(charset);
+            Encoding encoding = StringUtil.IsEmpty(charset) ? Encoding.UTF8 : Encoding.GetEncoding(charset);
             StringBuilder result = new StringBuilder();
             foreach (byte b in encoding.GetBytes(text))
             {

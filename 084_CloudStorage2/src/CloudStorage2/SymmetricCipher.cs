@@ -73,9 +73,9 @@ namespace CloudStorage2 {
 			// '=' are skipped, and a parameter that does not apply to the chosen engine is
 			// ignored.
 			if (algorithmParams.Length > 0) {
-				string[] additionalParams = StringUtil.H(algorithmParams, ",");
+				string[] additionalParams = StringUtil.SplitText(algorithmParams, ",");
 				for (int i = 0; i < additionalParams.Length; i++ ) {
-					string[] keyValue = StringUtil.H(additionalParams[i], "=");
+					string[] keyValue = StringUtil.SplitText(additionalParams[i], "=");
 					if (keyValue.Length != 2) continue;
 					
 					TextBuilder3 paramName = new TextBuilder3();

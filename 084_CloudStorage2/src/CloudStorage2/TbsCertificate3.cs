@@ -94,7 +94,7 @@ namespace CloudStorage2
                 // with d=120 and c=100, 20 bytes are stored.
                 if ((c < d) && (d <= b.Length))
                 {   // grab the remaining data for future re-encoding.
-                    TrailingBytes = StringUtil.v(b, c, d - c);
+                    TrailingBytes = StringUtil.SliceBytes(b, c, d - c);
                     c = d;
                 }
                 c = ReadEndOfContents(b, c);

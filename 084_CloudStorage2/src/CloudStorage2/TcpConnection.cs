@@ -532,7 +532,7 @@ namespace CloudStorage2 {
                             // Only the sent slice is copied when it is shorter than the whole
                             // array. Otherwise the caller's array is passed on unchanged.
                             if (sent < data.Length) {
-                                sentData = StringUtil.v(data, offset, sent);
+                                sentData = StringUtil.SliceBytes(data, offset, sent);
                             }
                             else {
                                 sentData = data;
@@ -663,7 +663,7 @@ namespace CloudStorage2 {
                         if (socket == null) {
                             Host.FireLog(3, "HappyEyeballs: Failed to connected to remote host with IPv6", "Info");
                             try {
-                                IPAddress local = StringUtil.tt(localHost) ? IPAddress.Any : NetHelpers.ResolveAddress(localHost, false);
+                                IPAddress local = StringUtil.IsEmpty(localHost) ? IPAddress.Any : NetHelpers.ResolveAddress(localHost, false);
                                 IPAddress remote = NetHelpers.ResolveAddress(remoteHost, false);
                                 remoteAddress = remote;
                                 localAddress = local;
@@ -1176,7 +1176,7 @@ namespace CloudStorage2 {
                 IPAddress local = IPAddress.IPv6Any;
                 IPAddress remote = null;
                 try {
-                    if (!StringUtil.tt(localHost)) {
+                    if (!StringUtil.IsEmpty(localHost)) {
                         local = NetHelpers.ResolveAddress(localHost, true);
                     }
 

@@ -101,7 +101,7 @@ namespace CloudStorage2
 					throw new CryptoException(107, "Cannot change LocalHost when Listening is true.");
 				}
 				localHost = iNewValue;
-				connection.SetLocalHost(StringUtil.f(iNewValue));
+				connection.SetLocalHost(StringUtil.OrEmpty(iNewValue));
 			}
 		}
 		

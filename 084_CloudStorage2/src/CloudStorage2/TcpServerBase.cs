@@ -391,7 +391,7 @@ namespace CloudStorage2
         /// </summary>
         public static int FindAvailablePort(string ranges, int currentPort)
         {
-            string[] entries = StringUtil.i(ranges, ",", true);
+            string[] entries = StringUtil.SplitText(ranges, ",", true);
             int firstPort = -1;
             for (int index = 0; index < entries.Length; index++)
             {
@@ -403,7 +403,7 @@ namespace CloudStorage2
                 {
                     entries[index] += "65535";
                 }
-                string[] bounds = StringUtil.i(entries[index], "-", true);
+                string[] bounds = StringUtil.SplitText(entries[index], "-", true);
                 int low = 0;
                 try
                 {

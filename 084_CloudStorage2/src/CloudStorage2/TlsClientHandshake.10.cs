@@ -47,7 +47,7 @@ namespace CloudStorage2
                 ObjectList2 caCerts = new ObjectList2();
                 // Extra CA certificates come only from the Base64 content in keyFilePath; with
                 // none given, the chain is built from the source alone.
-                if (!(StringUtil.tt(keyFilePath)))
+                if (!(StringUtil.IsEmpty(keyFilePath)))
                 {
                     CertificateCollection parser = new CertificateCollection();
                     parser.ImportFromBase64(keyFilePath);

@@ -13,7 +13,7 @@ namespace CloudStorage2 {
             string[] array2 = new string[1];
             string text = "";
             for (int i = 0; i < candidates.Count; i++) {
-                text = text + StringUtil.fk(StringUtil.G((byte[])candidates[i], "CERTIFICATE")) + "\r\n";
+                text = text + StringUtil.DecodeUtf8Bytes(StringUtil.ToPem((byte[])candidates[i], "CERTIFICATE")) + "\r\n";
             }
 
             // A nonzero value here leads to the "OCSP/CRL check OK." status below once the chain
@@ -33,7 +33,7 @@ namespace CloudStorage2 {
             if (num != 0 && num2 == TlsConstants.NullVersionValue) this.RaiseSslStatus("OCSP/CRL check OK.");
             // array[0] holds a message from the chain check; a nonempty one is raised as error 280
             // but does not stop verification.
-            if (!StringUtil.tt(array[0])) {
+            if (!StringUtil.IsEmpty(array[0])) {
                 this.RaiseError(280, array[0]);
             }
             // Code 280 is treated as fatal here and throws before the application callback below
@@ -58,10 +58,10 @@ namespace CloudStorage2 {
             }
             bool result = false;
             if (this.isClientMode) {
-                result = this.ValidateServerCertificate(StringUtil.fd(text), certificate, num2, array2[0]);
+                result = this.ValidateServerCertificate(StringUtil.Utf8Bytes(text), certificate, num2, array2[0]);
             }
             else {
-                result = this.ValidateCertificateChain(StringUtil.fd(text), certificate, num2, array2[0]);
+                result = this.ValidateCertificateChain(StringUtil.Utf8Bytes(text), certificate, num2, array2[0]);
             }
             if (!result) {
                 // The connection is aborted only when the callback returns false.

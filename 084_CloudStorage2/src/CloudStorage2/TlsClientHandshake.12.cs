@@ -640,7 +640,7 @@ namespace CloudStorage2
 			if (contextLength > 0) message.WriteBytes(pendingState.ExportedKeys);
 			PacketBuffer extension = new PacketBuffer();
 			extension.WriteInt16(13); // signature_algorithms
-			string[] names = StringUtil.K(curveNames, ",", true, false);
+			string[] names = StringUtil.SplitText(curveNames, ",", true, false);
 			extension.WriteInt16(names.Length * 2 + 2);
 			extension.WriteInt16(names.Length * 2);
 			for (int i = 0; i < names.Length; i++)

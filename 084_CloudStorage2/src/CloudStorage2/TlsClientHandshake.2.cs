@@ -28,7 +28,7 @@ namespace CloudStorage2
             // is already set is kept, and a missing one falls back to zeroKey, an all-zero string
             // of MAC length.
             if (allowResume)
-                pendingState.ClientWriteKey = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), resumptionSecret, StringUtil.fd("resumption"), pskNonce, suite.GetMacLength(), TlsConstants.EmptyLabel);
+                pendingState.ClientWriteKey = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), resumptionSecret, StringUtil.Utf8Bytes("resumption"), pskNonce, suite.GetMacLength(), TlsConstants.EmptyLabel);
             else if (pendingState.ClientWriteKey == null)
                 pendingState.ClientWriteKey = zeroKey;
             LogHexDump("PSK", pendingState.ClientWriteKey);
@@ -87,13 +87,13 @@ namespace CloudStorage2
 
             // Key and IV lengths come from the suite. For example, a 16-byte key with a 12-byte
             // nonce produces a 16-byte key and a 12-byte IV for each side.
-            byte[] clientKey = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), clientHandshakeSecret, StringUtil.fd("key"), CryptoProviderBase.emptyBytes, suite.GetKeyLength(), TlsConstants.EmptyLabel);
+            byte[] clientKey = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), clientHandshakeSecret, StringUtil.Utf8Bytes("key"), CryptoProviderBase.emptyBytes, suite.GetKeyLength(), TlsConstants.EmptyLabel);
             LogHexDump("Tls13_ClientHandshakeKey", clientKey);
-            byte[] clientIv = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), clientHandshakeSecret, StringUtil.fd("iv"), CryptoProviderBase.emptyBytes, suite.GetNonceLength(), TlsConstants.EmptyLabel);
+            byte[] clientIv = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), clientHandshakeSecret, StringUtil.Utf8Bytes("iv"), CryptoProviderBase.emptyBytes, suite.GetNonceLength(), TlsConstants.EmptyLabel);
             LogHexDump("Tls13_ClientHandshakeIV", clientIv);
-            byte[] serverKey = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), serverHandshakeSecret, StringUtil.fd("key"), CryptoProviderBase.emptyBytes, suite.GetKeyLength(), TlsConstants.EmptyLabel);
+            byte[] serverKey = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), serverHandshakeSecret, StringUtil.Utf8Bytes("key"), CryptoProviderBase.emptyBytes, suite.GetKeyLength(), TlsConstants.EmptyLabel);
             LogHexDump("Tls13_ServerHandshakeKey", serverKey);
-            byte[] serverIv = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), serverHandshakeSecret, StringUtil.fd("iv"), CryptoProviderBase.emptyBytes, suite.GetNonceLength(), TlsConstants.EmptyLabel);
+            byte[] serverIv = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), serverHandshakeSecret, StringUtil.Utf8Bytes("iv"), CryptoProviderBase.emptyBytes, suite.GetNonceLength(), TlsConstants.EmptyLabel);
             LogHexDump("Tls13_ServerHandshakeIV", serverIv);
 
             // This repeats the "derived" step on the handshake secret and extracts it with
@@ -149,7 +149,7 @@ namespace CloudStorage2
                             int protocolLength = reader.ReadByte();
                             if (alpnProtocol.Length > 0)
                                 alpnProtocol += ",";
-                            alpnProtocol += StringUtil.fk(reader.ReadBytes(protocolLength));
+                            alpnProtocol += StringUtil.DecodeUtf8Bytes(reader.ReadBytes(protocolLength));
                             listLength -= (protocolLength + 1);
                         }
                         break;
@@ -306,7 +306,7 @@ namespace CloudStorage2
                 // repeated hello keeps the same shares.
                 if (this.extensionsOut.Count == 0 || this.extensionsIn.Count == 0)
                 {
-                    string[] names = StringUtil.K(this.groupNames, ",", true, false);
+                    string[] names = StringUtil.SplitText(this.groupNames, ",", true, false);
                     int nameIndex = 0;
                     for (; nameIndex < names.Length; nameIndex++)
                     {
@@ -375,7 +375,7 @@ namespace CloudStorage2
             /// Send SNI
             if (TlsClientHandshake.IsIpAddress(this.serverName2))
             {
-                byte[] hostBytes = StringUtil.fh(this.serverName2);
+                byte[] hostBytes = StringUtil.BytesOf(this.serverName2);
                 extensions.WriteInt16(0x000);
                 // The outer length is the name plus 1 type byte plus two 2-byte lengths. For
                 // example, a 9-byte host gives 14, and the list length is 12.
@@ -389,7 +389,7 @@ namespace CloudStorage2
             if (this.HasCompressFlags())
             {
                 PacketBuffer schemes = new PacketBuffer();
-                string[] schemeNames = StringUtil.K(this.curveNames, ",", true, false);
+                string[] schemeNames = StringUtil.SplitText(this.curveNames, ",", true, false);
                 for (int schemeIndex = 0; schemeIndex < schemeNames.Length; schemeIndex++)
                 {
                     schemes.WriteInt16(TlsConstants.GetSignatureSchemeId(schemeNames[schemeIndex]));
@@ -403,7 +403,7 @@ namespace CloudStorage2
                 {
                     /// Send Support Elliptic Curves
                     PacketBuffer curves = new PacketBuffer();
-                    string[] curveList = StringUtil.K(this.serverName, ",", true, false);
+                    string[] curveList = StringUtil.SplitText(this.serverName, ",", true, false);
                     for (int curveIndex = 0; curveIndex < curveList.Length; curveIndex++)
                     {
                         int curveId = TlsConstants.GetGroupId(curveList[curveIndex]);
@@ -419,7 +419,7 @@ namespace CloudStorage2
                     this.WriteExtension(extensions, 11, curves.ToArray(), 1); //TLS Extensions: ec_point_formats
                 }
                 /// Send signature algorithm parameters
-                if (this.HasSignFlags() && !StringUtil.tt(this.signatureAlgorithms))
+                if (this.HasSignFlags() && !StringUtil.IsEmpty(this.signatureAlgorithms))
                 {
                     byte[] algorithms = TlsClientHandshake.ParseSignatureAlgorithms(this.signatureAlgorithms);
                     if (algorithms.Length != 0)
@@ -432,9 +432,9 @@ namespace CloudStorage2
                 }
             }
             //Protocols
-            if (!StringUtil.tt(this.applicationProtocols))
+            if (!StringUtil.IsEmpty(this.applicationProtocols))
             {
-                string[] protocols = StringUtil.H(this.applicationProtocols, ",");
+                string[] protocols = StringUtil.SplitText(this.applicationProtocols, ",");
                 if (protocols.Length != 0)
                 {
                     PacketBuffer protocolList = new PacketBuffer();
@@ -446,7 +446,7 @@ namespace CloudStorage2
                         if (protocols[protocolIndex].Length > 255)
                             continue;
                         protocolList.WriteByte((byte)(protocols[protocolIndex].Length & 255));
-                        protocolList.WriteBytes(StringUtil.fd(protocols[protocolIndex]));
+                        protocolList.WriteBytes(StringUtil.Utf8Bytes(protocols[protocolIndex]));
                     }
                     byte[] protocolBytes = protocolList.ToArray();
                     extensions.WriteInt16(16);

@@ -289,7 +289,7 @@ namespace CloudStorage2
 		}
 		private byte[] ComputePskBinderValue(byte[] hello, CipherSuite2 suite, byte[] resumptionKey, byte[] nonce) { // CalcPSKBinder
 			LogHexDump("CalcPSKBinder ClientHello", hello);
-			LogHexDump("CalcPSKBinder Cipher", StringUtil.fd(suite.GetCipherName()));
+			LogHexDump("CalcPSKBinder Cipher", StringUtil.Utf8Bytes(suite.GetCipherName()));
 			LogHexDump("CalcPSKBinder ResumptionSecret", resumptionKey);
 			LogHexDump("CalcPSKBinder Nonce", nonce);
 			// The binder itself is not covered. The trailing 2-byte binders-list length, the
@@ -354,14 +354,14 @@ namespace CloudStorage2
 					// A ticket is accepted only if it is at most 604800 seconds (7 days) old. Its
 					// binder is recomputed with an empty nonce and compared to the one sent for
 					// that index.
-					if (decoded && StringUtil.H() - issued[0] <= 604800L) {
+					if (decoded && StringUtil.UnixSeconds() - issued[0] <= 604800L) {
 						TlsConnectionState connection = new TlsConnectionState();
 						connection.ProtocolVersion = 772;
 						connection.ClientKeyState.CreateEngine(suiteId[0]);
 						connection.UpdateHashAlgorithm();
 						CipherSuite2 suite = connection.ClientKeyState.cipher;
 						byte[] binder = ComputePskBinderValue(hello, suite, secret, new byte[0]);
-						if (StringUtil.X(binder, (byte[])binders[index])) {
+						if (StringUtil.SameBytes(binder, (byte[])binders[index])) {
 							// The index of the first matching identity is returned through
 							// selected; -1 and an empty secret mean no identity matched.
 							selected[0] = index;
@@ -380,8 +380,8 @@ namespace CloudStorage2
 			// The static ticketKey is split into a 16-byte encryption key and a 16-byte MAC key.
 			// It is generated once per process, so tickets issued before a restart can no longer
 			// be decoded.
-			byte[] encryptionKey = StringUtil.v(ticketKey, 0, 16);
-			byte[] macKey = StringUtil.v(ticketKey, 16, 16);
+			byte[] encryptionKey = StringUtil.SliceBytes(ticketKey, 0, 16);
+			byte[] macKey = StringUtil.SliceBytes(ticketKey, 16, 16);
 			byte[] iv = CryptoEngine.GenerateRandomBytes(16);
 			PacketBuffer plain = new PacketBuffer();
 			// The ticket plaintext is made of the version, the suite id, a 2-byte secret length,
@@ -398,7 +398,7 @@ namespace CloudStorage2
 			PacketBuffer ticket = new PacketBuffer();
 			// The ticket layout is a 16-byte label, a 16-byte IV, a 2-byte length, the ciphertext,
 			// then a 32-byte HMAC-SHA256 over everything before it.
-			ticket.WriteBytes(StringUtil.fd("TLS13 Ticket Key"));
+			ticket.WriteBytes(StringUtil.Utf8Bytes("TLS13 Ticket Key"));
 			ticket.WriteBytes(iv);
 			ticket.WriteInt16(encrypted.Length);
 			ticket.WriteBytes(encrypted);
@@ -409,8 +409,8 @@ namespace CloudStorage2
 			return ticket.ToArray();
 		}
 		private byte[] DecryptSessionTicket(byte[] ticket, int[] suiteId, long[] issued) { // DecodeResumptionTicket
-			byte[] encryptionKey = StringUtil.v(ticketKey, 0, 16);
-			byte[] macKey = StringUtil.v(ticketKey, 16, 16);
+			byte[] encryptionKey = StringUtil.SliceBytes(ticketKey, 0, 16);
+			byte[] macKey = StringUtil.SliceBytes(ticketKey, 16, 16);
 			PacketBuffer reader = new PacketBuffer(ticket, 0, ticket.Length);
 			byte[] label = reader.ReadBytes(16);
 			byte[] iv = reader.ReadBytes(16);
@@ -418,13 +418,13 @@ namespace CloudStorage2
 			byte[] mac = reader.ReadBytes(32);
 			// 34 is the 16-byte label, the 16-byte IV and the 2-byte length. With 40 bytes of
 			// ciphertext the MAC covers the first 74 bytes.
-			byte[] macInput = StringUtil.v(ticket, 0, 34 + encrypted.Length);
+			byte[] macInput = StringUtil.SliceBytes(ticket, 0, 34 + encrypted.Length);
 			CryptoEngine hmac = new CryptoEngine();
 			hmac.InitializeHmac("HMACSHA256", macKey);
 			hmac.UpdateHmac(macInput, true);
 			// The MAC is checked before any decryption; a mismatch throws, and SelectPskIdentity
 			// treats that as an unusable ticket.
-			if (!StringUtil.X(hmac.GetHmacResult(), mac)) {
+			if (!StringUtil.SameBytes(hmac.GetHmacResult(), mac)) {
 				throw new CodecException("Invalid ticket mac");
 			}
 			CryptoEngine aes = new CryptoEngine();
@@ -444,7 +444,7 @@ namespace CloudStorage2
 			System.IO.FileStream stream = System.IO.File.Open(hashName, System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite);
 			// Each key-log entry is one line made of the label, then the client random and the
 			// secret formatted by StringUtil.fc, separated by spaces.
-			byte[] line = StringUtil.fd(label + " " + StringUtil.fc(clientRandom) + " " + StringUtil.fc(secret) + "\n");
+			byte[] line = StringUtil.Utf8Bytes(label + " " + StringUtil.ToLowerHex(clientRandom) + " " + StringUtil.ToLowerHex(secret) + "\n");
 			stream.Write(line, 0, line.Length);
 			stream.Close();
 		}
@@ -460,10 +460,10 @@ namespace CloudStorage2
 			catch { return true; }
 		}
 		internal static byte[] ParseSignatureAlgorithms(string value) { // TLS_SIGAlGStringToArray
-			string[] entries = StringUtil.K(value, ",", true, true);
+			string[] entries = StringUtil.SplitText(value, ",", true, true);
 			ByteBuffer3 result = new ByteBuffer3();
 			for (int index = 0; index < entries.Length; index++) {
-				string[] parts = StringUtil.K(entries[index], "-", true, true);
+				string[] parts = StringUtil.SplitText(entries[index], "-", true, true);
 				if (parts.Length == 2) {
 					int hash = -1;
 					int signature = -1;
@@ -628,9 +628,9 @@ namespace CloudStorage2
 			if (value == null) return "";
 			value = value.Trim();
 			if (value.Length == 0) return "";
-			string[] entries = StringUtil.K(value, ",", true, false);
+			string[] entries = StringUtil.SplitText(value, ",", true, false);
 			for (int index = 0; index < entries.Length; index++) {
-				string[] parts = StringUtil.K(entries[index], "-", true, false);
+				string[] parts = StringUtil.SplitText(entries[index], "-", true, false);
 				if (parts.Length == 2) {
 					string hash = parts[0].Trim().ToLower(CultureInfo.InvariantCulture);
 					string signature = parts[1].Trim().ToLower(CultureInfo.InvariantCulture);
@@ -651,7 +651,7 @@ namespace CloudStorage2
 			if (value == null) return "";
 			value = value.Trim();
 			if (value.Length == 0) return "";
-			string[] entries = StringUtil.K(value, ",", true, false);
+			string[] entries = StringUtil.SplitText(value, ",", true, false);
 			for (int index = 0; index < entries.Length; index++) {
 				if (!"rsa_pss_sha256,rsa_pss_sha384,rsa_pss_sha512,rsa_pkcs1_sha256,rsa_pkcs1_sha384,rsa_pkcs1_sha512,ecdsa_secp256r1_sha256,ecdsa_secp384r1_sha384,ecdsa_secp521r1_sha512,ed25519,ed448".Contains(entries[index])) {
 					throw new CodecException(202, "Invalid TLS13SignatureAlgorithms value '" + entries[index] + "'.");
@@ -663,7 +663,7 @@ namespace CloudStorage2
 			if (value == null) return "";
 			value = value.Trim();
 			if (value.Length == 0) return "";
-			string[] entries = StringUtil.K(value, ",", true, false);
+			string[] entries = StringUtil.SplitText(value, ",", true, false);
 			// Without allowAll only the three NIST curve groups are accepted. With it, X25519,
 			// X448 and the finite-field groups are accepted too.
 			string allowed = allowAll ? "ecdhe_x25519,ecdhe_x448,ecdhe_secp256r1,ecdhe_secp384r1,ecdhe_secp521r1,ffdhe_2048,ffdhe_3072,ffdhe_4096,ffdhe_6144,ffdhe_8192" : "ecdhe_secp256r1,ecdhe_secp384r1,ecdhe_secp521r1";

@@ -140,7 +140,7 @@ namespace CloudStorage2 {
 
         await this.SendEncryptedAsync((byte)23, this.activeState.A, data, offset, chunkLength);
         if (mode == 2 && this.alertSink != null) {
-          byte[] chunk = CloudStorage2.StringUtil.v(data, offset, chunkLength);
+          byte[] chunk = CloudStorage2.StringUtil.SliceBytes(data, offset, chunkLength);
           this.alertSink.SendRaw(chunk);
         }
         else if (mode == 3 && this.alertSink != null) {

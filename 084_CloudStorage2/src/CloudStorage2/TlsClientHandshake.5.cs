@@ -40,7 +40,7 @@ namespace CloudStorage2 {
                         while (position < extensionDataLength) {
                             int itemLength = reader.ReadByte() & 255;
                             if (itemLength > 0 && this.alpnProtocol.Length > 0) this.alpnProtocol += ",";
-                            if (itemLength > 0) this.alpnProtocol += StringUtil.fk(reader.ReadBytes(itemLength));
+                            if (itemLength > 0) this.alpnProtocol += StringUtil.DecodeUtf8Bytes(reader.ReadBytes(itemLength));
                             position += itemLength + 1;
                         }
                         break;
@@ -69,7 +69,7 @@ namespace CloudStorage2 {
             if (shouldSend) {
                 PacketBuffer ticket = this.CreateSingleRecord(4);
                 // Encrypt the session state into the ticket
-                byte[] ticketBytes = this.EncryptSessionTicket(this.activeState.ipf.CurrentSuite.SuiteId(), this.activeState.ipi, StringUtil.H());
+                byte[] ticketBytes = this.EncryptSessionTicket(this.activeState.ipf.CurrentSuite.SuiteId(), this.activeState.ipi, StringUtil.UnixSeconds());
                 ticket.WriteInt32(604800); // ticket lifetime: 7 days
                 ticket.WriteBytes(CryptoEngine.GenerateRandomBytes(4));
                 ticket.WriteByteValue(0);
@@ -236,7 +236,7 @@ namespace CloudStorage2 {
                         byte realContentType = plainText[plainText.Length - paddingCount - 1];
                         if (this.debugEnabled)
                             this.LogMessage(("Data realContentType:" + realContentType.ToString()));
-                        plainText = StringUtil.v(plainText, 0, plainText.Length - paddingCount - 1);
+                        plainText = StringUtil.SliceBytes(plainText, 0, plainText.Length - paddingCount - 1);
                         output.WriteByte(realContentType);
                     }
                     else

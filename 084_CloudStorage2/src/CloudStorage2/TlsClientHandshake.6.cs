@@ -92,7 +92,7 @@ namespace CloudStorage2
 							// the next call; a full read clears it.
 							if (this.Index < this.Count)
 							{
-								this.Owner.readAhead = StringUtil.v(this.Buffer, this.Limit + this.Index, this.Count - this.Index);
+								this.Owner.readAhead = StringUtil.SliceBytes(this.Buffer, this.Limit + this.Index, this.Count - this.Index);
 							}
 							else
 							{

@@ -181,7 +181,7 @@ namespace CloudStorage2
 				await SendPlainAlertAsync(50, "Cannot find group id in HELLO_RETRY_REQUEST");
 			}
 			bool groupFound = false;
-			string[] groupNames = StringUtil.K("ecdhe_x25519,ecdhe_x448,ecdhe_secp256r1,ecdhe_secp384r1,ecdhe_secp521r1,ffdhe_2048,ffdhe_3072,ffdhe_4096,ffdhe_6144,ffdhe_8192", ",", true, false);
+			string[] groupNames = StringUtil.SplitText("ecdhe_x25519,ecdhe_x448,ecdhe_secp256r1,ecdhe_secp384r1,ecdhe_secp521r1,ffdhe_2048,ffdhe_3072,ffdhe_4096,ffdhe_6144,ffdhe_8192", ",", true, false);
 			for (int nameIndex = 0; nameIndex < groupNames.Length; nameIndex++)
 			{
 				string groupName = groupNames[nameIndex];

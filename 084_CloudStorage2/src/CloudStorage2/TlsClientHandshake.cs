@@ -402,7 +402,7 @@ namespace CloudStorage2 {
 			count = System.Math.Min(readAhead.Length, count);
 			System.Array.Copy((System.Array)readAhead, 0, (System.Array)buffer, offset, count);
 			if (count < readAhead.Length) {
-				readAhead = StringUtil.v(readAhead, count, readAhead.Length - count);
+				readAhead = StringUtil.SliceBytes(readAhead, count, readAhead.Length - count);
 			} else {
 				readAhead = null;
 			}
@@ -467,7 +467,7 @@ namespace CloudStorage2 {
 				if (!(status == TlsConstants.NullVersionValue)) {
 					// A failure status code is put in brackets in front of the text shown to the
 					// host.
-					statusText = "[" + StringUtil.fU((int)status) + "] " + statusText;
+					statusText = "[" + StringUtil.IntToText((int)status) + "] " + statusText;
 				}
 				eventSink.FireSSLServerAuthentication(certData, certificate.GetSubjectName(), certificate.GetSubjectDisplay(), statusText, accept);
 				return accept[0];
@@ -486,7 +486,7 @@ namespace CloudStorage2 {
 			if (certEventSink != null) {
 				bool[] accept = new bool[]{status == TlsConstants.NullVersionValue};
 				if (!(status == TlsConstants.NullVersionValue)) {
-					statusText = "[" + StringUtil.fU((int)status) + "] " + statusText;
+					statusText = "[" + StringUtil.IntToText((int)status) + "] " + statusText;
 				}
 				certEventSink.RaiseClientAuth("", certData, certificate.GetSubjectName(), certificate.GetSubjectDisplay(), statusText, accept);
 				return accept[0];
@@ -733,7 +733,7 @@ namespace CloudStorage2 {
 		/// Builds the per-record nonce from the static IV and the record sequence number.
 		/// </summary>
 		internal byte[] ApplySequenceMask(byte[] iv, long sequence) {
-			byte[] nonce = StringUtil.a(iv);
+			byte[] nonce = StringUtil.Duplicate(iv);
 			for (int i = 0; i < 8; i++) {
 				// The sequence number is XORed big-endian into the last 8 bytes of a copy of the
 				// IV, and the IV itself is left unchanged. With sequence 1 only the final byte
@@ -933,13 +933,13 @@ namespace CloudStorage2 {
 			// The traffic keys and IVs are expanded from the secrets derived just above with the
 			// labels "key" and "iv". Their sizes come from the suite's key length and nonce
 			// length.
-			activeState.ServerWriteIv = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), clientTrafficSecret, StringUtil.fd("key"), CryptoProviderBase.emptyBytes, suite.GetKeyLength(), TlsConstants.EmptyLabel);
+			activeState.ServerWriteIv = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), clientTrafficSecret, StringUtil.Utf8Bytes("key"), CryptoProviderBase.emptyBytes, suite.GetKeyLength(), TlsConstants.EmptyLabel);
 			LogHexDump("context.Tls13_ClientTrafficKey", activeState.ServerWriteIv);
-			activeState.ClientMacKey = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), clientTrafficSecret, StringUtil.fd("iv"), CryptoProviderBase.emptyBytes, suite.GetNonceLength(), TlsConstants.EmptyLabel);
+			activeState.ClientMacKey = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), clientTrafficSecret, StringUtil.Utf8Bytes("iv"), CryptoProviderBase.emptyBytes, suite.GetNonceLength(), TlsConstants.EmptyLabel);
 			LogHexDump("context.Tls13_ClientTrafficIV", activeState.ClientMacKey);
-			activeState.ServerMacKey = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), serverTrafficSecret, StringUtil.fd("key"), CryptoProviderBase.emptyBytes, suite.GetKeyLength(), TlsConstants.EmptyLabel);
+			activeState.ServerMacKey = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), serverTrafficSecret, StringUtil.Utf8Bytes("key"), CryptoProviderBase.emptyBytes, suite.GetKeyLength(), TlsConstants.EmptyLabel);
 			LogHexDump("context.Tls13_ServerTrafficKey", activeState.ServerMacKey);
-			activeState.PskIdentity = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), serverTrafficSecret, StringUtil.fd("iv"), CryptoProviderBase.emptyBytes, suite.GetNonceLength(), TlsConstants.EmptyLabel);
+			activeState.PskIdentity = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), serverTrafficSecret, StringUtil.Utf8Bytes("iv"), CryptoProviderBase.emptyBytes, suite.GetNonceLength(), TlsConstants.EmptyLabel);
 			LogHexDump("context.Tls13_ServerTrafficIV", activeState.PskIdentity);
 		}
 
@@ -948,7 +948,7 @@ namespace CloudStorage2 {
 		/// key can sign with, in the configured order.
 		/// </summary>
 		private static ObjectList2 FilterCipherSuites(Certificate2 certificate, string schemes) {
-			string[] names = StringUtil.K(schemes, ",", true, false);
+			string[] names = StringUtil.SplitText(schemes, ",", true, false);
 			int[] ids = new int[names.Length];
 			for (int i = 0; i < names.Length; i++) {
 				ids[i] = TlsConstants.GetSignatureSchemeId(names[i]);

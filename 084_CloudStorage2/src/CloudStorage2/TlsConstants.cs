@@ -114,47 +114,47 @@ namespace CloudStorage2 {
 		
 		internal static int GetSignatureSchemeId(string name)
 		{
-			if (StringUtil.op(name, "rsa_pkcs1_sha256"))
+			if (StringUtil.EqualsNoCase(name, "rsa_pkcs1_sha256"))
 			{
 				return 1025;
 			}
-			if (StringUtil.op(name, "rsa_pkcs1_sha384"))
+			if (StringUtil.EqualsNoCase(name, "rsa_pkcs1_sha384"))
 			{
 				return 1281;
 			}
-			if (StringUtil.op(name, "rsa_pkcs1_sha512"))
+			if (StringUtil.EqualsNoCase(name, "rsa_pkcs1_sha512"))
 			{
 				return 1537;
 			}
-			if (StringUtil.op(name, "ecdsa_secp256r1_sha256"))
+			if (StringUtil.EqualsNoCase(name, "ecdsa_secp256r1_sha256"))
 			{
 				return 1027;
 			}
-			if (StringUtil.op(name, "ecdsa_secp384r1_sha384"))
+			if (StringUtil.EqualsNoCase(name, "ecdsa_secp384r1_sha384"))
 			{
 				return 1283;
 			}
-			if (StringUtil.op(name, "ecdsa_secp521r1_sha512"))
+			if (StringUtil.EqualsNoCase(name, "ecdsa_secp521r1_sha512"))
 			{
 				return 1539;
 			}
-			if (StringUtil.op(name, "rsa_pss_sha256"))
+			if (StringUtil.EqualsNoCase(name, "rsa_pss_sha256"))
 			{
 				return 2052;
 			}
-			if (StringUtil.op(name, "rsa_pss_sha384"))
+			if (StringUtil.EqualsNoCase(name, "rsa_pss_sha384"))
 			{
 				return 2053;
 			}
-			if (StringUtil.op(name, "rsa_pss_sha512"))
+			if (StringUtil.EqualsNoCase(name, "rsa_pss_sha512"))
 			{
 				return 2054;
 			}
-			if (StringUtil.op(name, "ed25519"))
+			if (StringUtil.EqualsNoCase(name, "ed25519"))
 			{
 				return 2055;
 			}
-			if (StringUtil.op(name, "ed448"))
+			if (StringUtil.EqualsNoCase(name, "ed448"))
 			{
 				return 2056;
 			}
@@ -263,43 +263,43 @@ namespace CloudStorage2 {
 
 		internal static int GetGroupId(string name)
 		{
-			if (StringUtil.op(name, "ffdhe_2048"))
+			if (StringUtil.EqualsNoCase(name, "ffdhe_2048"))
 			{
 				return 256;
 			}
-			if (StringUtil.op(name, "ffdhe_3072"))
+			if (StringUtil.EqualsNoCase(name, "ffdhe_3072"))
 			{
 				return 257;
 			}
-			if (StringUtil.op(name, "ffdhe_4096"))
+			if (StringUtil.EqualsNoCase(name, "ffdhe_4096"))
 			{
 				return 258;
 			}
-			if (StringUtil.op(name, "ffdhe_6144"))
+			if (StringUtil.EqualsNoCase(name, "ffdhe_6144"))
 			{
 				return 259;
 			}
-			if (StringUtil.op(name, "ffdhe_8192"))
+			if (StringUtil.EqualsNoCase(name, "ffdhe_8192"))
 			{
 				return 260;
 			}
-			if (StringUtil.op(name, "ecdhe_secp256r1"))
+			if (StringUtil.EqualsNoCase(name, "ecdhe_secp256r1"))
 			{
 				return 23;
 			}
-			if (StringUtil.op(name, "ecdhe_secp384r1"))
+			if (StringUtil.EqualsNoCase(name, "ecdhe_secp384r1"))
 			{
 				return 24;
 			}
-			if (StringUtil.op(name, "ecdhe_secp521r1"))
+			if (StringUtil.EqualsNoCase(name, "ecdhe_secp521r1"))
 			{
 				return 25;
 			}
-			if (StringUtil.op(name, "ecdhe_x25519"))
+			if (StringUtil.EqualsNoCase(name, "ecdhe_x25519"))
 			{
 				return 29;
 			}
-			if (StringUtil.op(name, "ecdhe_x448"))
+			if (StringUtil.EqualsNoCase(name, "ecdhe_x448"))
 			{
 				return 30;
 			}
@@ -388,27 +388,27 @@ namespace CloudStorage2 {
 			throw new CodecException("Not supported gid:" + id.ToString());
 		}
 
-		public static byte[] AsteriskLabel = StringUtil.fS("*");
+		public static byte[] AsteriskLabel = StringUtil.EncodeUtf8("*");
 
-		public static byte[] MasterSecretLabel = StringUtil.fd("master secret");
+		public static byte[] MasterSecretLabel = StringUtil.Utf8Bytes("master secret");
 
-		public static byte[] ExtendedMasterSecretLabel = StringUtil.fd("extended master secret");
+		public static byte[] ExtendedMasterSecretLabel = StringUtil.Utf8Bytes("extended master secret");
 
-		public static byte[] ClientFinishedLabel = StringUtil.fd("client finished");
+		public static byte[] ClientFinishedLabel = StringUtil.Utf8Bytes("client finished");
 
-		public static byte[] ServerFinishedLabel = StringUtil.fd("server finished");
+		public static byte[] ServerFinishedLabel = StringUtil.Utf8Bytes("server finished");
 
-		public static byte[] KeyExpansionLabel = StringUtil.fd("key expansion");
+		public static byte[] KeyExpansionLabel = StringUtil.Utf8Bytes("key expansion");
 
-		public static byte[] ClientWriteKeyLabel = StringUtil.fd("client write key");
+		public static byte[] ClientWriteKeyLabel = StringUtil.Utf8Bytes("client write key");
 
-		public static byte[] ServerWriteKeyLabel = StringUtil.fd("server write key");
+		public static byte[] ServerWriteKeyLabel = StringUtil.Utf8Bytes("server write key");
 
-		public static byte[] IvBlockLabel = StringUtil.fd("IV block");
+		public static byte[] IvBlockLabel = StringUtil.Utf8Bytes("IV block");
 
-		public static byte[] ClientTag = StringUtil.fd("CLNT");
+		public static byte[] ClientTag = StringUtil.Utf8Bytes("CLNT");
 
-		public static byte[] ServerTag = StringUtil.fd("SRVR");
+		public static byte[] ServerTag = StringUtil.Utf8Bytes("SRVR");
 
 		public static uint NullVersionValue = 0u;
 
@@ -416,41 +416,41 @@ namespace CloudStorage2 {
 
 		public static uint DefaultSecureVersionAlt = 2148204809u;
 
-		public static byte[] ExternalPskBinderKeyLabel = StringUtil.fd("external psk binder key");
+		public static byte[] ExternalPskBinderKeyLabel = StringUtil.Utf8Bytes("external psk binder key");
 
-		public static byte[] ResumptionPskBinderKeyLabel = StringUtil.fd("resumption psk binder key");
+		public static byte[] ResumptionPskBinderKeyLabel = StringUtil.Utf8Bytes("resumption psk binder key");
 
-		public static byte[] ClientEarlyTrafficLabel = StringUtil.fd("client early traffic secret");
+		public static byte[] ClientEarlyTrafficLabel = StringUtil.Utf8Bytes("client early traffic secret");
 
-		public static byte[] EarlyExporterLabel = StringUtil.fd("early exporter master secret");
+		public static byte[] EarlyExporterLabel = StringUtil.Utf8Bytes("early exporter master secret");
 
-		public static byte[] ExporterMasterSecretLabel = StringUtil.fd("exporter master secret");
+		public static byte[] ExporterMasterSecretLabel = StringUtil.Utf8Bytes("exporter master secret");
 
-		public static byte[] ResumptionMasterSecretLabel = StringUtil.fd("resumption master secret");
+		public static byte[] ResumptionMasterSecretLabel = StringUtil.Utf8Bytes("resumption master secret");
 
-		public static byte[] FinishedLabel = StringUtil.fd("finished");
+		public static byte[] FinishedLabel = StringUtil.Utf8Bytes("finished");
 
-		public static byte[] ServerCertificateVerifyLabel = StringUtil.fd("TLS 1.3, server CertificateVerify");
+		public static byte[] ServerCertificateVerifyLabel = StringUtil.Utf8Bytes("TLS 1.3, server CertificateVerify");
 
-		public static byte[] ClientCertificateVerifyLabel = StringUtil.fd("TLS 1.3, client CertificateVerify");
+		public static byte[] ClientCertificateVerifyLabel = StringUtil.Utf8Bytes("TLS 1.3, client CertificateVerify");
 
-		public static byte[] ClientHandshakeTrafficLabel = StringUtil.fd("c hs traffic");
+		public static byte[] ClientHandshakeTrafficLabel = StringUtil.Utf8Bytes("c hs traffic");
 
-		public static byte[] ServerHandshakeTrafficLabel = StringUtil.fd("s hs traffic");
+		public static byte[] ServerHandshakeTrafficLabel = StringUtil.Utf8Bytes("s hs traffic");
 
-		public static byte[] ClientAppTrafficLabel = StringUtil.fd("c ap traffic");
+		public static byte[] ClientAppTrafficLabel = StringUtil.Utf8Bytes("c ap traffic");
 
-		public static byte[] ServerAppTrafficLabel = StringUtil.fd("s ap traffic");
+		public static byte[] ServerAppTrafficLabel = StringUtil.Utf8Bytes("s ap traffic");
 
-		public static byte[] DerivedLabel = StringUtil.fd("derived");
+		public static byte[] DerivedLabel = StringUtil.Utf8Bytes("derived");
 
-		public static byte[] ResumptionLabel = StringUtil.fd("resumption");
+		public static byte[] ResumptionLabel = StringUtil.Utf8Bytes("resumption");
 
-		public static byte[] ResumptionBinderLabel = StringUtil.fd("res binder");
+		public static byte[] ResumptionBinderLabel = StringUtil.Utf8Bytes("res binder");
 
-		public static byte[] ResumptionMasterLabel = StringUtil.fd("res master");
+		public static byte[] ResumptionMasterLabel = StringUtil.Utf8Bytes("res master");
 
-		public static byte[] EmptyLabel = StringUtil.fd("");
+		public static byte[] EmptyLabel = StringUtil.Utf8Bytes("");
 
 		public static byte[] DowngradeTlsv13Marker = new byte[]
 		{

@@ -89,7 +89,7 @@ namespace CloudStorage2
 						{
 							text += ",";
 						}
-						text += StringUtil.fR(dW.ReadBytes(num2));
+						text += StringUtil.Utf8Text(dW.ReadBytes(num2));
 						num = num - num2 - 1;
 					}
 					result = text;

@@ -26,8 +26,8 @@ namespace CloudStorage2
                 if (CryptoProviderBase.useFipsCompliant) {
                     throw new CodecException("ChaCha is not supported in FIPS compliance mode.");
                 }
-                long ctr = StringUtil.H(sample, 0, 4, true);
-                byte[] nonce = StringUtil.v(sample, 4, 12);
+                long ctr = StringUtil.ReadNumber(sample, 0, 4, true);
+                byte[] nonce = StringUtil.SliceBytes(sample, 4, 12);
                 ((ChaChaCipher) headerProtection).t(headerProtectionKey, nonce, ctr);
                 sample = new byte[5];
             }
@@ -97,7 +97,7 @@ namespace CloudStorage2
         public static TrafficKeys UpdateKeys(TrafficKeys oldKeys) {
             byte[] nextSecret = TrafficKeys.ExpandLabel(oldKeys.cipherSuite.GetHashKind(), oldKeys.secret, "quic ku", oldKeys.secret.Length);
             TrafficKeys newKeys = TrafficKeys.FromSecret(nextSecret, oldKeys.cipherSuite);
-            newKeys.headerProtectionKey = StringUtil.a(oldKeys.headerProtectionKey);
+            newKeys.headerProtectionKey = StringUtil.Duplicate(oldKeys.headerProtectionKey);
             newKeys.headerProtection = oldKeys.headerProtection;
             return newKeys;
         }
@@ -106,7 +106,7 @@ namespace CloudStorage2
         /// Empty context, with the label bytes as the seed.
         /// </summary>
         public static byte[] ExpandLabel(int hashKind, byte[] secret, string label, int len) {
-            return CipherSuite2.ComputeTlsPrf(hashKind, secret, StringUtil.fd(label), CryptoProviderBase.emptyBytes, len, TlsConstants.EmptyLabel);
+            return CipherSuite2.ComputeTlsPrf(hashKind, secret, StringUtil.Utf8Bytes(label), CryptoProviderBase.emptyBytes, len, TlsConstants.EmptyLabel);
         }
 
         public static CipherSuite2 CreateAes128Suite() {

@@ -700,7 +700,7 @@ namespace CloudStorage2
 
 			if (encode)
 			{
-				output.SetTo(StringUtil.fk(StringUtil.o(hash, false)));
+				output.SetTo(StringUtil.DecodeUtf8Bytes(StringUtil.Base64Bytes(hash, false)));
 			}
 			else
 			{
@@ -1846,8 +1846,8 @@ namespace CloudStorage2
 				throw new CodecException(602, "You must set TransferredRequest to ON first.");
 
 			output.Add(
-				(ResponseBody != null ? StringUtil.fq(ResponseBody) : "") +
-					StringUtil.fq(RequestHeaders.ToBytes())
+				(ResponseBody != null ? StringUtil.FromUtf8(ResponseBody) : "") +
+					StringUtil.FromUtf8(RequestHeaders.ToBytes())
 				);
 		}
 
@@ -1861,7 +1861,7 @@ namespace CloudStorage2
 					"\r\n" +
 					GetOutputString() +
 					"\r\n" +
-					StringUtil.fk(GetOutputBytes())
+					StringUtil.DecodeUtf8Bytes(GetOutputBytes())
 				);
 		}
 

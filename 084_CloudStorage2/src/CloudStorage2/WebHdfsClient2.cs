@@ -638,7 +638,7 @@ namespace CloudStorage2 {
 			TextBuilder3 url = new TextBuilder3();
 			try {
 				BuildRequestUrl(location, url);
-				await GetConfigValueAsync(StringUtil.tY(url.AsString()) ? "EncodeURL=FALSE" : "EncodeURL=TRUE");
+				await GetConfigValueAsync(StringUtil.IsAscii(url.AsString()) ? "EncodeURL=FALSE" : "EncodeURL=TRUE");
 				SetRequestUrl(url.AsString());
 				SetBodySegment(data, 0, length);
 				await ExecuteRequestAsync(action, overwriteFlag);

@@ -101,7 +101,7 @@ namespace CloudStorage2
 
         public string GetOutputText()
         {
-            return StringUtil.fR(writer.GetBytes());
+            return StringUtil.Utf8Text(writer.GetBytes());
         }
 
         public int GetCount()
@@ -721,7 +721,7 @@ namespace CloudStorage2
                 {
                     // The second argument is true only when the declaration has a non-empty
                     // encoding.
-                    await this.writer.WriteDeclarationAsync(this.declaration.GetVersion(), !StringUtil.tt(this.declaration.GetEncoding()), this.declaration.IsStandalone());
+                    await this.writer.WriteDeclarationAsync(this.declaration.GetVersion(), !StringUtil.IsEmpty(this.declaration.GetEncoding()), this.declaration.IsStandalone());
                 }
                 // Set last so that a failure above, such as the 304 check, leaves output unstarted
                 // and the next write tries the setup again.

@@ -386,8 +386,8 @@ namespace CloudStorage2 {
         public void SetDescription(string value) {
             int colon = value.IndexOf(":", StringComparison.Ordinal);
             if (colon > -1) {
-                string prefix = StringUtil.W(value, 0, colon);
-                string uri = StringUtil.ok(value, colon + 1);
+                string prefix = StringUtil.Slice(value, 0, colon);
+                string uri = StringUtil.TextFrom(value, colon + 1);
                 Attribute ns = new Attribute(uri, prefix);
                 if (keepNamespaces) namespaces.Add(ns);
                 int pending = pendingElements.Count;
@@ -604,7 +604,7 @@ namespace CloudStorage2 {
                     encodingName = "UTF-16LE";
                     hasBom = true;
                 }
-                if (!StringUtil.tt(encodingName)) {
+                if (!StringUtil.IsEmpty(encodingName)) {
                     // For a four-byte UTF-32 BOM all four bytes were BOM and nothing is carried
                     // over. For UTF-16 the third and fourth bytes are already content and are kept
                     // for decoding.
@@ -631,12 +631,12 @@ namespace CloudStorage2 {
                     current = (byte)(stream.ReadNextByte() & 0xff);
                     header.AppendByte(current);
                 } while (current != 62 && stream.AvailableCount() > 0);
-                string declaration = StringUtil.oR(header.ToBytes(), encodingName);
+                string declaration = StringUtil.DecodeCharset(header.ToBytes(), encodingName);
                 // In UTF-16 the '>' byte is followed by a zero byte, so reading continues until
                 // the decoded text really ends with '>'.
                 while (!declaration.EndsWith(">", StringComparison.Ordinal) && stream.AvailableCount() > 0) {
                     header.AppendByte((byte)(stream.ReadNextByte() & 0xff));
-                    declaration = StringUtil.oR(header.ToBytes(), encodingName);
+                    declaration = StringUtil.DecodeCharset(header.ToBytes(), encodingName);
                 }
                 AppendText(declaration);
             }
@@ -671,7 +671,7 @@ namespace CloudStorage2 {
                     encodingName = "UTF-16LE";
                     hasBom = true;
                 }
-                if (!StringUtil.tt(encodingName)) {
+                if (!StringUtil.IsEmpty(encodingName)) {
                     if (!hasBom) return;
                     header.Write(new byte[] { (byte)third, (byte)fourth });
                 }
@@ -692,10 +692,10 @@ namespace CloudStorage2 {
                     current = (byte)(stream.ReadNextByte() & 0xff);
                     header.AppendByte(current);
                 } while (current != 62 && stream.AvailableCount() > 0);
-                string declaration = StringUtil.oR(header.ToBytes(), encodingName);
+                string declaration = StringUtil.DecodeCharset(header.ToBytes(), encodingName);
                 while (!declaration.EndsWith(">", StringComparison.Ordinal) && stream.AvailableCount() > 0) {
                     header.AppendByte((byte)(stream.ReadNextByte() & 0xff));
-                    declaration = StringUtil.oR(header.ToBytes(), encodingName);
+                    declaration = StringUtil.DecodeCharset(header.ToBytes(), encodingName);
                 }
                 await AppendTextAsync(declaration);
             }
@@ -1193,7 +1193,7 @@ namespace CloudStorage2 {
             bool absolute = false;
             if (path.StartsWith("/", StringComparison.Ordinal)) {
                 absolute = true;
-                path = StringUtil.ok(path, 1);
+                path = StringUtil.TextFrom(path, 1);
             }
             ElementNode node = null;
             if (absolute || currentNode == null) {
@@ -1389,7 +1389,7 @@ namespace CloudStorage2 {
                 string name = GetSubstring(entityStart, entityEnd);
                 // A bare '&' followed by a name that is not a known entity is an error in strict,
                 // non-lenient mode.
-                if (!IsLenient() && StringUtil.tt(name)) throw new CodecException(204, "Unescaped character " + Buffer[entityStart - 1] + " in the XML");
+                if (!IsLenient() && StringUtil.IsEmpty(name)) throw new CodecException(204, "Unescaped character " + Buffer[entityStart - 1] + " in the XML");
                 result.Add('&');
                 result.Add(name);
                 // The terminator is written back only when it is ';'. Any other terminator is not
@@ -1438,7 +1438,7 @@ namespace CloudStorage2 {
                 string prefix = "";
                 int colon = attributeName.IndexOf(":", StringComparison.Ordinal);
                 // A plain "xmlns" keeps prefix "" and sets the default namespace.
-                if (colon > 0) prefix = StringUtil.ok(attributeName, colon + 1);
+                if (colon > 0) prefix = StringUtil.TextFrom(attributeName, colon + 1);
                 string uri = CancelIfRequested();
                 Attribute ns = new Attribute(uri, prefix);
                 if (keepNamespaces) {
@@ -1495,7 +1495,7 @@ namespace CloudStorage2 {
         private void EmitStartTag(bool isEmpty) {
             // Case-insensitive match on "SCRIPT": while inside, Scan treats '<' followed by a name
             // as text until the matching closing tag.
-            if (elementName.Length == 6 && StringUtil.op("SCRIPT", elementName)) {
+            if (elementName.Length == 6 && StringUtil.EqualsNoCase("SCRIPT", elementName)) {
                 inScript = true;
             }
             if (buildDom || strictXml) {
@@ -1529,7 +1529,7 @@ namespace CloudStorage2 {
             // For empty elements the start tag's name is reused, because no closing tag was
             // scanned.
             string name = isEmpty ? elementName : interner.Intern(Buffer, valueStart, valueEnd);
-            if (inScript && StringUtil.op(name, "SCRIPT")) {
+            if (inScript && StringUtil.EqualsNoCase(name, "SCRIPT")) {
                 inScript = false;
             }
             if (buildDom || strictXml) {
@@ -1605,7 +1605,7 @@ namespace CloudStorage2 {
         private async Task EmitEndTagAsync(bool isEmpty) {
             FlushText(0);
             string name = isEmpty ? elementName : interner.Intern(Buffer, valueStart, valueEnd);
-            if (inScript && StringUtil.op(name, "SCRIPT")) {
+            if (inScript && StringUtil.EqualsNoCase(name, "SCRIPT")) {
                 inScript = false;
             }
             if (buildDom || strictXml) {
@@ -1684,13 +1684,13 @@ namespace CloudStorage2 {
                 declaration = "";
             int space = declaration.IndexOf(" ", StringComparison.Ordinal);
             if (space > -1) {
-                string pairs = StringUtil.ok(declaration, space + 1);
+                string pairs = StringUtil.TextFrom(declaration, space + 1);
                 RegexReplacer match = attributePattern.MatchAll(pairs);
                 if (match.HasCurrent()) {
                     do {
                         string name = match.GetGroup(1);
                         string value = match.GetGroup(3);
-                        if (StringUtil.op(name, "encoding")) {
+                        if (StringUtil.EqualsNoCase(name, "encoding")) {
                             encodingName = value;
                         }
                         if (keepDeclarations) {
@@ -1764,8 +1764,8 @@ namespace CloudStorage2 {
             int colon = qualified.IndexOf(':');
             string localName, prefix;
             if (colon > 0) {  // a prefix is available
-                localName = StringUtil.ok(qualified, colon + 1);
-                prefix = StringUtil.W(qualified, 0, colon);
+                localName = StringUtil.TextFrom(qualified, colon + 1);
+                prefix = StringUtil.Slice(qualified, 0, colon);
             }
             else {
                 localName = qualified;
@@ -1824,7 +1824,7 @@ namespace CloudStorage2 {
             // unchanged.
             int colon = name.IndexOf(':');
             if (colon > 0) {  // a prefix is available
-                return StringUtil.ok(name, colon + 1);
+                return StringUtil.TextFrom(name, colon + 1);
             }
             return name;
         }
@@ -1883,12 +1883,12 @@ namespace CloudStorage2 {
             string prefix = "";
             int colon = name.IndexOf(':');
             if (colon > 0) {  // a prefix is available
-                prefix = StringUtil.W(name, 0, colon);
+                prefix = StringUtil.Slice(name, 0, colon);
                 if (prefix.Equals("xml")) {
                     // The xml prefix has its fixed namespace URI and is not looked up.
                     uri = "http://www.w3.org/XML/1998/namespace";
                 }
-                localName = StringUtil.ok(name, colon + 1);
+                localName = StringUtil.TextFrom(name, colon + 1);
             }
             if (!prefix.Equals("xml")) uri = ResolveAttributePrefix(prefix);
             return new RouteKey(prefix, localName, uri, name);

@@ -64,7 +64,7 @@ namespace CloudStorage2
 
 		public virtual void SetAccessToken(string ae)
 		{
-			SetAuthorizationHeader(StringUtil.tt(ae) ? "" : "Bearer " + ae);
+			SetAuthorizationHeader(StringUtil.IsEmpty(ae) ? "" : "Bearer " + ae);
 		}
 
 		public virtual string GetAccessToken()

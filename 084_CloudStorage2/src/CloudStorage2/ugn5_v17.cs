@@ -117,11 +117,11 @@ internal class Asn1Element {
     SetTagNumber(data[0] & 0xff);
     Int32 lengthByte = (data[1] & 0xff);
     if (lengthByte < 128) {
-      content = StringUtil.v(data, 2, data.Length - 2);
+      content = StringUtil.SliceBytes(data, 2, data.Length - 2);
     }
     else {
       Int32 count = (lengthByte & 0x7f);
-      content = StringUtil.v(data, 2 + count, data.Length - 2 - count);
+      content = StringUtil.SliceBytes(data, 2 + count, data.Length - 2 - count);
     }
   }
 
@@ -197,7 +197,7 @@ internal class Asn1Element {
     if (offset + this.length > data.Length) {
       return offset;
     }
-    content = StringUtil.v(data, offset, this.length);
+    content = StringUtil.SliceBytes(data, offset, this.length);
     offset += this.length;
     complete = true;
     offset = ReadEndOfContents(data, offset);
@@ -208,7 +208,7 @@ internal class Asn1Element {
   }
 
   public byte[] GetContentBytes(byte[] data) {
-    return StringUtil.v(data, startOffset, endOffset - startOffset);
+    return StringUtil.SliceBytes(data, startOffset, endOffset - startOffset);
   }
 
   public Int32 ReadHeader(byte[] data, Int32 offset) {

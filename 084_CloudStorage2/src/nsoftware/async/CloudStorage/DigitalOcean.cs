@@ -841,7 +841,7 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public void SetObjectData(byte[] value, int offset, int length) {
       try {
-        obj.l(CloudStorage2.StringUtil.v(value, offset, length));
+        obj.l(CloudStorage2.StringUtil.SliceBytes(value, offset, length));
       }
       catch (CloudStorage2.CodecException ye) {
         throw new CloudStorageException(ye, "DigitalOcean");

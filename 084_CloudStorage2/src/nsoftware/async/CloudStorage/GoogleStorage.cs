@@ -448,7 +448,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				// Stores only the slice of length bytes starting at offset, so the caller can pass
 				// part of a larger buffer.
-				storageClient.l(StringUtil.v(value, offset, length));
+				storageClient.l(StringUtil.SliceBytes(value, offset, length));
 			}
 			catch (CodecException ex) {
 				throw new CloudStorageException(ex, "GoogleStorage");

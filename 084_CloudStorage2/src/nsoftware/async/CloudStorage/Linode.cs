@@ -851,7 +851,7 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public void SetObjectData(byte[] value, int offset, int length) {
 			try {
-				obj.l(StringUtil.v(value, offset, length));
+				obj.l(StringUtil.SliceBytes(value, offset, length));
 			} catch (CodecException ex) {
 				throw new CloudStorageException(ex, "Linode");
 			}

@@ -44,7 +44,7 @@ namespace nsoftware.@async.CloudStorage {
     /// <summary>The byte data (optional).</summary>
     public void SetObjectData(byte[] value, int offset, int length) {
       try {
-        obj.l(QCHTTP.StringUtil.v(value, offset, length));
+        obj.l(QCHTTP.StringUtil.SliceBytes(value, offset, length));
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");

@@ -95,8 +95,8 @@ namespace CloudStorage2 {
         url.KeepRange(0, queryStart);
         TextBuilder3 part = new TextBuilder3();
         TextBuilder3 partValue = new TextBuilder3();
-        for (int i = 0; i < queryParts.o(); ++i) {
-          part.SetTo(queryParts.o(i));
+        for (int i = 0; i < queryParts.Size(); ++i) {
+          part.SetTo(queryParts.ItemAt(i));
           int equalsAt = part.IndexOfChar('=');
           // A value is taken only when '=' has at least one character both before and after it.
           // Otherwise the value is empty.
@@ -401,12 +401,12 @@ namespace CloudStorage2 {
       bodyWriter.AppendText("\",\r\n");
       if (shareType == 0) {
         bodyWriter.AppendText("\"Items\":[");
-        for (int i = 0; i < itemIds.o();++i) {
+        for (int i = 0; i < itemIds.Size();++i) {
           // With the send layout and items "a" and "b" this writes "Items":["a","b"],. With the
           // other layout it writes one {"Id":"..."} object per item.
           bodyWriter.AppendText(useSendFormat ? "\"" : "{\"Id\":\"");
-          bodyWriter.AppendText(itemIds.o(i));
-          if (!(i == itemIds.o() - 1))
+          bodyWriter.AppendText(itemIds.ItemAt(i));
+          if (!(i == itemIds.Size() - 1))
             bodyWriter.AppendText(useSendFormat ? "\"," : "\"},\r\n");
           else
             bodyWriter.AppendText(useSendFormat ? "\"],\r\n" : "\"}],\r\n");
@@ -424,11 +424,11 @@ namespace CloudStorage2 {
       }
       if (useSendFormat) {
         bodyWriter.AppendText("\"Emails\":[");
-        for (int i = 0; i < emails.o(); ++i) {
+        for (int i = 0; i < emails.Size(); ++i) {
           bodyWriter.AppendText("\"");
-          bodyWriter.AppendText(emails.o(i));
+          bodyWriter.AppendText(emails.ItemAt(i));
           bodyWriter.AppendText("\"");
-          if (!(i == emails.o() - 1))
+          if (!(i == emails.Size() - 1))
             bodyWriter.AppendText(",");
           else
             bodyWriter.AppendText("],\r\n");

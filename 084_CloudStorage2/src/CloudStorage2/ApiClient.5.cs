@@ -242,12 +242,12 @@ namespace CloudStorage2
                     writer.Add("[");
                     // Each id is quoted and comma-separated. The closing bracket is written only
                     // after the last id.
-                    for (int index = 0; index < this.itemIds.o(); index++)
+                    for (int index = 0; index < this.itemIds.Size(); index++)
                     {
                         writer.Add("\"");
-                        writer.Add(this.itemIds.o(index));
+                        writer.Add(this.itemIds.ItemAt(index));
                         writer.Add("\"");
-                        if (index != this.itemIds.o() - 1)
+                        if (index != this.itemIds.Size() - 1)
                         {
                             writer.Add(",");
                         }

@@ -153,8 +153,8 @@ namespace CloudStorage2
 			// The OAuth endpoint is reconfigured here only when OAuthResetData is set; otherwise
 			// the session keeps the credentials it had before the reset.
 			if (OAuthResetData) oauthClient.ConfigureCredentials("https://secure.sharefile.com/oauth/authorize", "", "");
-			itemIds.b();
-			emails.b();
+			itemIds.Reset();
+			emails.Reset();
 		}
 		public ProgressState GetConfig()
 		{

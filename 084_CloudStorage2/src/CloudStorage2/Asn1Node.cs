@@ -17,44 +17,44 @@ class Asn1Node
     public static Hashtable OidNames;
     static Asn1Node()
     {
-        ThreadWaiter.S(OidNames = new Hashtable(),
+        ThreadWaiter.Store(OidNames = new Hashtable(),
         "1.2.840.113549.1.9.1", "E");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.3", "CN");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.6", "C");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.7", "L");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.8", "S");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.9", "STREET");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.10", "O");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.11", "OU");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.12", "T");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.17", "PostalCode");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.20", "Phone");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.4", "SN");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.42", "G");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.43", "I");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "0.9.2342.19200300.100.1.25", "DC");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "0.9.2342.19200300.100.1.1", "UID");
-        ThreadWaiter.S(OidNames,
+        ThreadWaiter.Store(OidNames,
         "2.5.4.5", "SERIALNUMBER");
     }
     public static string GetOidName(string oid)
     {
-        return (string)ThreadWaiter.Q(OidNames, oid);
+        return (string)ThreadWaiter.Lookup(OidNames, oid);
     }
     internal int Tag = 5;
     internal byte[] Content = new byte[0];

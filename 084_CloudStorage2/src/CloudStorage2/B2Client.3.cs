@@ -46,10 +46,10 @@ namespace CloudStorage2
         // Versions are sent from the last collected to the first. The fileName and fileId headers
         // are added again on each pass, so every delete request carries the id of its own version.
         // When no versions are collected, no request is sent.
-        for (int index = fileVersions.o() - 1; index >= 0; index--)
+        for (int index = fileVersions.Size() - 1; index >= 0; index--)
         {
           ((TransferEngine)this).AddCustomHeader("fileName", fileName);
-          ((TransferEngine)this).AddCustomHeader("fileId", fileVersions.o(index));
+          ((TransferEngine)this).AddCustomHeader("fileId", fileVersions.ItemAt(index));
           await SendFileAsync(request.AsString(), 1, "");
         }
       }

@@ -47,8 +47,8 @@ namespace CloudStorage2 {
             // joined by the "<#[|]#>" marker; a name without an id yields one value, so
             // startFileId is sent only when both were saved.
             ReadHeaderValues(idempotencyKeyBuffer.AsString(), "<#[|]#>", startValues);
-            AddCustomHeader("startFileName", startValues.o(0));
-            AddHeaderIf(startValues.o() == 2, "startFileId", startValues.o(1));
+            AddCustomHeader("startFileName", startValues.ItemAt(0));
+            AddHeaderIf(startValues.Size() == 2, "startFileId", startValues.ItemAt(1));
           }
           break;
       }
@@ -115,7 +115,7 @@ namespace CloudStorage2 {
           // when the name matches exactly.
           if (CompareOrdinal(prefix, GetEncryptionKey()) == 0) {
             AppendIndexed("/json/files", index, "/fileId");
-            fileIds.R(GetEncryptionKey());
+            fileIds.Append(GetEncryptionKey());
           }
         }
 

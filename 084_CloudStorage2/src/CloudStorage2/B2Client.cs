@@ -334,12 +334,12 @@ namespace CloudStorage2 {
 			this.ReadHeaderValues(value, "<#[|]#>", parts);
 			// Only two fields (token and part count) or four (plus part SHA-1 and part hash) are
 			// accepted; any other count means the value did not come from BuildResumeToken.
-			if (parts.o() != 2 && !(parts.o() == 4))
+			if (parts.Size() != 2 && !(parts.Size() == 4))
 			{
 				throw new CodecException(202, "Invalid ResumableUploadState value.");
 			}
-			this.resumeTokenBuffer.SetTo(parts.o(0));
-			resumePartCount = parts.f(1);
+			this.resumeTokenBuffer.SetTo(parts.ItemAt(0));
+			resumePartCount = parts.NumberAt(1);
 			// A part count of zero or below is rejected, matching BuildResumeToken, which never
 			// writes one.
 			if (!(resumePartCount > 0))
@@ -348,10 +348,10 @@ namespace CloudStorage2 {
 			}
 			// With only two fields, the previous part SHA-1 and part hash buffers are left as they
 			// were.
-			if (parts.o() == 4)
+			if (parts.Size() == 4)
 			{
-				this.partSha1Buffer.SetTo(parts.o(2));
-				this.partHashBuffer.SetTo(parts.o(3));
+				this.partSha1Buffer.SetTo(parts.ItemAt(2));
+				this.partHashBuffer.SetTo(parts.ItemAt(3));
 			}
 		}
 

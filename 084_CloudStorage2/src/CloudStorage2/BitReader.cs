@@ -1244,7 +1244,7 @@ namespace CloudStorage2 {
         }
         public void FlushStream() {
             WriteData(null, 0, 0);
-            if (this.stream != null) this.stream.Vd();
+            if (this.stream != null) this.stream.FlushNow();
         }
         public void FinishStream() {
             WriteData(null, 0, 0);
@@ -1254,10 +1254,10 @@ namespace CloudStorage2 {
         /// The buffer is flushed first, so a mark records the true position.
         /// </summary>
         public void SetMark(string name) {
-            if (!(this.stream == null || writer != null || !this.stream.L.CanSeek)) {
+            if (!(this.stream == null || writer != null || !this.stream.UnderlyingStream.CanSeek)) {
                 WriteData(null, 0, 0);
                 markNames.Add(name);
-                markPositions.Add(this.stream.L.Position);
+                markPositions.Add(this.stream.UnderlyingStream.Position);
             }
         }
         /// <summary>
@@ -1265,12 +1265,12 @@ namespace CloudStorage2 {
         /// RestorePosition.
         /// </summary>
         public bool RewindToMark(string name) {
-            if (!(this.stream == null || writer != null || !this.stream.L.CanSeek)) {
+            if (!(this.stream == null || writer != null || !this.stream.UnderlyingStream.CanSeek)) {
                 WriteData(null, 0, 0);
-                savedPosition = this.stream.L.Position;
+                savedPosition = this.stream.UnderlyingStream.Position;
                 for (int i = markNames.GetCount() - 1; !(i < 0); i--) {
                     if (((string) markNames.ItemAt(i)).Equals(name)) {
-                        this.stream.L.Seek((long) markPositions.ItemAt(i), System.IO.SeekOrigin.Begin);
+                        this.stream.UnderlyingStream.Seek((long) markPositions.ItemAt(i), System.IO.SeekOrigin.Begin);
                         return true;
                     }
                 }
@@ -1279,13 +1279,13 @@ namespace CloudStorage2 {
             return false;
         }
         public void RestorePosition() {
-            if (!(this.stream == null || writer != null || !this.stream.L.CanSeek)) {
+            if (!(this.stream == null || writer != null || !this.stream.UnderlyingStream.CanSeek)) {
                 WriteData(null, 0, 0);
-                this.stream.L.Seek(savedPosition, System.IO.SeekOrigin.Begin);
+                this.stream.UnderlyingStream.Seek(savedPosition, System.IO.SeekOrigin.Begin);
             }
         }
         public bool IsMarkUnsupported() {
-            if (!(this.stream == null || writer != null || !this.stream.L.CanSeek)) {
+            if (!(this.stream == null || writer != null || !this.stream.UnderlyingStream.CanSeek)) {
                 return false;
             }
             return true;

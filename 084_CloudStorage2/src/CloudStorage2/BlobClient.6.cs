@@ -148,7 +148,7 @@ namespace CloudStorage2 {
                         {
                             // The prefix is stored only when dha is set, but the event below is
                             // raised either way.
-                            this.prefixes.R(((XmlNavigatorBase)this).GetProgressStep());
+                            this.prefixes.Append(((XmlNavigatorBase)this).GetProgressStep());
                         }
                         this.FirePrefixList(((XmlNavigatorBase)this).GetProgressStep());
                     }

@@ -93,7 +93,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     leaseBreakPeriod = -1;
     includeMetadata = false;
     maxResults = -1;
-    prefixes.b();
+    prefixes.Reset();
     SkipRangeCheck = true;
     sendMetadata = false;
     sendMetadataOnCopy = false;
@@ -370,10 +370,10 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     if (((CryptoProviderBase)this).GetCharCount(value) == 0) return;
     StringList items = new StringList();
     ParseHeaderValues(value, blockListSeparator.AsString(), items, false, false, true);
-    if (items.o() == 0) throw new CodecException(202, "Malformed block list string.");
+    if (items.Size() == 0) throw new CodecException(202, "Malformed block list string.");
     blockList.Clear();
-    for (int index = 0; index < items.o(); index++) {
-      string item = items.o(index);
+    for (int index = 0; index < items.Size(); index++) {
+      string item = items.ItemAt(index);
       int listType;
       if (this.ComparePrefix("C:", item, 2) == 0) listType = 0; else if (this.ComparePrefix("U:", item, 2) == 0) listType = 1; else if (this.ComparePrefix("L:", item, 2) == 0) listType = 2; else throw new CodecException(202, "Malformed block list string; each item must begin with \"C:\", \"U:\", or \"L:\".");
       // An item that is only its prefix, such as "C:", has no block Id and is rejected.

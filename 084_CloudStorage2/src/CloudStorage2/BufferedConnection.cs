@@ -559,7 +559,7 @@ namespace CloudStorage2
         
         protected void CloseCleanup() {
             if ((this.connectionFlow == 0)) {
-                ThreadWaiter.b(this.SyncRoot);
+                ThreadWaiter.PulseAll(this.SyncRoot);
             }
             this.owner.Refresh(0);
             this.ReportError2(null);
@@ -574,7 +574,7 @@ namespace CloudStorage2
                 this.owner.Error = error;
             }
             this.ReportError2(error);
-            ThreadWaiter.b(this.SyncRoot);
+            ThreadWaiter.PulseAll(this.SyncRoot);
         }
         
         protected void ThrottleRead() {
@@ -649,7 +649,7 @@ namespace CloudStorage2
             else if ((this.processing 
                         || ((this.owner.CurrentThread != null) 
                         && !(Thread.CurrentThread == this.owner.CurrentThread)))) {
-                ThreadWaiter.b(this.SyncRoot);
+                ThreadWaiter.PulseAll(this.SyncRoot);
             }
             else {
                 this.processing = true;
@@ -858,7 +858,7 @@ namespace CloudStorage2
                     this.savedTable = this.handler.GetSslInfoTable();
                     this.handler = null;
                 }
-                ThreadWaiter.b(this.SyncRoot);
+                ThreadWaiter.PulseAll(this.SyncRoot);
             }
             if ((close 
                         && this.keepOpen)) {

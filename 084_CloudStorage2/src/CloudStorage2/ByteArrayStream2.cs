@@ -9,7 +9,7 @@ namespace CloudStorage2
 		{
 		}
 
-		private MemoryStream Memory { get { return (MemoryStream)L; } }
+		private MemoryStream Memory { get { return (MemoryStream)UnderlyingStream; } }
 
 		public byte[] ContentBytes() { return Memory.ToArray(); }
 		public byte[] ToArray() { return Memory.ToArray(); }

@@ -511,21 +511,21 @@ namespace CloudStorage2
 							pair.Certificate = GetEntry(j).Certificate;
 							GetEntry(j).KeyPair = pair;
 							GetEntry(j).Certificate = null;
-							moved.D(j);
+							moved.Delete(j);
 						}
 					}
 				}
 			}
 			// The moved entries are taken before any move, and each is found again by reference so
 			// earlier moves cannot shift which entry is moved next; each is inserted at position 0.
-			CollectionEntry[] movedEntries = new CollectionEntry[moved.o()];
-			for (int num = 0; num < movedEntries.Length; num++) movedEntries[num] = GetEntry(moved.f(num));
+			CollectionEntry[] movedEntries = new CollectionEntry[moved.Size()];
+			for (int num = 0; num < movedEntries.Length; num++) movedEntries[num] = GetEntry(moved.NumberAt(num));
 			for (int num = movedEntries.Length - 1; num >= 0; num--)
 			{
 				entries.Remove(movedEntries[num]);
 				entries.S(movedEntries[num], 0);
 			}
-			return moved.o() > 0;
+			return moved.Size() > 0;
 		}
 
 		/// <summary>The short name the signer uses for GetActiveKey.</summary>

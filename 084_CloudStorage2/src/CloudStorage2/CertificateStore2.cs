@@ -264,8 +264,8 @@ internal sealed class CertificateStore2 {
             } else if (entry.Key != null) {
                 // A JWK key adds its certificate chain from the "JWK-CertChain" attribute, each
                 // item read as a PEM "CERTIFICATE" block.
-                if (ThreadWaiter.a(entry.Key.Attributes, "JWK-CertChain")) {
-                    string [] chain = (string[]) ThreadWaiter.Q(entry.Key.Attributes, "JWK-CertChain");
+                if (ThreadWaiter.HasKey(entry.Key.Attributes, "JWK-CertChain")) {
+                    string [] chain = (string[]) ThreadWaiter.Lookup(entry.Key.Attributes, "JWK-CertChain");
                     for (int j = 0; j < chain.Length; j++) {
                         result.Add(new CertificateWrapper(KeyCertificateCodec.ExtractPemBlock(chain[j], "CERTIFICATE")));
                     }

@@ -297,8 +297,8 @@ namespace CloudStorage2
 				{
 					result.M(PrivateKey.GetKeySize());
 				}
-				if (ThreadWaiter.a(this.Attributes, "JWK-NotBefore")) result.t((string)ThreadWaiter.Q(this.Attributes, "JWK-NotBefore"));
-				if (ThreadWaiter.a(this.Attributes, "JWK-NotAfter")) result.R((string)ThreadWaiter.Q(this.Attributes, "JWK-NotAfter"));
+				if (ThreadWaiter.HasKey(this.Attributes, "JWK-NotBefore")) result.t((string)ThreadWaiter.Lookup(this.Attributes, "JWK-NotBefore"));
+				if (ThreadWaiter.HasKey(this.Attributes, "JWK-NotAfter")) result.R((string)ThreadWaiter.Lookup(this.Attributes, "JWK-NotAfter"));
 			}
 			else if (selected != null)
 			{
@@ -612,7 +612,7 @@ namespace CloudStorage2
 				{
 					// For PKCS#11 formats, a key exists when a non-zero handle is stored in the
 					// attributes. A missing or mistyped attribute gives false, through the catch.
-					return (ulong)ThreadWaiter.Q(this.Attributes, "PKCS11_PRIVATE_KEY_HANDLE") != 0;
+					return (ulong)ThreadWaiter.Lookup(this.Attributes, "PKCS11_PRIVATE_KEY_HANDLE") != 0;
 				}
 				else
 				{
@@ -1542,7 +1542,7 @@ namespace CloudStorage2
 				if (Format == 2)
 				{
 					FileWriteStream output = new FileWriteStream(ByteArrayHelper.Utf8Text(this.RawData));
-					output.Te(pkcs12Bytes);
+					output.WriteBuffer(pkcs12Bytes);
 					output.VF();
 				}
 				else

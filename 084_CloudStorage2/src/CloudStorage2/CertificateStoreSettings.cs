@@ -624,7 +624,7 @@ namespace CloudStorage2
             {
                 if (entry.IsQuery())
                 {
-                    return (this.certificate == null) ? "" : (string)ThreadWaiter.Q((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_2_alg");
+                    return (this.certificate == null) ? "" : (string)ThreadWaiter.Lookup((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_2_alg");
                 }
                 if (this.certificate == null)
                 {
@@ -632,43 +632,43 @@ namespace CloudStorage2
                     // be set before writing them.
                     throw new CryptoException(202, "Cert must be set before attempting to set this configuration setting.");
                 }
-                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_2_alg", entry.Text());
+                ThreadWaiter.Store(this.certificate.GetStoreProperties(), "JWK_2_alg", entry.Text());
             }
             else if (entry.HasName("JWKKeyId"))
             {
                 if (entry.IsQuery())
                 {
-                    return (this.certificate == null) ? "" : (string)ThreadWaiter.Q((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_2_kid");
+                    return (this.certificate == null) ? "" : (string)ThreadWaiter.Lookup((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_2_kid");
                 }
                 if (this.certificate == null)
                 {
                     throw new CryptoException(202, "Cert must be set before attempting to set this configuration setting.");
                 }
-                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_2_kid", entry.Text());
+                ThreadWaiter.Store(this.certificate.GetStoreProperties(), "JWK_2_kid", entry.Text());
             }
             else if (entry.HasName("JWKKeyOps"))
             {
                 if (entry.IsQuery())
                 {
-                    return (this.certificate == null) ? "" : (string)ThreadWaiter.Q((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_1_key_ops");
+                    return (this.certificate == null) ? "" : (string)ThreadWaiter.Lookup((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_1_key_ops");
                 }
                 if (this.certificate == null)
                 {
                     throw new CryptoException(202, "Cert must be set before attempting to set this configuration setting.");
                 }
-                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_1_key_ops", entry.Text());
+                ThreadWaiter.Store(this.certificate.GetStoreProperties(), "JWK_1_key_ops", entry.Text());
             }
             else if (entry.HasName("JWKUse"))
             {
                 if (entry.IsQuery())
                 {
-                    return (this.certificate == null) ? "" : (string)ThreadWaiter.Q((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_2_use");
+                    return (this.certificate == null) ? "" : (string)ThreadWaiter.Lookup((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_2_use");
                 }
                 if (this.certificate == null)
                 {
                     throw new CryptoException(202, "Cert must be set before attempting to set this configuration setting.");
                 }
-                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_2_use", entry.Text());
+                ThreadWaiter.Store(this.certificate.GetStoreProperties(), "JWK_2_use", entry.Text());
             }
             else if (entry.HasName("JWKExportX5C"))
             {
@@ -866,8 +866,8 @@ namespace CloudStorage2
                 // read.
                 string[] parts = ByteArrayHelper.SplitAt(value, ";");
                 Certificate4 store = new Certificate4(20, ByteArrayHelper.EncodeText(parts[0]), parts[1], "*");
-                string dllPath = (string)ThreadWaiter.Q((IDictionary)store.GetStoreProperties(), (object)"PKCS11_DLL_PATH");
-                int slotId = (int)ThreadWaiter.Q((IDictionary)store.GetStoreProperties(), (object)"PKCS11_SLOT_ID");
+                string dllPath = (string)ThreadWaiter.Lookup((IDictionary)store.GetStoreProperties(), (object)"PKCS11_DLL_PATH");
+                int slotId = (int)ThreadWaiter.Lookup((IDictionary)store.GetStoreProperties(), (object)"PKCS11_SLOT_ID");
                 return dllPath + ";" + slotId.ToString();
             }
             else if (CryptoBase.IsWindowsPlatform() && entry.HasName("PKCS11SlotId"))

@@ -37,22 +37,22 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task LoadRootAsync()
 		{
-			ids.b();
-			paths.b();
+			ids.Reset();
+			paths.Reset();
 			Document root = new Document();
 			await this.C("root", "id", root);
-			ids.R(root.Keywords());
-			paths.R("/");
+			ids.Append(root.Keywords());
+			paths.Append("/");
 		}
 
 		private void AddPath(string path, string id)
 		{
 			// Only the first id seen for a path is kept; a duplicate path is ignored, not
 			// overwritten.
-			if (paths.b(path) < 0)
+			if (paths.IndexOf(path) < 0)
 			{
-				paths.R(path);
-				this.ids.R(id);
+				paths.Append(path);
+				this.ids.Append(id);
 			}
 		}
 
@@ -65,13 +65,13 @@ namespace CloudStorage2
 			if (recursive)
 			{
 				TextBuilder3 current = new TextBuilder3();
-				for (int index = 0; index < paths.o(); index++)
+				for (int index = 0; index < paths.Size(); index++)
 				{
-					current.SetTo(paths.o(index));
+					current.SetTo(paths.ItemAt(index));
 					if (current.StartsWithIgnoreCase(path))
 					{
-						paths.J(index);
-						this.ids.J(index);
+						paths.RemoveAt(index);
+						this.ids.RemoveAt(index);
 						// Steps back after a removal, because the next entry has shifted into the
 						// current index.
 						index--;
@@ -79,11 +79,11 @@ namespace CloudStorage2
 				}
 				return;
 			}
-			int position = paths.b(path);
+			int position = paths.IndexOf(path);
 			if (position > -1)
 			{
-				paths.J(position);
-				this.ids.J(position);
+				paths.RemoveAt(position);
+				this.ids.RemoveAt(position);
 			}
 		}
 
@@ -94,10 +94,10 @@ namespace CloudStorage2
 			{
 				path = "/";
 			}
-			int position = paths.b(path);
+			int position = paths.IndexOf(path);
 			if (position > -1)
 			{
-				id.SetTo(this.ids.o(position));
+				id.SetTo(this.ids.ItemAt(position));
 			}
 		}
 
@@ -110,7 +110,7 @@ namespace CloudStorage2
 		{
 			// shouldCreate forces a full cache reset; an empty cache also triggers a reload of the
 			// root.
-			if (shouldCreate || this.paths.o() == 0)
+			if (shouldCreate || this.paths.Size() == 0)
 			{
 				await this.LoadRootAsync();
 			}

@@ -180,11 +180,11 @@ namespace CloudStorage2
 		/// </summary>
 		public static string OidToName(string oid)
 		{
-			System.Collections.IEnumerator names = ThreadWaiter.W(Asn1Node.OidNames);
+			System.Collections.IEnumerator names = ThreadWaiter.KeysOf(Asn1Node.OidNames);
 			while (names.MoveNext())
 			{
 				string name = (string)names.Current;
-				string mappedOid = (string)ThreadWaiter.Q(Asn1Node.OidNames, name);
+				string mappedOid = (string)ThreadWaiter.Lookup(Asn1Node.OidNames, name);
 				if (ByteArrayHelper.SameIgnoringCase(oid, mappedOid))
 				{
 					return name;

@@ -1380,7 +1380,7 @@ internal sealed class QuicStream : BaseCertificate {
 
 		if (frame != null) {
 			flowControl.OnBytesSent(frame.Data.Length);
-			ThreadWaiter.S(inFlight, frame.Offset, frame);
+			ThreadWaiter.Store(inFlight, frame.Offset, frame);
         }
 
 		if (frame != null && finishRequested && writeBuffer.GetAvailable() == 0 && frame.Offset + frame.Data.Length == sendOffset)

@@ -166,7 +166,7 @@ IsCaseSensitive = true;
 NewVersionOnOverwrite = false;
 Overwrite = false;
 RecursiveDirList = false;
-PathSegments.b();
+PathSegments.Reset();
 ServiceProvider = 0;
 StartByte = 0;
 CurrentFile = null;
@@ -281,18 +281,18 @@ SplitPath(value.AsString(), "/", parts);
 // An absolute path replaces every stored segment. A relative path is applied on top of the current
 // segments.
 if (absolute) {
-PathSegments.b();
-for (int i = 0; i < parts.o(); i++) {
-PathSegments.R(parts.o(i));
+PathSegments.Reset();
+for (int i = 0; i < parts.Size(); i++) {
+PathSegments.Append(parts.ItemAt(i));
 }
 }
 else {
-for (int i = 0; i < parts.o(); i++) {
+for (int i = 0; i < parts.Size(); i++) {
 // "." keeps the current folder.
-if (CompareOrdinal(".", parts.o(i)) == 0) continue;
-if (CompareOrdinal("..", parts.o(i)) == 0) {
-if (PathSegments.o() > 0) {
-PathSegments.J(PathSegments.o() - 1);
+if (CompareOrdinal(".", parts.ItemAt(i)) == 0) continue;
+if (CompareOrdinal("..", parts.ItemAt(i)) == 0) {
+if (PathSegments.Size() > 0) {
+PathSegments.RemoveAt(PathSegments.Size() - 1);
 }
 else {
 // Going above the root throws code 604 instead of staying at the root.
@@ -300,22 +300,22 @@ throw new CodecException(604, "Cannot change to parent directory. The current di
 }
 }
 else {
-PathSegments.R(parts.o(i));
+PathSegments.Append(parts.ItemAt(i));
 }
 }
 }
 // The remote path is rebuilt from the segments with a leading slash on each one. For example,
 // segments a and b give "/a/b".
 RemotePath.Reset();
-for (int i = 0; i < PathSegments.o(); i++) {
+for (int i = 0; i < PathSegments.Size(); i++) {
 RemotePath.Add("/");
-RemotePath.Add(PathSegments.o(i));
+RemotePath.Add(PathSegments.ItemAt(i));
 }
 }
 else {
 // The remote path and its segments are both cleared, which returns to the root.
 RemotePath.SetTo("");
-PathSegments.b();
+PathSegments.Reset();
 }
 }
 		public int GetServiceProvider() {
@@ -430,11 +430,11 @@ value.SetTo(time.FormatLocal(DateFormat.AsString()));
 		private bool ComparePaths(TextBuilder3 name, TextBuilder3 mask, bool caseSensitive) { return WildcardMatcher.IsMatch(name.AsString(), mask.AsString(), caseSensitive); }
 		private void SplitPath(string text, string separator, StringList result) {
 // The result list is cleared first, so earlier contents are never carried over.
-result.b();
+result.Reset();
 string[] parts = StringUtil.SplitText(text, separator);
 for (int i = 0; i < parts.Length; i++) {
 if (parts[i].Length > 0) {
-result.R(parts[i]);
+result.Append(parts[i]);
 }
 }
 }

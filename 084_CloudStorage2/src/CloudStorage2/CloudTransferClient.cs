@@ -1554,24 +1554,24 @@ namespace CloudStorage2 {
                 case 12: 
                     throw new CryptoException(601, "RenameFile is not supported for BackblazeB2.");
                 case 1: 
-                    ((IEngineOptions)this.sftpProvider).IsAbsoluteTimeout().P();
+                    ((IEngineOptions)this.sftpProvider).IsAbsoluteTimeout().Clear();
                     this.sftpProvider.D(fullPath.AsString(), newName);
                     break;
                 case 8: 
                     throw new CryptoException(601, "RenameFile is not supported for DigitalOcean.");
                 case 2: 
-                    ((IEngineOptions)this.webDavProvider).IsAbsoluteTimeout().P();
+                    ((IEngineOptions)this.webDavProvider).IsAbsoluteTimeout().Clear();
                     this.webDavProvider.K(fullPath.AsString(), newName);
                     break;
                 case 3: 
-                    ((IEngineOptions)this.googleDriveProvider).IsAbsoluteTimeout().P();
+                    ((IEngineOptions)this.googleDriveProvider).IsAbsoluteTimeout().Clear();
                     this.googleDriveProvider.RenamePath(fullPath.AsString(), newName);
                     break;
                 case 9: 
                     this.nineProvider.W(fullPath.AsString(), newName);
                     break;
                 case 10: 
-                    ((IEngineOptions)this.tenProvider).IsAbsoluteTimeout().P();
+                    ((IEngineOptions)this.tenProvider).IsAbsoluteTimeout().Clear();
                     this.tenProvider.o(fullPath.AsString(), newName);
                     break;
                 case 13: 
@@ -1581,7 +1581,7 @@ namespace CloudStorage2 {
                     this.fourteenProvider.y(fullPath.AsString(), newName);
                     break;
                 case 4: 
-                    ((IEngineOptions)this.pageNavigator).IsAbsoluteTimeout().P();
+                    ((IEngineOptions)this.pageNavigator).IsAbsoluteTimeout().Clear();
                     this.pageNavigator.SetCookie(fullPath.AsString(), newName);
                     break;
                 case 7: 
@@ -1793,7 +1793,7 @@ namespace CloudStorage2 {
                     this.backblazeB2Provider.MovePath(fullPath.AsString(), destination);
                     break;
                 case 1: 
-                    ((IEngineOptions)this.sftpProvider).IsAbsoluteTimeout().P();
+                    ((IEngineOptions)this.sftpProvider).IsAbsoluteTimeout().Clear();
                     this.sftpProvider.K(fullPath.AsString(), destination);
                     break;
                 case 8: 
@@ -1809,18 +1809,18 @@ namespace CloudStorage2 {
                     this.digitalOceanProvider.CopyObject(oceanSourceKey.AsString(), oceanTargetBucket.AsString(), oceanTargetKey.AsString());
                     break;
                 case 2: 
-                    ((IEngineOptions)this.webDavProvider).IsAbsoluteTimeout().P();
+                    ((IEngineOptions)this.webDavProvider).IsAbsoluteTimeout().Clear();
                     this.webDavProvider.Q(fullPath.AsString(), destination);
                     break;
                 case 3: 
-                    ((IEngineOptions)this.googleDriveProvider).IsAbsoluteTimeout().P();
+                    ((IEngineOptions)this.googleDriveProvider).IsAbsoluteTimeout().Clear();
                     this.googleDriveProvider.CopyPath(fullPath.AsString(), destination);
                     break;
                 case 9: 
                     this.nineProvider.G(fullPath.AsString(), destination);
                     break;
                 case 10: 
-                    ((IEngineOptions)this.tenProvider).IsAbsoluteTimeout().P();
+                    ((IEngineOptions)this.tenProvider).IsAbsoluteTimeout().Clear();
                     this.tenProvider.b(fullPath.AsString(), destination);
                     break;
                 case 13: 
@@ -1830,7 +1830,7 @@ namespace CloudStorage2 {
                     this.fourteenProvider.i(fullPath.AsString(), destination);
                     break;
                 case 4: 
-                    ((IEngineOptions)this.pageNavigator).IsAbsoluteTimeout().P();
+                    ((IEngineOptions)this.pageNavigator).IsAbsoluteTimeout().Clear();
                     this.pageNavigator.WriteSplit(fullPath.AsString(), destination);
                     break;
                 case 7: 

@@ -68,7 +68,7 @@ namespace CloudStorage2
 					// increments it in place, and the caller's array must stay unchanged.
 					this.ivBuffer = new byte[16];
 					this.ivLength = 16;
-					ThreadWaiter.R(iv, 0, this.ivBuffer, 0, iv.Length);
+					ThreadWaiter.CopyArray(iv, 0, this.ivBuffer, 0, iv.Length);
 				}
 				status = NativeCng.D(out this.algorithmHandle, "AES", null, 0);
 				if(status != 0) throw new CryptoException(1003, "Cannot open AES algorithm provider.");
@@ -110,14 +110,14 @@ namespace CloudStorage2
 				// the header.
 				byte[] keyBlob = new byte[NativeCng.h.Length + 4 + 4 + key.Length];
 				int position = 0;
-				ThreadWaiter.R(NativeCng.h, 0, keyBlob, position, NativeCng.h.Length);
+				ThreadWaiter.CopyArray(NativeCng.h, 0, keyBlob, position, NativeCng.h.Length);
 				position += NativeCng.h.Length;
 				keyBlob[position] = 1;
 				position += 4;
 				byte[] keyLengthBytes = BitConverter.GetBytes(key.Length);
-				ThreadWaiter.R(keyLengthBytes, 0, keyBlob, position, 4);
+				ThreadWaiter.CopyArray(keyLengthBytes, 0, keyBlob, position, 4);
 				position += 4;
-				ThreadWaiter.R(key, 0, keyBlob, position, key.Length);
+				ThreadWaiter.CopyArray(key, 0, keyBlob, position, key.Length);
 				status = (int)NativeCng.o(this.algorithmHandle, IntPtr.Zero, NativeCng.osq, out this.keyHandle, this.keyObject, objectLength, keyBlob, keyBlob.Length, 0);
 				if(status != 0) {
 					throw new CryptoException(1004, "Cannot import key. Error code: " + status.ToString());

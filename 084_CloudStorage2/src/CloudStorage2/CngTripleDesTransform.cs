@@ -33,7 +33,7 @@ namespace CloudStorage2 {
 			else {
 				this.iv=new byte[8];
 				this.ivLength=8;
-				ThreadWaiter.R(rgbIV, 0, this.iv, 0, rgbIV.Length);
+				ThreadWaiter.CopyArray(rgbIV, 0, this.iv, 0, rgbIV.Length);
 			}
 			rc = NativeCng.D(out algorithmHandle, "3DES", null, 0);
 			if(rc!=0) {
@@ -85,15 +85,15 @@ namespace CloudStorage2 {
 			//  Key
 			byte[] keyBlob = new byte[NativeCng.h.Length+4+4+rgbKey.Length];
 			int offset=0;
-			ThreadWaiter.R(NativeCng.h, 0, keyBlob, offset, NativeCng.h.Length);
+			ThreadWaiter.CopyArray(NativeCng.h, 0, keyBlob, offset, NativeCng.h.Length);
 			offset+=NativeCng.h.Length;
 			keyBlob[offset]=0x01;
 			offset+=4;
 			byte[] skLen = BitConverter.GetBytes(rgbKey.Length);
-			ThreadWaiter.R(skLen, 0, keyBlob, offset, 4);
+			ThreadWaiter.CopyArray(skLen, 0, keyBlob, offset, 4);
 			offset+=4;
 			
-			ThreadWaiter.R(rgbKey, 0, keyBlob, offset, rgbKey.Length);
+			ThreadWaiter.CopyArray(rgbKey, 0, keyBlob, offset, rgbKey.Length);
 			rc = (int)NativeCng.o(algorithmHandle, IntPtr.Zero, NativeCng.osq, out keyHandle, this.keyObject, objectLength, keyBlob,keyBlob.Length,0);
 			if(rc!=0) {
 				throw new CryptoException(1004, "Cannot import key. Error code: "+rc.ToString());

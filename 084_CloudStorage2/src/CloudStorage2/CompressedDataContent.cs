@@ -60,7 +60,7 @@ internal sealed class CompressedDataContent : Asn1OctetString
           offset = parser.Position();
           byte[] fragment = parser.ReadContent();
           TotalLength += fragment.Length;
-          TaskHelper.n(Sink.WriteChunkAsync(fragment, 0, fragment.Length));
+          TaskHelper.WaitFor(Sink.WriteChunkAsync(fragment, 0, fragment.Length));
         }
         catch (System.Exception)
         {
@@ -85,7 +85,7 @@ internal sealed class CompressedDataContent : Asn1OctetString
           consumedLength += parser.Position() - offset;
           TotalLength += fragment.Length;
 
-          TaskHelper.n(Sink.WriteChunkAsync(fragment, 0, fragment.Length));
+          TaskHelper.WaitFor(Sink.WriteChunkAsync(fragment, 0, fragment.Length));
         }
         catch (System.Exception)
         {

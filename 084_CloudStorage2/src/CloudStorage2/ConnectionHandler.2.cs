@@ -410,7 +410,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	/// </summary>
 	protected internal virtual void WaitForEvents() {
 		while (this.lastError == null && !eventQueue.IsIdle()) {
-			TaskHelper.n(NetHelpers.DelayMilliseconds(syncObject, 20));
+			TaskHelper.WaitFor(NetHelpers.DelayMilliseconds(syncObject, 20));
 		}
 	}
 	
@@ -504,12 +504,12 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 				// Negotiation failures during teardown are ignored, so the original handshake
 				// error is the one kept.
 				try {
-					TaskHelper.n(this.NegotiateAsync(false, false));
+					TaskHelper.WaitFor(this.NegotiateAsync(false, false));
 				} catch (CodecException) {
 				}
 			}
 			if (connectionState == 2 || error != null) {
-				TaskHelper.n(ConnectAsync(error));
+				TaskHelper.WaitFor(ConnectAsync(error));
 			}
 			bytesSent = 3;
 		}

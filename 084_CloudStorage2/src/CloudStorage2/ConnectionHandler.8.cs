@@ -27,7 +27,7 @@ namespace CloudStorage2
 			{
 				try
 				{
-					remoteHost = ThreadWaiter.M(remoteHost, GetTransportKeepAlive());
+					remoteHost = ThreadWaiter.AddressText(remoteHost, GetTransportKeepAlive());
 					address = BuildAddressBytes(remoteHost);
 				}
 				catch (Exception)

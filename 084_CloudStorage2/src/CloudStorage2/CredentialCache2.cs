@@ -64,7 +64,7 @@ namespace CloudStorage2 {
                         if (i != 0) {
                             PathBuffer.Add("/");
                         }
-                        PathBuffer.Add(found.ComponentList.o(i));
+                        PathBuffer.Add(found.ComponentList.ItemAt(i));
                     }
                     return true;
                 }

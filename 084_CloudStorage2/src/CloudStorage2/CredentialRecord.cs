@@ -30,7 +30,7 @@ namespace CloudStorage2 {
             Realm.SetToBytes(buffer.ReadBytes(buffer.ReadInt16()));
             int dataLength;
             for (int i = 0; i < ComponentCount; i++) {
-                ComponentList.R(StringUtil.FromUtf8(buffer.ReadBytes(buffer.ReadInt16())));
+                ComponentList.Append(StringUtil.FromUtf8(buffer.ReadBytes(buffer.ReadInt16())));
             }
             // Format 1 entries have no Number field.
             if (!(fileVersion == 1)) Number = buffer.ReadInt32();

@@ -70,7 +70,7 @@ internal sealed class DataContentInfo : Asn1OctetString
           if (Processor != null)
           {
             // Pass the content to the processor
-            TaskHelper.n(Processor.WriteChunkAsync(data, contentStart, this.length));
+            TaskHelper.WaitFor(Processor.WriteChunkAsync(data, contentStart, this.length));
           }
           else
           {
@@ -118,7 +118,7 @@ internal sealed class DataContentInfo : Asn1OctetString
             if (Processor != null)
             {
               // Pass the content to the processor
-              TaskHelper.n(Processor.WriteChunkAsync(data, contentStart, this.length));
+              TaskHelper.WaitFor(Processor.WriteChunkAsync(data, contentStart, this.length));
             }
             else
             {
@@ -146,7 +146,7 @@ internal sealed class DataContentInfo : Asn1OctetString
         if (Processor != null)
         {
           // Pass the content to the processor.
-          TaskHelper.n(Processor.WriteChunkAsync(data, offset, this.length));
+          TaskHelper.WaitFor(Processor.WriteChunkAsync(data, offset, this.length));
         }
         else
         {
@@ -162,7 +162,7 @@ internal sealed class DataContentInfo : Asn1OctetString
       int available = System.Math.Min(this.length - pendingLength, data.Length - offset);
      
       // Pass the content to the processor.
-      TaskHelper.n(Processor.WriteChunkAsync(data, offset, available));
+      TaskHelper.WaitFor(Processor.WriteChunkAsync(data, offset, available));
       
       offset += available;
       pendingLength += available;

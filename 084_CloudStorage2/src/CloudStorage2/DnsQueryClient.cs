@@ -579,7 +579,7 @@ namespace CloudStorage2
 			{
 				for (int i = 0; i < 4; i++) 
 				{
-					inAddrForm = StringUtil.ToInt32(seps.J()).ToString() + "." + inAddrForm;
+					inAddrForm = StringUtil.ToInt32(seps.NextToken()).ToString() + "." + inAddrForm;
 				}
 				inAddrForm = inAddrForm + "in-addr.arpa";
 			} 
@@ -1004,7 +1004,7 @@ namespace CloudStorage2
 						}
 					}
 
-					ThreadWaiter.b(SyncRoot);
+					ThreadWaiter.PulseAll(SyncRoot);
 				}
 			}
 		}

@@ -112,7 +112,7 @@ namespace CloudStorage2
     /// <param name="server">The server address or URL.</param>
     public override void SetServer(string server)
     {
-      if (IsActive()) TaskHelper.n(SetActiveAsync(false));
+      if (IsActive()) TaskHelper.WaitFor(SetActiveAsync(false));
       if (!StringUtil.IsEmpty(server) && server.ToLower(CultureInfo.InvariantCulture).StartsWith("https://", StringComparison.Ordinal))
       {
         dohUrl = server;

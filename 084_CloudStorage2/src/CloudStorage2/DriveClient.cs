@@ -457,18 +457,18 @@ namespace CloudStorage2
 			}
 			
 			if (mimeType.CharCount() > 0) {
-				if (LocalFile.X() > 0 && extension.CharCount() > 0) {
+				if (LocalFile.CharCount() > 0 && extension.CharCount() > 0) {
 					TextBuffer lPath = new TextBuffer();
 					TextBuffer dPath = new TextBuffer();
 
-					lPath.SetTo(LocalFile.u());
+					lPath.SetTo(LocalFile.AsString());
 					dPath.lC(extension);
 					
 					lPath.K();
 					dPath.K();
 
 					if (!lPath.HasSuffix(dPath.AsString())) {
-						LocalFile.a(extension.AsString());
+						LocalFile.AppendText(extension.AsString());
 						jF(LocalFile);
 					}
 				}
@@ -1114,7 +1114,7 @@ namespace CloudStorage2
 				this.yM();
 			}
 
-			if (LocalFile.X() == 0 && DownloadStream == null) {
+			if (LocalFile.CharCount() == 0 && DownloadStream == null) {
 				nc(transferBuffer);
 			}
 		}

@@ -597,9 +597,9 @@ namespace CloudStorage2
                 url.KeepRange(0, queryIndex);
                 TextBuilder3 name = new TextBuilder3();
                 TextBuilder3 value = new TextBuilder3();
-                for (int i = 0; i < parts.o(); i++)
+                for (int i = 0; i < parts.Size(); i++)
                 {
-                    name.SetTo(parts.o(i));
+                    name.SetTo(parts.ItemAt(i));
                     int separator = name.IndexOfChar('=');
                     // A part with no '=' or with nothing after it becomes a name with an empty
                     // value. A part that starts with '=' has no name and is skipped. Example:

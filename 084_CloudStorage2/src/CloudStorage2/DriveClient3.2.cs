@@ -253,9 +253,9 @@ namespace CloudStorage2
         url.KeepRange(0, queryStart);
         TextBuilder3 name = new TextBuilder3();
         TextBuilder3 value = new TextBuilder3();
-        for (int n = 0; n < parts.o(); n++)
+        for (int n = 0; n < parts.Size(); n++)
         {
-          name.SetTo(parts.o(n));
+          name.SetTo(parts.ItemAt(n));
           int equals = name.IndexOfChar('=');
           if (equals < 0 || equals >= name.CharCount() - 1)
           {

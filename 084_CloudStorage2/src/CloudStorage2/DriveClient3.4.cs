@@ -152,11 +152,11 @@ namespace CloudStorage2
 			ReadHeaderValues(folderIds, ",", folderIdList);
 			// An empty or all-separator list yields no ids, and the query would be empty, so it is
 			// rejected.
-			if (folderIdList.o() == 0) 
+			if (folderIdList.Size() == 0) 
 			throw new CodecException(604, "Must supply at least one folder Id when calling this method.");
 			
 			TextBuilder3 queryBuilder = new TextBuilder3();
-			for (int index = 0; index < folderIdList.o(); index++)
+			for (int index = 0; index < folderIdList.Size(); index++)
 			{
 				// Ids are joined with " or ", so "a,b" becomes "'a' in parents or 'b' in parents".
 				if (index > 0)
@@ -164,7 +164,7 @@ namespace CloudStorage2
 					queryBuilder.Add(" or ");
 				}
 				queryBuilder.AppendCharacter('\'');
-				queryBuilder.Add(folderIdList.o(index));
+				queryBuilder.Add(folderIdList.ItemAt(index));
 				queryBuilder.Add("' in parents");
 			}
 			
@@ -185,7 +185,7 @@ namespace CloudStorage2
 				ObjectList2 results = new ObjectList2();
 				// Each id is fetched with its own request, and events fire only after every fetch
 				// succeeds.
-				for (int folderIndex = 0; folderIndex < folderIdList.o(); folderIndex++)
+				for (int folderIndex = 0; folderIndex < folderIdList.Size(); folderIndex++)
 				{
 					Document fileItem = new Document();
 					fieldsBuilder = new TextBuilder3();
@@ -198,7 +198,7 @@ namespace CloudStorage2
 					{
 					fieldsBuilder.SetTo(s.AsString());
 					}
-					await o(folderIdList.o(folderIndex), fieldsBuilder.AsString(), fileItem);
+					await o(folderIdList.ItemAt(folderIndex), fieldsBuilder.AsString(), fileItem);
 					results.Add(fileItem);
 				}
 				if (minimalFields)

@@ -249,8 +249,8 @@ namespace CloudStorage2 {
             result.KeepRange(0, index);
             TextBuilder3 name = new TextBuilder3();
             TextBuilder3 value = new TextBuilder3();
-            for (int pairIndex = 0; pairIndex < pairs.o(); pairIndex++) {
-              name.SetTo(pairs.o(pairIndex));
+            for (int pairIndex = 0; pairIndex < pairs.Size(); pairIndex++) {
+              name.SetTo(pairs.ItemAt(pairIndex));
               int separator = name.IndexOfChar('=');
               if (separator >= 0 && separator < name.CharCount() - 1) {
                 if (separator > 0) {

@@ -84,7 +84,7 @@ internal class ExpectSession : CryptoBase {
 
 	internal void GetCodePageMode()
 	{
-		if(useMasterThread) SetCurrentThread(ThreadWaiter.C());
+		if(useMasterThread) SetCurrentThread(ThreadWaiter.CurrentThread());
 	}
 
 	internal void SetCurrentThread(Thread thread)
@@ -234,7 +234,7 @@ internal class ExpectSession : CryptoBase {
 			// int, so TimeoutSeconds*1000 in WaitRemaining cannot overflow.
 			if(value>2147483) value = 2147483;
 			TimeoutSeconds=value;
-			ThreadWaiter.b(SyncRoot);
+			ThreadWaiter.PulseAll(SyncRoot);
 		}
 	}
 
@@ -301,7 +301,7 @@ internal class ExpectSession : CryptoBase {
 		lock(SyncRoot)
 		{
 			SetError(new CryptoException(301, "Interrupted."));
-			ThreadWaiter.b(SyncRoot);
+			ThreadWaiter.PulseAll(SyncRoot);
 		}
 	}
 
@@ -414,7 +414,7 @@ internal class ExpectSession : CryptoBase {
 			{
 				// Waits at most 20 at a time so pending errors and GUI events are checked again
 				// soon; callers loop until their condition or the timeout.
-				ThreadWaiter.v(SyncRoot, millis > 20 ? 20 : millis);
+				ThreadWaiter.WaitOn(SyncRoot, millis > 20 ? 20 : millis);
 			}
 			ThrowPendingErrors();
 		}
@@ -461,7 +461,7 @@ internal class ExpectSession : CryptoBase {
 		{
 			try
 			{
-				recordStream.Te(data);
+				recordStream.WriteBuffer(data);
 			}
 			catch(IOException)
 			{

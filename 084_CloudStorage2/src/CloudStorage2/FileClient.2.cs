@@ -108,8 +108,8 @@ namespace CloudStorage2 {
 				target.KeepRange(0, queryStart);
 				TextBuilder3 name = new TextBuilder3();
 				TextBuilder3 value = new TextBuilder3();
-				for (Int32 index = 0; index < parts.o(); index += 1) {
-					name.SetTo(parts.o(index));
+				for (Int32 index = 0; index < parts.Size(); index += 1) {
+					name.SetTo(parts.ItemAt(index));
 					Int32 separator = name.IndexOfChar('=');
 					// A pair with no '=' or ending in '=' is kept with an empty value; for example
 					// "a" and "a=" both become a with "".

@@ -99,8 +99,8 @@ namespace CloudStorage2 {
       if (usePatch && requestBody.CharCount() > 0) {
         StringList indexes = new StringList();
         ReadHeaderValues(requestBody.AsString(), ",", indexes);
-        for (int i = 0; i < indexes.o(); i++) {
-          int index = indexes.f(i);
+        for (int i = 0; i < indexes.Size(); i++) {
+          int index = indexes.NumberAt(i);
           FilterCriteria item = FindItem(index, resourceId, scope, template, true);
           if (item == null) continue;
           await SaveItemAsync(item, globalProperties);

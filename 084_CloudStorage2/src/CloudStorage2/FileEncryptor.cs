@@ -17,7 +17,7 @@ namespace CloudStorage2
 		{
 		}
 
-		public long Length() { return L.Length; }
+		public long Length() { return UnderlyingStream.Length; }
 
 		// Reads exactly count bytes, or throws when the file ends first.
 		public void ReadFully(byte[] buffer, int offset, int count)

@@ -22,19 +22,19 @@ namespace CloudStorage2
 		/// </summary>
 		private void ResetCache()
 		{
-			this.paths.b();
-			this.ids.b();
-			this.paths.R("/");
-			this.ids.R("d:0");
+			this.paths.Reset();
+			this.ids.Reset();
+			this.paths.Append("/");
+			this.ids.Append("d:0");
 		}
 		private void AddEntry(string ae, string ai)
 		{
 			// Duplicate paths are ignored, so the first id stored for a path wins until that entry
 			// is removed.
-			if (this.paths.b(ae) < 0)
+			if (this.paths.IndexOf(ae) < 0)
 			{
-				this.paths.R(ae);
-				this.ids.R(ai);
+				this.paths.Append(ae);
+				this.ids.Append(ai);
 			}
 		}
 		private void RemoveEntry(string ae, bool ai)
@@ -42,13 +42,13 @@ namespace CloudStorage2
 			if (ai)
 			{
 				TextBuilder3 bd = new TextBuilder3();
-				for (int bf = 0; bf < this.paths.o(); bf++)
+				for (int bf = 0; bf < this.paths.Size(); bf++)
 				{
-					bd.SetTo(this.paths.o(bf));
+					bd.SetTo(this.paths.ItemAt(bf));
 					if (bd.StartsWithIgnoreCase(ae))
 					{
-						this.paths.J(bf);
-						this.ids.J(bf);
+						this.paths.RemoveAt(bf);
+						this.ids.RemoveAt(bf);
 						// Step back after removing so the element that shifted into this index is
 						// still checked.
 						bf--;
@@ -57,11 +57,11 @@ namespace CloudStorage2
 			}
 			else
 			{
-				int bj = this.paths.b(ae);
+				int bj = this.paths.IndexOf(ae);
 				if (bj > -1)
 				{
-					this.paths.J(bj);
-					this.ids.J(bj);
+					this.paths.RemoveAt(bj);
+					this.ids.RemoveAt(bj);
 				}
 			}
 		}
@@ -70,10 +70,10 @@ namespace CloudStorage2
 			// An empty path is treated as the root.
 			if (this.GetCharCount(ae) == 0)
 				ae = "/";
-			int bb = this.paths.b(ae);
+			int bb = this.paths.IndexOf(ae);
 			if (bb > -1)
 			{
-				ai.SetTo(this.ids.o(bb));
+				ai.SetTo(this.ids.ItemAt(bb));
 			}
 		}
 		/// <summary>
@@ -84,7 +84,7 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task ResolvePathAsync(string ae, TextBuilder3 ai, bool bb)
 		{
-			if (bb || this.paths.o() == 0)
+			if (bb || this.paths.Size() == 0)
 			{
 				this.ResetCache();
 			}

@@ -34,7 +34,7 @@ namespace CloudStorage2
 			{
 				// Create truncates an existing file; Append keeps its contents and writes at the
 				// end.
-				L = LocalFile.OpenStream(filename, (append ? System.IO.FileMode.Append : System.IO.FileMode.Create), FileAccess.Write, mode);
+				UnderlyingStream = LocalFile.OpenStream(filename, (append ? System.IO.FileMode.Append : System.IO.FileMode.Create), FileAccess.Write, mode);
 			}
 			catch (System.Exception ex)
 			{

@@ -502,7 +502,7 @@ namespace CloudStorage2 {
         public async Task<string> InitiateMultipartUploadAsync(string vault, string description) {
             operation = 14;
             archiveSize = 0;
-            partHashes.b();
+            partHashes.Reset();
             vaultName.SetTo(vault);
             archiveDescription.SetTo(description);
             ValidateVaultName(vault);
@@ -545,8 +545,8 @@ namespace CloudStorage2 {
         /// </summary>
         private void ComputePartsTreeHash(TextBuilder3 result) {
             TextBuilder3 hashes = new TextBuilder3();
-            for (int i = 0; i < partHashes.o(); i++) {
-                hashes.AppendUpTo(partHashes.o(i), partHashes.Q(i));
+            for (int i = 0; i < partHashes.Size(); i++) {
+                hashes.AppendUpTo(partHashes.ItemAt(i), partHashes.LengthAt(i));
             }
             CombineTreeHashes(hashes, result, true);
         }
@@ -622,7 +622,7 @@ namespace CloudStorage2 {
             if (parts.Count == 0)
                 return;
             archiveSize = 0;
-            partHashes.b();
+            partHashes.Reset();
             for (int i = 0; i<parts.Count; i++) {
                 Segment2 part = (Segment2)parts[i];
                 TextBuilder3 hash = new TextBuilder3();
@@ -632,7 +632,7 @@ namespace CloudStorage2 {
                 archiveSize += part.GetEndOffset();
                 hexHash.SetTo(part.GetNotes());
                 AwsRequestSigner.Base64Encode(hexHash, hash);
-                partHashes.H(hash.AsString(), hash.CharCount());
+                partHashes.AddStart(hash.AsString(), hash.CharCount());
             }
         }
         /// <summary>
@@ -887,7 +887,7 @@ namespace CloudStorage2 {
                 itemPath.AppendCharacter(']');
                 itemPath.AppendCharacter('/');
                 ReadValue(itemPath.AsString(), result);
-                values.R(result.AsString());
+                values.Append(result.AsString());
             }
             TextBuilder3 joined = new TextBuilder3();
             JoinValues(values, ",", joined);
@@ -1239,7 +1239,7 @@ namespace CloudStorage2 {
                     // The raw part root is kept for the final tree. Its hex form goes in this
                     // request's header.
                     ComputeTreeHash(body, partHash, false);
-                    partHashes.H(partHash.AsString(), partHash.CharCount());
+                    partHashes.AddStart(partHash.AsString(), partHash.CharCount());
                     AwsRequestSigner.HexEncode(partHash, hash);
                     AddHeader2("x-amz-sha256-tree-hash", hash.AsString());
                     partHash.SetTo("bytes ");
@@ -1274,8 +1274,8 @@ namespace CloudStorage2 {
                 path.KeepRange(0, queryIndex);
                 TextBuilder3 name = new TextBuilder3();
                 TextBuilder3 value = new TextBuilder3();
-                for (int i = 0; i < pairs.o(); i++) {
-                    name.SetTo(pairs.o(i));
+                for (int i = 0; i < pairs.Size(); i++) {
+                    name.SetTo(pairs.ItemAt(i));
                     int equals = name.IndexOfChar('=');
                     // A name with no value, or one ending in '=', gets an empty value.
                     if (equals > 0 && equals < name.CharCount() - 1) {

@@ -176,7 +176,7 @@ namespace CloudStorage2
         public long OpenRequestStream()
         {
             long streamId = quic.y();
-            ThreadWaiter.S(requestStreams, streamId, streamId);
+            ThreadWaiter.Store(requestStreams, streamId, streamId);
             return streamId;
         }
 
@@ -487,7 +487,7 @@ namespace CloudStorage2
             }
             // Buffered bytes mean a frame is still partly received, so the response is not yet
             // complete even if FIN has arrived.
-            VarIntBuffer pending = (VarIntBuffer)ThreadWaiter.Q(streamBuffers, streamId);
+            VarIntBuffer pending = (VarIntBuffer)ThreadWaiter.Lookup(streamBuffers, streamId);
             if (pending != null && pending.GetLength() > 0)
             {
                 return false;
@@ -521,7 +521,7 @@ namespace CloudStorage2
         {
             try
             {
-                VarIntBuffer buffer = (VarIntBuffer)ThreadWaiter.Q(streamBuffers, streamId);
+                VarIntBuffer buffer = (VarIntBuffer)ThreadWaiter.Lookup(streamBuffers, streamId);
                 if (buffer == null)
                 {
                     QuicStream stream = FindStream(streamId);
@@ -543,7 +543,7 @@ namespace CloudStorage2
                             // frame.
                             VarIntBuffer pushHeader = new VarIntBuffer(ByteArrayHelper.CopyBytes(data, 1, data.Length - 1));
                             long pushId = pushHeader.ReadVarInt();
-                            ThreadWaiter.S(pushStreams, streamId, pushId);
+                            ThreadWaiter.Store(pushStreams, streamId, pushId);
                             Log(3, "Peer Push Stream opened(id=" + streamId.ToString() + ", push id=" + pushId.ToString() + ")", "Info");
                             offset += pushHeader.GetPosition();
                             length -= pushHeader.GetPosition();
@@ -568,7 +568,7 @@ namespace CloudStorage2
                         length--;
                     }
                     buffer = new VarIntBuffer();
-                    ThreadWaiter.S(streamBuffers, streamId, buffer);
+                    ThreadWaiter.Store(streamBuffers, streamId, buffer);
                 }
                 // Appends at the current end so earlier unparsed bytes stay ahead of the new ones.
                 buffer.SetPosition(buffer.GetLength());

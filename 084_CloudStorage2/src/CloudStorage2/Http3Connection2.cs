@@ -223,9 +223,9 @@ namespace CloudStorage2 {
     }
     public void InitializeTransport() {
       transport = new QuicEventRelay(this, session.SyncObject());
-      TaskHelper.S<string>(transport.GetConfigValueAsync("KeepAlive=true"));
+      TaskHelper.AwaitResult<string>(transport.GetConfigValueAsync("KeepAlive=true"));
       transport.WriteInfoLog("h3");
-      TaskHelper.S<string>(transport.GetConfigValueAsync("MaxCloseDelay=0"));
+      TaskHelper.AwaitResult<string>(transport.GetConfigValueAsync("MaxCloseDelay=0"));
       Reset();
     }
     public void ReleaseOwner() {

@@ -480,7 +480,7 @@ namespace CloudStorage2
 		// Runs the pending events of the connection on the calling thread.
 		public void DoEvents()
 		{
-			TaskHelper.n(CloseAsync2());
+			TaskHelper.WaitFor(CloseAsync2());
 		}
 
 		internal object SyncObject()

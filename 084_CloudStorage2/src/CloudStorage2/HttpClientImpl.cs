@@ -461,9 +461,9 @@ namespace CloudStorage2
 				return "";
 			}
 			StringTokenizer tokens = new StringTokenizer(AuthCredentials.GetProxyServer(base.raiseProxyReadErrors), ";");
-			while (tokens.a())
+			while (tokens.HasMoreTokens())
 			{
-				string entry = tokens.J();
+				string entry = tokens.NextToken();
 				int start = entry.IndexOf("=", StringComparison.Ordinal);
 				if (start < 0)
 				{
@@ -497,9 +497,9 @@ namespace CloudStorage2
 			}
 			StringTokenizer tokens = new StringTokenizer(AuthCredentials.GetProxyServer(base.raiseProxyReadErrors), ";");
 			int result = 0;
-			while (tokens.a())
+			while (tokens.HasMoreTokens())
 			{
-				string entry = tokens.J();
+				string entry = tokens.NextToken();
 				int equals = entry.IndexOf("=", StringComparison.Ordinal);
 				int colon = entry.LastIndexOf(":", StringComparison.Ordinal);
 				if (colon > -1 && (equals < 0 && !scheme.Equals("socks") || entry.StartsWith(scheme + "=", StringComparison.Ordinal)))
@@ -2079,8 +2079,8 @@ namespace CloudStorage2
 			try
 			{
 				StringTokenizer tokens = new StringTokenizer(statusLine);
-				tokens.J();
-				return tokens.J();
+				tokens.NextToken();
+				return tokens.NextToken();
 			}
 			catch (Exception)
 			{
@@ -2098,8 +2098,8 @@ namespace CloudStorage2
 			try
 			{
 				StringTokenizer tokens = new StringTokenizer(statusLine);
-				tokens.J();
-				string code = tokens.J();
+				tokens.NextToken();
+				string code = tokens.NextToken();
 				return ByteArrayHelper.SubstringStartingAt(statusLine, statusLine.IndexOf(code, StringComparison.Ordinal) + code.Length + 1);
 			}
 			catch (Exception)
@@ -2304,10 +2304,10 @@ namespace CloudStorage2
 			if (lower.StartsWith("ntlm", StringComparison.Ordinal) || lower.StartsWith("negotiate", StringComparison.Ordinal))
 			{
 				StringTokenizer tokens = new StringTokenizer(challenge);
-				ntlmScheme = tokens.J();
-				if (tokens.a())
+				ntlmScheme = tokens.NextToken();
+				if (tokens.HasMoreTokens())
 				{
-					ntlmChallenge = tokens.J();
+					ntlmChallenge = tokens.NextToken();
 				}
 				else
 				{

@@ -39,14 +39,14 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.NameEquals("Authorization"))
    { if (Options.AsksForValue())
-     { TaskHelper.n(ApplyAuthenticationAsync(false));
+     { TaskHelper.WaitFor(ApplyAuthenticationAsync(false));
        return GetAuthorization();
      }
      SetAuthorizationHeader(Options.ValueString());
    }
    else if (Options.NameEquals("AuthorizationString"))
    { if (Options.AsksForValue())
-     { TaskHelper.n(ApplyAuthenticationAsync(false));
+     { TaskHelper.WaitFor(ApplyAuthenticationAsync(false));
        return GetAuthorizationString();
      }
      SetPostData(Options.ValueString());

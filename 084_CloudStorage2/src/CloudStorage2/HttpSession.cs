@@ -233,7 +233,7 @@ namespace CloudStorage2 {
 				} catch (CodecException cl) {
 					ReportError(cl);
 					try {
-						TaskHelper.n(SetSslAsync(false));
+						TaskHelper.WaitFor(SetSslAsync(false));
 					} catch (CodecException) {
 					}
 					SetError(cl);
@@ -424,7 +424,7 @@ namespace CloudStorage2 {
 					// prevent a redirect loop.
 					if (!allowIdenticalRedirect) {
 						if (ae.Equals(proxyAddress)) {
-							TaskHelper.n(ConnectOrDisconnectAsync(false, false));
+							TaskHelper.WaitFor(ConnectOrDisconnectAsync(false, false));
 							string bt = "Attempting to redirect to identical URL.  Aborting connection.";
 							throw new CodecException(151, bt);
 						}
@@ -451,7 +451,7 @@ namespace CloudStorage2 {
 				// A change of host, path or port closes the current connection before the new
 				// values are applied.
 				if (!(StringUtil.EqualsNoCase(hostName, bd[0]) && StringUtil.EqualsNoCase(pathText, bf[0])) || !(port == bb[0])) {
-					TaskHelper.n(ConnectOrDisconnectAsync(false, false));
+					TaskHelper.WaitFor(ConnectOrDisconnectAsync(false, false));
 					bo = true;
 				}
 				if (!StringUtil.EqualsNoCase(bd[0], "")) {
@@ -754,7 +754,7 @@ namespace CloudStorage2 {
 			// though the call throws.
 			ValidateHttpVersion(ae);
 			if (httpVersion.Equals("2.0")) {
-				TaskHelper.S<string>(base.GetConfigValueAsync("ALPNExtension=h2"));
+				TaskHelper.AwaitResult<string>(base.GetConfigValueAsync("ALPNExtension=h2"));
 			}
 			if (httpVersion.Equals("3.0")) {
 				if (http3Session == null)
@@ -822,9 +822,9 @@ namespace CloudStorage2 {
 		public override void SetLogLevel(int ae) {
 			this.logLevel = ae;
 			if (logLevel >= 2)
-				TaskHelper.S<string>(kerberosListener.k("LogKerberosPackets=true"));
+				TaskHelper.AwaitResult<string>(kerberosListener.k("LogKerberosPackets=true"));
 			else
-				TaskHelper.S<string>(kerberosListener.k("LogKerberosPackets=false"));
+				TaskHelper.AwaitResult<string>(kerberosListener.k("LogKerberosPackets=false"));
 		} // SetLogLevel
 
 		protected internal void FlushBodyOut() {

@@ -18,9 +18,9 @@ namespace CloudStorage2
 			tokenizer = new StringTokenizer(text, delimiters);
 		}
 
-		public bool HasMore() { return tokenizer.a(); }
-		public bool HasMoreTokens() { return tokenizer.a(); }
-		public string Next() { return tokenizer.J(); }
-		public string NextToken() { return tokenizer.J(); }
+		public bool HasMore() { return tokenizer.HasMoreTokens(); }
+		public bool HasMoreTokens() { return tokenizer.HasMoreTokens(); }
+		public string Next() { return tokenizer.NextToken(); }
+		public string NextToken() { return tokenizer.NextToken(); }
 	}
 }

@@ -195,7 +195,7 @@ namespace CloudStorage2
 					{
 						this.closeInput = this.closeInputStreamAfterProcess;
 					}
-					System.IO.TextReader textReader = ThreadWaiter.J(this.inputStream, this.CodePageState.ReadCharset());
+					System.IO.TextReader textReader = ThreadWaiter.ReaderFor(this.inputStream, this.CodePageState.ReadCharset());
 					// Input is read in blocks of 131072 characters.
 					char[] array = new char[131072];
 					int num;
@@ -789,7 +789,7 @@ namespace CloudStorage2
 			{
 				try
 				{
-					this.outputStream.Vd();
+					this.outputStream.FlushNow();
 				}
 				catch (System.IO.IOException)
 				{

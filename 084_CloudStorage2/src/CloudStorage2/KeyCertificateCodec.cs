@@ -43,7 +43,7 @@ namespace CloudStorage2
 			if (isText && data.Length < 1024 && IsText(data))
 			{
 				string path = ByteArrayHelper.Utf8String(data);
-				if (!path.StartsWith("-----BEGIN ", StringComparison.Ordinal) && ThreadWaiter.E(path))
+				if (!path.StartsWith("-----BEGIN ", StringComparison.Ordinal) && ThreadWaiter.FileExists(path))
 				{
 					Log(log, "Input data is in file format.\r\n");
 					data = ReadFileFully(path);

@@ -530,28 +530,28 @@ namespace CloudStorage2
 			// An absent name gives "", never null.
 			if (!Attributes.ContainsKey("__KEY_NAME__"))
 				return "";
-			return (string)ThreadWaiter.Q((IDictionary)Attributes, (object)"__KEY_NAME__");
+			return (string)ThreadWaiter.Lookup((IDictionary)Attributes, (object)"__KEY_NAME__");
 		}
 
 		public void SetKeyName(string sKeyName
 			)
 		{
-			ThreadWaiter.S(Attributes, "__KEY_NAME__", sKeyName);
+			ThreadWaiter.Store(Attributes, "__KEY_NAME__", sKeyName);
 		}
 
 		public void SetPublicKeyBody(byte[] aValue)
 		{
-			ThreadWaiter.S(Attributes, "__PUBLIC_KEY_PEM_BODY__", aValue);
+			ThreadWaiter.Store(Attributes, "__PUBLIC_KEY_PEM_BODY__", aValue);
 		}
 
 		public byte[] GetPublicKeyBody()
 		{
 			// An absent body gives the shared empty array rather than null.
-			if (!ThreadWaiter.a(Attributes, "__PUBLIC_KEY_PEM_BODY__"))
+			if (!ThreadWaiter.HasKey(Attributes, "__PUBLIC_KEY_PEM_BODY__"))
 			{
 				return CryptoBase.EmptyBytes;
 			}
-			return (byte[]) ThreadWaiter.Q((IDictionary)Attributes, (object)"__PUBLIC_KEY_PEM_BODY__");
+			return (byte[]) ThreadWaiter.Lookup((IDictionary)Attributes, (object)"__PUBLIC_KEY_PEM_BODY__");
 		}
 
 		private bool BytesEqual(byte[] f, byte[] c)

@@ -1041,7 +1041,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public async Task<string> k(string configurationString) { return await SendRequestAsync(new ApiRequest(configurationString)); }
 	public async Task Y() { await Task.Yield(); }
 	public async Task px() { await InterruptAsync(); }
-	public void ol() { TaskHelper.S(InterruptAsync()); }
+	public void ol() { TaskHelper.AwaitResult(InterruptAsync()); }
 	public async Task ResetHeadersAsync()
 	{
 		contentType.Reset();

@@ -138,7 +138,7 @@ namespace CloudStorage2
 				// Copies at most up to the end of the 64-byte block, so ProcessBlock always sees a
 				// full block.
 				int procLength = Math.Min(count, (64 - bufferCount));
-				ThreadWaiter.R(Msg, offset, buffer, bufferCount, procLength);
+				ThreadWaiter.CopyArray(Msg, offset, buffer, bufferCount, procLength);
 				offset += procLength;
 				count -= procLength;
 				bufferCount += procLength;

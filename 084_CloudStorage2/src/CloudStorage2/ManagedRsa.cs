@@ -47,7 +47,7 @@ internal sealed class ManagedRsa: RSA
 			if (result.Length < KeySizeValue / 8)
 			{
 				byte[] padded = new byte[KeySizeValue / 8];
-				ThreadWaiter.R(result,0,padded,padded.Length - result.Length,result.Length);
+				ThreadWaiter.CopyArray(result,0,padded,padded.Length - result.Length,result.Length);
 				result = padded;
 			}
 			return result;

@@ -838,7 +838,7 @@ namespace CloudStorage2
 				stream = new FileEncryptor(fileName);
 				DetectEncoding(stream);
 				SetCharsetName(detectedEncoding);
-				reader = ThreadWaiter.J(new StreamWrapper(stream), base.GetCharsetName());
+				reader = ThreadWaiter.ReaderFor(new StreamWrapper(stream), base.GetCharsetName());
 				char[] chunk = new char[10000];
 				int count = 0;
 				while ((count = reader.Read(chunk, 0, chunk.Length)) > 0)

@@ -53,109 +53,109 @@ namespace CloudStorage2 {
             // Each entry maps a lower-case extension to a pair of content type then transfer
             // encoding, read back as m[0] and m[1] in ApplyFileName. Keys must stay lower case
             // because the lookup lowercases the extension first.
-            ThreadWaiter.S(mimeTypes, "avi", new string[] {
+            ThreadWaiter.Store(mimeTypes, "avi", new string[] {
                         "video/avi",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "bmp", new string[] {
+            ThreadWaiter.Store(mimeTypes, "bmp", new string[] {
                         "image/bmp",
                         encodings [1]});
-            ThreadWaiter.S(mimeTypes, "com", new string[] {
+            ThreadWaiter.Store(mimeTypes, "com", new string[] {
                         "application/octet-stream",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "css", new string[] {
+            ThreadWaiter.Store(mimeTypes, "css", new string[] {
                         "text/css",
                         encodings [1]});
-            ThreadWaiter.S(mimeTypes, "doc", new string[] {
+            ThreadWaiter.Store(mimeTypes, "doc", new string[] {
                         "application/msword",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "exe", new string[] {
+            ThreadWaiter.Store(mimeTypes, "exe", new string[] {
                         "application/octet-stream",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "gif", new string[] {
+            ThreadWaiter.Store(mimeTypes, "gif", new string[] {
                         "image/gif",
                         encodings [1]});
-            ThreadWaiter.S(mimeTypes, "gz", new string[] {
+            ThreadWaiter.Store(mimeTypes, "gz", new string[] {
                         "application/gzip",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "htm", new string[] {
+            ThreadWaiter.Store(mimeTypes, "htm", new string[] {
                         "text/html",
                         encodings [1]});
-            ThreadWaiter.S(mimeTypes, "html", new string[] {
+            ThreadWaiter.Store(mimeTypes, "html", new string[] {
                         "text/html",
                         encodings [1]});
-            ThreadWaiter.S(mimeTypes, "jpg", new string[] {
+            ThreadWaiter.Store(mimeTypes, "jpg", new string[] {
                         "image/jpeg",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "jpeg", new string[] {
+            ThreadWaiter.Store(mimeTypes, "jpeg", new string[] {
                         "image/jpeg",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "mid", new string[] {
+            ThreadWaiter.Store(mimeTypes, "mid", new string[] {
                         "audio/midi",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "midi", new string[] {
+            ThreadWaiter.Store(mimeTypes, "midi", new string[] {
                         "audio/midi",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "mjpg", new string[] {
+            ThreadWaiter.Store(mimeTypes, "mjpg", new string[] {
                         "video/x-motion-jpeg",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "mov", new string[] {
+            ThreadWaiter.Store(mimeTypes, "mov", new string[] {
                         "video/quicktime",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "mp2", new string[] {
+            ThreadWaiter.Store(mimeTypes, "mp2", new string[] {
                         "audio/mpeg",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "mp3", new string[] {
+            ThreadWaiter.Store(mimeTypes, "mp3", new string[] {
                         "audio/mpeg",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "mpeg", new string[] {
+            ThreadWaiter.Store(mimeTypes, "mpeg", new string[] {
                         "video/mpeg",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "mpg", new string[] {
+            ThreadWaiter.Store(mimeTypes, "mpg", new string[] {
                         "video/mpeg",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "pdf", new string[] {
+            ThreadWaiter.Store(mimeTypes, "pdf", new string[] {
                         "application/pdf",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "png", new string[] {
+            ThreadWaiter.Store(mimeTypes, "png", new string[] {
                         "image/png",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "ppt", new string[] {
+            ThreadWaiter.Store(mimeTypes, "ppt", new string[] {
                         "application/mspowerpoint",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "sgm", new string[] {
+            ThreadWaiter.Store(mimeTypes, "sgm", new string[] {
                         "text/sgml",
                         encodings [1]});
-            ThreadWaiter.S(mimeTypes, "sgml", new string[] {
+            ThreadWaiter.Store(mimeTypes, "sgml", new string[] {
                         "text/sgml",
                         encodings [1]});
-            ThreadWaiter.S(mimeTypes, "swf", new string[] {
+            ThreadWaiter.Store(mimeTypes, "swf", new string[] {
                         "application/x-shockwave-flash",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "tar", new string[] {
+            ThreadWaiter.Store(mimeTypes, "tar", new string[] {
                         "application/x-tar",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "tif", new string[] {
+            ThreadWaiter.Store(mimeTypes, "tif", new string[] {
                         "image/tiff",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "tiff", new string[] {
+            ThreadWaiter.Store(mimeTypes, "tiff", new string[] {
                         "image/tiff",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "txt", new string[] {
+            ThreadWaiter.Store(mimeTypes, "txt", new string[] {
                         "text/plain",
                         encodings [1]});
-            ThreadWaiter.S(mimeTypes, "wav", new string[] {
+            ThreadWaiter.Store(mimeTypes, "wav", new string[] {
                         "audio/wav",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "wma", new string[] {
+            ThreadWaiter.Store(mimeTypes, "wma", new string[] {
                         "audio/x-ms-wma",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "wmv", new string[] {
+            ThreadWaiter.Store(mimeTypes, "wmv", new string[] {
                         "video/x-ms-wmv",
                         encodings [2]});
-            ThreadWaiter.S(mimeTypes, "xml", new string[] {
+            ThreadWaiter.Store(mimeTypes, "xml", new string[] {
                         "text/xml",
                         encodings [1]});
-            ThreadWaiter.S(mimeTypes, "zip", new string[] {
+            ThreadWaiter.Store(mimeTypes, "zip", new string[] {
                         "application/x-compressed",
                         encodings [2]});
         }
@@ -354,7 +354,7 @@ namespace CloudStorage2 {
                 try {
                     string l = ByteArrayHelper.SubstringStartingAt(c, h + 1).ToLower(System.Globalization.CultureInfo.InvariantCulture);
                     string[] m;
-                    if ((m = (string[])ThreadWaiter.Q(mimeTypes, l)) != null) {
+                    if ((m = (string[])ThreadWaiter.Lookup(mimeTypes, l)) != null) {
                         SetContentType(m [0]);
                         SetTransferEncoding(m [1]);
                     }

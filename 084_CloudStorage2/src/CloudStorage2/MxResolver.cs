@@ -416,7 +416,7 @@ namespace CloudStorage2 {
 			// replies still reach the callback.
 			if (identifier == pendingId) {
 				pendingId = 0;
-				ThreadWaiter.b(SyncRoot);
+				ThreadWaiter.PulseAll(SyncRoot);
 			}
 			if (callback != null) {
 				callback.ReportPart(identifier,

@@ -551,7 +551,7 @@ namespace CloudStorage2
 			this.charset = "ASCII";
 			string cconly_dom = "";
 			try {
-				cconly_dom = ThreadWaiter.y ();
+				cconly_dom = ThreadWaiter.HostName ();
 			} catch (System.Exception) {
 			}
 			if (this.serverSide) {

@@ -40,12 +40,12 @@ namespace CloudStorage2
             body.Add("&grant_type=password");
          }
 
-         for (int index = 0; index < this.paramNames.o(); ++index)
+         for (int index = 0; index < this.paramNames.Size(); ++index)
          {
             body.Add("&");
-            body.Add(this.paramNames.o(index));
+            body.Add(this.paramNames.ItemAt(index));
             body.Add("=");
-            body.AddUrlEncoded(this.paramValues.o(index));
+            body.AddUrlEncoded(this.paramValues.ItemAt(index));
          }
 
          try
@@ -85,16 +85,16 @@ namespace CloudStorage2
             body.AddUrlEncoded(this.scope);
          }
 
-         for (int index = 0; index < this.paramNames.o(); ++index)
+         for (int index = 0; index < this.paramNames.Size(); ++index)
          {
             if (body.CharCount() > 0)
             {
                body.Add("&");
             }
 
-            body.Add(this.paramNames.o(index));
+            body.Add(this.paramNames.ItemAt(index));
             body.Add("=");
-            body.AddUrlEncoded(this.paramValues.o(index));
+            body.AddUrlEncoded(this.paramValues.ItemAt(index));
          }
 
          try

@@ -52,11 +52,11 @@ namespace CloudStorage2 {
 				body.Add("&resource=");
 				body.AddUrlEncoded(this.GetResource());
 			}
-			for (int index = 0; index < this.paramNames.o(); ++index) {
+			for (int index = 0; index < this.paramNames.Size(); ++index) {
 				body.Add("&");
-				body.Add(this.paramNames.o(index));
+				body.Add(this.paramNames.ItemAt(index));
 				body.Add("=");
-				body.AddUrlEncoded(this.paramValues.o(index));
+				body.AddUrlEncoded(this.paramValues.ItemAt(index));
 			}
 			try {
 				if (this.isDisposed) {
@@ -87,11 +87,11 @@ namespace CloudStorage2 {
 				body.Add("&scope=");
 				body.AddUrlEncoded(this.scope);
 			}
-			for (int index = 0; index < this.paramNames.o(); ++index) {
+			for (int index = 0; index < this.paramNames.Size(); ++index) {
 				body.Add("&");
-				body.Add(this.paramNames.o(index));
+				body.Add(this.paramNames.ItemAt(index));
 				body.Add("=");
-				body.AddUrlEncoded(this.paramValues.o(index));
+				body.AddUrlEncoded(this.paramValues.ItemAt(index));
 			}
 			await this.NavigateAsync(this.authUri, body.AsString(), true);
 		}

@@ -132,8 +132,8 @@ namespace CloudStorage2
 			
 			// The pages are built before ResetState7 runs. The reset does not touch them, so they
 			// keep their default content.
-			successPage = TaskHelper.S<string>(GetImageTagAsync(this.successTitle, this.successBody));
-			failurePage = TaskHelper.S<string>(GetImageTagAsync(failureTitle, failureBody));
+			successPage = TaskHelper.AwaitResult<string>(GetImageTagAsync(this.successTitle, this.successBody));
+			failurePage = TaskHelper.AwaitResult<string>(GetImageTagAsync(failureTitle, failureBody));
 			
 			ResetState7();
 		}
@@ -600,8 +600,8 @@ namespace CloudStorage2
 			lastResponse = "";
 			lastError = "";
 			signingMode = 0;
-			paramNames.b();
-			paramValues.b();
+			paramNames.Reset();
+			paramValues.Reset();
 			this.redirectLocation = "";
 			state = "";
 			this.oauthCode = "";
@@ -743,7 +743,7 @@ namespace CloudStorage2
 		{
 			QueryTokenizer tokenizer = new QueryTokenizer(text, separator, false);
 			while (tokenizer.o()) {
-				target.R(tokenizer.G());
+				target.Append(tokenizer.G());
 			}
 		}
 		
@@ -832,8 +832,8 @@ namespace CloudStorage2
 		
 		
 		private bool ContainsScope(string name) {
-			for (int i = 0; i < paramNames.o(); i++) {
-				if (paramNames.o(i).Equals(name)) {
+			for (int i = 0; i < paramNames.Size(); i++) {
+				if (paramNames.ItemAt(i).Equals(name)) {
 					return true;
 				}
 			}
@@ -927,20 +927,20 @@ namespace CloudStorage2
 		
 		private void SetResource(string value) {
 			// Names and values are parallel lists, so "resource" must keep the same index in both.
-			int index = paramNames.b("resource");
+			int index = paramNames.IndexOf("resource");
 			if (index > -1) {
-				paramValues.Q(index, value);
+				paramValues.SetItem(index, value);
 			} else {
-				paramNames.R("resource");
-				paramValues.R(value);
+				paramNames.Append("resource");
+				paramValues.Append(value);
 			}
 		}
 		
 		private string GetResource()
 		{
-			int index = paramNames.b("resource");
+			int index = paramNames.IndexOf("resource");
 			if (index > -1) {
-				return paramValues.o(index);
+				return paramValues.ItemAt(index);
 			}
 			return "";
 		}

@@ -79,17 +79,17 @@ internal sealed class ObjectStore : B2Client {
     key = NormalizePath(key);
 
     // A key already present is skipped, so the first value cached for it stays until removed.
-    if ( cacheKeys.b(key) < 0 ) {
-      cacheKeys.R(key);
-      cacheValues.R(value);
+    if ( cacheKeys.IndexOf(key) < 0 ) {
+      cacheKeys.Append(key);
+      cacheValues.Append(value);
     }
   }
 
   void RemoveFromCache(string key) {
-    int i = cacheValues.b(key);
+    int i = cacheValues.IndexOf(key);
     if ( i > -1 ) {
-      cacheKeys.J(i);
-      cacheValues.J(i);
+      cacheKeys.RemoveAt(i);
+      cacheValues.RemoveAt(i);
     }
   }
 
@@ -99,9 +99,9 @@ internal sealed class ObjectStore : B2Client {
 
     key = NormalizePath(key);
 
-    int i = cacheKeys.b(key);
+    int i = cacheKeys.IndexOf(key);
     if ( i > -1 ) {
-      value.SetTo(cacheValues.o(i));
+      value.SetTo(cacheValues.ItemAt(i));
       return true;
     } else
       return false;

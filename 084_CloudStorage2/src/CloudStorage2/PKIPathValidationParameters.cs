@@ -276,8 +276,8 @@ namespace CloudStorage2
 			else
 			{
 				byte[] combined = new byte[this.contentBytes.Length + (offset - start)];
-				ThreadWaiter.R(this.contentBytes, 0, combined, 0, this.contentBytes.Length);
-				ThreadWaiter.R(data, start, combined, this.contentBytes.Length, offset - start);
+				ThreadWaiter.CopyArray(this.contentBytes, 0, combined, 0, this.contentBytes.Length);
+				ThreadWaiter.CopyArray(data, start, combined, this.contentBytes.Length, offset - start);
 				this.contentBytes = combined;
 			}
 			this.IsComplete = this.nestedSequence.IsComplete;

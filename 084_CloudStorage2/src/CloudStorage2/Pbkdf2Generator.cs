@@ -104,7 +104,7 @@ namespace CloudStorage2
 				Pbkdf2Generator.ComputeBlock(hmac, keyBytes, saltBytes, iterationCount, i, array, num2);
 				num2 += len;
 			}
-			ThreadWaiter.R(array, 0, this.derivedKey, 0, length);
+			ThreadWaiter.CopyArray(array, 0, this.derivedKey, 0, length);
 			return this.derivedKey;
 		}
 		
@@ -114,7 +114,7 @@ namespace CloudStorage2
 			// in 00 00 00 01.
 			blockIndex++;
 			byte[] array = new byte[saltBytes.Length + 4];
-			ThreadWaiter.R(saltBytes, 0, array, 0, saltBytes.Length);
+			ThreadWaiter.CopyArray(saltBytes, 0, array, 0, saltBytes.Length);
 			array[saltBytes.Length] = (byte)((blockIndex & 4278190080L) >> 24);
 			array[saltBytes.Length + 1] = (byte)((blockIndex & 16711680) >> 16);
 			array[saltBytes.Length + 2] = (byte)((blockIndex & 65280) >> 8);
@@ -132,7 +132,7 @@ namespace CloudStorage2
 				// all zero.
 				Pbkdf2Generator.XorInto(array2, array);
 			}
-			ThreadWaiter.R(array2, 0, output, outputOffset, array2.Length);
+			ThreadWaiter.CopyArray(array2, 0, output, outputOffset, array2.Length);
 		}
 		
 		private static void XorInto(byte[] target, byte[] source)

@@ -42,34 +42,34 @@ namespace CloudStorage2
         if (keyDataReader.NumberOfChildren() < 14)
           throw new CryptoException(202, "Invalid PKCS#11 certificate store");
 
-        ThreadWaiter.S(Attributes, "PKCS11_DLL_PATH", lib);
+        ThreadWaiter.Store(Attributes, "PKCS11_DLL_PATH", lib);
 
         // The element order here must match the write order in SerializeStore exactly, because
         // fields are read by position and not by name.
-        ThreadWaiter.S(Attributes, "PKCS11_SLOT_ID", (object)keyDataReader.Child(0).IntegerValue());
-        ThreadWaiter.S(Attributes, "PKCS11_SLOT_DESC", keyDataReader.Child(1).ContentBytes());
-        ThreadWaiter.S(Attributes, "PKCS11_MANUFACTURER_ID", keyDataReader.Child(2).ContentBytes());
-        ThreadWaiter.S(Attributes, "PKCS11_HARDWARE_VERSION", keyDataReader.Child(3).ContentBytes());
-        ThreadWaiter.S(Attributes, "PKCS11_FIRMWARE_VERSION", keyDataReader.Child(4).ContentBytes());
+        ThreadWaiter.Store(Attributes, "PKCS11_SLOT_ID", (object)keyDataReader.Child(0).IntegerValue());
+        ThreadWaiter.Store(Attributes, "PKCS11_SLOT_DESC", keyDataReader.Child(1).ContentBytes());
+        ThreadWaiter.Store(Attributes, "PKCS11_MANUFACTURER_ID", keyDataReader.Child(2).ContentBytes());
+        ThreadWaiter.Store(Attributes, "PKCS11_HARDWARE_VERSION", keyDataReader.Child(3).ContentBytes());
+        ThreadWaiter.Store(Attributes, "PKCS11_FIRMWARE_VERSION", keyDataReader.Child(4).ContentBytes());
 
-        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_LABEL", keyDataReader.Child(5).ContentBytes());
-        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_MANUFACTURER_ID", keyDataReader.Child(6).ContentBytes());
-        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_MODEL", keyDataReader.Child(7).ContentBytes());
-        ThreadWaiter.S(Attributes, "PKCS11_SERIAL_NUMBER", keyDataReader.Child(8).ContentBytes());
+        ThreadWaiter.Store(Attributes, "PKCS11_TOKEN_LABEL", keyDataReader.Child(5).ContentBytes());
+        ThreadWaiter.Store(Attributes, "PKCS11_TOKEN_MANUFACTURER_ID", keyDataReader.Child(6).ContentBytes());
+        ThreadWaiter.Store(Attributes, "PKCS11_TOKEN_MODEL", keyDataReader.Child(7).ContentBytes());
+        ThreadWaiter.Store(Attributes, "PKCS11_SERIAL_NUMBER", keyDataReader.Child(8).ContentBytes());
 
         String publicKeyPem = ByteArrayHelper.Latin1Text(keyDataReader.Child(9).ContentBytes());
-        ThreadWaiter.S(Attributes, "PKCS11_PUBLIC_KEY_PEM", publicKeyPem);
-        ThreadWaiter.S(Attributes, "PKCS11_KEY_ID", keyDataReader.Child(10).ContentBytes());
-        ThreadWaiter.S(Attributes, "PKCS11_CERT_NAME", ByteArrayHelper.Utf8Text(keyDataReader.Child(11).ContentBytes())); //convert to hex display format
+        ThreadWaiter.Store(Attributes, "PKCS11_PUBLIC_KEY_PEM", publicKeyPem);
+        ThreadWaiter.Store(Attributes, "PKCS11_KEY_ID", keyDataReader.Child(10).ContentBytes());
+        ThreadWaiter.Store(Attributes, "PKCS11_CERT_NAME", ByteArrayHelper.Utf8Text(keyDataReader.Child(11).ContentBytes())); //convert to hex display format
         // Key handles are stored as decimal text and parsed back into ulong values, which
         // SerializeStore expects when it casts them.
-        ThreadWaiter.S(Attributes, "PKCS11_PRIVATE_KEY_HANDLE", (object)(ulong)ByteArrayHelper.ParseLong(ByteArrayHelper.Latin1Text(keyDataReader.Child(12).ContentBytes())));
-        ThreadWaiter.S(Attributes, "PKCS11_PUBLIC_KEY_HANDLE", (object)(ulong)ByteArrayHelper.ParseLong(ByteArrayHelper.Latin1Text(keyDataReader.Child(13).ContentBytes())));
+        ThreadWaiter.Store(Attributes, "PKCS11_PRIVATE_KEY_HANDLE", (object)(ulong)ByteArrayHelper.ParseLong(ByteArrayHelper.Latin1Text(keyDataReader.Child(12).ContentBytes())));
+        ThreadWaiter.Store(Attributes, "PKCS11_PUBLIC_KEY_HANDLE", (object)(ulong)ByteArrayHelper.ParseLong(ByteArrayHelper.Latin1Text(keyDataReader.Child(13).ContentBytes())));
 
         // Stores written without a subject hold exactly fourteen elements, so the subject
         // attribute is left unset for them.
         if (keyDataReader.NumberOfChildren() > 14)
-          ThreadWaiter.S(Attributes, "PKCS11_CERT_SUBJECT", keyDataReader.Child(14).ContentBytes());
+          ThreadWaiter.Store(Attributes, "PKCS11_CERT_SUBJECT", keyDataReader.Child(14).ContentBytes());
 
         // The public key field holds either a full certificate or a bare public key PEM, and each
         // form is loaded by a different path.
@@ -105,28 +105,28 @@ namespace CloudStorage2
 		/// </summary>
 		public String SerializeStore(string options)
 		{
-			var lib = (string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_DLL_PATH");
+			var lib = (string)ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_DLL_PATH");
 			var writer = new Asn1Builder();
 			writer.StartSequence();
 			// Every attribute is cast directly, so a missing or wrongly typed attribute fails here
 			// instead of being written as empty.
-			writer.AddInteger((int)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SLOT_ID"));
-			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SLOT_DESC"));
-			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_MANUFACTURER_ID"));
-			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_HARDWARE_VERSION"));
-			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_FIRMWARE_VERSION"));
-			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_LABEL"));
-			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_MANUFACTURER_ID"));
-			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_MODEL"));
-			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SERIAL_NUMBER"));
-			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_PEM")));
-			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_KEY_ID"));
-			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_NAME")));
-			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PRIVATE_KEY_HANDLE")).ToString()));
-			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_HANDLE")).ToString()));
+			writer.AddInteger((int)ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_SLOT_ID"));
+			writer.AddOctetString((byte[])ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_SLOT_DESC"));
+			writer.AddOctetString((byte[])ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_MANUFACTURER_ID"));
+			writer.AddOctetString((byte[])ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_HARDWARE_VERSION"));
+			writer.AddOctetString((byte[])ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_FIRMWARE_VERSION"));
+			writer.AddOctetString((byte[])ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_TOKEN_LABEL"));
+			writer.AddOctetString((byte[])ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_TOKEN_MANUFACTURER_ID"));
+			writer.AddOctetString((byte[])ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_TOKEN_MODEL"));
+			writer.AddOctetString((byte[])ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_SERIAL_NUMBER"));
+			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes((string)ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_PEM")));
+			writer.AddOctetString((byte[])ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_KEY_ID"));
+			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes((string)ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_CERT_NAME")));
+			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes(((ulong)ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_PRIVATE_KEY_HANDLE")).ToString()));
+			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes(((ulong)ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_HANDLE")).ToString()));
 			// The subject is always written, so output of this method carries fifteen elements
 			// even when the store was loaded with fourteen.
-			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_SUBJECT"));
+			writer.AddOctetString((byte[])ThreadWaiter.Lookup((IDictionary)Attributes, (object)"PKCS11_CERT_SUBJECT"));
 			writer.FinishSequence();
 			return lib + "\n-----BEGIN SECURITY KEY-----\n" +
 			       ByteArrayHelper.ToBase64(writer.EncodedBytes()) + "\n-----END SECURITY KEY-----";

@@ -542,12 +542,12 @@ namespace CloudStorage2 {
 						ulong privKeyHandle = X509FindKey(id, subject, labelBytes, true);
 
 						Hashtable props = new Hashtable();
-						ThreadWaiter.S(props, "PKCS11_PUBLIC_KEY_PEM", certStr);
-						ThreadWaiter.S(props, "PKCS11_CERT_NAME", label);
-						ThreadWaiter.S(props, "PKCS11_KEY_ID", id);
-						ThreadWaiter.S(props, "PKCS11_CERT_SUBJECT", subject);
-						ThreadWaiter.S(props, "PKCS11_PRIVATE_KEY_HANDLE", (object)privKeyHandle);
-						ThreadWaiter.S(props, "PKCS11_PUBLIC_KEY_HANDLE", (object)objs[i]);
+						ThreadWaiter.Store(props, "PKCS11_PUBLIC_KEY_PEM", certStr);
+						ThreadWaiter.Store(props, "PKCS11_CERT_NAME", label);
+						ThreadWaiter.Store(props, "PKCS11_KEY_ID", id);
+						ThreadWaiter.Store(props, "PKCS11_CERT_SUBJECT", subject);
+						ThreadWaiter.Store(props, "PKCS11_PRIVATE_KEY_HANDLE", (object)privKeyHandle);
+						ThreadWaiter.Store(props, "PKCS11_PUBLIC_KEY_HANDLE", (object)objs[i]);
 
 						// The certificate carries the serialized slot properties and the login
 						// PIN.
@@ -645,9 +645,9 @@ namespace CloudStorage2 {
 		/// <returns></returns>
 		public string BuildSlotProperties(Hashtable props) 
 		{
-			ThreadWaiter.S(props, "PKCS11_DLL_PATH", Dpath);
+			ThreadWaiter.Store(props, "PKCS11_DLL_PATH", Dpath);
 			// Narrowing the slot handle to int turns InvalidSlot into -1.
-			ThreadWaiter.S(props, "PKCS11_SLOT_ID", (object)(int)slotHandle);
+			ThreadWaiter.Store(props, "PKCS11_SLOT_ID", (object)(int)slotHandle);
 
 			IntPtr tmpSlotInfo = IntPtr.Zero;
 			try {
@@ -664,17 +664,17 @@ namespace CloudStorage2 {
 				catch (Exception) {
 				}
 
-				ThreadWaiter.S(props, "PKCS11_SLOT_DESC", sInfo.SlotDescription);
-				ThreadWaiter.S(props, "PKCS11_MANUFACTURER_ID", sInfo.ManufacturerId);
+				ThreadWaiter.Store(props, "PKCS11_SLOT_DESC", sInfo.SlotDescription);
+				ThreadWaiter.Store(props, "PKCS11_MANUFACTURER_ID", sInfo.ManufacturerId);
 				// Only the first byte of each version part is kept, major then minor.
-				ThreadWaiter.S(props, "PKCS11_HARDWARE_VERSION", new byte[] { sInfo.HardwareVersion.Major[0], sInfo.HardwareVersion.Minor[0] });
-				ThreadWaiter.S(props, "PKCS11_FIRMWARE_VERSION", new byte[] { sInfo.FirmwareVersion.Major[0], sInfo.FirmwareVersion.Minor[0] });
+				ThreadWaiter.Store(props, "PKCS11_HARDWARE_VERSION", new byte[] { sInfo.HardwareVersion.Major[0], sInfo.HardwareVersion.Minor[0] });
+				ThreadWaiter.Store(props, "PKCS11_FIRMWARE_VERSION", new byte[] { sInfo.FirmwareVersion.Major[0], sInfo.FirmwareVersion.Minor[0] });
 
 				// When token info could not be read, these values are null.
-				ThreadWaiter.S(props, "PKCS11_TOKEN_LABEL", wTInfo.Label);
-				ThreadWaiter.S(props, "PKCS11_TOKEN_MANUFACTURER_ID", wTInfo.ManufacturerId);
-				ThreadWaiter.S(props, "PKCS11_TOKEN_MODEL", wTInfo.Model);
-				ThreadWaiter.S(props, "PKCS11_SERIAL_NUMBER", wTInfo.SerialNumber);
+				ThreadWaiter.Store(props, "PKCS11_TOKEN_LABEL", wTInfo.Label);
+				ThreadWaiter.Store(props, "PKCS11_TOKEN_MANUFACTURER_ID", wTInfo.ManufacturerId);
+				ThreadWaiter.Store(props, "PKCS11_TOKEN_MODEL", wTInfo.Model);
+				ThreadWaiter.Store(props, "PKCS11_SERIAL_NUMBER", wTInfo.SerialNumber);
 			}
 			finally {
 				//Resource Free

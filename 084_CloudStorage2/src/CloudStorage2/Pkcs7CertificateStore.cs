@@ -20,7 +20,7 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
     if (storeType == 11) {
       string path = ByteArrayHelper.Utf8Text(storeData);
       LocalFile file = new LocalFile(path);
-      if (!ThreadWaiter.E(path)) {
+      if (!ThreadWaiter.FileExists(path)) {
         throw new CryptoException(303, "Could not open file (" + file.GetFileName() + ").");
       }
       try {

@@ -278,8 +278,8 @@ namespace CloudStorage2 {
 					// to the next input buffer.
 					if (remainder != null && remainder.Length > 0) {
 						byte[] combined = new byte[remainder.Length + count];
-						ThreadWaiter.R(remainder, 0, combined, 0, remainder.Length);
-						ThreadWaiter.R(input, offset, combined, remainder.Length, count);
+						ThreadWaiter.CopyArray(remainder, 0, combined, 0, remainder.Length);
+						ThreadWaiter.CopyArray(input, offset, combined, remainder.Length, count);
 						remainder = null;
 						input = combined;
 						offset = 0;
@@ -399,14 +399,14 @@ namespace CloudStorage2 {
 			int t2 = 4;
 			byte[] blob = new byte[NativeCng.h.Length + t3 + t2 + Key.Length];
 			int t1 = 0;
-			ThreadWaiter.R(NativeCng.h, 0, blob, t1, NativeCng.h.Length);
+			ThreadWaiter.CopyArray(NativeCng.h, 0, blob, t1, NativeCng.h.Length);
 			t1+=NativeCng.h.Length;
 			blob[t1] = 0x01;
 			t1+=t3;
 			byte[] keyLength = System.BitConverter.GetBytes((int)Key.Length);
-			ThreadWaiter.R(keyLength, 0, blob, t1, t2);
+			ThreadWaiter.CopyArray(keyLength, 0, blob, t1, t2);
 			t1+=t2;
-			ThreadWaiter.R(Key, 0, blob, t1, Key.Length);
+			ThreadWaiter.CopyArray(Key, 0, blob, t1, Key.Length);
 
 			uint status;
 			status = NativeCng.o(nativeProvider, IntPtr.Zero, NativeCng.osq, out keyHandle, keyObject, objLen, blob, blob.Length, 0);

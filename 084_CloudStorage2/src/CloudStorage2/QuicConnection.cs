@@ -846,7 +846,7 @@ private void SenderLoop() {
 	}
 	if (!sent) {
 		int waitMs = GetSenderWaitTime();
-		if (waitMs > 0) ThreadWaiter.v(this.senderLock, waitMs);
+		if (waitMs > 0) ThreadWaiter.WaitOn(this.senderLock, waitMs);
 	}
 	}
 	}
@@ -1466,8 +1466,8 @@ public void OnKeysAvailable(int level) {
 }
 private void ScheduleStream(QuicStream stream) {
 	// pendingStreams keeps sendableStreams free of duplicates, so each stream is queued only once.
-	if (ThreadWaiter.Q((IDictionary)pendingStreams, (object)stream.GetStreamId()) == null) {
-		ThreadWaiter.S(pendingStreams, (object)stream.GetStreamId(), (object)(stream.GetStreamId()));
+	if (ThreadWaiter.Lookup((IDictionary)pendingStreams, (object)stream.GetStreamId()) == null) {
+		ThreadWaiter.Store(pendingStreams, (object)stream.GetStreamId(), (object)(stream.GetStreamId()));
 		sendableStreams.Add((object)stream);
 	}
 }

@@ -123,24 +123,24 @@ internal class SecureServer :  TcpServer {
 		try{
 			// Waits until every open connection is listed as pending, meaning it has reported a
 			// close with code 0.
-			while(PendingIds.Count<ThreadWaiter.t( Connections))
+			while(PendingIds.Count<ThreadWaiter.CountOf( Connections))
 				WaitRemaining();
 			// Works on a copy because disconnect handlers remove entries from Connections during
 			// the loop.
 			Hashtable snapshot= (Hashtable)Connections.Clone();
-			IEnumerator keys= ThreadWaiter.W( snapshot);
+			IEnumerator keys= ThreadWaiter.KeysOf( snapshot);
 			while(keys.MoveNext()){
 				Object key= keys.Current;
 				Object connection= null;
 				lock( SyncRoot) {
-					connection= ThreadWaiter.Q( Connections, key);
+					connection= ThreadWaiter.Lookup( Connections, key);
 				}
 				if(connection!=null && connection is SecureSocketClient){
 					((SecureSocketClient)connection).a( false, false);
 				}
 			}
 			// Blocks until every connection has removed itself from the table.
-			while(ThreadWaiter.t( Connections)>0){
+			while(ThreadWaiter.CountOf( Connections)>0){
 				WaitRemaining();
 			}
 			PendingIds.Clear();
@@ -343,8 +343,8 @@ internal class SecureServer :  TcpServer {
 		// The first value is overwritten at once, so the connection limit does not gate acceptance
 		// here. The blocked list is checked before the allowed list, so a blocked address stays
 		// refused even when it is allowed. The owner can then change the result.
-		accept[0]= !SetThreadCulture( ThreadWaiter.i( socket)) && ParseLong( ThreadWaiter.i( socket));
-		OnAuthorize( ThreadWaiter.i(socket), ThreadWaiter.u(socket), accept);
+		accept[0]= !SetThreadCulture( ThreadWaiter.RemoteAddress( socket)) && ParseLong( ThreadWaiter.RemoteAddress( socket));
+		OnAuthorize( ThreadWaiter.RemoteAddress(socket), ThreadWaiter.RemotePort(socket), accept);
 		if(accept[0]){
 			ConnectionStarter starter= new ConnectionStarter();
 			starter.Server=this;
@@ -405,7 +405,7 @@ internal class SecureServer :  TcpServer {
 			starter.Connection.SetSslProviderKind( GetSslProviderKind());
 			// Added to the table before the thread starts, so events raised from the thread can
 			// find the id.
-			ThreadWaiter.S( Connections, id, starter.Connection);
+			ThreadWaiter.Store( Connections, id, starter.Connection);
 			System.Threading.Thread worker=new System.Threading.Thread(new System.Threading.ThreadStart(starter.Run));
 			worker.Start();
 		}
@@ -454,7 +454,7 @@ internal class SecureServer :  TcpServer {
 	protected internal SecureSocketClient GetConnection( object connectionId){
 		Object connection= null;
 		lock( SyncRoot) {
-			connection= ThreadWaiter.Q( Connections, connectionId);
+			connection= ThreadWaiter.Lookup( Connections, connectionId);
 		}
 		// An unknown or already removed id throws code 126.
 		if(connection==null){
@@ -493,7 +493,7 @@ internal class SecureServer :  TcpServer {
 				if(WildcardMatcher.IsMatch( address, pattern))
 					return true;
 				 else if(IsDomainName( pattern)){
-					string[] resolved= ThreadWaiter.Q( pattern);
+					string[] resolved= ThreadWaiter.AddressesOf( pattern);
 					for(int k = 0; k < resolved.Length; k++) {
 						if(resolved[k].ToString().Equals(address))
 							return true;
@@ -516,7 +516,7 @@ internal class SecureServer :  TcpServer {
 				if(WildcardMatcher.IsMatch( address, pattern))
 					return true;
 				 else if(IsDomainName( pattern)){
-					string[] resolved= ThreadWaiter.Q( pattern);
+					string[] resolved= ThreadWaiter.AddressesOf( pattern);
 					for(int k = 0; k < resolved.Length; k++) {
 						if(resolved[k].ToString().Equals(address))
 							return true;
@@ -642,10 +642,10 @@ internal class SecureServer :  TcpServer {
 		// Works on a copy so that connections closing during the sleep pass do not break the loop.
 		// Only connections with a positive value are passed the interval.
 		Hashtable connectionIDList = (Hashtable)Connections.Clone();
-		IEnumerator iterator = ThreadWaiter.W(connectionIDList);
+		IEnumerator iterator = ThreadWaiter.KeysOf(connectionIDList);
 		while(iterator.MoveNext()) {
 			object connectionIDListElement = iterator.Current;
-			SecureSocketClient tmpConn = (SecureSocketClient)ThreadWaiter.Q(connectionIDList, connectionIDListElement);
+			SecureSocketClient tmpConn = (SecureSocketClient)ThreadWaiter.Lookup(connectionIDList, connectionIDListElement);
 			if(tmpConn!=null && ((ExpectSession)tmpConn).GetCharsetName() > 0) {
 				tmpConn.SleepFor(interval);
 			}

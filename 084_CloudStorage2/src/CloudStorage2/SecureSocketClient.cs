@@ -226,8 +226,8 @@ namespace CloudStorage2
       if (socket != null)
       {
         // An attached socket already has a peer, so the remote endpoint is filled in from it.
-        remoteHost = ThreadWaiter.i(socket);
-        remotePort = ThreadWaiter.u(socket);
+        remoteHost = ThreadWaiter.RemoteAddress(socket);
+        remotePort = ThreadWaiter.RemotePort(socket);
       }
       // Extended protection is turned on by default only for Windows NT 6.1 or later.
       if (System.Environment.OSVersion.Platform == System.PlatformID.Win32NT && (System.Environment.OSVersion.Version.Major > 6 || (System.Environment.OSVersion.Version.Major == 6 && System.Environment.OSVersion.Version.Minor > 0)))
@@ -1220,9 +1220,9 @@ namespace CloudStorage2
         // No handshake data is kept before a TLS session exists, so an empty string is returned.
         if (table == null) return "";
         // The encryption algorithm is read from the SSLNegotiatedCipher entry when it is present.
-        if (entry.HasName("SSLNegotiatedCipherEncAlg") && table.ContainsKey("SSLNegotiatedCipher")) return (string)ThreadWaiter.Q(table, "SSLNegotiatedCipher");
+        if (entry.HasName("SSLNegotiatedCipherEncAlg") && table.ContainsKey("SSLNegotiatedCipher")) return (string)ThreadWaiter.Lookup(table, "SSLNegotiatedCipher");
         if (!table.ContainsKey(entry.WithoutTarget())) return "";
-        return (string)ThreadWaiter.Q(table, entry.WithoutTarget());
+        return (string)ThreadWaiter.Lookup(table, entry.WithoutTarget());
       }
       else if (entry.HasName("IgnoreUnsupportedTLSVersions"))
       {
@@ -1445,7 +1445,7 @@ namespace CloudStorage2
         {
           // Queued work and pending errors are handled only on the thread that owns the session,
           // so events are raised on that thread.
-          if (ThreadWaiter.C() == CurrentThread)
+          if (ThreadWaiter.CurrentThread() == CurrentThread)
           {
             lock (SyncRoot)
             {
@@ -1466,10 +1466,10 @@ namespace CloudStorage2
       {
         lock (SyncRoot)
         {
-          ThreadWaiter.v(SyncRoot, 20);
+          ThreadWaiter.WaitOn(SyncRoot, 20);
         }
         remaining -= 20;
-        if (ThreadWaiter.C() == CurrentThread)
+        if (ThreadWaiter.CurrentThread() == CurrentThread)
         {
           lock (SyncRoot)
           {
@@ -2394,9 +2394,9 @@ namespace CloudStorage2
       int httpsPort = -1;
 
 
-      while (tokens.a())
+      while (tokens.HasMoreTokens())
       {
-        string token = tokens.J();
+        string token = tokens.NextToken();
         int equalsIndex = token.IndexOf("=");
         int colonIndex = token.IndexOf(":");
         // The system proxy string has the form "socks=host:port;https=host:port". Each token is
@@ -3471,7 +3471,7 @@ namespace CloudStorage2
       {
         try
         {
-          remoteHost = ThreadWaiter.M(remoteHost, this.GetUseIPv6());
+          remoteHost = ThreadWaiter.AddressText(remoteHost, this.GetUseIPv6());
           address = EncodeSocksAddress(remoteHost); // Resend with converted host.
         }
         catch (System.Exception)
@@ -3586,7 +3586,7 @@ namespace CloudStorage2
       
       address[0] = 1; // IPV4
       int index = 1;
-      while (parts.a())
+      while (parts.HasMoreTokens())
       {
         try
         {
@@ -3598,7 +3598,7 @@ namespace CloudStorage2
             index = 6;	// Invalid IP address
             break;
           }
-          address[index++] = (byte)(int.Parse(parts.J().Trim()));
+          address[index++] = (byte)(int.Parse(parts.NextToken().Trim()));
         }
         catch (System.FormatException)
         {
@@ -3986,7 +3986,7 @@ namespace CloudStorage2
             // Clear out the line buffer.
             this.lineBuffer.Empty();
             // Signal that we have a response.
-            ThreadWaiter.b(SyncRoot);
+            ThreadWaiter.PulseAll(SyncRoot);
           }
         }
         else
@@ -4059,7 +4059,7 @@ namespace CloudStorage2
             {
               break;
             }
-            ThreadWaiter.v(SyncRoot, 100);
+            ThreadWaiter.WaitOn(SyncRoot, 100);
             if (connectionState == StateConnected)
             {
               ReceiveData(data, lineEnd);
@@ -4450,7 +4450,7 @@ namespace CloudStorage2
           RestoreLineSettings();
           CompleteConnect(null);
           ((BufferedConnection) connection).SetAutoFlush(readEnabled);
-          ThreadWaiter.b(SyncRoot);
+          ThreadWaiter.PulseAll(SyncRoot);
         }
       }
       catch (System.Exception ex)
@@ -4471,13 +4471,13 @@ namespace CloudStorage2
 
     protected internal virtual void WaitForSslStatus()
     {
-      ThreadWaiter.b(SyncRoot);
+      ThreadWaiter.PulseAll(SyncRoot);
   
       // The wait polls in 20 ms steps, and it stops early if an error is recorded so a failed
       // session cannot block here forever.
       while (Error == null && !commandRunner.IsIdle())
       {
-        ThreadWaiter.v(SyncRoot, 20);
+        ThreadWaiter.WaitOn(SyncRoot, 20);
       }
     }
 
@@ -4553,7 +4553,7 @@ namespace CloudStorage2
       // Called from a thread other than the owning one, the event is queued for the owning thread,
       // and this thread blocks until the queue empties or an error is set. The same pattern is
       // used by the methods below.
-      if (CurrentThread != null && ThreadWaiter.C() != CurrentThread)
+      if (CurrentThread != null && ThreadWaiter.CurrentThread() != CurrentThread)
       {
         commandRunner.ScheduleLoad(message);
         WaitForSslStatus();
@@ -4572,7 +4572,7 @@ namespace CloudStorage2
 
     public virtual void FireSSLServerAuthentication(byte[] certificate, string subject, string issuer, string status, bool[] accept)
     {
-      if (CurrentThread != null && ThreadWaiter.C() != CurrentThread)
+      if (CurrentThread != null && ThreadWaiter.CurrentThread() != CurrentThread)
       {
         commandRunner.SchedulePost(certificate, subject, issuer, status, accept);
         WaitForSslStatus();
@@ -4631,7 +4631,7 @@ namespace CloudStorage2
 
     public virtual void CompleteSslHandshake(CryptoException error)
     {
-      if (CurrentThread != null && ThreadWaiter.C() != CurrentThread)
+      if (CurrentThread != null && ThreadWaiter.CurrentThread() != CurrentThread)
       {
         commandRunner.ScheduleCancel(error);
         WaitForSslStatus();
@@ -4749,7 +4749,7 @@ namespace CloudStorage2
 
     public void FireConnectionStatus(string description, CryptoException error)
     {
-      if (synchronizeConnectionStatus && CurrentThread != null && ThreadWaiter.C() != CurrentThread)
+      if (synchronizeConnectionStatus && CurrentThread != null && ThreadWaiter.CurrentThread() != CurrentThread)
       {
         commandRunner.ScheduleNamed(description, error);
         WaitForSslStatus();
@@ -4770,7 +4770,7 @@ namespace CloudStorage2
 
     public void CompleteConnect(CryptoException error)
     {
-      if (CurrentThread != null && ThreadWaiter.C() != CurrentThread)
+      if (CurrentThread != null && ThreadWaiter.CurrentThread() != CurrentThread)
       {
         commandRunner.ScheduleOpen(error);
         WaitForSslStatus();
@@ -4807,7 +4807,7 @@ namespace CloudStorage2
 
     public void CompleteDisconnect(CryptoException error)
     {
-      if (CurrentThread != null && ThreadWaiter.C() != CurrentThread)
+      if (CurrentThread != null && ThreadWaiter.CurrentThread() != CurrentThread)
       {
         commandRunner.ScheduleClose(error);
         WaitForSslStatus();

@@ -48,7 +48,7 @@ namespace CloudStorage2
 			private int CountOfType(int a)
 			{
 				int num = 0;
-				System.Collections.IEnumerator enumerator = ThreadWaiter.W(this.streams);
+				System.Collections.IEnumerator enumerator = ThreadWaiter.KeysOf(this.streams);
 				while (enumerator.MoveNext())
 				{
 					long num2 = (long)enumerator.Current;
@@ -109,22 +109,22 @@ namespace CloudStorage2
 					return null;
 				}
 				QuicStream stream = new QuicStream(this.o, a);
-				ThreadWaiter.S(this.streams, a, stream);
+				ThreadWaiter.Store(this.streams, a, stream);
 				return stream;
 			}
 
 			public QuicStream GetEntry(long a)
 			{
-				return (QuicStream)ThreadWaiter.Q(this.streams, a);
+				return (QuicStream)ThreadWaiter.Lookup(this.streams, a);
 			}
 
 			public ObjectList GetAllEntries()
 			{
 				ObjectList list = new ObjectList();
-				System.Collections.IEnumerator enumerator = ThreadWaiter.W(this.streams);
+				System.Collections.IEnumerator enumerator = ThreadWaiter.KeysOf(this.streams);
 				while (enumerator.MoveNext())
 				{
-					list.Add(ThreadWaiter.Q(this.streams, enumerator.Current));
+					list.Add(ThreadWaiter.Lookup(this.streams, enumerator.Current));
 				}
 				return list;
 			}
@@ -140,7 +140,7 @@ namespace CloudStorage2
 
 			public void ClearAll()
 			{
-				System.Collections.IEnumerator enumerator = ThreadWaiter.W(this.streams);
+				System.Collections.IEnumerator enumerator = ThreadWaiter.KeysOf(this.streams);
 				while (enumerator.MoveNext())
 				{
 					this.retired.Add(enumerator.Current);

@@ -12,8 +12,8 @@ namespace CloudStorage2
     {
       lock (syncRoot)
       {
-        ThreadWaiter.S(sessions, entry.GetSessionKey(), entry);
-        if (ThreadWaiter.t(sessions) > maxEntries)
+        ThreadWaiter.Store(sessions, entry.GetSessionKey(), entry);
+        if (ThreadWaiter.CountOf(sessions) > maxEntries)
         {
           RemoveStaleEntries();
         }
@@ -25,12 +25,12 @@ namespace CloudStorage2
       lock (syncRoot)
       {
         string key = SessionEntry.EncodeSessionId(sessionId);
-        SessionEntry entry = (SessionEntry)ThreadWaiter.Q(sessions, key);
+        SessionEntry entry = (SessionEntry)ThreadWaiter.Lookup(sessions, key);
         if (entry != null)
         {
           if (!entry.IsValid())
           {
-            ThreadWaiter.S(sessions, key, null);
+            ThreadWaiter.Store(sessions, key, null);
             entry = null;
           }
         }
@@ -41,12 +41,12 @@ namespace CloudStorage2
     private void RemoveStaleEntries()
     {
       SessionEntry oldest = null;
-      IEnumerator keys = ThreadWaiter.W(sessions);
+      IEnumerator keys = ThreadWaiter.KeysOf(sessions);
       ObjectList expired = new ObjectList();
       while (keys.MoveNext())
       {
         string key = (string)keys.Current;
-        SessionEntry entry = (SessionEntry)ThreadWaiter.Q(sessions, key);
+        SessionEntry entry = (SessionEntry)ThreadWaiter.Lookup(sessions, key);
         if (entry != null)
         {
           if (!entry.IsValid())
@@ -59,11 +59,11 @@ namespace CloudStorage2
       }
       if (oldest != null)
       {
-        ThreadWaiter.S(sessions, oldest.GetSessionKey(), null);
+        ThreadWaiter.Store(sessions, oldest.GetSessionKey(), null);
       }
       for (int i = 0; i < expired.Count; i++)
       {
-        ThreadWaiter.S(sessions, (string)expired[i], null);
+        ThreadWaiter.Store(sessions, (string)expired[i], null);
       }
     }
   }

@@ -177,7 +177,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 	}
 	
 	public void ResetSocket(System.Object o) {
-		TaskHelper.n(CloseAsync(false, false));
+		TaskHelper.WaitFor(CloseAsync(false, false));
 		ActiveSocket = null;
 		PendingSocket = ((System.Net.Sockets.Socket)(o));
 	}
@@ -228,7 +228,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 	}
 	public void SetSuspended(bool v) {
 		suspended = v;
-		if (UpdatesEnabled) TaskHelper.n(FlushAsync());
+		if (UpdatesEnabled) TaskHelper.WaitFor(FlushAsync());
 	}
 	
 	public byte[] GetDefaultCharsetMode() {
@@ -236,7 +236,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 	}
 	public void SetTerminator(byte[] v) {
 		terminator = v;
-		if (UpdatesEnabled) TaskHelper.n(FlushAsync());
+		if (UpdatesEnabled) TaskHelper.WaitFor(FlushAsync());
 	}
 	
 	public int ThrowIfCancellationRequested() {
@@ -248,7 +248,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 		// assumes the ring is empty.
 		if (v >= ReceiveBuffer.Length) ReceiveBuffer = new byte[v + 1];
 		maxReadSize = v;
-		if (UpdatesEnabled) TaskHelper.n(FlushAsync());
+		if (UpdatesEnabled) TaskHelper.WaitFor(FlushAsync());
 	}
 	
 	public int GetCharset() {
@@ -256,7 +256,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 	}
 	public void SetPendingCount(int v) {
 		pendingCount = v;
-		if (UpdatesEnabled) TaskHelper.n(FlushAsync());
+		if (UpdatesEnabled) TaskHelper.WaitFor(FlushAsync());
 	}
 
 	public void EnableReconnect(bool v) {

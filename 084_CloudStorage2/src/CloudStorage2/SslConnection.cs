@@ -617,7 +617,7 @@ namespace CloudStorage2
                                 // "TLS_AES_128_GCM_SHA256"; a name without "(" throws and is
                                 // skipped.
                                 var suiteName = serverHello.GetCipherSuiteName().Substring(0, serverHello.GetCipherSuiteName().IndexOf("(", StringComparison.Ordinal) - 1);
-                                ThreadWaiter.S(sslInfo, "SSLNegotiatedCipherSuite", suiteName);
+                                ThreadWaiter.Store(sslInfo, "SSLNegotiatedCipherSuite", suiteName);
                             }
                             catch (Exception) { }
                         }
@@ -644,7 +644,7 @@ namespace CloudStorage2
                             {
                                 negotiatedProtocol = serverHello.GetProtocolName();
                                 var suiteName = serverHello.GetCipherSuiteName().Substring(0, serverHello.GetCipherSuiteName().IndexOf("(", StringComparison.Ordinal) - 1);
-                                ThreadWaiter.S(sslInfo, "SSLNegotiatedCipherSuite", suiteName);
+                                ThreadWaiter.Store(sslInfo, "SSLNegotiatedCipherSuite", suiteName);
                             }
                             catch (Exception) { }
                         }
@@ -1586,11 +1586,11 @@ namespace CloudStorage2
 
             // These entries feed GetSslInfoTable; the version stored here is what the
             // renegotiation rule compares with "TLS1.3".
-            ThreadWaiter.S(sslInfo, "SSLNegotiatedVersion", protocol);
-            ThreadWaiter.S(sslInfo, "SSLNegotiatedCipher", cipher);
-            ThreadWaiter.S(sslInfo, "SSLNegotiatedKeySize", (info.dwCipherStrength).ToString() ?? "");
-            ThreadWaiter.S(sslInfo, "SSLNegotiatedKeyExchange", keyExchange);
-            ThreadWaiter.S(sslInfo, "SSLNegotiatedKeyExchangeSize", (info.dwExchStrength).ToString() ?? "");
+            ThreadWaiter.Store(sslInfo, "SSLNegotiatedVersion", protocol);
+            ThreadWaiter.Store(sslInfo, "SSLNegotiatedCipher", cipher);
+            ThreadWaiter.Store(sslInfo, "SSLNegotiatedKeySize", (info.dwCipherStrength).ToString() ?? "");
+            ThreadWaiter.Store(sslInfo, "SSLNegotiatedKeyExchange", keyExchange);
+            ThreadWaiter.Store(sslInfo, "SSLNegotiatedKeyExchangeSize", (info.dwExchStrength).ToString() ?? "");
 
             return text;
         }
@@ -1888,7 +1888,7 @@ namespace CloudStorage2
 
         private String GetNegotiatedVersion()
         {
-            return (String)ThreadWaiter.Q(sslInfo, "SSLNegotiatedVersion");
+            return (String)ThreadWaiter.Lookup(sslInfo, "SSLNegotiatedVersion");
         }
     }
 }

@@ -333,7 +333,7 @@ namespace CloudStorage2 {
 			// fire SSLServerAuthentication
 			if (eventSink != null) {
 				string keyExchange = isTls13 ? TlsUtilities.GroupName(this.activeState.SigningKey.GetRequestedSize()) : handshakeState.ReadState.Transform.GetKeyExchangeName();
-				ThreadWaiter.S(sslInfo, "SSLNegotiatedKeyExchange", keyExchange);
+				ThreadWaiter.Store(sslInfo, "SSLNegotiatedKeyExchange", keyExchange);
 				bool[] accept = { status == TlsUtilities.ZeroUInt };
 				if (status != TlsUtilities.ZeroUInt) message = "[" + ByteArrayHelper.IntText((int)status) + "] " + message;
 				eventSink.FireSSLServerAuthentication(certData, cert.GetSubjectName(), cert.GetIssuerName(), message, accept);
@@ -2872,12 +2872,12 @@ namespace CloudStorage2 {
 				message += " Local Signature scheme: " + (localSignatureScheme.Length == 0 ? "None" : localSignatureScheme);
 				message += " Remote Signature scheme: " + (remoteSignatureScheme.Length == 0 ? "None" : remoteSignatureScheme);
 			}
-			ThreadWaiter.S(sslInfo, "SSLNegotiatedVersion", protocol);
-			ThreadWaiter.S(sslInfo, "SSLNegotiatedCipher", suite.GetCipherName());
-			ThreadWaiter.S(sslInfo, "SSLNegotiatedCipherSuite", suite.GetSuiteName());
-			ThreadWaiter.S(sslInfo, "SSLNegotiatedKeySize", (suite.GetKeyLength() * 8).ToString());
-			ThreadWaiter.S(sslInfo, "SSLNegotiatedKeyExchange", keyExchange);
-			ThreadWaiter.S(sslInfo, "SSLNegotiatedKeyExchangeSize", this.activeState.GetKeyBits().ToString());
+			ThreadWaiter.Store(sslInfo, "SSLNegotiatedVersion", protocol);
+			ThreadWaiter.Store(sslInfo, "SSLNegotiatedCipher", suite.GetCipherName());
+			ThreadWaiter.Store(sslInfo, "SSLNegotiatedCipherSuite", suite.GetSuiteName());
+			ThreadWaiter.Store(sslInfo, "SSLNegotiatedKeySize", (suite.GetKeyLength() * 8).ToString());
+			ThreadWaiter.Store(sslInfo, "SSLNegotiatedKeyExchange", keyExchange);
+			ThreadWaiter.Store(sslInfo, "SSLNegotiatedKeyExchangeSize", this.activeState.GetKeyBits().ToString());
 			if (isTls13) { // compute the resumption secret
 				try {
 					byte[] transcript = this.activeState.ComputeHandshakeHash(handshakeMessages.ToArray());

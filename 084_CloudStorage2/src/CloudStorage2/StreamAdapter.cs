@@ -14,9 +14,9 @@ namespace CloudStorage2
 	internal abstract class StreamAdapter
 	{
 		/// <summary>The .NET stream under this one, or null.</summary>
-		public Stream L;
+		public Stream UnderlyingStream;
 
-		public Stream InnerStream { get { return L; } }
+		public Stream InnerStream { get { return UnderlyingStream; } }
 
 		protected StreamAdapter()
 		{
@@ -24,7 +24,7 @@ namespace CloudStorage2
 
 		protected StreamAdapter(Stream stream)
 		{
-			L = stream;
+			UnderlyingStream = stream;
 		}
 
 		private static readonly Dictionary<string, MethodInfo> overrides = new Dictionary<string, MethodInfo>();
@@ -88,7 +88,7 @@ namespace CloudStorage2
 		{
 			MethodInfo m = Overridden(Block, "Read", "Lc", "ReadRange", "ReadBlock");
 			object r; if (TryCall(m, out r, buffer, offset, count)) return (int)r;
-			if (L != null) return L.Read(buffer, offset, count);
+			if (UnderlyingStream != null) return UnderlyingStream.Read(buffer, offset, count);
 			int read = 0;
 			while (read < count)
 			{
@@ -123,7 +123,7 @@ namespace CloudStorage2
 		{
 			MethodInfo m = Overridden(None, "ReadByte", "Vr");
 			object r; if (TryCall(m, out r)) return (int)r;
-			if (L != null) return L.ReadByte();
+			if (UnderlyingStream != null) return UnderlyingStream.ReadByte();
 			byte[] one = new byte[1];
 			MethodInfo block = Overridden(Block, "Read", "Lc", "ReadRange", "ReadBlock");
 						object n; if (!TryCall(block, out n, one, 0, 1)) throw new NotSupportedException();
@@ -138,7 +138,7 @@ namespace CloudStorage2
 		{
 			MethodInfo m = Overridden(None, "Available", "VN");
 			object r; if (TryCall(m, out r)) return Convert.ToInt32(r);
-			if (L != null && L.CanSeek) return (int)Math.Min(int.MaxValue, Math.Max(0, L.Length - L.Position));
+			if (UnderlyingStream != null && UnderlyingStream.CanSeek) return (int)Math.Min(int.MaxValue, Math.Max(0, UnderlyingStream.Length - UnderlyingStream.Position));
 			return 0;
 		}
 
@@ -150,11 +150,11 @@ namespace CloudStorage2
 		{
 			MethodInfo m = Overridden(Count, "Seek", "Ts");
 			object r; if (TryCall(m, out r, count)) return (long)r;
-			if (L != null && L.CanSeek)
+			if (UnderlyingStream != null && UnderlyingStream.CanSeek)
 			{
-				long before = L.Position;
-				long target = Math.Max(0, Math.Min(L.Length, before + count));
-				L.Position = target;
+				long before = UnderlyingStream.Position;
+				long target = Math.Max(0, Math.Min(UnderlyingStream.Length, before + count));
+				UnderlyingStream.Position = target;
 				return target - before;
 			}
 			if (count <= 0) return 0;
@@ -176,12 +176,12 @@ namespace CloudStorage2
 		/// <summary>Moves the stream under this one to the absolute position.</summary>
 		public void SkipTo(long position)
 		{
-			if (L == null) throw new NotSupportedException();
-			L.Seek(position, SeekOrigin.Begin);
+			if (UnderlyingStream == null) throw new NotSupportedException();
+			UnderlyingStream.Seek(position, SeekOrigin.Begin);
 		}
 
-		public bool IsSeekable() { return L != null && L.CanSeek; }
-		public virtual bool CanRead() { return L == null || L.CanRead; }
+		public bool IsSeekable() { return UnderlyingStream != null && UnderlyingStream.CanSeek; }
+		public virtual bool CanRead() { return UnderlyingStream == null || UnderlyingStream.CanRead; }
 
 		// writing
 		public virtual void WriteByte(int value)
@@ -199,7 +199,7 @@ namespace CloudStorage2
 		{
 			MethodInfo m = Overridden(Block, "Write", "WriteBlock");
 			object r; if (TryCall(m, out r, buffer, offset, count)) return;
-			if (L != null) { L.Write(buffer, offset, count); return; }
+			if (UnderlyingStream != null) { UnderlyingStream.Write(buffer, offset, count); return; }
 			MethodInfo one = Overridden(new Type[] { typeof(int) }, "WriteByte");
 			for (int i = 0; i < count; i++)
 			{
@@ -211,21 +211,21 @@ namespace CloudStorage2
 		public virtual void WriteBlock(byte[] buffer, int offset, int count) { WriteBlockCore(buffer, offset, count); }
 		public void WriteBytes(byte[] buffer, int offset, int count) { WriteBlockCore(buffer, offset, count); }
 		public void LO(byte[] buffer, int offset, int count) { WriteBlockCore(buffer, offset, count); }
-		public void Te(byte[] buffer) { Write(buffer); }
+		public void WriteBuffer(byte[] buffer) { Write(buffer); }
 
 		public virtual void Flush()
 		{
-			if (L != null) L.Flush();
+			if (UnderlyingStream != null) UnderlyingStream.Flush();
 		}
 
-		public void Vd() { Flush(); }
+		public void FlushNow() { Flush(); }
 
 		// closing
 		private void CloseCore()
 		{
 			MethodInfo m = Overridden(None, "Close", "VF");
 			object r; if (TryCall(m, out r)) return;
-			if (L != null) L.Close();
+			if (UnderlyingStream != null) UnderlyingStream.Close();
 		}
 
 		public virtual void Close() { CloseCore(); }
@@ -263,14 +263,14 @@ namespace CloudStorage2
 			}
 
 			public override bool CanRead { get { return true; } }
-			public override bool CanSeek { get { return Source.L != null && Source.L.CanSeek; } }
+			public override bool CanSeek { get { return Source.UnderlyingStream != null && Source.UnderlyingStream.CanSeek; } }
 			public override bool CanWrite { get { return true; } }
-			public override long Length { get { if (Source.L != null) return Source.L.Length; throw new NotSupportedException(); } }
+			public override long Length { get { if (Source.UnderlyingStream != null) return Source.UnderlyingStream.Length; throw new NotSupportedException(); } }
 
 			public override long Position
 			{
-				get { if (Source.L != null) return Source.L.Position; throw new NotSupportedException(); }
-				set { if (Source.L != null) Source.L.Position = value; else throw new NotSupportedException(); }
+				get { if (Source.UnderlyingStream != null) return Source.UnderlyingStream.Position; throw new NotSupportedException(); }
+				set { if (Source.UnderlyingStream != null) Source.UnderlyingStream.Position = value; else throw new NotSupportedException(); }
 			}
 
 			public override int Read(byte[] buffer, int offset, int count) { return Source.ReadBlockCore(buffer, offset, count); }
@@ -278,10 +278,10 @@ namespace CloudStorage2
 			public override void Flush() { Source.Flush(); }
 			public override long Seek(long offset, SeekOrigin origin)
 			{
-				if (Source.L != null) return Source.L.Seek(offset, origin);
+				if (Source.UnderlyingStream != null) return Source.UnderlyingStream.Seek(offset, origin);
 				throw new NotSupportedException();
 			}
-			public override void SetLength(long value) { if (Source.L != null) Source.L.SetLength(value); else throw new NotSupportedException(); }
+			public override void SetLength(long value) { if (Source.UnderlyingStream != null) Source.UnderlyingStream.SetLength(value); else throw new NotSupportedException(); }
 
 			protected override void Dispose(bool disposing)
 			{

@@ -23,14 +23,14 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Whether another token follows.</summary>
-		public bool a()
+		public bool HasMoreTokens()
 		{
 			SkipDelimiters();
 			return position < text.Length;
 		}
 
 		/// <summary>The next token, or "" at the end.</summary>
-		public string J()
+		public string NextToken()
 		{
 			SkipDelimiters();
 			int start = position;

@@ -155,7 +155,7 @@ namespace CloudStorage2 {
                 // Local resolution is started without being awaited. localAddress may still be
                 // null when a connect begins, and OnStartAsync then falls back to the wildcard
                 // address.
-                TaskHelper.n(ResolveLocalHostAsync());
+                TaskHelper.WaitFor(ResolveLocalHostAsync());
             }
         }
 

@@ -579,7 +579,7 @@ namespace CloudStorage2
         // closing and ioThread let ClearHandlerState wait for this send to finish, without
         // deadlocking when it runs on this same thread.
         this.closing = true;
-        this.ioThread = ThreadWaiter.C();
+        this.ioThread = ThreadWaiter.CurrentThread();
         Socket sendSocket = this.socket;
         while (count > 0)
         {
@@ -803,8 +803,8 @@ namespace CloudStorage2
                 this.owner.FireLog(3, "HappyEyeballs: Failed to connected to remote host with IPv6", "Info");
                 try
                 {
-                  IPAddress fallbackLocal = ByteArrayHelper.IsEmptyText(this.localHost) ? IPAddress.Any : ThreadWaiter.y(this.localHost, false);
-                  IPAddress fallbackRemote = ThreadWaiter.y(this.remoteHost, false);
+                  IPAddress fallbackLocal = ByteArrayHelper.IsEmptyText(this.localHost) ? IPAddress.Any : ThreadWaiter.Resolve(this.localHost, false);
+                  IPAddress fallbackRemote = ThreadWaiter.Resolve(this.remoteHost, false);
                   this.remoteAddress = fallbackRemote;
                   this.localAddress = fallbackLocal;
                 }
@@ -1036,7 +1036,7 @@ namespace CloudStorage2
           }
           while (this.closing && this.state != 0 && this.state != 2)
           {
-            if (object.ReferenceEquals((object) this.ioThread, (object) ThreadWaiter.C()))
+            if (object.ReferenceEquals((object) this.ioThread, (object) ThreadWaiter.CurrentThread()))
               break;
             this.owner.WaitRemaining();
           }
@@ -1090,7 +1090,7 @@ namespace CloudStorage2
         }
         this.localResolveToken = (object) null;
         // Wakes the thread waiting in SetLocalHost or ParseLong.
-        ThreadWaiter.b(this.SyncRoot);
+        ThreadWaiter.PulseAll(this.SyncRoot);
       }
     }
 
@@ -1125,7 +1125,7 @@ namespace CloudStorage2
         {
           this.owner.Error = new CryptoException(ex);
         }
-        ThreadWaiter.b(this.SyncRoot);
+        ThreadWaiter.PulseAll(this.SyncRoot);
       }
     }
 
@@ -1194,7 +1194,7 @@ namespace CloudStorage2
             else
             {
               this.wouldBlock = this.socket.Poll(1000, SelectMode.SelectWrite);
-              ThreadWaiter.v(this.SyncRoot, 10);
+              ThreadWaiter.WaitOn(this.SyncRoot, 10);
               if (!waitState.KeepWaiting)
                 this.owner.SleepFor(1);
             }
@@ -1208,7 +1208,7 @@ namespace CloudStorage2
         this.wouldBlock = true;
         if (!waitState.KeepWaiting)
           this.Activate();
-        ThreadWaiter.b(this.SyncRoot);
+        ThreadWaiter.PulseAll(this.SyncRoot);
       }
     }
 
@@ -1256,7 +1256,7 @@ namespace CloudStorage2
             this.FailWith(this.lastError);
             this.lastError = (CryptoException) null;
           }
-          ThreadWaiter.b(this.SyncRoot);
+          ThreadWaiter.PulseAll(this.SyncRoot);
         }
       }
       catch
@@ -1390,8 +1390,8 @@ namespace CloudStorage2
         try
         {
           if (!ByteArrayHelper.IsEmptyText(this.localHost))
-            address = ThreadWaiter.y(this.localHost, true);
-          ipAddress = ThreadWaiter.y(this.remoteHost, true);
+            address = ThreadWaiter.Resolve(this.localHost, true);
+          ipAddress = ThreadWaiter.Resolve(this.remoteHost, true);
           Socket socket = new Socket(ipAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
           if (reuseAddress)
             socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);

@@ -63,7 +63,7 @@ namespace CloudStorage2
 				if (index > 0)
 				{
 					byte[] body = new byte[data.Length - index];
-					ThreadWaiter.R(data, index, body, 0, body.Length);
+					ThreadWaiter.CopyArray(data, index, body, 0, body.Length);
 					data = body;
 				}
 

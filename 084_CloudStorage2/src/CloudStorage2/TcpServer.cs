@@ -112,7 +112,7 @@ namespace CloudStorage2
 			{
 				// While listening the actual bound port is reported, which differs from the stored
 				// one when port 0 or a port range was used.
-				return (listening ? ThreadWaiter.l(serverSocket) : base.GetLocalPort());
+				return (listening ? ThreadWaiter.LocalPort(serverSocket) : base.GetLocalPort());
 			}
 		}
 		public override string GetLocalHostName()
@@ -121,7 +121,7 @@ namespace CloudStorage2
 			{
 				if (listening)
 				{
-					return ThreadWaiter.M(serverSocket);
+					return ThreadWaiter.LocalAddress(serverSocket);
 				}
 				if (localHost != null && localHost.Length > 0)
 				{
@@ -137,7 +137,7 @@ namespace CloudStorage2
 		
 		protected internal virtual string IsUseMasterThread()
 		{
-			return ThreadWaiter.y();
+			return ThreadWaiter.HostName();
 		}
 		
 		public void SetExclusive(bool bValue)
@@ -444,14 +444,14 @@ namespace CloudStorage2
 					{
 					}
 				}
-				ThreadWaiter.b(SyncRoot);
+				ThreadWaiter.PulseAll(SyncRoot);
 				if (wait)
 				{
 					// With wait set, this blocks until the listener thread clears ListenerThread
 					// on its way out.
 					while (ListenerThread != null)
 					{
-						ThreadWaiter.v(SyncRoot, 20);
+						ThreadWaiter.WaitOn(SyncRoot, 20);
 					}
 				}
 			}
@@ -519,7 +519,7 @@ namespace CloudStorage2
 								{
 									serverSocket = null;
 									ListenerThread = null;
-									ThreadWaiter.b(SyncRoot);
+									ThreadWaiter.PulseAll(SyncRoot);
 									return;
 								}
 							}
@@ -559,7 +559,7 @@ namespace CloudStorage2
 			lock (SyncRoot)
 			{
 				serverSocket = null;
-				ThreadWaiter.b(SyncRoot);
+				ThreadWaiter.PulseAll(SyncRoot);
 			}
 			// Clearing ListenerThread is the signal that Stop(true) waits for.
 			ListenerThread = null;

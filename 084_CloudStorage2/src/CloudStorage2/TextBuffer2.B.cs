@@ -2,6 +2,6 @@ namespace CloudStorage2
 {
 	internal sealed partial class TextBuffer2
 	{
-		public int P() { return Reset(); }
+		public int Clear() { return Reset(); }
 	}
 }

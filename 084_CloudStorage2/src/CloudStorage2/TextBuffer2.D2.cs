@@ -3,11 +3,11 @@ namespace CloudStorage2
 	// The short and long names under which the provider clients read and change the local file path.
 	internal sealed partial class TextBuffer2
 	{
-		public int X() { return Length(); }
+		public int CharCount() { return Length(); }
 		public int Size() { return Length(); }
-		public string u() { return GetValue(); }
+		public string AsString() { return GetValue(); }
 		public string GetText() { return GetValue(); }
-		public int a(string value) { return Append(value); }
+		public int AppendText(string value) { return Append(value); }
 		public int AddText(string value) { return Append(value); }
 	}
 }

@@ -29,19 +29,19 @@ namespace CloudStorage2
             return data == null ? "" : (codePage == 0 ? Encoding.UTF8 : Encoding.GetEncoding(codePage)).GetString(data);
         }
 
-        public static string y(byte[] data, string charset) { return Decode(data, charset); }
+        public static string DecodeText(byte[] data, string charset) { return Decode(data, charset); }
 
         public static string BytesToString(byte[] data, string charset) { return Decode(data, charset); }
 
         public static string ToString(byte[] data, string charset) { return Decode(data, charset); }
 
-        public static string Ei(byte[] data) { return Decode(data, null); }
+        public static string DecodeUtf8(byte[] data) { return Decode(data, null); }
 
         public static byte[] Encode(string text, string charset)
         {
             return text == null ? new byte[0] : GetEncoding(charset).GetBytes(text);
         }
 
-        public static byte[] v(string text, string charset) { return Encode(text, charset); }
+        public static byte[] EncodeText(string text, string charset) { return Encode(text, charset); }
     }
 }

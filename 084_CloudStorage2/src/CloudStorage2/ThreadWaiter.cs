@@ -14,51 +14,51 @@ namespace CloudStorage2
     /// </summary>
     internal static class ThreadWaiter
     {
-        public static Thread C() { return Thread.CurrentThread; }
+        public static Thread CurrentThread() { return Thread.CurrentThread; }
         public static Thread GetCurrentThread() { return Thread.CurrentThread; }
 
         /// <summary>Waits on a lock the caller holds, for at most the given milliseconds.</summary>
-        public static void v(object syncRoot, int milliseconds) { Monitor.Wait(syncRoot, milliseconds); }
+        public static void WaitOn(object syncRoot, int milliseconds) { Monitor.Wait(syncRoot, milliseconds); }
         public static void Wait(object syncRoot, int milliseconds) { Monitor.Wait(syncRoot, milliseconds); }
 
         /// <summary>Wakes the threads waiting on the lock; takes the lock for the signal.</summary>
-        public static void b(object syncRoot)
+        public static void PulseAll(object syncRoot)
         {
             lock (syncRoot) Monitor.PulseAll(syncRoot);
         }
 
-        public static void NotifyAll(object syncRoot) { b(syncRoot); }
+        public static void NotifyAll(object syncRoot) { PulseAll(syncRoot); }
 
-        public static object Q(IDictionary table, object key) { return table[key]; }
-        public static void S(IDictionary table, object key, object value) { table[key] = value; }
-        public static bool a(IDictionary table, object key) { return table.Contains(key); }
-        public static int t(ICollection table) { return table.Count; }
-        public static IEnumerator W(IDictionary table) { return table.Keys.GetEnumerator(); }
+        public static object Lookup(IDictionary table, object key) { return table[key]; }
+        public static void Store(IDictionary table, object key, object value) { table[key] = value; }
+        public static bool HasKey(IDictionary table, object key) { return table.Contains(key); }
+        public static int CountOf(ICollection table) { return table.Count; }
+        public static IEnumerator KeysOf(IDictionary table) { return table.Keys.GetEnumerator(); }
 
-        public static void R(Array source, int sourceIndex, Array destination, int destinationIndex, int length)
+        public static void CopyArray(Array source, int sourceIndex, Array destination, int destinationIndex, int length)
         {
             Array.Copy(source, sourceIndex, destination, destinationIndex, length);
         }
 
-        public static bool E(string path) { return File.Exists(path); }
+        public static bool FileExists(string path) { return File.Exists(path); }
 
-        public static string i(Socket socket) { return ((IPEndPoint)socket.RemoteEndPoint).Address.ToString(); }
-        public static int u(Socket socket) { return ((IPEndPoint)socket.RemoteEndPoint).Port; }
-        public static int l(Socket socket) { return ((IPEndPoint)socket.LocalEndPoint).Port; }
+        public static string RemoteAddress(Socket socket) { return ((IPEndPoint)socket.RemoteEndPoint).Address.ToString(); }
+        public static int RemotePort(Socket socket) { return ((IPEndPoint)socket.RemoteEndPoint).Port; }
+        public static int LocalPort(Socket socket) { return ((IPEndPoint)socket.LocalEndPoint).Port; }
 
         /// <summary>The local address a listening socket is bound to, or this host's first address when bound to any.</summary>
-        public static string M(Socket socket)
+        public static string LocalAddress(Socket socket)
         {
             IPAddress address = ((IPEndPoint)socket.LocalEndPoint).Address;
-            if (address.Equals(IPAddress.Any) || address.Equals(IPAddress.IPv6Any)) return y(Dns.GetHostName(), socket.AddressFamily == AddressFamily.InterNetworkV6).ToString();
+            if (address.Equals(IPAddress.Any) || address.Equals(IPAddress.IPv6Any)) return Resolve(Dns.GetHostName(), socket.AddressFamily == AddressFamily.InterNetworkV6).ToString();
             return address.ToString();
         }
 
         /// <summary>The address text of a host name or address.</summary>
-        public static string M(string host, bool useIPv6) { return y(host, useIPv6).ToString(); }
+        public static string AddressText(string host, bool useIPv6) { return Resolve(host, useIPv6).ToString(); }
 
         /// <summary>Resolves a host name or address text; IPv6 addresses are taken first when asked, else IPv4.</summary>
-        public static IPAddress y(string host, bool useIPv6)
+        public static IPAddress Resolve(string host, bool useIPv6)
         {
             IPAddress address;
             if (IPAddress.TryParse(host, out address)) return address;
@@ -70,10 +70,10 @@ namespace CloudStorage2
         }
 
         /// <summary>This machine's host name.</summary>
-        public static string y() { return Dns.GetHostName(); }
+        public static string HostName() { return Dns.GetHostName(); }
 
         /// <summary>Every address of a host name, as text.</summary>
-        public static string[] Q(string host)
+        public static string[] AddressesOf(string host)
         {
             IPAddress[] addresses = Dns.GetHostAddresses(host);
             string[] result = new string[addresses.Length];
@@ -86,12 +86,12 @@ namespace CloudStorage2
             return new StreamReader((Stream)stream, encoding);
         }
 
-        public static TextReader J(StreamAdapter stream, string charset)
+        public static TextReader ReaderFor(StreamAdapter stream, string charset)
         {
             return new StreamReader((Stream)stream, Encoding.GetEncoding(charset));
         }
 
-        public static TextReader J(Stream stream, string charset)
+        public static TextReader ReaderFor(Stream stream, string charset)
         {
             return new StreamReader(stream, Encoding.GetEncoding(charset));
         }

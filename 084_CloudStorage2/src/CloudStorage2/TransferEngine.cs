@@ -125,7 +125,7 @@ namespace CloudStorage2
 			Range.Reset();
 			ContentBuffer.Reset();
 			TempPath.Reset();
-			TaskHelper.S(base.GetConfigValueAsync("AlwaysFireStartTransfer=True"));
+			TaskHelper.AwaitResult(base.GetConfigValueAsync("AlwaysFireStartTransfer=True"));
 			allowTransferEventOnly = false;
 			settings.SetCharset("utf-8");
 			settings.SetFallbackCharset("utf-8");
@@ -214,8 +214,8 @@ namespace CloudStorage2
 		{
 			LocalFile.SetText(path);
 			if(LocalFile.D() != 0) {
-				TaskHelper.n(this.SetInputStreamAsync(null));
-				TaskHelper.n(this.SetOutputStreamAsync(null));
+				TaskHelper.WaitFor(this.SetInputStreamAsync(null));
+				TaskHelper.WaitFor(this.SetOutputStreamAsync(null));
 			}
 		}
 
@@ -2031,16 +2031,16 @@ namespace CloudStorage2
 		protected internal void JoinValues(StringList values, string separator, TextBuilder3 output)
 		{
 			output.Reset();
-			if (values.o() == 0)
+			if (values.Size() == 0)
 				return;
 
-			for (int i = 0; i < values.o(); i++)
+			for (int i = 0; i < values.Size(); i++)
 			{
 				if (i > 0)
 				{
 					output.Add(separator);
 				}
-				output.Add(values.o(i));
+				output.Add(values.ItemAt(i));
 			}
 		}
 
@@ -2057,7 +2057,7 @@ namespace CloudStorage2
 			QueryTokenizer tokenizer = new QueryTokenizer(value, separator, false);
 			tokenizer.i(!keepEmpty);
 
-			values.b();
+			values.Reset();
 
 			TextBuilder3 token = new TextBuilder3();
 
@@ -2073,12 +2073,12 @@ namespace CloudStorage2
 					}
 				}
 
-				if (!allowDuplicates && values.b(token.AsString()) >= 0)
+				if (!allowDuplicates && values.IndexOf(token.AsString()) >= 0)
 				{
 					continue;
 				}
 
-				values.R(token.AsString());
+				values.Append(token.AsString());
 			}
 		}
 

@@ -194,7 +194,7 @@ namespace CloudStorage2 {
 			if (SourceStream != null) {
 				try {
 					try {
-						System.IO.Stream stream = SourceStream.L;
+						System.IO.Stream stream = SourceStream.UnderlyingStream;
 						if (stream.Length == 0L && stream.Position == 0L && stream is System.IO.MemoryStream && SourceStream.VN() > 0) return SourceStream.VN();
 						return stream.Length - stream.Position;
 					} catch (System.IO.IOException) {
@@ -251,7 +251,7 @@ namespace CloudStorage2 {
 				try {
 					LocalStream.LO(data, offset, length);
 					if (trailer.Length != 0) {
-						LocalStream.Te(trailer);
+						LocalStream.WriteBuffer(trailer);
 					}
 				} catch (System.IO.IOException) {
 					HasStatus();

@@ -105,11 +105,11 @@ namespace CloudStorage2
 			if (!buffers.ContainsKey(key))
 			{
 				buffer = new BitWriter();
-				ThreadWaiter.S(buffers, key, buffer);
+				ThreadWaiter.Store(buffers, key, buffer);
 			}
 			else
 			{
-				buffer = (BitWriter)ThreadWaiter.Q(buffers, key);
+				buffer = (BitWriter)ThreadWaiter.Lookup(buffers, key);
 
 			}
 			buffer.Add(data);

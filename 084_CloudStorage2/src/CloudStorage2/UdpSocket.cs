@@ -365,7 +365,7 @@ namespace CloudStorage2
 
         public virtual void SendString(string text)
         {
-            this.SendData(TextDecoder.v(text, ((CryptoBase)this).GetCharsetName()));
+            this.SendData(TextDecoder.EncodeText(text, ((CryptoBase)this).GetCharsetName()));
         }
 
         internal virtual int HasStatus()
@@ -850,7 +850,7 @@ namespace CloudStorage2
                     this.OnWritable();
                 }
                 catch { }
-                ThreadWaiter.b(this.SyncRoot);
+                ThreadWaiter.PulseAll(this.SyncRoot);
             }
         }
 
@@ -993,7 +993,7 @@ namespace CloudStorage2
                 {
                     this.Error = new CryptoException(e);
                 }
-                ThreadWaiter.b(this.SyncRoot);
+                ThreadWaiter.PulseAll(this.SyncRoot);
                 return;
             }
         }
@@ -1136,7 +1136,7 @@ namespace CloudStorage2
                 {
                     this.Error = new CryptoException(e);
                 }
-                ThreadWaiter.b(this.SyncRoot);
+                ThreadWaiter.PulseAll(this.SyncRoot);
                 return;
             }
         }
@@ -1212,7 +1212,7 @@ namespace CloudStorage2
             lock (this.SyncRoot)
             {
                 receiveEnabled = enabled;
-                ThreadWaiter.b(this.SyncRoot);
+                ThreadWaiter.PulseAll(this.SyncRoot);
             }
         }
 
@@ -1284,7 +1284,7 @@ namespace CloudStorage2
                     }
                     while (!receiveEnabled)
                     {
-                        ThreadWaiter.v(this.SyncRoot, 100);
+                        ThreadWaiter.WaitOn(this.SyncRoot, 100);
                         if (result.AsyncState != ActiveSocket)
                         {
                             return;

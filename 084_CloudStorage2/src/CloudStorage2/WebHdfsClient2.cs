@@ -217,12 +217,12 @@ namespace CloudStorage2 {
 			}
 			target.Add(targetPath);
 			ParseHeaderValues(sourcePaths, ",", sources, true, false, true);
-			if (sources.o() == 0) throw new CodecException(202, "Invalid SourceFilePaths value; must contain at least one non-empty path.");
-			for (int index = 0; index < sources.o(); index++) {
-				if (ComparePrefix("/", sources.o(index), 1) != 0) {
+			if (sources.Size() == 0) throw new CodecException(202, "Invalid SourceFilePaths value; must contain at least one non-empty path.");
+			for (int index = 0; index < sources.Size(); index++) {
+				if (ComparePrefix("/", sources.ItemAt(index), 1) != 0) {
 					this.ContentBuffer.SetTo("/");
-					this.ContentBuffer.Add(sources.o(index));
-					sources.Q(index, this.ContentBuffer.AsString());
+					this.ContentBuffer.Add(sources.ItemAt(index));
+					sources.SetItem(index, this.ContentBuffer.AsString());
 				}
 			}
 			JoinValues(sources, ",", this.ContentBuffer);
@@ -609,8 +609,8 @@ namespace CloudStorage2 {
 				url.KeepRange(0, queryStart);
 				TextBuilder3 name = new TextBuilder3();
 				TextBuilder3 value = new TextBuilder3();
-				for (int index = 0; index < pairs.o(); index++) {
-					name.SetTo(pairs.o(index));
+				for (int index = 0; index < pairs.Size(); index++) {
+					name.SetTo(pairs.ItemAt(index));
 					int equals = name.IndexOfChar('=');
 					if (equals < 0 || equals >= name.CharCount() - 1) {
 						value.Reset();

@@ -309,16 +309,16 @@ namespace CloudStorage2
       Navigator.SetBuffering(true);
       // TaskHelper.S waits on each configuration call so that every option is in place before the
       // next one or the next parse.
-      TaskHelper.S<string>(Navigator.GetConfigValueAsync("StringProcessingOptions=1"));
+      TaskHelper.AwaitResult<string>(Navigator.GetConfigValueAsync("StringProcessingOptions=1"));
       if (PreserveWhitespace == true)
       {
-        TaskHelper.S<string>(Navigator.GetConfigValueAsync("PreserveWhitespace=true"));
+        TaskHelper.AwaitResult<string>(Navigator.GetConfigValueAsync("PreserveWhitespace=true"));
       }
       else
       {
-        TaskHelper.S<string>(Navigator.GetConfigValueAsync("PreserveWhitespace=false"));
+        TaskHelper.AwaitResult<string>(Navigator.GetConfigValueAsync("PreserveWhitespace=false"));
       }
-      TaskHelper.S<string>(Navigator.GetConfigValueAsync("ResolveXPathOnSet=False"));
+      TaskHelper.AwaitResult<string>(Navigator.GetConfigValueAsync("ResolveXPathOnSet=False"));
     }
 
     internal bool ReceiveAsync()

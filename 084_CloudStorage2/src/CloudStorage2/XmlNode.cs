@@ -212,7 +212,7 @@ namespace CloudStorage2{
         */
         public XmlNode SelectNode(StringTokenizer nf, bool isEnd, bool hadUnselectedRoot) {
             XmlNode c=null;
-            String tok = nf.J();
+            String tok = nf.NextToken();
             if (tok.Equals(".")) {
                 c=this;
             } else if (tok.Equals("..")) {
@@ -305,7 +305,7 @@ namespace CloudStorage2{
             }
             // Each call consumes one token; recursion continues from the matched node until the
             // tokenizer is exhausted or a step fails.
-            if (nf.a() && c!=null) {
+            if (nf.HasMoreTokens() && c!=null) {
 
                 return c.SelectNode(nf, false, hadUnselectedRoot);
             }
@@ -319,7 +319,7 @@ namespace CloudStorage2{
         */
         public XmlNode SelectNodeByStep(StringTokenizer jsc) {
             XmlNode c=null;
-            String tok = jsc.J();
+            String tok = jsc.NextToken();
             if (tok.Equals("@") || tok.Equals("$")){
                 c=this;
             } else {
@@ -391,7 +391,7 @@ namespace CloudStorage2{
             }
             // Recurses from the matched node while more steps remain; a null step result ends the
             // walk with null.
-            if (jsc.a() && c!=null) {
+            if (jsc.HasMoreTokens() && c!=null) {
 
                 return c.SelectNodeByStep(jsc);
             }

@@ -205,9 +205,9 @@ namespace CloudStorage2
 			await Staging.WriteOpenBracketAsync();
 
 			int bd = 0;
-			while (bd < ai.o())
+			while (bd < ai.Size())
 			{
-				await Staging.WriteKeywordAsync(ai.o(bd), bb);
+				await Staging.WriteKeywordAsync(ai.ItemAt(bd), bb);
 				bd++;
 			}
 
@@ -220,7 +220,7 @@ namespace CloudStorage2
 		{
 			// Unlike WriteArrayAsync, nothing is written, not even brackets, when the name is
 			// empty or the list is empty or null.
-			if ((ae != null) && (GetCharCount(ae) > 0) && (ai != null) && (ai.o() != 0))
+			if ((ae != null) && (GetCharCount(ae) > 0) && (ai != null) && (ai.Size() != 0))
 			{
 				await WriteArrayAsync(ae, ai, bb);
 			}
@@ -286,7 +286,7 @@ namespace CloudStorage2
 
 		internal void FillList(StringList ae)
 		{
-			ae.b();
+			ae.Reset();
 
 			// The XText display flag is saved and restored in finally because reading child text
 			// may change it, even if a read throws.
@@ -299,7 +299,7 @@ namespace CloudStorage2
 				// and 2 in order.
 				for (int bd = GetLocalPath(), bf = 0; bf < bd; bf++)
 				{
-					ae.R(((JsonNode)bb[bf]).GetValue());
+					ae.Append(((JsonNode)bb[bf]).GetValue());
 				}
 			}
 			finally

@@ -319,7 +319,7 @@
 							client.CompleteDisconnect(pendingError);
 							break;
 					}
-					ThreadWaiter.b(syncRoot);
+					ThreadWaiter.PulseAll(syncRoot);
 				}
 			}
 

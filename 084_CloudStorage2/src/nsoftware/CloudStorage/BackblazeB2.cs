@@ -750,7 +750,7 @@ namespace nsoftware.CloudStorage {
         // Polls in slices of 10 rather than waiting once, because the posted delegate gives no
         // other signal when it completes.
         while (!finished) {
-          ThreadWaiter.v(syncObj, 10);
+          ThreadWaiter.WaitOn(syncObj, 10);
         }
         if (handlerError != null) throw handlerError;
       }
@@ -1046,7 +1046,7 @@ namespace nsoftware.CloudStorage {
           try {
             // Decoded with the component's current charset. Changing the charset after a download
             // changes what this returns for the same bytes.
-            return CloudStorage2.TextDecoder.y(obj.GetFileData(), ((CloudStorage2.CryptoBase) obj).GetCharsetName());
+            return CloudStorage2.TextDecoder.DecodeText(obj.GetFileData(), ((CloudStorage2.CryptoBase) obj).GetCharsetName());
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1055,7 +1055,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.SetFileData(CloudStorage2.TextDecoder.v(value, ((CloudStorage2.CryptoBase) obj).GetCharsetName()));
+            obj.SetFileData(CloudStorage2.TextDecoder.EncodeText(value, ((CloudStorage2.CryptoBase) obj).GetCharsetName()));
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");

@@ -11,7 +11,7 @@ namespace nsoftware.CloudStorage{
 
 
 	public string CertEncoded {
-		get { return CloudStorage2.TextDecoder.y(CertEncodedB, Charset); }
+		get { return CloudStorage2.TextDecoder.DecodeText(CertEncodedB, Charset); }
 	}
     
 	public string CertSubject {

@@ -32,7 +32,7 @@ namespace nsoftware.CloudStorage{
 
 
 	public string Text {
-		get { return CloudStorage2.TextDecoder.y(TextB, Charset); }
+		get { return CloudStorage2.TextDecoder.DecodeText(TextB, Charset); }
 	}
     public BoxTransferEventArgs() {}
   }

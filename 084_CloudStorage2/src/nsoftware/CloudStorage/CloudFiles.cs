@@ -406,7 +406,7 @@ if (rtk is object)
             // Polls in 10-unit waits on syncObj rather than waiting on a signal. If the target
             // context never runs the posted delegate, this loop never exits.
             while (!finished) {
-                IPWorksInternal.ThreadWaiter.v(syncObj, 10);
+                IPWorksInternal.ThreadWaiter.WaitOn(syncObj, 10);
             }
             if (handlerError != null) throw handlerError;
         }

@@ -20,7 +20,7 @@ namespace nsoftware.CloudStorage {
 		public string CertEncoded {
 			// Decoded on every read using Charset, so each access builds a new string from the
 			// same bytes.
-			get { return CloudStorage2.TextDecoder.y(CertEncodedB, Charset); }
+			get { return CloudStorage2.TextDecoder.DecodeText(CertEncodedB, Charset); }
 		}
 
 		/// <summary>

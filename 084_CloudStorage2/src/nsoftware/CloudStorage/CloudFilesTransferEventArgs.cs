@@ -49,7 +49,7 @@ namespace nsoftware.CloudStorage {
 		/// </summary>
 		public string Text {
 			// Decoded on every read using Charset; null TextB reaches the decoder unchanged.
-			get { return CloudStorage2.TextDecoder.y(TextB, Charset); }
+			get { return CloudStorage2.TextDecoder.DecodeText(TextB, Charset); }
 		}
 
 		#endregion

@@ -394,7 +394,7 @@ namespace nsoftware.CloudStorage {
 		/// </summary>
 		public string CertEncoded {
 			get {
-				return CloudStorage2.TextDecoder.y(this.CertEncodedB,Charset);
+				return CloudStorage2.TextDecoder.DecodeText(this.CertEncodedB,Charset);
 			}
 		}
 		
@@ -540,7 +540,7 @@ namespace nsoftware.CloudStorage {
 		/// </summary>
 		public string Text {
 			get {
-				return CloudStorage2.TextDecoder.y(this.TextB,Charset);
+				return CloudStorage2.TextDecoder.DecodeText(this.TextB,Charset);
 			}
 		}
 	}

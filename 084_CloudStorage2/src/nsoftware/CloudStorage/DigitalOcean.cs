@@ -651,7 +651,7 @@ namespace nsoftware.CloudStorage {
 						finished = true;
 					}
 				}, null);
-				while (!finished) ThreadWaiter.v(syncObj, 10);
+				while (!finished) ThreadWaiter.WaitOn(syncObj, 10);
 				if (handlerError != null) throw handlerError;
 			}
 		}
@@ -1021,7 +1021,7 @@ namespace nsoftware.CloudStorage {
 			// views stay consistent only while that charset is unchanged.
 			get {
 				try {
-					return TextDecoder.y(obj.ObjectDataBytes(), ((CryptoBase)obj).GetCharsetName());
+					return TextDecoder.DecodeText(obj.ObjectDataBytes(), ((CryptoBase)obj).GetCharsetName());
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1029,7 +1029,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					obj.SetObjectDataBytes(TextDecoder.v(value, ((CryptoBase)obj).GetCharsetName()));
+					obj.SetObjectDataBytes(TextDecoder.EncodeText(value, ((CryptoBase)obj).GetCharsetName()));
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");

@@ -15,7 +15,7 @@ namespace nsoftware.CloudStorage {
 		public string CertEncoded
 		{
 			// Decoded on each read from the raw bytes with Charset, like Transfer's Text.
-			get { return TextDecoder.y(CertEncodedB, Charset); }
+			get { return TextDecoder.DecodeText(CertEncodedB, Charset); }
 		}
 
 		public string CertSubject

@@ -36,7 +36,7 @@ namespace nsoftware.CloudStorage {
 		public string Text
 		{
 			// Decoded on every read from TextB using Charset; both may still be null.
-			get { return TextDecoder.y(TextB, Charset); }
+			get { return TextDecoder.DecodeText(TextB, Charset); }
 		}
 		internal string Charset = null;
 

@@ -209,7 +209,7 @@ namespace nsoftware.CloudStorage {
 		public string CertEncoded {
 			// Decoded with the Charset field on every read; the raw bytes stay available through
 			// CertEncodedB.
-			get { return TextDecoder.y(CertEncodedB, Charset); }
+			get { return TextDecoder.DecodeText(CertEncodedB, Charset); }
 		}
 
 		internal string _CertSubject = null;
@@ -271,7 +271,7 @@ namespace nsoftware.CloudStorage {
 			get { return _TextB; }
 		}
 		public string Text {
-			get { return TextDecoder.y(TextB, Charset); }
+			get { return TextDecoder.DecodeText(TextB, Charset); }
 		}
 	}
 }

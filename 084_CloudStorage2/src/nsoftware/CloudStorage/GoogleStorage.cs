@@ -346,7 +346,7 @@ namespace nsoftware.CloudStorage {
     /// _CertEncodedB.
     /// </summary>
     string _CertEncoded {
-      get { return CloudStorage2.TextDecoder.Ei(_CertEncodedB); }
+      get { return CloudStorage2.TextDecoder.DecodeUtf8(_CertEncodedB); }
     }
     internal string _CertSubject;
     internal string _CertIssuer;
@@ -425,7 +425,7 @@ namespace nsoftware.CloudStorage {
     /// before reading Text, the bytes are decoded with the new value.
     /// </summary>
     string _Text {
-      get { return CloudStorage2.TextDecoder.y(_TextB, _Charset); }
+      get { return CloudStorage2.TextDecoder.DecodeText(_TextB, _Charset); }
     }
 
     public string Charset {
@@ -1723,7 +1723,7 @@ namespace nsoftware.CloudStorage {
         // the posted delegate can never run. The Fire methods avoid this by posting only when the
         // context differs from SynchronizationContext.Current.
         while (!finished) {
-          CloudStorage2.ThreadWaiter.v(syncObj, 10);
+          CloudStorage2.ThreadWaiter.WaitOn(syncObj, 10);
         }
         if (handlerError != null) throw handlerError;
       }
@@ -2396,7 +2396,7 @@ namespace nsoftware.CloudStorage {
         try {
           // The text view decodes the same bytes as ObjectDataB using the engine's charset.
           // Setting it replaces those bytes with the encoded string.
-          return CloudStorage2.TextDecoder.y(obj.ObjectDataBytes(), ((CloudStorage2.CryptoBase)obj).GetCharsetName());
+          return CloudStorage2.TextDecoder.DecodeText(obj.ObjectDataBytes(), ((CloudStorage2.CryptoBase)obj).GetCharsetName());
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2404,7 +2404,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.SetObjectDataBytes(CloudStorage2.TextDecoder.v(value, ((CloudStorage2.CryptoBase)obj).GetCharsetName()));
+          obj.SetObjectDataBytes(CloudStorage2.TextDecoder.EncodeText(value, ((CloudStorage2.CryptoBase)obj).GetCharsetName()));
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");

@@ -103,7 +103,7 @@ public class HadoopDFSSSLServerAuthenticationEventArgs : EventArgs{
  {
  // Each read decodes the raw bytes again using Charset, so CertEncodedB and this string always
  // come from the same data.
- get {return CloudStorage2.TextDecoder.y(CertEncodedB, Charset);}
+ get {return CloudStorage2.TextDecoder.DecodeText(CertEncodedB, Charset);}
  
  }
 
@@ -198,7 +198,7 @@ public class HadoopDFSTransferEventArgs : EventArgs{
  {
  // This is decoded from TextB using Charset on every read. A chunk boundary can split a multi-byte
  // character.
- get {return CloudStorage2.TextDecoder.y(TextB, Charset);}
+ get {return CloudStorage2.TextDecoder.DecodeText(TextB, Charset);}
  
  }
 }

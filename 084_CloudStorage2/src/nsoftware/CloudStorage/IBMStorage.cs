@@ -410,7 +410,7 @@ namespace nsoftware.CloudStorage{
 				// FireSSLServerAuthentication sets from the engine. A decoding failure is raised
 				// as CloudStorageException.
 				try {
-					return CloudStorage2.TextDecoder.y(_CertEncodedB, Charset);
+					return CloudStorage2.TextDecoder.DecodeText(_CertEncodedB, Charset);
 				} catch (CloudStorage2.CryptoException ex) {
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -521,7 +521,7 @@ namespace nsoftware.CloudStorage{
 			get {
 				// Decodes with this args' Charset. Each read decodes the bytes again.
 				try {
-					return CloudStorage2.TextDecoder.y(_TextB, Charset);
+					return CloudStorage2.TextDecoder.DecodeText(_TextB, Charset);
 				} catch (CloudStorage2.CryptoException ex) {
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1274,7 +1274,7 @@ namespace nsoftware.CloudStorage{
 				// the context never runs posted work, for example a UI thread that is itself
 				// blocked on this component, this loop does not return.
 				while (!finished)
-					CloudStorage2.ThreadWaiter.v(syncObj, 10);
+					CloudStorage2.ThreadWaiter.WaitOn(syncObj, 10);
 				if (handlerError != null) throw handlerError;
 			}
 		}
@@ -1627,14 +1627,14 @@ namespace nsoftware.CloudStorage{
 					// Decodes and encodes with the engine's charset at the moment of the call.
 					// Changing the charset between setting and reading the data can therefore give
 					// back different text.
-					return CloudStorage2.TextDecoder.y(obj.ObjectDataBytes(), ((CloudStorage2.CryptoBase)obj).GetCharsetName());
+					return CloudStorage2.TextDecoder.DecodeText(obj.ObjectDataBytes(), ((CloudStorage2.CryptoBase)obj).GetCharsetName());
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.SetObjectDataBytes(CloudStorage2.TextDecoder.v(value, ((CloudStorage2.CryptoBase)obj).GetCharsetName()));
+					obj.SetObjectDataBytes(CloudStorage2.TextDecoder.EncodeText(value, ((CloudStorage2.CryptoBase)obj).GetCharsetName()));
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}

@@ -370,7 +370,7 @@ public class LinodeSSLServerAuthenticationEventArgs : System.EventArgs {
   /// </summary>
   public string CertEncoded {
     get {
-      return TextDecoder.y(CertEncodedB, Charset);
+      return TextDecoder.DecodeText(CertEncodedB, Charset);
     }
   }
 
@@ -460,7 +460,7 @@ public class LinodeTransferEventArgs : System.EventArgs {
   /// </summary>
   public string Text {
     get {
-      return TextDecoder.y(TextB, Charset);
+      return TextDecoder.DecodeText(TextB, Charset);
     }
   }
 

@@ -118,7 +118,7 @@ namespace nsoftware.CloudStorage {
 		/// </summary>
 		public String CertEncoded {
 			get {
-				return CloudStorage2.TextDecoder.y(CertEncodedB,Charset);
+				return CloudStorage2.TextDecoder.DecodeText(CertEncodedB,Charset);
 			}
 		}
 		internal String _CertSubject = null;
@@ -202,7 +202,7 @@ namespace nsoftware.CloudStorage {
 		/// </summary>
 		public String Text {
 			get {
-				return CloudStorage2.TextDecoder.y(TextB,Charset);
+				return CloudStorage2.TextDecoder.DecodeText(TextB,Charset);
 			}
 		}
 

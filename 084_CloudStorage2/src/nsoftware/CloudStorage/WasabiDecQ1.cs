@@ -642,7 +642,7 @@ namespace nsoftware.CloudStorage {
 				}), null);
 				
 				while (!finished) {
-					ThreadWaiter.v(syncObj, 10);
+					ThreadWaiter.WaitOn(syncObj, 10);
 				}
 				if (handlerError != null) throw handlerError;
 			}
@@ -1205,7 +1205,7 @@ Description("The data that was downloaded, or that should be uploaded.")
 				try {
 					// Decodes and encodes with the provider's current charset, so changing the
 					// charset between writing and reading can alter the text.
-					return TextDecoder.y(obj.ObjectDataBytes(), ((CryptoBase)obj).GetCharsetName());
+					return TextDecoder.DecodeText(obj.ObjectDataBytes(), ((CryptoBase)obj).GetCharsetName());
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1214,7 +1214,7 @@ Description("The data that was downloaded, or that should be uploaded.")
 			
 			set {
 				try {
-					obj.SetObjectDataBytes(TextDecoder.v(value, ((CryptoBase)obj).GetCharsetName()));
+					obj.SetObjectDataBytes(TextDecoder.EncodeText(value, ((CryptoBase)obj).GetCharsetName()));
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");

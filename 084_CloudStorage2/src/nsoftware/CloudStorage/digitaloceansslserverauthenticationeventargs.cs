@@ -19,7 +19,7 @@ namespace nsoftware.CloudStorage {
 		/// CertEncodedB for the exact bytes.
 		/// </summary>
 		public string CertEncoded {
-			get {return TextDecoder.y(CertEncodedB, Charset);}
+			get {return TextDecoder.DecodeText(CertEncodedB, Charset);}
 		}
 
 		public string CertSubject {

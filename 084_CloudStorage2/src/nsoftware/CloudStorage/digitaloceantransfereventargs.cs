@@ -33,7 +33,7 @@ namespace nsoftware.CloudStorage {
 		/// to avoid lossy decoding.
 		/// </summary>
 		public string Text {
-			get {return TextDecoder.y(TextB, Charset);}
+			get {return TextDecoder.DecodeText(TextB, Charset);}
 		}
 
 		public DigitalOceanTransferEventArgs() : base() { }

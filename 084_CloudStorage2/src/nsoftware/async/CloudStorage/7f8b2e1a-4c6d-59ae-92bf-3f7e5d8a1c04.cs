@@ -583,7 +583,7 @@ namespace nsoftware.async.CloudStorage {
 		/// null CertEncodedB goes straight to the decoder.
 		/// </summary>
 		public string CertEncoded {
-			get { return CloudStorage2.TextEncoding.X(CertEncodedB, Charset); }
+			get { return CloudStorage2.TextEncoding.DecodeText(CertEncodedB, Charset); }
 		}
 
 		internal string _CertSubject = null;
@@ -670,7 +670,7 @@ namespace nsoftware.async.CloudStorage {
 		/// needed, reading TextB avoids a second conversion.
 		/// </summary>
 		public string Text {
-			get { return CloudStorage2.TextEncoding.X(TextB, Charset); }
+			get { return CloudStorage2.TextEncoding.DecodeText(TextB, Charset); }
 		}
 
 		public GoogleStorageTransferEventArgs() { }

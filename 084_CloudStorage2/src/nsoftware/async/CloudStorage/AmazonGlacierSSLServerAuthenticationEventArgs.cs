@@ -21,7 +21,7 @@ namespace nsoftware.async.CloudStorage {
         internal byte[] _CertEncodedB = null;
         public string CertEncoded {
             // Decodes with Charset, so the string depends on Charset being set to match the bytes.
-            get { return CloudStorage2.TextEncoding.X(CertEncodedB, Charset); }
+            get { return CloudStorage2.TextEncoding.DecodeText(CertEncodedB, Charset); }
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace nsoftware.async.CloudStorage {
         public string Text {
             // The result depends on Charset, and binary archive data may not decode into readable
             // text.
-            get { return CloudStorage2.TextEncoding.X(TextB, Charset); }
+            get { return CloudStorage2.TextEncoding.DecodeText(TextB, Charset); }
         }
 
         public AmazonGlacierTransferEventArgs() : base() { 

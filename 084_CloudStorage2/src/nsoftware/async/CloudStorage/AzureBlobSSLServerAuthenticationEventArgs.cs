@@ -20,7 +20,7 @@ namespace nsoftware.async.CloudStorage {
 		/// This decodes with Charset every time it is read, so repeated reads repeat the
 		/// conversion.
 		/// </summary>
-		public string CertEncoded { get { return TextEncoding.X(CertEncodedB, Charset); } }
+		public string CertEncoded { get { return TextEncoding.DecodeText(CertEncodedB, Charset); } }
 
 		/// <summary>
 		///   As an argument to the  <see cref="AzureBlob.OnSSLServerAuthentication" />  event, this is the subject of the certificate.

@@ -45,7 +45,7 @@ namespace nsoftware.async.CloudStorage {
 		/// <summary>
 		/// This is decoded on every read, so handlers should cache it if they read it repeatedly.
 		/// </summary>
-		public string Text { get { return TextEncoding.X(TextB, Charset); } }
+		public string Text { get { return TextEncoding.DecodeText(TextB, Charset); } }
 
 		/// <summary>
 		/// Charset is used by Text. Null means the default encoding.

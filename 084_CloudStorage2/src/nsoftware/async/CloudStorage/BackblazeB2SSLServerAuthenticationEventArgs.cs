@@ -19,7 +19,7 @@ public class BackblazeB2SSLServerAuthenticationEventArgs : EventArgs {
     /// <summary>
     /// Decoded from the raw bytes with Charset on every read, so each access yields a new string.
     /// </summary>
-    public String CertEncoded { get { return TextEncoding.X(CertEncodedB, Charset); } }
+    public String CertEncoded { get { return TextEncoding.DecodeText(CertEncodedB, Charset); } }
     internal String _CertSubject = null;
     public String CertSubject { get { return _CertSubject; } }
     internal String _CertIssuer = null;

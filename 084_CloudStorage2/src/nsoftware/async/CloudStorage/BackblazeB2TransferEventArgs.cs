@@ -25,7 +25,7 @@ public class BackblazeB2TransferEventArgs : EventArgs {
     /// <summary>
     /// Decoded from TextB with Charset on each read; binary data may not map cleanly to text.
     /// </summary>
-    public String Text { get { return TextEncoding.X(TextB, Charset); } }
+    public String Text { get { return TextEncoding.DecodeText(TextB, Charset); } }
     
     #pragma warning restore 1591
 }

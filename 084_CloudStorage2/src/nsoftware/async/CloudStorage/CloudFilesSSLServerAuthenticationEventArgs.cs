@@ -31,7 +31,7 @@ namespace nsoftware.@async.CloudStorage {
 		///<remarks>
 		///This parameter contains the certificate provided by the server, decoded as text from CertEncodedB.
 		///</remarks>
-		public String CertEncoded {  get { return CloudStorage2.TextEncoding.X(CertEncodedB, Charset); } }
+		public String CertEncoded {  get { return CloudStorage2.TextEncoding.DecodeText(CertEncodedB, Charset); } }
 		/// <summary>
 		/// Subject, Issuer and Status stay null until they are filled in before the event is
 		/// raised.

@@ -64,7 +64,7 @@ namespace nsoftware.@async.CloudStorage {
 		///This parameter will contain the chunk of text most recently sent or received. It corresponds to TextB, and is
 		///the same <b>byte[]</b> array in <b>String</b> format.
 		///</remarks>
-		public String Text {  get { return CloudStorage2.TextEncoding.X(TextB, Charset); } }
+		public String Text {  get { return CloudStorage2.TextEncoding.DecodeText(TextB, Charset); } }
 
 	}
 }

@@ -816,7 +816,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // This decodes the object bytes with the engine's current charset. Changing that charset
           // between a set and a get can make the text read back differently from what was written.
-          return CloudStorage2.TextEncoding.X(obj.E(), ((CryptoProviderBase) obj).GetCharset());
+          return CloudStorage2.TextEncoding.DecodeText(obj.E(), ((CryptoProviderBase) obj).GetCharset());
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -826,7 +826,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // This encodes with the same charset that the getter uses, so a set followed by a get
           // with no charset change returns the same text.
-          obj.l(CloudStorage2.TextEncoding.R(value, ((CryptoProviderBase) obj).GetCharset()));
+          obj.l(CloudStorage2.TextEncoding.EncodeText(value, ((CryptoProviderBase) obj).GetCharset()));
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");

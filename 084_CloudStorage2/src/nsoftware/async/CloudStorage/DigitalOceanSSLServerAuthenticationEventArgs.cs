@@ -20,7 +20,7 @@ namespace nsoftware.@async.CloudStorage {
     /// <summary>
     /// Decoded again on every read using Charset, so reading it often costs a new string each time.
     /// </summary>
-    public string CertEncoded { get{ return CloudStorage2.TextEncoding.X(CertEncodedB, Charset); } }
+    public string CertEncoded { get{ return CloudStorage2.TextEncoding.DecodeText(CertEncodedB, Charset); } }
 
     //The subject of the server's certificate.
     public string CertSubject {

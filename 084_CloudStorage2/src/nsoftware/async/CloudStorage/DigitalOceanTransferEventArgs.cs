@@ -38,7 +38,7 @@ namespace nsoftware.@async.CloudStorage {
     /// may decode badly.
     /// </summary>
     public string Text { 
-      get{ return CloudStorage2.TextEncoding.X(TextB, Charset); } 
+      get{ return CloudStorage2.TextEncoding.DecodeText(TextB, Charset); } 
     }
     //The event data constructor.
     public DigitalOceanTransferEventArgs() { }

@@ -167,7 +167,7 @@ using CloudStorage2;
 			get { return _CertEncodedB; }
 		}
 		public string CertEncoded {
-			get { return TextEncoding.X(CertEncodedB, Charset); }
+			get { return TextEncoding.DecodeText(CertEncodedB, Charset); }
 		}
 		public string CertSubject {
 			get { return _CertSubject; }
@@ -227,7 +227,7 @@ using CloudStorage2;
 			get { return _TextB; }
 		}
 		public string Text {
-			get { return TextEncoding.X(TextB, Charset); }
+			get { return TextEncoding.DecodeText(TextB, Charset); }
 		}
 		internal String Charset = null;
 		internal int _Direction = 0;

@@ -423,7 +423,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Decodes the raw object bytes with the client's current charset. Changing the
 					// charset between a set and a get can give back different text.
-					return TextEncoding.X(((ListingState<TextRecord2, StorageObject, BlockEntry>) storageClient).E(), ((CryptoProviderBase) storageClient).GetCharset());
+					return TextEncoding.DecodeText(((ListingState<TextRecord2, StorageObject, BlockEntry>) storageClient).E(), ((CryptoProviderBase) storageClient).GetCharset());
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -433,7 +433,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Encodes the string with the client's current charset before storing it. This
 					// setter and ObjectDataB share the same buffer, so whichever is set last wins.
-					storageClient.l(TextEncoding.R(value, ((CryptoProviderBase) storageClient).GetCharset()));
+					storageClient.l(TextEncoding.EncodeText(value, ((CryptoProviderBase) storageClient).GetCharset()));
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");

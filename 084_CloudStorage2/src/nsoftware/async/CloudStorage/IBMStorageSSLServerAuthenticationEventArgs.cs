@@ -31,7 +31,7 @@ namespace nsoftware.@async.CloudStorage {
 		}
 
 		public string CertEncoded {
-			get { return CloudStorage2.TextEncoding.X(CertEncodedB, Charset); }
+			get { return CloudStorage2.TextEncoding.DecodeText(CertEncodedB, Charset); }
 		}
 
 		public string CertSubject {

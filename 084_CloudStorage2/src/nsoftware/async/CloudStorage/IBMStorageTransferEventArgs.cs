@@ -39,7 +39,7 @@ namespace nsoftware.@async.CloudStorage {
 		}
 
 		public string Text {
-			get { return CloudStorage2.TextEncoding.X(TextB, Charset); }
+			get { return CloudStorage2.TextEncoding.DecodeText(TextB, Charset); }
 		}
 	}
 }

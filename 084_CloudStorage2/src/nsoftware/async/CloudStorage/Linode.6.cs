@@ -68,7 +68,7 @@ namespace nsoftware.@async.CloudStorage {
 		public string Text {
 			// The bytes are decoded again on every read using Charset, so repeated reads allocate
 			// new strings.
-			get { return CloudStorage2.TextEncoding.X(TextB, Charset); }
+			get { return CloudStorage2.TextEncoding.DecodeText(TextB, Charset); }
 		}
 	}
 	/// <summary>The base class that specifies the arguments passed to the OAuthEndTransfer event of the OAuth component.</summary>
@@ -103,7 +103,7 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public string CertEncoded {
 			// This decodes on every read, like OAuthTransferEventArgs.Text.
-			get { return CloudStorage2.TextEncoding.X(CertEncodedB, Charset); }
+			get { return CloudStorage2.TextEncoding.DecodeText(CertEncodedB, Charset); }
 		}
 		
 		/// <summary>

@@ -828,7 +828,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Decoded with the component's charset; the byte form and this text form share
 					// one store, so setting either one replaces the other.
-					return TextEncoding.X(obj.E(), ((CryptoProviderBase)obj).GetCharset());
+					return TextEncoding.DecodeText(obj.E(), ((CryptoProviderBase)obj).GetCharset());
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -838,7 +838,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Encoded with the current charset, so changing the charset afterwards changes
 					// how ObjectData reads back but not the stored bytes.
-					obj.l(TextEncoding.R(value, ((CryptoProviderBase)obj).GetCharset()));
+					obj.l(TextEncoding.EncodeText(value, ((CryptoProviderBase)obj).GetCharset()));
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}

@@ -29,7 +29,7 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public string CertEncoded {
       // The text is decoded anew on every read, using the current Charset.
-      get { return TextEncoding.X(CertEncodedB, Charset); }
+      get { return TextEncoding.DecodeText(CertEncodedB, Charset); }
     }
 
     internal string _CertSubject = null;

@@ -35,7 +35,7 @@ public class LinodeTransferEventArgs : EventArgs
 	/// Text re-decodes TextB with Charset on every access, so cache the result when reading it
 	/// repeatedly.
 	/// </summary>
-	public string Text { get { return CloudStorage2.TextEncoding.X(TextB, Charset); } }
+	public string Text { get { return CloudStorage2.TextEncoding.DecodeText(TextB, Charset); } }
 	public LinodeTransferEventArgs() {}
 
 }

@@ -9,7 +9,7 @@ namespace nsoftware.async.CloudStorage {
 
     public string CertEncoded {
       // Decoded again from the raw bytes with Charset on every read.
-      get { return CloudStorage2.TextEncoding.X(CertEncodedB, Charset); }
+      get { return CloudStorage2.TextEncoding.DecodeText(CertEncodedB, Charset); }
     }
 
     public string CertSubject {

@@ -25,7 +25,7 @@ namespace nsoftware.async.CloudStorage {
     public string Text {
       // Text is decoded from TextB with Charset on each access, so binary data may not read as
       // meaningful text.
-      get { return CloudStorage2.TextEncoding.X(TextB, Charset); }
+      get { return CloudStorage2.TextEncoding.DecodeText(TextB, Charset); }
     }
 
     internal string Charset = null;

@@ -11,7 +11,7 @@ namespace nsoftware.@async.CloudStorage {
 		/// <summary>
 		/// Decoded from the raw bytes with Charset on each read.
 		/// </summary>
-		public string CertEncoded { get { return CloudStorage2.TextEncoding.X(CertEncodedB, Charset); } }
+		public string CertEncoded { get { return CloudStorage2.TextEncoding.DecodeText(CertEncodedB, Charset); } }
 
 		public string CertSubject { get { return _CertSubject; } }
 

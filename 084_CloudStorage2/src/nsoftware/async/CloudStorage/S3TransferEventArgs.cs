@@ -17,7 +17,7 @@ namespace nsoftware.@async.CloudStorage {
 		/// <summary>
 		/// Text is decoded from TextB on each read using Charset.
 		/// </summary>
-		public string Text { get { return CloudStorage2.TextEncoding.X(TextB, Charset); } }
+		public string Text { get { return CloudStorage2.TextEncoding.DecodeText(TextB, Charset); } }
 
 		internal string Charset = null;
 

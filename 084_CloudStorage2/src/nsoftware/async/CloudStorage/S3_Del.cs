@@ -140,7 +140,7 @@ namespace nsoftware.async.CloudStorage {
     /// </summary>
     public string CertEncoded {
       get {
-        return TextEncoding.X(CertEncodedB, Charset);
+        return TextEncoding.DecodeText(CertEncodedB, Charset);
       }
     }
 
@@ -199,7 +199,7 @@ namespace nsoftware.async.CloudStorage {
     /// </summary>
     public string Text {
       get {
-        return TextEncoding.X(TextB, Charset);
+        return TextEncoding.DecodeText(TextB, Charset);
       }
     }
 

@@ -28,7 +28,7 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		public String CertEncoded {
 			get {
-        return TextEncoding.X(this.CertEncodedB, this.Charset);
+        return TextEncoding.DecodeText(this.CertEncodedB, this.Charset);
 			}
 		}
 

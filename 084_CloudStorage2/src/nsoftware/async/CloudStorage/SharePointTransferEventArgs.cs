@@ -40,7 +40,7 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		public String Text {
 			get {
-        return TextEncoding.X(this.TextB, this.Charset);
+        return TextEncoding.DecodeText(this.TextB, this.Charset);
 			}
 		}
 

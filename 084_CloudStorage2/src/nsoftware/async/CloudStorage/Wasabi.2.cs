@@ -24,7 +24,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The text is decoded with the charset reported by the same object. A charset change
           // between an upload and a read makes the string differ from the bytes actually held.
-          return QCHTTP.TextEncoding.X(obj.E(), ((QCHTTP.CryptoProviderBase)obj).GetCharset());
+          return QCHTTP.TextEncoding.DecodeText(obj.E(), ((QCHTTP.CryptoProviderBase)obj).GetCharset());
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -34,7 +34,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The setter encodes with the current charset. A character the charset cannot represent
           // surfaces as the wrapped CloudStorageException, not as an encoding exception.
-          obj.l(QCHTTP.TextEncoding.R(value, ((QCHTTP.CryptoProviderBase)obj).GetCharset()));
+          obj.l(QCHTTP.TextEncoding.EncodeText(value, ((QCHTTP.CryptoProviderBase)obj).GetCharset()));
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");

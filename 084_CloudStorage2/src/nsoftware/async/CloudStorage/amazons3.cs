@@ -420,7 +420,7 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public string CertEncoded {
 			get {
-				return CloudStorage2.TextEncoding.X(CertEncodedB, Charset);
+				return CloudStorage2.TextEncoding.DecodeText(CertEncodedB, Charset);
 			}
 		}
 
@@ -538,7 +538,7 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public string Text {
 			get {
-				return CloudStorage2.TextEncoding.X(TextB, Charset);
+				return CloudStorage2.TextEncoding.DecodeText(TextB, Charset);
 			}
 		}
 

@@ -504,7 +504,7 @@ namespace nsoftware.@async.CloudStorage
         public string Text {
             // The text is decoded from TextB on every read, using Charset, so the property holds
             // no cached string.
-            get { return CloudStorage2.TextEncoding.X(TextB, Charset); }
+            get { return CloudStorage2.TextEncoding.DecodeText(TextB, Charset); }
         }
         internal string Charset;
     }
@@ -534,7 +534,7 @@ namespace nsoftware.@async.CloudStorage
         public string CertEncoded {
             // This is decoded from CertEncodedB with Charset on each access, in the same way as
             // Text.
-            get { return CloudStorage2.TextEncoding.X(CertEncodedB, Charset); }
+            get { return CloudStorage2.TextEncoding.DecodeText(CertEncodedB, Charset); }
         }
         
         /// <summary>

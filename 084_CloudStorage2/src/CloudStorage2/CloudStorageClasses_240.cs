@@ -150,7 +150,7 @@ internal sealed class Http2Connection
   public void SendPreface()
   {
     ((TransferSession)client).SetTls13KeyShareGroups("PRI * HTTP/2.0\r\n\r\nSM\r\n\r\n");
-    SettingsFrame2 sf = new SettingsFrame2();
+    Http2SettingsFrame sf = new Http2SettingsFrame();
     sf.SetMaxConcurrentStreams(maxConcurrentStreams);
     sf.SetInitialWindowSize(initialWindowSize);
     SendBytes(sf.Serialize());
@@ -672,7 +672,7 @@ internal class Http2Frame2 {
   private int streamId = 0;
   private byte[] payload = null;
 }
-internal sealed class DataFrame3 : Http2Frame2
+internal sealed class Http2DataFrame : Http2Frame2
 {
   public void SetData(byte[] source, int offset, int count)
   {
@@ -739,7 +739,7 @@ internal sealed class DataFrame3 : Http2Frame2
   private int padLength = 0;
   private byte[] data = null;
 }
-internal sealed class HeadersFrame3 : Http2Frame2
+internal sealed class Http2HeadersFrame : Http2Frame2
 {
   public void SetEndHeaders(bool value)
   {
@@ -782,7 +782,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
   private int dependency = 0;
   private ObjectList headers = new ObjectList();
   private Http2Stream stream = null;
-  public HeadersFrame3(Http2Stream owner)
+  public Http2HeadersFrame(Http2Stream owner)
   {
     stream = owner;
   }
@@ -1083,7 +1083,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
 
   private static string[] connectionHeaders = new string[]{"connection", "keep-alive", "proxy-connection", "transfer-encoding", "upgrade"};
 }
-internal sealed class PriorityFrame2 : Http2Frame2
+internal sealed class Http2PriorityFrame : Http2Frame2
 {
   public override byte[] Serialize()
   {
@@ -1136,7 +1136,7 @@ internal sealed class RstStreamFrame : Http2Frame2
 
   private int errorCode = 0;
 }
-internal sealed class SettingsFrame2 : Http2Frame2
+internal sealed class Http2SettingsFrame : Http2Frame2
 {
   public int GetHeaderTableSize()
   {
@@ -1267,7 +1267,7 @@ internal sealed class SettingsFrame2 : Http2Frame2
   private int maxFrameSize = -1;
   private int maxHeaderListSize = -1;
 }
-internal sealed class PushPromiseFrame2 : Http2Frame2
+internal sealed class Http2PushPromiseFrame : Http2Frame2
 {
   public ObjectList GetPromisedHeaders()
   {
@@ -1284,7 +1284,7 @@ internal sealed class PushPromiseFrame2 : Http2Frame2
   private byte[] headerBlock = null;
   private ObjectList promisedHeaders = new ObjectList();
   private Http2Stream stream = null;
-  public PushPromiseFrame2(Http2Stream owner)
+  public Http2PushPromiseFrame(Http2Stream owner)
   {
     stream = owner;
   }
@@ -1320,10 +1320,10 @@ internal sealed class PushPromiseFrame2 : Http2Frame2
       }
     promisedStreamId = sf.ReadInt32();
     headerBlock = sf.ReadBytes(length - 4);
-    promisedHeaders = HeadersFrame3.DecodeHeaders(headerBlock, 0, headerBlock.Length - this.padLength, stream);
+    promisedHeaders = Http2HeadersFrame.DecodeHeaders(headerBlock, 0, headerBlock.Length - this.padLength, stream);
   }
 }
-internal sealed class PingFrame2 : Http2Frame2
+internal sealed class Http2PingFrame : Http2Frame2
 {
   public void SetOpaqueData(byte[] value)
   {
@@ -1363,7 +1363,7 @@ internal sealed class PingFrame2 : Http2Frame2
 
   private byte[] opaqueData = null;
 }
-internal sealed class GoAwayFrame2 : Http2Frame2
+internal sealed class Http2GoAwayFrame : Http2Frame2
 {
   public int GetLastStreamId()
   {
@@ -1470,7 +1470,7 @@ internal sealed class ContinuationFrame : Http2Frame2
     base.Parse(frame);
     ByteReader sf = new ByteReader(GetPayload());
     block = sf.ReadRest();
-    this.headers = HeadersFrame3.DecodeHeaders(block, 0, GetPayloadLength(), stream);
+    this.headers = Http2HeadersFrame.DecodeHeaders(block, 0, GetPayloadLength(), stream);
   }
 }
 }

@@ -57,12 +57,12 @@ namespace CloudStorage2
             {
                 string name = (string)headers[i];
                 string value = (string)headers[i + 1];
-                if (!HeadersFrame3.IsConnectionHeader(name, value))
+                if (!Http2HeadersFrame.IsConnectionHeader(name, value))
                 {
                     this.S.Add(new HeaderField(name, value));
                 }
             }
-            HeadersFrame3 frame = new HeadersFrame3(this);
+            Http2HeadersFrame frame = new Http2HeadersFrame(this);
             frame.SetStreamId(this.streamId);
             frame.MarkEndHeaders();
             if (endStream) frame.MarkEndStream();
@@ -94,7 +94,7 @@ namespace CloudStorage2
                 }
                 chunk = Math.Min(chunk, Math.Min(this.sendWindow, this.connection.peerWindowSize));
                 bool last = endStream && chunk == count;
-                DataFrame3 frame = new DataFrame3();
+                Http2DataFrame frame = new Http2DataFrame();
                 frame.SetStreamId(this.streamId);
                 frame.SetData(StringUtil.SubArray(buffer, offset, chunk), 0, chunk);
                 if (last) frame.SetEndStream();
@@ -166,7 +166,7 @@ namespace CloudStorage2
             {
                 case 0:
                 {
-                    DataFrame3 frame = new DataFrame3();
+                    Http2DataFrame frame = new Http2DataFrame();
                     frame.Parse(data);
                     this.ConsumeWindow(id, data.Length - 9);
                     if (id != this.streamId) break;
@@ -176,7 +176,7 @@ namespace CloudStorage2
                 }
                 case 1:
                 {
-                    HeadersFrame3 frame = new HeadersFrame3(this);
+                    Http2HeadersFrame frame = new Http2HeadersFrame(this);
                     frame.Parse(data);
                     if (id != this.streamId) break;
                     this.DeliverHeaders(frame.GetHeaders());
@@ -210,7 +210,7 @@ namespace CloudStorage2
                 }
                 case 4:
                 {
-                    SettingsFrame2 frame = new SettingsFrame2();
+                    Http2SettingsFrame frame = new Http2SettingsFrame();
                     frame.Parse(data);
                     if (frame.IsAck()) break;
                     if (frame.GetEnablePush() != -1) this.connection.SetEnablePush(frame.GetEnablePush());
@@ -223,7 +223,7 @@ namespace CloudStorage2
                     }
                     if (frame.GetMaxFrameSize() != -1) this.peerMaxFrameSize = frame.GetMaxFrameSize();
                     if (frame.GetMaxHeaderListSize() != -1) this.connection.SetHeaderListLimit(frame.GetMaxHeaderListSize());
-                    SettingsFrame2 ack = new SettingsFrame2();
+                    Http2SettingsFrame ack = new Http2SettingsFrame();
                     ack.SetAck();
                     this.connection.SendBytes(ack.Serialize());
                     this.connection.LogInfo("Send HTTP/2 Frame type is SettingsFrame(4) with ACK.", "HTTP2");
@@ -233,16 +233,16 @@ namespace CloudStorage2
                 {
                     // Push is not taken; the block is still decoded so that the header table stays
                     // in step with the server's.
-                    PushPromiseFrame2 frame = new PushPromiseFrame2(this);
+                    Http2PushPromiseFrame frame = new Http2PushPromiseFrame(this);
                     frame.Parse(data);
                     break;
                 }
                 case 6:
                 {
-                    PingFrame2 frame = new PingFrame2();
+                    Http2PingFrame frame = new Http2PingFrame();
                     frame.Parse(data);
                     if (frame.IsAck()) break;
-                    PingFrame2 answer = new PingFrame2();
+                    Http2PingFrame answer = new Http2PingFrame();
                     answer.SetOpaqueData(frame.GetOpaqueData());
                     answer.SetAck();
                     this.connection.SendBytes(answer.Serialize());
@@ -250,7 +250,7 @@ namespace CloudStorage2
                 }
                 case 7:
                 {
-                    GoAwayFrame2 frame = new GoAwayFrame2();
+                    Http2GoAwayFrame frame = new Http2GoAwayFrame();
                     frame.Parse(data);
                     this.connection.LogDebug("HTTP/2 GoAway received: last stream " + frame.GetLastStreamId().ToString() + ", error code " + frame.GetErrorCode().ToString() + ".", "Info");
                     if (this.streamId > frame.GetLastStreamId() || (frame.GetErrorCode() != 0 && !this.remoteClosed))

@@ -96,12 +96,12 @@ namespace CloudStorage2 {
       localControlStreamId = transport.OpenUnidirectionalStreamId();
       ObjectList2 frames = new ObjectList2();
 
-      SettingsFrame3 settings = new SettingsFrame3();
+      Http3SettingsFrame settings = new Http3SettingsFrame();
       settings.SetQpackMaxTableCapacity(qpackMaxTableCapacity);
       settings.SetQpackBlockedStreams(qpackBlockedStreams);
       frames.Add(settings);
       if (GetMaxPushId() > 0) {
-        MaxPushIdFrame2 maxPush = new MaxPushIdFrame2();
+        Http3MaxPushIdFrame maxPush = new Http3MaxPushIdFrame();
         maxPush.SetPushId(GetMaxPushId());
         frames.Add(maxPush);
       }
@@ -175,7 +175,7 @@ namespace CloudStorage2 {
         // can decode it without being blocked.
         await transport.SendBytesAsync(localEncoderStreamId, encoderData.ToArray(), 0, encoderData.GetLength());
       }
-      HeadersFrame4 frame = new HeadersFrame4();
+      Http3HeadersFrame frame = new Http3HeadersFrame();
       frame.SetFieldSection(encoded.ToArray());
       Log(3, "==> stream id: " + streamId.ToString() + ", frame: " + frame.ToString(), "Frame");
       PacketBuffer2 output = new PacketBuffer2();
@@ -191,7 +191,7 @@ namespace CloudStorage2 {
           if (session.GetLogLevel() >= 3) {
             session.LogDebug(StringUtil.Utf8Text(StringUtil.v(8, buffer, 0, count, true)), "RequestBody");
           }
-          DataFrame4 frame = new DataFrame4();
+          Http3DataFrame frame = new Http3DataFrame();
           // The buffer is passed as it is only when full, so a frame never holds stale bytes from
           // an earlier read.
           frame.SetData(count == buffer.Length ? buffer : StringUtil.SliceBytes(buffer, 0, count));
@@ -273,7 +273,7 @@ namespace CloudStorage2 {
       Log(3, "<== " + frame.ToString(), "Frame");
       switch ((int)frame.GetFrameType()) {
         case 0: {
-          await session.SendMessageAsync(2, ((DataFrame4)frame).GetData());
+          await session.SendMessageAsync(2, ((Http3DataFrame)frame).GetData());
           if (IsStreamComplete(streamId)) {
             await session.SendMessageAsync(3, "");
           }
@@ -284,7 +284,7 @@ namespace CloudStorage2 {
           PacketBuffer2 decoderData = new PacketBuffer2();
           // Decoding can produce decoder-stream instructions, such as section acknowledgements,
           // and these must be sent to the peer's encoder.
-          qpack.R(((HeadersFrame4)frame).GetFieldSection(), headers, streamId, decoderData);
+          qpack.R(((Http3HeadersFrame)frame).GetFieldSection(), headers, streamId, decoderData);
           if (decoderData.GetLength() > 0) {
             await transport.SendBufferedDataAsync(localDecoderStreamId, decoderData.ToArray(), 0, decoderData.GetLength(), false);
           }
@@ -314,7 +314,7 @@ namespace CloudStorage2 {
           break;
         }
         case 4: {
-          SettingsFrame3 settings = (SettingsFrame3)frame;
+          Http3SettingsFrame settings = (Http3SettingsFrame)frame;
           peerMaxFieldSectionSize = settings.GetMaxFieldSectionSize();
           // The peer's table capacity and blocked-stream limit configure the encoding side of the
           // qpack coder; the local limits were given to the decoder when the connection was
@@ -325,7 +325,7 @@ namespace CloudStorage2 {
         case 5: {
           pushHeaders.Clear();
           PacketBuffer2 decoderData = new PacketBuffer2();
-          qpack.R(((PushPromiseFrame3)frame).GetFieldSection(), pushHeaders, streamId, decoderData);
+          qpack.R(((Http3PushPromiseFrame)frame).GetFieldSection(), pushHeaders, streamId, decoderData);
           if (decoderData.GetLength() > 0) {
             await transport.SendBufferedDataAsync(localDecoderStreamId, decoderData.ToArray(), 0, decoderData.GetLength(), false);
           }

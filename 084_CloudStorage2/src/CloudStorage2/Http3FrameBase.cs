@@ -82,23 +82,23 @@ namespace CloudStorage2
             switch (frameType)
             {
                 case 0:
-                    result = new DataFrame4();
+                    result = new Http3DataFrame();
                     break;
                 case 1:
-                    result = new HeadersFrame4();
+                    result = new Http3HeadersFrame();
                     break;
                 case 3:
                 case 7:
                     result = new FrameBase(frameType);
                     break;
                 case 4:
-                    result = new SettingsFrame3();
+                    result = new Http3SettingsFrame();
                     break;
                 case 5:
-                    result = new PushPromiseFrame3();
+                    result = new Http3PushPromiseFrame();
                     break;
                 case 13:
-                    result = new MaxPushIdFrame2();
+                    result = new Http3MaxPushIdFrame();
                     break;
                 default:
                     // Unknown frame types, including reserved grease types, are skipped and reading
@@ -124,9 +124,9 @@ namespace CloudStorage2
         }
     }
 
-    internal sealed class DataFrame4 : FrameBase
+    internal sealed class Http3DataFrame : FrameBase
     {
-        public DataFrame4() : base(0)
+        public Http3DataFrame() : base(0)
         {
         }
 
@@ -146,9 +146,9 @@ namespace CloudStorage2
         }
     }
 
-    internal sealed class HeadersFrame4 : FrameBase
+    internal sealed class Http3HeadersFrame : FrameBase
     {
-        public HeadersFrame4() : base(1)
+        public Http3HeadersFrame() : base(1)
         {
         }
 
@@ -172,13 +172,13 @@ namespace CloudStorage2
     /// SETTINGS: SETTINGS_MAX_FIELD_SECTION_SIZE (6), SETTINGS_QPACK_MAX_TABLE_CAPACITY (1) and
     /// SETTINGS_QPACK_BLOCKED_STREAMS (7).
     /// </summary>
-    internal sealed class SettingsFrame3 : FrameBase
+    internal sealed class Http3SettingsFrame : FrameBase
     {
         private long maxFieldSectionSize = -1;
         private long qpackMaxTableCapacity = 0;
         private long qpackBlockedStreams = 10;
 
-        public SettingsFrame3() : base(4)
+        public Http3SettingsFrame() : base(4)
         {
         }
 
@@ -247,12 +247,12 @@ namespace CloudStorage2
         }
     }
 
-    internal sealed class PushPromiseFrame3 : FrameBase
+    internal sealed class Http3PushPromiseFrame : FrameBase
     {
         private long pushId = -1;
         private byte[] encodedFieldSection = CryptoProviderBase.emptyBytes;
 
-        public PushPromiseFrame3() : base(5)
+        public Http3PushPromiseFrame() : base(5)
         {
         }
 
@@ -282,11 +282,11 @@ namespace CloudStorage2
         }
     }
 
-    internal sealed class MaxPushIdFrame2 : FrameBase
+    internal sealed class Http3MaxPushIdFrame : FrameBase
     {
         private long pushId = -1;
 
-        public MaxPushIdFrame2() : base(13)
+        public Http3MaxPushIdFrame() : base(13)
         {
         }
 

@@ -31,7 +31,7 @@ namespace CloudStorage2
                     fp = new PaddingFrame2();
                     break;
                 case 1:
-                    fp = new PingFrame3();
+                    fp = new QuicPingFrame();
                     break;
                 case 2:
                     fp = new AckFrame2();
@@ -40,7 +40,7 @@ namespace CloudStorage2
                     fp = new AckFrame2();
                     break;
                 case 4:
-                    fp = new ResetStreamFrame3();
+                    fp = new QuicResetStreamFrame();
                     break;
                 case 5:
                     fp = new StopSendingFrame2();
@@ -152,8 +152,8 @@ namespace CloudStorage2
         }
     }
 
-    internal sealed class PingFrame3 : Frame {
-        public PingFrame3() { this.FrameType = 0x01; }
+    internal sealed class QuicPingFrame : Frame {
+        public QuicPingFrame() { this.FrameType = 0x01; }
 
         public override void Write(PacketBuffer2 buffer)
         {
@@ -297,13 +297,13 @@ namespace CloudStorage2
         }
     }
 
-    internal sealed class ResetStreamFrame3 : Frame {
+    internal sealed class QuicResetStreamFrame : Frame {
         public long StreamId;  // Stream ID (i)
         public long AppErrorCode;  // Application Protocol Error Code (i)
         public long FinalSize;  // Final Size (i)
-        public ResetStreamFrame3() { this.FrameType = 0x04; }
+        public QuicResetStreamFrame() { this.FrameType = 0x04; }
 
-        public ResetStreamFrame3(long id, long ec, long fs){
+        public QuicResetStreamFrame(long id, long ec, long fs){
             this.FrameType = 0x04;
             this.StreamId = id;
             AppErrorCode = ec;

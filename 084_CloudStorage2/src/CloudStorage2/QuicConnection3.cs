@@ -656,7 +656,7 @@ namespace CloudStorage2
                         break;
                     case 4: // RESET_STREAM
                         {
-                            ResetStreamFrame3 resetFrame = (ResetStreamFrame3)frame;
+                            QuicResetStreamFrame resetFrame = (QuicResetStreamFrame)frame;
                             QuicStream2 stream = streamManager.GetStream(resetFrame.StreamId);
                             if (stream == null)
                             {
@@ -1295,7 +1295,7 @@ namespace CloudStorage2
         private async Task SendProbeAsync(int level)
         {
             ObjectList2 frames = new ObjectList2();
-            frames.Add(new PingFrame3());
+            frames.Add(new QuicPingFrame());
             Packet packet = null;
 
             switch (level)

@@ -100,7 +100,7 @@ namespace CloudStorage2 {
             stopSendingReceived = true;
         }
 
-        public void HandleResetStream(ResetStreamFrame3 frame) {
+        public void HandleResetStream(QuicResetStreamFrame frame) {
             receiveBuffer.Reset();
             readClosed = true;
         }
@@ -173,7 +173,7 @@ namespace CloudStorage2 {
                     // non-zero error code sends a reset instead.
                     controlFrames.Add(new StreamFrame2(streamId, sendOffset, 0, CryptoProviderBase.emptyBytes, true));
                 } else {
-                    controlFrames.Add(new ResetStreamFrame3(streamId, errorCode, sendOffset));
+                    controlFrames.Add(new QuicResetStreamFrame(streamId, errorCode, sendOffset));
                 }
             }
             if (CanSendStopSending()) {

@@ -49,7 +49,7 @@ namespace CloudStorage2.Tests
                     fixture.SignIn(share.GetNtlmV2Enabled(), secret);
                     return Tuple.Create<Action, Action>(share.RefreshAuthentication, () => share.SetCookie(folder, ""));
                 case "GoogleDriveAsync":
-                    DriveClient3 asyncDrive = new DriveClient3(events, new object());
+                    AsyncDriveClient asyncDrive = new AsyncDriveClient(events, new object());
                     asyncDrive.SetProxy(fixture.NewProxy());
                     fixture.SignIn(asyncDrive.GetAuthFlow(), secret);
                     return Tuple.Create<Action, Action>(() => asyncDrive.ReloadAccountAsync().GetAwaiter().GetResult(), () => asyncDrive.CreateFolderAsync(folder, "").GetAwaiter().GetResult());

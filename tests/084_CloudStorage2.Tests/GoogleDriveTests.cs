@@ -111,7 +111,7 @@ namespace CloudStorage2.Tests
         }
     
         // The async component's UploadFile also takes the parents from the first entry of its Resources collection.
-        private static async Task<string> UploadAsync(DriveClient3 engine, string name, string text, string parent)
+        private static async Task<string> UploadAsync(AsyncDriveClient engine, string name, string text, string parent)
         {
             Document entry = new Document();
             entry.Destination(parent);
@@ -125,7 +125,7 @@ namespace CloudStorage2.Tests
         public async Task AsyncFolderFilesListSearchCopyMoveDelete()
         {
             DriveEvents events = new DriveEvents();
-            DriveClient3 engine = new DriveClient3(events, new object());
+            AsyncDriveClient engine = new AsyncDriveClient(events, new object());
             engine.SetProxy(fixture.NewProxy());
             fixture.SignIn(engine.GetAuthFlow());
             await engine.ReloadAccountAsync();
@@ -160,7 +160,7 @@ namespace CloudStorage2.Tests
         public async Task AsyncLinkMetadataAndRevisions()
         {
             DriveEvents events = new DriveEvents();
-            DriveClient3 engine = new DriveClient3(events, new object());
+            AsyncDriveClient engine = new AsyncDriveClient(events, new object());
             engine.SetProxy(fixture.NewProxy());
             fixture.SignIn(engine.GetAuthFlow());
             string file = await UploadAsync(engine, "async-notes.txt", "version one", "");

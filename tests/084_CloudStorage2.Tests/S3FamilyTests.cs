@@ -17,7 +17,7 @@ namespace CloudStorage2.Tests
             switch (component)
             {
                 case "DigitalOcean": return new DigitalOceanProvider(events, new object());
-                case "GoogleStorage": return new CloudEngine2(events, new object());
+                case "GoogleStorage": return new GoogleStorageEngine(events, new object());
                 case "IBMStorage": return new StorageEngine(events, new object());
                 default: return new SevenProvider(events, new object());
             }

@@ -19,9 +19,9 @@ namespace CloudStorage2.Tests
             return new ServedProcess("s3rver", "-d {1}/data -a 127.0.0.1 -p {0} -s");
         }
 
-        private static StorageEngine2 Engine(ServedProcess server, StoreEvents events, string accessKey = "S3RVER")
+        private static S3Engine Engine(ServedProcess server, StoreEvents events, string accessKey = "S3RVER")
         {
-            StorageEngine2 engine = new StorageEngine2(events, new object());
+            S3Engine engine = new S3Engine(events, new object());
             engine.SetServiceProvider(0);
             engine.SetAccessKey(accessKey);
             engine.SetSecretKey("S3RVER");
@@ -35,7 +35,7 @@ namespace CloudStorage2.Tests
             using (ServedProcess server = StartServer())
             {
                 StoreEvents events = new StoreEvents();
-                StorageEngine2 engine = Engine(server, events);
+                S3Engine engine = Engine(server, events);
                 engine.SetBucket("photos");
                 engine.CreateNewBucket();
                 engine.SetObjectBytes(Encoding.UTF8.GetBytes("first file"));
@@ -76,7 +76,7 @@ namespace CloudStorage2.Tests
             using (ServedProcess server = StartServer())
             {
                 StoreEvents events = new StoreEvents();
-                StorageEngine2 engine = Engine(server, events);
+                S3Engine engine = Engine(server, events);
                 engine.SetBucket("notes");
                 engine.CreateNewBucket();
                 engine.SetObjectBytes(Encoding.UTF8.GetBytes("final text"));
@@ -94,7 +94,7 @@ namespace CloudStorage2.Tests
 
             using (LoopbackServer server = new LoopbackServer("HTTP/1.1 204 No Content\r\nContent-Length: 0\r\n\r\n"))
             {
-                StorageEngine2 engine = new StorageEngine2(new StoreEvents(), new object());
+                S3Engine engine = new S3Engine(new StoreEvents(), new object());
                 engine.SetAccessKey("AKIDEXAMPLE");
                 engine.SetSecretKey("wJalrXUtnFEMI/K7MDENG+bPxRfiCYEXAMPLEKEY");
                 engine.ApplyConfigProperty("URL=http://127.0.0.1:" + server.Port);
@@ -140,7 +140,7 @@ namespace CloudStorage2.Tests
         {
             using (ServedProcess server = StartServer())
             {
-                StorageEngine2 engine = Engine(server, new StoreEvents(), "wrong");
+                S3Engine engine = Engine(server, new StoreEvents(), "wrong");
                 engine.SetBucket("photos");
                 CryptoException error = Assert.Throws<CryptoException>(() => engine.CreateNewBucket());
                 Assert.Contains("InvalidAccessKeyId", error.Message);
@@ -153,7 +153,7 @@ namespace CloudStorage2.Tests
             using (ServedProcess server = StartServer())
             {
                 StoreEvents events = new StoreEvents();
-                StorageClient2 engine = new StorageClient2(events, new object());
+                AsyncS3Engine engine = new AsyncS3Engine(events, new object());
                 await engine.Config("URL=" + server.Url);
                 engine.SetAccessKey("S3RVER");
                 engine.SetSecretKey("S3RVER");
@@ -195,7 +195,7 @@ namespace CloudStorage2.Tests
         {
             using (ServedProcess server = StartServer())
             {
-                StorageClient2 engine = new StorageClient2(new StoreEvents(), new object());
+                AsyncS3Engine engine = new AsyncS3Engine(new StoreEvents(), new object());
                 await engine.Config("URL=" + server.Url);
                 engine.SetAccessKey("WRONG");
                 engine.SetSecretKey("S3RVER");

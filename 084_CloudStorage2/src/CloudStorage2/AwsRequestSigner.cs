@@ -5,7 +5,7 @@ namespace CloudStorage2
 {
 	/// <summary>
 	/// AWS Signature Version 4 of the newer generation (TextBuilder3 and StringPair2 lists):
-	/// GlacierClient2 signs each request with it, BlobClient takes a URL's path from it.
+	/// AsyncGlacierClient signs each request with it, BlobClient takes a URL's path from it.
 	/// </summary>
 	internal sealed class AwsRequestSigner
 	{

@@ -7,7 +7,7 @@ namespace CloudStorage2
 	/// of one belongs to the entry at the same index of the other; every add and remove touches
 	/// both lists in the same order.
 	/// </summary>
-	internal sealed class CloudFileSystem : DriveClient3
+	internal sealed class CloudFileSystem : AsyncDriveClient
 	{
 		private CloudStorageClient client;
 

@@ -186,7 +186,7 @@ namespace CloudStorage2
                     if (AllowEventHandler == null)
                     {
                         var streamAdapter = new StreamSinkAdapter(this);
-                        AllowEventHandler = new GoogleStorage2(streamAdapter, this.Scheduler, this);
+                        AllowEventHandler = new GoogleStorageFileSystem(streamAdapter, this.Scheduler, this);
                         streamAdapter.M(AllowEventHandler);
                     }
                     return await AllowEventHandler.SendRequestAsync(context);

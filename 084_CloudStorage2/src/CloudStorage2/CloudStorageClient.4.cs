@@ -474,7 +474,7 @@ namespace CloudStorage2
 						if (owner.AllowEventHandler == null)
 						{
 							StreamSinkAdapter adapter = new StreamSinkAdapter(owner);
-							owner.AllowEventHandler = new GoogleStorage2(adapter, owner.Scheduler, owner);
+							owner.AllowEventHandler = new GoogleStorageFileSystem(adapter, owner.Scheduler, owner);
 							adapter.M(owner.AllowEventHandler);
 						}
 						return owner.TransferAsync(owner.AllowEventHandler).GetAwaiter();
@@ -528,7 +528,7 @@ namespace CloudStorage2
 						owner.MkdirHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.MkdirHandler.GetCertificateOverride();
 						owner.MkdirHandler.SetAuthMechanism(owner.Options.GetAuthMechanism());
-						((WebHdfsClient2)owner.MkdirHandler).SetDelegationToken(owner.Host.AsString());
+						((AsyncWebHdfsClient)owner.MkdirHandler).SetDelegationToken(owner.Host.AsString());
 						owner.MkdirHandler.SetEncryptionAlgorithm(owner.ResponseCode);
 						((TransferEngine)owner.MkdirHandler).PutAsync(owner.UserName.AsString());
 						((TransferEngine)owner.MkdirHandler).PatchAsync(owner.Password.AsString());
@@ -538,9 +538,9 @@ namespace CloudStorage2
 					case 2:
 						return owner.MkdirHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					default:
-						((WebHdfsClient2)owner.MkdirHandler).PostAsync(owner.Options.GetProperties());
+						((AsyncWebHdfsClient)owner.MkdirHandler).PostAsync(owner.Options.GetProperties());
 						owner.MkdirHandler.SetStartByte(owner.TransferOffset);
-						((WebHdfsClient2)owner.MkdirHandler).PatchAsync(owner.Options.GetAuthSource());
+						((AsyncWebHdfsClient)owner.MkdirHandler).PatchAsync(owner.Options.GetAuthSource());
 						owner.MkdirHandler.SetUserName(owner.Options.GetOptions());
 						owner.MkdirHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);

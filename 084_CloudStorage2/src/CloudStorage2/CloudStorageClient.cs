@@ -129,7 +129,7 @@ FireTransfer(direction, bytesTransferred, percentDone, text);
 		private StorageClient AppendHandler;
 		private PartTransferHandler SettingsHandler;
 		private S3Storage RecursiveListHandler;
-		private GoogleStorage2 AllowEventHandler;
+		private GoogleStorageFileSystem AllowEventHandler;
 		private IbmStorageFileSystem ProviderKindHandler;
 		private LinodeStorage ProviderStatusHandler;
 		private RetentionClient ProviderTrashHandler;

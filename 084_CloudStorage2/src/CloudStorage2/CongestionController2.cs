@@ -13,9 +13,9 @@ namespace CloudStorage2 {
         private long bytesAcked = 0;
         private RttStats rttStats;
         private string state = "Slow Start";
-        private QuicConnection3 connection;
+        private AsyncQuicConnection connection;
 
-        public CongestionController2(QuicConnection3 owner) {
+        public CongestionController2(AsyncQuicConnection owner) {
             connection = null;
             rttStats = null;
             connection = owner;

@@ -8,11 +8,11 @@ namespace CloudStorage2
     /// the second the object the whole client locks on. A received datagram goes to the subclass's
     /// handler under either of its two names.
     /// </summary>
-    internal class ConnectionBase2 : DatagramSocket
+    internal class DatagramClientBase : DatagramSocket
     {
         protected internal object Owner = null;
 
-        internal ConnectionBase2(object owner, object syncObject) : base(syncObject)
+        internal DatagramClientBase(object owner, object syncObject) : base(syncObject)
         {
             Owner = owner;
         }

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 
 namespace CloudStorage2 {
-  internal partial class DriveClient2 : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents {
+  internal partial class AsyncOneDriveClient : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents {
     
     /// <summary>
     /// Downloads only a single file: the item is fetched first and a non-zero GetCount marks it as

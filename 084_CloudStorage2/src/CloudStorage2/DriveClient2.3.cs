@@ -2,7 +2,7 @@
 namespace CloudStorage2 {
 using System;
 
-    internal partial class DriveClient2 : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents {
+    internal partial class AsyncOneDriveClient : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents {
         #region JSON response handlers
 
         /// <summary>

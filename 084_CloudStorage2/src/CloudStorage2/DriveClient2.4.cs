@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace CloudStorage2
 {
-    internal partial class DriveClient2 : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
+    internal partial class AsyncOneDriveClient : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
     {
         /// <summary>
         /// Opens an upload session and stores the returned expiry and upload URL. Throws

@@ -5,7 +5,7 @@ using nsoftware.CloudStorage;
 
 namespace CloudStorage2
 {
-	internal partial class DriveClient2 : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
+	internal partial class AsyncOneDriveClient : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
 	{				
 		/// <summary>
 		/// Builds one JSON update for the item and sends it with the item's producer value as an

@@ -5,7 +5,7 @@ namespace CloudStorage2
 	// The path operations that StorageClient (the CloudStorage component's OneDrive handler) needs
 	// and this generation held no body for: delete, create folder, rename and copy of the item at
 	// a path ("/drive/root:/a/b"), as the other generation's OneDrive client does them.
-	internal partial class DriveClient2
+	internal partial class AsyncOneDriveClient
 	{
 		private void BuildItemPath(string itemPath, string action, TextBuilder3 url)
 		{

@@ -2,9 +2,9 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
-	// The names under which the request files of DriveClient2 call its own members and the
+	// The names under which the request files of AsyncOneDriveClient call its own members and the
 	// authorization header of the base.
-	internal partial class DriveClient2
+	internal partial class AsyncOneDriveClient
 	{
 		private Task ThrottleAsync(long size) { return DownloadRangeAsync(size); }
 		private Task ListChildrenAsync() { return FireResources(); }

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
-    internal partial class DriveClient2 : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
+    internal partial class AsyncOneDriveClient : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
     {
         private int listDrivesScope;
         private bool isCancelled;
@@ -51,7 +51,7 @@ namespace CloudStorage2
         /// The owner receives forwarded events only if it implements IDriveApi. Otherwise every
         /// Fire method does nothing.
         /// </summary>
-        public DriveClient2(object owner, object context) : base(owner, context)
+        public AsyncOneDriveClient(object owner, object context) : base(owner, context)
         {
             if (owner is IDriveApi) eventSink = (IDriveApi)owner;
             oauthClient = new OAuthSession(null, context, this);

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
-    internal partial class DriveClient2 : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
+    internal partial class AsyncOneDriveClient : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
     {
         /// <summary>
         /// Returns the id read from /json/id in the response for the given file name.

@@ -1,6 +1,6 @@
 using System;
 namespace CloudStorage2 {
-	internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents {
+	internal partial class AsyncDriveClient : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents {
 		/// <summary>
 		/// Internal method used to fill pendingFields with the shared drives of the /json/drives response.
 		/// </summary>

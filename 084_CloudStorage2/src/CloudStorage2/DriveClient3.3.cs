@@ -2,7 +2,7 @@
 using System;
 
 namespace CloudStorage2{
-  internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents {
+  internal partial class AsyncDriveClient : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents {
     public async virtual System.Threading.Tasks.Task ReloadAccountAsync() {
       await eug.ObtainTokenAsync2(true);
       SetPendingValue(eug.GrantType());

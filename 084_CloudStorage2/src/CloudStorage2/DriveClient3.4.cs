@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
-    internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents
+    internal partial class AsyncDriveClient : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents
     {
     /// <summary>
     /// Asynchronously retrieves a permission of a file, folder, or shared drive.

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Threading.Tasks;
 using nsoftware.CloudStorage;
 namespace CloudStorage2 {
-	internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents{
+	internal partial class AsyncDriveClient : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents{
 
 		public async Task UpdateSharedDrive(string driveId, string newName = "", int SetRestrictions = 0, int UnsetRestrictions = 0)
 		{

@@ -3,7 +3,7 @@ namespace CloudStorage2 {
   using System.Windows.Forms;
   using System.Text;
 
-  internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents
+  internal partial class AsyncDriveClient : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents
   {
     public async System.Threading.Tasks.Task DownloadMediaAsync(string fileId, long size) {
       TextBuilder3 pathBuilder = new TextBuilder3();

@@ -3,7 +3,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 
 namespace CloudStorage2{
-  internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents{
+  internal partial class AsyncDriveClient : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents{
 
       private async Task GetFileAsync(string fileId, Ballot target) {
       

@@ -1,6 +1,6 @@
 using System;
 namespace CloudStorage2 {
-	internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents {
+	internal partial class AsyncDriveClient : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents {
 		/// <summary>
 		/// Copies each metadata field present under the given JSON path into the record; absent
 		/// fields leave the record's current value unchanged.

@@ -4,7 +4,7 @@ using System.Net.Sockets;
 using System.Text;
 
 namespace CloudStorage2 {
-	internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents 	{
+	internal partial class AsyncDriveClient : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents 	{
 		public async System.Threading.Tasks.Task UploadFileAsync(string drive, string path, Document Input, bool isRoot) {
 			// Resuming needs the session URL from the earlier upload.
 			if (isTransferring && StartByte > 0 && resumeUrl.Length() == 0) throw new CodecException(609, "ResumeURL must be set before attempting to resume an upload.");
@@ -175,5 +175,5 @@ namespace CloudStorage2 {
 				ResetResponseState();
 			}
 		}//UploadFragment()
-	}//DriveClient3
+	}//AsyncDriveClient
 }//CloudStorage2

@@ -2,14 +2,14 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
-	// The names under which the request files of DriveClient3 read the fields and call the members
-	// that DriveClient3.cs declares. The fields line up with DriveClient's (the older generation of
+	// The names under which the request files of AsyncDriveClient read the fields and call the members
+	// that AsyncDriveClient.cs declares. The fields line up with DriveClient's (the older generation of
 	// the same client) statement by statement in Reset: stateFlag1..7 are includeFolderProperties,
 	// includeItemsFromAllDrives, searchIncomplete, transferOwnership, useDomainAdminAccess,
 	// useAbsoluteUrl and keepRequestOpen; the lists are the changes, child resources, permissions,
 	// query filters, resources and shared drives; the texts the page tokens, resume URL, client
 	// times and revision id.
-	internal partial class DriveClient3
+	internal partial class AsyncDriveClient
 	{
 		private bool includeFolderProperties { get { return stateFlag1; } set { stateFlag1 = value; } }
 		private bool includeItemsFromAllDrives { get { return stateFlag2; } set { stateFlag2 = value; } }

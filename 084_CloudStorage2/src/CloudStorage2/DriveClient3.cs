@@ -1,7 +1,7 @@
 using CloudStorage2;
 
 namespace CloudStorage2{
-	internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents {
+	internal partial class AsyncDriveClient : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents {
 		private bool stateFlag1;
 		private bool stateFlag2;
 		private int listResourcesMode;
@@ -49,7 +49,7 @@ namespace CloudStorage2{
 		/// is kept as parentComponent only when it implements ICloudStorage; otherwise that field
 		/// stays null.
 		/// </summary>
-		public DriveClient3(object owner, object context) : base(owner, context) { if(owner is ICloudStorage) parentComponent = (ICloudStorage) owner; oauth = new OAuthSession(null, context, this); oauth.ConfigureCredentials("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/drive"); oauth.GrantPhase().SetAccessType(1); Reset(); }
+		public AsyncDriveClient(object owner, object context) : base(owner, context) { if(owner is ICloudStorage) parentComponent = (ICloudStorage) owner; oauth = new OAuthSession(null, context, this); oauth.ConfigureCredentials("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/drive"); oauth.GrantPhase().SetAccessType(1); Reset(); }
 		/// <summary>
 		/// Restores every setting to its default. The result-count limits return to -1, which is
 		/// the only value below 1 that their setters accept. The OAuth endpoints are reapplied only

@@ -8,11 +8,11 @@ namespace CloudStorage2 {
 	/// target to the client.
 	/// </summary>
 	internal sealed class EmbeddedWebServer : SocketServer {
-		private OAuthClient2 client = null;
+		private AsyncOAuthClient client = null;
 		private bool accepting = false;
 		private TextBuilder3 buffer = new TextBuilder3();
 
-		public EmbeddedWebServer(OAuthClient2 owner, object context) : base(owner, context) {
+		public EmbeddedWebServer(AsyncOAuthClient owner, object context) : base(owner, context) {
 			client = owner;
 			SetEncrypted(true);
 			SetTimeout(65536);

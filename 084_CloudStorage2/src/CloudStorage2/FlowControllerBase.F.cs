@@ -1,5 +1,5 @@
 namespace CloudStorage2 {
     internal partial class FlowControllerBase {
-        protected internal QuicConnection3 connection;
+        protected internal AsyncQuicConnection connection;
     }
 }

@@ -17,7 +17,7 @@ namespace CloudStorage2 {
         protected internal long bytesReadAtLastTune;
         protected internal RttStats rttStats;
 
-        public FlowControllerBase(QuicConnection3 owner) {
+        public FlowControllerBase(AsyncQuicConnection owner) {
             bytesSent = 0;
             sendWindow = 0;
             blockedOffset = 0;

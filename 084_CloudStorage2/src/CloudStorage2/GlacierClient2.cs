@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using nsoftware.CloudStorage;
 
 namespace CloudStorage2 {
-    internal sealed class GlacierClient2 : TransferEngine {
+    internal sealed class AsyncGlacierClient : TransferEngine {
         private int jobCompletionFilter;
         private int jobStatusFilter;
         private int operation;
@@ -53,7 +53,7 @@ namespace CloudStorage2 {
         private TextBuilder3 accessKey = new TextBuilder3();
         private TextBuilder3 secretKey = new TextBuilder3();
         private IJobListEvents component = null;
-        public GlacierClient2(object owner, object control) : base(owner, control) {
+        public AsyncGlacierClient(object owner, object control) : base(owner, control) {
             if (owner is IJobListEvents) component = (IJobListEvents)owner;
             signer = new AwsRequestSigner(control);
             xmlParser = new XmlPushParser(null, this);

@@ -1,10 +1,10 @@
 using System.Threading.Tasks;
 
 namespace CloudStorage2{
-    internal sealed class GoogleStorage2 : CloudTransferSession{
+    internal sealed class GoogleStorageFileSystem : CloudTransferSession{
         private CloudStorageClient Options;
 
-        public GoogleStorage2(object owner, object settings, CloudStorageClient client) : base(owner, settings) { this.Options = client; }
+        public GoogleStorageFileSystem(object owner, object settings, CloudStorageClient client) : base(owner, settings) { this.Options = client; }
 
         public new Task DownloadObjectAsync(string remotePath) { return CreateFile(remotePath); }
         public Task ListDirectoryAsync(string remotePath, bool recursive) { return DeleteDirectory(remotePath, recursive); }

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
-	sealed partial class HadoopDfsFileSystem : WebHdfsClient2
+	sealed partial class HadoopDfsFileSystem : AsyncWebHdfsClient
 	{
 		private CloudStorageClient webRequestHelper;
 		private DateFormatter dateTimeConverter = new DateFormatter();

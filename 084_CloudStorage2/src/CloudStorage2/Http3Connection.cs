@@ -12,7 +12,7 @@ namespace CloudStorage2
     internal sealed class Http3Connection : IOffsetEvents, ISslEventSink
     {
         private HttpClientImpl client;
-        private QuicConnection2 quic;
+        private Http3QuicConnection quic;
         private QpackCodec qpack;
         private long ourControlStreamId;  // Our Control Stream Id
         private long peerControlStreamId;  // Peer's Control Stream Id
@@ -256,7 +256,7 @@ namespace CloudStorage2
 
         public void InitializeTransport()
         {
-            quic = new QuicConnection2(this, ((CryptoBase)client).GetSyncRoot());
+            quic = new Http3QuicConnection(this, ((CryptoBase)client).GetSyncRoot());
             quic.ApplyConfigProperty("KeepAlive=true");
             quic.n("h3");
             quic.ApplyConfigProperty("MaxCloseDelay=0");

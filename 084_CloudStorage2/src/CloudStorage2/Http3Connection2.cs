@@ -5,7 +5,7 @@ using System.IO;
 using System.Text;
 using System.Threading.Tasks;
 namespace CloudStorage2 {
-  internal sealed partial class Http3Connection2: IAsyncEvents, ISslEvents {
+  internal sealed partial class AsyncHttp3Connection: IAsyncEvents, ISslEvents {
     private HttpSession session;
     private QpackCoder qpack;
     private QuicEventRelay transport;
@@ -25,7 +25,7 @@ namespace CloudStorage2 {
     private Hashtable requestStreams;
     private long contentLength;
     private bool zeroRttEnabled;
-    public Http3Connection2(HttpSession owner) {
+    public AsyncHttp3Connection(HttpSession owner) {
       // Every field starts at -1 or empty so that the stream-name lookups match nothing until the
       // streams are opened.
       session = null;

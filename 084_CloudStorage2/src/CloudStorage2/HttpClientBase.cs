@@ -27,7 +27,7 @@ namespace CloudStorage2
 		protected internal ByteBuffer3 bodyOut = new ByteBuffer3();
 		protected internal ByteBuffer3 RequestHeaders = null;
 		protected internal ProgressTracker[] transferProgress = new ProgressTracker[] { new ProgressTracker(), new ProgressTracker() };
-		protected internal Http3Connection2 http3Session = null;
+		protected internal AsyncHttp3Connection http3Session = null;
 		protected internal Http2Session responseCache = null;
 		protected internal KerberosTraceListener kerberosListener = null;
 

@@ -758,7 +758,7 @@ namespace CloudStorage2 {
 			}
 			if (httpVersion.Equals("3.0")) {
 				if (http3Session == null)
-					http3Session = new Http3Connection2(this);
+					http3Session = new AsyncHttp3Connection(this);
 			}
 		} // SetHttpVersion
 

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 
 namespace CloudStorage2 {
-	// The names under which JsonStreamConverter, OAuthClient2 and GlacierClient2 start a parse, feed
+	// The names under which JsonStreamConverter, AsyncOAuthClient and AsyncGlacierClient start a parse, feed
 	// the text, move to a path, read the node there and set the reader's options.
 	internal sealed partial class JsonCursor {
 		public void o() { RestartParse(); }

@@ -1,5 +1,5 @@
 namespace CloudStorage2 {
-	// The names under which JsonStreamConverter, CertificateIssuer and OAuthClient2 read the
+	// The names under which JsonStreamConverter, CertificateIssuer and AsyncOAuthClient read the
 	// position and node type, parse a whole text, and edit the selected node.
 	internal sealed partial class JsonCursor {
 		public JsonNode grs { get { return SelectedNode; } }

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
-	internal class MxLookup: ConnectionBase2
+	internal class MxLookup: DatagramClientBase
 	{
 		private string xxlocalhost="";
 		private string queryDomain="";

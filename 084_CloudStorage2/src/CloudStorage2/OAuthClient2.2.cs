@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 namespace CloudStorage2 {
-  internal partial class OAuthClient2 : HttpSession {
+  internal partial class AsyncOAuthClient : HttpSession {
     #region Internal Methods
 
     #region Web

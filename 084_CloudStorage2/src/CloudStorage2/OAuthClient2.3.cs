@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
-   internal partial class OAuthClient2 : HttpSession
+   internal partial class AsyncOAuthClient : HttpSession
    {
       private async Task RequestPasswordTokenAsync()
       {

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2 {
 
-internal partial class OAuthClient2 : HttpSession {
+internal partial class AsyncOAuthClient : HttpSession {
 	/// <summary>
 	/// Replaces any cached token set for this key, then writes it to the cache file only when
 	/// forceRefresh is set.

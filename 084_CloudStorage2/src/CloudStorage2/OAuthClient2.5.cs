@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using CloudStorage2;
 namespace CloudStorage2
 {
-    internal partial class OAuthClient2 : HttpSession
+    internal partial class AsyncOAuthClient : HttpSession
     {
         private async Task ValidateTokenInfoAsync()
         {
@@ -25,7 +25,7 @@ namespace CloudStorage2
                 errors.Add(ex);
             }
             string payload = this.settings.C(this.GetOutputBytes());
-            if (errors.Count > 0 && OAuthClient2.IsNullOrEmpty(payload))
+            if (errors.Count > 0 && AsyncOAuthClient.IsNullOrEmpty(payload))
                 throw errors[0];
             string errorText = "";
             string trimmed = payload.Trim();
@@ -66,7 +66,7 @@ namespace CloudStorage2
                 if (request.IsGet())
                     return this.pendingCode;
                 this.pendingCode = request.Value();
-                this.redirectEnabled = OAuthClient2.IsNullOrEmpty(this.pendingCode);
+                this.redirectEnabled = AsyncOAuthClient.IsNullOrEmpty(this.pendingCode);
                 return "";
             }
             if (request.Matches("WebServerHost"))

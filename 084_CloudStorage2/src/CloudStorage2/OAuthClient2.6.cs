@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace CloudStorage2 {
-	internal partial class OAuthClient2 : HttpSession {
+	internal partial class AsyncOAuthClient : HttpSession {
 		/// <summary>
 		/// Handles one request target (path plus query) from the local redirect server and writes
 		/// the full HTTP response to ConnectionId.

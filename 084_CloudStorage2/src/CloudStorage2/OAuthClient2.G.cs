@@ -2,10 +2,10 @@ using System.IO;
 using System.Threading.Tasks;
 
 namespace CloudStorage2 {
-	// The names under which the OAuthClient2 files call their own flows (profiles: 0 application,
+	// The names under which the AsyncOAuthClient files call their own flows (profiles: 0 application,
 	// 1 web, 2 device, 3 mobile, 4 JWT; grant types: 0 code, 1 implicit, 2 password, 3 client
 	// credentials, 4 admin consent), the result pages and the events.
-	internal partial class OAuthClient2 {
+	internal partial class AsyncOAuthClient {
 		internal Task<string> GetDeviceCodeAsync() { return GetAuthorizationUrlAsync(); }
 		private Task<string> BuildAuthUrlAsync() { return GetAuthorizationHeaderAsync(); }
 		private Task FetchUserInfoAsync() { return AcquireAuthCodeAsync(); }

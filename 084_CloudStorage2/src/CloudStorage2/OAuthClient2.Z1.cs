@@ -1,9 +1,9 @@
 using System.Threading.Tasks;
 
 namespace CloudStorage2 {
-	// Members the OAuthClient2 files call and no file held; each follows its counterpart in the
+	// Members the AsyncOAuthClient files call and no file held; each follows its counterpart in the
 	// older generation's OAuthClient (PollDeviceToken, OnTokenCached, OnTokenPersisted).
-	internal partial class OAuthClient2 {
+	internal partial class AsyncOAuthClient {
 		/// <summary>
 		/// Device profile: polls the token endpoint with the device code (password) every
 		/// PollingInterval seconds until a token arrives, the code expires (expires_in of the

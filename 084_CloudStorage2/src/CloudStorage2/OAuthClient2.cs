@@ -15,7 +15,7 @@ using System.Security.Cryptography.X509Certificates;
 
 namespace CloudStorage2
 {
-	internal partial class OAuthClient2 : HttpSession
+	internal partial class AsyncOAuthClient : HttpSession
 	{
 		
 		private string userName;
@@ -110,7 +110,7 @@ namespace CloudStorage2
 		private string loginHint = "";
 		private bool isDisposed = false;
 		
-		public OAuthClient2(object owner, object context) : base(owner, context)
+		public AsyncOAuthClient(object owner, object context) : base(owner, context)
 		{
 			if (owner is IFullEvents) {
 				events = (IFullEvents)owner;

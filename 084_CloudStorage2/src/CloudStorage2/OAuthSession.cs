@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using CloudStorage2;
 
 namespace CloudStorage2 {
-  internal sealed class OAuthSession : OAuthClient2 {
+  internal sealed class OAuthSession : AsyncOAuthClient {
     /// <summary>
     /// msgs is kept only when it is an HttpSession. Otherwise the session stays null and the log,
     /// error and SSL events below are dropped.

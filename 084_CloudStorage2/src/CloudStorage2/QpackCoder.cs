@@ -9,7 +9,7 @@ namespace CloudStorage2
     /// </summary>
     internal sealed class QpackCoder
     {
-        private Http3Connection2 connection = null;
+        private AsyncHttp3Connection connection = null;
         private bool useHuffman = false;
         private HeaderTable staticTable = new HeaderTable(false);
         private HeaderTable encoderTable = new HeaderTable(true);
@@ -23,7 +23,7 @@ namespace CloudStorage2
         // Peer Blocked Streams
         private long peerBlockedStreams = 0;
 
-        public QpackCoder(Http3Connection2 owner)
+        public QpackCoder(AsyncHttp3Connection owner)
         {
             connection = owner;
         }

@@ -4,11 +4,11 @@ namespace CloudStorage2
     /// Client QUIC connection of the HTTP/3 client: forwards the connection's events to its owner
     /// and gives the owner the connection's operations under the names it calls.
     /// </summary>
-    internal sealed class QuicConnection2 : QuicConnection
+    internal sealed class Http3QuicConnection : QuicConnection
     {
         private IOffsetEvents events = null;
 
-        public QuicConnection2(object owner, object syncRoot) : base(owner, syncRoot, null)
+        public Http3QuicConnection(object owner, object syncRoot) : base(owner, syncRoot, null)
         {
             if (owner is IOffsetEvents) events = (IOffsetEvents)owner;
         }

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
-    internal class QuicConnection3 : ConnectionBase2
+    internal class AsyncQuicConnection : DatagramClientBase
     {
         private const int StateIdle = 0;
         private const int StateConnecting = 1;
@@ -73,7 +73,7 @@ namespace CloudStorage2
         private long pendingErrorCode = 0L;
         private bool senderRunning = false;
 
-        public QuicConnection3(object owner, object context, QuicServer server) : base(owner, context)
+        public AsyncQuicConnection(object owner, object context, QuicServer server) : base(owner, context)
         {
             this.server = server;
             ResetState();

@@ -20,10 +20,10 @@ namespace CloudStorage2 {
         private bool readClosed = false;
         private bool peerFinished = false;
         private long errorCode = 0;
-        private QuicConnection3 connection;
+        private AsyncQuicConnection connection;
         private StreamFlow flowController;
 
-        public QuicStream2(QuicConnection3 owner, long id) {
+        public QuicStream2(AsyncQuicConnection owner, long id) {
             // The low two bits of the ID give the type: bit 0 says which side opened it, bit 1
             // says unidirectional.
             streamType = (int) (id & 3);

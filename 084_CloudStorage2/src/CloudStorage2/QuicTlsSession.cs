@@ -84,9 +84,9 @@ namespace CloudStorage2
         public static byte[] initialSaltMaterial = new byte[]{ 0x38, 0x76, 0x2c, 0xf7, 0xf5, 0x59, 0x34, 0xb3,
             0x4d, 0x17, 0x9a, 0xe6, 0xa4, 0xc8, 0x0c, 0xad, 0xcc, 0xbb, 0x7f, 0x0a };
 
-        private QuicConnection3 connection;
+        private AsyncQuicConnection connection;
 
-        public QuicTlsSession(QuicConnection3 owner) {
+        public QuicTlsSession(AsyncQuicConnection owner) {
             connection = owner;
         }
 

@@ -203,8 +203,8 @@ namespace CloudStorage2
     internal sealed class ReceiveManager
     {
         AckGenerator[] rNumSpc;
-        internal QuicConnection3 receiv;
-        public ReceiveManager(QuicConnection3 recv)
+        internal AsyncQuicConnection receiv;
+        public ReceiveManager(AsyncQuicConnection recv)
         {
             this.rNumSpc = new AckGenerator[3];
             this.receiv = null;

@@ -8,10 +8,10 @@ namespace CloudStorage2 {
 	/// arrival order.
 	/// </summary>
 	internal sealed class RequestQueue {
-		private OAuthClient2 owner = null;
+		private AsyncOAuthClient owner = null;
 		private object syncRoot = null;
 
-		internal RequestQueue(OAuthClient2 client, object syncObject) {
+		internal RequestQueue(AsyncOAuthClient client, object syncObject) {
 			owner = client;
 			syncRoot = syncObject;
 		}

@@ -3,6 +3,6 @@ namespace CloudStorage2
     internal sealed partial class SendManager
     {
         /// <summary>The connection whose packets this manager sends (read by the loss detectors).</summary>
-        internal QuicConnection3 hul { get { return quic; } }
+        internal AsyncQuicConnection hul { get { return quic; } }
     }
 }

@@ -9,10 +9,10 @@ namespace CloudStorage2
         public long TotalBytesSent;
 
         internal long LossDetectionTimer;
-        QuicConnection3 quic;
+        AsyncQuicConnection quic;
         internal RttStats Rtt;
         internal int PtoCount;
-        public SendManager(QuicConnection3 quic)
+        public SendManager(AsyncQuicConnection quic)
         {
             packetNumSpaces = new LossDetector2[3];
             this.BytesInFlight = 0;

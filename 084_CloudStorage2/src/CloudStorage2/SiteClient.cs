@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 
 namespace CloudStorage2 {
-internal sealed class SiteClient : DriveClient2, IClientEvents, IProgressEvents, ISslEvents{
+internal sealed class SiteClient : AsyncOneDriveClient, IClientEvents, IProgressEvents, ISslEvents{
   private ObjectList2 items = new ObjectList2();
 
   private ObjectList2 resources = new ObjectList2();

@@ -3,10 +3,10 @@ using System.Threading.Tasks;
 namespace CloudStorage2
 {
 	/// <summary>
-	/// The CloudStorage component's OneDrive handler: the operations of DriveClient2 on paths
+	/// The CloudStorage component's OneDrive handler: the operations of AsyncOneDriveClient on paths
 	/// under the drive's root, which the service addresses directly ("/drive/root:/a/b").
 	/// </summary>
-	internal sealed class StorageClient : DriveClient2
+	internal sealed class StorageClient : AsyncOneDriveClient
 	{
 		private CloudStorageClient client;
 

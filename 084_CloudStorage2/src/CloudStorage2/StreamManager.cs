@@ -12,9 +12,9 @@ namespace CloudStorage2 {
         private long uniStreamLimit = 0;
         private long peerBidiStreamLimit = 0;
         private long peerUniStreamLimit = 0;
-        private QuicConnection3 connection;
+        private AsyncQuicConnection connection;
 
-        public StreamManager(QuicConnection3 owner) {
+        public StreamManager(AsyncQuicConnection owner) {
             connection = owner;
         }
 

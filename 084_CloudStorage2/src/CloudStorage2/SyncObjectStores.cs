@@ -23,11 +23,11 @@ namespace CloudStorage2 {
 	/// HMAC keys it signs in through OAuth, and sends the project id when buckets are listed
 	/// or created.
 	/// </summary>
-	internal class CloudEngine2 : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+	internal class GoogleStorageEngine : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
 		private OAuthAuthenticator authenticator;
 		private string projectId = "";
 
-		public CloudEngine2(object owner, object syncRoot) : base(owner, syncRoot, 2) {
+		public GoogleStorageEngine(object owner, object syncRoot) : base(owner, syncRoot, 2) {
 			authenticator = new OAuthAuthenticator(null, syncRoot, this);
 			authenticator.ConfigureSettings("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/cloud-platform");
 			authenticator.IsMacOSX().SetOfflineAccessMode(1);
@@ -187,8 +187,8 @@ namespace CloudStorage2 {
 	/// The object-store engine of the S3 component, for every S3ServiceProviders value (set
 	/// through SetServiceProvider), under the long names that component calls.
 	/// </summary>
-	internal sealed class StorageEngine2 : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
-		public StorageEngine2(object owner, object syncRoot) : base(owner, syncRoot, 0) {
+	internal sealed class S3Engine : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+		public S3Engine(object owner, object syncRoot) : base(owner, syncRoot, 0) {
 		}
 
 		public int GetServiceProvider() { return serviceProvider; }
@@ -352,9 +352,9 @@ namespace CloudStorage2 {
 
 namespace CloudStorage2 {
 	/// <summary>
-	/// The GoogleStorage provider of CloudTransferClient: the engine of CloudEngine2 on paths.
+	/// The GoogleStorage provider of CloudTransferClient: the engine of GoogleStorageEngine on paths.
 	/// </summary>
-	internal sealed class NineProvider : CloudEngine2 {
+	internal sealed class NineProvider : GoogleStorageEngine {
 		public NineProvider(object owner, object syncRoot, CloudTransferClient client) : base(owner, syncRoot) {
 		}
 

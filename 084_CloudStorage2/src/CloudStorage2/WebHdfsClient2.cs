@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 
 namespace CloudStorage2 {
-	internal class WebHdfsClient2 : XmlQueryRunner, IResourceListener, IProgressEvents, ISslEvents {
+	internal class AsyncWebHdfsClient : XmlQueryRunner, IResourceListener, IProgressEvents, ISslEvents {
 		private PlaybackCursor contentSummary = new PlaybackCursor();
 		private ObjectList2 queryParameters = new ObjectList2();
 		private ObjectList2 resources = new ObjectList2();
@@ -19,7 +19,7 @@ namespace CloudStorage2 {
 
 		private IResourceListener listener = null;
 
-		public WebHdfsClient2(object owner, object context) : base(owner, context) {
+		public AsyncWebHdfsClient(object owner, object context) : base(owner, context) {
 			if (owner is IResourceListener) listener = (IResourceListener)owner;
 			this.InitializeState();
 		}

@@ -5,7 +5,7 @@ namespace CloudStorage2 {
     using System.Security.Cryptography.X509Certificates;
     using System.Threading.Tasks;
 
-    internal sealed partial class QuicEventRelay : QuicConnection3 {
+    internal sealed partial class QuicEventRelay : AsyncQuicConnection {
         private IAsyncEvents events;
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace CloudStorage2 {
     }
 
     internal sealed class ConnectionFlow : FlowControllerBase {
-        public ConnectionFlow(QuicConnection3 connection, long initialWindow, long maxWindow) : base(connection) {
+        public ConnectionFlow(AsyncQuicConnection connection, long initialWindow, long maxWindow) : base(connection) {
             receiveWindow = initialWindow;
             receiveWindowSize = initialWindow;
             maxReceiveWindowSize = maxWindow;
@@ -106,7 +106,7 @@ namespace CloudStorage2 {
         private long streamId;
         private bool finished;
 
-        public StreamFlow(QuicConnection3 connection, long id, long initialWindow, long maxWindow, long initialSendWindow) : base(connection) {
+        public StreamFlow(AsyncQuicConnection connection, long id, long initialWindow, long maxWindow, long initialSendWindow) : base(connection) {
             connectionFlow = null;
             streamId = 0;
             finished = false;
@@ -172,7 +172,7 @@ namespace CloudStorage2 {
         }
     }
 
-    internal sealed class QuicServer : ConnectionBase2 {
+    internal sealed class QuicServer : DatagramClientBase {
         private System.Collections.Hashtable connections = new System.Collections.Hashtable();
 
         public QuicServer(object owner, object syncObject) : base(owner, syncObject) {
@@ -184,7 +184,7 @@ namespace CloudStorage2 {
 
         public override async Task ReceiveDataAsync(byte[] data, string host, int port) {
             string key;
-            ClientConnection2 connection;
+            QuicServerConnection connection;
             // Peers are keyed by host and port, so the same host on a different port gets its own
             // connection.
             key = host + ":" + port.ToString();
@@ -235,17 +235,17 @@ namespace CloudStorage2 {
             await GetConnection(connectionId).ShutdownAsync();
         }
 
-        protected internal ClientConnection2 GetConnection(string connectionId) {
+        protected internal QuicServerConnection GetConnection(string connectionId) {
             object connection = NetHelpers.SyncGet(connections, connectionId);
             // An unknown connection id throws error 1008 instead of returning null.
             if (connection == null) {
                 throw new CodecException(1008, "Invalid connectionID.");
             }
-            return (ClientConnection2) connection;
+            return (QuicServerConnection) connection;
         }
 
-        private ClientConnection2 CreateConnection(string connectionId) {
-            ClientConnection2 connection = new ClientConnection2(null, new object(), this, connectionId);
+        private QuicServerConnection CreateConnection(string connectionId) {
+            QuicServerConnection connection = new QuicServerConnection(null, new object(), this, connectionId);
             return connection;
         }
 
@@ -261,16 +261,16 @@ namespace CloudStorage2 {
         }
     }
 
-    internal sealed partial class ClientConnection2 : QuicConnection3 {
+    internal sealed partial class QuicServerConnection : AsyncQuicConnection {
         private string connectionId;
 
-        public ClientConnection2(object owner, object lockObject, QuicServer server, string id) : base(owner, lockObject, server) {
+        public QuicServerConnection(object owner, object lockObject, QuicServer server, string id) : base(owner, lockObject, server) {
             this.connectionId = "";
             this.connectionId = id;
         }
     }
 
-    internal sealed partial class StorageClient2 : ListingState<TextRecord2, StorageObject, BlockEntry> {
+    internal sealed partial class AsyncS3Engine : ListingState<TextRecord2, StorageObject, BlockEntry> {
         protected internal override TextRecord2 CreateBucket() {
             return new TextRecord2();
         }

@@ -466,7 +466,7 @@ namespace nsoftware.CloudStorage {
     private bool rtk_pass;
     private License lob;
     private SynchronizationContext invoker;
-    private CloudStorage2.CloudEngine2 obj;
+    private CloudStorage2.GoogleStorageEngine obj;
 
     #region Public Methods
 
@@ -1773,7 +1773,7 @@ namespace nsoftware.CloudStorage {
         // syncObj must exist before the engine is built. The engine receives it, and InvokeEvent
         // locks on the same object.
         syncObj = new Object();
-        this.obj = new CloudStorage2.CloudEngine2(this, this.syncObj);
+        this.obj = new CloudStorage2.GoogleStorageEngine(this, this.syncObj);
         ((CloudStorage2.CryptoBase)obj).SetLabel("CloudStorage");
         ((CloudStorage2.CryptoBase)obj).SetDescription("9046");
         // Engine errors while applying defaults are swallowed. The constructor still completes,

@@ -17,7 +17,7 @@ namespace nsoftware.CloudStorage {
 		private System.ComponentModel.License lob;
 
 		private System.Threading.SynchronizationContext invoker;
-		private CloudStorage2.StorageEngine2 obj;
+		private CloudStorage2.S3Engine obj;
 
 		private static object httpCtx = null;
 		private static object GetHttpContext() {
@@ -60,7 +60,7 @@ namespace nsoftware.CloudStorage {
 			try {
 				this.syncObj = new Object();
 
-				obj = new CloudStorage2.StorageEngine2(this, syncObj);
+				obj = new CloudStorage2.S3Engine(this, syncObj);
 				((CloudStorage2.CryptoBase)obj).SetLabel("CloudStorage");
 				((CloudStorage2.CryptoBase)obj).SetDescription("9046");
 				obj.SetAccessKey("");

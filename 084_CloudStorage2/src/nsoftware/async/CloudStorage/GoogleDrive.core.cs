@@ -38,7 +38,7 @@ namespace nsoftware.async.CloudStorage {
     private readonly SemaphoreSlim UpdateSharedDriveMemberGuard = new SemaphoreSlim(1, 1);
     private readonly SemaphoreSlim UploadFileGuard = new SemaphoreSlim(1, 1);
 
-    private DriveClient3 obj;
+    private AsyncDriveClient obj;
     private string rtk;
     private bool rtk_pass;
     private License lob;
@@ -58,7 +58,7 @@ namespace nsoftware.async.CloudStorage {
     /// </summary>
     public GoogleDrive(IContainer container, string runtimeLicense) {
       if (container != null) container.Add(this);
-      obj = new DriveClient3(this, syncObj);
+      obj = new AsyncDriveClient(this, syncObj);
       // A key passed to the constructor is checked at once; otherwise on the first call through RTKCheck.
       if (runtimeLicense != null) {
         rtk = runtimeLicense;

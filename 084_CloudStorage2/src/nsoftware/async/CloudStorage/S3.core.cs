@@ -37,7 +37,7 @@ namespace nsoftware.async.CloudStorage {
     private readonly SemaphoreSlim UpdateObjectACLGuard = new SemaphoreSlim(1, 1);
     private readonly SemaphoreSlim UploadPartGuard = new SemaphoreSlim(1, 1);
 
-    private StorageClient2 obj;
+    private AsyncS3Engine obj;
     private string rtk;
     private bool rtk_pass;
     private License lob;
@@ -57,7 +57,7 @@ namespace nsoftware.async.CloudStorage {
     /// </summary>
     public S3(IContainer container, string runtimeLicense) {
       if (container != null) container.Add(this);
-      obj = new StorageClient2(this, syncObj);
+      obj = new AsyncS3Engine(this, syncObj);
       // A key passed to the constructor is checked at once; otherwise on the first call through RTKCheck.
       if (runtimeLicense != null) {
         rtk = runtimeLicense;

@@ -9,7 +9,7 @@ namespace CloudStorage2
     /// MAC covers the padded AAD, the ciphertext, padding and both lengths, and the tag is checked
     /// before success is reported.
     /// </summary>
-    internal sealed class AeadCipher2
+    internal sealed class ChaCha20Poly1305
     {
         private ChaCha20Cipher cipher = new ChaCha20Cipher();
         private Poly1305Mac mac = new Poly1305Mac();
@@ -68,9 +68,9 @@ namespace CloudStorage2
         private bool noPadding = false;
 
         /// <summary>
-        /// Initialize a new instance of the AeadCipher2.
+        /// Initialize a new instance of the ChaCha20Poly1305.
         /// </summary>
-        public AeadCipher2()
+        public ChaCha20Poly1305()
         {
             this.Reset();
         }

@@ -111,7 +111,7 @@ namespace CloudStorage2
 			try
 			{
 				// Only the exact string "1" counts as enabled.
-				return RegistryReader2.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyEnable").Equals("1");
+				return RegistryReader.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyEnable").Equals("1");
 			}
 			catch (Exception ex)
 			{
@@ -127,7 +127,7 @@ namespace CloudStorage2
         {
 			try
 			{
-				return RegistryReader2.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyServer");
+				return RegistryReader.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyServer");
 			}
 			catch (Exception ex)
 			{
@@ -145,7 +145,7 @@ namespace CloudStorage2
 			{
 				// Any failure reading the registry, including on non-Windows systems, is treated
 				// as "not bypassed".
-				string bypassList = RegistryReader2.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyOverride");
+				string bypassList = RegistryReader.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyOverride");
 				return MatchesBypassList(bypassList, host, port, scheme);
 			}
 			catch (Exception)

@@ -651,7 +651,7 @@ namespace CloudStorage2
 			// is added.
 			if (blockListType < 0 || blockListType > 2) throw new CodecException(202, "BlockListType must be 0, 1, or 2.");
 
-			StatusRecord3 block = new StatusRecord3();
+			BlobBlockEntry block = new BlobBlockEntry();
 			block.SetLabel(id);
 			block.SetWeight(blockListType);
 			blockList.Add(block);

@@ -84,7 +84,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
       // One element is written per entry in dfs. The element name comes from the block's weight,
       // and the value comes from ContentBuffer or the label depending on dgj.
       for(int index = 0; index < blockList.Count; ++index) {
-        StatusRecord3 block = (StatusRecord3)blockList[index];
+        BlobBlockEntry block = (BlobBlockEntry)blockList[index];
 
         FormatBlockListType(block.GetWeight(), false, value);
 

@@ -157,14 +157,14 @@ namespace CloudStorage2 {
         }
 
         private async Task ReadBlockListAsync(String containerName, Int32 listType) {
-            StatusRecord3 currentBlock;
+            BlobBlockEntry currentBlock;
             Int32 blockCount;
             // When the list node is absent, nothing is added and no events are raised for this
             // list type.
             if (await ((XmlNavigatorBase)this).HeadAsync(containerName)) {
                 blockCount = ((XmlNavigatorBase)this).GetStatusKind();
                 for (Int32 blockIndex = 1; blockIndex <= blockCount; ++blockIndex) {
-                    currentBlock = new StatusRecord3();
+                    currentBlock = new BlobBlockEntry();
                     this.MoveToIndexedPath(containerName, blockIndex, "/Name");
                     // With dgj set, the name passes through ContentBuffer before it is stored.
                     // Otherwise the raw text from the listing is kept.

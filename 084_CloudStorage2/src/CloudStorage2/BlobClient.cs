@@ -321,7 +321,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   public void SetIntValueAsync(string id, int listType) {
     RequireValue(id, "Id must be specified when calling this method.");
     if (listType < 0 || listType > 2) throw new CodecException(202, "BlockListType must be 0, 1, or 2.");
-    StatusRecord3 entry = new StatusRecord3();
+    BlobBlockEntry entry = new BlobBlockEntry();
     entry.SetLabel(id);
     entry.SetWeight(listType);
     blockList.Add(entry);

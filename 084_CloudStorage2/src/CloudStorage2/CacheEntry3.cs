@@ -9,7 +9,7 @@ namespace CloudStorage2 {
     /// One cached session entry, keyed elsewhere by the thumbprint of its certificate data. Times
     /// come from Clock.o() and are treated as milliseconds.
     /// </summary>
-    internal sealed class CacheEntry3 {
+    internal sealed class SessionCacheEntry {
         private byte[] certificateData;
         private byte[] keyData;
 
@@ -23,7 +23,7 @@ namespace CloudStorage2 {
 
         private int flags = 0;
 
-        public CacheEntry3(byte[] certificateData, byte[] keyData) {
+        public SessionCacheEntry(byte[] certificateData, byte[] keyData) {
             this.certificateData = certificateData;
             this.keyData = keyData;
             createdAt = Clock.MonotonicMilliseconds();
@@ -108,7 +108,7 @@ namespace CloudStorage2 {
             }
         }
 
-        public bool IsOlderThan(CacheEntry3 other) {
+        public bool IsOlderThan(SessionCacheEntry other) {
             // Any entry counts as older than none, so the first candidate always wins in a search
             // for the oldest.
             if (other == null) return true;

@@ -15,7 +15,7 @@ namespace CloudStorage2 {
 
         private int maxEntries = 200;
 
-        public void Store(CacheEntry3 entry) {
+        public void Store(SessionCacheEntry entry) {
             lock (syncRoot) {
                 // An entry with the same thumbprint replaces the earlier one.
                 NetHelpers.SyncSet(entries, entry.GetThumbprint(), entry);
@@ -28,10 +28,10 @@ namespace CloudStorage2 {
             }
         }
 
-        public CacheEntry3 Lookup(byte[] data) {
+        public SessionCacheEntry Lookup(byte[] data) {
             lock (syncRoot) {
-                string key = CacheEntry3.ComputeThumbprint(data);
-                CacheEntry3 value = (CacheEntry3)NetHelpers.SyncGet(entries, key);
+                string key = SessionCacheEntry.ComputeThumbprint(data);
+                SessionCacheEntry value = (SessionCacheEntry)NetHelpers.SyncGet(entries, key);
 
                 if (value != null) {
                     if (!value.IsValid()) {
@@ -51,14 +51,14 @@ namespace CloudStorage2 {
         /// while iterating over a snapshot of the keys, so entries can be changed during the loop.
         /// </summary>
         private void Prune() {
-            CacheEntry3 oldest = null;
+            SessionCacheEntry oldest = null;
             IEnumerator keys = NetHelpers.SnapshotEnumerator(entries);
 
             ObjectList2 expired = new ObjectList2();
 
             while (keys.MoveNext()) {
                 string key = (string)keys.Current;
-                CacheEntry3 value = (CacheEntry3)NetHelpers.SyncGet(entries, key);
+                SessionCacheEntry value = (SessionCacheEntry)NetHelpers.SyncGet(entries, key);
 
                 if (value != null) {
                     if (!value.IsValid()) {

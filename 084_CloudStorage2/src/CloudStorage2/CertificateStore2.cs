@@ -7,18 +7,18 @@ internal sealed class CertificateStore2 {
     /// Falls back to the first entry when no valid selection exists, so a store with entries but no
     /// subject chosen still yields entry 0; returns null only when the store is empty.
     /// </summary>
-    private StoreEntry2 GetCurrentEntry() {
-        if (selectedIndex >= 0 && selectedIndex < entries.Count) return (StoreEntry2) entries[selectedIndex]; else return entries.Count > 0 ? (StoreEntry2) entries[0] : null;
+    private StoreEntry GetCurrentEntry() {
+        if (selectedIndex >= 0 && selectedIndex < entries.Count) return (StoreEntry) entries[selectedIndex]; else return entries.Count > 0 ? (StoreEntry) entries[0] : null;
     }
-    private StoreEntry2 GetEntry(int index) {
-        return (StoreEntry2) entries[index];
+    private StoreEntry GetEntry(int index) {
+        return (StoreEntry) entries[index];
     }
     /// <summary>
     /// Checks entry kinds in a fixed priority: PKCS#12, linked key/certificate, PKCS#7, PKCS#11
     /// safe entry, BCFKS, then the bare certificate.
     /// </summary>
     public CertificateWrapper GetCertificate() {
-        StoreEntry2 entry = GetCurrentEntry();
+        StoreEntry entry = GetCurrentEntry();
         if (entry == null) return null;
         else if (entry.Pkcs12Entry != null) return entry.Pkcs12Entry.certificate;
         else if (entry.KeyLink != null) return entry.KeyLink.Certificate;
@@ -39,8 +39,8 @@ internal sealed class CertificateStore2 {
         // With a single entry the match is made inside that entry's own certificate list and
         // selectedIndex stays -1, so entry 0 remains current.
         if (entries.Count == 1) {
-            if (((StoreEntry2) entries[0]).Pkcs12Entry != null) {
-                Pkcs12Reader pkcs12 = ((StoreEntry2) entries[0]).Pkcs12Entry;
+            if (((StoreEntry) entries[0]).Pkcs12Entry != null) {
+                Pkcs12Reader pkcs12 = ((StoreEntry) entries[0]).Pkcs12Entry;
                 int pkcs12Index = KeyCertificateCodec.FindCertificateIndex(pkcs12.certificates, subjectName);
                 if (pkcs12Index >= 0) {
                     pkcs12.certificate = new CertificateWrapper((CertificateChoice2)pkcs12.certificates[pkcs12Index]);
@@ -51,15 +51,15 @@ internal sealed class CertificateStore2 {
                     }
                 } else throw new CryptoException(271, "No certificate in the store matches the given subject.");
             }
-            if (((StoreEntry2) entries[0]).Pkcs7Entry != null) {
-                Pkcs7Reader pkcs7 = ((StoreEntry2) entries[0]).Pkcs7Entry;
+            if (((StoreEntry) entries[0]).Pkcs7Entry != null) {
+                Pkcs7Reader pkcs7 = ((StoreEntry) entries[0]).Pkcs7Entry;
                 int pkcs7Index = KeyCertificateCodec.FindCertificateIndex(pkcs7.certificates, subjectName);
                 if (pkcs7Index >= 0) pkcs7.certificate = new CertificateWrapper((CertificateChoice2)pkcs7.certificates[pkcs7Index]); else throw new CryptoException(271, "No certificate in the store matches the given subject.");
             }
             // Unlike the PKCS#12 and PKCS#7 branches, a BCFKS miss throws nothing and leaves the
             // earlier certificate and key selected.
-            if (((StoreEntry2) entries[0]).BcfksEntry != null) {
-                BcfksReader bcfks = ((StoreEntry2) entries[0]).BcfksEntry;
+            if (((StoreEntry) entries[0]).BcfksEntry != null) {
+                BcfksReader bcfks = ((StoreEntry) entries[0]).BcfksEntry;
                 int bcfksIndex = KeyCertificateCodec.FindCertificateIndex(bcfks.certificateList, subjectName);
                 if (bcfksIndex >= 0) {
                     bcfks.certificate = new CertificateWrapper((CertificateChoice2)bcfks.certificateList[bcfksIndex]);
@@ -73,7 +73,7 @@ internal sealed class CertificateStore2 {
             // indexes only while each entry holds exactly one of these fields.
             candidates = new ObjectList();
             for (int i = 0; i < entries.Count; i++) {
-                StoreEntry2 entry = (StoreEntry2) entries[i];
+                StoreEntry entry = (StoreEntry) entries[i];
                 if (entry.Pkcs12Entry != null) {
                     candidates.Add(entry.Pkcs12Entry.certificate.Certificate);
                 }
@@ -208,11 +208,11 @@ internal sealed class CertificateStore2 {
             storeData = data;
         }
     }
-    public void AddEntry(StoreEntry2 entry) {
+    public void AddEntry(StoreEntry entry) {
         entries.Add(entry);
     }
     public void AddKey(KeyContainer key) {
-        StoreEntry2 entry = new StoreEntry2();
+        StoreEntry entry = new StoreEntry();
         entry.Key = key;
         entries.Add(entry);
     }
@@ -221,7 +221,7 @@ internal sealed class CertificateStore2 {
     /// </summary>
     public void RemoveKey(string keyName) {
         for (int i = 0; i < entries.Count; i++) {
-            StoreEntry2 entry = (StoreEntry2) entries[i];
+            StoreEntry entry = (StoreEntry) entries[i];
             if (entry.Key != null && entry.Key.GetKeyName().Equals(keyName)) {
                 entries.RemoveAt(i);
                 return;
@@ -230,7 +230,7 @@ internal sealed class CertificateStore2 {
     }
     public KeyContainer FindKey(string keyName) {
         for (int i = 0; i < entries.Count; i++) {
-            StoreEntry2 entry = (StoreEntry2) entries[i];
+            StoreEntry entry = (StoreEntry) entries[i];
             if (entry.Key != null && entry.Key.GetKeyName().Equals(keyName)) return entry.Key;
         }
         return null;
@@ -242,7 +242,7 @@ internal sealed class CertificateStore2 {
     public ObjectList GetCertificates() {
         ObjectList result = new ObjectList();
         for (int i = 0; i < entries.Count; i++) {
-            StoreEntry2 entry = (StoreEntry2) entries[i];
+            StoreEntry entry = (StoreEntry) entries[i];
             if (entry.Pkcs12Entry != null) {
                 for (int j = 0; j < entry.Pkcs12Entry.certificates.Count; j++) {
                     result.Add(new CertificateWrapper((CertificateChoice2)entry.Pkcs12Entry.certificates[j]));
@@ -311,10 +311,10 @@ internal sealed class CertificateStore2 {
         }
         // The paired entries are taken before any move, and each is found again by reference
         // so earlier moves cannot shift which entry is moved next.
-        StoreEntry2[] pairedEntries = new StoreEntry2[pairedIndexes.GetCount()];
+        StoreEntry[] pairedEntries = new StoreEntry[pairedIndexes.GetCount()];
         for (int i = 0; i < pairedEntries.Length; i++) pairedEntries[i] = GetEntry(pairedIndexes.GetInt(i));
         for (int i = pairedEntries.Length - 1; i >= 0; i--) {
-            StoreEntry2 entry = pairedEntries[i];
+            StoreEntry entry = pairedEntries[i];
             entries.Remove(entry);
             entries.InsertAt(entry, 0);
         }

@@ -545,8 +545,8 @@ namespace CloudStorage2 {
                 CryptoHelpers.SetCipherMode(cipher, System.Security.Cryptography.CipherMode.CBC);
                 CryptoHelpers.SetCipherPadding(cipher, System.Security.Cryptography.PaddingMode.None);
             } else {
-                if (cipher is CngAesGcm2) {
-                    (cipher as CngAesGcm2).SetPersistent(true);
+                if (cipher is CngAesGcm) {
+                    (cipher as CngAesGcm).SetPersistent(true);
                 }
             }
             mac = CreateMac();

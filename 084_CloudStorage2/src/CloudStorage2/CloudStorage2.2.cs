@@ -71,8 +71,8 @@ internal sealed class CryptoUtilities
       return ((ManagedRsa) a).ExportParameters(value2);
     if (a is ManagedDsa)
       return ((ManagedDsa) a).ExportParameters(value2);
-    if (a is EdDsaAlgorithm3)
-      return ((EdDsaAlgorithm3) a).Tg(value2);
+    if (a is ElGamalAlgorithm)
+      return ((ElGamalAlgorithm) a).Tg(value2);
     if (a is EccAlgorithm)
       return ((EccAlgorithm) a).CopyKey(value2);
     throw new CryptographicException("Invalid asymmetric algorithm");

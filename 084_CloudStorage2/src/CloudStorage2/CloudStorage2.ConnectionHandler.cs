@@ -25,7 +25,7 @@ namespace CloudStorage2
                 Negotiator = PlatformNegotiator;
                 // A security object left from a previous connection is kept only if its type
                 // matches the selected engine: SecureCredentials for the platform path and
-                // CacheEntry3 for the internal path.
+                // SessionCacheEntry for the internal path.
                 if (currentSecurityObject != null && !(currentSecurityObject is SecureCredentials)) currentSecurityObject = null;
                 FireSSLStatus("Using platform security API.");
             }
@@ -50,7 +50,7 @@ namespace CloudStorage2
                 InternalNegotiator.SetKeyPassword(certPolicy);
                 InternalNegotiator.SetHashName(sniHostName);
                 Negotiator = InternalNegotiator;
-                if (currentSecurityObject != null && !(currentSecurityObject is CacheEntry3)) currentSecurityObject = null;
+                if (currentSecurityObject != null && !(currentSecurityObject is SessionCacheEntry)) currentSecurityObject = null;
                 FireSSLStatus("Using internal security API.");
             }
             // Cipher suites are checked only after the engine is chosen, because the check depends

@@ -2,8 +2,8 @@ using System.Text;
 using System.Security.Cryptography;
 
 namespace CloudStorage2 {
-	internal sealed class CngAesGcm2 : CngAesBase {
-		public CngAesGcm2() {
+	internal sealed class CngAesGcm : CngAesBase {
+		public CngAesGcm() {
 			byte[] mode = Encoding.Unicode.GetBytes(BCryptNative.ChainModeGcm);
 			BCryptNative.SetProperty(nativeAlgHandle, BCryptNative.ChainingModeProperty, mode);
 		}

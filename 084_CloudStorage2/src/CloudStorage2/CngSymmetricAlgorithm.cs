@@ -17,7 +17,7 @@ namespace CloudStorage2 {
 			if ( name.Equals( "aes" ) ) {
 				cipherAlgorithm = new CngAes();
 			} else if ( name.Equals( "aes-gcm" ) ) {
-				cipherAlgorithm = new CngAesGcm2();
+				cipherAlgorithm = new CngAesGcm();
 			} else if ( name.Equals( "3des" ) || name.Equals( "tripledes" ) ) {
 				cipherAlgorithm = new XtsAesAlgorithm();
 			} else {

@@ -114,7 +114,7 @@ namespace CloudStorage2
 				stream.SetInnerFlag(this.innerFlag);
 				stream.WriteIntValue(this.level);
 			}
-			return new StreamAdapter2(stream);
+			return new CompressingStream(stream);
 		}
 
 		public async System.Threading.Tasks.Task <ContentStream> WrapAsync(ContentStream target)

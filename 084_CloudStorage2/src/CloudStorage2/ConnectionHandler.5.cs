@@ -168,7 +168,7 @@ namespace CloudStorage2 {
         // CopyStreamAsync.
         hasCachedValue = true;
         cachedValue = 0;
-        await CopyStreamAsync((ContentStream)(Stream)new StreamAdapter3(new FileChunkReader(filePath)), true);
+        await CopyStreamAsync((ContentStream)(Stream)new ContentStreamAdapter(new FileChunkReader(filePath)), true);
       }
       catch (IOException ioError) {
         string errorMessage = "Could not open file: " + CodecException.FormatMessage(ioError);

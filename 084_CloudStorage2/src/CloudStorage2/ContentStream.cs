@@ -223,13 +223,13 @@ namespace CloudStorage2
 		public static explicit operator Stream(ContentStream stream)
 		{
 			if (stream == null) return null;
-			return new StreamAdapter3(stream);
+			return new ContentStreamAdapter(stream);
 		}
 
 		public static explicit operator ContentStream(Stream stream)
 		{
 			if (stream == null) return null;
-			StreamAdapter3 view = stream as StreamAdapter3;
+			ContentStreamAdapter view = stream as ContentStreamAdapter;
 			if (view != null) return view.Source;
 			return new StreamContent(stream);
 		}
@@ -245,11 +245,11 @@ namespace CloudStorage2
 	/// <summary>
 	/// The .NET Stream view of a ContentStream.
 	/// </summary>
-	internal sealed class StreamAdapter3 : Stream
+	internal sealed class ContentStreamAdapter : Stream
 	{
 		internal readonly ContentStream Source;
 
-		internal StreamAdapter3(ContentStream source)
+		internal ContentStreamAdapter(ContentStream source)
 		{
 			Source = source;
 		}

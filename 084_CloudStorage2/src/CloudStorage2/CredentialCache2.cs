@@ -1,5 +1,5 @@
 namespace CloudStorage2 {
-    internal sealed class CredentialCache2 {
+    internal sealed class CredentialCacheFile {
         public int FileVersion;
         public int HeaderFlags;
         /// <summary>

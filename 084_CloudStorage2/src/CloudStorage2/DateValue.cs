@@ -145,7 +145,7 @@ namespace CloudStorage2 {
 	    		if (toLocal) { // convert to local time
 	    			if (CryptoBase.IsWindowsPlatform()) {
 	    				try {
-		    				if (!RegistryReader2.IsDaylightTimeDisabled()) {
+		    				if (!RegistryReader.IsDaylightTimeDisabled()) {
 			    				TimeZone zone = TimeZone.CurrentTimeZone;
 			    				if (zone.IsDaylightSavingTime(result) && !zone.IsDaylightSavingTime(DateTime.Now)) { // now takes precedence over date
 			    					result = result.AddHours(-1);

@@ -155,7 +155,7 @@ namespace CloudStorage2 {
 				return new ManagedDsa();
 
 			} else if (lower.Equals("elgamal")) {
-				return new EdDsaAlgorithm3();
+				return new ElGamalAlgorithm();
 
 			} else if (lower.Equals("ecc") ||
 				lower.Equals("ecdsa") ||

@@ -13,14 +13,14 @@ namespace CloudStorage2 {
 	}
 
 	/// <summary>The managed ElGamal key made by DefaultCryptoProvider for "elgamal".</summary>
-	internal sealed class EdDsaAlgorithm3 : ExportableKeyAlgorithm {
+	internal sealed class ElGamalAlgorithm : ExportableKeyAlgorithm {
 		private static BigNumber3 Two = BigNumber3.ValueOf(2L);
 		private BigNumber3 primeP = null; // p
 		private BigNumber3 generator = null; // g
 		private BigNumber3 publicKey = null; // y = g ^ x mod p
 		private BigNumber3 privateKey = null; // x
 
-		public EdDsaAlgorithm3() {
+		public ElGamalAlgorithm() {
 			LegalKeySizesValue = new System.Security.Cryptography.KeySizes[1];
 			LegalKeySizesValue[0] = new System.Security.Cryptography.KeySizes(512, 4096, 64);
 			KeySizeValue = 1024;

@@ -270,7 +270,7 @@ namespace CloudStorage2
                     {
                         try
                         {
-                            if (!RegistryReader2.IsDaylightTimeDisabled())
+                            if (!RegistryReader.IsDaylightTimeDisabled())
                             {
                                 zone = TimeZone.CurrentTimeZone;
                                 if (zone.IsDaylightSavingTime(result) && (!zone.IsDaylightSavingTime(DateTime.Now)))

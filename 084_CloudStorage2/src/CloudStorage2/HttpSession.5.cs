@@ -107,7 +107,7 @@ namespace CloudStorage2 {
 								}
 							} else if (uploadFile != null && uploadFile.Length > 0) {
 								try {
-									await SendRequestDataAsync((ContentStream)(Stream)new StreamAdapter3(new FileChunkReader(uploadFile)), "AttachedFile", true);
+									await SendRequestDataAsync((ContentStream)(Stream)new ContentStreamAdapter(new FileChunkReader(uploadFile)), "AttachedFile", true);
 								} catch (IOException ioError) {
 									throw new CodecException(ioError, 151, "Cannot open AttachedFile: " + CodecException.FormatMessage(ioError));
 								}
@@ -258,7 +258,7 @@ namespace CloudStorage2 {
 						}
 					} else if (uploadFile != null && uploadFile.Length > 0) {
 						try {
-							await SendChunkedAsync((ContentStream)(Stream)new StreamAdapter3(new FileChunkReader(uploadFile)), "AttachedFile", true);
+							await SendChunkedAsync((ContentStream)(Stream)new ContentStreamAdapter(new FileChunkReader(uploadFile)), "AttachedFile", true);
 						} catch (IOException ioError) {
 							throw new CodecException(ioError, 151, "Cannot open AttachedFile: " + CodecException.FormatMessage(ioError));
 						}

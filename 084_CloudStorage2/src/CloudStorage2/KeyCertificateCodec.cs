@@ -74,14 +74,14 @@ namespace CloudStorage2
 						Pkcs7Reader pkcs7 = new Pkcs7Reader();
 						pkcs7.LoadPkcs7(body);
 						if (formatOut != null) formatOut[0] = notFromFile ? 12 : 11;
-						StoreEntry2 entry = new StoreEntry2();
+						StoreEntry entry = new StoreEntry();
 						entry.Pkcs7Entry = pkcs7;
 						entry.attributes = data;
 						store.AddEntry(entry);
 					}
 					else if (tag.Equals("CERTIFICATE"))
 					{
-						StoreEntry2 entry = new StoreEntry2();
+						StoreEntry entry = new StoreEntry();
 						entry.Certificate = new CertificateWrapper(body);
 						entry.attributes = ByteArrayHelper.DerToPem(body, "CERTIFICATE");
 						if (formatOut != null) formatOut[0] = single;
@@ -93,7 +93,7 @@ namespace CloudStorage2
 						Pkcs11CertificateStore2 device = new Pkcs11CertificateStore2();
 						device.LoadCertificate(text, password);
 						if (formatOut != null) formatOut[0] = 20;
-						StoreEntry2 entry = new StoreEntry2();
+						StoreEntry entry = new StoreEntry();
 						entry.SafeEntry = device;
 						entry.attributes = data;
 						store.AddEntry(entry);
@@ -161,7 +161,7 @@ namespace CloudStorage2
 			{
 				try
 				{
-					StoreEntry2 entry = new StoreEntry2();
+					StoreEntry entry = new StoreEntry();
 					entry.Certificate = new CertificateWrapper(data);
 					entry.attributes = ByteArrayHelper.DerToPem(data, "CERTIFICATE");
 					store.AddEntry(entry);
@@ -177,7 +177,7 @@ namespace CloudStorage2
 				{
 					Pkcs12Reader pkcs12 = new Pkcs12Reader();
 					pkcs12.LoadPfx(data, password);
-					StoreEntry2 entry = new StoreEntry2();
+					StoreEntry entry = new StoreEntry();
 					entry.Pkcs12Entry = pkcs12;
 					entry.attributes = data;
 					store.AddEntry(entry);
@@ -200,7 +200,7 @@ namespace CloudStorage2
 				{
 					Pkcs7Reader pkcs7 = new Pkcs7Reader();
 					pkcs7.LoadPkcs7(data);
-					StoreEntry2 entry = new StoreEntry2();
+					StoreEntry entry = new StoreEntry();
 					entry.Pkcs7Entry = pkcs7;
 					entry.attributes = data;
 					store.AddEntry(entry);
@@ -216,7 +216,7 @@ namespace CloudStorage2
 				{
 					BcfksReader bcfks = new BcfksReader();
 					bcfks.LoadBcfks(data, password);
-					StoreEntry2 entry = new StoreEntry2();
+					StoreEntry entry = new StoreEntry();
 					entry.BcfksEntry = bcfks;
 					entry.attributes = data;
 					store.AddEntry(entry);
@@ -238,7 +238,7 @@ namespace CloudStorage2
 				for (int index = 0; index < xmlCertificates.Count; index++)
 				{
 					byte[] der = ((CertificateEntry2)xmlCertificates[index]).GetEncoded();
-					StoreEntry2 entry = new StoreEntry2();
+					StoreEntry entry = new StoreEntry();
 					entry.Certificate = new CertificateWrapper(der);
 					entry.attributes = ByteArrayHelper.DerToPem(der, "CERTIFICATE");
 					store.AddEntry(entry);
@@ -368,7 +368,7 @@ namespace CloudStorage2
 		{
 			KeyContainer container = new KeyContainer();
 			CopyKey(key, container);
-			StoreEntry2 entry = new StoreEntry2();
+			StoreEntry entry = new StoreEntry();
 			entry.Key = container;
 			entry.attributes = ByteArrayHelper.Latin1Bytes(CertificateIssuer.ExportPkcs8(key));
 			store.AddEntry(entry);

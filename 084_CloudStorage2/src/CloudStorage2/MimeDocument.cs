@@ -531,7 +531,7 @@ namespace CloudStorage2
                             // The path is rebuilt from sourceBytes, so the file must still exist
                             // at the same name when the part is decoded, not only when it is
                             // loaded.
-                            source = (ContentStream)new StreamAdapter3((ContentStream)new FileChunkReader(path));
+                            source = (ContentStream)new ContentStreamAdapter((ContentStream)new FileChunkReader(path));
                         }
                         catch (IOException)
                         {
@@ -702,7 +702,7 @@ namespace CloudStorage2
                                 path = StringUtil.FromUtf8(sourceBytes);
                             }
 
-                            source = (ContentStream)new StreamAdapter3((ContentStream)new FileChunkReader(path));
+                            source = (ContentStream)new ContentStreamAdapter((ContentStream)new FileChunkReader(path));
                         }
                         catch (IOException)
                         {
@@ -1276,7 +1276,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        source = (ContentStream)new StreamAdapter3((ContentStream)new FileChunkReader(part.GetBodyText()));
+                        source = (ContentStream)new ContentStreamAdapter((ContentStream)new FileChunkReader(part.GetBodyText()));
                     }
                     catch (IOException)
                     {
@@ -1358,7 +1358,7 @@ namespace CloudStorage2
                     try
                     {
                         string path = await part.GetBodyTextAsync();
-                        source = (ContentStream)new StreamAdapter3((ContentStream)new FileChunkReader(path));
+                        source = (ContentStream)new ContentStreamAdapter((ContentStream)new FileChunkReader(path));
                     }
                     catch (IOException)
                     {
@@ -1599,7 +1599,7 @@ namespace CloudStorage2
                             path = StringUtil.FromUtf8(sourceBytes);
                         }
 
-                        source = (ContentStream)new StreamAdapter3((ContentStream)new FileChunkReader(path));
+                        source = (ContentStream)new ContentStreamAdapter((ContentStream)new FileChunkReader(path));
                         ResetParts();
                         rootPart.Body = sourceBytes;
                         ParseStream(source, new PemParser(path).J());
@@ -1734,7 +1734,7 @@ namespace CloudStorage2
                             path = StringUtil.FromUtf8(sourceBytes);
                         }
 
-                        source = (ContentStream)new StreamAdapter3((ContentStream)new FileChunkReader(path));
+                        source = (ContentStream)new ContentStreamAdapter((ContentStream)new FileChunkReader(path));
                         ResetParts();
                         rootPart.Body = sourceBytes;
                         await ParseStreamAsync(source, new PemParser(path).J());

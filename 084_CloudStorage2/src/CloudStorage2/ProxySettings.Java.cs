@@ -213,7 +213,7 @@ namespace CloudStorage2
 			
 			try
 			{
-				result = RegistryReader2.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyEnable").Equals("1");
+				result = RegistryReader.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyEnable").Equals("1");
 			}
 			catch (Exception ex)
 			{
@@ -239,7 +239,7 @@ namespace CloudStorage2
 			string result;
 			try
 			{
-				result = RegistryReader2.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyServer");
+				result = RegistryReader.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyServer");
 			}
 			catch (Exception ex)
 			{
@@ -261,7 +261,7 @@ namespace CloudStorage2
 			
 			try
 			{
-				string bypassList = RegistryReader2.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyOverride");
+				string bypassList = RegistryReader.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyOverride");
 				return MatchesBypassList(bypassList, host, port, protocol);
 			}
 			catch

@@ -325,9 +325,9 @@ namespace CloudStorage2
                 pseudoPacket.WriteBytes(originalConnectionId);
                 pseudoPacket.WriteBytes(retryPacket);
                 CipherSuite2 suite = TrafficKeys.CreateAes128Suite();
-                if (suite.GetCipher() is CngAesGcm2)
+                if (suite.GetCipher() is CngAesGcm)
                 {
-                    ((CngAesGcm2) suite.GetCipher()).SetPersistent(false);    
+                    ((CngAesGcm) suite.GetCipher()).SetPersistent(false);    
                 }
                 suite.SetCipherKey(retryKey, CryptoProviderBase.emptyBytes);
                 suite.SetAuthenticationData(retryNonce, pseudoPacket.ToArray(), null);

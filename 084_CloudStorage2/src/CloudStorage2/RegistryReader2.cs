@@ -2,11 +2,11 @@ using Microsoft.Win32;
 using System;
 namespace CloudStorage2
 {
-  internal sealed class RegistryReader2
+  internal sealed class RegistryReader
   {
     public static string ReadRegistryString(string keyPath, string valueName)
     {
-      return RegistryReader2.ReadValue(Registry.CurrentUser, keyPath, valueName);
+      return RegistryReader.ReadValue(Registry.CurrentUser, keyPath, valueName);
     }
 
     /// <summary>

@@ -67,7 +67,7 @@ namespace CloudStorage2
 			}
 			try
 			{
-				this.innerStream = (ContentStream)new StreamAdapter3(new FileChunkReader(b)); //file stream
+				this.innerStream = (ContentStream)new ContentStreamAdapter(new FileChunkReader(b)); //file stream
 			}
 			catch (System.IO.IOException)
 			{

@@ -1,7 +1,7 @@
 namespace CloudStorage2
 {
 	/// <summary>One block of a block blob: its id (label), list type (weight: 0 committed, 1 uncommitted, 2 latest) and size (state).</summary>
-	internal sealed class StatusRecord3
+	internal sealed class BlobBlockEntry
 	{
 		private string label = "";
 		private int weight;

@@ -1,8 +1,8 @@
 namespace CloudStorage2 {
 /// <summary>
-/// Summary description for StoreEntry2.
+/// Summary description for StoreEntry.
 /// </summary>
-internal sealed class StoreEntry2 {
+internal sealed class StoreEntry {
     /// <summary>
     /// Normally only one of these fields is set per entry; the store's selection and listing code
     /// assumes this.
@@ -15,5 +15,5 @@ internal sealed class StoreEntry2 {
     public Pkcs11CertificateStore2 SafeEntry = null;
     public BcfksReader BcfksEntry = null;
     public byte[] attributes = CryptoBase.EmptyBytes;
-}//StoreEntry2
+}//StoreEntry
 }//namespace

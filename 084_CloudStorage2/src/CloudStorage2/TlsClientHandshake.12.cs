@@ -437,12 +437,12 @@ namespace CloudStorage2
 			await SendHandshakeAsync((byte)20, pendingState.ProtocolVersion, payload);
 			if (isClientMode)
 			{
-				resumableSession = new CacheEntry3(pendingState.ClientRandom, pendingState.ServerRandom);
+				resumableSession = new SessionCacheEntry(pendingState.ClientRandom, pendingState.ServerRandom);
 				resumableSession.SetLabel(serverName2);
 			}
 			else
 			{
-				SaveSession(new CacheEntry3(pendingState.ClientRandom, pendingState.ServerRandom));
+				SaveSession(new SessionCacheEntry(pendingState.ClientRandom, pendingState.ServerRandom));
 			}
 			if (!isClientMode || activeState == null)
 			{
@@ -535,7 +535,7 @@ namespace CloudStorage2
 				}
 				if (resumableSession == null)
 				{
-					resumableSession = new CacheEntry3(CryptoProviderBase.emptyBytes, CryptoProviderBase.emptyBytes);
+					resumableSession = new SessionCacheEntry(CryptoProviderBase.emptyBytes, CryptoProviderBase.emptyBytes);
 				}
 			}
 			RaiseSslStatus(message);

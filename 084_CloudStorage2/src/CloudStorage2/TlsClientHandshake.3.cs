@@ -210,12 +210,12 @@ namespace CloudStorage2
 				data[index] = 0;
 			}
 		}
-		private void SaveSession(CacheEntry3 session) { // SaveSessionData
+		private void SaveSession(SessionCacheEntry session) { // SaveSessionData
 			if (sessionStore != null) {
 				sessionStore.Store(session);
 			}
 		}
-		private CacheEntry3 LoadSession(byte[] sessionId) { // RetrieveSessionData
+		private SessionCacheEntry LoadSession(byte[] sessionId) { // RetrieveSessionData
 			if (sessionStore != null) {
 				return sessionStore.Lookup(sessionId);
 			}

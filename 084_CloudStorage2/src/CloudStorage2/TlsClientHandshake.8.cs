@@ -28,7 +28,7 @@ namespace CloudStorage2
 		/// CertificateRequest and ServerHelloDone in one gathered write.
 		/// </summary>
 		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.HandshakeFlightStateMachine))]
-		private Task SendCertificateAsync(CacheEntry3 clientAuth)
+		private Task SendCertificateAsync(SessionCacheEntry clientAuth)
 		{
 			TlsClientHandshake.HandshakeFlightStateMachine machine = new TlsClientHandshake.HandshakeFlightStateMachine();
 			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
@@ -197,7 +197,7 @@ namespace CloudStorage2
 
 			public System.Runtime.CompilerServices.AsyncTaskMethodBuilder Builder;
 
-			public CacheEntry3 clientAuth;
+			public SessionCacheEntry clientAuth;
 
 			public TlsClientHandshake Server;
 

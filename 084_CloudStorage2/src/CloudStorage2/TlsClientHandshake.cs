@@ -38,7 +38,7 @@ namespace CloudStorage2 {
 
 		private Certificate2 certificateSource = null;
 
-		private CacheEntry3 resumableSession = null;
+		private SessionCacheEntry resumableSession = null;
 
 		private bool resumeRequested = true;
 
@@ -183,7 +183,7 @@ namespace CloudStorage2 {
 
 		public void SetTlsSink(object value) {
 			// Values of other types are ignored, and the current session is kept.
-			if (value is CacheEntry3) resumableSession = (CacheEntry3)value;
+			if (value is SessionCacheEntry) resumableSession = (SessionCacheEntry)value;
 		}
 
 		public void SetSessionStore(CertificateCache value) {

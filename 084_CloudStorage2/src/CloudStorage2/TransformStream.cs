@@ -26,9 +26,9 @@ namespace CloudStorage2
 	}
 
 	/// <summary>The compressing side's wrapper: the same pass-through over a compressing stream.</summary>
-	internal sealed class StreamAdapter2 : TransformStream
+	internal sealed class CompressingStream : TransformStream
 	{
-		public StreamAdapter2(ContentStream inner) : base(inner)
+		public CompressingStream(ContentStream inner) : base(inner)
 		{
 		}
 	}

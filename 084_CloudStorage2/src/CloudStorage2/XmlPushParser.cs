@@ -730,7 +730,7 @@ namespace CloudStorage2 {
                 stream = new FileChunkReader(fileName);
                 await DetectEncodingAsync(stream);
                 SetCharset(encodingName);
-                reader = NetHelpers.CreateTextReader((ContentStream)(Stream)new StreamAdapter3(stream), GetCharset());
+                reader = NetHelpers.CreateTextReader((ContentStream)(Stream)new ContentStreamAdapter(stream), GetCharset());
                 char[] buffer = new char[10000];
                 int count = 0;
                 while ((count = await reader.ReadAsync(buffer, 0, buffer.Length)) > 0) {
@@ -785,7 +785,7 @@ namespace CloudStorage2 {
                 stream = new FileChunkReader(fileName);
                 DetectEncoding(stream);
                 SetCharset(encodingName);
-                reader = NetHelpers.CreateTextReader((ContentStream)(Stream)new StreamAdapter3(stream), GetCharset());
+                reader = NetHelpers.CreateTextReader((ContentStream)(Stream)new ContentStreamAdapter(stream), GetCharset());
                 char[] buffer = new char[10000];
                 int count = 0;
                 while ((count = reader.Read(buffer, 0, buffer.Length)) > 0) {

@@ -19,7 +19,7 @@ namespace CloudStorage2 {
         protected internal bool indefinite = false; //whether this element is indefinite
         protected internal bool endOfContents = false; //whether the last header was an end-of-contents marker
         private int elementTag = 0;
-        private ByteArrayStream2 buffer = null;
+        private ByteArrayOutputStream buffer = null;
         protected internal Asn1Builder parent = null;
 
         internal bool definiteLength = true;
@@ -52,7 +52,7 @@ namespace CloudStorage2 {
         }
 
         internal void Reset(){
-            buffer = new ByteArrayStream2();
+            buffer = new ByteArrayOutputStream();
             rawData = new byte[0];
             elementTag = 0;
             parent = null;
@@ -428,7 +428,7 @@ namespace CloudStorage2 {
         }
 
         internal Asn1Builder() {
-            buffer = new ByteArrayStream2();
+            buffer = new ByteArrayOutputStream();
         }
 
         /// <summary>
@@ -620,12 +620,12 @@ namespace CloudStorage2 {
             }
         }
 
-        private static void WriteHeader(ByteArrayStream2 target, int tag, int length) {
+        private static void WriteHeader(ByteArrayOutputStream target, int tag, int length) {
             target.Write(tag);
             WriteLengthBytes(target, length);
         }
 
-        private static void WriteIndefiniteHeader(ByteArrayStream2 target, int tag) {
+        private static void WriteIndefiniteHeader(ByteArrayOutputStream target, int tag) {
             target.Write(tag);
             target.Write(128);
         }
@@ -635,7 +635,7 @@ namespace CloudStorage2 {
             int index = 0;
             uint value, mask, probe;
             int shift, probeShift;
-            ByteArrayStream2 oidBytes = new ByteArrayStream2();
+            ByteArrayOutputStream oidBytes = new ByteArrayOutputStream();
 
             // With fewer than two arcs, a single 0 is written in place of the combined first
             // value.
@@ -703,7 +703,7 @@ namespace CloudStorage2 {
             }
         }
 
-        private static void WriteLengthBytes(ByteArrayStream2 target, int length) {
+        private static void WriteLengthBytes(ByteArrayOutputStream target, int length) {
             if (length < 128) {
                 target.Write(length);
             }
@@ -731,7 +731,7 @@ namespace CloudStorage2 {
             EncodedBlock2 block = new EncodedBlock2();
 
             if (elementTag != 0) {
-                ByteArrayStream2 encoded = new ByteArrayStream2();
+                ByteArrayOutputStream encoded = new ByteArrayOutputStream();
                 try {
                     if (indefiniteOffset > 0 || !definiteLength) {
                         WriteIndefiniteHeader(encoded, elementTag);

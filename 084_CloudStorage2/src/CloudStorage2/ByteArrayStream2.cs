@@ -3,9 +3,9 @@ using System.IO;
 namespace CloudStorage2
 {
 	/// <summary>A stream of the older generation that collects what is written in memory.</summary>
-	internal sealed class ByteArrayStream2 : StreamAdapter
+	internal sealed class ByteArrayOutputStream : StreamAdapter
 	{
-		public ByteArrayStream2() : base(new MemoryStream())
+		public ByteArrayOutputStream() : base(new MemoryStream())
 		{
 		}
 

@@ -432,7 +432,7 @@ internal sealed class ContentDecoder
       }
     else
       {
-        ByteArrayStream2 buffer = new ByteArrayStream2();
+        ByteArrayOutputStream buffer = new ByteArrayOutputStream();
         System.IO.Compression.GZipStream gzip = new System.IO.Compression.GZipStream((System.IO.Stream)(StreamAdapter)buffer, System.IO.Compression.CompressionMode.Compress);
         if (prefix != null && prefix.Length != 0)
           gzip.Write(prefix, 0, prefix.Length);
@@ -464,7 +464,7 @@ internal sealed class GzipCompressStream : StreamAdapter
 {
   private StreamAdapter source = null;
   private bool finished = false;
-  private ByteArrayStream2 buffer = new ByteArrayStream2();
+  private ByteArrayOutputStream buffer = new ByteArrayOutputStream();
   private byte[] pending = CryptoBase.EmptyBytes;
   private int pendingLength = 0;
   private int position = 0;

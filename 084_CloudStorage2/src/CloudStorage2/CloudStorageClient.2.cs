@@ -93,9 +93,9 @@ namespace CloudStorage2
                     // rather than an exception. For example, with 2 transfers, index 2 returns "".
                     if (index >= 0 && index < Transfers.Count)
                     {
-                        // The cast assumes every entry in Transfers is a KeyValueEntry2 while
+                        // The cast assumes every entry in Transfers is a DirectoryListEntry while
                         // provider 3 is active. Any other entry type throws InvalidCastException.
-                        return (((KeyValueEntry2)(Transfers[index])).GetComment());
+                        return (((DirectoryListEntry)(Transfers[index])).GetComment());
                     }
                     return "";
                 }

@@ -15,7 +15,7 @@ time.SetTo(fileTime);
 // and the DirList handler always see the same string.
 ResolveLocalPath(time);
 fileTime = time.AsString();
-KeyValueEntry2 item = new KeyValueEntry2(fileName, fileTime, isDir, fileSize, entry);
+DirectoryListEntry item = new DirectoryListEntry(fileName, fileTime, isDir, fileSize, entry);
 this.Transfers.Add(item);
 FireDirList(fileName, isDir, fileSize, fileTime);
 }

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
-    internal sealed class DocumentWriter2
+    internal sealed class XmlFileWriter
     {
         public async Task SaveAsync(XmlPushParser document, string filePath)
         {

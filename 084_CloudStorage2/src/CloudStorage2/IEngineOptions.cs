@@ -589,7 +589,7 @@ namespace CloudStorage2 {
 			if (ab == null && ((CryptoBase)this).GetStringLength(this.GetLabel()) == 0)
 				throw new CryptoException(508, "Must provide either a file or data to encrypt/decrypt.");
 			StreamAdapter ad, ae;
-			ByteArrayStream2 ah = null;
+			ByteArrayOutputStream ah = null;
 			bool af = true, ag = true;
 			if (aa) {
 				try {
@@ -624,7 +624,7 @@ namespace CloudStorage2 {
 						throw new CryptoException(306, "An I/O exception has occurred: " + CryptoException.ExceptionMessage(au));
 					}
 				} else {
-					ae = ah = new ByteArrayStream2();
+					ae = ah = new ByteArrayOutputStream();
 				}
 				if (this.IsCompressionEnabled())
 					ae = new ChunkedWriteStream(ae, compressionMethod - 1);

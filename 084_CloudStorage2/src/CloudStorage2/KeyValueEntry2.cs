@@ -4,7 +4,7 @@ namespace CloudStorage2
 	/// One entry of a directory listing: name, time text, folder flag, size, and the provider's
 	/// extra text (the normalized file name that provider 3 reports).
 	/// </summary>
-	internal sealed class KeyValueEntry2
+	internal sealed class DirectoryListEntry
 	{
 		private string fileName;
 		private string fileTime;
@@ -12,7 +12,7 @@ namespace CloudStorage2
 		private long fileSize;
 		private string comment;
 
-		public KeyValueEntry2(string fileName, string fileTime, bool isDir, long fileSize, string comment)
+		public DirectoryListEntry(string fileName, string fileTime, bool isDir, long fileSize, string comment)
 		{
 			this.fileName = fileName ?? "";
 			this.fileTime = fileTime ?? "";

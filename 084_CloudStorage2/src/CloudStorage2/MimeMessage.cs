@@ -440,7 +440,7 @@ namespace CloudStorage2
 				}
 				else
 				{
-					encoder.Target = new ByteArrayStream2();
+					encoder.Target = new ByteArrayOutputStream();
 				}
 				
 				// Third, do the actual transform.
@@ -485,7 +485,7 @@ namespace CloudStorage2
 				}
 				else
 				{
-					p.body = ((ByteArrayStream2)encoder.Target).ContentBytes();
+					p.body = ((ByteArrayOutputStream)encoder.Target).ContentBytes();
 				}
 			}
 			finally
@@ -1029,9 +1029,9 @@ namespace CloudStorage2
 						break;
 						
 					case 4: // ADD buffer
-						ddfile = new ByteArrayStream2();
+						ddfile = new ByteArrayOutputStream();
 						WriteMessage(ddfile);
-						rootPart.body = ((ByteArrayStream2)ddfile).ContentBytes();
+						rootPart.body = ((ByteArrayOutputStream)ddfile).ContentBytes();
 						break;
 						
 					case 7: // ADD stream

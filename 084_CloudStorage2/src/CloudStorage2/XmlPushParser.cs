@@ -858,7 +858,7 @@ namespace CloudStorage2 {
 
         public async Task SelectPathAsync(string path) {
             if (!buildDom || rootNode == null) throw new CodecException(210, "BuildDOM must have been enabled when parsing the file");
-            DocumentWriter2 writer = new DocumentWriter2();
+            XmlFileWriter writer = new XmlFileWriter();
             await writer.SaveAsync(this, path);
         }
 

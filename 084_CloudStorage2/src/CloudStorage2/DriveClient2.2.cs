@@ -11,17 +11,17 @@ namespace CloudStorage2 {
     public async Task DownloadResourceAsync() {
 			ValidateResourceSelection();
 			HashState item = new HashState();
-			await CreateFolderAsync(GetSubTree(), GetCompressionMethod(), parentPath.AsString(), item);
+			await GetItemInfoAsync(GetRemoteId(), GetRemotePath(), parentPath.AsString(), item);
 			if (item.GetCount() == 0) { // item is not a folder
-				await ThrottleAsync(item.GetLength());
+				await DownloadFromAsync(item.GetLength());
 			} else {
 				throw new CodecException(607, "The currently selected resource is a folder and cannot be downloaded.");
 			}
     }
 
     public async Task ListLatestAsync() {
-			SetParentItemId("latest");
-			await ListChildrenAsync();
+			SetChangesNextLink("latest");
+			await ListDeltaAsync();
     }
 
     public async Task GetDriveInfoAsync() {
@@ -35,14 +35,14 @@ namespace CloudStorage2 {
 			RaiseDriveList(drive.GetAuthor(), drive.GetSource(), drive.GetTitle(), drive.GetFlags(), drive.GetComment(), drive.GetTag());
     }
 
-    public async Task FireResources() {
-			await RetryAsync(0, "");
+    public async Task ListChangesAsync() {
+			await ListResourcesAsync(0, "");
     }
 
     public async Task GetResourceInfoAsync() {
 			ValidateResourceSelection();
 			HashState item = new HashState();
-			await CreateFolderAsync(GetSubTree(), GetCompressionMethod(), parentPath.AsString(), item);
+			await GetItemInfoAsync(GetRemoteId(), GetRemotePath(), parentPath.AsString(), item);
 			ClearResources();
 			AddResource(item);
 			FireResourceList(item.GetCreatedDate(), item.GetLanguage(), item.GetEmail(), item.GetSubject(), item.GetCount(), item.GetKeywords(), item.GetPublisher(), item.GetLength(), item.GetProducer(), item.IsEnabled());
@@ -52,9 +52,9 @@ namespace CloudStorage2 {
 			TextBuilder3 url = new TextBuilder3();
 			// A non-empty clientRequestId is used as the whole request URL, so scope, ids and the
 			// $top header are ignored on that path.
-			if (clientRequestId.CharCount() > 0) {
+			if (drivesNextLink.CharCount() > 0) {
 				skipApiPrefix = skipQueryParams = true;
-				url.SetTo(clientRequestId.AsString());
+				url.SetTo(drivesNextLink.AsString());
 			} else {
 				// Scope 1 lists group drives, 2 site drives, and any other value the user's
 				// drives; each falls back to a default path when its id is empty.
@@ -93,64 +93,64 @@ namespace CloudStorage2 {
 			await SendFileAsync(url.AsString(), 1, "");
 			// Items are kept across calls only when AccumulatePages is set and a clientRequestId
 			// is present; every other call starts with an empty list.
-			if (AccumulatePages == false || clientRequestId.CharCount() == 0) {
+			if (AccumulatePages == false || drivesNextLink.CharCount() == 0) {
 				ClearItems();
 			}
-			await CancelAsync2();
+			await ReadDriveListAsync();
 			// When the response has no @odata.nextLink, an empty string is passed so no further
 			// page is marked.
 			bool hasNextLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.nextLink");
-			PutAsync(hasNextLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
+			SetDrivesNextLink(hasNextLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
     }
 
-		public async Task DownloadLargeFile() {
-			await RetryAsync(this.isCancelled ? 3 : 1, "");
+		public async Task ListChildrenAsync() {
+			await ListResourcesAsync(this.sharedWithMe ? 3 : 1, "");
 		}
 
     public async Task CopyResourceAsync(String parentId) {
 			ValidateResourceSelection();
 			ValidateValue(parentId, "ParentId must be specified when calling this method.", true);
-			await SendChunkAsync(parentId, "", false);
+			await CopyOrMoveItemAsync(parentId, "", false);
     }
 
     public async Task CheckCopyStatusAsync() {
-			RequireValue(uploadUrl.AsString(), "CopyStatusURL must be set before calling this method.");
+			RequireValue(copyStatusUrl.AsString(), "CopyStatusURL must be set before calling this method.");
 			skipApiPrefix = skipEncoding = normalizeQuery = true;
-			await SendFileAsync(uploadUrl.AsString(), 1, "");
+			await SendFileAsync(copyStatusUrl.AsString(), 1, "");
 			
 			// The progress value may come under either of two field names; when both are missing
 			// the percentage falls back to "0.0".
-			bool missingPercent = !await ReadIntoAsync("/json/percentageComplete", protocolVersion);
+			bool missingPercent = !await ReadIntoAsync("/json/percentageComplete", copyPercentDone);
 			if (missingPercent) {
-				missingPercent = !await ReadIntoAsync("/json/percentComplete", protocolVersion);
+				missingPercent = !await ReadIntoAsync("/json/percentComplete", copyPercentDone);
 			}
 			
 			if (missingPercent) {
-				protocolVersion.SetTo("0.0");
+				copyPercentDone.SetTo("0.0");
 			}
-			bool hasStatus = await ReadIntoAsync("/json/status", resourceType);
+			bool hasStatus = await ReadIntoAsync("/json/status", copyStatus);
 			if (hasStatus == false) {
-				resourceType.Reset();
+				copyStatus.Reset();
 			}
-			bool hasResourceId = await ReadIntoAsync("/json/resourceId", etag);
+			bool hasResourceId = await ReadIntoAsync("/json/resourceId", copyResourceId);
 			if (hasResourceId == false) {
-				etag.Reset();
+				copyResourceId.Reset();
 			}
 			// A resourceId in the copy status means the copy produced an item, so it counts as
 			// completed even if the status field was absent.
-			if (etag.CharCount() > 0) {
-				resourceType.SetTo("completed");
+			if (copyResourceId.CharCount() > 0) {
+				copyStatus.SetTo("completed");
 			}
 			// A completed copy always reports "100.0", whatever percentage the response held.
-			if (resourceType.EqualsNoCase("completed")) {
-				protocolVersion.SetTo("100.0");
+			if (copyStatus.EqualsNoCase("completed")) {
+				copyPercentDone.SetTo("100.0");
 			}
     }
 
     public async Task ResumeUploadAsync() {			
-			RequireValue(contentType.AsString(), "ResumeURL must be set before calling this method.");	
+			RequireValue(uploadSessionUrl.AsString(), "ResumeURL must be set before calling this method.");	
 			skipApiPrefix = skipEncoding = normalizeQuery = true;
-			await SendFileAsync(contentType.AsString(), 1, "");
+			await SendFileAsync(uploadSessionUrl.AsString(), 1, "");
 			ParseUploadResponse();
     }
 
@@ -186,8 +186,8 @@ namespace CloudStorage2 {
 			}
     }
 
-    public async Task FireList(String resourceUrl) {			
-			await RetryAsync(2, resourceUrl);
+    public async Task SearchAsync(String query) {			
+			await ListResourcesAsync(2, query);
     }
 
     public async Task ExportResourceAsync() {
@@ -202,12 +202,12 @@ namespace CloudStorage2 {
 				message.AddFormatted(" with the specified resource %s.", remoteId.CharCount() > 0 ? "id" : "path");
 				throw new CodecException(604, message.AsString());
 			}
-			await ValidateAsync(resource);
+			await PatchItemAsync(resource);
 			// Folders are skipped without an error, unlike DownloadResourceAsync.
 			if (resource.GetCount() == 0) { // item is not a folder
 				HashState jsonResult = new HashState();
 				await UpdateResourceAsync("/json", jsonResult);
-				await ExportAsync(jsonResult, false);
+				await UploadItemAsync(jsonResult, false);
 			}
     }
   }

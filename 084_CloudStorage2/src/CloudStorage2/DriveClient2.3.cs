@@ -33,7 +33,7 @@ using System;
                 HashState item = new HashState();
                 // When isCancelled is set, each entry's fields are read from its remoteItem object
                 // rather than the entry itself, so the same parser serves both list shapes.
-                paths.SetFormatted(isCancelled ? "/json/value/[%d]/remoteItem" : "/json/value/[%d]",
+                paths.SetFormatted(sharedWithMe ? "/json/value/[%d]/remoteItem" : "/json/value/[%d]",
                         index);
                 await UpdateResourceAsync(paths.AsString(), item);
                 AddResource(item);

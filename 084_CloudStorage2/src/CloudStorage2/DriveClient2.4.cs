@@ -10,7 +10,7 @@ namespace CloudStorage2
         /// Opens an upload session and stores the returned expiry and upload URL. Throws
         /// CodecException 600 if either field is missing from the response.
         /// </summary>
-        private async Task DownloadItemAsync(HashState source, bool overwrite)
+        private async Task CreateUploadSessionAsync(HashState source, bool overwrite)
         {
             TextBuilder3 responseBody = new TextBuilder3();
             TextBuilder3 headers = new TextBuilder3();
@@ -52,12 +52,12 @@ namespace CloudStorage2
                 await Staging.v("name", source.GetLanguage(), 2);
                 // The fileSystemInfo object is written only when at least one timestamp is set, so
                 // no empty object is sent.
-                if (sharedLink.CharCount() > 0 || lastError.CharCount() > 0)
+                if (createdDateTime.CharCount() > 0 || lastModifiedDateTime.CharCount() > 0)
                 {
                     await Staging.b("fileSystemInfo");
                     await Staging.Nq();
-                    await WriteNamedValueAsync("createdDateTime", sharedLink.AsString(), 2);
-                    await WriteNamedValueAsync("lastModifiedDateTime", lastError.AsString(), 2);
+                    await WriteNamedValueAsync("createdDateTime", createdDateTime.AsString(), 2);
+                    await WriteNamedValueAsync("lastModifiedDateTime", lastModifiedDateTime.AsString(), 2);
                     await Staging.NA();
                 }
             }
@@ -75,7 +75,7 @@ namespace CloudStorage2
                 SetReferrer(fallbackHeaders.AsString());
             }
             bool item = await ReadIntoAsync("/json/expirationDateTime", expirationDateTime);
-            if (!item || !await ReadIntoAsync("/json/uploadUrl", contentType))
+            if (!item || !await ReadIntoAsync("/json/uploadUrl", uploadSessionUrl))
             {
                 throw new CodecException(600, "Failed to create upload session.");
             }
@@ -85,11 +85,11 @@ namespace CloudStorage2
         /// Uploads only when the source count is zero and there is content, or when overwriting. In
         /// every other case nothing is sent.
         /// </summary>
-        private async Task ExportAsync(HashState source, bool overwrite)
+        private async Task UploadItemAsync(HashState source, bool overwrite)
         {
             // A resume needs both a start offset and a stored upload URL. Without the URL there is
             // no session to continue.
-            if (isTransferring && StartByte > 0 && contentType.CharCount() == 0)
+            if (isTransferring && StartByte > 0 && uploadSessionUrl.CharCount() == 0)
             {
                 throw new CodecException(609, "ResumeURL must be set before attempting to resume an upload.");
             }
@@ -145,7 +145,7 @@ namespace CloudStorage2
                     }
                     else
                     {
-                        await DownloadItemAsync(source, overwrite);
+                        await CreateUploadSessionAsync(source, overwrite);
                         SetMethod("application/octet-stream");
                         if (isTransferring)
                         {
@@ -174,7 +174,7 @@ namespace CloudStorage2
             }
         }
 
-        private async Task ReadHeadersAsync(TextBuilder3 idBuffer)
+        private async Task ResolveRootIdAsync(TextBuilder3 idBuffer)
         {
             // Only the alias "root" is resolved. Any other id is left unchanged.
             if (idBuffer.EqualsExactly("root"))

@@ -43,7 +43,7 @@ namespace CloudStorage2
 			TextBuilder3 extraBuffer = new TextBuilder3();
 			extraBuffer.SetTo(Item.GetCopyright());	
 			
-			await ReadHeadersAsync(extraBuffer);
+			await ResolveRootIdAsync(extraBuffer);
 
 			// A resolved parent id takes precedence; the website value is used as a root-relative
 			// path only when no id came back.
@@ -63,13 +63,13 @@ namespace CloudStorage2
 			}	
 
 			// The fileSystemInfo object is written only when at least one timestamp is set.
-			if(sharedLink.CharCount() > 0 || lastError.CharCount() > 0) {
+			if(createdDateTime.CharCount() > 0 || lastModifiedDateTime.CharCount() > 0) {
 				await Staging.b("fileSystemInfo");
 				await Staging.Nq();
 
-				await WriteNamedValueAsync("createdDateTime", sharedLink.AsString(), 2);
+				await WriteNamedValueAsync("createdDateTime", createdDateTime.AsString(), 2);
 				
-				await WriteNamedValueAsync("lastModifiedDateTime", lastError.AsString(), 2);
+				await WriteNamedValueAsync("lastModifiedDateTime", lastModifiedDateTime.AsString(), 2);
 
 				await Staging.NA();
 			}		
@@ -87,11 +87,11 @@ namespace CloudStorage2
 
 			// Copies the timestamps that were sent back onto the item, so it matches the server
 			// only if the send succeeded.
-			if(sharedLink.CharCount() > 0)
-				Item.SetTitle(sharedLink.AsString());
+			if(createdDateTime.CharCount() > 0)
+				Item.SetTitle(createdDateTime.AsString());
 
-			if(lastError.CharCount() > 0)
-				Item.SetAuthor(lastError.AsString());
+			if(lastModifiedDateTime.CharCount() > 0)
+				Item.SetAuthor(lastModifiedDateTime.AsString());
 		}
 
 		internal async Task UploadSmallFileAsync(long Offset, string Url)
@@ -110,9 +110,9 @@ namespace CloudStorage2
 				skipEncoding = skipApiPrefix = normalizeQuery = true;
 
 				if (accepted)	
-					await UploadFragment(contentType.AsString(), 5, fileContent.ToBytes(), fileContent.Size(), true);
+					await UploadFragment(uploadSessionUrl.AsString(), 5, fileContent.ToBytes(), fileContent.Size(), true);
 				else 
-					await SendFileAsync(contentType.AsString(), 5, "");
+					await SendFileAsync(uploadSessionUrl.AsString(), 5, "");
 
 			}finally{
 				EndProgress();
@@ -124,7 +124,7 @@ namespace CloudStorage2
 			skipEncoding = skipApiPrefix = normalizeQuery = true;
 
 			SetContentRange(StartByte, StartByte + Content.Size() - 1L, TotalSize);
-			await UploadFragment(contentType.AsString(), 5, Content.ToBytes(), Content.Size(), true);
+			await UploadFragment(uploadSessionUrl.AsString(), 5, Content.ToBytes(), Content.Size(), true);
 
 			// After this call StartByte equals TotalSize, so a later range call starts past the
 			// end.

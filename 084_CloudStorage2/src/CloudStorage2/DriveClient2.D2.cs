@@ -6,11 +6,11 @@ namespace CloudStorage2
 	// authorization header of the base.
 	internal partial class AsyncOneDriveClient
 	{
-		private Task ThrottleAsync(long size) { return DownloadRangeAsync(size); }
-		private Task ListChildrenAsync() { return FireResources(); }
-		private Task CancelAsync2() { return ParseDriveListAsync(); }
-		private Task RefreshTokenAsync() { return ParseResourceListAsync(); }
-		private Task ValidateAsync(HashState item) { return UpdateItemAsync(item); }
+		private Task DownloadFromAsync(long size) { return DownloadRangeAsync(size); }
+		private Task ListDeltaAsync() { return ListChangesAsync(); }
+		private Task ReadDriveListAsync() { return ParseDriveListAsync(); }
+		private Task ReadResourceListAsync() { return ParseResourceListAsync(); }
+		private Task PatchItemAsync(HashState item) { return UpdateItemAsync(item); }
 		private Task WriteChunkAsync(long size, string url) { return UploadSmallFileAsync(size, url); }
 		private void SetBaseAccessToken(string value) { base.SetAuthorizationHeader(value); }
 		private string GetBaseAccessToken() { return base.GetAuthorization(); }

@@ -7,7 +7,7 @@ namespace CloudStorage2
     internal partial class AsyncOneDriveClient : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
     {
         private int listDrivesScope;
-        private bool isCancelled;
+        private bool sharedWithMe;
         private int maxResults;
         private bool renameOnConflict;
         private OAuthSession oauthClient;
@@ -17,31 +17,31 @@ namespace CloudStorage2
         private bool skipQueryParams;
         private int retryCount;
         private ObjectList2 items = new ObjectList2();
-        private ObjectList2 headers2 = new ObjectList2();
+        private ObjectList2 queryParams = new ObjectList2();
         private ObjectList2 resources = new ObjectList2();
         private TextBuilder3 accessToken = new TextBuilder3();
-        private TextBuilder3 parentItemId = new TextBuilder3();
-        private TextBuilder3 etag = new TextBuilder3();
-        private TextBuilder3 protocolVersion = new TextBuilder3();
-        private TextBuilder3 resourceType = new TextBuilder3();
-        private TextBuilder3 uploadUrl = new TextBuilder3();
-        private TextBuilder3 nextPageToken = new TextBuilder3();
+        private TextBuilder3 changesNextLink = new TextBuilder3();
+        private TextBuilder3 copyResourceId = new TextBuilder3();
+        private TextBuilder3 copyPercentDone = new TextBuilder3();
+        private TextBuilder3 copyStatus = new TextBuilder3();
+        private TextBuilder3 copyStatusUrl = new TextBuilder3();
+        private TextBuilder3 copyTargetDriveId = new TextBuilder3();
         private TextBuilder3 linkScope = new TextBuilder3();
         private TextBuilder3 driveId = new TextBuilder3();
-        private TextBuilder3 clientRequestId = new TextBuilder3();
+        private TextBuilder3 drivesNextLink = new TextBuilder3();
         private TextBuilder3 baseUrl = new TextBuilder3();
         private TextBuilder3 groupId = new TextBuilder3();
-        private TextBuilder3 parentItemPath = new TextBuilder3();
+        private TextBuilder3 changesDeltaLink = new TextBuilder3();
         private TextBuilder3 parentPath = new TextBuilder3();
         private TextBuilder3 remoteId = new TextBuilder3();
         private TextBuilder3 remotePath = new TextBuilder3();
         private ByteBuffer4 fileContent = new ByteBuffer4();
-        private TextBuilder3 itemName = new TextBuilder3();
-        private TextBuilder3 contentType = new TextBuilder3();
-        private TextBuilder3 description = new TextBuilder3();
+        private TextBuilder3 childrenNextLink = new TextBuilder3();
+        private TextBuilder3 uploadSessionUrl = new TextBuilder3();
+        private TextBuilder3 searchNextLink = new TextBuilder3();
         private TextBuilder3 siteId = new TextBuilder3();
-        private TextBuilder3 sharedLink = new TextBuilder3();
-        private TextBuilder3 lastError = new TextBuilder3();
+        private TextBuilder3 createdDateTime = new TextBuilder3();
+        private TextBuilder3 lastModifiedDateTime = new TextBuilder3();
         private TextBuilder3 expirationDateTime = new TextBuilder3();
         private TextBuilder3 userId = new TextBuilder3();
         private TextBuilder3 specialFolder = new TextBuilder3();
@@ -71,37 +71,37 @@ namespace CloudStorage2
             skipQueryParams = false;
             retryCount = -1;
             listDrivesScope = 0;
-            isCancelled = false;
+            sharedWithMe = false;
             maxResults = -1;
             renameOnConflict = false;
             SetMethod("application/json");
             SetRetryCount(1);
-            parentItemId.Reset();
+            changesNextLink.Reset();
             this.conflictBehavior.Reset();
-            etag.Reset();
-            protocolVersion.SetTo("0.0");
-            resourceType.Reset();
-            uploadUrl.Reset();
-            nextPageToken.Reset();
+            copyResourceId.Reset();
+            copyPercentDone.SetTo("0.0");
+            copyStatus.Reset();
+            copyStatusUrl.Reset();
+            copyTargetDriveId.Reset();
             this.linkScope.SetTo("anonymous");
             driveId.Reset();
             items.Clear();
-            clientRequestId.Reset();
+            drivesNextLink.Reset();
             baseUrl.SetTo("https://graph.microsoft.com");
             groupId.Reset();
             CustomHeaders.Clear();
-            parentItemPath.Reset();
+            changesDeltaLink.Reset();
             parentPath.Reset();
             remoteId.Reset();
             remotePath.Reset();
             resources.Clear();
             fileContent.Empty();
-            itemName.Reset();
-            contentType.Reset();
-            description.Reset();
+            childrenNextLink.Reset();
+            uploadSessionUrl.Reset();
+            searchNextLink.Reset();
             siteId.Reset();
-            sharedLink.Reset();
-            lastError.Reset();
+            createdDateTime.Reset();
+            lastModifiedDateTime.Reset();
             expirationDateTime.Reset();
             accessToken.Reset();
             if (OAuthResetData) oauthClient.ConfigureCredentials("https://login.microsoftonline.com/common/oauth2/v2.0/authorize", "https://login.microsoftonline.com/common/oauth2/v2.0/token", "");
@@ -119,34 +119,34 @@ namespace CloudStorage2
         {
             return accessToken.AsString();
         }
-        public string GetOverwrite()
+        public string GetChangesNextLink()
         {
-            return parentItemId.AsString();
+            return changesNextLink.AsString();
         }
         /// <summary>
         /// The parent id and the parent path are mutually exclusive. Setting a non-empty id clears
         /// a stored path, and SetParentItemPath does the reverse. Clearing with "" does not
         /// recurse, because the empty value fails the length check.
         /// </summary>
-        public void SetParentItemId(string value)
+        public void SetChangesNextLink(string value)
         {
-            if (GetCharCount(value) > 0 && GetCharCount(ResetState2()) > 0)
+            if (GetCharCount(value) > 0 && GetCharCount(GetChangesDeltaLink()) > 0)
             {
-                this.SetParentItemPath("");
+                this.SetChangesDeltaLink("");
             }
-            parentItemId.SetTo(value);
+            changesNextLink.SetTo(value);
         }
-        public string GetLocalFileStore()
+        public string GetCopyResourceId()
         {
-            return etag.AsString();
+            return copyResourceId.AsString();
         }
-        public string GetStartByte()
+        public string GetCopyPercentDone()
         {
-            return protocolVersion.AsString();
+            return copyPercentDone.AsString();
         }
-        public string GetPostData()
+        public string GetCopyStatus()
         {
-            return resourceType.AsString();
+            return copyStatus.AsString();
         }
         public string GetLinkScope()
         {
@@ -156,7 +156,7 @@ namespace CloudStorage2
         /// Only "anonymous" and "organization" are accepted, and the value is checked after R() is
         /// applied. Anything else raises error 202 and leaves the current scope unchanged.
         /// </summary>
-        public void PatchAsync(string value)
+        public void SetLinkScope(string value)
         {
             TextBuilder3 scope = new TextBuilder3();
             scope.SetTo(value);
@@ -168,7 +168,7 @@ namespace CloudStorage2
         {
             return driveId.AsString();
         }
-        public void SetEncryptionKey(string value)
+        public void SetDriveId(string value)
         {
             driveId.SetTo(value);
         }
@@ -176,15 +176,15 @@ namespace CloudStorage2
         {
             return items;
         }
-        public string GetStatusKind()
+        public string GetDrivesNextLink()
         {
-            return clientRequestId.AsString();
+            return drivesNextLink.AsString();
         }
-        public void PutAsync(string value)
+        public void SetDrivesNextLink(string value)
         {
-            clientRequestId.SetTo(value);
+            drivesNextLink.SetTo(value);
         }
-        public string GetIsTransferring()
+        public string GetBaseUrl()
         {
             return baseUrl.AsString();
         }
@@ -230,31 +230,31 @@ namespace CloudStorage2
             if (!(value == -1 || value >= 1) || value > 1000) throw new CodecException(202, "Valid values for MaxResults are -1 or 1-1000 (inclusive).");
             maxResults = value;
         }
-        public string ResetState2()
+        public string GetChangesDeltaLink()
         {
-            return parentItemPath.AsString();
+            return changesDeltaLink.AsString();
         }
-        public void SetParentItemPath(string value)
+        public void SetChangesDeltaLink(string value)
         {
-            if (GetCharCount(value) > 0 && GetCharCount(this.GetOverwrite()) > 0)
+            if (GetCharCount(value) > 0 && GetCharCount(this.GetChangesNextLink()) > 0)
             {
-                SetParentItemId("");
+                SetChangesNextLink("");
             }
-            parentItemPath.SetTo(value);
+            changesDeltaLink.SetTo(value);
         }
-        public ObjectList2 ReceiveAsync()
+        public ObjectList2 GetQueryParams()
         {
-            return headers2;
+            return queryParams;
         }
         public string GetRangeText()
         {
             return base.Range.AsString();
         }
-        public void GetAsync(string value)
+        public void SetRangeText(string value)
         {
             base.Range.SetTo(value);
         }
-        public string GetSubTree()
+        public string GetRemoteId()
         {
             return remoteId.AsString();
         }
@@ -262,11 +262,11 @@ namespace CloudStorage2
         {
             remoteId.SetTo(value);
         }
-        public string GetCompressionMethod()
+        public string GetRemotePath()
         {
             return remotePath.AsString();
         }
-        public void MoveToAsync(string value)
+        public void SetRemotePath(string value)
         {
             remotePath.SetTo(value);
         }
@@ -274,7 +274,7 @@ namespace CloudStorage2
         {
             return renameOnConflict;
         }
-        public void SetUsePlatformHash(bool value)
+        public void SetRenameOnConflict(bool value)
         {
             renameOnConflict = value;
         }
@@ -286,33 +286,33 @@ namespace CloudStorage2
         {
             fileContent.SetContent(value);
         }
-        public string GetItemName()
+        public string GetChildrenNextLink()
         {
-            return itemName.AsString();
+            return childrenNextLink.AsString();
         }
-        public void SetItemName(string value)
+        public void SetChildrenNextLink(string value)
         {
-            itemName.SetTo(value);
+            childrenNextLink.SetTo(value);
         }
         public virtual ObjectList2 GetResources()
         {
             return resources;
         }
-        public string GetContentType2()
+        public string GetUploadSessionUrl()
         {
-            return contentType.AsString();
+            return uploadSessionUrl.AsString();
         }
-        public void SetContentType(string value)
+        public void SetUploadSessionUrl(string value)
         {
-            contentType.SetTo(value);
+            uploadSessionUrl.SetTo(value);
         }
-        public string GetDescription()
+        public string GetSearchNextLink()
         {
-            return description.AsString();
+            return searchNextLink.AsString();
         }
-        public void SetDescription(string value)
+        public void SetSearchNextLink(string value)
         {
-            description.SetTo(value);
+            searchNextLink.SetTo(value);
         }
         public string GetSiteId()
         {
@@ -428,7 +428,7 @@ namespace CloudStorage2
         }
         private void AppendResourcePath(string action, string suffix, TextBuilder3 path)
         {
-            BuildResourcePath(action, GetSubTree(), GetCompressionMethod(), parentPath.AsString(), suffix, path);
+            BuildResourcePath(action, GetRemoteId(), GetRemotePath(), parentPath.AsString(), suffix, path);
         }
         private void AppendPath(string action, string id, string itemPath, TextBuilder3 path)
         {
@@ -584,9 +584,9 @@ namespace CloudStorage2
             // pairs are not added.
             if (skipQueryParams) return;
             int queryIndex;
-            for (int i = 0; i < headers2.Count; i++)
+            for (int i = 0; i < queryParams.Count; i++)
             {
-                StringPair2 header = (StringPair2)headers2[i];
+                StringPair2 header = (StringPair2)queryParams[i];
                 AddCustomHeader(header.GetFirst(), header.GetSecond());
             }
             queryIndex = url.IndexOfChar('?');

@@ -15,14 +15,14 @@ namespace CloudStorage2
 
 			HashState request = new HashState();
 			request.SetLanguage(fileName);
-			await ExportAsync(request, true);
+			await UploadItemAsync(request, true);
 
 			//Parse our response.
 			ReadTextAsync("/json/id");
 			return ((XmlQueryRunner)this).GetEncryptionKey();
 		}
 
-		private async Task SendChunkAsync(string parentId, string name, bool asyncCopy)
+		private async Task CopyOrMoveItemAsync(string parentId, string name, bool asyncCopy)
 		{
 			TextBuilder3 copyHeaders = new TextBuilder3();
 			TextBuilder3 preferHeaders = new TextBuilder3();
@@ -62,22 +62,22 @@ namespace CloudStorage2
 
 				// For an async copy to another drive, the target drive id goes into
 				// parentReference, and the parent id is resolved against that drive.
-				if (asyncCopy && nextPageToken.GetLength() > 0)
+				if (asyncCopy && copyTargetDriveId.GetLength() > 0)
 				{
-					await Staging.WriteStringAsync("driveId", nextPageToken.GetText(), 2);
+					await Staging.WriteStringAsync("driveId", copyTargetDriveId.GetText(), 2);
 					driveBuilder.Assign(driveId.GetText());
-					driveId.Assign(nextPageToken.GetText());
+					driveId.Assign(copyTargetDriveId.GetText());
 				}
 
 				try
 				{
-					await ReadHeadersAsync(parentBuilder);
+					await ResolveRootIdAsync(parentBuilder);
 				}
 				finally
 				{
 					// The drive id was swapped to the target drive only for resolving the parent,
 					// so the original is put back even if resolving fails.
-					if (asyncCopy && nextPageToken.GetLength() > 0) driveId.Assign(driveBuilder.GetText());
+					if (asyncCopy && copyTargetDriveId.GetLength() > 0) driveId.Assign(driveBuilder.GetText());
 				}
 
 				await Staging.WriteStringAsync("id", parentBuilder.GetText(), 2);
@@ -100,10 +100,10 @@ namespace CloudStorage2
 
 			if (asyncCopy)
 			{
-				uploadUrl.Assign(FindHeaderValue("Location"));
+				copyStatusUrl.Assign(FindHeaderValue("Location"));
 				// An async copy answers with a status monitor URL in the Location header; without
 				// it there is nothing to poll, so this is treated as an error.
-				if (uploadUrl.GetLength() == 0) throw new CodecException(600, "Server did not return copy status monitor URL.");
+				if (copyStatusUrl.GetLength() == 0) throw new CodecException(600, "Server did not return copy status monitor URL.");
 			}
 		}
 
@@ -146,12 +146,12 @@ namespace CloudStorage2
 			await ProcessDataAsync(fileContent, true);
 		}
 
-		private async Task CreateFolderAsync(string parentPath, string folderName, string description, HashState request)
+		private async Task GetItemInfoAsync(string itemId, string itemPath, string subPath, HashState request)
 		{
 			TextBuilder3 bodyBuilder = new TextBuilder3();
 			// Builds a request body with the folder name and description under the given parent;
 			// the created item is then read back into the request.
-			BuildResourcePath("", parentPath, folderName, description, "", bodyBuilder);
+			BuildResourcePath("", itemId, itemPath, subPath, "", bodyBuilder);
 
 			await SendFileAsync(bodyBuilder.GetText(), 1, "");
 
@@ -254,7 +254,7 @@ namespace CloudStorage2
 			JoinValues(groupIds, ";", results);
 		}
 
-		private async Task RetryAsync(int mode, string query)
+		private async Task ListResourcesAsync(int mode, string query)
 		{
 			TextBuilder3 queryBuilder = new TextBuilder3();
 			bool firstPage = true;
@@ -263,21 +263,21 @@ namespace CloudStorage2
 				case 0:
 					// "latest" is not a link: it becomes a token parameter asking only for changes
 					// from now on, and is cleared so a delta path is built.
-					if (parentItemId.Matches("latest"))
+					if (changesNextLink.Matches("latest"))
 					{
 						AddCustomHeader("token", "latest");
-						parentItemId.Clear();
+						changesNextLink.Clear();
 					}
 
 					// A stored next link wins over a stored delta link; when neither exists, a new
 					// delta listing starts.
-					if (parentItemId.GetLength() > 0)
+					if (changesNextLink.GetLength() > 0)
 					{
-						queryBuilder.Assign(parentItemId.GetText());
+						queryBuilder.Assign(changesNextLink.GetText());
 					}
-					else if (parentItemPath.GetLength() > 0)
+					else if (changesDeltaLink.GetLength() > 0)
 					{
-						queryBuilder.Assign(parentItemPath.GetText());
+						queryBuilder.Assign(changesDeltaLink.GetText());
 					}
 					else
 					{
@@ -286,9 +286,9 @@ namespace CloudStorage2
 					}
 					break;
 				case 1:
-					if (itemName.GetLength() > 0)
+					if (childrenNextLink.GetLength() > 0)
 					{
-						queryBuilder.Assign(itemName.GetText());
+						queryBuilder.Assign(childrenNextLink.GetText());
 					}
 					else
 					{
@@ -297,9 +297,9 @@ namespace CloudStorage2
 					}
 					break;
 				case 3:
-					if (itemName.GetLength() > 0)
+					if (childrenNextLink.GetLength() > 0)
 					{
-						queryBuilder.Assign(itemName.GetText());
+						queryBuilder.Assign(childrenNextLink.GetText());
 					}
 					else
 					{
@@ -316,9 +316,9 @@ namespace CloudStorage2
 					}
 					break;
 				case 2:
-					if (description.GetLength() > 0)
+					if (searchNextLink.GetLength() > 0)
 					{
-						queryBuilder.Assign(description.GetText());
+						queryBuilder.Assign(searchNextLink.GetText());
 					}
 					else
 					{
@@ -348,7 +348,7 @@ namespace CloudStorage2
 				ClearResources();
 			}
 
-			await RefreshTokenAsync();
+			await ReadResourceListAsync();
 
 			// Stored links decide the next call: an empty next link means the listing is finished,
 			// and for changes the delta link is kept for a later sync.
@@ -356,18 +356,18 @@ namespace CloudStorage2
 			{
 				case 0:
 					bool hasNextLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.nextLink");
-					SetParentItemId(hasNextLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
+					SetChangesNextLink(hasNextLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
 					bool hasDeltaLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.deltaLink");
-					SetParentItemPath(hasDeltaLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
+					SetChangesDeltaLink(hasDeltaLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
 					break;
 				case 1:
 				case 3:
 					bool hasNextPageLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.nextLink");
-					SetItemName(hasNextPageLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
+					SetChildrenNextLink(hasNextPageLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
 					break;
 				case 2:
 					bool hasTokenLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.nextLink");
-					SetDescription(hasTokenLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
+					SetSearchNextLink(hasTokenLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
 					break;
 			}
 

@@ -27,15 +27,15 @@ internal sealed class SiteClient : AsyncOneDriveClient, IClientEvents, IProgress
   }
 
   public void SetBaseUrl(string value) {
-    SetEncryptionKey(value);
+    SetDriveId(value);
   }
 
   public string IsTrue() {
-    return GetStatusKind();
+    return GetDrivesNextLink();
   }
 
   public void HeadAsync(string value) {
-    PutAsync(value);
+    SetDrivesNextLink(value);
   }
 
   public override ObjectList2 GetItems() {

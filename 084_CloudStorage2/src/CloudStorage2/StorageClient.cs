@@ -25,7 +25,7 @@ namespace CloudStorage2
 		private void Select(string path)
 		{
 			SetRemoteId("");
-			MoveToAsync((path ?? "").Trim('/').Length == 0 ? "" : path);
+			SetRemotePath((path ?? "").Trim('/').Length == 0 ? "" : path);
 		}
 
 		/// <summary>
@@ -34,11 +34,11 @@ namespace CloudStorage2
 		public async Task ListDirectoryAsync(string path)
 		{
 			Select(path);
-			SetItemName("");
+			SetChildrenNextLink("");
 			do
 			{
-				await DownloadLargeFile();
-			} while (GetCharCount(GetItemName()) > 0);
+				await ListChildrenAsync();
+			} while (GetCharCount(GetChildrenNextLink()) > 0);
 		}
 
 		public async Task DownloadObjectAsync(string path)

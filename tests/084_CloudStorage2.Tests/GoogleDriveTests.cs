@@ -168,7 +168,7 @@ namespace CloudStorage2.Tests
             Ballot anyone = new Ballot();
             anyone.Votes(1);
             anyone.Threshold(3);
-            engine.RunBaseAsync().Add(anyone);
+            engine.GetResultItems().Add(anyone);
             await engine.UpdatePermissions(file);
             await engine.GetResourceInfo(file);
             Document entry = (Document)engine.GetPermissions()[0];

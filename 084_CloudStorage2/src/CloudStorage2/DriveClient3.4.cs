@@ -10,7 +10,7 @@ namespace CloudStorage2
     /// <summary>
     /// Asynchronously retrieves a permission of a file, folder, or shared drive.
     /// </summary>
-		public async Task ListPermissions(string fileId, string permissionId)
+		public async Task GetPermission(string fileId, string permissionId)
     {
 	ValidateValue(fileId, "Must specify a file, folder, or shared drive Id when calling this method.", true);
 	ValidateValue(permissionId, "Must specify a permission Id when calling this method.", true);
@@ -26,7 +26,7 @@ namespace CloudStorage2
 	aE("allowFileDiscovery,domain,emailAddress,id,role,type");
 	AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 	await SendFileAsync(urlBuilder.AsString(), 1, "");
-	await GetFileAsync("/json", permissionList);
+	await ReadPermissionAsync("/json", permissionList);
 	// Only the single fetched permission is kept, replacing any earlier results.
 	etd.Clear();
 	J("");
@@ -144,7 +144,7 @@ namespace CloudStorage2
     }
 
 
-			public async Task QueryFolderParents(string folderIds)
+			public async Task ListFolderChildren(string folderIds)
 		{
 			StringList folderIdList = new StringList();
 			
@@ -172,14 +172,14 @@ namespace CloudStorage2
 			await aJ(true);
 		}
 	
-		public async Task ListFiles(string folderIds)
+		public async Task GetFilesInfo(string fileIds)
 		{
 			TextBuilder3 fieldsBuilder;
 			StringList folderIdList = new StringList();
 			// When eue holds a value, a shorter field list is requested and the result list is
 			// reset through a different path.
 			bool minimalFields = eue.CharCount() > 0;
-			ReadHeaderValues(folderIds, ",", folderIdList);
+			ReadHeaderValues(fileIds, ",", folderIdList);
 			try
 			{
 				ObjectList2 results = new ObjectList2();

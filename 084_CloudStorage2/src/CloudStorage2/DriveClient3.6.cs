@@ -91,7 +91,7 @@ namespace CloudStorage2 {
         ete.Clear();
       }
 
-      await ApplyFlagAsync(usePageToken);
+      await ReadFileListAsync(usePageToken);
 
 
       if (usePageToken) {
@@ -145,7 +145,7 @@ namespace CloudStorage2 {
       if (LocalFile.D() == 0 && InputStream == null) ReadRequestData(this.etu);
     }
 
-    public async System.Threading.Tasks.Task RunFlaggedAsync(string fileId, string fields, Document options) {
+    public async System.Threading.Tasks.Task GetFileMetadataLoggedAsync(string fileId, string fields, Document options) {
       try {
         // The finally block turns LogTransfers off even if the metadata request fails.
         LogTransfers = true;
@@ -215,7 +215,7 @@ namespace CloudStorage2 {
       }
     }
 
-    public async System.Threading.Tasks.Task FetchChangesAsync() {
+    public async System.Threading.Tasks.Task ReadChangeListAsync() {
       TextBuilder3 pathBuilder = new TextBuilder3();
       pathBuilder.SetTo("/json/changes");
       this.ReadTextAsync(pathBuilder.AsString());
@@ -229,37 +229,37 @@ namespace CloudStorage2 {
         pathBuilder.AppendInteger(index + 1);
         pathBuilder.AppendCharacter(']');
 
-        await ApplyChangeAsync(pathBuilder.AsString(), change);
+        await ReadChangeAsync(pathBuilder.AsString(), change);
         etb.Add(change);
 
         FireChangeList(change.Identifier(), change.Location(), change.IsVerified(), change.Reference(), change.Attempts());
       }
     }
 
-    public async System.Threading.Tasks.Task ApplyChangeAsync(string changeJson, Checkpoint listener) {
+    public async System.Threading.Tasks.Task ReadChangeAsync(string changeJson, Checkpoint change) {
       // Each field is set only if present, so missing fields keep the Checkpoint's defaults.
       if (await ExistsPathAsync(changeJson, "/removed")) {
-        listener.IsVerified(IsTrue());
+        change.IsVerified(IsTrue());
       }
 
       if (await ExistsPathAsync(changeJson, "/fileId")) {
-        listener.Identifier(GetEncryptionKey());
+        change.Identifier(GetEncryptionKey());
       }
 
       if (await ExistsPathAsync(changeJson, "/driveId")) {
-        listener.Location(GetEncryptionKey());
+        change.Location(GetEncryptionKey());
       }
 
       if (await ExistsPathAsync(changeJson, "/time")) {
-        listener.Reference(GetEncryptionKey());
+        change.Reference(GetEncryptionKey());
       }
 
       if (await ExistsPathAsync(changeJson, "/changeType")) {
-        listener.Attempts(ParseScopeKind(GetEncryptionKey()));
+        change.Attempts(ParseScopeKind(GetEncryptionKey()));
       }
     }
 
-    public async System.Threading.Tasks.Task FetchPermissionsAsync() {
+    public async System.Threading.Tasks.Task ReadPermissionListAsync() {
       TextBuilder3 pathBuilder = new TextBuilder3();
       pathBuilder.SetTo("/json/permissions");
       this.ReadTextAsync(pathBuilder.AsString());
@@ -272,7 +272,7 @@ namespace CloudStorage2 {
         pathBuilder.AppendInteger(index + 1);
         pathBuilder.AppendCharacter(']');
 
-        await GetFileAsync(pathBuilder.AsString(), permission);
+        await ReadPermissionAsync(pathBuilder.AsString(), permission);
         etd.Add(permission);
 
         FirePermissionList(permission.Region(), permission.Quota(), permission.Threshold(), permission.Voter(), permission.Candidate(), permission.IsSealed());

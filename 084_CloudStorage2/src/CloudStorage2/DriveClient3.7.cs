@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 namespace CloudStorage2{
   internal partial class AsyncDriveClient : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents{
 
-      private async Task GetFileAsync(string fileId, Ballot target) {
+      private async Task ReadPermissionAsync(string jsonPath, Ballot target) {
       
     
         // Starts at zero before any field is read, so a permission with no recognised fields still
@@ -13,22 +13,22 @@ namespace CloudStorage2{
         target.Votes(0);
         // Each field is optional in the reply; a missing key leaves the record's earlier value
         // untouched rather than clearing it.
-        if (await ExistsPathAsync(fileId, "/allowFileDiscovery")) {
+        if (await ExistsPathAsync(jsonPath, "/allowFileDiscovery")) {
           target.IsSealed(IsTrue());
         }
-        if (await ExistsPathAsync(fileId, "/domain")) {
+        if (await ExistsPathAsync(jsonPath, "/domain")) {
           target.Candidate(GetEncryptionKey());
         }
-        if (await ExistsPathAsync(fileId, "/emailAddress")) {
+        if (await ExistsPathAsync(jsonPath, "/emailAddress")) {
           target.Voter(GetEncryptionKey());
         }
-        if (await ExistsPathAsync(fileId, "/id")) {
+        if (await ExistsPathAsync(jsonPath, "/id")) {
           target.Region(GetEncryptionKey());
         }
-        if (await ExistsPathAsync(fileId, "/role")) {
+        if (await ExistsPathAsync(jsonPath, "/role")) {
           target.Quota(ParseRole(GetEncryptionKey()));
         }
-        if (await ExistsPathAsync(fileId, "/type")) {
+        if (await ExistsPathAsync(jsonPath, "/type")) {
           target.Threshold(ParseType(GetEncryptionKey()));
         }
       
@@ -36,7 +36,7 @@ namespace CloudStorage2{
 
 
 
-      private async Task InitializeAsync() {
+      private async Task ReadRevisionListAsync() {
       
     
         TextBuilder3 builder = new TextBuilder3();
@@ -66,29 +66,29 @@ namespace CloudStorage2{
 
 
 
-      private async Task GetFileDetailsAsync(string fileId, Document resource) {
+      private async Task ReadRevisionAsync(string jsonPath, Document resource) {
       
     
         // Set unconditionally, so every file read here is marked with 2 whether or not other
         // fields exist.
         resource.Version(2);
-        if (await ExistsPathAsync(fileId, "/id")) {
+        if (await ExistsPathAsync(jsonPath, "/id")) {
           resource.Keywords(GetEncryptionKey());
         }
-        if (await ExistsPathAsync(fileId, "/mimeType")) {
+        if (await ExistsPathAsync(jsonPath, "/mimeType")) {
           resource.Body(GetEncryptionKey());
         }
-        if (await ExistsPathAsync(fileId, "/modifiedTime")) {
+        if (await ExistsPathAsync(jsonPath, "/modifiedTime")) {
           resource.Footer(GetEncryptionKey());
         }
-        if (await ExistsPathAsync(fileId, "/originalFilename")) {
+        if (await ExistsPathAsync(jsonPath, "/originalFilename")) {
           resource.Language(GetEncryptionKey());
         }
-        if (await ExistsPathAsync(fileId, "/md5Checksum")) {
+        if (await ExistsPathAsync(jsonPath, "/md5Checksum")) {
           resource.Summary(GetEncryptionKey());
         }
         // Size is read with a different accessor from the string fields above.
-        if (await ExistsPathAsync(fileId, "/size")) {
+        if (await ExistsPathAsync(jsonPath, "/size")) {
           resource.Size(GetEncryptionIV());
         }
       
@@ -96,7 +96,7 @@ namespace CloudStorage2{
 
 
 
-      private async Task ApplyFlagAsync(bool isShared) {
+      private async Task ReadFileListAsync(bool isShared) {
       
         int count = 0;
         int index = 0;

@@ -67,7 +67,7 @@ namespace CloudStorage2 {
 						SetRetryCount(0);
 						await SendFragmentsAsync(startOfKnownData, uploadData, RangesToUploadfor.GetText());
 					}
-					else await SeekAndReadAsync(startOfKnownData, RangesToUploadfor.GetText());
+					else await UploadWholeFileAsync(startOfKnownData, RangesToUploadfor.GetText());
 				}
 			} finally {
 				if (createsessionUri) DeleteFileQuietly( RangesToUploadfor.GetText());
@@ -114,7 +114,7 @@ namespace CloudStorage2 {
 			await SendFileAsync(u.GetText(), 7, Staging.GetOutput());
 		}//SetTrashedAsync()
 
-		public async System.Threading.Tasks.Task SeekAndReadAsync(long offset, string filePath) {
+		public async System.Threading.Tasks.Task UploadWholeFileAsync(long offset, string filePath) {
 			// The range end is offset - 1, so an offset of 100 gives an end of 99.
 			WriteContentRangeHeader(offset, 0, offset - 1, offset);
 			bool exists = await CheckSourceAsync(filePath);

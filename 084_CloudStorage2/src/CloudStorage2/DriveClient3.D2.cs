@@ -70,22 +70,22 @@ namespace CloudStorage2
 		private void vN(int granteeType, TextBuilder3 output) { WriteGranteeType(granteeType, output); }
 		private void O(int scope, TextBuilder3 output) { WriteScopeName(scope, output); }
 		private Task o(string fileId, string fields, Document options) { return GetFileMetadataAsync(fileId, fields, options); }
-		private Task GetResourceAsync(string path, Document revision) { return GetFileDetailsAsync(path, revision); }
-		private Task UpdateResourceAsync(string path, Document file) { return ConfigPreOperation(path, file); }
-		private Task HM() { return FetchChangesAsync(); }
+		private Task GetResourceAsync(string path, Document revision) { return ReadRevisionAsync(path, revision); }
+		private Task UpdateResourceAsync(string path, Document file) { return ReadFileFieldsAsync(path, file); }
+		private Task HM() { return ReadChangeListAsync(); }
 		private Task aJ(bool childListing) { return ListFilesAsync(childListing); }
-		private Task aw(string folderIds) { return ListFiles(folderIds); }
+		private Task aw(string folderIds) { return GetFilesInfo(folderIds); }
 		private Task c(string driveId, Ballot permission) { return AddSharedDrivePermission(driveId, permission); }
 		private Task f(string fileId, string mimeType) { return ExportFileAsync(fileId, mimeType); }
 		private Task S(string fileId, long size) { return DownloadMediaAsync(fileId, size); }
 		private Task PrepareUploadAsync(string name, string mimeType, Document options, bool parentsOnly) { return CreateFile(name, mimeType, options, parentsOnly); }
 
 		// The names under which the async GoogleDrive component calls the operations.
-		public Task GetPermissionInfo(string resourceId, string permissionId) { return ListPermissions(resourceId, permissionId); }
-		public Task GetResourceInfo(string resourceIds) { return ListFiles(resourceIds); }
+		public Task GetPermissionInfo(string resourceId, string permissionId) { return GetPermission(resourceId, permissionId); }
+		public Task GetResourceInfo(string resourceIds) { return GetFilesInfo(resourceIds); }
 		public Task GetSharedDriveInfo(string sharedDriveId) { return ListSharedDrives(sharedDriveId); }
 		public Task GetUploadStatus() { return QueryUploadStatus(); }
-		public Task ListChildren(string folderIds) { return QueryFolderParents(folderIds); }
+		public Task ListChildren(string folderIds) { return ListFolderChildren(folderIds); }
 		public Task ListParents(string resourceId) { return ProcessResourceParents(resourceId); }
 		public Task ListResources() { return ListFilesAsync(false); }
 		public Task t(string sharedDriveId, string newName, int setRestrictions, int unsetRestrictions) { return UpdateSharedDrive(sharedDriveId, newName, setRestrictions, unsetRestrictions); }
@@ -121,7 +121,7 @@ namespace CloudStorage2
 			AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			await SendFileAsync(url.AsString(), 1, "");
 			if (!AccumulatePages || searchQuery.CharCount() == 0) etd.Clear();
-			await FetchPermissionsAsync();
+			await ReadPermissionListAsync();
 			J(await PatchAsync("/json/nextPageToken") ? GetEncryptionKey() : "");
 		}
 
@@ -138,7 +138,7 @@ namespace CloudStorage2
 			aE("revisions(id,mimeType,modifiedTime,originalFilename,md5Checksum,size),nextPageToken");
 			await SendFileAsync(url.AsString(), 1, "");
 			if (!AccumulatePages || domainName.CharCount() == 0) ete.Clear();
-			await InitializeAsync();
+			await ReadRevisionListAsync();
 			b(await PatchAsync("/json/nextPageToken") ? GetEncryptionKey() : "");
 		}
 

@@ -102,7 +102,7 @@ namespace CloudStorage2{
 		public void SetFolderPath(string value) { if (GetCharCount(value) > 0 && GetCharCount(this.GetParentId()) > 0) { SetParentId(""); }  folderPath.SetTo(value); }
 		public string GetSearchQuery() { return searchQuery.AsString(); }
 		public void SetSearchQuery(string value) { searchQuery.SetTo(value); }
-		public ObjectList2 RunBaseAsync() { return resultItems; }
+		public ObjectList2 GetResultItems() { return resultItems; }
 		public ObjectList2 GetTrashedItems() { return trashedItems; }
 		public byte[] GetUploadBuffer() { return uploadBuffer.ToBytes(); }
 		public void SetUploadBuffer(byte[] value) { uploadBuffer.SetContent(value); }

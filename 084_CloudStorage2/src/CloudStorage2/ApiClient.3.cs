@@ -6,13 +6,13 @@ namespace CloudStorage2
 	internal sealed partial class ApiClient : XmlQueryRunner, IClientHost, IProgressEvents, ISslEvents
 	{
 		#region Async Methods
-		private async Task DisconnectAsync()
+		private async Task RunListLinksAsync()
 		{
 			EnsureAccountSubdomain();
 			await ExecuteRequestAsync(14);
 		}
 
-		private async Task ResolveLinkAsync(string LinkId)
+		private async Task RunListLinkItemsAsync(string LinkId)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(LinkId, "Link id must be set before calling this method.");
@@ -20,7 +20,7 @@ namespace CloudStorage2
 			await ExecuteRequestAsync(15);
 		}
 
-		private async Task GetFolderAsync(string FolderId)
+		private async Task RunListPermissionsAsync(string FolderId)
 		{
 			EnsureAccountSubdomain();
 			if (FolderId == null) throw new CodecException(202, "Folder id can not be null when calling this method.");
@@ -28,13 +28,13 @@ namespace CloudStorage2
 			await ExecuteRequestAsync(24);
 		}
 
-		private async Task SyncAsync()
+		private async Task RunListUsersAsync()
 		{
 			EnsureAccountSubdomain();
 			await ExecuteRequestAsync(20);
 		}
 
-		private async Task UpdateItemAsync(string ItemId, string ParentId, string Name)
+		private async Task RunMoveItemAsync(string ItemId, string ParentId, string Name)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(ItemId, "Item id must be set before calling this method.");
@@ -45,12 +45,12 @@ namespace CloudStorage2
 			await ExecuteRequestAsync(27);
 		}
 
-		private async Task RemoveEntryAsync(string EntryId)
+		private async Task RunSearchAsync(string Query)
 		{
 			EnsureAccountSubdomain();
 			// Unlike the other methods, the entry id is not checked for null or empty before it is
 			// stored.
-			searchQuery.SetTo(EntryId);
+			searchQuery.SetTo(Query);
 			await ExecuteRequestAsync(25);
 		}
 
@@ -92,7 +92,7 @@ namespace CloudStorage2
 			}
 		}
 
-		private async Task LoadItemsAsync(string ItemId)
+		private async Task RunUpdateItemInfoAsync(string ItemId)
 		{
 			EnsureAccountSubdomain();
 			ValidateId(ItemId, 4);
@@ -100,11 +100,11 @@ namespace CloudStorage2
 			await ExecuteRequestAsync(4);
 		}
 
-		private async Task LoadCollaborationsAsync(string ItemId)
+		private async Task RunUpdateLinkAsync(string LinkId)
 		{
 			EnsureAccountSubdomain();
-			ValidateId(ItemId, 12);
-			linkId.SetTo(ItemId);
+			ValidateId(LinkId, 12);
+			linkId.SetTo(LinkId);
 			await ExecuteRequestAsync(12);
 		}
 
@@ -112,13 +112,13 @@ namespace CloudStorage2
 		/// The index and flag are passed through the fields isCompleted and maxRetries rather than
 		/// as arguments, so they must be set before the request is executed.
 		/// </summary>
-		private async Task SelectEntryAsync(int Index, bool Selected)
+		private async Task RunUpdatePermissionAsync(int Index, bool Recursive)
 		{
 			EnsureAccountSubdomain();
 			// Only the upper bound is checked, so a negative index gets past this test and is
 			// stored in maxRetries.
 			if (Index >= links.Count) throw new CodecException(202, "Invalid index.");
-			isCompleted = Selected;
+			isCompleted = Recursive;
 			maxRetries = Index;
 			await ExecuteRequestAsync(22);
 		}
@@ -137,7 +137,7 @@ namespace CloudStorage2
 			await ExecuteRequestAsync(18);
 		}
 
-		private async Task<string> ResolveFileNameAsync(string FileName, string ParentId)
+		private async Task<string> RunUploadFileAsync(string FileName, string ParentId)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(FileName, "File name must be set before calling this method.");
@@ -146,7 +146,7 @@ namespace CloudStorage2
 			itemId.SetTo(ParentId);
 			// The name and parent id are read from the fields set just above, and the resolved
 			// name is taken from resultBuffer once CloseAsync returns.
-			await CloseAsync();
+			await UploadContentAsync();
 			return resultBuffer.AsString();
 		}
 
@@ -155,7 +155,7 @@ namespace CloudStorage2
 			SessionState itemInfo = new SessionState();
 			// The item is added to items and the event is raised only after SaveItemAsync returns,
 			// so a failure there adds nothing and raises no event.
-			await SaveItemAsync(FolderId, itemInfo);
+			await ReadItemFieldsAsync(FolderId, itemInfo);
 			items.Add(itemInfo);
 			FireItemList(itemInfo.GetPhone(), itemInfo.GetEmail(), itemInfo.GetWebsite(), itemInfo.GetDescription(), itemInfo.GetComment(), itemInfo.GetLevel(), itemInfo.GetNotes(), itemInfo.GetLabel(), itemInfo.GetAddress(), itemInfo.GetFirstName(), itemInfo.GetStamp());
 		}
@@ -163,7 +163,7 @@ namespace CloudStorage2
 		private async Task LoadLinkListAsync(string LinkId, bool Notify)
 		{
 			ProgressState linkInfo = new ProgressState();
-			await UpdateConfigAsync(LinkId, linkInfo);
+			await ReadLinkFieldsAsync(LinkId, linkInfo);
 			folders.Add(linkInfo);
 			// The link is always added to folders, but the event is raised only when Notify is
 			// true.
@@ -173,7 +173,7 @@ namespace CloudStorage2
 		private async Task LoadUserListAsync(string UserId)
 		{
 			TextRecord userInfo = new TextRecord();
-			await CacheItemAsync(UserId, userInfo);
+			await ReadUserFieldsAsync(UserId, userInfo);
 			notes.Add(userInfo);
 			FireUserList(userInfo.GetLine5(), userInfo.GetLine4(), userInfo.GetLine6(), userInfo.GetLine1(), userInfo.GetLine3(), userInfo.GetLine2());
 		}
@@ -181,7 +181,7 @@ namespace CloudStorage2
 		private async Task LoadPermissionListAsync(string ItemId)
 		{
 			OptionsState permissionInfo = new OptionsState();
-			await RefreshSessionAsync(ItemId, permissionInfo);
+			await ReadPermissionFieldsAsync(ItemId, permissionInfo);
 			links.Add(permissionInfo);
 			FirePermissionList(permissionInfo.GetTitle(), permissionInfo.GetSubtitle(), permissionInfo.IsEnabled(), permissionInfo.IsVisible(), permissionInfo.IsLocked(), permissionInfo.IsSelected(), permissionInfo.IsEditable(), permissionInfo.IsArchived(), permissionInfo.IsDeleted(), permissionInfo.IsPinned());
 		}

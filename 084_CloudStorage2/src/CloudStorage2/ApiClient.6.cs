@@ -53,10 +53,10 @@ namespace CloudStorage2
 					// Lists are cleared before parsing, so each call replaces earlier results
 					// rather than adding to them.
 					items.Clear();
-					await ApplyFilterAsync("/json/");
+					await ReadItemEntryAsync("/json/");
 					break;
 				case 6:
-					await LoadItemAsync("/json/");
+					await ReadItemListAsync("/json/");
 					break;
 				case 7:
 					await ResolveAsync("/json/ChunkUri", fallbackId);
@@ -73,38 +73,38 @@ namespace CloudStorage2
 				case 30:
 				case 31:
 					folders.Clear();
-					await WriteLogAsync("/json/", false);
+					await ReadLinkEntryAsync("/json/", false);
 					await ResolveAsync("/json/Uri", shareBuffer);
 					break;
 				case 13:
 					folders.Clear();
-					await WriteLogAsync("/json/", true);
+					await ReadLinkEntryAsync("/json/", true);
 					break;
 				case 14:
-					await ReadFileAsync("/json/");
+					await ReadLinkListAsync("/json/");
 					break;
 				case 15:
-					await LoadItemAsync("/json/");
+					await ReadItemListAsync("/json/");
 					break;
 				case 16:
 					await ResolveAsync("/json/id", resultBuffer);
 					break;
 				case 19:
 					notes.Clear();
-					await ReadCacheAsync("/json/");
+					await ReadUserEntryAsync("/json/");
 					break;
 				case 20:
-					await ReportErrorAsync("/json/");
+					await ReadUserListAsync("/json/");
 					break;
 				case 23:
 					links.Clear();
-					await WriteCacheAsync("/json/");
+					await ReadPermissionEntryAsync("/json/");
 					break;
 				case 24:
-					await WriteFileAsync("/json/");
+					await ReadPermissionListAsync("/json/");
 					break;
 				case 25:
-					await PollStatusAsync();
+					await ReadSearchResultsAsync();
 					break;
 				case 28:
 					await ResolveAsync("/json/FileSizeBytes", ContentBuffer);

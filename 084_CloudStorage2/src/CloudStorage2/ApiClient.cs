@@ -217,7 +217,7 @@ namespace CloudStorage2
 		{
 			return links;
 		}
-		public ObjectList2 GetIsTransferring()
+		public ObjectList2 GetUsers()
 		{
 			return notes;
 		}
@@ -229,11 +229,11 @@ namespace CloudStorage2
 		{
 			return currentPath.AsString();
 		}
-		public void SetPostData(string value)
+		public void SetCurrentPath(string value)
 		{
 			currentPath.SetTo(value);
 		}
-		public int ResetState2()
+		public int GetPageIndex()
 		{
 			return pageIndex;
 		}
@@ -506,27 +506,27 @@ namespace CloudStorage2
 		}
 		public System.Threading.Tasks.Task ListLinksAsync()
 		{
-			return DisconnectAsync();
+			return RunListLinksAsync();
 		}
 		public System.Threading.Tasks.Task ListLinkItemsAsync(string link)
 		{
-			return ResolveLinkAsync(link);
+			return RunListLinkItemsAsync(link);
 		}
 		public System.Threading.Tasks.Task ListPermissionsAsync(string folderId)
 		{
-			return GetFolderAsync(folderId);
+			return RunListPermissionsAsync(folderId);
 		}
 		public System.Threading.Tasks.Task ListUsersAsync()
 		{
-			return SyncAsync();
+			return RunListUsersAsync();
 		}
 		public System.Threading.Tasks.Task MoveItemAsync(string id, string parent, string name)
 		{
-			return UpdateItemAsync(id, parent, name);
+			return RunMoveItemAsync(id, parent, name);
 		}
 		public System.Threading.Tasks.Task SearchAsync(string query)
 		{
-			return RemoveEntryAsync(query);
+			return RunSearchAsync(query);
 		}
 		public System.Threading.Tasks.Task SendCustomRequestAsync(string method, string path, string payload)
 		{
@@ -534,11 +534,11 @@ namespace CloudStorage2
 		}
 		public System.Threading.Tasks.Task UpdateItemInfoAsync(string id)
 		{
-			return LoadItemsAsync(id);
+			return RunUpdateItemInfoAsync(id);
 		}
 		public System.Threading.Tasks.Task UpdateLinkAsync(string id)
 		{
-			return LoadCollaborationsAsync(id);
+			return RunUpdateLinkAsync(id);
 		}
 		/// <summary>
 		/// The index is forwarded without a range check here; any bounds check would happen inside
@@ -546,7 +546,7 @@ namespace CloudStorage2
 		/// </summary>
 		public System.Threading.Tasks.Task UpdatePermissionAsync(int index, bool recursive)
 		{
-			return SelectEntryAsync(index, recursive);
+			return RunUpdatePermissionAsync(index, recursive);
 		}
 		public System.Threading.Tasks.Task UpdateClientAsync(string user, string email, string name, string department, string timezone)
 		{
@@ -554,29 +554,29 @@ namespace CloudStorage2
 		}
 		public System.Threading.Tasks.Task<string> UploadFileAsync(string name, string parent)
 		{
-			return ResolveFileNameAsync(name, parent);
+			return RunUploadFileAsync(name, parent);
 		}
 		/// <summary>
 		/// The private loaders below fill the cached lists that FindItem and FindFolder search.
 		/// Until they have run, ValidateId rejects every id.
 		/// </summary>
-		private System.Threading.Tasks.Task ApplyFilterAsync(string folderId)
+		private System.Threading.Tasks.Task ReadItemEntryAsync(string folderId)
 		{
 			return LoadItemListAsync(folderId);
 		}
-		private System.Threading.Tasks.Task WriteLogAsync(string link, bool notify)
+		private System.Threading.Tasks.Task ReadLinkEntryAsync(string link, bool notify)
 		{
 			return LoadLinkListAsync(link, notify);
 		}
-		private System.Threading.Tasks.Task ReadCacheAsync(string user)
+		private System.Threading.Tasks.Task ReadUserEntryAsync(string user)
 		{
 			return LoadUserListAsync(user);
 		}
-		private System.Threading.Tasks.Task WriteCacheAsync(string id)
+		private System.Threading.Tasks.Task ReadPermissionEntryAsync(string id)
 		{
 			return LoadPermissionListAsync(id);
 		}
-		private System.Threading.Tasks.Task ClearCacheAsync(string folderId)
+		private System.Threading.Tasks.Task ReadSearchResultAsync(string folderId)
 		{
 			return LoadItemsPageAsync(folderId);
 		}
@@ -698,15 +698,15 @@ namespace CloudStorage2
 		{
 			ComputeHash("md5", name, data, fileContent, false, false, result);
 		}
-		private System.Threading.Tasks.Task SaveItemAsync(string name, SessionState itemInfo)
+		private System.Threading.Tasks.Task ReadItemFieldsAsync(string name, SessionState itemInfo)
 		{
 			return FetchDetailsAsync(name, itemInfo);
 		}
-		private System.Threading.Tasks.Task UpdateConfigAsync(string shareId, ProgressState sink)
+		private System.Threading.Tasks.Task ReadLinkFieldsAsync(string shareId, ProgressState sink)
 		{
 			return LoadShareFieldsAsync(shareId, sink);
 		}
-		private System.Threading.Tasks.Task RefreshSessionAsync(string id, OptionsState sink)
+		private System.Threading.Tasks.Task ReadPermissionFieldsAsync(string id, OptionsState sink)
 		{
 			return LoadPermissionFlagsAsync(id, sink);
 		}
@@ -731,7 +731,7 @@ namespace CloudStorage2
 			if (await ExistsPathAsync(itemKey, "ParentID"))
 				sink.SetNotes(GetEncryptionKey());
 		}
-		private async System.Threading.Tasks.Task CacheItemAsync(string id, TextRecord target)
+		private async System.Threading.Tasks.Task ReadUserFieldsAsync(string id, TextRecord target)
 		{
 			if (await ExistsPathAsync(id, "Id"))
 				target.SetLine5(GetEncryptionKey());
@@ -761,22 +761,22 @@ namespace CloudStorage2
 				await read(entry.AsString());
 			}
 		}
-		private async System.Threading.Tasks.Task LoadItemAsync(string itemUrl)
+		private async System.Threading.Tasks.Task ReadItemListAsync(string itemUrl)
 		{
 			items.Clear();
-			await ReadValuesAsync(itemUrl, ApplyFilterAsync);
+			await ReadValuesAsync(itemUrl, ReadItemEntryAsync);
 		}
-		private async System.Threading.Tasks.Task ReadFileAsync(string listUrl)
+		private async System.Threading.Tasks.Task ReadLinkListAsync(string listUrl)
 		{
 			folders.Clear();
-			await ReadValuesAsync(listUrl, entry => WriteLogAsync(entry, true));
+			await ReadValuesAsync(listUrl, entry => ReadLinkEntryAsync(entry, true));
 		}
-		private async System.Threading.Tasks.Task WriteFileAsync(string url)
+		private async System.Threading.Tasks.Task ReadPermissionListAsync(string url)
 		{
 			links.Clear();
-			await ReadValuesAsync(url, WriteCacheAsync);
+			await ReadValuesAsync(url, ReadPermissionEntryAsync);
 		}
-		private async System.Threading.Tasks.Task PollStatusAsync()
+		private async System.Threading.Tasks.Task ReadSearchResultsAsync()
 		{
 			items.Clear();
 			TextBuilder3 entry = new TextBuilder3();
@@ -795,15 +795,15 @@ namespace CloudStorage2
 				entry.Add("Results/[");
 				entry.AppendInteger(i + 1);
 				entry.Add("]/");
-				await ClearCacheAsync(entry.AsString());
+				await ReadSearchResultAsync(entry.AsString());
 			}
 		}
-		private async System.Threading.Tasks.Task ReportErrorAsync(string url)
+		private async System.Threading.Tasks.Task ReadUserListAsync(string url)
 		{
 			notes.Clear();
-			await ReadValuesAsync(url, ReadCacheAsync);
+			await ReadValuesAsync(url, ReadUserEntryAsync);
 		}
-		private async System.Threading.Tasks.Task CloseAsync()
+		private async System.Threading.Tasks.Task UploadContentAsync()
 		{
 			// A resumable upload that has already sent bytes is a resume: it reuses the temporary file
 			// and asks for no new upload URL.

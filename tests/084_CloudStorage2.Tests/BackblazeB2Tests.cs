@@ -90,19 +90,19 @@ namespace CloudStorage2.Tests
             FileEvents events = new FileEvents();
             B2Client engine = new B2Client(events, new object());
             await engine.ApplyConfigAsync("URL=" + url);
-            engine.HeadAsync("key-id");
-            engine.SetChecksum("application-key");
+            engine.SetApplicationKeyId("key-id");
+            engine.SetApplicationKey("application-key");
             await engine.AuthorizeAsync();
             string bucketId = await engine.CreateBucketAsync("photos", "allPrivate");
-            engine.SetPayload(Encoding.UTF8.GetBytes("first file"));
+            engine.SetFileData(Encoding.UTF8.GetBytes("first file"));
             string firstId = await engine.UploadFileAsync(bucketId, "a.txt");
-            engine.SetPayload(Encoding.UTF8.GetBytes("second, longer file"));
+            engine.SetFileData(Encoding.UTF8.GetBytes("second, longer file"));
             await engine.UploadFileAsync(bucketId, "b.txt");
             await engine.ListFilesAsync(bucketId);
             Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Files);
-            engine.SetPayload(new byte[0]);
+            engine.SetFileData(new byte[0]);
             await engine.DownloadFileAsync("photos", "b.txt");
-            Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.ReceiveAsync()));
+            Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.GetFileData()));
 
             await engine.CopyFileAsync(firstId, bucketId, "c.txt");
             await engine.DeleteFileAsync(bucketId, "a.txt");
@@ -111,17 +111,17 @@ namespace CloudStorage2.Tests
             Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Files);
 
             string largeId = await engine.StartMultipartUploadAsync(bucketId, "big.bin");
-            engine.SetPayload(Part());
+            engine.SetFileData(Part());
             await engine.UploadPartAsync(largeId, 1);
-            engine.SetPayload(Encoding.UTF8.GetBytes("tail"));
+            engine.SetFileData(Encoding.UTF8.GetBytes("tail"));
             await engine.UploadPartAsync(largeId, 2);
             await engine.ListUploadedPartsAsync(largeId);
             Assert.Equal(new[] { "1:" + Part().Length, "2:4" }, events.Parts);
             Assert.All(events.PartTimes, time => Assert.True(time > 0));
             await engine.CompleteMultipartUploadAsync(largeId);
-            engine.SetPayload(new byte[0]);
+            engine.SetFileData(new byte[0]);
             await engine.DownloadFileAsync("photos", "big.bin");
-            Assert.Equal(Part().Length + 4, engine.ReceiveAsync().Length);
+            Assert.Equal(Part().Length + 4, engine.GetFileData().Length);
         }
 
         [Fact]

@@ -37,7 +37,7 @@ namespace CloudStorage2 {
         // The REPLACE branch is taken only when at least one of the content
         // type buffer, metadata buffer or file filter list is non-empty; in every other case the
         // request asks the service to COPY the source file's metadata.
-        if (ownerBuffer.GetLength() > 0 || metadataBuffer.GetLength() > 0 || fileFilterList.Count > 0) {
+        if (ownerBuffer.GetLength() > 0 || metadataBuffer.GetLength() > 0 || metadataList.Count > 0) {
           await WriteValueAsync("metadataDirective", "REPLACE");
           // With no explicit content type, "b2/x-auto" is sent in its place, so the REPLACE
           // request always carries a contentType value.

@@ -145,8 +145,8 @@ namespace CloudStorage2
       // "/json/buckets" is reported as a not_found server error.
       if (GetLocalPath() == 0) throw new CodecException(600, "Server Error [not_found]: Bucket not found.");
       // The old filter and tag entries are cleared before the new headers are sent.
-      fileFilterList.Clear();
-      tagList.Clear();
+      metadataList.Clear();
+      bucketList.Clear();
       await ParseBucketListAsync(true, true);
     }
     public async Task<string> GetDownloadAuthorizationAsync(string bucketId, string namePrefix, int validityDuration)
@@ -176,9 +176,9 @@ namespace CloudStorage2
       // customFieldList is left holding exactly one entry: the details just fetched.
       customFieldList.Clear();
       customFieldList.Add(fileInfo);
-      fileFilterList.Clear();
+      metadataList.Clear();
       FireFileList(fileInfo.FileId(), fileInfo.FileName(), fileInfo.BucketId(), fileInfo.ContentLength(), fileInfo.ContentType(), fileInfo.UploadTimestamp(), fileInfo.SourceModified(), fileInfo.Action(), fileInfo.ContentSha1());
-      FillMetadataList("/json/fileInfo", fileInfo.BucketId(), fileInfo.FileId(), fileFilterList);
+      FillMetadataList("/json/fileInfo", fileInfo.BucketId(), fileInfo.FileId(), metadataList);
     }
     public async Task<string> HideFileAsync(string bucketId, string fileName)
     {

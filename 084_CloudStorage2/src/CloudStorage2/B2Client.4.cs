@@ -65,12 +65,12 @@ namespace CloudStorage2
 				headerValue.AppendUrlEncoded(fileName);
 				this.AddHeader2("X-Bz-File-Name", headerValue.GetText());
 				// When no owner value is set, "b2/x-auto" is used instead.
-				this.SetBucketId((this.ownerBuffer.GetLength() > 0) ? this.ownerBuffer.GetText() : "b2/x-auto");
+				this.SetContentTypeHeader((this.ownerBuffer.GetLength() > 0) ? this.ownerBuffer.GetText() : "b2/x-auto");
 				this.AddHeaderIfNotEmpty("X-Bz-Info-src_last_modified_millis", this.lastModifiedBuffer.GetText());
 				// Each entry becomes a header named "X-Bz-Info-" plus the entry name. Only the
 				// value is URL-encoded; the name is used as given.
-				for (int i = 0; i < this.fileFilterList.Count; i++) {
-					FileInfoEntry entry = (FileInfoEntry)this.fileFilterList[i];
+				for (int i = 0; i < this.metadataList.Count; i++) {
+					FileInfoEntry entry = (FileInfoEntry)this.metadataList[i];
 					((TransferEngine)this).ContentBuffer.SetText("X-Bz-Info-");
 					((TransferEngine)this).ContentBuffer.Append(entry.GetName());
 					headerValue.Clear();
@@ -111,7 +111,7 @@ namespace CloudStorage2
 			bool hasLastModified = ((CryptoProviderBase)this).CompareOrdinal("fileInfo", name) == 0 && this.lastModifiedBuffer.GetLength() > 0;
 			// When checkMetadata is false and there is nothing to write, the property is left out
 			// entirely. When it is true, an empty object is still written.
-			if (!checkMetadata && this.fileFilterList.Count == 0 && !hasLastModified) {
+			if (!checkMetadata && this.metadataList.Count == 0 && !hasLastModified) {
 				return;
 			}
 			await this.Staging.WritePropertyNameAsync(name);
@@ -119,8 +119,8 @@ namespace CloudStorage2
 			if (hasLastModified) {
 				await ((XmlQueryRunner)this).WriteValueAsync("src_last_modified_millis", this.lastModifiedBuffer.GetText());
 			}
-			for (int i = 0; i < this.fileFilterList.Count; i++) {
-				FileInfoEntry entry = (FileInfoEntry)this.fileFilterList[i];
+			for (int i = 0; i < this.metadataList.Count; i++) {
+				FileInfoEntry entry = (FileInfoEntry)this.metadataList[i];
 				await ((XmlQueryRunner)this).WriteValueAsync(entry.GetName(), entry.GetValue());
 			}
 			await this.Staging.EndObjectAsync();
@@ -133,7 +133,7 @@ namespace CloudStorage2
 			try {
 				this.PrepareResume(true);
 				this.BeginTransfer(true);
-				this.SetFileId(fileId);
+				this.SetUploadAuthorization(fileId);
 				await this.SendDataAsync(url, 1, "", false);
 			} finally {
 				// The transfer is restarted even if the send throws.

@@ -9,37 +9,37 @@ namespace CloudStorage2 {
       TextBuilder3 request = new TextBuilder3();
       // A start point is used only when the previous call listed the same kind; version listings
       // keep their cursor in a separate buffer from file-name and unfinished-file listings.
-      bool hasStartName = lastPartNumber == listKind && (listKind == 2 ? idempotencyKeyBuffer.CharCount() > 0 : uploadUrlBuffer.CharCount() > 0);
+      bool hasStartName = lastPartNumber == listKind && (listKind == 2 ? idempotencyKeyBuffer.CharCount() > 0 : fileMarkerBuffer.CharCount() > 0);
       // With no prefix set, the prefix falls back to the value from options; a prefix that is
       // already set is left unchanged.
-      if (GetCharCount(options.GetAllowedBucketId()) > 0 && descriptionBuffer.CharCount() == 0) {
-        descriptionBuffer.SetTo(options.GetAllowedBucketId());
+      if (GetCharCount(options.GetAllowedBucketId()) > 0 && prefixBuffer.CharCount() == 0) {
+        prefixBuffer.SetTo(options.GetAllowedBucketId());
       }
 
       AddCustomHeader("bucketId", bucketId);
       // Unfinished large-file listings name this field namePrefix, while the other listings call
       // it prefix.
-      AddHeader(listKind == 1 ? "namePrefix" : "prefix", descriptionBuffer.AsString());
+      AddHeader(listKind == 1 ? "namePrefix" : "prefix", prefixBuffer.AsString());
       switch (listKind) {
         case 0:
           BuildRequestPath("b2_list_file_names", request);
-          AddHeader("delimiter", bucketIdBuffer.AsString());
+          AddHeader("delimiter", delimiterBuffer.AsString());
           AddIntHeaderIf(maxResults != -1, "maxFileCount", maxResults);
           if (hasStartName) {
-            AddCustomHeader("startFileName", uploadUrlBuffer.AsString());
+            AddCustomHeader("startFileName", fileMarkerBuffer.AsString());
           }
           break;
 
         case 1:
           BuildRequestPath("b2_list_unfinished_large_files", request);
           if (hasStartName) {
-            AddCustomHeader("startFileId", uploadUrlBuffer.AsString());
+            AddCustomHeader("startFileId", fileMarkerBuffer.AsString());
           }
           break;
 
         case 2:
           BuildRequestPath("b2_list_file_versions", request);
-          AddHeader("delimiter", bucketIdBuffer.AsString());
+          AddHeader("delimiter", delimiterBuffer.AsString());
           AddIntHeaderIf(maxResults != -1, "maxFileCount", maxResults);
           if (hasStartName) {
             StringList startValues = new StringList();
@@ -63,14 +63,14 @@ namespace CloudStorage2 {
       await CloseStreamAsync();
       switch (listKind) {
         case 0:
-          if (!await ReadChildAsync("/json/nextFileName", true, uploadUrlBuffer)) {
-            uploadUrlBuffer.Reset();
+          if (!await ReadChildAsync("/json/nextFileName", true, fileMarkerBuffer)) {
+            fileMarkerBuffer.Reset();
           }
           break;
 
         case 1:
-          if (!await ReadChildAsync("/json/nextFileId", true, uploadUrlBuffer)) {
-            uploadUrlBuffer.Reset();
+          if (!await ReadChildAsync("/json/nextFileId", true, fileMarkerBuffer)) {
+            fileMarkerBuffer.Reset();
           }
           break;
 
@@ -244,7 +244,7 @@ namespace CloudStorage2 {
           key.SetKeyName(GetEncryptionKey());
         }
 
-        partList.Add(key);
+        appKeyList.Add(key);
         FireAppKeyList(key.GetKeyId(), key.GetKeyName(), key.GetCapabilities(), key.GetBucketId(), key.GetNamePrefix(), key.GetExpirationTimestamp());
       }
     }

@@ -29,7 +29,7 @@ namespace CloudStorage2 {
         }
         // Each record is stored and its event raised before its metadata is read, so metadata
         // events follow their bucket's event.
-        tagList.Add(bucket);
+        bucketList.Add(bucket);
         FireBucketList(bucket.GetBucketId(), bucket.GetBucketName(), bucket.GetBucketType(), bucket.GetRevision());
         bool hasBucketInfo = readBucketInfo && await ((XmlQueryRunner)this).ExistsPathAsync(path.GetText(), "/bucketInfo");
         // The count is re-read after the bucketInfo lookup, so the metadata list is filled only
@@ -38,7 +38,7 @@ namespace CloudStorage2 {
           path.SetText(GetPostData());
           // The file filter list is passed only when useFileFilter is set. Otherwise null is
           // passed.
-          FillMetadataList(path.GetText(), bucket.GetBucketId(), "", useFileFilter ? fileFilterList : null);
+          FillMetadataList(path.GetText(), bucket.GetBucketId(), "", useFileFilter ? metadataList : null);
         }
       }
     }

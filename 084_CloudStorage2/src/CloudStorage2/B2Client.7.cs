@@ -29,7 +29,7 @@ namespace CloudStorage2 {
                 ComputeSha1(Request.AsString(), null, ContentBuffer);
                 AddHeader2("X-Bz-Content-Sha1", ContentBuffer.AsString());
 
-                SetFileId(Target);
+                SetUploadAuthorization(Target);
                 if (await CheckSourceAsync(Request.AsString())) {
                     await UploadFragment(SourceId, 2, payloadBuffer.ToBytes(), payloadBuffer.Size(), true);
                 } else {
@@ -75,7 +75,7 @@ namespace CloudStorage2 {
         private async Task SendPartAsync(ByteBuffer4 source, string sha1) {
             authorizationState = 3; /* writing.large */
 
-            SetFileId(partHashBuffer.AsString());
+            SetUploadAuthorization(partHashBuffer.AsString());
             AddIntHeader("X-Bz-Part-Number", resumePartCount);
             AddHeader2("X-Bz-Content-Sha1", sha1);
             await UploadFragment(partSha1Buffer.AsString(), 2, source.ToBytes(), source.Size(), true);
@@ -97,7 +97,7 @@ namespace CloudStorage2 {
                 }
 
                 AppendQueryParameters(remoteName, session);
-                ParseResponseHeaders();
+                ApplyRequestHeaders();
 
                 SerializeHeaders();
                 SetUrl2(session.AsString());

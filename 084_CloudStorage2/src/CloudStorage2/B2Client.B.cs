@@ -78,7 +78,7 @@ namespace CloudStorage2 {
 			BuildRequestPath("b2_list_buckets", request);
 			AddCustomHeader("accountId", options.CurrentAccountId());
 			await SendFileAsync(request.AsString(), 1, "");
-			tagList.Clear();
+			bucketList.Clear();
 			await ParseBucketListAsync(true, false);
 		}
 
@@ -90,7 +90,7 @@ namespace CloudStorage2 {
 			AddCustomHeader("accountId", options.CurrentAccountId());
 			AddIntHeaderIf(maxAppKeyResults > 0, "maxKeyCount", maxAppKeyResults);
 			await SendFileAsync(request.AsString(), 1, "");
-			partList.Clear();
+			appKeyList.Clear();
 			await ParseKeysAsync();
 		}
 
@@ -119,7 +119,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Adds the headers set through the component to this request's headers.
 		/// </summary>
-		private void ParseResponseHeaders()
+		private void ApplyRequestHeaders()
 		{
 			for (int i = 0; i < requestHeaders.Count; i++) RequestHeaders2.Add(requestHeaders[i]);
 		}
@@ -229,7 +229,7 @@ namespace CloudStorage2 {
 			FileInfoEntry entry = new FileInfoEntry();
 			entry.SetName(name);
 			entry.SetValue(value);
-			fileFilterList.Add(entry);
+			metadataList.Add(entry);
 		}
 
 		public async Task AddQueryParamAsync(string name, string value)
@@ -264,9 +264,9 @@ namespace CloudStorage2 {
 		/// The authorization of the next request (an upload token); the name the upload paths
 		/// use for it.
 		/// </summary>
-		private void SetFileId(string authorization) { SetAuthorizationHeader(authorization); }
+		private void SetUploadAuthorization(string authorization) { SetAuthorizationHeader(authorization); }
 
-		private void SetBucketId(string contentType) { AddHeader2("Content-Type", contentType); }
+		private void SetContentTypeHeader(string contentType) { AddHeader2("Content-Type", contentType); }
 
 		private Task VerifyPartAsync(string uploadUrl, string authorization, bool encrypt) { return UploadSimpleAsync(uploadUrl, authorization, encrypt); }
 
@@ -278,7 +278,7 @@ namespace CloudStorage2 {
 		{
 			await CleanupAsync();
 			ValidateValue(multipartFileId, "MultipartFileId must be specified when calling this method.", true);
-			await ListPartsAsync(multipartFileId, maxPartResults, true, labelList, targetPathBuffer);
+			await ListPartsAsync(multipartFileId, maxPartResults, true, partList, partMarkerBuffer);
 		}
 		public async Task ResetClientAsync() { await StartAsync(); }
 

@@ -4,27 +4,27 @@ namespace CloudStorage2 {
 	internal partial class B2Client : XmlQueryRunner, IApiEvents, IProgressEvents, ISslEvents
 	{
 		private AccountInfo2 options = new AccountInfo2();
-		private ObjectList2 partList = new ObjectList2();
-		private ObjectList2 tagList = new ObjectList2();
+		private ObjectList2 appKeyList = new ObjectList2();
+		private ObjectList2 bucketList = new ObjectList2();
 		private ObjectList2 customFieldList = new ObjectList2();
-		private ObjectList2 fileFilterList = new ObjectList2();
-		private ObjectList2 labelList = new ObjectList2();
+		private ObjectList2 metadataList = new ObjectList2();
+		private ObjectList2 partList = new ObjectList2();
 		private ObjectList2 requestHeaders = new ObjectList2();
 		private TextBuilder3 apiRootBuffer = new TextBuilder3();
-		private TextBuilder3 nameBuffer = new TextBuilder3();
+		private TextBuilder3 appKeyMarkerBuffer = new TextBuilder3();
 		private TextBuilder3 checksumBuffer = new TextBuilder3();
 		private TextBuilder3 contentTypeBuffer = new TextBuilder3();
 		private TextBuilder3 reservedBuffer = new TextBuilder3();
 		private TextBuilder3 ownerBuffer = new TextBuilder3();
-		private TextBuilder3 bucketIdBuffer = new TextBuilder3();
+		private TextBuilder3 delimiterBuffer = new TextBuilder3();
 		private TextBuilder3 sha1Buffer = new TextBuilder3();
 		private TextBuilder3 fileNameBuffer = new TextBuilder3();
 		private ByteBuffer4 payloadBuffer = new ByteBuffer4();
-		private TextBuilder3 uploadUrlBuffer = new TextBuilder3();
+		private TextBuilder3 fileMarkerBuffer = new TextBuilder3();
 		private TextBuilder3 authTokenBuffer = new TextBuilder3();
-		private TextBuilder3 targetPathBuffer = new TextBuilder3();
-		private TextBuilder3 descriptionBuffer = new TextBuilder3();
-		private TextBuilder3 responseHeaders = new TextBuilder3();
+		private TextBuilder3 partMarkerBuffer = new TextBuilder3();
+		private TextBuilder3 prefixBuffer = new TextBuilder3();
+		private TextBuilder3 otherHeadersBuffer = new TextBuilder3();
 		private TextBuilder3 idempotencyKeyBuffer = new TextBuilder3();
 		private TextBuilder3 partHashBuffer = new TextBuilder3();
 		private TextBuilder3 resumeTokenBuffer = new TextBuilder3();
@@ -70,59 +70,59 @@ namespace CloudStorage2 {
 			isCancelled = false;
 			options.Reset();
 			apiRootBuffer.Reset();
-			nameBuffer.Reset();
-			partList.Clear();
+			appKeyMarkerBuffer.Reset();
+			appKeyList.Clear();
 			checksumBuffer.Reset();
 			contentTypeBuffer.Reset();
 			lastErrorBuffer.Reset();
 			partHashBuffer.Reset();
 			resumeTokenBuffer.Reset();
 			partSha1Buffer.Reset();
-			tagList.Clear();
+			bucketList.Clear();
 			reservedBuffer.Reset();
 			ownerBuffer.Reset();
-			bucketIdBuffer.Reset();
+			delimiterBuffer.Reset();
 			sha1Buffer.Reset();
 			fileNameBuffer.Reset();
 			payloadBuffer.Empty();
-			this.uploadUrlBuffer.Reset();
+			this.fileMarkerBuffer.Reset();
 			customFieldList.Clear();
 			authTokenBuffer.Reset();
-			fileFilterList.Clear();
-			targetPathBuffer.Reset();
-			labelList.Clear();
-			descriptionBuffer.Reset();
+			metadataList.Clear();
+			partMarkerBuffer.Reset();
+			partList.Clear();
+			prefixBuffer.Reset();
 			requestHeaders.Clear();
-			responseHeaders.Reset();
+			otherHeadersBuffer.Reset();
 			idempotencyKeyBuffer.Reset();
 		}
 
-		public AccountInfo2 IsTrue()
+		public AccountInfo2 GetAccount()
 		{
 			return options;
 		}
 
 		public string GetAppKeyMarker()
 		{
-			return nameBuffer.AsString();
+			return appKeyMarkerBuffer.AsString();
 		}
 
-		public void OptionsAsync(string value)
+		public void SetAppKeyMarker(string value)
 		{
-			nameBuffer.SetTo(value);
+			appKeyMarkerBuffer.SetTo(value);
 		}
 
-		public ObjectList2 GetIsTransferring()
+		public ObjectList2 GetAppKeys()
 		{
-			return partList;
+			return appKeyList;
 		}
 
-		public string GetEncryptionPassword()
+		public string GetApplicationKey()
 		{
 			return checksumBuffer.AsString();
 		}
 
-		public void SetChecksum(string value)
+		public void SetApplicationKey(string value)
 		{
 			// A change counts as pending only when a checksum was already set and the new value
 			// differs; the first assignment never sets the flag.
@@ -130,20 +130,20 @@ namespace CloudStorage2 {
 			checksumBuffer.SetTo(value);
 		}
 
-		public string GetSubTree()
+		public string GetApplicationKeyId()
 		{
 			return contentTypeBuffer.AsString();
 		}
 
-		public void HeadAsync(string value)
+		public void SetApplicationKeyId(string value)
 		{
 			if (contentTypeBuffer.CharCount() > 0 && !contentTypeBuffer.EqualsNoCase(value)) hasPendingChanges = true;
 			contentTypeBuffer.SetTo(value);
 		}
 
-		public ObjectList2 GetKdfAlgorithm()
+		public ObjectList2 GetBuckets()
 		{
-			return tagList;
+			return bucketList;
 		}
 
 		public string GetContentType()
@@ -151,42 +151,42 @@ namespace CloudStorage2 {
 			return ownerBuffer.AsString();
 		}
 
-		public void MoveToAsync(string value)
+		public void SetContentType(string value)
 		{
 			ownerBuffer.SetTo(value);
 		}
 
-		public string ResetState()
+		public string GetDelimiter()
 		{
-			return bucketIdBuffer.AsString();
+			return delimiterBuffer.AsString();
 		}
 
-		public void SetBucketId2(string value)
+		public void SetDelimiter(string value)
 		{
-			bucketIdBuffer.SetTo(value);
+			delimiterBuffer.SetTo(value);
 		}
 
-		public byte[] ReceiveAsync()
+		public byte[] GetFileData()
 		{
 			return payloadBuffer.ToBytes();
 		}
 
-		public void SetPayload(byte[] value)
+		public void SetFileData(byte[] value)
 		{
 			payloadBuffer.SetContent(value);
 		}
 
-		public string ResetState2()
+		public string GetFileMarker()
 		{
-			return this.uploadUrlBuffer.AsString();
+			return this.fileMarkerBuffer.AsString();
 		}
 
-		public void SetEncryptionKey(string value)
+		public void SetFileMarker(string value)
 		{
-			this.uploadUrlBuffer.SetTo(value);
+			this.fileMarkerBuffer.SetTo(value);
 		}
 
-		public ObjectList2 GetCustomFields()
+		public ObjectList2 GetFiles()
 		{
 			return customFieldList;
 		}
@@ -251,44 +251,44 @@ namespace CloudStorage2 {
 			maxResults = value;
 		}
 
-		public ObjectList2 GetFileFilters()
+		public ObjectList2 GetMetadata()
 		{
-			return fileFilterList;
+			return metadataList;
 		}
 
-		public string GetSourceHash()
+		public string GetOtherHeaders()
 		{
-			return this.responseHeaders.AsString();
+			return this.otherHeadersBuffer.AsString();
 		}
 
-		public void SetSourceHash(string value)
+		public void SetOtherHeaders(string value)
 		{
-			this.responseHeaders.SetTo(value);
+			this.otherHeadersBuffer.SetTo(value);
 		}
 
-		public string GetTargetPath()
+		public string GetPartMarker()
 		{
-			return targetPathBuffer.AsString();
+			return partMarkerBuffer.AsString();
 		}
 
-		public void GetAsync(string value)
+		public void SetPartMarker(string value)
 		{
-			targetPathBuffer.SetTo(value);
+			partMarkerBuffer.SetTo(value);
 		}
 
-		public ObjectList2 GetLabels()
+		public ObjectList2 GetParts()
 		{
-			return labelList;
+			return partList;
 		}
 
-		public string GetDescription()
+		public string GetNamePrefix()
 		{
-			return this.descriptionBuffer.AsString();
+			return this.prefixBuffer.AsString();
 		}
 
-		public void SetDescription(string value)
+		public void SetNamePrefix(string value)
 		{
-			this.descriptionBuffer.SetTo(value);
+			this.prefixBuffer.SetTo(value);
 		}
 
 		public ObjectList2 GetRetentionList()
@@ -296,12 +296,12 @@ namespace CloudStorage2 {
 			return requestHeaders;
 		}
 
-		public string GetLocation()
+		public string GetRangeText()
 		{
 			return base.Range.AsString();
 		}
 
-		public void SetLocation(string value)
+		public void SetRangeText(string value)
 		{
 			base.Range.SetTo(value);
 		}

@@ -285,8 +285,8 @@ namespace CloudStorage2
 						owner.CertificateStore = owner.UploadHandler.GetCertificateOverride();
 						// Options are read through GetServiceName and GetSource rather than the pairs used
 						// elsewhere.
-						owner.UploadHandler.HeadAsync(owner.Options.GetServiceName());
-						owner.UploadHandler.SetChecksum(owner.Options.GetSource());
+						owner.UploadHandler.SetApplicationKeyId(owner.Options.GetServiceName());
+						owner.UploadHandler.SetApplicationKey(owner.Options.GetSource());
 						owner.UploadHandler.SetEncryptionAlgorithm(owner.ResponseCode);
 						owner.UploadHandler.PutAsync(owner.UserName.AsString());
 						((TransferEngine)owner.UploadHandler).PatchAsync(owner.Password.AsString());

@@ -28,10 +28,10 @@ internal sealed class ObjectStore : B2Client {
   public Task y(string path) { return ClearAsync(path); }
   public Task RenameAsync(string fromPath, string toPath) { return WriteValueAsync(fromPath, toPath); }
   public Task DownloadObjectAsync(string path) { return MoveToAsync(path); }
-  public void Q(string keyId) { HeadAsync(keyId); }
-  public void v(string key) { SetChecksum(key); }
+  public void Q(string keyId) { SetApplicationKeyId(keyId); }
+  public void v(string key) { SetApplicationKey(key); }
   // The listing prefix (FileEventRelay strips it from the names it reports).
-  public string GetPrefix() { return GetDescription(); }
+  public string GetPrefix() { return GetNamePrefix(); }
 
   // setup default values
   private void initSettings() {
@@ -123,8 +123,8 @@ internal sealed class ObjectStore : B2Client {
       int index = 0;
       // Every entry checked before the match is cached as well, so later lookups of those names
       // skip authorization and the scan.
-      while ((index < GetKdfAlgorithm().Count)) {
-        BucketEntry entry = ((BucketEntry)GetKdfAlgorithm()[index]);
+      while ((index < GetBuckets().Count)) {
+        BucketEntry entry = ((BucketEntry)GetBuckets()[index]);
         AddToCache(entry.CurrentBucketName(), entry.CurrentBucketId());
         if (bucket.EqualsNoCase(entry.CurrentBucketName())) {
           bucketId.SetTo(entry.CurrentBucketId());
@@ -189,14 +189,14 @@ internal sealed class ObjectStore : B2Client {
     }
 
     if (!removeRoot) {
-      SetBucketId2("/");
+      SetDelimiter("/");
     }
 
     if (rest.CharCount() > 0) {
       if (!rest.HasSuffix("/"))
         rest.Add("/");
 
-      SetDescription(rest.AsString());
+      SetNamePrefix(rest.AsString());
     }
 
     // Each pass fetches one page, and the loop repeats while ResetState2 returns a non-empty
@@ -204,13 +204,13 @@ internal sealed class ObjectStore : B2Client {
     try {
       do {
         await ListFilesAsync(bucket.AsString());
-      } while (GetCharCount(ResetState2()) > 0);
+      } while (GetCharCount(GetFileMarker()) > 0);
     } finally {
       // This shared state is cleared even on failure, so a later listing does not inherit the
       // prefix or root setting from this delete.
-      SetBucketId2("");
-      SetDescription("");
-      SetEncryptionKey("");
+      SetDelimiter("");
+      SetNamePrefix("");
+      SetFileMarker("");
     }
   }
 
@@ -250,9 +250,9 @@ internal sealed class ObjectStore : B2Client {
       FileInfo file = null;
       // The entries are walked from last to first. Each one goes to StartUploadAsync or
       // GetFileInfoAsync depending on whether its C() value is "start".
-      int index = GetCustomFields().Count - 1;
+      int index = GetFiles().Count - 1;
       while (index >= 0) {
-        file = (FileInfo)GetCustomFields()[index];
+        file = (FileInfo)GetFiles()[index];
         if (CompareOrdinal("start", file.Action()) == 0)
           await AbortMultipartUploadAsync(file.FileId());
         else
@@ -316,9 +316,9 @@ internal sealed class ObjectStore : B2Client {
     } while (GetCharCount(GetIdempotencyKey()) > 0);
 
     FileInfo file = null;
-    int index = GetCustomFields().Count - 1;
+    int index = GetFiles().Count - 1;
     while (index >= 0) {
-      file = (FileInfo)GetCustomFields()[index];
+      file = (FileInfo)GetFiles()[index];
       // If no listed entry matches, fromRest keeps the source path and that path is passed on as
       // is.
       if (CompareOrdinal(fromRest.AsString(), file.FileName()) == 0) {

@@ -75,7 +75,7 @@ namespace nsoftware.@async.CloudStorage {
 			get {
 				string result;
 				try {
-					result = obj.GetTargetPath();
+					result = obj.GetPartMarker();
 				}
 				catch (CodecException __ex) {
 					throw new CloudStorageException(__ex, "BackblazeB2");
@@ -86,7 +86,7 @@ namespace nsoftware.@async.CloudStorage {
 
 			set {
 				try {
-					obj.GetAsync(value);
+					obj.SetPartMarker(value);
 				}
 				catch (CodecException __ex) {
 					throw new CloudStorageException(__ex, "BackblazeB2");
@@ -103,7 +103,7 @@ namespace nsoftware.@async.CloudStorage {
 			get {
 				try {
 					// A new B2PartList is built on every read, in the same way as ParsedHeaders.
-					return new B2PartList(obj.GetLabels(), true);
+					return new B2PartList(obj.GetParts(), true);
 				}
 				catch (CodecException __ex) {
 					throw new CloudStorageException(__ex, "BackblazeB2");
@@ -121,7 +121,7 @@ namespace nsoftware.@async.CloudStorage {
 			get {
 				string result;
 				try {
-					result = obj.GetDescription();
+					result = obj.GetNamePrefix();
 				}
 				catch (CodecException __ex) {
 					throw new CloudStorageException(__ex, "BackblazeB2");
@@ -132,7 +132,7 @@ namespace nsoftware.@async.CloudStorage {
 
 			set {
 				try {
-					obj.SetDescription(value);
+					obj.SetNamePrefix(value);
 				}
 				catch (CodecException __ex) {
 					throw new CloudStorageException(__ex, "BackblazeB2");
@@ -216,7 +216,7 @@ namespace nsoftware.@async.CloudStorage {
 			get {
 				string result;
 				try {
-					result = obj.GetLocation();
+					result = obj.GetRangeText();
 				}
 				catch (CodecException __ex) {
 					throw new CloudStorageException(__ex, "BackblazeB2");
@@ -227,7 +227,7 @@ namespace nsoftware.@async.CloudStorage {
 
 			set {
 				try {
-					obj.SetLocation(value);
+					obj.SetRangeText(value);
 				}
 				catch (CodecException __ex) {
 					throw new CloudStorageException(__ex, "BackblazeB2");

@@ -322,7 +322,7 @@ namespace nsoftware.@async.CloudStorage {
 				{
 					// Each read builds a new B2Account wrapper, or returns null when nothing is
 					// available. Callers should not rely on getting the same instance twice.
-					CloudStorage2.AccountInfo2 retVal = obj.IsTrue();
+					CloudStorage2.AccountInfo2 retVal = obj.GetAccount();
 					return retVal == null ? null : new B2Account(retVal);
 				}
 				catch(CloudStorage2.CodecException ex)
@@ -367,7 +367,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					obj.OptionsAsync(value);
+					obj.SetAppKeyMarker(value);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -388,7 +388,7 @@ namespace nsoftware.@async.CloudStorage {
 				{
 					// A new list wrapper is created on every read. Holding one list and reading
 					// AppKeys again gives two separate wrappers over whatever obj returns.
-					return new B2AppKeyList(obj.GetIsTransferring(), true);
+					return new B2AppKeyList(obj.GetAppKeys(), true);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -408,7 +408,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					return obj.GetEncryptionPassword();
+					return obj.GetApplicationKey();
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -419,7 +419,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					obj.SetChecksum(value);
+					obj.SetApplicationKey(value);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -439,7 +439,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					return obj.GetSubTree();
+					return obj.GetApplicationKeyId();
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -450,7 +450,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					obj.HeadAsync(value);
+					obj.SetApplicationKeyId(value);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -471,7 +471,7 @@ namespace nsoftware.@async.CloudStorage {
 				{
 					// As with AppKeys, every read wraps the current collection in a new list
 					// object.
-					return new B2BucketList(obj.GetKdfAlgorithm(), true);
+					return new B2BucketList(obj.GetBuckets(), true);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -502,7 +502,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					obj.MoveToAsync(value);
+					obj.SetContentType(value);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -522,7 +522,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					return obj.ResetState();
+					return obj.GetDelimiter();
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -533,7 +533,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					obj.SetBucketId2(value);
+					obj.SetDelimiter(value);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -617,7 +617,7 @@ namespace nsoftware.@async.CloudStorage {
 				try
 				{
 					// Returns whatever array obj gives back, with no clone, unlike the setter.
-					return obj.ReceiveAsync();
+					return obj.GetFileData();
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -631,7 +631,7 @@ namespace nsoftware.@async.CloudStorage {
 					// The array is cloned before it is handed over, so later changes to the
 					// caller's array do not affect the payload. A null value passes through as
 					// null.
-					obj.SetPayload(value == null ? null : (byte[])value.Clone());
+					obj.SetFileData(value == null ? null : (byte[])value.Clone());
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -653,7 +653,7 @@ namespace nsoftware.@async.CloudStorage {
 				{
 					// Decodes the payload with the current charset. Changing the charset between
 					// setting and reading can yield different text.
-					return CloudStorage2.TextEncoding.GetString(obj.ReceiveAsync(), ((CloudStorage2.CryptoProviderBase)obj).GetCharset());
+					return CloudStorage2.TextEncoding.GetString(obj.GetFileData(), ((CloudStorage2.CryptoProviderBase)obj).GetCharset());
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -666,7 +666,7 @@ namespace nsoftware.@async.CloudStorage {
 				{
 					// Encodes with the charset in effect at the time of setting. FileData and
 					// FileDataB share one payload, so the last one set wins.
-					obj.SetPayload(CloudStorage2.TextEncoding.GetBytes(value, ((CloudStorage2.CryptoProviderBase)obj).GetCharset()));
+					obj.SetFileData(CloudStorage2.TextEncoding.GetBytes(value, ((CloudStorage2.CryptoProviderBase)obj).GetCharset()));
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -683,7 +683,7 @@ namespace nsoftware.@async.CloudStorage {
 		{
 			try
 			{
-				obj.SetPayload(CloudStorage2.StringUtil.CopyBytes(value, offset, length));
+				obj.SetFileData(CloudStorage2.StringUtil.CopyBytes(value, offset, length));
 			}
 			catch(CloudStorage2.CodecException ex)
 			{
@@ -702,7 +702,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					return obj.ResetState2();
+					return obj.GetFileMarker();
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -713,7 +713,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					obj.SetEncryptionKey(value);
+					obj.SetFileMarker(value);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -732,7 +732,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					return new B2FileList(obj.GetCustomFields(), true);
+					return new B2FileList(obj.GetFiles(), true);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -880,7 +880,7 @@ namespace nsoftware.@async.CloudStorage {
 				{
 					// Unlike the other lists, this one is built with false as its second argument,
 					// and its content is designer-serialized.
-					return new B2MetadataList(obj.GetFileFilters(), false);
+					return new B2MetadataList(obj.GetMetadata(), false);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -900,7 +900,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					return obj.GetSourceHash();
+					return obj.GetOtherHeaders();
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -911,7 +911,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					obj.SetSourceHash(value);
+					obj.SetOtherHeaders(value);
 				}
 				catch(CloudStorage2.CodecException ex)
 				{

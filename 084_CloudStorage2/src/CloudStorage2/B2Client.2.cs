@@ -18,7 +18,7 @@ namespace CloudStorage2 {
     internal async new System.Threading.Tasks.Task<string> CopyFileAsync(string srcFileId, string destinationBucketId, string fileName) {
         // Each call starts by clearing state left by the previous request, before the arguments
         // are checked and the JSON body is written into Staging.
-        await CleanupAsync();
+        await EnsureAuthorizedAsync();
 		ValidateValue(srcFileId, "SrcFileId must be specified when calling this method.", true);
 		ValidateValue(fileName, "DestFileName must be specified when calling this method.", true);
 		
@@ -42,7 +42,7 @@ namespace CloudStorage2 {
           // With no explicit content type, "b2/x-auto" is sent in its place, so the REPLACE
           // request always carries a contentType value.
           await WriteValueAsync("contentType", ownerBuffer.GetLength() > 0 ? ownerBuffer.GetText() : "b2/x-auto");
-          await ValidateFileAsync("fileInfo", false);
+          await WriteInfoObjectAsync("fileInfo", false);
         } else {
           await WriteValueAsync("metadataDirective", "COPY");
         }
@@ -68,7 +68,7 @@ namespace CloudStorage2 {
     /// <param name="mpFileId">The id of the large file receiving the part.</param>
     /// <param name="partNum">The part number of the part being written.</param>
     internal async new System.Threading.Tasks.Task CopyPartAsync(string srcFileId, string mpFileId, int partNum) {
-        await CleanupAsync();
+        await EnsureAuthorizedAsync();
 		ValidateValue(srcFileId, "SrcFileId must be specified when calling this method.", true);
 		ValidateValue(mpFileId, "MultipartFileId must be specified when calling this method.", true);
 		
@@ -102,7 +102,7 @@ namespace CloudStorage2 {
     /// <param name="validDurationInSeconds">If greater than zero, the number of seconds the key stays valid.</param>
     /// <returns>The key id and the key, separated by a line feed.</returns>
     internal async new System.Threading.Tasks.Task<string> CreateKeyAsync(string keyName, string capabilities, string allowedBucketId, string allowedNamePrefix, long validDurationInSeconds) {
-        await CleanupAsync();
+        await EnsureAuthorizedAsync();
 		RequireValue(keyName, "KeyName must be specified when calling this method.");
 		RequireValue(capabilities, "Capabilities cannot be empty.");
 		// A name prefix needs a bucket id: the call throws CodecException 202 when the prefix has
@@ -154,7 +154,7 @@ namespace CloudStorage2 {
     /// <param name="bucketType">The type of the bucket being created.</param>
     /// <returns>The id of the new bucket.</returns>
     internal async new System.Threading.Tasks.Task<string> CreateBucketAsync(string bucketName, string bucketType) {
-        await CleanupAsync();
+        await EnsureAuthorizedAsync();
 		ValidateValue(bucketName, "BucketName must be specified when calling this method.", true);
         // An empty or null type falls back to "allPrivate" before the request is built, so a
         // bucketType value is always sent.
@@ -169,7 +169,7 @@ namespace CloudStorage2 {
         await WriteValueAsync("accountId", options.GetAccountId());
         await WriteValueAsync("bucketName", bucketName);
         await WriteValueAsync("bucketType", bucketType);
-        await ValidateFileAsync("bucketInfo", false);
+        await WriteInfoObjectAsync("bucketInfo", false);
         await Staging.EndObjectAsync();
         
         await SendFileAsync(auth.GetText(), 2, Staging.GetText());

@@ -11,7 +11,7 @@ namespace CloudStorage2
   {
     public async Task DeleteKeyAsync(string keyId)
     {
-      await CleanupAsync();
+      await EnsureAuthorizedAsync();
       ValidateValue(keyId, "KeyId must be specified when calling this method.", true);
       TextBuilder3 request = new TextBuilder3();
       BuildRequestPath("b2_delete_key", request);
@@ -20,7 +20,7 @@ namespace CloudStorage2
     }
     public async Task DeleteBucketAsync(string bucketId)
     {
-      await CleanupAsync();
+      await EnsureAuthorizedAsync();
       ValidateValue(bucketId, "BucketId must be specified when calling this method.", true);
       TextBuilder3 request = new TextBuilder3();
       BuildRequestPath("b2_delete_bucket", request);
@@ -30,7 +30,7 @@ namespace CloudStorage2
     }
     public async Task DeleteFileVersionsAsync(string bucketId, string fileName)
     {
-      await CleanupAsync();
+      await EnsureAuthorizedAsync();
       ValidateValue(bucketId, "BucketId must be specified when calling this method.", true);
       ValidateValue(fileName, "FileName must be specified when calling this method.", true);
       try
@@ -63,7 +63,7 @@ namespace CloudStorage2
     }
     public async Task DeleteFileAsync(string fileId)
     {
-      await CleanupAsync();
+      await EnsureAuthorizedAsync();
       ValidateValue(fileId, "FileId must be specified when calling this method.", true);
       try
       {
@@ -73,7 +73,7 @@ namespace CloudStorage2
         TextBuilder3 request = new TextBuilder3();
         // The delete request needs the file name as well as the id, so the name is looked up by id
         // first. The fileName header comes from that lookup.
-        await HashStreamAsync(fileId, fileInfo);
+        await FetchFileInfoAsync(fileId, fileInfo);
         BuildRequestPath("b2_delete_file_version", request);
         ((TransferEngine)this).AddCustomHeader("fileName", fileInfo.FileName());
         ((TransferEngine)this).AddCustomHeader("fileId", fileId);
@@ -99,9 +99,9 @@ namespace CloudStorage2
           // Only a URL and no token is allowed when contentTypeBuffer or checksumBuffer is
           // non-empty.
           if (contentTypeBuffer.CharCount() == 0 && checksumBuffer.CharCount() == 0) throw new CodecException(202, "The DownloadAuthToken config must be set if the DownloadURL config is set.");
-          await AbortUploadAsync();
+          await AuthorizeAccountAsync();
         }
-        if (sha1Buffer.CharCount() == 0 && fileNameBuffer.CharCount() == 0) await AbortUploadAsync();
+        if (sha1Buffer.CharCount() == 0 && fileNameBuffer.CharCount() == 0) await AuthorizeAccountAsync();
       }
       else
       {
@@ -120,20 +120,20 @@ namespace CloudStorage2
       if (sha1Buffer.CharCount() > 0) authorizationState = 1;
       // A non-empty download token takes priority over lastErrorBuffer, and authorizationState is
       // set to 1 only when that token is used.
-      await SendRequestAsync(request.AsString(), sha1Buffer.CharCount() > 0 ? sha1Buffer.AsString() : lastErrorBuffer.AsString());
+      await DownloadWithTokenAsync(request.AsString(), sha1Buffer.CharCount() > 0 ? sha1Buffer.AsString() : lastErrorBuffer.AsString());
     }
     public async Task DownloadFileByIdAsync(string fileId)
     {
-      await CleanupAsync();
+      await EnsureAuthorizedAsync();
       ValidateValue(fileId, "FileId must be specified when calling this method.", true);
       TextBuilder3 request = new TextBuilder3();
       BuildRequestPath("b2_download_file_by_id", request);
       ((TransferEngine)this).AddCustomHeader("fileId", fileId);
-      await SendRequestAsync(request.AsString(), lastErrorBuffer.AsString());
+      await DownloadWithTokenAsync(request.AsString(), lastErrorBuffer.AsString());
     }
     public async Task GetBucketAsync(string bucketId)
     {
-      await CleanupAsync();
+      await EnsureAuthorizedAsync();
       ValidateValue(bucketId, "BucketId must be specified when calling this method.", true);
       TextBuilder3 request = new TextBuilder3();
       BuildRequestPath("b2_list_buckets", request);
@@ -151,7 +151,7 @@ namespace CloudStorage2
     }
     public async Task<string> GetDownloadAuthorizationAsync(string bucketId, string namePrefix, int validityDuration)
     {
-      await CleanupAsync();
+      await EnsureAuthorizedAsync();
       RequireValue(bucketId, "AllowedBucketId must be specified when calling this method.");
       RequireValue(namePrefix, "AllowedPrefix must be specified when calling this method.");
       // 604800 seconds is 7 days (7 × 24 × 3600). Both ends of the range are inclusive, so 1 and
@@ -169,10 +169,10 @@ namespace CloudStorage2
     }
     public async Task GetFileInfoAsync(string fileId)
     {
-      await CleanupAsync();
+      await EnsureAuthorizedAsync();
       ValidateValue(fileId, "FileId must be specified when calling this method.", true);
       FileInfo fileInfo = new FileInfo();
-      await HashStreamAsync(fileId, fileInfo);
+      await FetchFileInfoAsync(fileId, fileInfo);
       // customFieldList is left holding exactly one entry: the details just fetched.
       customFieldList.Clear();
       customFieldList.Add(fileInfo);
@@ -182,7 +182,7 @@ namespace CloudStorage2
     }
     public async Task<string> HideFileAsync(string bucketId, string fileName)
     {
-      await CleanupAsync();
+      await EnsureAuthorizedAsync();
       ValidateValue(bucketId, "BucketId must be specified when calling this method.", true);
       ValidateValue(fileName, "FileName must be specified when calling this method.", true);
       TextBuilder3 request = new TextBuilder3();

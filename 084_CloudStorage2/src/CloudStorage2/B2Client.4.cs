@@ -4,20 +4,20 @@ namespace CloudStorage2
 
 	internal partial class B2Client : XmlQueryRunner, IApiEvents, IProgressEvents, ISslEvents
 	{
-		public async Task CleanupAsync() {
+		public async Task EnsureAuthorizedAsync() {
 			// An upload is aborted only when no error text is held.
 			if (this.lastErrorBuffer.GetLength() == 0) {
-				await this.AbortUploadAsync();
+				await this.AuthorizeAccountAsync();
 			}
 		}
 
-		public async Task SetFileFlagAsync(string bucketId, string bucketType, bool updateBucketInfo) {
+		public async Task UpdateBucketAsync(string bucketId, string bucketType, bool updateBucketInfo) {
 			// With no bucket type and no bucket info to update, the request would change nothing,
 			// so none is sent.
 			if (((CryptoProviderBase)this).GetCharCount(bucketType) == 0 && !updateBucketInfo) {
 				return;
 			}
-			await this.CleanupAsync();
+			await this.EnsureAuthorizedAsync();
 			this.ValidateValue(bucketId, "BucketId must be specified when calling this method.", true);
 			TextBuilder3 path = new TextBuilder3();
 			this.BuildRequestPath("b2_update_bucket", path);
@@ -27,7 +27,7 @@ namespace CloudStorage2
 			await ((XmlQueryRunner)this).WriteValueAsync("bucketId", bucketId);
 			await this.WriteNamedValueAsync("bucketType", bucketType, 2);
 			if (updateBucketInfo) {
-				await this.ValidateFileAsync("bucketInfo", true);
+				await this.WriteInfoObjectAsync("bucketInfo", true);
 			}
 			// ifRevisionIs is sent only when a value is held; that value must parse as a 64-bit
 			// integer.
@@ -38,8 +38,8 @@ namespace CloudStorage2
 			await this.SendFileAsync(path.GetText(), 2, this.Staging.GetJson());
 		}
 
-		public async Task<string> CreateFileAsync(string bucketId, string fileName) {
-			await this.CleanupAsync();
+		public async Task<string> UploadFileAsync(string bucketId, string fileName) {
+			await this.EnsureAuthorizedAsync();
 			this.ValidateValue(bucketId, "BucketId must be specified when calling this method.", true);
 			this.ValidateValue(fileName, "FileName must be specified when calling this method.", true);
 			// A limit of -1 turns the size check off, so every file goes through the
@@ -50,7 +50,7 @@ namespace CloudStorage2
 				// Files larger than the limit go to the multipart path, and its result is returned
 				// in place of a file id from this request.
 				if (size > this.simpleUploadLimit) {
-					return await this.ComputePartHashAsync(bucketId, fileName, size);
+					return await this.UploadLargeFileAsync(bucketId, fileName, size);
 				}
 			}
 			try {
@@ -59,7 +59,7 @@ namespace CloudStorage2
 				TextBuilder3 uploadUrl = new TextBuilder3();
 				TextBuilder3 authorization = new TextBuilder3();
 				TextBuilder3 headerValue = new TextBuilder3();
-				await this.WriteMetadataAsync(bucketId, false, uploadUrl, authorization);
+				await this.GetUploadUrlAsync(bucketId, false, uploadUrl, authorization);
 				// The file name is URL-encoded before it goes into the header, so names with
 				// spaces or non-ASCII characters keep their meaning.
 				headerValue.AppendUrlEncoded(fileName);
@@ -78,7 +78,7 @@ namespace CloudStorage2
 					this.AddHeader2(((TransferEngine)this).ContentBuffer.GetText(), headerValue.GetText());
 				}
 				this.authorizationState = 2;
-				await this.VerifyPartAsync(uploadUrl.GetText(), authorization.GetText(), true);
+				await this.UploadToUrlAsync(uploadUrl.GetText(), authorization.GetText(), true);
 			} finally {
 				((TransferEngine)this).LogTransfers = false;
 				this.ResetResponseState();
@@ -87,25 +87,25 @@ namespace CloudStorage2
 			return ((XmlQueryRunner)this).GetEncryptionKey();
 		}
 
-		public async Task WriteFileAsync(string multipartFileId, int partNumber) {
-			await this.CleanupAsync();
+		public async Task UploadPartAsync(string multipartFileId, int partNumber) {
+			await this.EnsureAuthorizedAsync();
 			this.ValidateValue(multipartFileId, "MultipartFileId must be specified when calling this method.", true);
 			try {
 				((TransferEngine)this).LogTransfers = true;
 				this.ClearTraceBuffers();
 				TextBuilder3 uploadUrl = new TextBuilder3();
 				TextBuilder3 authorization = new TextBuilder3();
-				await this.WriteMetadataAsync(multipartFileId, true, uploadUrl, authorization);
+				await this.GetUploadUrlAsync(multipartFileId, true, uploadUrl, authorization);
 				this.AddIntHeader("X-Bz-Part-Number", partNumber);
 				this.authorizationState = 2;
-				await this.VerifyPartAsync(uploadUrl.GetText(), authorization.GetText(), false);
+				await this.UploadToUrlAsync(uploadUrl.GetText(), authorization.GetText(), false);
 			} finally {
 				((TransferEngine)this).LogTransfers = false;
 				this.ResetResponseState();
 			}
 		}
 
-		public async Task ValidateFileAsync(string name, bool checkMetadata) {
+		public async Task WriteInfoObjectAsync(string name, bool checkMetadata) {
 			// src_last_modified_millis belongs only under a property named "fileInfo", so other
 			// names never get it.
 			bool hasLastModified = ((CryptoProviderBase)this).CompareOrdinal("fileInfo", name) == 0 && this.lastModifiedBuffer.GetLength() > 0;
@@ -126,14 +126,14 @@ namespace CloudStorage2
 			await this.Staging.EndObjectAsync();
 		}
 
-		public async Task ReadFileAsync(string url, string fileId) {
+		public async Task DownloadUrlAsync(string url, string authorization) {
 			this.BuildRangeHeader(((TransferEngine)this).ContentBuffer);
 			// The Range header is added only when the builder produced a non-empty range.
 			this.AddHeaderIfNotEmpty("Range", ((TransferEngine)this).ContentBuffer.GetText());
 			try {
 				this.PrepareResume(true);
 				this.BeginTransfer(true);
-				this.SetUploadAuthorization(fileId);
+				this.SetUploadAuthorization(authorization);
 				await this.SendDataAsync(url, 1, "", false);
 			} finally {
 				// The transfer is restarted even if the send throws.
@@ -157,12 +157,12 @@ namespace CloudStorage2
 			return false;
 		}
 
-		public async Task HashStreamAsync(string fileId, FileInfo info) {
+		public async Task FetchFileInfoAsync(string fileId, FileInfo info) {
 			TextBuilder3 path = new TextBuilder3();
 			this.BuildRequestPath("b2_get_file_info", path);
 			((TransferEngine)this).AddCustomHeader("fileId", fileId);
 			await this.SendFileAsync(path.GetText(), 1, "");
-			await this.UploadStreamAsync("/json", info);
+			await this.ReadFileInfoAsync("/json", info);
 		}
 	}
 }

@@ -60,7 +60,7 @@ namespace CloudStorage2 {
         customFieldList.Clear();
       }
 
-      await CloseStreamAsync();
+      await ReadFileListAsync();
       switch (listKind) {
         case 0:
           if (!await ReadChildAsync("/json/nextFileName", true, fileMarkerBuffer)) {
@@ -142,7 +142,7 @@ namespace CloudStorage2 {
         parts.Clear();
       }
 
-      await ReadMetadataAsync(isFinal, parts);
+      await ReadPartListAsync(isFinal, parts);
       if (!await ReadChildAsync("/json/nextPartNumber", true, partCursor)) {
         partCursor.Reset();
       }

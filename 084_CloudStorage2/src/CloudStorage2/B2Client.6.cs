@@ -51,7 +51,7 @@ namespace CloudStorage2 {
         AppendIndex("/json/files", index);
         path.SetText(GetPostData());
         FileInfo file = new FileInfo();
-        await UploadStreamAsync(path.GetText(), file);
+        await ReadFileInfoAsync(path.GetText(), file);
         customFieldList.Add(file);
         FireFileList(file.GetFileId(), file.GetFileName(), file.GetBucketId(), file.GetContentType(), file.GetContentLength(), file.GetContentSha1(), file.GetContentMd5(), file.GetUploadTimestamp(), file.GetAction());
         // File metadata is read only once the client is initialized and the reply holds a fileInfo
@@ -68,7 +68,7 @@ namespace CloudStorage2 {
     /// Fills the file record from the JSON object at path. Only fields present in the reply are
     /// set, and the rest keep their defaults.
     /// </summary>
-    private async Task UploadStreamAsync(string path, FileInfo file) {
+    private async Task ReadFileInfoAsync(string path, FileInfo file) {
       if (await ((XmlQueryRunner)this).ExistsPathAsync(path, "/bucketId")) {
         file.SetBucketId(((XmlQueryRunner)this).GetEncryptionKey());
       }
@@ -107,7 +107,7 @@ namespace CloudStorage2 {
     /// Each part is always added to the caller's list. Events are raised only when raiseEvents is
     /// true.
     /// </summary>
-    private async Task ReadMetadataAsync(bool raiseEvents, ObjectList2 parts) {
+    private async Task ReadPartListAsync(bool raiseEvents, ObjectList2 parts) {
       ((XmlQueryRunner)this).ReadTextAsync("/json/parts");
       TextBuilder3 path = new TextBuilder3();
       int count = GetLocalPath();
@@ -137,7 +137,7 @@ namespace CloudStorage2 {
       }
     }
 
-    private async Task WriteMetadataAsync(string id, bool isPartUpload, TextBuilder3 uploadUrl, TextBuilder3 authorizationToken) {
+    private async Task GetUploadUrlAsync(string id, bool isPartUpload, TextBuilder3 uploadUrl, TextBuilder3 authorizationToken) {
       // The same routine serves both upload kinds. A part upload URL is keyed by file id and a
       // whole-file URL by bucket id, and the reply is read into the two caller-supplied buffers.
       BuildRequestPath(isPartUpload ? "b2_get_upload_part_url" : "b2_get_upload_url", uploadUrl);
@@ -149,7 +149,7 @@ namespace CloudStorage2 {
       authorizationToken.SetText(((XmlQueryRunner)this).GetEncryptionKey());
     }
 
-    private async Task<string> ComputePartHashAsync(string bucketId, string fileName, long totalLength) {
+    private async Task<string> UploadLargeFileAsync(string bucketId, string fileName, long totalLength) {
       TextBuilder3 tempFile = new TextBuilder3();
       bool tempFileCreated = false;
       try {
@@ -176,7 +176,7 @@ namespace CloudStorage2 {
           // The part upload URL and its token are fetched only when either is missing, so a
           // resumed upload reuses the pair it already holds.
           if (partSha1Buffer.GetLength() == 0 || partHashBuffer.GetLength() == 0) {
-            await WriteMetadataAsync(resumeTokenBuffer.GetText(), true, partSha1Buffer, partHashBuffer);
+            await GetUploadUrlAsync(resumeTokenBuffer.GetText(), true, partSha1Buffer, partHashBuffer);
           }
           await SendFragmentsAsync(totalLength, payloadBuffer, tempFile.GetText());
         }

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2 {
     internal partial class B2Client : XmlQueryRunner, IApiEvents, IProgressEvents, ISslEvents {
-        private async Task UploadSimpleAsync(string SourceId, string Target, Boolean Flag) {
+        private async Task UploadSimpleAsync(string UploadUrl, string Authorization, Boolean Flag) {
             ValidateReadableFile();
 
             TextBuilder3 Request = new TextBuilder3 { };
@@ -29,11 +29,11 @@ namespace CloudStorage2 {
                 ComputeSha1(Request.AsString(), null, ContentBuffer);
                 AddHeader2("X-Bz-Content-Sha1", ContentBuffer.AsString());
 
-                SetUploadAuthorization(Target);
+                SetUploadAuthorization(Authorization);
                 if (await CheckSourceAsync(Request.AsString())) {
-                    await UploadFragment(SourceId, 2, payloadBuffer.ToBytes(), payloadBuffer.Size(), true);
+                    await UploadFragment(UploadUrl, 2, payloadBuffer.ToBytes(), payloadBuffer.Size(), true);
                 } else {
-                    await SendFileAsync(SourceId, 2, "");
+                    await SendFileAsync(UploadUrl, 2, "");
                 }
             } finally {
                 EndProgress();
@@ -59,7 +59,7 @@ namespace CloudStorage2 {
                         // every path, including a failed retry.
                         isCancelled = true;
                         ResetResponseState();
-                        await WriteMetadataAsync(resumeTokenBuffer.AsString(), true, partSha1Buffer, partHashBuffer);
+                        await GetUploadUrlAsync(resumeTokenBuffer.AsString(), true, partSha1Buffer, partHashBuffer);
 
                         await SendPartDataAsync(source, session.AsString());
                     } else {

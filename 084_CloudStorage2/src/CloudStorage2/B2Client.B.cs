@@ -29,7 +29,7 @@ namespace CloudStorage2 {
 		/// Authorizes the account with the application key id and key (Basic authorization); the
 		/// reply gives the API and download addresses and the token of the later requests.
 		/// </summary>
-		private async Task AbortUploadAsync()
+		private async Task AuthorizeAccountAsync()
 		{
 			if (authorizationUrl.CharCount() == 0) throw new CodecException(604, "The URL config must be set to the authorization endpoint.");
 			TextBuilder3 request = new TextBuilder3();
@@ -48,13 +48,13 @@ namespace CloudStorage2 {
 
 		public Task AuthorizeAsync()
 		{
-			return AbortUploadAsync();
+			return AuthorizeAccountAsync();
 		}
 
 		/// <summary>
 		/// Reads the files of a listing reply.
 		/// </summary>
-		private Task CloseStreamAsync()
+		private Task ReadFileListAsync()
 		{
 			return ParseFileListAsync();
 		}
@@ -62,10 +62,10 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Downloads the address with the given token as its authorization.
 		/// </summary>
-		private async Task SendRequestAsync(string address, string token)
+		private async Task DownloadWithTokenAsync(string address, string token)
 		{
 			try {
-				await ReadFileAsync(address, token);
+				await DownloadUrlAsync(address, token);
 			} finally {
 				authorizationState = 0;
 			}
@@ -73,7 +73,7 @@ namespace CloudStorage2 {
 
 		public async Task ListBucketsAsync()
 		{
-			await CleanupAsync();
+			await EnsureAuthorizedAsync();
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath("b2_list_buckets", request);
 			AddCustomHeader("accountId", options.CurrentAccountId());
@@ -84,7 +84,7 @@ namespace CloudStorage2 {
 
 		public async Task ListAppKeysAsync()
 		{
-			await CleanupAsync();
+			await EnsureAuthorizedAsync();
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath("b2_list_keys", request);
 			AddCustomHeader("accountId", options.CurrentAccountId());
@@ -193,7 +193,7 @@ namespace CloudStorage2 {
 
 		public async Task AbortMultipartUploadAsync(string multipartFileId)
 		{
-			await CleanupAsync();
+			await EnsureAuthorizedAsync();
 			ValidateValue(multipartFileId, "MultipartFileId must be specified when calling this method.", true);
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath("b2_cancel_large_file", request);
@@ -206,7 +206,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public async Task CompleteMultipartUploadAsync(string multipartFileId)
 		{
-			await CleanupAsync();
+			await EnsureAuthorizedAsync();
 			ValidateValue(multipartFileId, "MultipartFileId must be specified when calling this method.", true);
 			ObjectList2 parts = new ObjectList2();
 			TextBuilder3 cursor = new TextBuilder3();
@@ -252,7 +252,7 @@ namespace CloudStorage2 {
 
 		public async Task ListFilesAsync(string bucketId)
 		{
-			await CleanupAsync();
+			await EnsureAuthorizedAsync();
 			await ListFilesAsync(0, bucketId);
 		}
 
@@ -268,15 +268,15 @@ namespace CloudStorage2 {
 
 		private void SetContentTypeHeader(string contentType) { AddHeader2("Content-Type", contentType); }
 
-		private Task VerifyPartAsync(string uploadUrl, string authorization, bool encrypt) { return UploadSimpleAsync(uploadUrl, authorization, encrypt); }
+		private Task UploadToUrlAsync(string uploadUrl, string authorization, bool encrypt) { return UploadSimpleAsync(uploadUrl, authorization, encrypt); }
 
 		private Task SendPartDataAsync(ByteBuffer4 source, string sha1) { return SendPartAsync(source, sha1); }
 
-		public async Task ListFileVersionsAsync(string bucketId) { await CleanupAsync(); await ListFilesAsync(2, bucketId); }
-		public async Task ListMultipartUploadsAsync(string bucketId) { await CleanupAsync(); await ListFilesAsync(1, bucketId); }
+		public async Task ListFileVersionsAsync(string bucketId) { await EnsureAuthorizedAsync(); await ListFilesAsync(2, bucketId); }
+		public async Task ListMultipartUploadsAsync(string bucketId) { await EnsureAuthorizedAsync(); await ListFilesAsync(1, bucketId); }
 		public async Task ListUploadedPartsAsync(string multipartFileId)
 		{
-			await CleanupAsync();
+			await EnsureAuthorizedAsync();
 			ValidateValue(multipartFileId, "MultipartFileId must be specified when calling this method.", true);
 			await ListPartsAsync(multipartFileId, maxPartResults, true, partList, partMarkerBuffer);
 		}
@@ -287,7 +287,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public async Task SendCustomRequestAsync(string httpMethod, string operation, string requestBody)
 		{
-			await CleanupAsync();
+			await EnsureAuthorizedAsync();
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath(operation, request);
 			await SendDataAsync(request.AsString(), ParseHttpAction(httpMethod, 2), requestBody ?? "", true);
@@ -306,7 +306,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		private async Task<string> StartLargeFileAsync(string bucketId, string fileName)
 		{
-			await CleanupAsync();
+			await EnsureAuthorizedAsync();
 			ValidateValue(bucketId, "BucketId must be specified when calling this method.", true);
 			ValidateValue(fileName, "FileName must be specified when calling this method.", true);
 			TextBuilder3 request = new TextBuilder3();
@@ -316,15 +316,15 @@ namespace CloudStorage2 {
 			await WriteValueAsync("bucketId", bucketId);
 			await WriteValueAsync("fileName", fileName);
 			await WriteValueAsync("contentType", ownerBuffer.GetLength() > 0 ? ownerBuffer.GetText() : "b2/x-auto");
-			await ValidateFileAsync("fileInfo", false);
+			await WriteInfoObjectAsync("fileInfo", false);
 			await Staging.EndObjectAsync();
 			await SendFileAsync(request.AsString(), 2, Staging.GetText());
 			ReadTextAsync("/json/fileId");
 			return GetEncryptionKey();
 		}
-		public Task UpdateBucketAsync(string bucketId, string newKind, bool newMetadata) { return SetFileFlagAsync(bucketId, newKind, newMetadata); }
-		public Task<string> UploadFileAsync(string bucketId, string fileName) { return CreateFileAsync(bucketId, fileName); }
-		public Task UploadPartAsync(string multipartFileId, int partNumber) { return WriteFileAsync(multipartFileId, partNumber); }
+		public Task UpdateBucketAsync(string bucketId, string newKind, bool newMetadata) { return UpdateBucketAsync(bucketId, newKind, newMetadata); }
+		public Task<string> UploadFileAsync(string bucketId, string fileName) { return UploadFileAsync(bucketId, fileName); }
+		public Task UploadPartAsync(string multipartFileId, int partNumber) { return UploadPartAsync(multipartFileId, partNumber); }
 		public Task<string> ApplyConfigAsync(string configurationString) { return ConfigAsync(configurationString); }
 }
 }

@@ -230,7 +230,7 @@ internal sealed class ObjectStore : B2Client {
       if (!rest.HasSuffix("/"))
         rest.Add("/");
       await ResolveBucketAsync(bucket.AsString(), bucket);
-      await CreateFileAsync(bucket.AsString(), rest.AsString());
+      await UploadFileAsync(bucket.AsString(), rest.AsString());
     }
   }
 
@@ -291,7 +291,7 @@ internal sealed class ObjectStore : B2Client {
       throw new CodecException(608, "Item with the same name already exists.");
 
     await ResolveBucketAsync(bucket.AsString(), bucket);
-    await CreateFileAsync(bucket.AsString(), rest.AsString());
+    await UploadFileAsync(bucket.AsString(), rest.AsString());
   }
 
   // change the name of the key in the bucket

@@ -34,7 +34,7 @@ namespace CloudStorage2
         async public Task DestinationPath(string path)
         {
             Track track = new Track();
-            await ProcessFileAsync(path, track);
+            await GetMetadataAsync(path, track);
             GetResources().Clear();
             GetResources().Add(track);
             await DownloadFileAsync(path);
@@ -46,7 +46,7 @@ namespace CloudStorage2
             Track track = new Track();
             try
             {
-                await this.ProcessFileAsync(path, track);
+                await this.GetMetadataAsync(path, track);
                 return true;
             }
             catch (CodecException ex)

@@ -6,7 +6,7 @@ namespace CloudStorage2
     {
         #region Private Methods
 
-        private async Task UploadChunkAsync(string FileName, string Folder, long ByteCount, TextBuilder3 Response)
+        private async Task WriteCommitArgsAsync(string TargetPath, string Mode, long ByteCount, TextBuilder3 Args)
         {
             this.GetStartByte();
             await this.Staging.Nq();
@@ -31,22 +31,22 @@ namespace CloudStorage2
                 await this.Staging.Nq();
             }
 
-            await this.WriteValueAsync("path", FileName);
+            await this.WriteValueAsync("path", TargetPath);
 
             // Update mode needs a nested object carrying the revision to overwrite; other modes
             // are a plain tag string.
-            if (this.CompareOrdinal(Folder, "update") == 0)
+            if (this.CompareOrdinal(Mode, "update") == 0)
             {
                 await this.Staging.WritePropertyNameAsync("mode");
                 await this.Staging.Nq();
 
-                await this.WriteValueAsync(".tag", Folder);
+                await this.WriteValueAsync(".tag", Mode);
                 await this.WriteValueAsync("update", this.revisionId.AsString()); 
                 await this.Staging.NA();
             }
             else
             {
-                await this.WriteValueAsync("mode", Folder);
+                await this.WriteValueAsync("mode", Mode);
             }
 
             await this.WriteBoolAsync("autorename", this.includeMediaInfo);
@@ -62,7 +62,7 @@ namespace CloudStorage2
                 await this.Staging.NA();
             }
 
-            Response.SetTo(this.Staging.y());
+            Args.SetTo(this.Staging.y());
         }
 
         private async Task MoveOrCopyAsync(string FromPath, string ToPath, bool IsCopy)
@@ -127,7 +127,7 @@ namespace CloudStorage2
             await this.ProcessDataAsync(this.fileContent, Overwrite);
         }
 
-        protected internal async Task ProcessFileAsync(string Path, Track Options)
+        protected internal async Task GetMetadataAsync(string Path, Track Entry)
         {
             this.GetStartByte();
             await this.Staging.Nq();
@@ -136,7 +136,7 @@ namespace CloudStorage2
             await this.Staging.NA();
             await this.SendFileAsync("https://api.dropboxapi.com/2/files/get_metadata", 2, this.Staging.y());
             // Metadata is read back from the response rather than from the requested path.
-            await this.ProcessEntryAsync("/json", Options);
+            await this.ProcessEntryAsync("/json", Entry);
         }
 
         /// <summary>
@@ -154,18 +154,18 @@ namespace CloudStorage2
             return null;
         }
 
-        private async Task CheckEntryAsync(string Path, Track Request)
+        private async Task FindOrFetchEntryAsync(string Path, Track Entry)
         {
             // A cached entry is copied into the request and no network call is made.
             Track CachedEntry = this.FindEntry(Path);
 
             if (CachedEntry != null)
             {
-                Request.CopyFrom(CachedEntry);
+                Entry.CopyFrom(CachedEntry);
                 return;
             }
 
-            await this.ProcessFileAsync(Path, Request);
+            await this.GetMetadataAsync(Path, Entry);
         }
 
         #endregion Private Methods

@@ -155,7 +155,7 @@ namespace CloudStorage2
                 pathBuilder.SetFormatted(matches ? "/json/matches/[%d]/metadata/metadata" : "/json/entries/[%d]", new object[]
                 { index });
 
-                await CheckEntryAsync(pathBuilder.AsString(), entry);
+                await FindOrFetchEntryAsync(pathBuilder.AsString(), entry);
 
                 if (isDeleted)
                 {

@@ -122,7 +122,7 @@ namespace CloudStorage2
 				{
 					Draft link = new Draft();
 					linkPath.SetFormatted("/json/links" + "/[%d]", index);
-					await SendRequestAsync(linkPath.AsString(), link);
+					await ReadSharedLinkAsync(linkPath.AsString(), link);
 					// Each parsed link is both kept in extraItems and reported through
 					// FireSharedLinkList.
 					extraItems.Add(link);
@@ -131,7 +131,7 @@ namespace CloudStorage2
 				}
 		}
 
-	private async System.Threading.Tasks.Task SendRequestAsync(string path, Draft link)
+	private async System.Threading.Tasks.Task ReadSharedLinkAsync(string path, Draft link)
 		{
 
 
@@ -188,7 +188,7 @@ namespace CloudStorage2
 				// Cuts the path at the last '/' so the parent part can be looked up and swapped
 				// for its readable lower-case path.
 				parentPath.KeepRange(0, parentPath.IndexOfChar('/'));
-				await ProcessFileAsync(parentPath.AsString(), parent);
+				await GetMetadataAsync(parentPath.AsString(), parent);
 				input.ReplaceAll(parentPath.AsString(), parent.Lyrics());
 			}
 		}
@@ -236,7 +236,7 @@ namespace CloudStorage2
 					// Retries are switched off while the fragments of a session upload are sent.
 					SetRetryCount(0);
 					await SendFragmentsAsync(length, fileContent, tempFile.AsString());
-					await UploadChunkAsync(name, header, length, arg);
+					await WriteCommitArgsAsync(name, header, length, arg);
 					AddCustomHeader("arg", arg.AsString());
 					await SendFileAsync("https://content.dropboxapi.com/2/files/upload_session/finish", 2, "");
 					// Clears the stored session id after finish so the next upload does not try to
@@ -245,9 +245,9 @@ namespace CloudStorage2
 					return;
 				}
 
-				await UploadChunkAsync(name, header, length, arg);
+				await WriteCommitArgsAsync(name, header, length, arg);
 				AddCustomHeader("arg", arg.AsString());
-				await ReadRangeAsync(length, tempFile.AsString());
+				await UploadInOneRequestAsync(length, tempFile.AsString());
 			}
 			finally
 			{

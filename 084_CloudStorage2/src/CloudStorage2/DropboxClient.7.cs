@@ -7,7 +7,7 @@ namespace CloudStorage2 {
         /// Uploads a file with the one-shot upload endpoint. Progress is opened before the branch
         /// and closed in the finally block, so it ends even when either path throws.
         /// </summary>
-        internal async Task ReadRangeAsync(long size, string name) {
+        internal async Task UploadInOneRequestAsync(long size, string name) {
             try {
                 this.BeginProgressOnce(size);
                 // When the source check passes, the already loaded content is sent as a single

@@ -41,7 +41,7 @@ namespace CloudStorage2
 			TextBuilder3 parameters = new TextBuilder3();
 			ValidatePathParameter("Resource", resource, true, true, true, true, false, parameters);
 			Track info = new Track();
-			await CheckEntryAsync(parameters.AsString(), info);
+			await FindOrFetchEntryAsync(parameters.AsString(), info);
 			bool isFolder = info.SampleRate() == 1;
 			if (isFolder && !isCancelled) throw new CodecException(607, "The AllowFolderDownloads configuration setting must be enabled before attempting to download a folder resource.");
 			bool isExport = !isFolder && GetCharCount(info.Artist()) > 0;

@@ -132,7 +132,7 @@ namespace CloudStorage2 {
           if ((value != -1 && value < 1) || value > 1000) throw new CodecException(202, "Valid values for MaxSearchResults are -1 or 1-1000 (inclusive).");
           maxSearchResults = value;
         }
-        private void SetPipelining(bool value) { includeMediaInfo = value; }
+        private void SetRenameIfExists(bool value) { includeMediaInfo = value; }
         private int ThumbnailFormat() { return thumbnailFormat; }
         private void ThumbnailFormat(int value) {
           if (value < 0 || value > 1) throw new CodecException(202, "ThumbnailFormat must be set to 0 or 1");
@@ -280,7 +280,7 @@ namespace CloudStorage2 {
         public void FireResourceList(string id, string name, string path, int resourceType, string modifiedTime, long size, int status, string revision, string hash, bool deleted) { if (listener != null) listener.FireResourceList(id, name, path, resourceType, modifiedTime, size, status, revision, hash, deleted); }
         public void FireSharedLinkList(string id, string name, string path, string url, int visibility, int count, string expires) { if (listener != null) listener.FireSharedLinkList(id, name, path, url, visibility, count, expires); }
 
-        public async Task RefreshAccessToken() {
+        public async Task ResetClientAsync() {
           await base.StartAsync();
           ResetState();
         }
@@ -388,7 +388,7 @@ namespace CloudStorage2 {
             if (request.AsksForValue())
               return includeMediaInfo ? "True" : "False";
             else
-              SetPipelining(request.ValueAsBool());
+              SetRenameIfExists(request.ValueAsBool());
           } else if (request.NameEquals("ThumbnailFormat")) {
             if (request.AsksForValue())
               return ThumbnailFormat().ToString();
@@ -439,7 +439,7 @@ namespace CloudStorage2 {
           // Every call stores the header in customHeaders, always passing false as the last flag.
           SetHeader(customHeaders, name, value, false);
         }
-        public async Task Listen() {
+        public async Task AuthorizeAsync() {
           // The flow must finish before the header is set, because the header value is taken from
           // the flow afterwards.
           await oauthFlow.ObtainTokenAsync2(true);

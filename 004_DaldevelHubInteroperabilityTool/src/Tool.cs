@@ -49,9 +49,7 @@ namespace Daldevel.Hub.Interoperability.Tool
         /// <returns>JSON object</returns>
         private static string BuildJSONResponse(object data)
         {
-            var response = JsonConvert.SerializeObject(data);
-
-            return response;
+            return JsonConvert.SerializeObject(data);
         }
 
         /// <summary>

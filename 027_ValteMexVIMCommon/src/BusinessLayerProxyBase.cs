@@ -337,8 +337,7 @@ namespace ValteMex.VIM.Common
                     try
                     {
                         _log.DebugFormat("Connect attempt: {0}", i);
-                        var tmp = TryToConnect(hosts[i], ports[i], exceptionHandler, bindingConfiguration);
-                        return tmp;
+                        return TryToConnect(hosts[i], ports[i], exceptionHandler, bindingConfiguration);
                     }
                     catch
                     {
@@ -436,8 +435,7 @@ namespace ValteMex.VIM.Common
 
                 try
                 {
-                    var tmp = TryToConnect(host, port, exceptionHandler);
-                    return tmp;
+                    return TryToConnect(host, port, exceptionHandler);
                 }
                 catch // if request has failed, and we are allowed to fail back, lets "round robin it"
                 {

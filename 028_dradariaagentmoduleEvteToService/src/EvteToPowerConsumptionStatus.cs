@@ -158,14 +158,11 @@ namespace dradaria.agent.module.EvteToServiceModule
 
                     T_Data[] datas = new T_Data[] { tData };
 
-                    DTOResponse response = new DTOResponse(datas);
-
-                    return response;
+                    return new DTOResponse(datas);
                 }
                 else
                 {
-                    DTOResponse response = new DTOResponse();
-                    return response;
+                    return new DTOResponse();
                 }
             }
         }

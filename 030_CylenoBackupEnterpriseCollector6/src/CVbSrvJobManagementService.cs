@@ -88,8 +88,7 @@ namespace Cyleno.Backup.EnterpriseCollector._6
       /// </summary>
       public object EditBackupJob( Guid jobId )
       {
-         Cyleno.Backup.Model.CDbBackupJobInfo jobInfo = m_jobMgmtService.EditBackupJob(jobId);
-         return jobInfo;
+         return m_jobMgmtService.EditBackupJob(jobId);
       }
 
       /// <summary>

@@ -129,8 +129,7 @@ namespace ValteMex.NPM.DiscoveryPlugin
                 string dllpath = Path.Combine(wirelessInstallDir, new AssemblyName(args.Name).Name + ".dll");
                 log.DebugFormat("Loading from Wireless Path: {0}", dllpath);
 
-                Assembly value = Assembly.LoadFrom(dllpath);
-                return value;
+                return Assembly.LoadFrom(dllpath);
             }
             return null;
         }
@@ -239,8 +238,7 @@ namespace ValteMex.NPM.DiscoveryPlugin
             const string wirelessInventoryClassName = "ValteMex.Wireless.DiscoveryPlugin.InventoryActivities";
             // The "as" cast gives null if the type is missing or is not a sequence of steps. In
             // that case the ToList call in GetInventoryDefinitions throws.
-            IEnumerable<InventoryStep> returnValue = wirelessPluginAssembly.CreateInstance(wirelessInventoryClassName) as IEnumerable<InventoryStep>;
-            return returnValue;
+            return wirelessPluginAssembly.CreateInstance(wirelessInventoryClassName) as IEnumerable<InventoryStep>;
         }
 
 
@@ -462,8 +460,7 @@ namespace ValteMex.NPM.DiscoveryPlugin
         /// </summary>
         public IEnumerable<IDiscoveredObjectGroup> GetDiscoveredObjectGroups()
         {
-            List<IDiscoveredObjectGroup> groups = new List<IDiscoveredObjectGroup>();
-            return groups;
+            return new List<IDiscoveredObjectGroup>();
         }
 
         /// <summary>

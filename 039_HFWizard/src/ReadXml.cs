@@ -666,8 +666,7 @@ namespace HFWizard
         public override string GetObjectName()
         {
             MethodInfo method = m_OpType.GetMethod("GetObjectName");
-            string result = (string)method.Invoke(m_OpInstance, new object[] { });
-            return result;
+            return (string)method.Invoke(m_OpInstance, new object[] { });
         }
         public void InvokeRollbackBackup()
         {

@@ -738,8 +738,7 @@ namespace Daldevel.Hub.Interoperability.Common
         private static byte[] GetKeyBytes(string saltValue, string passPhrase)
         {
             var saltValueBytes = Encoding.ASCII.GetBytes(saltValue);
-            var keyBytes = new PasswordDeriveBytes(passPhrase, saltValueBytes, EncryptionUtils.HashAlgorithm(), 2).GetBytes(EncryptionUtils.KeySize() / 8);
-            return keyBytes;
+            return new PasswordDeriveBytes(passPhrase, saltValueBytes, EncryptionUtils.HashAlgorithm(), 2).GetBytes(EncryptionUtils.KeySize() / 8);
         }
 
         private static string HashAlgorithm()

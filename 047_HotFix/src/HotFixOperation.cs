@@ -203,8 +203,7 @@ namespace HotFix
 
         public virtual string GetObjectName()
         {
-            string strName = "";
-            return strName;
+            return "";
         }
     }
 

@@ -49,9 +49,7 @@ namespace Daldevel.Rdp.Native
             var k = new ClipboardFormatterKey(from, to);                             
                     
             // The indexer throws KeyNotFoundException when no function is registered for the pair.
-            var f = ConversionFunctions[k]; 
-
-            return f;
+            return ConversionFunctions[k]; 
         }
 
         public IEnumerable<ClipboardFormatterKey> GetConversions()

@@ -96,8 +96,7 @@ namespace VmSetupHelpLib
         public static byte[] Encrypt(byte[] plainByteArr)
         {
             byte[] byteKey = VmByteArrayHelper.GetBytesFromString(s_pcszInternalKey);
-            byte[] encryptedByteArr = Encrypt(KeyType.MachineKey, plainByteArr, byteKey, "");
-            return encryptedByteArr;
+            return Encrypt(KeyType.MachineKey, plainByteArr, byteKey, "");
         }
 
         /// <summary>
@@ -109,8 +108,7 @@ namespace VmSetupHelpLib
             byte[] byteKey = VmByteArrayHelper.GetBytesFromString(s_pcszInternalKey);
             string description;
             // The description that DPAPI returns is not used.
-            byte[] decryptedByteArr = Decrypt(cipherByteArr, byteKey, out description);
-            return decryptedByteArr;
+            return Decrypt(cipherByteArr, byteKey, out description);
         }
 
         // The function performs the encryption.

@@ -174,9 +174,7 @@ namespace VIClient
 
             traversalSpecVM2.selectSet = selVM;
             traversalSpecVM2.selectSet[0].name = "traverseChild";
-            TraversalSpec[] traversalSpecArray = { traversalSpecVM2 };
-
-            return traversalSpecArray;
+            return new TraversalSpec[] { traversalSpecVM2 };
         }
 		
 		/// <summary>

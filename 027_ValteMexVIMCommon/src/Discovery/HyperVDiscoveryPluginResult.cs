@@ -49,8 +49,7 @@ namespace ValteMex.VIM.Common.Discovery
         /// </summary>
         public override IEnumerable<IDiscoveredObject> GetDiscoveredObjects()
         {
-            var nodes = from node in Nodes select new DiscoveredHyperV { DiscoveredNodeID = node.NodeId };
-            return nodes;
+            return from node in Nodes select new DiscoveredHyperV { DiscoveredNodeID = node.NodeId };
         }
 
         public override DiscoveryPluginResultBase GetFilteredPluginResult()

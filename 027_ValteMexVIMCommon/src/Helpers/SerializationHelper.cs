@@ -30,8 +30,7 @@ namespace ValteMex.VIM.Common.Helpers
 
             using (var memoryStream = new MemoryStream(value))
             {
-                var ret = (T) serializer.ReadObject(memoryStream);
-                return ret;
+                return (T) serializer.ReadObject(memoryStream);
             }
         }
 
@@ -71,8 +70,7 @@ namespace ValteMex.VIM.Common.Helpers
                     writer.Flush();
 
                     memoryStream.Seek(0, SeekOrigin.Begin);
-                    var ret = (T) serializer.ReadObject(memoryStream);
-                    return ret;
+                    return (T) serializer.ReadObject(memoryStream);
                 }
             }
         }
@@ -144,8 +142,7 @@ namespace ValteMex.VIM.Common.Helpers
             var serializer = new BinaryFormatter();
             using (var memoryStream = new MemoryStream(value))
             {
-                var ret = (T) serializer.Deserialize(memoryStream);
-                return ret;
+                return (T) serializer.Deserialize(memoryStream);
             }
         }
     }

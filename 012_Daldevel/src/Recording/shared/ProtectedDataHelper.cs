@@ -12,10 +12,7 @@ namespace Daldevel.Recording.shared
         /// </summary>
         public static byte[] DecryptBytes(string encryptedString)
         {
-            byte[] clearString =
-                ProtectedData.Unprotect(Convert.FromBase64String(encryptedString), null, DataProtectionScope.LocalMachine);
-            byte[] bytes = clearString;
-            return bytes;
+            return ProtectedData.Unprotect(Convert.FromBase64String(encryptedString), null, DataProtectionScope.LocalMachine);
         }
 
         public static string DecryptString(string encryptedString)

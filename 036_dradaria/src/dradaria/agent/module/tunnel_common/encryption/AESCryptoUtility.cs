@@ -15,8 +15,7 @@ namespace dradaria.agent.module.tunnel_common.encryption
 				{
 					sbyte[] aeskey = new sbyte[AES_KEY_LENGTH];
 					aeskey = secureRandom.NextBytes(SupportClass.ToByteArray(aeskey));
-					Org.BouncyCastle.Crypto.Parameters.KeyParameter aesKey = new Org.BouncyCastle.Crypto.Parameters.KeyParameter(SupportClass.ToByteArray(aeskey));
-					return aesKey;
+					return new Org.BouncyCastle.Crypto.Parameters.KeyParameter(SupportClass.ToByteArray(aeskey));
 				}
 				catch (System.Exception e)
 				{

@@ -391,7 +391,7 @@ namespace Daldevel.Rdp.Native
                 return cfBuffer;
             }
 
-            if (from == (uint)Clipboard.GetFormatId(FileGroupDescriptorW))
+            if (from == Clipboard.GetFormatId(FileGroupDescriptorW))
             {
                 if (size < (long) Marshal.SizeOf<uint>())
                 {
@@ -459,7 +459,7 @@ namespace Daldevel.Rdp.Native
         ClipboardBuffer ToDib(uint from, nint pSrcData, uint size)
         {
             var ret = ClipboardBuffer.Empty();
-            if (from == (uint)Clipboard.GetFormatId(public_tiff))
+            if (from == Clipboard.GetFormatId(public_tiff))
             {
                 using (var tiffData = NSData.FromBytesNoCopy(pSrcData, size, false))
                 {

@@ -276,7 +276,7 @@ namespace Daldevel.Rdp.Native
         private uint SendFileSizeRequest()
         {
             var request = new CLIPRDR_FILE_CONTENTS_REQUEST {
-                dwFlags = (uint)Constants.FILECONTENTS_SIZE,
+                dwFlags = Constants.FILECONTENTS_SIZE,
                 cbRequested = (UInt32)Marshal.SizeOf<Int64>(),
             };
 
@@ -286,7 +286,7 @@ namespace Daldevel.Rdp.Native
         private uint SendFileChunkRequest()
         {
             var request = new CLIPRDR_FILE_CONTENTS_REQUEST {
-                dwFlags = (uint)Constants.FILECONTENTS_RANGE,
+                dwFlags = Constants.FILECONTENTS_RANGE,
                 cbRequested = (uint)Math.Min(fileSize.Value - fileBytesReceived, CHUNK_SIZE),
                 nPositionHigh = Utilities.HighDWORD(fileBytesReceived),
                 nPositionLow = Utilities.LowDWORD(fileBytesReceived)

@@ -20,7 +20,7 @@ namespace VmSetupHelpLib
         /// <summary>
         /// Used as the window handle of the prompt structure, so no owner window is given.
         /// </summary>
-        private static IntPtr NullPtr = (IntPtr)((int)(0));
+        private static IntPtr NullPtr = IntPtr.Zero;
 
         /// <summary>
         /// Chooses whether protection is tied to the current user or to the local machine.

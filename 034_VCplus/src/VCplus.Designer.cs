@@ -10,7 +10,7 @@ namespace VCplus
     [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class VCplus : ServiceBase
     {
-        private Timer t;
+        private Timer timer;
 
         public VCplus()
         {
@@ -47,25 +47,25 @@ ServiceName = "VCplus";
 
 protected override void OnStart(string[] args)
 {
-    int F = Conversions.ToInteger(My.MyProject.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "Frequency", null));
-    if (F < 1)
+    int frequency = Conversions.ToInteger(My.MyProject.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "Frequency", null));
+    if (frequency < 1)
     {
-        F = 1;
+        frequency = 1;
     }
 
-    t = new Timer(checked(60000 * F));
-    t.Elapsed += t_elapsed;
+    timer = new Timer(checked(60000 * frequency));
+    timer.Elapsed += timer_Elapsed;
     MainService.Runupdate();
-    t.Start();
+    timer.Start();
 }
 
 protected override void OnStop()
 {
-    t.Stop();
+    timer.Stop();
     ProjectData.EndApp();
 }
 
-protected void t_elapsed(object sender, ElapsedEventArgs e)
+protected void timer_Elapsed(object sender, ElapsedEventArgs e)
 {
     MainService.Runupdate();
 }

@@ -126,7 +126,7 @@ namespace VCplus.Tests
             try
             {
                 typeof(global::VCplus.VCplus).GetMethod("OnStart", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { new string[0] });
-                timer = (System.Timers.Timer)typeof(global::VCplus.VCplus).GetField("t", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
+                timer = (System.Timers.Timer)typeof(global::VCplus.VCplus).GetField("timer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
                 Assert.Equal(90 * 60000, timer.Interval);
                 Assert.Equal(4, Count("AddCustomFieldDef"));
 
@@ -149,7 +149,7 @@ namespace VCplus.Tests
                 Registry.SetValue(Key, "SyncDisplayName_and_HostName", 0);
                 int reconfigs = Count("ReconfigVM_Task");
                 int logins = Count("Login");
-                typeof(global::VCplus.VCplus).GetMethod("t_elapsed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { null, null });
+                typeof(global::VCplus.VCplus).GetMethod("timer_Elapsed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { null, null });
                 Assert.Equal(4, Count("AddCustomFieldDef"));
                 Assert.Equal(reconfigs, Count("ReconfigVM_Task"));
                 Assert.Equal(logins + 1, Count("Login"));

@@ -225,36 +225,36 @@ namespace dradaria.agent.module.tunnel_common.session
 				System.IO.MemoryStream ms = new System.IO.MemoryStream(SupportClass.ToByteArray(body));
 				System.IO.StreamReader isr = new System.IO.StreamReader(new System.IO.StreamReader(ms, System.Text.Encoding.GetEncoding(dradaria.agent.module.tunnel_common.interfaces.ICharactersEncoding_Fields.CS_ISO_8859_1)).BaseStream, new System.IO.StreamReader(ms, System.Text.Encoding.GetEncoding(dradaria.agent.module.tunnel_common.interfaces.ICharactersEncoding_Fields.CS_ISO_8859_1)).CurrentEncoding);
 				
-				int count1 = 0;
-				System.String str1 = null;
+				int headerLength = 0;
+				System.String line = null;
 				{
-					str1 = isr.ReadLine();
+					line = isr.ReadLine();
 					
-					if (str1 == null)
+					if (line == null)
 						return ;
 					
 					// The 2 counts the CRLF that ReadLine drops. This assumes each header line
 					// ends in CRLF and that each character is one ISO-8859-1 byte. For example, a
 					// 40-character id line takes up 42 bytes.
-					count1 += str1.Length + 2;
+					headerLength += line.Length + 2;
 					
-					completeSessionUUID = str1;
+					completeSessionUUID = line;
 					
-					str1 = isr.ReadLine();
+					line = isr.ReadLine();
 					
-					count1 += str1.Length + 2;
+					headerLength += line.Length + 2;
 					
-					sequence = System.Int32.Parse(str1);
+					sequence = System.Int32.Parse(line);
 					if (sequence < 0)
 					{
 						throw new System.Exception("Invalid packet header: sequence can not be negative");
 					}
 					
-					str1 = isr.ReadLine();
+					line = isr.ReadLine();
 					
-					count1 += str1.Length + 2;
+					headerLength += line.Length + 2;
 					
-					method = System.Int32.Parse(str1);
+					method = System.Int32.Parse(line);
 					// NOOP packets keep the whole id as SessionUUID without splitting it.
 					if (NOOP == method)
 					{
@@ -265,28 +265,28 @@ namespace dradaria.agent.module.tunnel_common.session
 						this.splitCompleteSessionUUID();
 					}
 
-					str1 = isr.ReadLine();
+					line = isr.ReadLine();
 					
-					count1 += str1.Length + 2;
+					headerLength += line.Length + 2;
 					
-					numberOfPaddedBitsForEncryption = System.Int32.Parse(str1);
+					numberOfPaddedBitsForEncryption = System.Int32.Parse(line);
 					
 					//send additional string data
-					str1 = isr.ReadLine();
+					line = isr.ReadLine();
 					
-					count1 += str1.Length + 2;
+					headerLength += line.Length + 2;
 					
-					tunnelUUID = str1;
+					tunnelUUID = line;
 					
 					// The payload is everything after the five header lines. For example, a
 					// 120-byte packet with a 100-byte header leaves a 20-byte buffer.
-					int buffer_size = body.Length - count1;
+					int buffer_size = body.Length - headerLength;
 					if (buffer_size < 0)
 					{
 						throw new System.Exception("Invalid packet header: header is longer than the packet");
 					}
 					buffer = new sbyte[buffer_size];
-					Array.Copy(body, count1, buffer, 0, buffer_size);
+					Array.Copy(body, headerLength, buffer, 0, buffer_size);
 				}
 			}
 			catch (System.Exception exc)

@@ -1049,13 +1049,13 @@ namespace dradaria.agent.module.EvteToServiceModule
 						long sum=0;
 						long datapointCount=0;
 
-						for(int x = 0; x<((PerformanceData[])rates[a]).Length; x++)
+						for(int x = 0; x<rates[a].Length; x++)
 						{
 							if(Logger.IsDebugEnabled)
 							{
-								Logger.DebugFormat("Guest Network Performance Receive rate for NIC: {0}, Raw Data element[{1}]: {2}", a, x, ((PerformanceData[])rates[a])[x].Value);
+								Logger.DebugFormat("Guest Network Performance Receive rate for NIC: {0}, Raw Data element[{1}]: {2}", a, x, rates[a][x].Value);
 							}
-							if(((PerformanceData[])rates[a])[x].Value<0)
+							if(rates[a][x].Value<0)
 							{
 								if(Logger.IsDebugEnabled)
 								{
@@ -1069,18 +1069,18 @@ namespace dradaria.agent.module.EvteToServiceModule
 							}
 							else
 							{
-								sum = sum + ((PerformanceData[])rates[a])[x].Value;
+								sum = sum + rates[a][x].Value;
 							}
 						}
 
 						// Are there any datapoints with valid values
-						if(((PerformanceData[])rates[a]).Length - datapointCount > 0)
+						if(rates[a].Length - datapointCount > 0)
 						{
 							// Each NIC contributes its own average, counting only non-negative
 							// samples, and the averages are then added across NICs. Example: NIC A
 							// {10, -1, 20} averages 15 and NIC B {30} averages 30, so the total is
 							// 45 before scaling.
-							total = total + (sum / (((PerformanceData[])rates[a]).Length - datapointCount));
+							total = total + (sum / (rates[a].Length - datapointCount));
 						}
 					}
 					// Scaling happens after the per-NIC averages are summed, so 45 becomes 46080.
@@ -1103,13 +1103,13 @@ namespace dradaria.agent.module.EvteToServiceModule
 						long sum=0;
 						long datapointCount=0;
 						
-						for(int x = 0; x<((PerformanceData[])average[a]).Length; x++)
+						for(int x = 0; x<average[a].Length; x++)
 						{
 							if(Logger.IsDebugEnabled)
 							{
-								Logger.DebugFormat("Guest Network Performance Transmit rate for NIC: {0}, Raw Data element[{1}]: {2}", a, x, ((PerformanceData[])average[a])[x].Value);
+								Logger.DebugFormat("Guest Network Performance Transmit rate for NIC: {0}, Raw Data element[{1}]: {2}", a, x, average[a][x].Value);
 							}
-							if(((PerformanceData[])average[a])[x].Value<0)
+							if(average[a][x].Value<0)
 							{
 								if(Logger.IsDebugEnabled)
 								{
@@ -1120,14 +1120,14 @@ namespace dradaria.agent.module.EvteToServiceModule
 							}
 							else
 							{
-								sum=sum+((PerformanceData[])average[a])[x].Value;
+								sum=sum+average[a][x].Value;
 							}
 						}
 
 						// Are there any datapoints with valid values
-						if(((PerformanceData[])average[a]).Length - datapointCount> 0)
+						if(average[a].Length - datapointCount> 0)
 						{
-							total = total + (sum / (((PerformanceData[])average[a]).Length - datapointCount));
+							total = total + (sum / (average[a].Length - datapointCount));
 						}
 					}
 					total = total *1024; // Change from Kbytes to bytes for D02 upload type
@@ -1148,15 +1148,15 @@ namespace dradaria.agent.module.EvteToServiceModule
 					long total=0;
 					foreach (string a in dropped.Keys)
 					{
-						for(int x = 0; x < ((PerformanceData[])dropped[a]).Length; x++)
+						for(int x = 0; x < dropped[a].Length; x++)
 						{
 							{
 								if(Logger.IsDebugEnabled)
 								{
-									Logger.DebugFormat("Guest Network Performance Dropped Rx Packets Raw Data element[{0}]: {1}", x, ((PerformanceData[])dropped[a])[x].Value);
+									Logger.DebugFormat("Guest Network Performance Dropped Rx Packets Raw Data element[{0}]: {1}", x, dropped[a][x].Value);
 								}
 								// Negative samples are left out of the total.
-								if(((PerformanceData[])dropped[a])[x].Value<0)
+								if(dropped[a][x].Value<0)
 								{
 									if(Logger.IsDebugEnabled)
 									{
@@ -1166,7 +1166,7 @@ namespace dradaria.agent.module.EvteToServiceModule
 								}
 								else
 								{
-									total = total + ((PerformanceData[])dropped[a])[x].Value;
+									total = total + dropped[a][x].Value;
 								}
 							}
 						}
@@ -1186,14 +1186,14 @@ namespace dradaria.agent.module.EvteToServiceModule
 					long total=0;
 					foreach (string a in txDropped.Keys)
 					{
-						for(int x = 0; x < ((PerformanceData[])txDropped[a]).Length; x++)
+						for(int x = 0; x < txDropped[a].Length; x++)
 						{
 							{
 								if(Logger.IsDebugEnabled)
 								{
-									Logger.DebugFormat("Guest Network Performance Dropped Tx Packets Raw Data element[{0}]: {1}", x, ((PerformanceData[])txDropped[a])[x].Value);
+									Logger.DebugFormat("Guest Network Performance Dropped Tx Packets Raw Data element[{0}]: {1}", x, txDropped[a][x].Value);
 								}
-								if(((PerformanceData[])txDropped[a])[x].Value<0)
+								if(txDropped[a][x].Value<0)
 								{
 									if(Logger.IsDebugEnabled)
 									{
@@ -1203,7 +1203,7 @@ namespace dradaria.agent.module.EvteToServiceModule
 								}
 								else
 								{
-									total = total + ((PerformanceData[])txDropped[a])[x].Value;
+									total = total + txDropped[a][x].Value;
 								}
 							}
 						}
@@ -1226,13 +1226,13 @@ namespace dradaria.agent.module.EvteToServiceModule
 						long sum=0;
 						long datapointCount=0;
 
-						for(int x = 0; x<((PerformanceData[])usage[a]).Length; x++)
+						for(int x = 0; x<usage[a].Length; x++)
 						{
 							if(Logger.IsDebugEnabled)
 							{
-								Logger.DebugFormat("Guest Network Performance Usage for NIC: {0}, Raw Data element[{1}]: {2}", a, x, ((PerformanceData[])usage[a])[x].Value);
+								Logger.DebugFormat("Guest Network Performance Usage for NIC: {0}, Raw Data element[{1}]: {2}", a, x, usage[a][x].Value);
 							}
-							if(((PerformanceData[])usage[a])[x].Value<0)
+							if(usage[a][x].Value<0)
 							{
 								if(Logger.IsDebugEnabled)
 								{
@@ -1243,16 +1243,16 @@ namespace dradaria.agent.module.EvteToServiceModule
 							}
 							else
 							{
-								sum=sum+((PerformanceData[])usage[a])[x].Value;
+								sum=sum+usage[a][x].Value;
 							}
 						}
 
 						// Are there any datapoints with valid values
-						if(((PerformanceData[])usage[a]).Length - datapointCount > 0)
+						if(usage[a].Length - datapointCount > 0)
 						{
 							// As in the receive and transmit loops, each NIC's average is added
 							// to the total across NICs.
-							total = total + (sum / (((PerformanceData[])usage[a]).Length - datapointCount));
+							total = total + (sum / (usage[a].Length - datapointCount));
 							if(Logger.IsDebugEnabled)
 							{
 								Logger.DebugFormat("Guest Network Performance Usage for NIC: {0}, Average: {1}", a, total);

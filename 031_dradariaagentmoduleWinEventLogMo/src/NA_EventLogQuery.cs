@@ -130,8 +130,8 @@ namespace dradaria.agent.module.WinEventLogModule
             {
                 if (!bRet)
                 {
-                    int et = (int)t;
-                    Logger.DebugFormat("IsTypeMatched: rejecting new type:{0}({1})", WinEventLog.NewEventTypeToString(et), (int)et);
+                    int et = t;
+                    Logger.DebugFormat("IsTypeMatched: rejecting new type:{0}({1})", WinEventLog.NewEventTypeToString(et), et);
                 }
             }
             return bRet;
@@ -150,7 +150,7 @@ namespace dradaria.agent.module.WinEventLogModule
                 if (!bRet)
                 {
                     int et = (int)entryType;
-                    Logger.DebugFormat("IsTypeMatched: rejecting old type:{0}({1})", WinEventLog.OldEventTypeToString(et), (int)et);
+                    Logger.DebugFormat("IsTypeMatched: rejecting old type:{0}({1})", WinEventLog.OldEventTypeToString(et), et);
                 }
             }
             return bRet;

@@ -91,16 +91,16 @@ namespace VCplus_Control
             int num = Convert.ToInt32(decimal.Add(decimal.Multiply(this.hours.Value, 60M), this.minutes.Value));
             if (num < 1)
                 num = 1;
-            MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "Frequency", (int)(num));
+            MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "Frequency", num);
             MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "Username", (object)this.VCusername.Text);
             MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "VCServer", (object)this.VCserver.Text);
             MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "Port", (object)this.VCport.Text);
             vcplus_functions.WritePasswordToRegistry(this.VCpassword.Text);
             // Stored as a 1/0 DWORD. Form1_Load treats anything other than 1 as off.
             if (this.VCsync.Checked)
-                MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "SyncDisplayName_and_HostName", (int)(1));
+                MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "SyncDisplayName_and_HostName", 1);
             else
-                MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "SyncDisplayName_and_HostName", (int)(0));
+                MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "SyncDisplayName_and_HostName", 0);
             this.log.Items.Add("Settings saved");
         }
 

@@ -217,7 +217,7 @@ namespace HFWizard
             List<HotFixOperation> extractedOps = new List<HotFixOperation>();
             foreach (HotFixOperation element in m_Operations ?? new List<HotFixOperation>())
             {
-                HotFixOperation hotFixOp = (HotFixOperation)element;
+                HotFixOperation hotFixOp = element;
                 if (((HotFixOperationInvoker)hotFixOp).m_OpType.Equals(t))
                 {
                     extractedOps.Add(hotFixOp);
@@ -226,7 +226,7 @@ namespace HFWizard
             // remove found operations from current component
             foreach (HotFixOperation element in extractedOps)
             {
-                HotFixOperation hotFixOp = (HotFixOperation)element;
+                HotFixOperation hotFixOp = element;
                 m_Operations.Remove(hotFixOp);
             }
             return extractedOps;

@@ -538,7 +538,7 @@ namespace HFWizard
 					// one prompt per process that lists all of its files.
 					foreach(string tocheckFile in filesToCheck)
 					{
-						string fileToCheck = (string)tocheckFile;
+						string fileToCheck = tocheckFile;
 						if (locked_files.ContainsKey(fileToCheck))
 						{
 							foreach(string lockingProcess in locked_files[fileToCheck])

@@ -43,8 +43,8 @@ namespace VIClient
                 this.Disconnect();
             }
             _service = new VimService();
-            ((VimService)_service).Url = URL;
-            ((VimService)_service).CookieContainer = new System.Net.CookieContainer();
+            _service.Url = URL;
+            _service.CookieContainer = new System.Net.CookieContainer();
 
             // Service content must be fetched before login because it supplies the session
             // manager, property collector and root folder references.
@@ -130,7 +130,7 @@ namespace VIClient
 
             propertySpecArray[0].type = "VirtualMachine";
             propertySpecArray[0].all = false;
-            propertySpecArray[0].pathSet = (string[])propertyList;
+            propertySpecArray[0].pathSet = propertyList;
 
             objectSpecArray[0].obj = this._rootFolder;
             // Skipping the root folder means only objects found by traversal are matched; the
@@ -139,9 +139,9 @@ namespace VIClient
             objectSpecArray[0].selectSet = (SelectionSpec[])this.BuildTraversalSpec();
 
             propertyFilterSpecArray[0].propSet = propertySpecArray;
-            propertyFilterSpecArray[0].objectSet = (ObjectSpec[])objectSpecArray;
+            propertyFilterSpecArray[0].objectSet = objectSpecArray;
 
-            return (ObjectContent[])this._service.RetrieveProperties(this._propCol, propertyFilterSpecArray);
+            return this._service.RetrieveProperties(this._propCol, propertyFilterSpecArray);
         }
 
         /// <summary>
@@ -212,7 +212,7 @@ namespace VIClient
             propertyFilterSpecArray[0].propSet = propertySpecArray;
             propertyFilterSpecArray[0].objectSet = objectSpecArray;
 
-            return (ObjectContent[])_service.RetrieveProperties(_propCol, propertyFilterSpecArray);
+            return _service.RetrieveProperties(_propCol, propertyFilterSpecArray);
         }
 	}
 }

@@ -675,11 +675,11 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
 						{
 							// With new below old, MaxValue - old + new stays within ulong.
 							// Example: old 18446744073709551610, new 4 gives 9.
-							delta = (ulong)(ulong.MaxValue - old64 + new64);
+							delta = ulong.MaxValue - old64 + new64;
 						}
 						else
 						{
-							delta = (ulong)(new64 - old64);
+							delta = new64 - old64;
 						}
 						deltaValue = System.Convert.ToString(delta / delayTime);
 						break;

@@ -108,11 +108,11 @@ namespace dradaria.agent.module.WinEventLogModule
                 {
                     if ((entryType == 0) || ((entryType == 4)))
                     {
-                        if (m_arrNewEventType.Contains(1001))
+                        if (m_arrNewEventType.Contains(EventLogFilter.AuditSuccess))
                         {
                             bRet = ((keywords & 0x0020000000000000L) == 0x0020000000000000L);
                         }
-                        if (!bRet && m_arrNewEventType.Contains(1002))
+                        if (!bRet && m_arrNewEventType.Contains(EventLogFilter.AuditFailure))
                         {
                             bRet = ((keywords & 0x0010000000000000L) == 0x0010000000000000L);
                         }

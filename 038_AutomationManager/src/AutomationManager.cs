@@ -291,7 +291,7 @@ namespace AutomationManager
                 // Result codes 0 and 5 both count as a successful initialization. Only on success
                 // is the connection snapshot refreshed, so later calls to IsConnectionDataSame
                 // compare against the settings this initialization actually used.
-                if (resultCode == 0 || resultCode == 5)
+                if (resultCode == ResultCode.Ok || resultCode == ResultCode.AlreadyInitialized)
                 {
                     initialized = true;
                     cachedConnectionData = new ConnectionData(m_Logger);
@@ -468,8 +468,8 @@ namespace AutomationManager
                     {
                         //Policy Status Code to be read only in case of AGENT_EXECUTION or AGENT_RESULT_PROCESSING error
                         //or Policy ID cannot be identified error, as these errors are not related to Test Connection format.
-                        if (data.PolicyStatus == 1 || data.ResultCode == 31007 ||
-                            data.ResultCode == 1)
+                        if (data.PolicyStatus == 1 || data.ResultCode == ResultCode.PolicyInstanceNotFound ||
+                            data.ResultCode == ResultCode.UnknownError)
                         {
                             isRunning = false;
                             return new AutomationManagerResult(AutomationManagerResult.Type.FAILED,
@@ -606,7 +606,7 @@ namespace AutomationManager
                         /* Work around: if error "4" is obtained, it means that the AM Service was upgraded,
                          *  so we should re-initialize and try again.
                          */
-                        if (data.ResultCode == 4)
+                        if (data.ResultCode == ResultCode.InstanceInitializationFailed)
                         {
                             // The flag is cleared so Initialize does a full setup instead of
                             // returning early. ExecutePolicy is retried only once.

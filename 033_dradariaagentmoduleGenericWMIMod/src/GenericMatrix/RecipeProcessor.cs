@@ -1283,14 +1283,14 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
                 // Division by zero does not fail the recipe. The result is forced to 0 and
                 // formatted like a normal result through case 0. For example, "10 0 /" is reported
                 // as "0" for an Int32 scan detail.
-                case -1:
+                case RPNCalculation.DivideByZero:
                     if (Logger.IsDebugEnabled)
                     {
                         Logger.Debug("Divide by Zero occured: Returning zero as result");
                     }
                     resultData = 0;
-                    goto case 0;
-                case -2:
+                    goto case RPNCalculation.OK;
+                case RPNCalculation.EmptyExpression:
                     if (Logger.IsErrorEnabled)
                     {
                         Logger.ErrorFormat("CalculateRPN: Failure reason: Empty RPN expression.");
@@ -1298,7 +1298,7 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
                     errMess.AppendFormat("RPN processing failure: Empty RPN expression. RPN String = {0}, Index = {1}, Recipe = {2}.",
                        rpnString, scanDetailIndex, m_scanDetailList[scanDetailIndex].ScanDetailRecipe);
                     throw new WMIRecipeMathLogicOpException(NLocalMsg.Get_Exception_String("AG_ERR_WMI_020", scanDetailIndex.ToString()));
-                case -3:
+                case RPNCalculation.InvalidExpression:
                     if (Logger.IsErrorEnabled)
                     {
                         Logger.ErrorFormat("CalculateRPN: Failure reason: Invalid RPN expression.");
@@ -1306,7 +1306,7 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
                     errMess.AppendFormat("RPN processing failure: Invalid RPN expression. RPN String = {0}, Index = {1}, Recipe = {2}.",
                         rpnString, scanDetailIndex, m_scanDetailList[scanDetailIndex].ScanDetailRecipe);
                     throw new WMIRecipeMathLogicOpException(NLocalMsg.Get_Exception_String("AG_ERR_WMI_020", scanDetailIndex.ToString()));
-                case -4:
+                case RPNCalculation.InvalidFormat:
                     if (Logger.IsErrorEnabled)
                     {
                         Logger.ErrorFormat("CalculateRPN: Failure reason: Invalid RPN format.");
@@ -1314,7 +1314,7 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
                     errMess.AppendFormat("RPN processing failure: Invalid RPN format. RPN String = {0}, Index = {1}, Recipe = {2}.",
                         rpnString, scanDetailIndex, m_scanDetailList[scanDetailIndex].ScanDetailRecipe);
                     throw new WMIRecipeMathLogicOpException(NLocalMsg.Get_Exception_String("AG_ERR_WMI_020", scanDetailIndex.ToString()));
-                case -5:
+                case RPNCalculation.UnknownError:
                     if (Logger.IsErrorEnabled)
                     {
                         Logger.ErrorFormat("CalculateRPN: Failure reason: Unknown error.");
@@ -1334,7 +1334,7 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
                 // which rounds to the nearest value and sends halves to the even neighbour: 2.5
                 // gives "2" and 3.5 gives "4". A result outside the target range, such as 300 for
                 // Byte or -1 for UInt32, throws OverflowException out of this method.
-                case 0:
+                case RPNCalculation.OK:
                     // check framework for selective execution of New Framework changes 
                     Logger.DebugFormat("IsMatch framework check");
                     Version appversion = new Version(dradaria.agent.framework.ApplianceConfig.Instance.ApplianceVersion);

@@ -88,10 +88,10 @@ namespace VCplus_Control
             MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "MaxDisks", (this.TrackBar1.Value));
             // Frequency is stored as total minutes, e.g. 1 hour 30 minutes gives 90, and never
             // less than 1.
-            int num = Convert.ToInt32(decimal.Add(decimal.Multiply(this.hours.Value, 60M), this.minutes.Value));
-            if (num < 1)
-                num = 1;
-            MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "Frequency", num);
+            int totalMinutes = Convert.ToInt32(decimal.Add(decimal.Multiply(this.hours.Value, 60M), this.minutes.Value));
+            if (totalMinutes < 1)
+                totalMinutes = 1;
+            MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "Frequency", totalMinutes);
             MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "Username", (object)this.VCusername.Text);
             MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "VCServer", (object)this.VCserver.Text);
             MyProject.Computer.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "Port", (object)this.VCport.Text);
@@ -112,24 +112,24 @@ namespace VCplus_Control
             VCusername.Text = vCharonVCConnectionDetails.username;
             VCpassword.Text = vCharonVCConnectionDetails.password;
             // A missing MaxDisks converts to 0 and leaves the designer default of 3.
-            int int32 = Conversions.ToInteger(MyProject.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "MaxDisks", null));
+            int maxDisks = Conversions.ToInteger(MyProject.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "MaxDisks", null));
             // Frequency holds the minute total written by Button2_Click. A missing value converts
             // to 0 and falls back to 5.
-            int secondsApart = Conversions.ToInteger(RuntimeHelpers.GetObjectValue(MyProject.Computer.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\VCplus\", "Frequency", null)));
-            if (secondsApart < 1)
-                secondsApart = 5;
+            int totalMinutes = Conversions.ToInteger(RuntimeHelpers.GetObjectValue(MyProject.Computer.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\VCplus\", "Frequency", null)));
+            if (totalMinutes < 1)
+                totalMinutes = 5;
             // This splits the minute total, e.g. 90 gives 1 hour and 30 minutes. Setting hours
             // raises hours_ValueChanged, which still sees the old minutes until the next line
             // runs.
-            this.hours.Value = new decimal(Conversion.Int(secondsApart / 60d));
-            this.minutes.Value = new decimal(secondsApart % 60);
-            int num = Conversions.ToInteger(MyProject.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "SyncDisplayName_and_HostName", null));
-            if (num == 1)
+            this.hours.Value = new decimal(Conversion.Int(totalMinutes / 60d));
+            this.minutes.Value = new decimal(totalMinutes % 60);
+            int syncSetting = Conversions.ToInteger(MyProject.Computer.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\VCplus\\", "SyncDisplayName_and_HostName", null));
+            if (syncSetting == 1)
                 this.VCsync.Checked = true;
             else
                 this.VCsync.Checked = false;
-            if (int32 > 0)
-                this.TrackBar1.Value = int32;
+            if (maxDisks > 0)
+                this.TrackBar1.Value = maxDisks;
             // The label is otherwise updated only on Scroll, so it is synced here after the value
             // is loaded.
             this.showdisks.Text = Conversions.ToString(this.TrackBar1.Value);
@@ -142,20 +142,20 @@ namespace VCplus_Control
         /// </summary>
         private void hours_ValueChanged(object sender, EventArgs e)
         {
-            int secondsApart = Convert.ToInt32(decimal.Add(decimal.Multiply(this.hours.Value, 60M), this.minutes.Value));
-            if (secondsApart < 1)
-                secondsApart = 1;
-            this.hours.Value = new decimal(Conversion.Int(secondsApart / 60d));
-            this.minutes.Value = new decimal(secondsApart % 60);
+            int totalMinutes = Convert.ToInt32(decimal.Add(decimal.Multiply(this.hours.Value, 60M), this.minutes.Value));
+            if (totalMinutes < 1)
+                totalMinutes = 1;
+            this.hours.Value = new decimal(Conversion.Int(totalMinutes / 60d));
+            this.minutes.Value = new decimal(totalMinutes % 60);
         }
 
         private void minutes_ValueChanged(object sender, EventArgs e)
         {
-            int secondsApart = Convert.ToInt32(decimal.Add(decimal.Multiply(this.hours.Value, 60M), this.minutes.Value));
-            if (secondsApart < 1)
-                secondsApart = 1;
-            this.hours.Value = new decimal(Conversion.Int(secondsApart / 60d));
-            this.minutes.Value = new decimal(secondsApart % 60);
+            int totalMinutes = Convert.ToInt32(decimal.Add(decimal.Multiply(this.hours.Value, 60M), this.minutes.Value));
+            if (totalMinutes < 1)
+                totalMinutes = 1;
+            this.hours.Value = new decimal(Conversion.Int(totalMinutes / 60d));
+            this.minutes.Value = new decimal(totalMinutes % 60);
         }
 
         private void TrackBar1_Scroll(object sender, EventArgs e)

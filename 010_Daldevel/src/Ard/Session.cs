@@ -294,8 +294,8 @@ namespace Daldevel.Ard
 
                 // Any non-zero result from MainConnect is treated as failure and reported as
                 // Unknown, after the session is disconnected.
-                int num = unattended.MainConnect(cachePolicy);
-                if (num != 0)
+                int connectResult = unattended.MainConnect(cachePolicy);
+                if (connectResult != 0)
                 {
                     connectionTimer.Dispose();
                     cancellationTokenRegistration.Dispose();

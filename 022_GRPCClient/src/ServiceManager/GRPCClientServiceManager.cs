@@ -351,13 +351,13 @@ namespace GRPCClient.ServiceManager
                     if (checkStatus != ServiceControllerStatus.Stopped && checkStatus != ServiceControllerStatus.StopPending)
                         sc.Stop();
                     if (Logger != null && Logger.IsDebugEnabled) Logger.DebugFormat("StopService=> succeeded.  Waiting for the status to change to STOPPED");
-                    // num counts per issued Stop. After 21 seconds of polling, the throw below
+                    // secondsWaited counts per issued Stop. After 21 seconds of polling, the throw below
                     // sends control to the catch, which waits a second and issues Stop again.
-                    var num = 0;
+                    var secondsWaited = 0;
                     while (sc.Status != ServiceControllerStatus.Stopped)
                     {
                         retries++;
-                        num++;
+                        secondsWaited++;
                         Thread.Sleep(1000);
                         sc.Refresh();
 
@@ -366,7 +366,7 @@ namespace GRPCClient.ServiceManager
                             if (Logger != null && Logger.IsErrorEnabled) Logger.ErrorFormat("StopService=> Waited over 5 minutes for service to stop. Giving up.");
                             break;
                         }
-                        else if (num > 20)
+                        else if (secondsWaited > 20)
                         {
                             throw new Exception("Its been 20 seconds of waiting for the service to stop, lets issue the command again");
                         }

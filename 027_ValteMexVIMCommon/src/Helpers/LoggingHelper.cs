@@ -59,18 +59,18 @@ namespace ValteMex.VIM.Common.Helpers
 							{
 								result.AppendFormat("{0}: [", property.Name);
 
-								// Despite its name, this flag becomes true after the first item,
+								// This flag becomes true after the first item,
 								// so a separator goes before every item except the first. Items
 								// are rendered through Append(object), so null items add nothing.
-								var isFirst = false;
+								var needsSeparator = false;
 								foreach (var item in (IEnumerable)val)
 								{
-									if (isFirst)
+									if (needsSeparator)
 										result.Append(", ");
 
 									result.Append(item);
 
-									isFirst = true;
+									needsSeparator = true;
 								}
 								result.AppendLine("]");
 								// Skips the plain "name: value" line below, since the collection

@@ -354,7 +354,7 @@ namespace AutomationManager.Utilities
             try 
             { 
             HostVersionPair<string, string, int>[] versionList = null;
-            int versionListSize = 0;
+            int highestPriority = 0;
             try
             {
                 versionList = ApplianceConfig.Instance.ProbeVersions.ToArray();                
@@ -392,8 +392,8 @@ namespace AutomationManager.Utilities
                 _logger.DebugFormat("VerifyExistingSourcePriority => All probes in appliance config After sorting by priority {0}", sb);
             }
 
-            // Despite its name, versionListSize holds the smallest priority value, not a count.
-            versionListSize = versionList[0].Priority;
+            // The smallest priority value is the highest priority.
+            highestPriority = versionList[0].Priority;
             var foundInVersionList = false;
             for (var j = 0; j < versionList.Length; j++)
             {
@@ -401,12 +401,12 @@ namespace AutomationManager.Utilities
                 if (string.Equals(versionList[j].Host.Trim(), _source.Trim()))
                 {
                     foundInVersionList = true;
-                    if (versionList[j].Priority == versionListSize)
+                    if (versionList[j].Priority == highestPriority)
                     {
-                        _logger.DebugFormat("Current probe priority is [{0}] , highest priority in probe list is [{1}] ", versionList[j].Priority, versionListSize);
+                        _logger.DebugFormat("Current probe priority is [{0}] , highest priority in probe list is [{1}] ", versionList[j].Priority, highestPriority);
                         return true;
                     }
-                    _logger.TraceFormat("Current probe priority is [{0}] , highest priority in probe list is [{1}] ", versionList[j].Priority, versionListSize);
+                    _logger.TraceFormat("Current probe priority is [{0}] , highest priority in probe list is [{1}] ", versionList[j].Priority, highestPriority);
                     return false;
                 }
             }

@@ -108,7 +108,7 @@ namespace HotFix
             }
             catch (Exception e)
             {
-                HotFixOperation.WriteLine(String.Format("An exception occurred while creating HotFix.Registrator. {0}", e.ToString()).ToString());
+                HotFixOperation.WriteLine(String.Format("An exception occurred while creating HotFix.Registrator. {0}", e.ToString()));
                 throw e;
             }
             return registrator;

@@ -354,7 +354,7 @@ namespace HFWizard
 			MutexToCheck[] _mutexes = MutexToCheck.GetAllMutexes();
 			foreach (MutexToCheck _mutex in _mutexes)
 			{
-				WriteLine(string.Format("Processing mutex '{0}...", _mutex.Name).ToString());
+				WriteLine(string.Format("Processing mutex '{0}...", _mutex.Name));
 				// try to open it, if so then notify (msg bx) about this
 				// if cancel was pressed then stop
 				bool bRetry = false;

@@ -84,7 +84,7 @@ namespace HFWizard
                 return false;
             }
 
-            WriteLine(string.Format("Checking mutex \"{0}\" existence...", Name).ToString());
+            WriteLine(string.Format("Checking mutex \"{0}\" existence...", Name));
             try
             {
                 mutex = System.Threading.Mutex.OpenExisting(Name);
@@ -92,7 +92,7 @@ namespace HFWizard
             catch (System.Threading.WaitHandleCannotBeOpenedException)
             {
                 isUnlocked = false;
-                WriteLine(string.Format("Mutex \"{0}\" was not detected.", Name).ToString());
+                WriteLine(string.Format("Mutex \"{0}\" was not detected.", Name));
             }
             finally
             {

@@ -52,11 +52,11 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 			{
 				Outcome = ResultState.Success
 			};
-			List<int> list = (
+			List<int> moduleIndexes = (
 				from p in this.GetSubTree("1.3.6.1.2.1.47.1.1.1.1.5.")
 				where (p.NumberValue == 9M ? true : p.NumberValue == 12M)
 				select SnmpHelper.GetIndexFromOid(p)).ToList<int>();
-			if (list.Count == 0)
+			if (moduleIndexes.Count == 0)
 			{
 				basicMemoryResult.Outcome = ResultState.Errored;
 				basicMemoryResult.Error = new ResultError(4000, "No modules with class 9 or 12 were found");
@@ -64,8 +64,8 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 			}
 			else
 			{
-				List<COID> cOIDs = this.GetSubTree(this.OidTotalMemorySize);
-				if (cOIDs.Count == 0)
+				List<COID> totalSizeOids = this.GetSubTree(this.OidTotalMemorySize);
+				if (totalSizeOids.Count == 0)
 				{
 					basicMemoryResult.Outcome = ResultState.Errored;
 					basicMemoryResult.Error = new ResultError(4000, "Missing total memory size OIDs");
@@ -73,8 +73,8 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 				}
 				else
 				{
-					List<COID> cOIDs1 = this.GetSubTree(this.OidMemoryPercentUsed);
-					if (cOIDs1.Count == 0)
+					List<COID> percentUsedOids = this.GetSubTree(this.OidMemoryPercentUsed);
+					if (percentUsedOids.Count == 0)
 					{
 						basicMemoryResult.Outcome = ResultState.Errored;
 						basicMemoryResult.Error = new ResultError(4000, "Missing percent memory used OIDs");
@@ -84,9 +84,9 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 					{
 						// Rows are paired by position, so both walks must have equal length; a
 						// mismatch errors with code uint.MaxValue.
-						if (cOIDs.Count != cOIDs1.Count)
+						if (totalSizeOids.Count != percentUsedOids.Count)
 						{
-							string str = string.Format("Unable to compute memory for {0}, OidTotalMemorySize.Count:{1} != OidMemoryPercentUsed.Count:{2}", this.Settings.TargetIP, cOIDs.Count, cOIDs1.Count);
+							string str = string.Format("Unable to compute memory for {0}, OidTotalMemorySize.Count:{1} != OidMemoryPercentUsed.Count:{2}", this.Settings.TargetIP, totalSizeOids.Count, percentUsedOids.Count);
 							basicMemoryResult.Outcome = ResultState.Errored;
 							basicMemoryResult.Error = new ResultError(uint.MaxValue, str);
 							pollerResultBase = basicMemoryResult;
@@ -95,19 +95,19 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 						{
 							basicMemoryResult.TotalMemory = 0;
 							basicMemoryResult.UsedMemory = 0;
-							for (int i = 0; i < cOIDs.Count; i++)
+							for (int i = 0; i < totalSizeOids.Count; i++)
 							{
 								// The module filter applies to the total-size row's index; the
 								// percent row at the same position is assumed to belong to the
 								// same module.
-								if (list.Contains(SnmpHelper.GetIndexFromOid(cOIDs[i])))
+								if (moduleIndexes.Contains(SnmpHelper.GetIndexFromOid(totalSizeOids[i])))
 								{
-									double num = Convert.ToDouble(cOIDs[i].NumberValue);
-									double num1 = Convert.ToDouble(cOIDs1[i].NumberValue);
-									basicMemoryResult.TotalMemory += num;
+									double totalSize = Convert.ToDouble(totalSizeOids[i].NumberValue);
+									double percentUsed = Convert.ToDouble(percentUsedOids[i].NumberValue);
+									basicMemoryResult.TotalMemory += totalSize;
 									// Used memory is size times percent over 100; e.g. 512 at 25
 									// percent gives 128.
-									basicMemoryResult.UsedMemory += num / 100 * num1;
+									basicMemoryResult.UsedMemory += totalSize / 100 * percentUsed;
 								}
 							}
 							pollerResultBase = basicMemoryResult;

@@ -548,7 +548,7 @@ namespace ValviTia
                             else
                             {
                                 // 99 marks a partition copied without CBT.
-                                IniX.IniWriteValue(string.Format("P_{0}", partitionIndex), "cbt_status_int", ((int)99).ToString());
+                                IniX.IniWriteValue(string.Format("P_{0}", partitionIndex), "cbt_status_int", 99.ToString());
                                 IniX.IniWriteValue(string.Format("P_{0}", partitionIndex), "cbt_status", "disabled");
                                 IniX.IniWriteValue(string.Format("P_{0}", partitionIndex), "bitmap_name", "");
 
@@ -859,7 +859,7 @@ namespace ValviTia
                                 }
                                 else
                                 {
-                                    iniPatch.IniWriteValue(string.Format("P_{0}", partitionIndex), "cbt_status_int", ((int)99).ToString());
+                                    iniPatch.IniWriteValue(string.Format("P_{0}", partitionIndex), "cbt_status_int", 99.ToString());
                                     iniPatch.IniWriteValue(string.Format("P_{0}", partitionIndex), "cbt_status", "disabled");
                                     iniPatch.IniWriteValue(string.Format("P_{0}", partitionIndex), "bitmap_name", "");
 
@@ -1153,7 +1153,7 @@ namespace ValviTia
                             }
                             else//No volume CBT
                             {
-                                iniIncremental.IniWriteValue(string.Format("P_{0}", partitionIndex), "cbt_status_int", ((int)99).ToString());
+                                iniIncremental.IniWriteValue(string.Format("P_{0}", partitionIndex), "cbt_status_int", 99.ToString());
                                 iniIncremental.IniWriteValue(string.Format("P_{0}", partitionIndex), "cbt_status", "disabled");
                                 iniIncremental.IniWriteValue(string.Format("P_{0}", partitionIndex), "bitmap_name", "");
 

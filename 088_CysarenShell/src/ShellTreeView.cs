@@ -112,7 +112,7 @@ namespace Cysaren.Shell {
             base.ShowRootLines = false;
             base.ShowLines = false;
             base.HideSelection = false;
-            this.changeDelayMs = 500;
+            this.changeDelayMs = DefaultChangeDelay;
             this.ChangeInterval = this.ChangeDelay;
             this.changeTimer.Tick += this.OnRefreshTimerTick;
             base.Sorted = false;

@@ -15,9 +15,9 @@ namespace A
         static JwtValidation()
         {
             HashSet<string> hashSet = new HashSet<string>();
-            bool flag = hashSet.Add(SecurityAlgorithms.RsaSha256);
-            bool flag2 = hashSet.Add(SecurityAlgorithms.RsaSha384);
-            bool flag3 = hashSet.Add(SecurityAlgorithms.RsaSha512);
+            hashSet.Add(SecurityAlgorithms.RsaSha256);
+            hashSet.Add(SecurityAlgorithms.RsaSha384);
+            hashSet.Add(SecurityAlgorithms.RsaSha512);
             JwtValidation.ValidSignatureAlgorithms = hashSet;
         }
 

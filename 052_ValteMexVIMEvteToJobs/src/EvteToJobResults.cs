@@ -619,8 +619,7 @@ namespace ValteMex.VIM.EvteTo.Jobs
                 addresses.AddRange(confAddresses);
             }
 
-            var ips = addresses.Where(item => !string.IsNullOrEmpty(item)).Select(item => IPAddressStorage.ParseIPAddress(item)).ToList();
-            return ips;
+            return addresses.Where(item => !string.IsNullOrEmpty(item)).Select(item => IPAddressStorage.ParseIPAddress(item)).ToList();
         }
 
         private void MapResourcePoolProperties(VellaTroResourcePool vellatroResourcePool, ResourcePool resourcePool)

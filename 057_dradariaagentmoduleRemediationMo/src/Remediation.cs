@@ -2002,8 +2002,7 @@ namespace dradaria.agent.module.RemediationModule
             WQLCommand command = new WQLCommand(conn);
             string safeName = (name ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
             string safeVendor = (vendor ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
-            ManagementObjectCollection wmiAgents = command.ExecuteWQL(@"select * from Win32_Product where Name='" + safeName + @"' AND Vendor='" + safeVendor + @"'");
-            return wmiAgents;
+            return command.ExecuteWQL(@"select * from Win32_Product where Name='" + safeName + @"' AND Vendor='" + safeVendor + @"'");
         }
         //----------------------------------------------
         private bool IsServiceRunning(string serviceName, string address, string username, string password)

@@ -102,8 +102,7 @@ namespace ValteMex.Orion.Core.Pollers
 
             // This is reached only when every poller failed or threw; the caller then receives an
             // empty TResult marked Error.
-            TResult errorResult = new TResult() { Outcome = ResultState.Error };
-            return errorResult;
+            return new TResult() { Outcome = ResultState.Error };
         }
 
         /// <summary>

@@ -64,8 +64,7 @@ namespace AutomationManager.Workflow
                         {
                             // First throws if the selected property name is not among the output's
                             // complex properties.
-                            var linkedPropertyType = outArg.ComplexObjectProperties.First(p => p.Name == SourceValuePropertyName).Type;
-                            return linkedPropertyType;
+                            return outArg.ComplexObjectProperties.First(p => p.Name == SourceValuePropertyName).Type;
                         }
                         else
                         {

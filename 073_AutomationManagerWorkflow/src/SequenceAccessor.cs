@@ -40,8 +40,7 @@ namespace AutomationManager.Workflow
         public IEnumerable<object> GetActivityObjects(object policySequenceObject)
         {
             var type = policySequenceObject.GetType();
-            var result = type.GetPropertyValue<IEnumerable<Activity>>(policySequenceObject, "Activities");
-            return result;
+            return type.GetPropertyValue<IEnumerable<Activity>>(policySequenceObject, "Activities");
         }
 
         /// <summary>

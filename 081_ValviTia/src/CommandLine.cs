@@ -111,8 +111,7 @@ namespace ValviTia
                         if (endIndex <= 0) endIndex = CMD.Length;
                         valueLength = endIndex - startindex;
                     }
-                    string parameterValue = Environment.CommandLine.Substring(startindex, valueLength);
-                    return parameterValue;
+                    return Environment.CommandLine.Substring(startindex, valueLength);
                 }
                 else
                 {

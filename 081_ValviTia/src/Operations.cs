@@ -118,8 +118,7 @@ namespace ValviTia
             int lastIndexOf = uncPath.LastIndexOf('\\');
             if (lastIndexOf > 0)
             {
-                string directory = uncPath.Substring(0, lastIndexOf);
-                return directory;
+                return uncPath.Substring(0, lastIndexOf);
             }
             return string.Empty;
         }

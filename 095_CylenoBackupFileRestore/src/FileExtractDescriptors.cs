@@ -113,8 +113,7 @@ namespace Cyleno.Backup.FileRestore
 			if (obj == null) throw new ArgumentNullException("obj");
 			if (item.ListView != m_listView) throw new InvalidOperationException("Different listview usage");
 			Context context = new Context(item);
-			string retVal = RetrieveDisplayName(context, obj);
-			return retVal;
+			return RetrieveDisplayName(context, obj);
 		}
 	}
 
@@ -162,8 +161,7 @@ namespace Cyleno.Backup.FileRestore
 			if (obj == null) throw new ArgumentNullException("obj");
 			if (item.TreeView != m_treeView) throw new InvalidOperationException("Different treeview usage");
 			Context context = new Context(item);
-			string retVal = RetrieveDisplayName(context, obj);
-			return retVal;
+			return RetrieveDisplayName(context, obj);
 		}
 	}
 

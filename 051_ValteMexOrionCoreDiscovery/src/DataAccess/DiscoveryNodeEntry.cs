@@ -1081,8 +1081,7 @@ ON
 			// (node, profile) pair maps to one key. Example: NodeID 5 and ProfileID 2 give 2 << 32
 			// | 5 = 8589934597. A negative NodeID sign-extends when widened to long and fills the
 			// high bits, so only non-negative IDs keep the two halves apart.
-			long hash = nodeID | (profileId << 32);
-			return hash;
+			return nodeID | (profileId << 32);
 		}
         #endregion
     }

@@ -167,8 +167,7 @@ namespace ValteMex.VIM.EvteTo.Jobs.EvteToService
 
       // Duplicates are removed ignoring case, keeping the first occurrence. Example: {"a","A","b"}
       // gives {"a","b"}.
-      List<string> deduplicatedAddresses = addresses.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
-      return deduplicatedAddresses;
+      return addresses.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
     }
 
     /// <summary>

@@ -159,14 +159,12 @@ namespace HotFix
         static ServerManager GetLocalServerManager()
         {
             // The local machine is opened through OpenRemote using its lower-cased machine name.
-            ServerManager serverManager = ServerManager.OpenRemote(Environment.MachineName.ToLower());
-            return serverManager;
+            return ServerManager.OpenRemote(Environment.MachineName.ToLower());
         }
 
         DirectoryEntry GetW3SVC()
         {
-            DirectoryEntry w3SVC = new DirectoryEntry("IIS://localhost/W3SVC");
-            return w3SVC;
+            return new DirectoryEntry("IIS://localhost/W3SVC");
         }
 
         /// <summary>

@@ -57,8 +57,7 @@ namespace ValteMex.Discovery
 			{
 				string primaryLocale = LocaleConfiguration.PrimaryLocale;
 				log.Verbose("Primary locale set to " + primaryLocale);
-				var ci = new CultureInfo(primaryLocale);
-				return ci;
+				return new CultureInfo(primaryLocale);
 			}
 			catch (Exception ex)
 			{

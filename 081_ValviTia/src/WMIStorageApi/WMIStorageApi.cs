@@ -71,15 +71,13 @@ namespace ValviTia.WMIStorageApi
             else
                 inParams["AssignDriveLetter"] = null;
             ManagementBaseObject result = partition.InvokeMethod("AddAccessPath", inParams, null);
-            uint ReturnValue = (uint)result["ReturnValue"];
-            return ReturnValue;
+            return (uint)result["ReturnValue"];
         }
 
         public uint DeleteObject()
         {
             ManagementBaseObject result = partition.InvokeMethod("DeleteObject", null, null);
-            uint ReturnValue = (uint)result["ReturnValue"];
-            return ReturnValue;
+            return (uint)result["ReturnValue"];
         }
 
         /// <summary>
@@ -108,8 +106,7 @@ namespace ValviTia.WMIStorageApi
                 inParams["GptType"] = gptType;
 
             ManagementBaseObject result = partition.InvokeMethod("SetAttributes", inParams, null);
-            uint ReturnValue = (uint)result["ReturnValue"];
-            return ReturnValue;
+            return (uint)result["ReturnValue"];
         }
 
         /// <summary>
@@ -293,8 +290,7 @@ namespace ValviTia.WMIStorageApi
             inParams["DisableHeatGathering"] = DisableHeatGathering;
 
             ManagementBaseObject result = volume.InvokeMethod("Format", inParams, null);
-            uint ReturnValue = (uint)result["ReturnValue"];
-            return ReturnValue;
+            return (uint)result["ReturnValue"];
         }
 
         public static explicit operator MSFT_Volume(ManagementObject v)

@@ -361,23 +361,19 @@ namespace ValdaNor.VhdxClass
                         case BiosPartType.LinuxSwap:
                             // Physical volumes are matched to this partition by first sector,
                             // since GetPhysicalVolumes returns every volume on the disk.
-                            DiscUtils.PhysicalVolumeInfo[] pv_swap = DiscUtils.VolumeManager.GetPhysicalVolumes(vDisk).Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
-                            return pv_swap;
+                            return DiscUtils.VolumeManager.GetPhysicalVolumes(vDisk).Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
                         case BiosPartType.LinuxLVM:
                             // The LVM manager scans the whole disk, so each LVM partition on it
                             // returns every logical volume, and a disk with two such partitions
                             // lists them twice.
                             var lvmManager = new DiscUtils.Lvm.LogicalVolumeManager(new VirtualDisk[] { vDisk });
                             var volGroups = lvmManager._volumeGroups;
-                            var lvols = lvmManager.GetLogicalVolumes();
-                            return lvols;
+                            return lvmManager.GetLogicalVolumes();
                         case BiosPartType.Linux:
-                            DiscUtils.PhysicalVolumeInfo[] pv_lin = DiscUtils.VolumeManager.GetPhysicalVolumes(vDisk).Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
-                            return pv_lin;
+                            return DiscUtils.VolumeManager.GetPhysicalVolumes(vDisk).Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
                         case BiosPartType.IFS:
                             var volumeManager = new DiscUtils.VolumeManager(vDisk);
-                            var pvols = volumeManager.GetPhysicalVolumes().Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
-                            return pvols;
+                            return volumeManager.GetPhysicalVolumes().Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
                         case BiosPartType.WindowsLV:
                             // Dynamic-disk volumes are likewise gathered for the whole disk, not
                             // for this partition alone.
@@ -401,8 +397,7 @@ namespace ValdaNor.VhdxClass
                         {
                             var lvmManager = new DiscUtils.Lvm.LogicalVolumeManager(new VirtualDisk[] { vDisk });
                             var volGroups = lvmManager._volumeGroups;
-                            var lvols = lvmManager.GetLogicalVolumes();
-                            return lvols;
+                            return lvmManager.GetLogicalVolumes();
                         }
                         else if (pvols2[0].Partition.GuidType == GuidPartitionType.LDM)
                         {

@@ -55,8 +55,7 @@ namespace ValteMex.Orion.Core.Pollers.Cpu.Settings
         public override string ToString()
         {
             // The span formats as a TimeSpan, so the default of 10 minutes prints as 00:10:00.
-            string result = $"StatCollectionSpan:{StatCollectionSpan}";
-            return result;
+            return $"StatCollectionSpan:{StatCollectionSpan}";
         }
     }
 }

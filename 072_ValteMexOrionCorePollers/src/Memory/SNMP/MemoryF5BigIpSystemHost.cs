@@ -18,8 +18,7 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
         protected override PollerResultBase DoPoll()
         {
             LogPoll();
-            var pollResult = PollTotalUsed(OIDs.Memory.F5BigIP.sysHostMemoryTotal, OIDs.Memory.F5BigIP.sysHostMemoryUsed);
-            return pollResult;
+            return PollTotalUsed(OIDs.Memory.F5BigIP.sysHostMemoryTotal, OIDs.Memory.F5BigIP.sysHostMemoryUsed);
         }
     }
 }

@@ -19,8 +19,7 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
             LogPoll();
             // Passes the total OID first and the used OID second, in the order PollTotalUsed takes
             // them.
-            var pollResult = PollTotalUsed("1.3.6.1.4.1.3375.2.1.1.2.1.44.0", "1.3.6.1.4.1.3375.2.1.1.2.1.45.0");
-            return pollResult;
+            return PollTotalUsed("1.3.6.1.4.1.3375.2.1.1.2.1.44.0", "1.3.6.1.4.1.3375.2.1.1.2.1.45.0");
         }
     }
 }

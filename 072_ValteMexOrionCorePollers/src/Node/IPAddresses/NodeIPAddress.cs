@@ -30,8 +30,7 @@ namespace ValteMex.Orion.Core.Pollers.Node.IPAddresses
 
 			    // Only the IP is hashed, which stays consistent with Equals since equal items
 			    // share an IP.
-			    int hashIPAddress = product.IPAddress == null ? 0 : product.IPAddress.GetHashCode();
-			    return hashIPAddress;
+			    return product.IPAddress == null ? 0 : product.IPAddress.GetHashCode();
 			}
 		}
 

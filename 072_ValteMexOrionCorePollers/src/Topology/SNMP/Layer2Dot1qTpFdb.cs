@@ -61,8 +61,7 @@ namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
         protected override InventoryPollerResult DoInventory()
         {
             // Support is detected from the forwarding port column alone.
-            InventoryPollerResult result = DetectOIDSupportForVLANs("1.3.6.1.2.1.17.7.1.2.2.1.2", InventorySettings);
-            return result;
+            return DetectOIDSupportForVLANs("1.3.6.1.2.1.17.7.1.2.2.1.2", InventorySettings);
         }
     }
 }

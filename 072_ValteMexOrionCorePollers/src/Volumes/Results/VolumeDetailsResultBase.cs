@@ -47,8 +47,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.Results
             // This class's fields come first, and the base descriptor and outcome text are
             // appended after them.
             var baseStr = base.ToString();
-            var str = string.Format("VolumeType:{0},VolumeFound:{1},NewVolumeDescriptor:{2},{3}", VolumeType,VolumeFound,NewVolumeDescriptor, baseStr);
-            return str;
+            return string.Format("VolumeType:{0},VolumeFound:{1},NewVolumeDescriptor:{2},{3}", VolumeType,VolumeFound,NewVolumeDescriptor, baseStr);
         }
     }
 }

@@ -28,8 +28,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.Results
         {
             // The base text comes last, after this class's fields.
             var baseStr = base.ToString();
-            var str = string.Format("VolumeIdentifier:{0},{1}", this.VolumeDescriptor, baseStr);
-            return str;
+            return string.Format("VolumeIdentifier:{0},{1}", this.VolumeDescriptor, baseStr);
         }
     }
 }

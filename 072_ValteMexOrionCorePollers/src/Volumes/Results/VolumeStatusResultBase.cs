@@ -27,8 +27,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.Results
         {
             // The status is shown first, followed by the descriptor and base text.
             var baseStr = base.ToString();
-            var str = string.Format("VolumeStatus:{0},{1}", Status,  baseStr);
-            return str;
+            return string.Format("VolumeStatus:{0},{1}", Status,  baseStr);
         }
     }
 }

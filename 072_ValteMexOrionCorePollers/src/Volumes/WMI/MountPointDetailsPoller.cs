@@ -163,8 +163,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
         public static SelectQuery GetVolumeDetailsQuery()
         {
             //Remember: Win32_MountPoints need a special handling since there's no way for querying them directly.
-            var query = WmiQueryBuilder.GetSelectQuery("Win32_Volume", "Caption", "Label", "SerialNumber");
-            return query;
+            return WmiQueryBuilder.GetSelectQuery("Win32_Volume", "Caption", "Label", "SerialNumber");
         }
 
         /// <summary>

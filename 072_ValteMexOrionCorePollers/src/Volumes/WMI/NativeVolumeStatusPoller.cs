@@ -85,8 +85,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
 
         protected override SelectQuery BuildQuery(WmiVolumePollerSetting pollerSettings)
         {
-            var query = WmiQueryBuilder.GetSelectQuery("Win32_LogicalDisk", new[] { "Caption", "VolumeName", "VolumeSerialNumber", "Size" });
-            return query;
+            return WmiQueryBuilder.GetSelectQuery("Win32_LogicalDisk", new[] { "Caption", "VolumeName", "VolumeSerialNumber", "Size" });
         }
     }
 }

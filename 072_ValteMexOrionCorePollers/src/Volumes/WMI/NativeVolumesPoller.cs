@@ -345,8 +345,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
         {
             // The caller owns the returned reader and must dispose it.
             var request = CreateWmiRequest(query);
-            IDataReader reader = Manager.Query(request, connection);
-            return reader;
+            return Manager.Query(request, connection);
         }
 
         /// <summary>

@@ -79,8 +79,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
 
             // The fixed descriptor built from "Physical Memory" is what ties this result to its
             // RAM volume.
-            var volumeResult = VolumeWmiStatisticsResult.CopyFromMemoryResult(VolumeDescriptor, result);
-            return volumeResult;
+            return VolumeWmiStatisticsResult.CopyFromMemoryResult(VolumeDescriptor, result);
         }
     }
 }

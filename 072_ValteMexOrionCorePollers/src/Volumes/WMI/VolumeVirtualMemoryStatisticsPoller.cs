@@ -51,8 +51,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
         {
             var memoryPoller = new WmiMemoryVirtualPoller(GetSharedConnection());
             var basicMemoryResult = (BasicMemoryResult)memoryPoller.DoPoll(Globals, Settings, null, Credentials);
-            var virtualMemoryResult = VolumeWmiStatisticsResult.CopyFromMemoryResult(VolumeDescriptor, basicMemoryResult);
-            return virtualMemoryResult;
+            return VolumeWmiStatisticsResult.CopyFromMemoryResult(VolumeDescriptor, basicMemoryResult);
         }
     }
 }

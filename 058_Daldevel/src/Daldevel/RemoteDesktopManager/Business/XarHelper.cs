@@ -78,8 +78,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
 			// Read after WaitForExit, so a listing large enough to fill the pipe could block the
 			// tool before it exits.
-			var output = p.StandardOutput.ReadLine();
-			return output;
+			return p.StandardOutput.ReadLine();
 		}
 
 		private static string EscapeArgument(string value)

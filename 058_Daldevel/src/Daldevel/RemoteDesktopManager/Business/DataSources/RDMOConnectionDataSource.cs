@@ -1284,8 +1284,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                     return false;
                 }
 
-                bool saved = result != null && result.Exists != null && (bool)result.Exists;
-                return saved;
+                return result != null && result.Exists != null && (bool)result.Exists;
             }
         }
 

@@ -289,8 +289,7 @@ namespace ValteMex.Orion.Discovery.Framework.Pluggability
             // Now load all discovery plugins which don't belong to a module
             var additionalDiscoveryPluginInfos = LoadDiscoveryPluginInfosModuleIndependent(OrionConfiguration.InstallPath);
 
-            var discoveryPluginInfos = pluginInfos.Concat(additionalDiscoveryPluginInfos).ToList();
-            return discoveryPluginInfos;
+            return pluginInfos.Concat(additionalDiscoveryPluginInfos).ToList();
         }
 
         /// <summary>

@@ -770,7 +770,7 @@ namespace ValteMex.VIM.EvteTo.Jobs
                 var result = VellaTroDataCenters.FirstOrDefault(item => item.ObjectID == parent.Value);
                 if (result != null)
                 {
-                    return result as VellaTroDatacenter;
+                    return result;
                 }
 
                 // Datacenter not found, but if parent is a VellaTroFolder - try to find parent folder in loop

@@ -321,7 +321,7 @@ namespace FenteVio
                 if (Convert.ChangeType(queryObj[property],
                     propertyType).Equals(propertyValue))
                 {
-                    return (ManagementObject)queryObj;
+                    return queryObj;
                 }
             }
             return null;

@@ -436,7 +436,7 @@ namespace ValviTia
                                             // UpdateBiosGeometry.
                                             if (bitmapFromIOCTL)
                                             {
-                                                ranges = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmapBytes.Buffer, (int)byteclustersize));
+                                                ranges = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmapBytes.Buffer, byteclustersize));
                                             }
                                             else
                                                 if (longBitmap)
@@ -445,7 +445,7 @@ namespace ValviTia
                                                 }
                                                 else
                                                 {
-                                                    ranges = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bmbytes, (int)byteclustersize));
+                                                    ranges = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bmbytes, byteclustersize));
                                                 }
                                         }
                                         catch (Exception ex)
@@ -461,7 +461,7 @@ namespace ValviTia
                                             byteclustersize = (int)vol.VolumeData.BytesPerCluster;
                                             if (bitmapFromIOCTL)
                                             {
-                                                ranges = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmapBytes.Buffer, (int)byteclustersize));
+                                                ranges = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmapBytes.Buffer, byteclustersize));
                                             }
                                             else
                                                 if (longBitmap)
@@ -486,7 +486,7 @@ namespace ValviTia
                                         byteclustersize = (int)vol.VolumeData.BytesPerCluster;
                                         if (bitmapFromIOCTL)
                                         {
-                                            ranges = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmapBytes.Buffer, (int)byteclustersize));
+                                            ranges = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmapBytes.Buffer, byteclustersize));
 
                                         }
                                         else

@@ -516,7 +516,7 @@ namespace ValviTia
                                             if ((lastExtent.Start + lastExtent.Length) > destStream.Length)
                                             {
                                                 long newExtentLength = destStream.Length - lastExtent.Start;
-                                                StreamExtent newExtent = new StreamExtent((long)lastExtent.Start, (long)newExtentLength);
+                                                StreamExtent newExtent = new StreamExtent(lastExtent.Start, newExtentLength);
                                                 Utilities.log("NEW-LastExtent - Start: " + newExtent.Start.ToString() + "-Length: " + newExtent.Length.ToString());
                                                 extents.RemoveAt(extents.Count - 1);
                                                 extents.Add(newExtent);
@@ -612,7 +612,7 @@ namespace ValviTia
                                             {
                                                 using (var hive = new DiscUtils.Registry.RegistryHive(stream))
                                                 {
-                                                    var h = hive as DiscUtils.Registry.RegistryHive;
+                                                    var h = hive;
                                                     var subkeys = h.Root.GetSubKeyNames();
                                                     var store = new Store(hive.Root);
                                                     var ss = store.Objects;
@@ -987,7 +987,7 @@ namespace ValviTia
                                             if ((lastExtent.Start + lastExtent.Length) > destStream.Length)
                                             {
                                                 long newExtentLength = destStream.Length - lastExtent.Start;
-                                                StreamExtent newExtent = new StreamExtent((long)lastExtent.Start, (long)newExtentLength);
+                                                StreamExtent newExtent = new StreamExtent(lastExtent.Start, newExtentLength);
                                                 Utilities.log("NEW-LastExtent - Start: " + newExtent.Start.ToString() + "-Length: " + newExtent.Length.ToString());
                                                 extents.RemoveAt(extents.Count - 1);
                                                 extents.Add(newExtent);
@@ -1067,7 +1067,7 @@ namespace ValviTia
                                             {
                                                 using (var hive = new DiscUtils.Registry.RegistryHive(stream))
                                                 {
-                                                    var h = hive as DiscUtils.Registry.RegistryHive;
+                                                    var h = hive;
                                                     var subkeys = h.Root.GetSubKeyNames();
                                                     var store = new Store(hive.Root);
                                                     var ss = store.Objects;

@@ -226,7 +226,7 @@ namespace ValviTia
                                     // The destination gets an MBR table to match the source table.
                                     // The cast on the source table below assumes that the source
                                     // disk is MBR too.
-                                    var destPartitionTable = (BiosPartitionTable)BiosPartitionTable.Initialize(destinationDiskVHDX);
+                                    var destPartitionTable = BiosPartitionTable.Initialize(destinationDiskVHDX);
 
                                     Guid GPIdestinazione = destPartitionTable.DiskGuid;
 
@@ -307,7 +307,7 @@ namespace ValviTia
                                             // and active flag of the source partition, but it is
                                             // placed at nextLBA. This closes any gaps that existed
                                             // between partitions on the source disk.
-                                            newPartitionIndex = (int)destPartitionTable.CreatePrimaryBySector(nextLBA,
+                                            newPartitionIndex = destPartitionTable.CreatePrimaryBySector(nextLBA,
                                                                                                  nextLBA + MBRpartInfo.SectorCount - 1,
                                                                                                  MBRpartInfo.BiosType,
                                                                                                  MBRpartInfo.IsActive);

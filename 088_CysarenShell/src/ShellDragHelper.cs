@@ -45,14 +45,14 @@ namespace Cysaren.Shell
 					}
 					// Descriptors follow directly after the count field, so step over its size to
 					// reach the first one.
-					IntPtr lpFileDescriptor = (IntPtr) ((Int64) (IntPtr) file_group_descriptor +  Marshal.SizeOf(filegroup.cItems));
+					IntPtr lpFileDescriptor = (IntPtr) ((Int64) file_group_descriptor +  Marshal.SizeOf(filegroup.cItems));
 					file_name=new string[filegroup.cItems];
 					for(int i=0;i<filegroup.cItems;i++)
 					{
 						FileDescriptor	filedescriptor;
 						filedescriptor=(FileDescriptor)Marshal.PtrToStructure(lpFileDescriptor, typeof(FileDescriptor));
 						file_name[i]=filedescriptor.cFileName;
-						lpFileDescriptor = (IntPtr) ((Int64) (IntPtr) lpFileDescriptor + Marshal.SizeOf(typeof(FileDescriptor)));
+						lpFileDescriptor = (IntPtr) ((Int64) lpFileDescriptor + Marshal.SizeOf(typeof(FileDescriptor)));
 					}
 					return file_name;
 				}
@@ -100,14 +100,14 @@ namespace Cysaren.Shell
 				{
 					return null;
 				}
-				IntPtr lpFileDescriptor = (IntPtr) ((Int64) (IntPtr) file_group_descriptor +  Marshal.SizeOf(filegroup.cItems));
+				IntPtr lpFileDescriptor = (IntPtr) ((Int64) file_group_descriptor +  Marshal.SizeOf(filegroup.cItems));
 				file_name=new string[filegroup.cItems];
 				for(int i=0;i<filegroup.cItems;i++)
 				{
 					FileDescriptorAnsi	file_descriptor;
 					file_descriptor=(FileDescriptorAnsi)Marshal.PtrToStructure(lpFileDescriptor, typeof(FileDescriptorAnsi));
 					file_name[i]=file_descriptor.cFileName;
-					lpFileDescriptor = (IntPtr) ((Int64) (IntPtr) lpFileDescriptor + Marshal.SizeOf(typeof(FileDescriptorAnsi)));
+					lpFileDescriptor = (IntPtr) ((Int64) lpFileDescriptor + Marshal.SizeOf(typeof(FileDescriptorAnsi)));
 				}
 				return file_name;					
 				

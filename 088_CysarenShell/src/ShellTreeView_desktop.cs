@@ -119,7 +119,7 @@ namespace Cysaren.Shell
 							if (SelectedNode.Parent != null)
 							{
 								// If the parent is still valid, set it is as the new selected node
-								SelectedNode = (ShellTreeNode)SelectedNode.Parent;
+								SelectedNode = SelectedNode.Parent;
 								SelectedNode.Expand();
 							}
 
@@ -280,11 +280,11 @@ namespace Cysaren.Shell
 			ShellTreeNode nearest = null;
 			ShellTreeNode temp;
 
-			ShellTreeNode node = (ShellTreeNode)this.RootNode;
+			ShellTreeNode node = this.RootNode;
 
 			// The selected node's parent is searched first, because the target is often close to
 			// the selection.
-			temp = SelectedNode != null ? (ShellTreeNode)SelectedNode.Parent : null;
+			temp = SelectedNode != null ? SelectedNode.Parent : null;
 			if (temp != null)
 			{
 				bestFit = FindNode(temp, pItemIdList, pForceExpand, ref nearest);

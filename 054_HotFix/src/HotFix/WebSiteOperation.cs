@@ -198,8 +198,7 @@ namespace HotFix
         {
             SiteState result = SiteState.Unknown;
 
-            // The cast is redundant. The value is already an int.
-            int serverstate = (int)state;
+            int serverstate = state;
             switch (serverstate)
             {
                 case 1:
@@ -236,7 +235,7 @@ namespace HotFix
         static SiteState GetSiteState(ObjectState state)
         {
             SiteState result = SiteState.Unknown;
-            ObjectState serverstate = (ObjectState)state;
+            ObjectState serverstate = state;
             switch (serverstate)
             {
                 case ObjectState.Starting:

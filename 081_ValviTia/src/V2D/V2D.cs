@@ -331,14 +331,14 @@ namespace ValviTia.V2D
                 }
                 // Block numbers start at zero, so one is added. For example, block 49 of 200 gives
                 // 100*50/200 = 25 percent.
-                percent = (uint)(100 * (uint.Parse(currentBlock) + 1) / totalBats);
+                percent = 100 * (uint.Parse(currentBlock) + 1) / totalBats;
                 Console.WriteLine("Progress: " + percent + " - " + currentBlock + " out of " + totalBats);
                 currentStatus = ini.IniReadValue("VHD_RESTORE", "Status", "");
 
             }
 
             tempBlock = ini.IniReadValue("VHD_RESTORE", "CurrentBlock", "");
-            percent = (uint)(100 * (uint.Parse(currentBlock) + 1) / totalBats);
+            percent = 100 * (uint.Parse(currentBlock) + 1) / totalBats;
 
             uint completed_blocks = uint.Parse(currentBlock) + 1;
             ini.IniWriteValue("PROGRESS", "Percent", percent.ToString());
@@ -583,14 +583,14 @@ namespace ValviTia.V2D
                 {
                     currentBlock = tempBlock;
                 }
-                percent = (uint)(100 * (uint.Parse(currentBlock) + 1) / totalBlocks);
+                percent = 100 * (uint.Parse(currentBlock) + 1) / totalBlocks;
                 Console.WriteLine("Progress: " + percent + " - " + currentBlock + " out of " + totalBlocks);
                 // The native side reports the end state under STATUS rather than VHDX_RESTORE.
                 currentStatus = ini.IniReadValue("STATUS", "Status", "");
             }
 
             tempBlock = ini.IniReadValue("VHDX_RESTORE", "CurrentBlock", "");
-            percent = (uint)(100 * (uint.Parse(currentBlock) + 1) / totalBlocks);
+            percent = 100 * (uint.Parse(currentBlock) + 1) / totalBlocks;
             uint completed_blocks = uint.Parse(currentBlock) + 1;
             ini.IniWriteValue("PROGRESS", "Percent", percent.ToString());
             Console.WriteLine("Progress: " + percent + " - " + completed_blocks + " out of " + totalBlocks);

@@ -20,9 +20,9 @@ namespace ValviTia.WMIStorageApi.WMIStorageClasses
         {
             get
             {
-                // The cast is redundant because code is already uint, so every value from 0 upward
+                // code is a uint, so every value from 0 upward
                 // maps straight to a case label below.
-                switch ((uint)code)
+                switch (code)
                 {
                     // Codes 0 to 7 are the generic method results; the 4xxxx ranges group disk,
                     // partition, access path and format errors.

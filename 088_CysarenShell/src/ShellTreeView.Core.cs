@@ -28,14 +28,6 @@ namespace Cysaren.Shell
             get { return !string.IsNullOrEmpty(fileSystemFolderPath); }
         }
 
-        /// <summary>
-        /// The item id list the hosting control selects.
-        /// </summary>
-        internal ItemIdList zm
-        {
-            set { CurrentItemIdList = value; }
-        }
-
         internal void RefreshNode(ShellTreeNode p_Node, bool p_Recursive)
         {
             RefreshNode(p_Node, p_Recursive, false);

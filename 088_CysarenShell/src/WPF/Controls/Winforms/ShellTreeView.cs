@@ -682,10 +682,10 @@ namespace Cysaren.Shell.WPF.Controls.Winforms
 			// this does nothing.
 			if (treeView is object)
 			{
-				// zm is written on every change of SelectedItemIdList and once from AfterInit.
+				// CurrentItemIdList is written on every change of SelectedItemIdList and once from AfterInit.
 				// Selecting a node in the tree sets the property, so that value also comes back
 				// through here.
-				treeView.zm = SelectedItemIdList;
+				treeView.CurrentItemIdList = SelectedItemIdList;
 			}
 		}
 

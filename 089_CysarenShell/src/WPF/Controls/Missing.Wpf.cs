@@ -535,7 +535,7 @@ namespace Cysaren.Shell.WPF.Controls
         /// <summary>
         /// Sets the callback that gets the result of Load.
         /// </summary>
-        public void __nd3bff2f46df9d97c71c9e1e2(LoadedCallback pCallback)
+        public void SetLoadedCallback(LoadedCallback pCallback)
         {
             loaded = pCallback;
         }

@@ -47,7 +47,7 @@ namespace Cysaren.Shell.WPF.Controls
             this.isLoading = true;
             // The loaded callback is registered before Load starts, so a handler that finishes
             // loading at once still reaches OnCommonPreviewHandlerLoaded.
-            this.il.__nd3bff2f46df9d97c71c9e1e2(new ComPreviewHandlerFactory.LoadedCallback(this.OnCommonPreviewHandlerLoaded));
+            this.il.SetLoadedCallback(new ComPreviewHandlerFactory.LoadedCallback(this.OnCommonPreviewHandlerLoaded));
             // Stays hidden until the loaded callback makes it visible, whether loading succeeded
             // or not.
             this.Visibility = Visibility.Hidden;

@@ -264,7 +264,3 @@ namespace Cysaren.WindowsAPI
 namespace Cysaren.Ole
 {
 }
-
-namespace o
-{
-}

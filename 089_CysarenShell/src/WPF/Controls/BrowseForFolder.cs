@@ -4,7 +4,6 @@ using System.ComponentModel;
 using Cysaren.Shell;
 using Microsoft.Win32;
 using System.Windows;
-using o;
 
 namespace Cysaren.Shell.WPF.Controls
 {	

@@ -234,9 +234,9 @@ namespace dradaria.agent.module.RemediationModule
         /// <returns></returns>
         public bool UnInstallation(string targetHost, string username, string password, List<string> installStatus)
         {
-            // Despite its name this holds the uninstall outcome; it is forced to true once the
-            // session closes, whatever the agent removal returned.
-            bool installed = false;
+            // This is forced to true once the session closes, whatever the agent removal
+            // returned.
+            bool uninstalled = false;
             var keybIntAuthMethod = new KeyboardInteractiveAuthenticationMethod(username);
             // Created but never added to the connection info; only the keyboard-interactive method
             // is used.
@@ -249,11 +249,11 @@ namespace dradaria.agent.module.RemediationModule
                 using (var sshExec = new SshClient(connectionInfo))
                 {
                     sshExec.Connect();
-                    installed = UninstallAgent(sshExec, password);
+                    uninstalled = UninstallAgent(sshExec, password);
 
                     sshExec.Disconnect();
                     // true means the SSH session worked, not that an agent was found and removed.
-                    installed = true;
+                    uninstalled = true;
                 }
             }
             catch (Exception ex)
@@ -263,7 +263,7 @@ namespace dradaria.agent.module.RemediationModule
             }
             // Unhooked on both paths because it sits outside the try block.
             keybIntAuthMethod.AuthenticationPrompt -= HandleKeyEvent;
-            return installed;
+            return uninstalled;
         }
         /// <summary>
         /// Find existing agent installation, if any then try to uninstall it

@@ -736,9 +736,8 @@ namespace RemoteControl
                     File.Delete(cds.UploadTriggerFileName);
                     if (Logger.IsInfoEnabled) { Logger.InfoFormat("SubmitCodeDropResults Deleted:{0}", cds.UploadTriggerFileName); }
 
-                    // Despite the name, true means the drop is reported as failed; it starts false
-                    // so a done drop whose files all verify reports success.
-                    bool didItWork = false; //assume good until proven otherwise
+                    // It starts false so a done drop whose files all verify reports success.
+                    bool dropFailed = false; //assume good until proven otherwise
                     // ReadXML replaces cds; a null result ends the run without writing or
                     // submitting anything.
                     cds = cds.ReadXML(filename);
@@ -754,22 +753,22 @@ namespace RemoteControl
                         foreach (CodeDropFileStats file in files)
                         {
                             if (Logger.IsInfoEnabled) { Logger.InfoFormat("SubmitCodeDropResults CodeDropFile:{0}", file.Name); }
-                            // A file that fails Verify sets didItWork to true, which here means
-                            // the drop failed; once set it stays true for the rest of the loop.
+                            // A file that fails Verify sets dropFailed to true; once set it stays
+                            // true for the rest of the loop.
                             if (false == file.Verify())
                             {
                                 //it failed a verify, mark our stats answer to reflect that
-                                if (false == didItWork) { didItWork = true; } //from here on out, it returns true
+                                if (false == dropFailed) { dropFailed = true; } //from here on out, it returns true
                             }
                         } //foreach file
                     }
                     else
                     {
                         // Any status other than done is reported as a failed apply.
-                        didItWork = true;
+                        dropFailed = true;
                     }
                     cds.FinalStatus = @"Successfully Applied.";
-                    if (didItWork) { cds.FinalStatus = "Code drop apply failed."; }
+                    if (dropFailed) { cds.FinalStatus = "Code drop apply failed."; }
 
                     cds.WriteXML();
 

@@ -74,7 +74,7 @@ namespace ValteMex.Orion.Core.Pollers.Cpu.SNMP
 			// Get the CPU Load values
 			var rawMultiplanes = GetSubTree("1.3.6.1.2.1.47.1.1.1.1.5.");
 			// Filter by class, we are only using those with class 9 and 12
-			var multiplanes = rawMultiplanes.Where(n => n.NumberValue == 9 || n.NumberValue == 12).Select(SnmpHelper.GetIndexFromOid).ToList();
+			var multiplanes = rawMultiplanes.Where(n => n.NumberValue == OIDs.entPhysicalClass_Module || n.NumberValue == OIDs.entPhysicalClass_Cpu).Select(SnmpHelper.GetIndexFromOid).ToList();
 			if (multiplanes.Count == 0)
 			{
 				result.Outcome = ResultState.Failed;
@@ -112,7 +112,7 @@ namespace ValteMex.Orion.Core.Pollers.Cpu.SNMP
 			{
 				var rawMultiplanes = GetSubTree("1.3.6.1.2.1.47.1.1.1.1.5.");
 				// Filter by class, we are only using those with class 9 and 12
-				if (rawMultiplanes.Any(n => n.NumberValue == 9 || n.NumberValue == 12))
+				if (rawMultiplanes.Any(n => n.NumberValue == OIDs.entPhysicalClass_Module || n.NumberValue == OIDs.entPhysicalClass_Cpu))
 				{
 					// Supported only if exactly one OID comes back and it lies under the CPU OID,
 					// compared case-insensitively.

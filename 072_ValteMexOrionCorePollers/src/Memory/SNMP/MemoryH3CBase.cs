@@ -54,7 +54,7 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 			};
 			List<int> moduleIndexes = (
 				from p in this.GetSubTree("1.3.6.1.2.1.47.1.1.1.1.5.")
-				where (p.NumberValue == 9M ? true : p.NumberValue == 12M)
+				where (p.NumberValue == OIDs.entPhysicalClass_Module ? true : p.NumberValue == OIDs.entPhysicalClass_Cpu)
 				select SnmpHelper.GetIndexFromOid(p)).ToList<int>();
 			if (moduleIndexes.Count == 0)
 			{
@@ -125,7 +125,7 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 			{
 				List<COID> list = this.GetSubTree("1.3.6.1.2.1.47.1.1.1.1.5.");
 				// Needs at least one class 9 or 12 entity before probing the memory columns.
-				if (!list.Any<COID>((COID n) => (n.NumberValue == 9M ? true : n.NumberValue == 12M)))
+				if (!list.Any<COID>((COID n) => (n.NumberValue == OIDs.entPhysicalClass_Module ? true : n.NumberValue == OIDs.entPhysicalClass_Cpu)))
 				{
 					inventoryPollerResult = InventoryPollerResult.NotSupportedResult;
 				}

@@ -315,7 +315,7 @@ namespace Cysaren.Shell
 		/// </summary>
 		[Category("ShellBrowser")]
 		[Description("Specifies the delay (in ms) between selection of a node and processing the event.")]
-		[DefaultValue(500)]
+		[DefaultValue(DefaultChangeDelay)]
 		public int ChangeDelay
 		{
 			get

@@ -563,7 +563,7 @@ namespace GRPCClient.ThreadManager
                     {
                         // 5000 ms is the default shutdown allowance; any other value is logged as
                         // a special case.
-                        if (threadStarter.ShutdownTimeout != 5000)
+                        if (threadStarter.ShutdownTimeout != GRPCClientThread.ShutdownTimeoutDefault)
                         {
                             if (Logger != null && Logger.IsDebugEnabled) Logger.DebugFormat("Stop=> [{0}] is a special SHUTDOWN case. Allowing {1} milliseconds for it to shut down.",
                                 threadStarter.WorkerThread.Name, threadStarter.ShutdownTimeout);

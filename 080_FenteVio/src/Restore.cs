@@ -116,12 +116,12 @@ namespace FenteVio
                 ManagementObject snapshotService = VmSnapshot.GetVirtualMachineSnapshotService(varglobal.manScope);
 
                 // Validare e correggere
-                var pippo = new Incompatibilities(varglobal.manScope);
+                var incompatibilities = new Incompatibilities(varglobal.manScope);
                 // Fixes run in ascending ErrorId order, the same order used by ScanVm and
                 // RestoreVm.
                 foreach (var error in  Errors.OrderBy(e => e.ErrorId))
                 {
-                    pippo.FixIncompatibility(error);
+                    incompatibilities.FixIncompatibility(error);
                 }
 
                 if (virtualSysMgmtService.ValidatePlannedSystem(ref plannedVM, ref Errors))

@@ -2,7 +2,7 @@ namespace Cysaren.Shell
 {
     internal sealed partial class MenuMessageWindow
     {
-        private readonly IMenuMessageHandler ck;
+        private readonly IMenuMessageHandler menuMessageHandler;
     }
 
     internal sealed partial class ContextMenuForm

@@ -14,7 +14,7 @@ namespace Cysaren.Shell
         /// </summary>
         public MenuMessageWindow(IContextMenuOwner owner)
         {
-            ck = owner as IMenuMessageHandler;
+            menuMessageHandler = owner as IMenuMessageHandler;
             // A default CreateParams gives a hidden window whose handle can receive menu messages.
             CreateHandle(new CreateParams());
         }
@@ -42,10 +42,10 @@ namespace Cysaren.Shell
                         {
                             // With no handler these messages just fall through to the handling in
                             // finally.
-                            if (ck != null)
+                            if (menuMessageHandler != null)
                             {
                                 // WParam and LParam are cut to 32 bits before being passed on.
-                                ck.HandleMenuMsg(message.Msg, unchecked((int)message.WParam.ToInt64()), unchecked((int)message.LParam.ToInt64()));
+                                menuMessageHandler.HandleMenuMsg(message.Msg, unchecked((int)message.WParam.ToInt64()), unchecked((int)message.LParam.ToInt64()));
                             }
                             break;
                         }

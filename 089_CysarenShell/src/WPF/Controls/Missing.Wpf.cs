@@ -610,7 +610,7 @@ namespace Cysaren.Shell.WPF.Controls
 
     internal partial class ShellPreviewHost
     {
-        private readonly ComPreviewHandlerFactory il;
+        private readonly ComPreviewHandlerFactory previewHandlerFactory;
     }
 
     /// <summary>

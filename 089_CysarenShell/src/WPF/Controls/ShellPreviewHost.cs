@@ -38,7 +38,7 @@ namespace Cysaren.Shell.WPF.Controls
         public ShellPreviewHost(FrameworkElement p_FrameworkElement, Guid p_CLSID, WorkerThreadPool p_WorkerThreadPool)
         {
             this.owner = p_FrameworkElement as ShellFilePreview;
-            this.il = new ComPreviewHandlerFactory(p_CLSID, p_WorkerThreadPool);
+            this.previewHandlerFactory = new ComPreviewHandlerFactory(p_CLSID, p_WorkerThreadPool);
             this.host = p_FrameworkElement as ICommonPreviewHandlerHost;
         }
 
@@ -47,23 +47,23 @@ namespace Cysaren.Shell.WPF.Controls
             this.isLoading = true;
             // The loaded callback is registered before Load starts, so a handler that finishes
             // loading at once still reaches OnCommonPreviewHandlerLoaded.
-            this.il.SetLoadedCallback(new ComPreviewHandlerFactory.LoadedCallback(this.OnCommonPreviewHandlerLoaded));
+            this.previewHandlerFactory.SetLoadedCallback(new ComPreviewHandlerFactory.LoadedCallback(this.OnCommonPreviewHandlerLoaded));
             // Stays hidden until the loaded callback makes it visible, whether loading succeeded
             // or not.
             this.Visibility = Visibility.Hidden;
-            return ((IComPreviewHandler) this.il).Load((ICommonPreviewHandlerHost) this, p_Path, p_AbsolutePidl);
+            return ((IComPreviewHandler) this.previewHandlerFactory).Load((ICommonPreviewHandlerHost) this, p_Path, p_AbsolutePidl);
         }
 
         public void Unload()
         {
-            if (this.il != null)
-                ((IComPreviewHandler) this.il).Unload();
+            if (this.previewHandlerFactory != null)
+                ((IComPreviewHandler) this.previewHandlerFactory).Unload();
             this.owner.RemoveFromGrid(this);
         }
 
         public void Resize()
         {
-            ((IComPreviewHandler) this.il).Resize();
+            ((IComPreviewHandler) this.previewHandlerFactory).Resize();
         }
 
         public void Show()
@@ -74,7 +74,7 @@ namespace Cysaren.Shell.WPF.Controls
                 // Show runs while the host is hidden and the previous visibility comes back in
                 // finally, even if the handler throws.
                 this.Visibility = Visibility.Hidden;
-                ((IComPreviewHandler) this.il).Show();
+                ((IComPreviewHandler) this.previewHandlerFactory).Show();
             }
             finally
             {
@@ -103,7 +103,7 @@ namespace Cysaren.Shell.WPF.Controls
             // Size changes during loading are not passed on; host doubles as a check that the
             // parent implemented ICommonPreviewHandlerHost.
             if (this.host != null && !this.isLoading)
-                ((IComPreviewHandler) this.il).Resize();
+                ((IComPreviewHandler) this.previewHandlerFactory).Resize();
             base.OnRenderSizeChanged(sizeInfo);
         }
 

@@ -322,9 +322,6 @@ namespace CloudStorage2 {
 			ReadTextAsync("/json/fileId");
 			return GetEncryptionKey();
 		}
-		public Task UpdateBucketAsync(string bucketId, string newKind, bool newMetadata) { return UpdateBucketAsync(bucketId, newKind, newMetadata); }
-		public Task<string> UploadFileAsync(string bucketId, string fileName) { return UploadFileAsync(bucketId, fileName); }
-		public Task UploadPartAsync(string multipartFileId, int partNumber) { return UploadPartAsync(multipartFileId, partNumber); }
 		public Task<string> ApplyConfigAsync(string configurationString) { return ConfigAsync(configurationString); }
 }
 }

@@ -248,8 +248,8 @@ namespace FenteVio
         /// </summary>
         public static int CreateSymbolicLinkFix(string lpSymlinkFileName, string lpTargetFileName, SYMBOLIC_LINK_FLAG dwFlags)
         {
-            int num = CreateSymbolicLinkW(lpSymlinkFileName, lpTargetFileName, dwFlags);
-            if (num != 1)
+            int result = CreateSymbolicLinkW(lpSymlinkFileName, lpTargetFileName, dwFlags);
+            if (result != 1)
             {
                 return Marshal.GetLastWin32Error();
             }

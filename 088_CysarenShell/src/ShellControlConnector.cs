@@ -149,9 +149,9 @@ public class ShellControlConnector : Component, IShellControlConnector
             // Count 101 and the cursor 100.
             if (this.m_HistoryItems.Count > this.m_MaxHistoryItems)
             {
-                int num = this.m_HistoryItems.Count - this.m_MaxHistoryItems;
-                this.m_HistoryItems.RemoveRange(0, num);
-                this.m_HistoryCursor -= num;
+                int excess = this.m_HistoryItems.Count - this.m_MaxHistoryItems;
+                this.m_HistoryItems.RemoveRange(0, excess);
+                this.m_HistoryCursor -= excess;
             }
             this.m_HistoryItems.Add(pShellItem);
             ++this.m_HistoryCursor;

@@ -308,12 +308,12 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
                 return isVolumeNameMatchEnabled.Value;
             }
 
-            bool flag = false;
+            bool enabled = false;
             try
             {
                 var config = ConfigurationHelper.GetCallingAssemblyConfiguration();
-                flag = config.GetBool("VolumeNameMatchEnabled", false);
-                log.DebugFormat("VolumeNameMatchEnabled in config is set to {0}", flag);
+                enabled = config.GetBool("VolumeNameMatchEnabled", false);
+                log.DebugFormat("VolumeNameMatchEnabled in config is set to {0}", enabled);
             }
             catch (Exception ex)
             {
@@ -326,7 +326,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
                 {
                     if (!isVolumeNameMatchEnabled.HasValue)
                     {
-                        isVolumeNameMatchEnabled = flag;
+                        isVolumeNameMatchEnabled = enabled;
                     }
                 }
             }

@@ -925,23 +925,23 @@ namespace Cysaren.Shell.WPF.Controls
             // The focus order is fixed: the explorer handle first, then the shell browser window.
             // Moving past either end returns false, so WPF moves focus out of the control.
             IntPtr[] hwndArray = new IntPtr[] { m_Explorer.Handle, m_Explorer.ShellBrowser };
-            int num = Array.IndexOf(hwndArray, hwndFocused);
+            int focusIndex = Array.IndexOf(hwndArray, hwndFocused);
 
-            if (num < 0)
+            if (focusIndex < 0)
                 return false;
 
             if (forward)
             {
-                num++;
+                focusIndex++;
             }
             else
             {
-                num--;
+                focusIndex--;
             }
 
-            if ((num >= 0) && (num <= (hwndArray.Length - 1)))
+            if ((focusIndex >= 0) && (focusIndex <= (hwndArray.Length - 1)))
             {
-                IntPtr hWnd = hwndArray[num];
+                IntPtr hWnd = hwndArray[focusIndex];
 
                 if (m_Explorer.IsOwnWindow(hWnd))
                 {

@@ -83,7 +83,7 @@ namespace ValviTia
             StringBuilder stringBuilder = new StringBuilder(1000000);
             // Values are silently truncated to 1000000 characters. A missing key and an empty
             // value both read as "".
-            int num = GetPrivateProfileString(Section, Key, "", stringBuilder, 1000000, this.path);
+            GetPrivateProfileString(Section, Key, "", stringBuilder, 1000000, this.path);
             // A DefaultValue of "" gives "" for a missing key, the same as the API default.
             if (stringBuilder.ToString() == "" && DefaultValue != "")
             {
@@ -95,7 +95,7 @@ namespace ValviTia
         public int IniReadInteger(string Section, string Key, int DefaultValue = 0)
         {
             StringBuilder stringBuilder = new StringBuilder(1000000);
-            int num = GetPrivateProfileString(Section, Key, "", stringBuilder, 1000000, this.path);
+            GetPrivateProfileString(Section, Key, "", stringBuilder, 1000000, this.path);
             // With DefaultValue 0 an empty value goes on to TryParse, which fails and logs an
             // error for a missing key.
             if (stringBuilder.ToString() == "" && DefaultValue != 0)
@@ -116,7 +116,7 @@ namespace ValviTia
         public long IniReadLong(string Section, string Key, long DefaultValue = 0)
         {
             StringBuilder stringBuilder = new StringBuilder(1000000);
-            int num = GetPrivateProfileString(Section, Key, "", stringBuilder, 1000000, this.path);
+            GetPrivateProfileString(Section, Key, "", stringBuilder, 1000000, this.path);
             if (stringBuilder.ToString() == "" && DefaultValue != 0)
             {
                 return DefaultValue;

@@ -19,7 +19,7 @@ namespace ValteMex.Orion.Core.Pollers.Cpu.SNMP
 			};
 			// Load column prefix chosen by StatCollection (above 2 uses column .11, otherwise
 			// .10); the module index is appended to it per row.
-			string str = (this.PollerSettings.StatCollection > 2 ? "1.3.6.1.4.1.4874.2.2.2.1.3.5.1.11." : "1.3.6.1.4.1.4874.2.2.2.1.3.5.1.10.");
+			string loadColumnOid = (this.PollerSettings.StatCollection > 2 ? "1.3.6.1.4.1.4874.2.2.2.1.3.5.1.11." : "1.3.6.1.4.1.4874.2.2.2.1.3.5.1.10.");
 			// Walks the module description column; each row's value is the description text and
 			// its OID suffix is the module index.
 			System.Collections.Generic.List<COID> subTree = this.GetSubTree("1.3.6.1.4.1.4874.2.2.2.1.3.4.1.6.");
@@ -32,7 +32,7 @@ namespace ValteMex.Orion.Core.Pollers.Cpu.SNMP
 					continue;
 				}
 				string moduleIndexFromOid = this.GetModuleIndexFromOid(cOID.OID);
-				COID oid = base.GetOid(string.Concat(str, moduleIndexFromOid));
+				COID oid = base.GetOid(string.Concat(loadColumnOid, moduleIndexFromOid));
 				// A failing GetOid propagates out of DoPoll rather than skipping the module; the
 				// number is truncated to int.
 				multiCoreCpuLoadResult.CpuLoad.Add((int)oid.NumberValue);

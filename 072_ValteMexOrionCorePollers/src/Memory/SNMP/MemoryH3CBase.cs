@@ -86,9 +86,9 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 						// mismatch errors with code uint.MaxValue.
 						if (totalSizeOids.Count != percentUsedOids.Count)
 						{
-							string str = string.Format("Unable to compute memory for {0}, OidTotalMemorySize.Count:{1} != OidMemoryPercentUsed.Count:{2}", this.Settings.TargetIP, totalSizeOids.Count, percentUsedOids.Count);
+							string message = string.Format("Unable to compute memory for {0}, OidTotalMemorySize.Count:{1} != OidMemoryPercentUsed.Count:{2}", this.Settings.TargetIP, totalSizeOids.Count, percentUsedOids.Count);
 							basicMemoryResult.Outcome = ResultState.Errored;
-							basicMemoryResult.Error = new ResultError(uint.MaxValue, str);
+							basicMemoryResult.Error = new ResultError(uint.MaxValue, message);
 							pollerResultBase = basicMemoryResult;
 						}
 						else

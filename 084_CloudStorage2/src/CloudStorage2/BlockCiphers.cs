@@ -691,7 +691,7 @@ namespace CloudStorage2
     {
         private int cycles = 32;
         public TeaEngine() : base(64, new KeySizes(128, 128, 0), 128) { }
-        public void D(int value) { cycles = value; }
+        public void SetCycles(int value) { cycles = value; }
         protected override IBlockFunction CreateFunction(byte[] key) { return new TeaFunction(key, cycles); }
     }
 
@@ -699,7 +699,7 @@ namespace CloudStorage2
     {
         private int cycles = 32;
         public TeaAlgorithm() : base(64, new KeySizes(128, 128, 0), 128) { }
-        public void n(int value) { cycles = value; }
+        public void SetCycles(int value) { cycles = value; }
         protected override IBlockFunction CreateFunction(byte[] key) { return new TeaFunction(key, cycles); }
     }
 
@@ -708,8 +708,8 @@ namespace CloudStorage2
         private int cycles = 32;
         private int variant;
         public XteaEngine() : base(64, new KeySizes(128, 128, 0), 128) { }
-        public void o(int value) { cycles = value; }
-        public void b(int value) { variant = value; }
+        public void SetCycles(int value) { cycles = value; }
+        public void SetVariant(int value) { variant = value; }
         protected override IBlockFunction CreateFunction(byte[] key) { return new XteaFunction(key, cycles, variant); }
     }
 
@@ -718,8 +718,8 @@ namespace CloudStorage2
         private int cycles = 32;
         private int variant;
         public XteaAlgorithm() : base(64, new KeySizes(128, 128, 0), 128) { }
-        public void S(int value) { cycles = value; }
-        public void t(int value) { variant = value; }
+        public void SetCycles(int value) { cycles = value; }
+        public void SetVariant(int value) { variant = value; }
         protected override IBlockFunction CreateFunction(byte[] key) { return new XteaFunction(key, cycles, variant); }
     }
 
@@ -750,7 +750,7 @@ namespace CloudStorage2
     internal sealed class BlowfishEngine : BlockCipherEngine
     {
         public BlowfishEngine() : base(64, new KeySizes(32, 448, 8), 128) { }
-        public static void d(byte[] passwordHash, byte[] saltHash, byte[] output) { BlowfishFunction.BcryptHash(passwordHash, saltHash, output); }
+        public static void BcryptHash(byte[] passwordHash, byte[] saltHash, byte[] output) { BlowfishFunction.BcryptHash(passwordHash, saltHash, output); }
         protected override IBlockFunction CreateFunction(byte[] key) { return new BlowfishFunction(key); }
     }
 

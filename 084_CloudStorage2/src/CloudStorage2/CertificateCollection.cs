@@ -91,39 +91,39 @@ namespace CloudStorage2
 				if (((CollectionEntry)entries[0]).Pkcs12Source != null)
 				{
 					Pkcs12Parser parser = ((CollectionEntry)entries[0]).Pkcs12Source;
-					int num = CertificateIssuer.FindCertificateIndex(parser.Certificates, a);
-					if (num < 0)
+					int certificateIndex = CertificateIssuer.FindCertificateIndex(parser.Certificates, a);
+					if (certificateIndex < 0)
 					{
 						throw new CodecException(271, "No certificate in the store matches the given subject.");
 					}
-					parser.PrimaryCertificate = new CertificateEntry2((ExtendedCertificateOrCertificate)parser.Certificates[num]);
+					parser.PrimaryCertificate = new CertificateEntry2((ExtendedCertificateOrCertificate)parser.Certificates[certificateIndex]);
 					// The matched certificate's key is loaded into the existing PrimaryKey only
 					// when its local key id finds a key.
-					if (!StringUtil.IsEmpty((string)parser.CertificateLocalKeyIds[num]))
+					if (!StringUtil.IsEmpty((string)parser.CertificateLocalKeyIds[certificateIndex]))
 					{
-						CertificateIssuer.LoadPem(parser.PrimaryKey, parser.GetPrivateKeyByLocalId((string)parser.CertificateLocalKeyIds[num]));
+						CertificateIssuer.LoadPem(parser.PrimaryKey, parser.GetPrivateKeyByLocalId((string)parser.CertificateLocalKeyIds[certificateIndex]));
 					}
 				}
 				if (((CollectionEntry)entries[0]).Chain != null)
 				{
 					Pkcs7Store store = ((CollectionEntry)entries[0]).Chain;
-					int num2 = CertificateIssuer.FindCertificateIndex(store.CertificateList, a);
-					if (num2 < 0)
+					int chainIndex = CertificateIssuer.FindCertificateIndex(store.CertificateList, a);
+					if (chainIndex < 0)
 					{
 						throw new CodecException(271, "No certificate in the store matches the given subject.");
 					}
-					store.FirstEntry = new CertificateEntry2((ExtendedCertificateOrCertificate)store.CertificateList[num2]);
+					store.FirstEntry = new CertificateEntry2((ExtendedCertificateOrCertificate)store.CertificateList[chainIndex]);
 				}
 				if (((CollectionEntry)entries[0]).SafeBag != null)
 				{
 					BcfksKeyStore keyStore = ((CollectionEntry)entries[0]).SafeBag;
-					int num3 = CertificateIssuer.FindCertificateIndex(keyStore.CertificateList, a);
+					int keyStoreIndex = CertificateIssuer.FindCertificateIndex(keyStore.CertificateList, a);
 					// A BCFKS store without a match is left unchanged and does not throw, unlike
 					// the PKCS#12 and PKCS#7 cases.
-					if (num3 >= 0)
+					if (keyStoreIndex >= 0)
 					{
-						keyStore.FirstCertificate = new CertificateEntry2((ExtendedCertificateOrCertificate)keyStore.CertificateList[num3]);
-						CertificateIssuer.LoadPem(keyStore.Certificate, (string)keyStore.PrivateKeyList[num3]);
+						keyStore.FirstCertificate = new CertificateEntry2((ExtendedCertificateOrCertificate)keyStore.CertificateList[keyStoreIndex]);
+						CertificateIssuer.LoadPem(keyStore.Certificate, (string)keyStore.PrivateKeyList[keyStoreIndex]);
 					}
 				}
 				return;
@@ -356,11 +356,11 @@ namespace CloudStorage2
 		/// </summary>
 		public void ImportBytes(byte[] data, bool autoDetect, string password)
 		{
-			int[] array = new int[1];
-			bool[] array2 = new bool[1];
-			CertificateIssuer.ParseKeyDataCore(this, data, autoDetect, password, friendlyNameBuilder, array2, array);
-			resultCode = array[0];
-			if (array2[0])
+			int[] detectedType = new int[1];
+			bool[] wasPath = new bool[1];
+			CertificateIssuer.ParseKeyDataCore(this, data, autoDetect, password, friendlyNameBuilder, wasPath, detectedType);
+			resultCode = detectedType[0];
+			if (wasPath[0])
 			{
 				filePath = StringUtil.Utf8Text(data);
 				encodedData = CertificateIssuer.ReadFileBytes2(filePath);

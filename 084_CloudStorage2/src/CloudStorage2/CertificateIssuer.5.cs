@@ -236,12 +236,12 @@ namespace CloudStorage2
                     countSalt[salt.Length + 2] = (byte)((count & 65280) >> 8);
                     countSalt[salt.Length + 3] = (byte)(count & 255);
                     byte[] saltHash = sha.HashBytes(countSalt);
-                    BlowfishEngine.d(passwordHash, saltHash, block);
+                    BlowfishEngine.BcryptHash(passwordHash, saltHash, block);
                     Array.Copy(block, 0, lastOut, 0, lastOut.Length);
                     for (int round = 1; round < rounds; round++)
                     {
                         saltHash = sha.HashBytes(lastOut);
-                        BlowfishEngine.d(passwordHash, saltHash, lastOut);
+                        BlowfishEngine.BcryptHash(passwordHash, saltHash, lastOut);
                         for (int i = 0; i < 32; i++)
                         {
                             block[i] ^= lastOut[i];

@@ -18,7 +18,7 @@ namespace CloudStorage2
             wholeDataMode = true;
         }
 
-        public void t(byte[] key, byte[] nonce, long counter)
+        public void Reinitialize(byte[] key, byte[] nonce, long counter)
         {
             cipher = new ChaCha20Cipher();
             cipher.Initialize(key, nonce, counter);
@@ -37,7 +37,7 @@ namespace CloudStorage2
         {
         }
 
-        public void D(byte[] key, byte[] nonce, long counter) { t(key, nonce, counter); }
+        public void InitializeCipher(byte[] key, byte[] nonce, long counter) { Reinitialize(key, nonce, counter); }
     }
 
     /// <summary>ChaCha20: 256-bit key, 96-bit nonce as the IV, the block counter from 0 unless set.</summary>
@@ -63,7 +63,7 @@ namespace CloudStorage2
             set { if (value == null) throw new ArgumentNullException("value"); IVValue = (byte[])value.Clone(); }
         }
 
-        public void M(long value) { counter = value; }
+        public void SetCounter(long value) { counter = value; }
         public override void GenerateKey() { SetKey(CryptoHelpers.GenerateRandomBytes(32)); }
         public override void GenerateIV() { SetIV(CryptoHelpers.GenerateRandomBytes(12)); }
         public override ICryptoTransform CreateEncryptor(byte[] key, byte[] iv) { return new ChaCha20Cipher2(key, iv, counter); }
@@ -92,7 +92,7 @@ namespace CloudStorage2
             set { if (value == null) throw new ArgumentNullException("value"); IVValue = (byte[])value.Clone(); }
         }
 
-        public void S(long value) { counter = value; }
+        public void SetCounter(long value) { counter = value; }
         public override void GenerateKey() { SetKey(CryptoHelpers.GenerateRandomBytes(32)); }
         public override void GenerateIV() { SetIV(CryptoHelpers.GenerateRandomBytes(12)); }
         public override ICryptoTransform CreateEncryptor(byte[] key, byte[] iv) { return new ChaCha20Cipher2(key, iv, counter); }
@@ -118,7 +118,7 @@ namespace CloudStorage2
             ChangeTagSize(128);
         }
 
-        public void G(long value) { counter = value; }
+        public void SetCounter(long value) { counter = value; }
         public override void GenerateKey() { SetKey(CryptoHelpers.GenerateRandomBytes(32)); }
         public override void GenerateIV() { SetIV(CryptoHelpers.GenerateRandomBytes(12)); }
 
@@ -296,7 +296,7 @@ namespace CloudStorage2
     internal sealed class ChaCha20Poly1305Algorithm : AeadAlgorithmWrapper
     {
         public ChaCha20Poly1305Algorithm() : base(new ChaCha20Poly1305Engine()) { }
-        public void v(long value) { ((ChaCha20Poly1305Engine)Inner).G(value); }
+        public void SetCounter(long value) { ((ChaCha20Poly1305Engine)Inner).SetCounter(value); }
     }
 
     /// <summary>Random bytes from an RC4 keystream keyed once from the system source, its first 3072 bytes dropped.</summary>

@@ -23,7 +23,7 @@ namespace CloudStorage2
             long counter = ByteArrayHelper.ReadNumber(sample, 0, 4, true);
             byte[] nonce = ByteArrayHelper.CopyBytes(sample, 4, 12);
 
-            ((ChaCha20Cipher2)(object) headerProtector).D(HeaderProtectionKey, nonce, counter);
+            ((ChaCha20Cipher2)(object) headerProtector).InitializeCipher(HeaderProtectionKey, nonce, counter);
             sample = new byte[5];
          }
 

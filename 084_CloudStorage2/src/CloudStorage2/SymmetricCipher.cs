@@ -91,9 +91,9 @@ namespace CloudStorage2 {
 						AESXTSDataUnitLength = paramValue.ParseInt();
 					} else if (paramName.EqualsExactly("ChaChaInitialCounter")) {
 						if(symmetricAlgorithm is ChaCha20Engine) {
-							((ChaCha20Engine)symmetricAlgorithm).M(paramValue.ParseLong());
+							((ChaCha20Engine)symmetricAlgorithm).SetCounter(paramValue.ParseLong());
 						} else if(symmetricAlgorithm is ChaCha20Poly1305Engine) {
-							((ChaCha20Poly1305Engine)symmetricAlgorithm).G(paramValue.ParseLong());
+							((ChaCha20Poly1305Engine)symmetricAlgorithm).SetCounter(paramValue.ParseLong());
 						}
 					} else if (paramName.EqualsExactly("Salsa20Algorithm")) {
 						if(symmetricAlgorithm is SymmetricStreamCipher) {
@@ -105,13 +105,13 @@ namespace CloudStorage2 {
 						}
 					} else if (paramName.EqualsExactly("TeaRounds")) {
 						if(symmetricAlgorithm is TeaEngine) {
-							((TeaEngine)symmetricAlgorithm).D(paramValue.ParseInt());
+							((TeaEngine)symmetricAlgorithm).SetCycles(paramValue.ParseInt());
 						} else if(symmetricAlgorithm is XteaEngine) {
-							((XteaEngine)symmetricAlgorithm).o(paramValue.ParseInt());
+							((XteaEngine)symmetricAlgorithm).SetCycles(paramValue.ParseInt());
 						}
 					} else if (paramName.EqualsExactly("XTEAAlgorithm")) {
 						if(symmetricAlgorithm is XteaEngine) {
-							((XteaEngine)symmetricAlgorithm).b(paramValue.ParseInt());
+							((XteaEngine)symmetricAlgorithm).SetVariant(paramValue.ParseInt());
 						}
 					} else if (paramName.EqualsExactly("BlockSize")) {
 						// BlockSize is applied immediately, before the key and IV are set.

@@ -121,11 +121,11 @@ namespace CloudStorage2
 						{
 							if (this.t is ChaCha20Algorithm)
 							{
-								((ChaCha20Algorithm)this.t).S(value.ParseLong());
+								((ChaCha20Algorithm)this.t).SetCounter(value.ParseLong());
 							}
 							else if (this.t is ChaCha20Poly1305Algorithm)
 							{
-								((ChaCha20Poly1305Algorithm)this.t).v(value.ParseLong());
+								((ChaCha20Poly1305Algorithm)this.t).SetCounter(value.ParseLong());
 							}
 						}
 						else if (name.EqualsExactly("Salsa20Algorithm"))
@@ -146,18 +146,18 @@ namespace CloudStorage2
 						{
 							if (this.t is TeaAlgorithm)
 							{
-								((TeaAlgorithm)this.t).n(value.ParseInt());
+								((TeaAlgorithm)this.t).SetCycles(value.ParseInt());
 							}
 							else if (this.t is XteaAlgorithm)
 							{
-								((XteaAlgorithm)this.t).S(value.ParseInt());
+								((XteaAlgorithm)this.t).SetCycles(value.ParseInt());
 							}
 						}
 						else if (name.EqualsExactly("XTEAAlgorithm"))
 						{
 							if (this.t is XteaAlgorithm)
 							{
-								((XteaAlgorithm)this.t).t(value.ParseInt());
+								((XteaAlgorithm)this.t).SetVariant(value.ParseInt());
 							}
 						}
 						else if (name.EqualsExactly("BlockSize"))

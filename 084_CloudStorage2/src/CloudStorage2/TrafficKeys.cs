@@ -28,7 +28,7 @@ namespace CloudStorage2
                 }
                 long ctr = StringUtil.ReadNumber(sample, 0, 4, true);
                 byte[] nonce = StringUtil.SliceBytes(sample, 4, 12);
-                ((ChaChaCipher) headerProtection).t(headerProtectionKey, nonce, ctr);
+                ((ChaChaCipher) headerProtection).Reinitialize(headerProtectionKey, nonce, ctr);
                 sample = new byte[5];
             }
             return headerProtection.TransformFinalBlock(sample, 0, sample.Length);

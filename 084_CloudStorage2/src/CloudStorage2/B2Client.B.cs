@@ -295,10 +295,10 @@ namespace CloudStorage2 {
 			payloadBuffer.SetContent(GetOutputBytes() ?? new byte[0]);
 		}
 
-		public async Task SetDownloadStreamAsync(ContentStream stream) { await SetInputStreamAsync(stream); }
-		public async Task SetUploadStreamAsync(ContentStream stream) { await SetOutputStreamAsync(stream); }
-		public Task SetDownloadStreamAsync(System.IO.Stream stream) { return SetDownloadStreamAsync((ContentStream)stream); }
-		public Task SetUploadStreamAsync(System.IO.Stream stream) { return SetUploadStreamAsync((ContentStream)stream); }
+		public async Task UseDownloadStreamAsync(ContentStream stream) { await SetInputStreamAsync(stream); }
+		public async Task UseUploadStreamAsync(ContentStream stream) { await SetOutputStreamAsync(stream); }
+		public Task UseDownloadStreamAsync(System.IO.Stream stream) { return UseDownloadStreamAsync((ContentStream)stream); }
+		public Task UseUploadStreamAsync(System.IO.Stream stream) { return UseUploadStreamAsync((ContentStream)stream); }
 		public Task<string> StartMultipartUploadAsync(string bucketId, string fileName) { return StartLargeFileAsync(bucketId, fileName); }
 
 		/// <summary>

@@ -127,7 +127,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			await obj.SetDownloadStreamAsync(downloadStream).ConfigureAwait(false);
+			await obj.UseDownloadStreamAsync(downloadStream).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -144,7 +144,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			await obj.SetUploadStreamAsync(uploadStream).ConfigureAwait(false);
+			await obj.UseUploadStreamAsync(uploadStream).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));

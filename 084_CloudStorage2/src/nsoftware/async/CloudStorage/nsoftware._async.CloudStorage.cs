@@ -70,7 +70,7 @@ namespace nsoftware.@async.CloudStorage
                 // throws InvalidCastException, which is not a CodecException, so it leaves
                 // unwrapped and the finally block still releases the guard. A null argument passes
                 // the cast unchanged.
-                await obj.SetDownloadStreamAsync((ContentStream)downloadStream);
+                await obj.UseDownloadStreamAsync((ContentStream)downloadStream);
             }
             catch(CodecException ex)
             {
@@ -96,7 +96,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.UseCancellationToken(cancellationToken);
                 // The same cast rule applies here. The upload source must be a ContentStream or
                 // null.
-                await obj.SetUploadStreamAsync((ContentStream)uploadStream);
+                await obj.UseUploadStreamAsync((ContentStream)uploadStream);
             }
             catch(CodecException ex)
             {

@@ -7,12 +7,12 @@ namespace CloudStorage2
     {
         private Certificate4 certificate;
 
-        protected Certificate4 WQ()
+        protected Certificate4 GetCertificate()
         {
             return certificate;
         }
 
-        protected void WJ(Certificate4 value)
+        protected void SetCertificate(Certificate4 value)
         {
             certificate = value;
         }

@@ -14,16 +14,16 @@ namespace nsoftware.CloudStorage {
 	    }
 
 		/// <summary>
-		/// Null maps to null in both directions: a null from WQ gives a null Certificate, and a
-		/// null value gives WJ a null.
+		/// Null maps to null in both directions: a null from GetCertificate gives a null Certificate, and a
+		/// null value gives SetCertificate a null.
 		/// </summary>
 		public Certificate Cert {
 			get {
-				CloudStorage2.Certificate4 val = WQ();
+				CloudStorage2.Certificate4 val = GetCertificate();
 				return (val != null) ? new Certificate(val) : null;
 			}
 			set {
-				WJ((value != null) ? value.Unwrap() : null);
+				SetCertificate((value != null) ? value.Unwrap() : null);
 			}
 		}
 

@@ -118,7 +118,7 @@ namespace CloudStorage2.Tests
             engine.GetPermissions().Clear();
             engine.GetPermissions().Add(entry);
             engine.SetUploadBuffer(Encoding.UTF8.GetBytes(text));
-            return await engine.H(name, "text/plain");
+            return await engine.CreateFolderNamed(name, "text/plain");
         }
 
         [Fact]

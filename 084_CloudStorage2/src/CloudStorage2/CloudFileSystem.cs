@@ -40,7 +40,7 @@ namespace CloudStorage2
 			ids.Reset();
 			paths.Reset();
 			Document root = new Document();
-			await this.C("root", "id", root);
+			await this.LoadMetadataAsync("root", "id", root);
 			ids.Append(root.Keywords());
 			paths.Append("/");
 		}
@@ -133,7 +133,7 @@ namespace CloudStorage2
 					bool found = false;
 					do
 					{
-						await this.HD();
+						await this.ListFilesPageAsync();
 						for (int index = 0; index < base.GetPermissions().Count; index++)
 						{
 							Document document = (Document)base.GetPermissions()[index];
@@ -237,7 +237,7 @@ namespace CloudStorage2
 				await this.AddQueryParam("q", query.AsString());
 				do
 				{
-					await this.HD();
+					await this.ListFilesPageAsync();
 				}
 				while (GetCharCount(base.GetUserEmail()) > 0);
 			}
@@ -254,8 +254,8 @@ namespace CloudStorage2
 			{
 				document = new Document();
 				childPath = new TextBuilder3();
-				text = await this.E(name, id.AsString());
-				await this.C(text, "*", document);
+				text = await this.CreateFolderUnderAsync(name, id.AsString());
+				await this.LoadMetadataAsync(text, "*", document);
 				childPath.SetTo(path);
 				childPath.AppendCharacter('/');
 				childPath.Add(document.Header());
@@ -286,7 +286,7 @@ namespace CloudStorage2
 				document = new Document();
 				parent = new TextBuilder3();
 				name = new TextBuilder3();
-				await this.C(id.AsString(), "*", document);
+				await this.LoadMetadataAsync(id.AsString(), "*", document);
 				document.Header(content);
 				base.GetPermissions().Clear();
 				base.GetPermissions().Add(document);
@@ -318,10 +318,10 @@ namespace CloudStorage2
 				// it.
 				folder.Destination(id.AsString());
 				base.GetPermissions().Add(folder);
-				string text = await this.H(fileName, "");
+				string text = await this.CreateFolderNamed(fileName, "");
 				string value = text;
 				base.GetPermissions().Clear();
-				await this.C(value, "*", uploaded);
+				await this.LoadMetadataAsync(value, "*", uploaded);
 				childPath.SetTo(path);
 				childPath.AppendCharacter('/');
 				childPath.Add(uploaded.Header());

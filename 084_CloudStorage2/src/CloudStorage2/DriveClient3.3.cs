@@ -26,7 +26,7 @@ namespace CloudStorage2{
       permission.Voter(email);
       permission.Votes(1);
 
-      await c(driveId, permission);
+      await AddDrivePermissionAsync(driveId, permission);
       // The new permission's id is read from the response's /json/id and returned by the following
       // call.
       ReadTextAsync("/json/id");
@@ -38,7 +38,7 @@ namespace CloudStorage2{
       ValidateValue(fileId, "Must specify a resource Id when calling this method.", true);
 
       Document metadata = new Document();
-      await o(fileId, "mimeType,size", metadata);
+      await ReadMetadataAsync(fileId, "mimeType,size", metadata);
       // A Version() of 1 marks the resource as a folder, which has no content to download, so this
       // throws before any path is worked out.
       if (metadata.Version() == 1)
@@ -70,10 +70,10 @@ namespace CloudStorage2{
             OnLocalFileChanged(LocalFile);
           }
         }
-        await f(fileId, filePath.AsString());
+        await ExportAsync(fileId, filePath.AsString());
       }
       else {
-        await S(fileId, metadata.Size());
+        await FetchMediaAsync(fileId, metadata.Size());
       }
     }
     

@@ -23,7 +23,7 @@ namespace CloudStorage2
 	urlBuilder.AddUrlEncoded(permissionId);
 	// Without supportsAllDrives, items stored in shared drives cannot be found.
 	AddCustomHeader("supportsAllDrives", "true");
-	aE("allowFileDiscovery,domain,emailAddress,id,role,type");
+	SelectFields("allowFileDiscovery,domain,emailAddress,id,role,type");
 	AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 	await SendFileAsync(urlBuilder.AsString(), 1, "");
 	await ReadPermissionAsync("/json", permissionList);
@@ -50,7 +50,7 @@ namespace CloudStorage2
     /// </summary>
 		public async Task LoadAboutInfo()
     {
-	aE("canCreateDrives,storageQuota(usageInDrive,limit,usage,usageInDriveTrash),user(emailAddress,displayName,permissionId)");
+	SelectFields("canCreateDrives,storageQuota(usageInDrive,limit,usage,usageInDriveTrash),user(emailAddress,displayName,permissionId)");
 	await SendFileAsync("/drive/v3/about", 1, "");
 	// Earlier values are cleared first, so any field absent from the response stays unset.
 	eta.Reset();
@@ -111,7 +111,7 @@ namespace CloudStorage2
 	// listing always starts empty.
 	if (!AccumulatePages || etg.CharCount() == 0)
 	etb.Clear();
-	await HM();
+	await FetchChangesPageAsync();
 	// The response carries either nextPageToken, meaning more pages follow, or newStartPageToken,
 	// which marks the end of the list and becomes the start token for later change polling.
 	if (await PatchAsync("/json/nextPageToken"))
@@ -133,7 +133,7 @@ namespace CloudStorage2
 	urlBuilder.SetTo("/drive/v3/drives");
 	urlBuilder.AppendCharacter('/');
 	urlBuilder.AddUrlEncoded(driveId);
-	aE("capabilities,createdTime,hidden,id,name,restrictions");
+	SelectFields("capabilities,createdTime,hidden,id,name,restrictions");
 	AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 	await SendFileAsync(urlBuilder.AsString(), 1, "");
 	await ModifyPermissionAsync("/json", driveItem);
@@ -169,7 +169,7 @@ namespace CloudStorage2
 			}
 			
 			SetHeader(CustomHeaders, "q", queryBuilder.AsString(), true);
-			await aJ(true);
+			await ListFilesPageAsync(true);
 		}
 	
 		public async Task GetFilesInfo(string fileIds)
@@ -198,7 +198,7 @@ namespace CloudStorage2
 					{
 					fieldsBuilder.SetTo(s.AsString());
 					}
-					await o(folderIdList.ItemAt(folderIndex), fieldsBuilder.AsString(), fileItem);
+					await ReadMetadataAsync(folderIdList.ItemAt(folderIndex), fieldsBuilder.AsString(), fileItem);
 					results.Add(fileItem);
 				}
 				if (minimalFields)
@@ -271,8 +271,8 @@ namespace CloudStorage2
 				// always switched off afterwards.
 				LogTransfers = true;
 				ClearTraceBuffers();
-				await o(resourceId, "parents", fileItem);
-				await aw(fileItem.Destination());
+				await ReadMetadataAsync(resourceId, "parents", fileItem);
+				await ListFilesInAsync(fileItem.Destination());
 			}
 			finally
 			{

@@ -116,11 +116,11 @@ namespace CloudStorage2 {
 			_query = new TextBuilder3();
 
 			await Staging.Nq();
-			z(fileSPI.Quota(), _query);
+			AppendRoleName(fileSPI.Quota(), _query);
 			await WriteValueAsync("role", _query.AsString());
 			if (role == 1)
 			{
-			  vN(fileSPI.Threshold(), _query);
+			  AppendGranteeType(fileSPI.Threshold(), _query);
 			  await WriteValueAsync("type", _query.AsString());
 			  // A Threshold of 1 or less writes an email address; 2 writes a domain; above 1 also
 			  // writes allowFileDiscovery.

@@ -59,10 +59,10 @@ namespace CloudStorage2 {
       TextBuilder3 corpora = new TextBuilder3();
 
       AddCustomHeader("supportsAllDrives", "true");
-      O(etp, corpora);
+      AppendScopeName(etp, corpora);
       AddCustomHeader("corpora", corpora.AsString());
 
-      aE("files(" + @"copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType," +
+      SelectFields("files(" + @"copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType," +
         @"modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed," +
         @"viewedByMe,webViewLink),nextPageToken,incompleteSearch");
 

@@ -64,20 +64,20 @@ namespace CloudStorage2
 		private void aa(string value) { SetOwnerName(value); }
 
 		private void oA(string contentType) { SetMethod(contentType); }
-		private void aE(string fields) { ApplyFields(fields); }
+		private void SelectFields(string fields) { ApplyFields(fields); }
 		private int ParseType(string value) { return ParseGranteeType(value); }
-		private void z(int role, TextBuilder3 output) { WriteRoleName(role, output); }
-		private void vN(int granteeType, TextBuilder3 output) { WriteGranteeType(granteeType, output); }
-		private void O(int scope, TextBuilder3 output) { WriteScopeName(scope, output); }
-		private Task o(string fileId, string fields, Document options) { return GetFileMetadataAsync(fileId, fields, options); }
+		private void AppendRoleName(int role, TextBuilder3 output) { WriteRoleName(role, output); }
+		private void AppendGranteeType(int granteeType, TextBuilder3 output) { WriteGranteeType(granteeType, output); }
+		private void AppendScopeName(int scope, TextBuilder3 output) { WriteScopeName(scope, output); }
+		private Task ReadMetadataAsync(string fileId, string fields, Document options) { return GetFileMetadataAsync(fileId, fields, options); }
 		private Task GetResourceAsync(string path, Document revision) { return ReadRevisionAsync(path, revision); }
 		private Task UpdateResourceAsync(string path, Document file) { return ReadFileFieldsAsync(path, file); }
-		private Task HM() { return ReadChangeListAsync(); }
-		private Task aJ(bool childListing) { return ListFilesAsync(childListing); }
-		private Task aw(string folderIds) { return GetFilesInfo(folderIds); }
-		private Task c(string driveId, Ballot permission) { return AddSharedDrivePermission(driveId, permission); }
-		private Task f(string fileId, string mimeType) { return ExportFileAsync(fileId, mimeType); }
-		private Task S(string fileId, long size) { return DownloadMediaAsync(fileId, size); }
+		private Task FetchChangesPageAsync() { return ReadChangeListAsync(); }
+		private Task ListFilesPageAsync(bool childListing) { return ListFilesAsync(childListing); }
+		private Task ListFilesInAsync(string folderIds) { return GetFilesInfo(folderIds); }
+		private Task AddDrivePermissionAsync(string driveId, Ballot permission) { return AddSharedDrivePermission(driveId, permission); }
+		private Task ExportAsync(string fileId, string mimeType) { return ExportFileAsync(fileId, mimeType); }
+		private Task FetchMediaAsync(string fileId, long size) { return DownloadMediaAsync(fileId, size); }
 		private Task PrepareUploadAsync(string name, string mimeType, Document options, bool parentsOnly) { return CreateFile(name, mimeType, options, parentsOnly); }
 
 		// The names under which the async GoogleDrive component calls the operations.
@@ -88,8 +88,8 @@ namespace CloudStorage2
 		public Task ListChildren(string folderIds) { return ListFolderChildren(folderIds); }
 		public Task ListParents(string resourceId) { return ProcessResourceParents(resourceId); }
 		public Task ListResources() { return ListFilesAsync(false); }
-		public Task t(string sharedDriveId, string newName, int setRestrictions, int unsetRestrictions) { return UpdateSharedDrive(sharedDriveId, newName, setRestrictions, unsetRestrictions); }
-		public Task f(string sharedDriveId, string permissionId, int role) { return SetDrivePermission(sharedDriveId, permissionId, role); }
+		public Task ChangeSharedDrive(string sharedDriveId, string newName, int setRestrictions, int unsetRestrictions) { return UpdateSharedDrive(sharedDriveId, newName, setRestrictions, unsetRestrictions); }
+		public Task ChangeSharedDriveMember(string sharedDriveId, string permissionId, int role) { return SetDrivePermission(sharedDriveId, permissionId, role); }
 		public Task TrashResource(string resourceId) { return SetTrashedAsync(resourceId, true); }
 		public Task UntrashResource(string resourceId) { return SetTrashedAsync(resourceId, false); }
 
@@ -104,7 +104,7 @@ namespace CloudStorage2
 			Reset();
 		}
 
-		public Task<string> H(string fileName, string mimeType) { return CreateFolder(fileName, mimeType); }
+		public Task<string> CreateFolderNamed(string fileName, string mimeType) { return CreateFolder(fileName, mimeType); }
 
 		public async Task ListPermissions(string resourceId)
 		{
@@ -115,7 +115,7 @@ namespace CloudStorage2
 			url.AddUrlEncoded(resourceId);
 			url.Add("/permissions");
 			AddCustomHeader("supportsAllDrives", "true");
-			aE("permissions(allowFileDiscovery,domain,emailAddress,id,role,type),nextPageToken");
+			SelectFields("permissions(allowFileDiscovery,domain,emailAddress,id,role,type),nextPageToken");
 			AddHeader("pageToken", searchQuery.AsString());
 			AddIntHeaderIf(maxPermissionResults != -1, "pageSize", maxPermissionResults);
 			AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
@@ -135,7 +135,7 @@ namespace CloudStorage2
 			url.Add("/revisions");
 			AddIntHeaderIf(fieldSelection != -1, "pageSize", fieldSelection);
 			AddHeader("pageToken", domainName.AsString());
-			aE("revisions(id,mimeType,modifiedTime,originalFilename,md5Checksum,size),nextPageToken");
+			SelectFields("revisions(id,mimeType,modifiedTime,originalFilename,md5Checksum,size),nextPageToken");
 			await SendFileAsync(url.AsString(), 1, "");
 			if (!AccumulatePages || domainName.CharCount() == 0) ete.Clear();
 			await ReadRevisionListAsync();
@@ -145,7 +145,7 @@ namespace CloudStorage2
 		// ListSharedDrives: one page of the shared drives.
 		public async Task ListSharedDrivesPage()
 		{
-			aE("drives(capabilities,createdTime,hidden,id,name,restrictions),nextPageToken");
+			SelectFields("drives(capabilities,createdTime,hidden,id,name,restrictions),nextPageToken");
 			AddHeader("pageToken", ownerName.AsString());
 			AddIntHeaderIf(maxSharedDriveResults != -1, "pageSize", maxSharedDriveResults);
 			AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
@@ -164,7 +164,7 @@ namespace CloudStorage2
 			{
 				LogTransfers = true;
 				ClearTraceBuffers();
-				await o(resourceId, "parents", file);
+				await ReadMetadataAsync(resourceId, "parents", file);
 				await UpdateParentsAsync(resourceId, file.Destination(), folderIds);
 			}
 			finally
@@ -265,11 +265,11 @@ namespace CloudStorage2
 
 		// The names under which CloudFileSystem (the generic CloudStorage component's drive provider)
 		// calls the operations.
-		public Task C(string fileId, string fields, Document options) { return GetFileMetadataAsync(fileId, fields, options); }
-		public Task HD() { return ListFilesAsync(false); }
+		public Task LoadMetadataAsync(string fileId, string fields, Document options) { return GetFileMetadataAsync(fileId, fields, options); }
+		public Task ListFilesPageAsync() { return ListFilesAsync(false); }
 		public Task DeleteRevision(string resourceId) { return DeleteRevisionAsync(resourceId); }
 		public Task DownloadFile(string resourceId, string exportMimeType) { return DownloadFileAsync(resourceId, exportMimeType); }
-		public Task<string> E(string name, string parentId) { return CreateFolderAsync(name, parentId); }
+		public Task<string> CreateFolderUnderAsync(string name, string parentId) { return CreateFolderAsync(name, parentId); }
 		public Task<string> CopyFile(string resourceId, string newName, string parentIds) { return CopyFileAsync(resourceId, newName, parentIds); }
 
 		// AddQueryParam: a query filter clause, replaced by name.

@@ -35,7 +35,7 @@ namespace nsoftware.async.CloudStorage {
           // The caller's token is handed over only once the guard is held, so a cancellation
           // applies to this call alone.
           obj.UseCancellationToken(cancellationToken);
-          return await obj.H(fileName, mimeType);
+          return await obj.CreateFolderNamed(fileName, mimeType);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         // This runs before wrapping, so an error caused by cancellation can surface as a
@@ -79,7 +79,7 @@ namespace nsoftware.async.CloudStorage {
         if (!disposed) await UpdateSharedDriveGuard.WaitAsync(cancellationToken);
         try {
           obj.UseCancellationToken(cancellationToken);
-          await obj.t(sharedDriveId, newName, setRestrictions, unsetRestrictions);
+          await obj.ChangeSharedDrive(sharedDriveId, newName, setRestrictions, unsetRestrictions);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         CheckCancelException(ex);
@@ -112,7 +112,7 @@ namespace nsoftware.async.CloudStorage {
         if (!disposed) await UpdateSharedDriveMemberGuard.WaitAsync(cancellationToken);
         try {
           obj.UseCancellationToken(cancellationToken);
-          await obj.f(sharedDriveId, permissionId, role);
+          await obj.ChangeSharedDriveMember(sharedDriveId, permissionId, role);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         CheckCancelException(ex);

@@ -816,7 +816,7 @@ internal sealed class Http2HeadersFrame : Http2Frame2
         sf.WriteUInt32(dependency);
         sf.WriteUInt8(weight);
       }
-    sf.WriteBytes(EncodeHeaders(useHuffman, stream.S, stream.OwnerConnection().GetEncodeTable(), stream.OwnerConnection().GetHostName()));
+    sf.WriteBytes(EncodeHeaders(useHuffman, stream.RequestHeaders, stream.OwnerConnection().GetEncodeTable(), stream.OwnerConnection().GetHostName()));
     if (padLength > 0)
       {
         sf.WriteBytes(new byte[padLength]);

@@ -155,7 +155,7 @@ namespace CloudStorage2
 			if (aKeyName.Length > 0)
 			{
 				byte[] rgcNUL = System.Text.Encoding.Unicode.GetBytes(aKeyName + "\0");
-				status = CngNative.SetProperty(_keyHandle, CngNative.otb, rgcNUL, rgcNUL.Length, 0);
+				status = CngNative.SetProperty(_keyHandle, CngNative.NameProperty, rgcNUL, rgcNUL.Length, 0);
 				if (status != 0) {
 					CheckStatus(status);
 				}
@@ -724,7 +724,7 @@ namespace CloudStorage2
                 }
 
                 // Set the export policy
-                byte[] permission = BitConverter.GetBytes(CngNative.ota);
+                byte[] permission = BitConverter.GetBytes(CngNative.AllowPlaintextExport);
                 // The flag 0x80000000 makes this property persist with the key.
                 status = CngNative.SetProperty (this._keyHandle, "Export Policy", permission, permission.Length, 0x80000000u);
                 if (status != 0) {
@@ -800,7 +800,7 @@ namespace CloudStorage2
         {
             uint status = 0;
             if (provHandle.Equals (IntPtr.Zero)) {
-                status = CngNative.OpenStorageProvider(out provHandle, CngNative.U, 0);
+                status = CngNative.OpenStorageProvider(out provHandle, CngNative.SoftwareKeyStorageProvider, 0);
 
                 if (status != 0) {
                     CheckStatus(status);

@@ -28,14 +28,14 @@ namespace CloudStorage2
             public IntPtr Buffers;
         }
 
-        public const string U = "Microsoft Software Key Storage Provider";
+        public const string SoftwareKeyStorageProvider = "Microsoft Software Key Storage Provider";
         /// <summary>Key property names: the key's name.</summary>
-        public const string otb = "Name";
+        public const string NameProperty = "Name";
         /// <summary>Export policy: plain-text export allowed.</summary>
-        public const int ota = 2;
-        public const int N = 2;
-        public const int k = 4;
-        public const int V = 8;
+        public const int AllowPlaintextExport = 2;
+        public const int PadPkcs1 = 2;
+        public const int PadOaep = 4;
+        public const int PadPss = 8;
 
         [DllImport("ncrypt.dll", EntryPoint = "NCryptOpenStorageProvider", CharSet = CharSet.Unicode)]
         public static extern uint OpenStorageProvider(out IntPtr provider, string providerName, int flags);

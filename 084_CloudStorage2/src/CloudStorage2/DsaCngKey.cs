@@ -86,7 +86,7 @@ namespace CloudStorage2
             }
 
             // Open new DSA algorithm
-            status = CngNative.OpenStorageProvider(out algorithmHandle, CngNative.U, 0);
+            status = CngNative.OpenStorageProvider(out algorithmHandle, CngNative.SoftwareKeyStorageProvider, 0);
             if (status != 0)
             {
                 this.CheckError(status);
@@ -248,7 +248,7 @@ namespace CloudStorage2
             try
             {
                 // Open new DSA algorithm
-                status = CngNative.OpenStorageProvider(out algorithmHandle, CngNative.U, 0);
+                status = CngNative.OpenStorageProvider(out algorithmHandle, CngNative.SoftwareKeyStorageProvider, 0);
                 if (status != 0)
                 {
                     this.CheckError(status);
@@ -264,7 +264,7 @@ namespace CloudStorage2
                 }
 
                 // Set Export Policy
-                byte[] policy = BitConverter.GetBytes(CngNative.ota);
+                byte[] policy = BitConverter.GetBytes(CngNative.AllowPlaintextExport);
                 // The export policy is set before finalization, because the export in ExportKey
                 // depends on it. The flag 0x80000000 is passed with this property only.
                 status = CngNative.SetProperty(keyHandle, "Export Policy", policy, policy.Length, 0x80000000u);

@@ -12,7 +12,7 @@ namespace CloudStorage2
     {
         private Http2Connection connection = null;
         private int streamId = 0;
-        public ObjectList S = new ObjectList();
+        public ObjectList RequestHeaders = new ObjectList();
         private int sendWindow = 65535;
         private int receiveWindow = 65535;
         private int peerMaxFrameSize = 16384;
@@ -52,14 +52,14 @@ namespace CloudStorage2
         /// <summary>Sends the request headers, given as alternating names and values.</summary>
         public void SendHeaders(ObjectList headers, bool endStream)
         {
-            this.S = new ObjectList();
+            this.RequestHeaders = new ObjectList();
             for (int i = 0; i + 1 < headers.Count; i += 2)
             {
                 string name = (string)headers[i];
                 string value = (string)headers[i + 1];
                 if (!Http2HeadersFrame.IsConnectionHeader(name, value))
                 {
-                    this.S.Add(new HeaderField(name, value));
+                    this.RequestHeaders.Add(new HeaderField(name, value));
                 }
             }
             Http2HeadersFrame frame = new Http2HeadersFrame(this);

@@ -87,12 +87,12 @@ namespace CloudStorage2 {
 				pssInfo.SaltLength = saltLength;
 				pssInfo.AlgorithmName = NormalizeHashName(hashAlgorithm);
 
-				j = CngNative.VerifySignature(keyHandle, ref pssInfo, hash, hash.Length, signature, signature.Length, CngNative.V);
+				j = CngNative.VerifySignature(keyHandle, ref pssInfo, hash, hash.Length, signature, signature.Length, CngNative.PadPss);
 			} else {
 				NativeCng.PkcsPaddingInfo pkcsInfo = new NativeCng.PkcsPaddingInfo();
 				pkcsInfo.AlgorithmName = NormalizeHashName(hashAlgorithm);
 
-				j = CngNative.VerifySignature(keyHandle, ref pkcsInfo, hash, hash.Length, signature, signature.Length, CngNative.N);
+				j = CngNative.VerifySignature(keyHandle, ref pkcsInfo, hash, hash.Length, signature, signature.Length, CngNative.PadPkcs1);
 			}
 			if (j == 0) {
 				return true;
@@ -122,22 +122,22 @@ namespace CloudStorage2 {
 				oaepInfo.Label = label;
 				oaepInfo.LabelLength = label.Length;
 
-				status = CngNative.Encrypt(keyHandle, data, data.Length, ref oaepInfo, (byte[])null, 0, out length, CngNative.k);
+				status = CngNative.Encrypt(keyHandle, data, data.Length, ref oaepInfo, (byte[])null, 0, out length, CngNative.PadOaep);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.Encrypt(keyHandle, data, data.Length, ref oaepInfo, result, result.Length, out length, CngNative.k);
+				status = CngNative.Encrypt(keyHandle, data, data.Length, ref oaepInfo, result, result.Length, out length, CngNative.PadOaep);
 				if (status != 0) {
 					CheckStatus(status);
 				}			
 			} else {
-				status = CngNative.Encrypt(keyHandle, data, data.Length, IntPtr.Zero, (byte[])null, 0, out length, CngNative.N);
+				status = CngNative.Encrypt(keyHandle, data, data.Length, IntPtr.Zero, (byte[])null, 0, out length, CngNative.PadPkcs1);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.Encrypt(keyHandle, data, data.Length, IntPtr.Zero, result, result.Length, out length, CngNative.N);
+				status = CngNative.Encrypt(keyHandle, data, data.Length, IntPtr.Zero, result, result.Length, out length, CngNative.PadPkcs1);
 				if (status != 0) {
 					CheckStatus(status);
 				}
@@ -165,22 +165,22 @@ namespace CloudStorage2 {
 				oaepInfo.Label = label;
 				oaepInfo.LabelLength = label.Length;
 
-				status = CngNative.Decrypt(keyHandle, data, data.Length, ref oaepInfo, null, 0, out length, CngNative.k);
+				status = CngNative.Decrypt(keyHandle, data, data.Length, ref oaepInfo, null, 0, out length, CngNative.PadOaep);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.Decrypt(keyHandle, data, data.Length, ref oaepInfo, result, result.Length, out length, CngNative.k);
+				status = CngNative.Decrypt(keyHandle, data, data.Length, ref oaepInfo, result, result.Length, out length, CngNative.PadOaep);
 				if (status != 0) {
 					CheckStatus(status);
 				}			
 			} else {
-				status = CngNative.Decrypt(keyHandle, data, data.Length, IntPtr.Zero, null, 0, out length, CngNative.N);
+				status = CngNative.Decrypt(keyHandle, data, data.Length, IntPtr.Zero, null, 0, out length, CngNative.PadPkcs1);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.Decrypt(keyHandle, data, data.Length, IntPtr.Zero, result, result.Length, out length, CngNative.N);
+				status = CngNative.Decrypt(keyHandle, data, data.Length, IntPtr.Zero, result, result.Length, out length, CngNative.PadPkcs1);
 				if (status != 0) {
 					CheckStatus(status);
 				}
@@ -209,12 +209,12 @@ namespace CloudStorage2 {
 				
 				pssInfo.AlgorithmName = NormalizeHashName(hashAlgorithm);
 
-				status = CngNative.SignHash(keyHandle, ref pssInfo, hash, hash.Length, null, 0, out length, CngNative.V);
+				status = CngNative.SignHash(keyHandle, ref pssInfo, hash, hash.Length, null, 0, out length, CngNative.PadPss);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.SignHash(keyHandle, ref pssInfo, hash, hash.Length, result, result.Length, out length, CngNative.V);
+				status = CngNative.SignHash(keyHandle, ref pssInfo, hash, hash.Length, result, result.Length, out length, CngNative.PadPss);
 				if (status != 0) {
 					CheckStatus(status);
 				}
@@ -222,12 +222,12 @@ namespace CloudStorage2 {
 				NativeCng.PkcsPaddingInfo pkcsInfo = new NativeCng.PkcsPaddingInfo();
 				pkcsInfo.AlgorithmName = NormalizeHashName(hashAlgorithm);
 
-				status = CngNative.SignHash(keyHandle, ref pkcsInfo, hash, hash.Length, null, 0, out length, CngNative.N);
+				status = CngNative.SignHash(keyHandle, ref pkcsInfo, hash, hash.Length, null, 0, out length, CngNative.PadPkcs1);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.SignHash(keyHandle, ref pkcsInfo, hash, hash.Length, result, result.Length, out length, CngNative.N);
+				status = CngNative.SignHash(keyHandle, ref pkcsInfo, hash, hash.Length, result, result.Length, out length, CngNative.PadPkcs1);
 				if (status != 0) {
 					CheckStatus(status);
 				}
@@ -277,7 +277,7 @@ namespace CloudStorage2 {
 			}
 			// The provider handle is opened only for this import and is released in the finally
 			// block, even when the import throws.
-			status = CngNative.OpenStorageProvider(out providerHandle, CngNative.U, 0);
+			status = CngNative.OpenStorageProvider(out providerHandle, CngNative.SoftwareKeyStorageProvider, 0);
 			if (status != 0) {
 				CheckStatus(status);
 			}
@@ -376,7 +376,7 @@ namespace CloudStorage2 {
 
 			if (pswd.Length != 0) {
 				byte[] prop = System.Text.Encoding.Unicode.GetBytes(pswd + "\0");
-				num = CngNative.SetProperty(keyHandle, CngNative.otb, prop, prop.Length, 0);
+				num = CngNative.SetProperty(keyHandle, CngNative.NameProperty, prop, prop.Length, 0);
 				if (num != 0) {
 					CheckStatus(num);
 				}
@@ -519,7 +519,7 @@ namespace CloudStorage2 {
 			}
 
 			try {
-				num = CngNative.OpenStorageProvider(out hParam, CngNative.U, 0);
+				num = CngNative.OpenStorageProvider(out hParam, CngNative.SoftwareKeyStorageProvider, 0);
 				if (num != 0) {
 					CheckStatus(num);
 				}
@@ -531,7 +531,7 @@ namespace CloudStorage2 {
 					CheckStatus(num);
 				}
 
-				byte[] export_policy = BitConverter.GetBytes(CngNative.ota);
+				byte[] export_policy = BitConverter.GetBytes(CngNative.AllowPlaintextExport);
 				num = CngNative.SetProperty(keyHandle, "Export Policy", export_policy, export_policy.Length, 0x80000000);
 				if (num != 0) {
 					CheckStatus(num);

@@ -139,7 +139,7 @@ namespace CloudStorage2
 			}
 			
 			buffer.Empty();
-			elements.P();
+			elements.Clear();
 			writeState = 0;
 			depth = 0;
 			this.dataWritten = false;
@@ -152,7 +152,7 @@ namespace CloudStorage2
 			{
 				// Any elements still open are closed first so the document ends well-formed; an
 				// error is kept and rethrown only after the output has been released.
-				while (this.elements.H() > 0) 
+				while (this.elements.Count() > 0) 
 				{
 					await WriteEndElementAsync();
 				}
@@ -170,7 +170,7 @@ namespace CloudStorage2
 			{
 				if (error == null) error = e;
 			}
-			this.elements.P();
+			this.elements.Clear();
 			this.writeState = 0;
 			this.depth = 0;
 			
@@ -214,14 +214,14 @@ namespace CloudStorage2
 			this.SplitQualifiedName(name, prefix, localName);
 			await this.ChangeWriteStateAsync(1);
 			node = new NamedNode(prefix[0], localName[0], namespaceUri);
-			if (this.elements.i()) 
+			if (this.elements.IsEmpty()) 
 			{
 				// The root element gets a marked empty-prefix entry, so the default namespace
 				// counts as declared and no bare xmlns="" is written on it.
 				node.AddChild("", "").SetMarked(true);
 			}
 			
-			this.elements.v(node);
+			this.elements.Push(node);
 			// A declaration is added only when no open element already binds this prefix to this
 			// URI; it is written later, when the start tag closes.
 			if (this.FindNamespace(prefix[0], namespaceUri, true) == null) 
@@ -235,7 +235,7 @@ namespace CloudStorage2
 		public async Task WriteEndElementAsync()
 		{
 			await this.ChangeWriteStateAsync(2);
-			this.elements.n();
+			this.elements.Pop();
 		}
 		
 		public async Task WriteElementStringAsync(string name, string namespaceUri, string value)
@@ -263,7 +263,7 @@ namespace CloudStorage2
 			{
 				if (this.FindNamespace(localName[0], value, true) == null) 
 				{
-					((NamedNode)this.elements.y()).AddChild(localName[0], value);
+					((NamedNode)this.elements.Peek()).AddChild(localName[0], value);
 				}
 			}
 			 else 
@@ -275,14 +275,14 @@ namespace CloudStorage2
 					// An unprefixed attribute with a namespace URI takes the element's own prefix.
 					if (this.IsNullOrEmpty(prefix[0])) 
 					{
-						prefix[0] = ((NamedNode)this.elements.y()).Prefix;
+						prefix[0] = ((NamedNode)this.elements.Peek()).Prefix;
 					}
 					
 					// With remapping turned off, binding a prefix that the current element already
 					// maps to a different URI throws instead of being ignored.
 					if (this.FindNamespace(prefix[0], namespaceUri, false) == null) 
 					{
-						((NamedNode)this.elements.y()).AddChild(prefix[0], namespaceUri);
+						((NamedNode)this.elements.Peek()).AddChild(prefix[0], namespaceUri);
 					}
 				}
 			}
@@ -458,7 +458,7 @@ namespace CloudStorage2
 				}
 			}
 			
-			current = this.elements.i() ? null : (NamedNode)this.elements.y();
+			current = this.elements.IsEmpty() ? null : (NamedNode)this.elements.Peek();
 			switch (newState) 
 			{
 				case 1:
@@ -471,7 +471,7 @@ namespace CloudStorage2
 					this.depth = this.depth + 1;
 					break;
 				case 2:
-					if (this.elements.i()) 
+					if (this.elements.IsEmpty()) 
 					{
 						throw new CodecException(401, "No elements are currently open.");
 					}
@@ -497,7 +497,7 @@ namespace CloudStorage2
 					}
 					break;
 				case 4:
-					if (this.elements.i()) 
+					if (this.elements.IsEmpty()) 
 					{
 						throw new CodecException(401, "Can't write content text here.");
 					}
@@ -557,7 +557,7 @@ namespace CloudStorage2
 		{
 			NamedNode node;
 			Attribute declaration;
-			node = (NamedNode)this.elements.y();
+			node = (NamedNode)this.elements.Peek();
 			// Only unmarked entries are written, and each is marked as it is written, so each
 			// binding is emitted once.
 			for (int index = 0; index < node.Children.Count; index++) 
@@ -583,11 +583,11 @@ namespace CloudStorage2
 		private Attribute FindNamespace(string prefix, string namespaceUri, bool allowRemap)
 		{
 			Attribute declaration;
-			for (int level = 0; level < this.elements.H(); level++) 
+			for (int level = 0; level < this.elements.Count(); level++) 
 			{
 				// Level 0 is taken as the innermost open element; the search stops at the nearest
 				// element that binds the prefix, even when its URI differs.
-				NamedNode node = (NamedNode)this.elements.y(level);
+				NamedNode node = (NamedNode)this.elements.PeekAt(level);
 				declaration = node.FindChild(prefix);
 				if (declaration != null) 
 				{
@@ -621,9 +621,9 @@ namespace CloudStorage2
 			
 			// Inside an element that holds text, indenting is suppressed so the whitespace does
 			// not become part of its content.
-			if (!this.elements.i()) 
+			if (!this.elements.IsEmpty()) 
 			{
-				NamedNode current = (NamedNode)this.elements.y();
+				NamedNode current = (NamedNode)this.elements.Peek();
 				if (current.IsSet) 
 				{
 					return;

@@ -156,7 +156,7 @@ namespace CloudStorage2 {
         }
         public override int VN() {
             if (this.isClosed) throw new System.IO.IOException("Input stream was already closed.");
-            if (inputBuffer.G()) return 0;
+            if (inputBuffer.IsFinished()) return 0;
             return 1;
         }
         public override void VF() {
@@ -167,7 +167,7 @@ namespace CloudStorage2 {
                     if (!((uint)this.expectedCrc == checksum.GetChecksumValue())) throw new CryptoException(127, "The CRC checksum is incorrect.");
             }
             // The footer is checked only when the input was fully decoded; closing early skips it.
-            if ((inputBuffer.G())) VerifyFooter();
+            if ((inputBuffer.IsFinished())) VerifyFooter();
             if (closeUnderlying) this.innerStream.VF();
             this.isClosed = true;
         }
@@ -184,7 +184,7 @@ namespace CloudStorage2 {
             // end of input to the buffer.
             if ((sourceExhausted && !(bytesRead > 0))) return 0;
             if (bytesRead < 0) {
-                inputBuffer.f();
+                inputBuffer.EndInput();
             } else if ((bytesRead > -1)) inputBuffer.b(buffer, 0, bytesRead);
             return bytesRead;
         }
@@ -204,7 +204,7 @@ namespace CloudStorage2 {
             int read;
             int result;
             while (true) {
-                read = inputBuffer.R(output, offset, count);
+                read = inputBuffer.ReadInflated(output, offset, count);
                 // The checksum is updated on every pass, even for zero bytes read, so it always
                 // covers exactly the bytes handed to the caller.
                 if ((checksum != null)) checksum.Update(output, offset, read);
@@ -212,13 +212,13 @@ namespace CloudStorage2 {
                     result = read;
                     break;
                 }
-                if ((inputBuffer.G())) {
+                if ((inputBuffer.IsFinished())) {
                     result = -1;
                     break;
                 }
                 // When the buffer neither has output nor is finished it must be waiting for input;
                 // any other state is treated as an internal error.
-                if ((inputBuffer.C())) {
+                if ((inputBuffer.WantsInput())) {
                     try {
                         int filled = this.FillBuffer();
                         if (filled == 0 && this.stopOnEmpty) {
@@ -274,7 +274,7 @@ namespace CloudStorage2 {
         /// </summary>
         protected internal byte[] ReadFooter(int length) {
             byte[] footer = new byte[length];
-            byte[] buffered = inputBuffer.X(length);
+            byte[] buffered = inputBuffer.TakeTrailer(length);
 
             ArrayHelper.ArrayCopy(buffered, 0, footer, 0, buffered.Length);
             

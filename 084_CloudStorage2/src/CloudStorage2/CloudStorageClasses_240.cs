@@ -384,10 +384,10 @@ internal sealed class ContentDecoder
         inflater.b(data, offset, count);
         do
           {
-            read = inflater.R(chunk, 0, chunk.Length);
+            read = inflater.ReadInflated(chunk, 0, chunk.Length);
             output.WriteRange(chunk, 0, read);
           }
-        while (inflater.Q() > 0);
+        while (inflater.Available() > 0);
       }
     return true;
   }

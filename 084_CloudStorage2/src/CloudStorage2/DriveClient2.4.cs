@@ -46,10 +46,10 @@ namespace CloudStorage2
             await Staging.Nq();
             // When not overwriting, the conflict behavior is always "replace". The configured
             // behavior is used only on the overwrite path.
-            await Staging.v("@microsoft.graph.conflictBehavior", overwrite ? conflictBehavior.AsString() : "replace", 2);
+            await Staging.WritePropertyValueAsync("@microsoft.graph.conflictBehavior", overwrite ? conflictBehavior.AsString() : "replace", 2);
             if (overwrite)
             {
-                await Staging.v("name", source.GetLanguage(), 2);
+                await Staging.WritePropertyValueAsync("name", source.GetLanguage(), 2);
                 // The fileSystemInfo object is written only when at least one timestamp is set, so
                 // no empty object is sent.
                 if (createdDateTime.CharCount() > 0 || lastModifiedDateTime.CharCount() > 0)

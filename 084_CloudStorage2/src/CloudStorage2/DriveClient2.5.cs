@@ -36,8 +36,8 @@ namespace CloudStorage2
 			((XmlQueryRunner)this).GetStartByte();
 			await Staging.Nq();
 
-			await Staging.v("@microsoft.graph.conflictBehavior", conflictBehavior.AsString(), 2);
-			await Staging.v("name", Item.GetLanguage(), 2);
+			await Staging.WritePropertyValueAsync("@microsoft.graph.conflictBehavior", conflictBehavior.AsString(), 2);
+			await Staging.WritePropertyValueAsync("name", Item.GetLanguage(), 2);
 			await WriteNamedValueAsync("description", Item.GetSubject(), 2);
 
 			TextBuilder3 extraBuffer = new TextBuilder3();
@@ -50,7 +50,7 @@ namespace CloudStorage2
 			if (extraBuffer.CharCount() > 0) {
 				await Staging.b("parentReference");
 				await Staging.Nq();
-				await Staging.v("id", extraBuffer.AsString(), 2);
+				await Staging.WritePropertyValueAsync("id", extraBuffer.AsString(), 2);
 				await Staging.NA();
 			}else if(GetCharCount(Item.GetWebsite()) > 0) {
 				extraBuffer.SetTo("/drive/root:");
@@ -58,7 +58,7 @@ namespace CloudStorage2
 
 				await Staging.b("parentReference");
 				await Staging.Nq();
-				await Staging.v("path", extraBuffer.AsString(), 2);
+				await Staging.WritePropertyValueAsync("path", extraBuffer.AsString(), 2);
 				await Staging.NA();
 			}	
 

@@ -220,8 +220,8 @@ namespace CloudStorage2
         {
             // Each open replaces the current stream, so only one stream is tracked at a time.
             this.stream = new MessageResolver(this);
-            this.stream.E(this.nextStreamId);
-            await this.stream.H(a, c);
+            this.stream.SetStreamId(this.nextStreamId);
+            await this.stream.SendHeadersAsync(a, c);
 
             // Stream ids step by two so they stay odd: 1, 3, 5.
             this.nextStreamId = this.nextStreamId + 2;
@@ -232,7 +232,7 @@ namespace CloudStorage2
             // Data is dropped when the stream's D() is null.
             if (this.stream.D() != null)
             {
-                await this.stream.n(a, c, d, g);
+                await this.stream.SendBodyAsync(a, c, d, g);
             }
         }
 
@@ -245,7 +245,7 @@ namespace CloudStorage2
                 if (Clock.MonotonicMilliseconds() > this.deadline && this.stream != null) //current > expire
                 {
                     // Only an open stream is closed; a send can set the deadline before any stream exists.
-                    await this.stream.f();
+                    await this.stream.OnIdleTimeoutAsync();
                 }
             }
         }
@@ -254,7 +254,7 @@ namespace CloudStorage2
         {
             if (this.stream.D() != null)
             {
-                await this.stream.R();
+                await this.stream.CancelAsync();
             }            
         }
 
@@ -276,7 +276,7 @@ namespace CloudStorage2
             // Headers are skipped when there is no stream or its D() is null.
             if (this.stream != null && this.stream.D() != null)
             {
-                await this.stream.H(a, c, d);
+                await this.stream.ProcessFramesAsync(a, c, d);
             }
         }
 

@@ -46,7 +46,7 @@ namespace CloudStorage2
         /// <summary>The reason phrase of a status code.</summary>
         public static string ReasonPhrase(int status)
         {
-            return MessageResolver.S(status);
+            return MessageResolver.GetReasonPhrase(status);
         }
 
         /// <summary>Sends the request headers, given as alternating names and values.</summary>

@@ -3692,7 +3692,7 @@ namespace CloudStorage2
 								kerberos.i(host);
 							}
 							kerberos.J(true);
-							kerberos.tb();
+							kerberos.Authenticate();
 							authorization = ByteArrayHelper.Latin1Text(kerberos.y());
 						}
 						else
@@ -4003,7 +4003,7 @@ namespace CloudStorage2
 			int confFlag = 32;
 			ByteArrayHelper.PutLittleEndian(delegFlag | mutualFlag | replayFlag | sequenceFlag | confFlag, checksum, 20, 4);
 			client.ApplyConfigProperty("GSSChecksum=" + ByteArrayHelper.DecodeText(checksum));
-			client.tb();
+			client.Authenticate();
 			string token = ByteArrayHelper.Utf8String(StringUtil.Base64Bytes(WrapSpnegoToken(client.y()), false));
 			string messageId = ByteArrayHelper.NewId();
 			string contextId = ByteArrayHelper.NewId();

@@ -171,7 +171,7 @@ namespace CloudStorage2 {
 			// every version.
 			if (ae.Equals(":status")) {
 				int bd = int.Parse(ai.Trim());
-				string bf = MessageResolver.S(bd);
+				string bf = MessageResolver.GetReasonPhrase(bd);
 				UserAgent = "HTTP/" + this.GetHttpVersion() + " " + ai + " " + bf;
 				FireStatus(this.GetHttpVersion(), bd, bf);
 			} else if (ae.StartsWith("location", System.StringComparison.Ordinal) && retryCount != 0) {

@@ -3,9 +3,9 @@ using System;
 namespace CloudStorage2
 {
 	/// <summary>
-	/// The deflate decoder under the older generation's names: b feeds input, f marks the end of the
-	/// input, R decodes, G is finished, C wants input, Q tells whether more output can be read, and
-	/// X takes unused bytes after the deflate end (the format's trailer).
+	/// The deflate decoder under the older generation's names: b feeds input, EndInput marks the end of the
+	/// input, ReadInflated decodes, IsFinished is finished, WantsInput wants input, Available tells whether more output can be read, and
+	/// TakeTrailer takes unused bytes after the deflate end (the format's trailer).
 	/// </summary>
 	internal sealed class InputBuffer : Inflater
 	{
@@ -13,22 +13,22 @@ namespace CloudStorage2
 
 		public void b(byte[] data, int offset, int count) { SetInput(data, offset, count); }
 
-		public void f() { inputEnded = true; }
+		public void EndInput() { inputEnded = true; }
 
-		public int R(byte[] output, int offset, int count)
+		public int ReadInflated(byte[] output, int offset, int count)
 		{
 			int n = Inflate(output, offset, count);
 			if (n == 0 && inputEnded && NeedsInput) throw new CryptoException(127, "The compressed data is truncated.");
 			return n;
 		}
 
-		public bool G() { return Finished; }
+		public bool IsFinished() { return Finished; }
 
-		public bool C() { return NeedsInput; }
+		public bool WantsInput() { return NeedsInput; }
 
-		public int Q() { return NeedsInput || Finished ? 0 : 1; }
+		public int Available() { return NeedsInput || Finished ? 0 : 1; }
 
-		public byte[] X(int length)
+		public byte[] TakeTrailer(int length)
 		{
 			byte[] rest = TakeRemaining();
 			if (rest.Length <= length) return rest;

@@ -778,12 +778,12 @@ namespace CloudStorage2
         public System.Threading.Tasks.Task WritePropertyNameAsync(string name) { return WriteNameAsync(name); }
         public System.Threading.Tasks.Task o(string value, int valueType) { return WriteKeywordAsync(value, valueType); }
         public System.Threading.Tasks.Task WriteRawAsync(string value) { return WriteStringValueAsync(value); }
-        public async System.Threading.Tasks.Task v(string name, string value, int valueType)
+        public async System.Threading.Tasks.Task WritePropertyValueAsync(string name, string value, int valueType)
         {
             await WriteNameAsync(name);
             await WriteKeywordAsync(value, valueType);
         }
-        public System.Threading.Tasks.Task WriteStringAsync(string name, string value, int valueType) { return v(name, value, valueType); }
+        public System.Threading.Tasks.Task WriteStringAsync(string name, string value, int valueType) { return WritePropertyValueAsync(name, value, valueType); }
         public string y() { return GetOutput(); }
         public string GetJson() { return GetOutput(); }
         public string GetText() { return GetOutput(); }

@@ -63,7 +63,7 @@ namespace CloudStorage2
 		public void J(bool value) { }
 
 		/// <summary>Authenticate with the key distribution center: refused, no Kerberos client is in this build.</summary>
-		public void tb()
+		public void Authenticate()
 		{
 			WriteLog(1, "Kerberos authentication of " + user + " for " + spn + " at " + kdcHost + " refused: no Kerberos client in this build.", "Kerberos");
 			throw new CryptoException(0, "Kerberos authentication is not available: no Kerberos client in this build.");
@@ -76,10 +76,10 @@ namespace CloudStorage2
 	{
 		public NtlmClient(object parent, object state) : base(parent, state) { }
 
-		public virtual void F(int level, string message, string source) { }
-		public virtual void O(int direction, string description) { }
-		public override void WriteLog(int level, string message, string source) { F(level, message, source); }
-		public override void WriteDirectionLog(int direction, string description) { O(direction, description); }
+		public virtual void ForwardLog(int level, string message, string source) { }
+		public virtual void ForwardDirectionLog(int direction, string description) { }
+		public override void WriteLog(int level, string message, string source) { ForwardLog(level, message, source); }
+		public override void WriteDirectionLog(int direction, string description) { ForwardDirectionLog(direction, description); }
 
 		public Task<string> k(string setting) { return Task.FromResult(ApplyConfigProperty(setting)); }
 		public Task<string> k(ApiRequest request) { return k(request.AsksForValue() ? request.GetName() : request.GetName() + "=" + request.ValueString()); }
@@ -120,7 +120,7 @@ namespace CloudStorage2
 		public int gJ() { return ts(); }
 		public void tE(int value) { E(value); }
 
-		public Task AuthenticateAsync() { tb(); return Task.FromResult(0); }
+		public Task AuthenticateAsync() { Authenticate(); return Task.FromResult(0); }
 		public byte[] GetTicket() { return base.y(); }
 	}
 }

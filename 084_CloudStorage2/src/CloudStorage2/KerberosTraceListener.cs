@@ -13,7 +13,7 @@ namespace CloudStorage2
 		/// Forwards trace messages to the session log with a Kerberos tag. Nothing is logged after
 		/// ClearLogger or when there is no session.
 		/// </summary>
-		public override void F(int level, string message, string source)
+		public override void ForwardLog(int level, string message, string source)
 		{
 			if (this.session != null)
 			{
@@ -21,7 +21,7 @@ namespace CloudStorage2
 			}
 		}
 
-		public override void O(int direction, string description)
+		public override void ForwardDirectionLog(int direction, string description)
 		{
 			if (this.session != null)
 			{

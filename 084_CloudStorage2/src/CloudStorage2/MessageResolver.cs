@@ -48,7 +48,7 @@ namespace CloudStorage2
             return this.session;
         }
 
-        public void E(int a)
+        public void SetStreamId(int a)
         {
             this.streamId = a;
         }
@@ -56,7 +56,7 @@ namespace CloudStorage2
         /// <summary>
         /// Sends the request headers, given as alternating names and values.
         /// </summary>
-        public async Task H(ObjectList2 a, bool c)
+        public async Task SendHeadersAsync(ObjectList2 a, bool c)
         {
             this.headers = new ObjectList2();
             for (int i = 0; i + 1 < a.Count; i += 2)
@@ -81,7 +81,7 @@ namespace CloudStorage2
         /// Sends body data in DATA frames no larger than the peer allows; while a window is used up,
         /// the connection is read until a WINDOW_UPDATE opens it again.
         /// </summary>
-        public async Task n(byte[] a, int c, int d, bool g)
+        public async Task SendBodyAsync(byte[] a, int c, int d, bool g)
         {
             if (this.localClosed) return;
             if (a == null)
@@ -118,7 +118,7 @@ namespace CloudStorage2
         /// <summary>
         /// Takes the bytes the connection delivered and handles every complete frame among them.
         /// </summary>
-        public async Task H(byte[] a, int c, bool d)
+        public async Task ProcessFramesAsync(byte[] a, int c, bool d)
         {
             Http2Session s = this.session;
             if (s.ReceiveCount + c > s.ReceiveBuffer.Length)
@@ -145,7 +145,7 @@ namespace CloudStorage2
         /// <summary>
         /// Called when the idle timeout has passed: the stream is cancelled.
         /// </summary>
-        public async Task f()
+        public async Task OnIdleTimeoutAsync()
         {
             if (this.localClosed && this.remoteClosed) return;
             await this.ResetAsync();
@@ -155,7 +155,7 @@ namespace CloudStorage2
         /// <summary>
         /// Ends a stream whose response did not complete, by resetting it with CANCEL.
         /// </summary>
-        public async Task R()
+        public async Task CancelAsync()
         {
             await this.ResetAsync();
         }
@@ -389,7 +389,7 @@ namespace CloudStorage2
         /// <summary>
         /// The reason phrase of a status code, for the status line built from ":status".
         /// </summary>
-        public static string S(int a)
+        public static string GetReasonPhrase(int a)
         {
             switch (a)
             {

@@ -46,7 +46,7 @@ namespace CloudStorage2
         }
 
         /// <summary>The edited text.</summary>
-        public string Q()
+        public string GetEditedText()
         {
             return text.Text;
         }

@@ -49,18 +49,18 @@ namespace CloudStorage2
 	{
 		private readonly List<NamedNode> items = new List<NamedNode>();
 
-		public void P() { items.Clear(); }
-		public int H() { return items.Count; }
-		public bool i() { return items.Count == 0; }
-		public void v(NamedNode node) { items.Add(node); }
-		public NamedNode n()
+		public void Clear() { items.Clear(); }
+		public int Count() { return items.Count; }
+		public bool IsEmpty() { return items.Count == 0; }
+		public void Push(NamedNode node) { items.Add(node); }
+		public NamedNode Pop()
 		{
 			if (items.Count == 0) return null;
 			NamedNode top = items[items.Count - 1];
 			items.RemoveAt(items.Count - 1);
 			return top;
 		}
-		public NamedNode y() { return items.Count == 0 ? null : items[items.Count - 1]; }
-		public NamedNode y(int level) { return items[items.Count - 1 - level]; }
+		public NamedNode Peek() { return items.Count == 0 ? null : items[items.Count - 1]; }
+		public NamedNode PeekAt(int level) { return items[items.Count - 1 - level]; }
 	}
 }

@@ -52,7 +52,7 @@ namespace nsoftware.CloudStorage {
 			return new CloudStorage2.MultilineEditorForm((string)value);
 		}
 		protected override object GetValue(Form form) {
-			return ((CloudStorage2.MultilineEditorForm)form).Q();
+			return ((CloudStorage2.MultilineEditorForm)form).GetEditedText();
 		}
 	}
 }

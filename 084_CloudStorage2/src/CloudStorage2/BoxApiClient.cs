@@ -1394,14 +1394,14 @@ namespace CloudStorage2 {
       AppendPath(path, "/$template");
       template.SetTo(GetTimeoutSeconds());
       SetPath(path);
-      for (XmlNode node = ResultTree.t().J(); node != null; node = node.W()) {
+      for (XmlNode node = ResultTree.t().FirstChildNode(); node != null; node = node.NextSiblingNode()) {
         // Keys starting with "$" are system fields such as $parent and $scope, not user metadata.
-        if (ComparePrefix("$", node.R(), 1) != 0) {
+        if (ComparePrefix("$", node.NodeName(), 1) != 0) {
           MetadataPatch item = new MetadataPatch();
           item.SetResourceId(parent.AsString());
           item.SetScope(scope.AsString());
           item.SetSchema(template.AsString());
-          item.SetName(node.R());
+          item.SetName(node.NodeName());
           ParseMetadataValue(node, item);
           metadata.Add(item);
           FireMetadataList(item.GetName(), item.GetValue(), item.GetValueType(), item.GetResourceId(), item.GetScope(), item.GetSchema());
@@ -1412,7 +1412,7 @@ namespace CloudStorage2 {
     private void ParseMetadataValue(XmlNode node, MetadataPatch item) {
       // Types 2 and 4 store the node text. Type 3 is marked as type 1. Arrays are joined with
       // commas and skip empty children. Type 5 is ignored.
-      switch (node.D()) {
+      switch (node.GetJsonType()) {
       case 2:
       case 4:
         break;
@@ -1424,12 +1424,12 @@ namespace CloudStorage2 {
       case 1:
         item.SetValueType(2);
         TextBuffer values = new TextBuffer();
-        for (XmlNode child = node.J(); child != null; child = child.W()) {
-          if (((CryptoBase)this).GetStringLength(child.X()) > 0) {
+        for (XmlNode child = node.FirstChildNode(); child != null; child = child.NextSiblingNode()) {
+          if (((CryptoBase)this).GetStringLength(child.NodeText()) > 0) {
             if (values.CharCount() > 0) {
               values.AppendCharacter(',');
             }
-            values.AppendText(child.X());
+            values.AppendText(child.NodeText());
           }
         }
         item.SetValue(values.AsString());
@@ -1437,7 +1437,7 @@ namespace CloudStorage2 {
       default:
         throw new CryptoException(600, "Could not parse metadata item type.");
       }
-      item.SetValue(node.X());
+      item.SetValue(node.NodeText());
     }
     
     private void ParseEntries(string fileId) {

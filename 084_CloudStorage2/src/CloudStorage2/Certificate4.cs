@@ -207,7 +207,7 @@ namespace CloudStorage2
 			{
 				certInfo = storeProvider.FindCertificate(subjectName, encoded);
 			}
-			if (!CryptoBase.IsWindowsPlatform() && (type == 0 || type == 1) && ByteArrayHelper.IsEmptyText(certInfo.R()))
+			if (!CryptoBase.IsWindowsPlatform() && (type == 0 || type == 1) && ByteArrayHelper.IsEmptyText(certInfo.GetPublicKeyAlgorithm()))
 			{
 				throw new CryptoException(272, "Cannot find specified certificate.");
 			}
@@ -516,7 +516,7 @@ namespace CloudStorage2
 		}
 		public byte[] GetRawCertificate()
 		{
-			return certInfo == null ? EnvironmentInfo.EmptyBytes : certInfo.l();
+			return certInfo == null ? EnvironmentInfo.EmptyBytes : certInfo.GetEncoded();
 		}
 		public string GetSubjectAltNames()
 		{
@@ -607,7 +607,7 @@ namespace CloudStorage2
 		{
 			if (extensions == null && certInfo != null)
 			{
-				extensions = certInfo.X();
+				extensions = certInfo.GetExtensions();
 			}
 			return extensions;
 		}
@@ -736,15 +736,15 @@ namespace CloudStorage2
 		}
 		public String GetIssuer()
 		{
-			return certInfo == null ? "" : certInfo.gH();
+			return certInfo == null ? "" : certInfo.GetFriendlyName();
 		}
 		public String GetValidFrom()
 		{
-			return certInfo == null ? "" : certInfo.f();
+			return certInfo == null ? "" : certInfo.GetEffectiveDate();
 		}
 		public String GetValidTo()
 		{
-			return certInfo == null ? "" : certInfo.H();
+			return certInfo == null ? "" : certInfo.GetExpirationDate();
 		}
 		public int CheckValidity(String date)
 		{
@@ -777,7 +777,7 @@ namespace CloudStorage2
 			else
 				if (dnFormat == 1)
 			{
-				return certInfo.K();
+				return certInfo.GetSubjectEncoded();
 			}
 			else
 			{
@@ -793,7 +793,7 @@ namespace CloudStorage2
 			else
 				if (dnFormat == 1)
 			{
-				return certInfo.J();
+				return certInfo.GetIssuerEncoded();
 			}
 			else
 			{
@@ -928,7 +928,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				return certInfo.R();
+				return certInfo.GetPublicKeyAlgorithm();
 			}
 		}
 		public int GetKeySize()
@@ -939,7 +939,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				return certInfo.y();
+				return certInfo.GetKeyUsageFlags();
 			}
 		}
 		public string GetSignatureAlgorithm()
@@ -961,20 +961,20 @@ namespace CloudStorage2
 			}
 			else
 			{
-				return certInfo.Z();
+				return certInfo.GetSignatureAlgorithm();
 			}
 		}
 		public String GetContainerName()
 		{
-			return certInfo.gJ();
+			return certInfo.GetThumbprintMD5();
 		}
 		public String GetProviderName()
 		{
-			return certInfo.gl();
+			return certInfo.GetThumbprintSHA1();
 		}
 		public String GetKeyContainer()
 		{
-			return certInfo.gf();
+			return certInfo.GetThumbprintSHA256();
 		}
 		public string GetKeyUsageText()
 		{
@@ -1037,7 +1037,7 @@ namespace CloudStorage2
 		}
 		public String GetSerialNumber()
 		{
-			return certInfo == null ? "" : certInfo.gX();
+			return certInfo == null ? "" : certInfo.GetVersion();
 		}
 		public PublicKeyInfo GetPublicKey()
 		{

@@ -340,7 +340,7 @@ namespace CloudStorage2
 				throw new CryptoException(272, "Cannot find specified certificate.");
 			}
 			// The serialised result is kept so that it can be read later without another lookup.
-			LastResultBytes = result.l();
+			LastResultBytes = result.GetEncoded();
 				
 			return result;
 		}

@@ -1293,7 +1293,7 @@ namespace CloudStorage2
 			{
 				return;
 			}
-			this.connection.dp().b(encryptionLevel, true, this.spaces[encryptionLevel].LargestAcked);
+			this.connection.dp().SetPacketNumber(encryptionLevel, true, this.spaces[encryptionLevel].LargestAcked);
 			if (this.connection.dE())
 			{
 				this.ptoCount = 0;
@@ -1495,7 +1495,7 @@ namespace CloudStorage2
 
 		private bool HasHandshakeKeys()
 		{
-			return this.connection.dp().E() != null || this.connection.dp().u() != null;
+			return this.connection.dp().HandshakeClientKeys() != null || this.connection.dp().HandshakeServerKeys() != null;
 		}
 
 		public bool HasAckElicitingInFlight()
@@ -1801,7 +1801,7 @@ namespace CloudStorage2
 				return;
 			}
 			this.spaces[packet.GetPacketType()].OnPacketReceived(packet);
-			this.connection.dp().b(packet.GetPacketType(), false, this.spaces[packet.GetPacketType()].LargestReceived);
+			this.connection.dp().SetPacketNumber(packet.GetPacketType(), false, this.spaces[packet.GetPacketType()].LargestReceived);
 		}
 
 		public AckFrame BuildAckFrame(int encryptionLevel, bool ackNow)

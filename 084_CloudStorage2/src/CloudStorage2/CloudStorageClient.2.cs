@@ -122,7 +122,7 @@ namespace CloudStorage2
                     {
                         var partAdapter = new PartSinkAdapter(this);
                         SettingsHandler = new PartTransferHandler(partAdapter, this.Scheduler);
-                        partAdapter.M(SettingsHandler);
+                        partAdapter.SetSource(SettingsHandler);
                     }
                     return await SettingsHandler.SendRequestAsync(context);
                 case (6):
@@ -162,7 +162,7 @@ namespace CloudStorage2
                     {
                         var fileAdapter = new FileSinkAdapter(this);
                         RecursiveListHandler = new S3Storage(fileAdapter, this.Scheduler);
-                        fileAdapter.M(RecursiveListHandler);
+                        fileAdapter.SetSource(RecursiveListHandler);
                     }
                     // Provider 8 forwards through ReadConfigValue instead of SendRequestAsync.
                     return await RecursiveListHandler.ReadConfigValue(context);
@@ -187,7 +187,7 @@ namespace CloudStorage2
                     {
                         var streamAdapter = new StreamSinkAdapter(this);
                         AllowEventHandler = new GoogleStorageFileSystem(streamAdapter, this.Scheduler, this);
-                        streamAdapter.M(AllowEventHandler);
+                        streamAdapter.SetSource(AllowEventHandler);
                     }
                     return await AllowEventHandler.SendRequestAsync(context);
                 case (10):
@@ -203,7 +203,7 @@ namespace CloudStorage2
                     {
                         var blockAdapter = new BlockSinkAdapter(this);
                         ProviderKindHandler = new IbmStorageFileSystem(blockAdapter, this.Scheduler, this);
-                        blockAdapter.M(ProviderKindHandler);
+                        blockAdapter.SetSource(ProviderKindHandler);
                     }
                     return await ProviderKindHandler.SendRequestAsync(context);
                 case (14):
@@ -211,7 +211,7 @@ namespace CloudStorage2
                     {
                         var chunkAdapter = new ChunkSinkAdapter(this);
                         ProviderStatusHandler = new LinodeStorage(chunkAdapter, this.Scheduler, this);
-                        chunkAdapter.M(ProviderStatusHandler);
+                        chunkAdapter.SetSource(ProviderStatusHandler);
                     }
                     return await ProviderStatusHandler.SendRequestAsync(context);
                 case (4):
@@ -227,7 +227,7 @@ namespace CloudStorage2
                     {
                         var segmentAdapter = new SegmentSinkAdapter(this);
                         ProviderTrashHandler = new RetentionClient(segmentAdapter, this.Scheduler);
-                        segmentAdapter.M(ProviderTrashHandler);
+                        segmentAdapter.SetSource(ProviderTrashHandler);
                     }
                     // Provider 7 forwards through ResolveRenameTargetAsync instead of
                     // SendRequestAsync.

@@ -145,7 +145,7 @@ namespace CloudStorage2
 							// because each needs a reference to the other.
 							PartSinkAdapter adapter = new PartSinkAdapter(owner);
 							owner.SettingsHandler = new PartTransferHandler(adapter, owner.Scheduler);
-							adapter.M(owner.SettingsHandler);
+							adapter.SetSource(owner.SettingsHandler);
 						}
 						return owner.TransferAsync(owner.SettingsHandler).GetAwaiter();
 					case 1:
@@ -355,7 +355,7 @@ namespace CloudStorage2
 						{
 							FileSinkAdapter adapter = new FileSinkAdapter(owner);
 							owner.RecursiveListHandler = new S3Storage(adapter, owner.Scheduler);
-							adapter.M(owner.RecursiveListHandler);
+							adapter.SetSource(owner.RecursiveListHandler);
 						}
 						return owner.TransferAsync(owner.RecursiveListHandler).GetAwaiter();
 					case 1:
@@ -475,7 +475,7 @@ namespace CloudStorage2
 						{
 							StreamSinkAdapter adapter = new StreamSinkAdapter(owner);
 							owner.AllowEventHandler = new GoogleStorageFileSystem(adapter, owner.Scheduler, owner);
-							adapter.M(owner.AllowEventHandler);
+							adapter.SetSource(owner.AllowEventHandler);
 						}
 						return owner.TransferAsync(owner.AllowEventHandler).GetAwaiter();
 					case 1:
@@ -560,7 +560,7 @@ namespace CloudStorage2
 						{
 							BlockSinkAdapter adapter = new BlockSinkAdapter(owner);
 							owner.ProviderKindHandler = new IbmStorageFileSystem(adapter, owner.Scheduler, owner);
-							adapter.M(owner.ProviderKindHandler);
+							adapter.SetSource(owner.ProviderKindHandler);
 						}
 						return owner.TransferAsync(owner.ProviderKindHandler).GetAwaiter();
 					case 1:
@@ -599,7 +599,7 @@ namespace CloudStorage2
 						{
 							ChunkSinkAdapter adapter = new ChunkSinkAdapter(owner);
 							owner.ProviderStatusHandler = new LinodeStorage(adapter, owner.Scheduler, owner);
-							adapter.M(owner.ProviderStatusHandler);
+							adapter.SetSource(owner.ProviderStatusHandler);
 						}
 						return owner.TransferAsync(owner.ProviderStatusHandler).GetAwaiter();
 					case 1:
@@ -678,7 +678,7 @@ namespace CloudStorage2
 						{
 							SegmentSinkAdapter adapter = new SegmentSinkAdapter(owner);
 							owner.ProviderTrashHandler = new RetentionClient(adapter, owner.Scheduler);
-							adapter.M(owner.ProviderTrashHandler);
+							adapter.SetSource(owner.ProviderTrashHandler);
 						}
 						return owner.TransferAsync(owner.ProviderTrashHandler).GetAwaiter();
 					case 1:

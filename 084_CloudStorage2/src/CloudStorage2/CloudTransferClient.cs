@@ -862,7 +862,7 @@ namespace CloudStorage2 {
                     this.nineProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.nineProvider);
                     this.nineProvider.M(this.localFile);
-                    this.nineProvider.nA(this.options.GetAppName());
+                    this.nineProvider.SetProjectId(this.options.GetAppName());
                     ((IEngineOptions)this.nineProvider).u(this.startByte);
                     this.nineProvider.SetTimeoutSeconds(((ExpectSession)this).GetTimeoutSeconds());
                     break;

@@ -271,7 +271,7 @@ namespace CloudStorage2
 					}
 					else if (this.Owner.engine != null)
 					{
-						awaiter = this.Owner.engine.y(this.Value).GetAwaiter();
+						awaiter = this.Owner.engine.AwaitReconnect(this.Value).GetAwaiter();
 						if (!awaiter.IsCompleted)
 						{
 							this.State = state = 2;

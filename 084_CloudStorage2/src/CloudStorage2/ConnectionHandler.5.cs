@@ -54,12 +54,12 @@ namespace CloudStorage2 {
           // With credentials the engine targets the host and port that credentials report instead
           // of remoteHost and remotePort.
           if (HasCredentials()) {
-            await engine.K(credentials.Host());
-            engine.X(credentials.Port());
+            await engine.SetHostAsync(credentials.Host());
+            engine.SetReadLimit(credentials.Port());
           }
           else {
-            await engine.K(remoteHost);
-            engine.X(remotePort);
+            await engine.SetHostAsync(remoteHost);
+            engine.SetReadLimit(remotePort);
           }
 
           // Reset the session bookkeeping before the engine starts a new negotiation, so no state
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
           // With no connection (state 0) there is nothing to negotiate; the engine is just shut
           // down.
           if (connectionState == 0) {
-            await engine.G(false, false);
+            await engine.CloseConnectionAsync(false, false);
             return;
           }
           connectionState = 3;
@@ -88,7 +88,7 @@ namespace CloudStorage2 {
         pendingLength = isSecure ? 1 : 2;
         int previousState = connectionState;
         try {
-          await engine.G(initiating, isSecure);
+          await engine.CloseConnectionAsync(initiating, isSecure);
         }
         catch (CodecException ex) {
           // A failed engine call resets the state to 0, except while initiating with state 3,
@@ -111,7 +111,7 @@ namespace CloudStorage2 {
               // because BindAsync is only called for a connection that was established.
               bool wasConnected = (connectionState == 2);
               connectionState = 0;
-              await engine.G(false, false);
+              await engine.CloseConnectionAsync(false, false);
               if (wasConnected) {
                 await BindAsync(ex);
               }
@@ -185,7 +185,7 @@ namespace CloudStorage2 {
       try {
         try {
           // Can't perform non-blocking operation in blocking mode.
-          if (!engine.Z() && ((ITimeoutSettings)this).M() == 0) {
+          if (!engine.IsBlockingMode() && ((ITimeoutSettings)this).M() == 0) {
             throw new CodecException(702, "This operation cannot be performed in a non-blocking manner.");
           }
 
@@ -268,7 +268,7 @@ namespace CloudStorage2 {
           }
 
           try {
-            await engine.N(buffer, offset, count);
+            await engine.SendSpanAsync(buffer, offset, count);
           } finally {
             if (restorePaused) {
               waitStartTime = 0;
@@ -300,7 +300,7 @@ namespace CloudStorage2 {
 
         // For example, remaining 10000 with maxChunk 4096 sends chunks of 4096, 4096 and 1808.
         int chunkSize = (remaining > maxChunk) ? maxChunk : remaining;
-        await engine.F(buffer, offset, chunkSize, mode);
+        await engine.TransmitRangeAsync(buffer, offset, chunkSize, mode);
         offset += chunkSize;
         remaining -= chunkSize;
       }

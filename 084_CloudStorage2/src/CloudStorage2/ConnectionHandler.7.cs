@@ -137,8 +137,8 @@ namespace CloudStorage2
 				// data once.
 				if (this.credentials == null || this.credentials.FirewallType() == 0 || !this.credentials.Enabled())
 				{
-					object lastState = this.engine.E();
-					while (lastState == this.engine.E() && this.connectionState != 3)
+					object lastState = this.engine.CurrentSocket();
+					while (lastState == this.engine.CurrentSocket() && this.connectionState != 3)
 					{
 						await NetHelpers.DelayMilliseconds(this.syncObject, 100);
 						if (this.connectionState == 2)
@@ -146,7 +146,7 @@ namespace CloudStorage2
 							await this.ReceiveAsync(data, isAsync);
 							break;
 						}
-						if (this.engine.E() == null)
+						if (this.engine.CurrentSocket() == null)
 						{
 							break;
 						}
@@ -192,7 +192,7 @@ namespace CloudStorage2
 				}
 				try
 				{
-					await this.engine.G(false, false);
+					await this.engine.CloseConnectionAsync(false, false);
 				}
 				catch (CodecException)
 				{
@@ -219,13 +219,13 @@ namespace CloudStorage2
 				}
 				else
 				{
-					this.isInitialized = this.engine.y();
+					this.isInitialized = this.engine.Suspended();
 					this.recordBuffer = ((SocketConnection)this.engine).GetDefaultCharsetMode();
 					((SocketConnection)this.engine).SetSuspended(false);
 					switch (this.credentials.FirewallType())
 					{
 						case 1:
-							this.engine.M(CryptoProviderBase.lfByte);
+							this.engine.UseTerminator(CryptoProviderBase.lfByte);
 							this.outgoingQueue.Empty();
 							this.firewallAddress = null;
 							await this.SendBasicConnectAsync();
@@ -245,12 +245,12 @@ namespace CloudStorage2
 							await this.SendAuthConnectAsync();
 							break;
 						case 2:
-							this.engine.M(CryptoProviderBase.emptyBytes);
+							this.engine.UseTerminator(CryptoProviderBase.emptyBytes);
 							((SocketConnection)this.engine).SetMaxReadSize(8);
 							await this.ResetAsync();
 							break;
 						case 10:
-							this.engine.M(CryptoProviderBase.emptyBytes);
+							this.engine.UseTerminator(CryptoProviderBase.emptyBytes);
 							((SocketConnection)this.engine).SetMaxReadSize(8);
 							await this.ReconnectAsync();
 							break;
@@ -258,7 +258,7 @@ namespace CloudStorage2
 							// Mode 3 starts the firewall exchange at stage 1 and reads two-byte
 							// replies, matching the data[1] checks above.
 							this.firewallStage = 1;
-							this.engine.M(CryptoProviderBase.emptyBytes);
+							this.engine.UseTerminator(CryptoProviderBase.emptyBytes);
 							((SocketConnection)this.engine).SetMaxReadSize(2);
 							await this.CheckConnectionAsync();
 							break;
@@ -274,7 +274,7 @@ namespace CloudStorage2
 				}
 				try
 				{
-					await this.engine.G(false, false);
+					await this.engine.CloseConnectionAsync(false, false);
 				}
 				catch (CodecException)
 				{

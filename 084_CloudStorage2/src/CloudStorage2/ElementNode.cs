@@ -138,7 +138,7 @@ namespace CloudStorage2
         public ElementNode Select(QueryTokenizer query, bool self)
         {
             ElementNode node = null;
-            string step = query.E();
+            string step = query.Take();
             if (step.Equals("."))
             {
                 node = this;
@@ -313,7 +313,7 @@ namespace CloudStorage2
             {
                 node = this;
             }
-            if (query.o() && node != null)
+            if (query.HasMore() && node != null)
             {
                 return node.Select(query, false);
             }

@@ -1085,10 +1085,10 @@ namespace CloudStorage2 {
             // Extra headers are "Name: value" lines separated by CRLF. A line without a colon
             // continues the previous header, joined with a space. Such lines before the first
             // header are dropped.
-            lines.M(otherHeaders.AsString(), "\r\n");
-            lines.i(true);
-            while (lines.o()) {
-                value.SetTo(lines.G());
+            lines.Init(otherHeaders.AsString(), "\r\n");
+            lines.SkipEmpty(true);
+            while (lines.HasMore()) {
+                value.SetTo(lines.NextItem());
                 int colon = value.IndexOfChar(':');
                 if (colon >= 0) {
                     header = new NameValue();

@@ -1833,7 +1833,7 @@ namespace CloudStorage2
 			}
 			return base.IsConnected();
 		}
-		public override void TF(bool value)
+		public override void SwitchConnection(bool value)
 		{
 			if (httpVersion.Equals("3.0"))
 			{
@@ -1841,7 +1841,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				base.TF(value);
+				base.SwitchConnection(value);
 			}
 		}
 		public void RaiseSslStatus2(string message)
@@ -2417,7 +2417,7 @@ namespace CloudStorage2
 					ReportError(ex);
 					try
 					{
-						TF(false);
+						SwitchConnection(false);
 					}
 					catch (CryptoException)
 					{

@@ -1004,7 +1004,7 @@ namespace CloudStorage2
 			if (signerSettings != null)
 			{
 				context = new Pkcs12Context();
-				context.SetSecretBagType(signerSettings.R());
+				context.SetSecretBagType(signerSettings.GetPublicKeyAlgorithm());
 			}
 			try
 			{

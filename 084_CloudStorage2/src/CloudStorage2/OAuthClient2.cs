@@ -742,8 +742,8 @@ namespace CloudStorage2
 		private void ParseQuery(string text, string separator, StringList target)
 		{
 			QueryTokenizer tokenizer = new QueryTokenizer(text, separator, false);
-			while (tokenizer.o()) {
-				target.Append(tokenizer.G());
+			while (tokenizer.HasMore()) {
+				target.Append(tokenizer.NextItem());
 			}
 		}
 		

@@ -17,8 +17,8 @@ internal sealed class OriginatorInfo : Asn1Element
     this.Digest.algorithmIdentifier.oid = "1.3.14.3.2.26"; // SHA-1
     this.Digest.parametersNode.SetConstructed(false);
 
-    CertsTagged.Q = 20; // salt length
-    CrlsTagged.Q = 1; // trailer field
+    CertsTagged.Number = 20; // salt length
+    CrlsTagged.Number = 1; // trailer field
 
     tagNumber = 48;
   }

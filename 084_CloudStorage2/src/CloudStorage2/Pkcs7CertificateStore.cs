@@ -171,7 +171,7 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
     } else {
       throw new CryptoException(272, "Cannot find specified certificate.");
     }
-    ResultBytes = settings.l();
+    ResultBytes = settings.GetEncoded();
     return settings;
   }
 }

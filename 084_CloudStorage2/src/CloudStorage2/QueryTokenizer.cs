@@ -12,15 +12,15 @@ namespace CloudStorage2
 		public QueryTokenizer(string text, string delimiters) { tokens = new StringTokenizer2(text, delimiters); }
 		public QueryTokenizer(string text, string delimiters, bool returnDelimiters) { tokens = new StringTokenizer2(text, delimiters, returnDelimiters); }
 
-		public void M(string text, string delimiters) { tokens.Initialize(text, delimiters); }
+		public void Init(string text, string delimiters) { tokens.Initialize(text, delimiters); }
 		public void Load(string text, string delimiters) { tokens.Initialize(text, delimiters); }
-		public void i(bool skipEmpty) { tokens.SetSkipLeadingDelimiters(skipEmpty); }
+		public void SkipEmpty(bool skipEmpty) { tokens.SetSkipLeadingDelimiters(skipEmpty); }
 		public void SetSkipEmpty(bool skipEmpty) { tokens.SetSkipLeadingDelimiters(skipEmpty); }
 		public void o(bool quoteAware) { tokens.SetQuoteAware(quoteAware); }
-		public bool o() { return tokens.HasMoreTokens(); }
+		public bool HasMore() { return tokens.HasMoreTokens(); }
 		public bool HasNext() { return tokens.HasMoreTokens(); }
-		public string G() { return tokens.NextToken(); }
-		public string E() { return tokens.NextToken(); }
+		public string NextItem() { return tokens.NextToken(); }
+		public string Take() { return tokens.NextToken(); }
 		public string Next() { return tokens.NextToken(); }
 	}
 }

@@ -104,7 +104,7 @@ internal class SecureServer :  TcpServer {
 
 
 	public virtual void Disconnect( Object connectionId){
-		GetConnection(connectionId).TF( false);
+		GetConnection(connectionId).SwitchConnection( false);
 	}
 
 

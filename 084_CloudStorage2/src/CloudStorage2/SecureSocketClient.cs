@@ -1902,16 +1902,16 @@ namespace CloudStorage2
     {
       SetRemoteHost(host);
       SetRemotePort(port);
-      TF(true);
+      SwitchConnection(true);
     }
 
     public virtual void DisconnectNow()
     {
-      TF(false);
+      SwitchConnection(false);
     }
 
     /// <summary>Connects (true) or disconnects; subclasses that route the connection elsewhere override this.</summary>
-    public virtual void TF(bool connect)
+    public virtual void SwitchConnection(bool connect)
     {
       SetConnected(connect);
     }

@@ -3,7 +3,7 @@ namespace CloudStorage2
 	internal sealed partial class SequenceCache
 	{
 			private System.Collections.Hashtable streams;
-			private QuicConnection o;
+			private QuicConnection quicConnection;
 			private long[] nextSequence;
 			private ObjectList retired;
 			private long limitA;
@@ -13,7 +13,7 @@ namespace CloudStorage2
 
 			/// <summary>
 			/// Looks up the limit for the stream type in the low two bits of the id. Which field
-			/// applies to which type swaps with o.GetCharsetName(). The id is allowed only while
+			/// applies to which type swaps with quicConnection.GetCharsetName(). The id is allowed only while
 			/// the number of open streams of that type is below that limit.
 			/// </summary>
 			private bool IsWithinLimit(long a)
@@ -23,19 +23,19 @@ namespace CloudStorage2
 				long num3 = 0L;
 				if (num == 0)
 				{
-					num3 = (this.o.GetCharsetName() ? this.GetLimitC() : this.GetLimitA());
+					num3 = (this.quicConnection.GetCharsetName() ? this.GetLimitC() : this.GetLimitA());
 				}
 				else if (num == 1)
 				{
-					num3 = (this.o.GetCharsetName() ? this.GetLimitA() : this.GetLimitC());
+					num3 = (this.quicConnection.GetCharsetName() ? this.GetLimitA() : this.GetLimitC());
 				}
 				else if (num == 2)
 				{
-					num3 = (this.o.GetCharsetName() ? this.GetLimitD() : this.GetLimitB());
+					num3 = (this.quicConnection.GetCharsetName() ? this.GetLimitD() : this.GetLimitB());
 				}
 				else if (num == 3)
 				{
-					num3 = (this.o.GetCharsetName() ? this.GetLimitB() : this.GetLimitD());
+					num3 = (this.quicConnection.GetCharsetName() ? this.GetLimitB() : this.GetLimitD());
 				}
 				// All limits start at zero, so every CreateEntry returns null until a setter
 				// raises the matching limit.
@@ -84,13 +84,13 @@ namespace CloudStorage2
 			{
 				this.streams = new System.Collections.Hashtable();
 				this.nextSequence = new long[4];
-				this.o = null;
+				this.quicConnection = null;
 				this.retired = new ObjectList();
 				this.limitA = 0L;
 				this.limitB = 0L;
 				this.limitC = 0L;
 				this.limitD = 0L;
-				this.o = a;
+				this.quicConnection = a;
 			}
 
 			public QuicStream CreateFromFlags(bool a, bool b)
@@ -108,7 +108,7 @@ namespace CloudStorage2
 				{
 					return null;
 				}
-				QuicStream stream = new QuicStream(this.o, a);
+				QuicStream stream = new QuicStream(this.quicConnection, a);
 				ThreadWaiter.Store(this.streams, a, stream);
 				return stream;
 			}

@@ -43,7 +43,7 @@ internal sealed class SignedDataContent3 : Asn1Element
     AsnCodec codec = new AsnCodec();
 
     // Encoding always writes version 1, whatever version was decoded.
-    Version.Q = 1;
+    Version.Number = 1;
     Version.Encode(codec);
     this.DigestAlgorithms.Encode(codec);
     Content.Encode(codec);

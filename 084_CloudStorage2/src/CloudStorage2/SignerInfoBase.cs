@@ -51,11 +51,11 @@ internal sealed class SignerInfo3 : Asn1Element
 
     Version.Encode(codec);
     // For any other version, no signer identifier is written.
-    if (Version.Q == 1)
+    if (Version.Number == 1)
     {
       this.IssuerAndSerial.Encode(codec);
     }
-    else if (Version.Q == 3)
+    else if (Version.Number == 3)
     {
       SidKeyId.tagNumber = 128; // [0] subjectKeyIdentifier
       SidKeyId.Encode(codec);
@@ -98,7 +98,7 @@ internal sealed class SignerInfo3 : Asn1Element
       if (!Version.complete) return offset;
     }
     
-    if (Version.Q == 1)
+    if (Version.Number == 1)
     {
       if (!this.IssuerAndSerial.complete)
       {
@@ -106,7 +106,7 @@ internal sealed class SignerInfo3 : Asn1Element
         if (!this.IssuerAndSerial.complete) return offset;
       }
     }
-    else if (Version.Q == 3)
+    else if (Version.Number == 3)
     {
       if (!SidKeyId.complete)
       {

@@ -13,7 +13,7 @@ internal abstract class StorageClientBase<TBucket, TObject, TPart> : EventRelayB
 	{
 	}
 
-	public void M(ListingState<TBucket, TObject, TPart> session)
+	public void SetSource(ListingState<TBucket, TObject, TPart> session)
 	{
 		source = session;
 	}

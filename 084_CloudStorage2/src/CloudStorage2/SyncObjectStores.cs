@@ -33,8 +33,8 @@ namespace CloudStorage2 {
 			authenticator.IsMacOSX().SetOfflineAccessMode(1);
 		}
 
-		public string dh() { return projectId; }
-		public void nA(string value) { projectId = value ?? ""; }
+		public string GetProjectId() { return projectId; }
+		public void SetProjectId(string value) { projectId = value ?? ""; }
 		public new AuthorizationRequest y() { return authenticator.IsMacOSX(); }
 
 		/// <summary>

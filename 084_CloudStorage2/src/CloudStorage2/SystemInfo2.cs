@@ -18,12 +18,12 @@ namespace CloudStorage2
             }
         }
 
-        public static string o() { return GetNodeId(); }
+        public static string NodeId() { return GetNodeId(); }
     }
 
     /// <summary>The async components' name for the node id.</summary>
     internal static class SystemInfo
     {
-        public static string o() { return SystemInfo2.GetNodeId(); }
+        public static string NodeId() { return SystemInfo2.GetNodeId(); }
     }
 }

@@ -57,17 +57,17 @@ namespace CloudStorage2 {
         internal TcpConnection(ConnectionHandler host, Socket socket, object owner) : base(host, socket, owner) {
         }
 
-        public Task y(int milliseconds) { return WaitForReconnect(milliseconds); }
-        public Task K(string host) { return SetRemoteHostAsync(host); }
-        public void X(int port) { SetMaxReadSize(port); }
-        public Task G(bool buffered, bool onlyForReading) { return CloseAsync(buffered, onlyForReading); }
-        public object E() { return GetActiveSocket(); }
-        public void M(byte[] terminator) { SetTerminator(terminator); }
-        public Task N(byte[] data, int offset, int count) { return SendRangeAsync(data, offset, count); }
-        public Task F(byte[] data, int offset, int count, int flags) { return TransmitAsync(data, offset, count, flags); }
+        public Task AwaitReconnect(int milliseconds) { return WaitForReconnect(milliseconds); }
+        public Task SetHostAsync(string host) { return SetRemoteHostAsync(host); }
+        public void SetReadLimit(int port) { SetMaxReadSize(port); }
+        public Task CloseConnectionAsync(bool buffered, bool onlyForReading) { return CloseAsync(buffered, onlyForReading); }
+        public object CurrentSocket() { return GetActiveSocket(); }
+        public void UseTerminator(byte[] terminator) { SetTerminator(terminator); }
+        public Task SendSpanAsync(byte[] data, int offset, int count) { return SendRangeAsync(data, offset, count); }
+        public Task TransmitRangeAsync(byte[] data, int offset, int count, int flags) { return TransmitAsync(data, offset, count, flags); }
         public IAsyncStreamControl GetStreamControl() { return GetProxy(); }
-        public bool Z() { return GetBlocking(); }
-        public bool y() { return IsSuspended(); }
+        public bool IsBlockingMode() { return GetBlocking(); }
+        public bool Suspended() { return IsSuspended(); }
 
         public string GetRemoteAddress() {
             if (ActiveSocket != null && ActiveSocket.RemoteEndPoint != null) {

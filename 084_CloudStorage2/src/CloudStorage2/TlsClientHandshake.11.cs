@@ -22,7 +22,7 @@ namespace CloudStorage2 {
             uint num2 = await CertificateIssuer.LoadKeyWithOptionsAsync(certificate, text, this.keyPassword, this.extensionSettings.e, this.sniHostName, this.protocolVersion, array, array2, num, this.isAllowed, "");
             // The signature algorithm check runs only while the chain check has reported no error,
             // so the first failure code is the one kept.
-            if (num2 == TlsConstants.NullVersionValue && this.isClientMode && this.pendingState.W()) {
+            if (num2 == TlsConstants.NullVersionValue && this.isClientMode && this.pendingState.IsTls12()) {
                 num2 = CertificateIssuer.ValidateSignatureAlgorithm(this.signatureAlgorithms, certificate, array2);
             }
             // The server name is checked only while the high bit (0x80000000) of protocolVersion
@@ -124,12 +124,12 @@ namespace CloudStorage2 {
         private async Task VerifyKeyExchangeSignatureAsync(byte[] signature, PacketBuffer keyExchange, string hashName, bool verifyFlag) {
             // The hash covers pendingState.ipb, then pendingState.d, then the signed parameters;
             // changing this order breaks verification.
-            var array = TlsConstants.ConcatThreeBytes(this.pendingState.ipb, this.pendingState.d, signature);
+            var array = TlsConstants.ConcatThreeBytes(this.pendingState.ipb, this.pendingState.MasterKey, signature);
             HashAlgorithm hashAlgorithm = this.CreateHashAlgorithm(hashName);
             array = hashAlgorithm.ComputeHash(array);
             // The signature is read with a 16-bit length prefix.
             byte[] expectedHash = keyExchange.ReadBytes(keyExchange.ReadInt16());
-            bool flag = this.pendingState.y(array, expectedHash, hashName, verifyFlag);
+            bool flag = this.pendingState.VerifySignature(array, expectedHash, hashName, verifyFlag);
             if (!flag) {
                 await this.ReadPskBindersAsync(1, 40);
                 throw new CodecException(276, "Failed to verify key exchange signature");

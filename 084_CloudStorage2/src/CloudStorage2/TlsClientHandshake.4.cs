@@ -138,7 +138,7 @@ namespace CloudStorage2 {
           await this.ReceiveLoopAsync();
         }
 
-        await this.SendEncryptedAsync((byte)23, this.activeState.A, data, offset, chunkLength);
+        await this.SendEncryptedAsync((byte)23, this.activeState.Version, data, offset, chunkLength);
         if (mode == 2 && this.alertSink != null) {
           byte[] chunk = CloudStorage2.StringUtil.SliceBytes(data, offset, chunkLength);
           this.alertSink.SendRaw(chunk);
@@ -176,7 +176,7 @@ namespace CloudStorage2 {
       record.WriteRange(data, offset, length);
       // Records are encrypted only once the active state reports it is ready; before that they go
       // out in clear.
-      if (this.activeState != null && this.activeState.y()) {
+      if (this.activeState != null && this.activeState.PeerHasRsaKey()) {
         record.Rewind();
         await this.ReadHandshakeAsync(record);
       }
@@ -191,7 +191,7 @@ namespace CloudStorage2 {
       this.AddRecordPadding(buffer);
       // The padded message is also added to the running handshake transcript.
       this.handshakeMessages.WriteBytes(buffer.GetBuffer());
-      await this.SendHandshakeAsync((byte)22, this.pendingState.A, buffer);
+      await this.SendHandshakeAsync((byte)22, this.pendingState.Version, buffer);
     }
 
 
@@ -208,7 +208,7 @@ namespace CloudStorage2 {
 
       int length = record.ReadInt16();
       CloudStorage2.PacketBuffer plain = new CloudStorage2.PacketBuffer();
-      int blockSize = this.activeState.ipg.CurrentSuite.BlockSize();
+      int blockSize = this.activeState.EncryptState.CurrentSuite.BlockSize();
       byte[] payload = record.ReadBytes(length);
       if (this.isTls13) {
         this.LogHexDump("AEAD plainText", payload);
@@ -227,12 +227,12 @@ namespace CloudStorage2 {
       }
 
       CloudStorage2.PacketBuffer output = this.CreateRecordBuffer(contentType, version);
-      if (this.activeState.ipg.CurrentSuite.IsAeadSuite()) {
+      if (this.activeState.EncryptState.CurrentSuite.IsAeadSuite()) {
         CloudStorage2.PacketBuffer nonce = new CloudStorage2.PacketBuffer();
         CloudStorage2.PacketBuffer additionalData = new CloudStorage2.PacketBuffer();
-        long sequence = this.activeState.ipg.NextSequenceNumber();
+        long sequence = this.activeState.EncryptState.NextSequenceNumber();
         if (this.isTls13) {
-          byte[] iv = this.activeState.ipg.DrainOutput();
+          byte[] iv = this.activeState.EncryptState.DrainOutput();
           // TLS 1.3 nonce is the IV combined with the sequence number; the additional data is the
           // outer header with the ciphertext length, i.e. payload plus the tag size from R().
           nonce.WriteBytes(this.ApplySequenceMask(iv, sequence));
@@ -240,12 +240,12 @@ namespace CloudStorage2 {
           additionalData.WriteShort(version);
           // The length written here must equal the length of the record that is finally sent,
           // because the receiver authenticates the header it reads.
-          additionalData.WriteInt16(payload.Length + this.activeState.ipg.CurrentSuite.ExplicitIvLength());
+          additionalData.WriteInt16(payload.Length + this.activeState.EncryptState.CurrentSuite.ExplicitIvLength());
         }
         else {
           // Without TLS 1.3 the nonce is the fixed IV followed by the 8-byte sequence, and the
           // additional data uses the plaintext length.
-          nonce.WriteBytes(this.activeState.ipg.DrainOutput());
+          nonce.WriteBytes(this.activeState.EncryptState.DrainOutput());
           nonce.WriteInt64(sequence);
           additionalData.WriteInt64(sequence);
           additionalData.WriteByte(contentType);
@@ -253,13 +253,13 @@ namespace CloudStorage2 {
           additionalData.WriteInt16(length);
         }
 
-        this.activeState.ipg.CurrentSuite.UseAuthenticationData(nonce.ToArray(), additionalData.ToArray(), null);
+        this.activeState.EncryptState.CurrentSuite.UseAuthenticationData(nonce.ToArray(), additionalData.ToArray(), null);
         if (this.debugEnabled) {
           this.LogHexDump("AEAD encrypt Nonce", nonce.ToArray());
           this.LogHexDump("AEAD encrypt additional_data", additionalData.ToArray());
         }
 
-        byte[] encrypted = this.activeState.ipg.CurrentSuite.EncryptBytes(payload);
+        byte[] encrypted = this.activeState.EncryptState.CurrentSuite.EncryptBytes(payload);
         this.LogHexDump("AEAD encrypted data+tag", encrypted);
         if (this.isTls13) {
           output.WriteInt16(encrypted.Length);
@@ -278,15 +278,15 @@ namespace CloudStorage2 {
       else {
         // An explicit random IV goes before the payload only for block ciphers when the active
         // state asks for it.
-        if (!this.activeState.ipg.CurrentSuite.IsRc4Suite() && this.activeState.E()) {
+        if (!this.activeState.EncryptState.CurrentSuite.IsRc4Suite() && this.activeState.IsDtlsOrTls12()) {
           byte[] explicitIv = CloudStorage2.CryptoHelpers.GenerateRandomBytes(blockSize);
           plain.WriteBytes(explicitIv);
         }
 
         plain.WriteBytes(payload);
-        long sequence = this.activeState.ipg.NextSequenceNumber();
+        long sequence = this.activeState.EncryptState.NextSequenceNumber();
         this.EncryptAndAppend(payload, plain, sequence, contentType);
-        if (!this.activeState.ipg.CurrentSuite.IsRc4Suite()) {
+        if (!this.activeState.EncryptState.CurrentSuite.IsRc4Suite()) {
           int used = plain.GetLength();
           // Block padding so that the content plus the final pad-length byte fills whole blocks,
           // each pad byte holding the pad count. With blockSize 16 and 30 bytes used, padCount is
@@ -307,7 +307,7 @@ namespace CloudStorage2 {
 
         byte[] plainBytes = plain.ToArray();
         this.LogHexDump("Plain", plainBytes);
-        byte[] encryptedBody = this.activeState.ipg.CurrentSuite.EncryptBytes(plainBytes);
+        byte[] encryptedBody = this.activeState.EncryptState.CurrentSuite.EncryptBytes(plainBytes);
         this.LogHexDump("Encrypted", encryptedBody);
         output.WriteInt16(encryptedBody.Length);
         output.WriteBytes(encryptedBody);

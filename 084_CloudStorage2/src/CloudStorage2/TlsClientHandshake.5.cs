@@ -69,7 +69,7 @@ namespace CloudStorage2 {
             if (shouldSend) {
                 PacketBuffer ticket = this.CreateSingleRecord(4);
                 // Encrypt the session state into the ticket
-                byte[] ticketBytes = this.EncryptSessionTicket(this.activeState.ipf.CurrentSuite.SuiteId(), this.activeState.ipi, StringUtil.UnixSeconds());
+                byte[] ticketBytes = this.EncryptSessionTicket(this.activeState.DecryptState.CurrentSuite.SuiteId(), this.activeState.ServerKey, StringUtil.UnixSeconds());
                 ticket.WriteInt32(604800); // ticket lifetime: 7 days
                 ticket.WriteBytes(CryptoEngine.GenerateRandomBytes(4));
                 ticket.WriteByteValue(0);
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
                 ticket.WriteBytes(ticketBytes);
                 ticket.WriteInt16(0);
                 this.AddRecordPadding(ticket);
-                await this.SendHandshakeAsync((byte)22, this.pendingState.A, ticket);
+                await this.SendHandshakeAsync((byte)22, this.pendingState.Version, ticket);
                 this.RaiseSslStatus("NewSessionTicket message sent");
             }
         }
@@ -91,14 +91,14 @@ namespace CloudStorage2 {
             }
             // Get the type for reuse and then pull content into a decryptable buffer
             byte contentType = record.GetByte(0);
-            if (this.activeState != null && this.activeState.C()) {
+            if (this.activeState != null && this.activeState.LocalHasRsaKey()) {
                 if (!this.isTls13 || contentType == 23) {
                     if (this.logHandshake)
                         rawCopy.WriteBytes(input.ToArray());
                     record = await this.ReadHandshakeMessageAsync(record);
                 }
             }
-            int protocolVersion = ((this.activeState != null) ? this.activeState.A : ((this.pendingState != null) ? this.pendingState.A : this.GetMaximumVersion()));
+            int protocolVersion = ((this.activeState != null) ? this.activeState.Version : ((this.pendingState != null) ? this.pendingState.Version : this.GetMaximumVersion()));
             int payloadLength = 0;
             if (this.writeAhead != null)
             {
@@ -127,7 +127,7 @@ namespace CloudStorage2 {
                     await this.ProcessCertificateRequestAsync(record);
                     break;
                 case 20: // change_cipher_spec
-                    if (!this.isClientMode && this.pendingState.ipa == null)
+                    if (!this.isClientMode && this.pendingState.PeerRandom == null)
                         await this.LoadCertificateAsync("ChangeCipherSpec");
                     this.SwitchToPendingRead();
                     break;
@@ -150,7 +150,7 @@ namespace CloudStorage2 {
             if (legacyVersion != 1)
                 throw new CodecException(278, "SSL 2.0 not supported");
             this.pendingState = this.BuildPendingState();
-            this.pendingState.A = input.ReadInt16();
+            this.pendingState.Version = input.ReadInt16();
             await this.ReadPskBindersAsync(2, 40);
             throw new CodecException(278, "SSL 3.0 and SSL 2.0 are not supported");
         }
@@ -160,7 +160,7 @@ namespace CloudStorage2 {
             byte recordContentType = input.ReadByte();
             short recordVersion = input.ReadInt16();
             int recordLength = input.ReadInt16();
-            if (this.activeState.ipf.CurrentSuite.IsAeadSuite())
+            if (this.activeState.DecryptState.CurrentSuite.IsAeadSuite())
             {
                 PacketBuffer nonce = new PacketBuffer();
                 PacketBuffer additionalData = new PacketBuffer();
@@ -168,17 +168,17 @@ namespace CloudStorage2 {
                 byte[] tag = CryptoProviderBase.emptyBytes;
                 if (this.isTls13)
                 {
-                    if (recordLength <= this.activeState.ipf.CurrentSuite.ExplicitIvLength())
+                    if (recordLength <= this.activeState.DecryptState.CurrentSuite.ExplicitIvLength())
                     {
                         await this.ReadPskBindersAsync(2, 50);
                         throw new CodecException(286, "AEAD encrypted packet is too short.");
                     }
                     // In TLS 1.3 the nonce is the fixed IV XORed with the record sequence number
-                    byte[] salt = this.activeState.ipf.DrainOutput();
-                    long sequenceNumber = this.activeState.ipf.NextSequenceNumber();
+                    byte[] salt = this.activeState.DecryptState.DrainOutput();
+                    long sequenceNumber = this.activeState.DecryptState.NextSequenceNumber();
                     nonce.WriteBytes(this.ApplySequenceMask(salt, sequenceNumber));
-                    ciphertext = input.ReadBytes(input.Remaining() - this.activeState.ipf.CurrentSuite.ExplicitIvLength());
-                    tag = input.ReadBytes(this.activeState.ipf.CurrentSuite.ExplicitIvLength());
+                    ciphertext = input.ReadBytes(input.Remaining() - this.activeState.DecryptState.CurrentSuite.ExplicitIvLength());
+                    tag = input.ReadBytes(this.activeState.DecryptState.CurrentSuite.ExplicitIvLength());
                     additionalData.WriteByte(recordContentType);
                     additionalData.WriteShort(recordVersion);
                     additionalData.WriteInt16(recordLength);
@@ -186,17 +186,17 @@ namespace CloudStorage2 {
                 }
                 else
                 {
-                    if (recordLength < (8 + this.activeState.ipf.CurrentSuite.ExplicitIvLength()))
+                    if (recordLength < (8 + this.activeState.DecryptState.CurrentSuite.ExplicitIvLength()))
                     {
                         await this.ReadPskBindersAsync(2, 50);
                         throw new CodecException(286, "AEAD encrypted packet is too short.");
                     }
-                    long macSequence = this.activeState.ipf.NextSequenceNumber();
+                    long macSequence = this.activeState.DecryptState.NextSequenceNumber();
                     // Explicit nonce part sent in front of the encrypted data
                     byte[] explicitNonce = input.ReadBytes(8);
-                    int plaintextLength = recordLength - 8 - this.activeState.ipf.CurrentSuite.ExplicitIvLength();
+                    int plaintextLength = recordLength - 8 - this.activeState.DecryptState.CurrentSuite.ExplicitIvLength();
                     // Nonce = write_IV + explicit nonce received from remote host
-                    nonce.WriteBytes(this.activeState.ipf.CurrentSuite.CurrentIv());
+                    nonce.WriteBytes(this.activeState.DecryptState.CurrentSuite.CurrentIv());
                     nonce.WriteBytes(explicitNonce);
                     additionalData.WriteInt64(macSequence);
                     additionalData.WriteByte(recordContentType);
@@ -204,14 +204,14 @@ namespace CloudStorage2 {
                     additionalData.WriteInt16(plaintextLength);
                     ciphertext = input.ReadBytes(plaintextLength);
                     // Authentication tag follows the encrypted data
-                    tag = input.ReadBytes(this.activeState.ipf.CurrentSuite.ExplicitIvLength());
+                    tag = input.ReadBytes(this.activeState.DecryptState.CurrentSuite.ExplicitIvLength());
                     explicitNonce = null;
                 }
                 int decryptFailed = 0;
                 Exception caughtException = null;
                 try
                 {
-                    this.activeState.ipf.CurrentSuite.UseAuthenticationData(nonce.ToArray(), additionalData.ToArray(), tag);
+                    this.activeState.DecryptState.CurrentSuite.UseAuthenticationData(nonce.ToArray(), additionalData.ToArray(), tag);
                     if (this.debugEnabled)
                     {
                         this.LogHexDump("AEAD decrypt Nonce", nonce.ToArray());
@@ -219,7 +219,7 @@ namespace CloudStorage2 {
                         this.LogHexDump("AEAD decrypt tag", tag);
                         this.LogHexDump("AEAD encrypted data", ciphertext);
                     }
-                    byte[] plainText = this.activeState.ipf.CurrentSuite.DecryptBytes(ciphertext);
+                    byte[] plainText = this.activeState.DecryptState.CurrentSuite.DecryptBytes(ciphertext);
                     this.LogHexDump("PlainText from Decrypted", plainText);
                     if (this.isTls13)
                     {
@@ -275,21 +275,21 @@ namespace CloudStorage2 {
                 output.WriteShort(recordVersion);
                 byte[] encryptedData = input.ReadBytes(recordLength);
                 this.LogHexDump("Encrypted data", encryptedData);
-                byte[] decryptedData = this.activeState.ipf.CurrentSuite.DecryptBytes(encryptedData);
+                byte[] decryptedData = this.activeState.DecryptState.CurrentSuite.DecryptBytes(encryptedData);
                 this.LogHexDump("Decrypted data", decryptedData);
                 int dataLength = decryptedData.Length;
                 int paddingLength = 0;
                 int extraBytes = 0;
                 int paddingInvalid = 0;
-                int macLength = this.activeState.ipf.CurrentSuite.MacLength();
+                int macLength = this.activeState.DecryptState.CurrentSuite.MacLength();
 
-                if (!this.activeState.ipf.CurrentSuite.IsRc4Suite())
+                if (!this.activeState.DecryptState.CurrentSuite.IsRc4Suite())
                 {
                     // Last byte contains the padding length
                     paddingLength = decryptedData[dataLength - 1] & 0xFF;
-                    if (this.activeState.E())
+                    if (this.activeState.IsDtlsOrTls12())
                     {
-                        extraBytes += this.activeState.ipf.CurrentSuite.BlockSize();
+                        extraBytes += this.activeState.DecryptState.CurrentSuite.BlockSize();
                     }
                     if (paddingLength + 1 + macLength + extraBytes > dataLength)
                     {
@@ -299,12 +299,12 @@ namespace CloudStorage2 {
                     }
                 }
                 // Remaining data = total data - space for MAC - space for padding
-                int contentLength = dataLength - macLength - (this.activeState.ipf.CurrentSuite.IsRc4Suite() ? 0 : (paddingLength + 1));
-                long sequenceNumber = this.activeState.ipf.NextSequenceNumber();
-                byte[] expectedMac = this.EncryptRecord(this.activeState.ipf, decryptedData, extraBytes, contentLength - extraBytes, sequenceNumber, recordContentType);
-                if (!this.activeState.ipf.CurrentSuite.IsRc4Suite())
+                int contentLength = dataLength - macLength - (this.activeState.DecryptState.CurrentSuite.IsRc4Suite() ? 0 : (paddingLength + 1));
+                long sequenceNumber = this.activeState.DecryptState.NextSequenceNumber();
+                byte[] expectedMac = this.EncryptRecord(this.activeState.DecryptState, decryptedData, extraBytes, contentLength - extraBytes, sequenceNumber, recordContentType);
+                if (!this.activeState.DecryptState.CurrentSuite.IsRc4Suite())
                 {
-                    if (this.activeState.b())
+                    if (this.activeState.IsTls13())
                     {
                         for (int paddingPosition = dataLength - 2; paddingPosition > dataLength - 1 - paddingLength; paddingPosition--)
                         {

@@ -108,10 +108,10 @@ namespace CloudStorage2
 					UpdateRecordHash(messageType, buffer, position, messageLength);
 					if (isTls13)
 					{
-						if (pendingState.B)
+						if (pendingState.ClientSide)
 						{
 							DeriveTls13Secrets(false);
-							if (pendingState.iox)
+							if (pendingState.ExtendedMaster)
 							{
 								await ReadClientHelloExtensionsAsync();
 								await ReadSupportedVersionsAsync();
@@ -126,7 +126,7 @@ namespace CloudStorage2
 						await SendCompletionAsync(pendingState);
 					}
 					await WaitForClientAsync();
-					if (isTls13 && !pendingState.B)
+					if (isTls13 && !pendingState.ClientSide)
 					{
 						await SendChangeCipherAsync(true);
 					}

@@ -663,27 +663,27 @@ namespace CloudStorage2 {
 			return result;
 		}
 		/// <summary>The state that encrypts outgoing records (ServerKeyState on a client, see EncryptWithClientKeys).</summary>
-		public CipherState ipg { get { return this.ServerKeyState; } }
+		public CipherState EncryptState { get { return this.ServerKeyState; } }
 		/// <summary>The state that decrypts incoming records.</summary>
-		public CipherState ipf { get { return this.ClientKeyState; } }
-		public short A { get { return this.ProtocolVersion; } set { this.ProtocolVersion = value; } }
+		public CipherState DecryptState { get { return this.ClientKeyState; } }
+		public short Version { get { return this.ProtocolVersion; } set { this.ProtocolVersion = value; } }
 		/// <summary>The two hello randoms that a signed key exchange covers, in that order.</summary>
 		public byte[] ipb { get { return this.SessionId; } }
-		public byte[] d { get { return this.MasterSecret; } }
-		public byte[] ipi { get { return this.ServerWriteKey; } }
-		public byte[] ipa { get { return this.ServerRandom; } }
+		public byte[] MasterKey { get { return this.MasterSecret; } }
+		public byte[] ServerKey { get { return this.ServerWriteKey; } }
+		public byte[] PeerRandom { get { return this.ServerRandom; } }
 		/// <summary>Set once a HELLO_RETRY_REQUEST was received.</summary>
 		public bool ipn { get { return this.IsResumed; } set { this.IsResumed = value; } }
-		public bool iox { get { return this.UseExtendedMaster; } }
-		public bool B { get { return this.IsClient; } }
+		public bool ExtendedMaster { get { return this.UseExtendedMaster; } }
+		public bool ClientSide { get { return this.IsClient; } }
 		/// <summary>The key share group a HELLO_RETRY_REQUEST selected.</summary>
 		public int S { get { return this.HashAlgorithm; } set { this.HashAlgorithm = value; } }
-		public bool y() { return this.HasPeerRsaKey(); }
-		public bool C() { return this.HasLocalRsaKey(); }
-		public bool E() { return this.IsDtlsOrTls12Plus(); }
-		public bool b() { return this.IsTls13OrLater(); }
-		public bool W() { return this.IsTls12Version(); }
-		public bool y(byte[] data, byte[] signature, string hashName, bool usePss) { return this.VerifySignatureWithFlag(data, signature, hashName, usePss); }
+		public bool PeerHasRsaKey() { return this.HasPeerRsaKey(); }
+		public bool LocalHasRsaKey() { return this.HasLocalRsaKey(); }
+		public bool IsDtlsOrTls12() { return this.IsDtlsOrTls12Plus(); }
+		public bool IsTls13() { return this.IsTls13OrLater(); }
+		public bool IsTls12() { return this.IsTls12Version(); }
+		public bool VerifySignature(byte[] data, byte[] signature, string hashName, bool usePss) { return this.VerifySignatureWithFlag(data, signature, hashName, usePss); }
 		public bool IsClient = true;
 		public bool UseExtendedMaster = false;
 		public int[] ExtensionTypes = null;

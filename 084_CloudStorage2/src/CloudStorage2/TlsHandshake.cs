@@ -43,7 +43,7 @@ namespace CloudStorage2
 		private Certificate4 trustedCertificate;
 		private Certificate4 serverCertificate;
 		private Certificate4 clientCertificate;
-		private QuicConnection qkt;
+		private QuicConnection quicConnection;
 
 
       public TlsHandshake(QuicConnection connection)
@@ -68,7 +68,7 @@ namespace CloudStorage2
          this.retryKey = RetryKeyBytes;
          this.retryNonce = RetryNonceBytes;
          this.initialConnectionId = CryptoBase.EmptyBytes;
-         this.qkt = null;
+         this.quicConnection = null;
          this.isUpdatingKeys = false;
          this.keyPhase = 0;
          this.keyUpdateTime = 0;
@@ -79,7 +79,7 @@ namespace CloudStorage2
          this.serverCertificate = null;
          this.clientCertificate = null;
 
-         qkt = connection;
+         quicConnection = connection;
       }
 
       public PacketProtection GetZeroRttKeys()
@@ -177,40 +177,40 @@ namespace CloudStorage2
             case 0:
                if (sending)
                {
-                  keys = qkt.GetCharsetName() ? GetInitialClientKeysRef() : GetInitialServerKeys();
+                  keys = quicConnection.GetCharsetName() ? GetInitialClientKeysRef() : GetInitialServerKeys();
                }
                else
                {
-                  keys = qkt.GetCharsetName() ? GetInitialServerKeys() : GetInitialClientKeysRef();
+                  keys = quicConnection.GetCharsetName() ? GetInitialServerKeys() : GetInitialClientKeysRef();
                }
                break;
             case 1:
                if (sending)
                {
-                  keys = qkt.GetCharsetName() ? GetHandshakeClientKeys() : GetHandshakeServerKeys();
+                  keys = quicConnection.GetCharsetName() ? GetHandshakeClientKeys() : GetHandshakeServerKeys();
                }
                else
                {
-                  keys = qkt.GetCharsetName() ? GetHandshakeServerKeys() : GetHandshakeClientKeys();
+                  keys = quicConnection.GetCharsetName() ? GetHandshakeServerKeys() : GetHandshakeClientKeys();
                }
                break;
             case 2:
                if (sending)
                {
-                  keys = qkt.GetCharsetName() ? GetApplicationClientKeys() : GetApplicationServerKeys();
+                  keys = quicConnection.GetCharsetName() ? GetApplicationClientKeys() : GetApplicationServerKeys();
                }
                else
                {
-                  keys = qkt.GetCharsetName() ? GetApplicationServerKeys() : GetApplicationClientKeys();
+                  keys = quicConnection.GetCharsetName() ? GetApplicationServerKeys() : GetApplicationClientKeys();
                }
                break;
          }
          keys.PacketNumber = packetNumber;
       }
 
-      public void b(int level, bool sending, long packetNumber) { SetPacketNumberForLevel(level, sending, packetNumber); }
-      public PacketProtection E() { return GetHandshakeClientKeys(); }
-      public PacketProtection u() { return GetHandshakeServerKeys(); }
+      public void SetPacketNumber(int level, bool sending, long packetNumber) { SetPacketNumberForLevel(level, sending, packetNumber); }
+      public PacketProtection HandshakeClientKeys() { return GetHandshakeClientKeys(); }
+      public PacketProtection HandshakeServerKeys() { return GetHandshakeServerKeys(); }
 
       public bool HasHandshakeSecrets()
       {
@@ -284,7 +284,7 @@ namespace CloudStorage2
             handshakeState = 1;
             sslEngine = new SslEngine(clientMode, 0);
 
-            this.sslEngine.SetServerNameOverride(qkt.kd()); 
+            this.sslEngine.SetServerNameOverride(quicConnection.kd()); 
             this.sslEngine.SetEventSinks(this); 
             this.sslEngine.SetSendCertRequest(true); 
             this.sslEngine.SetProtocolFlags(12288); 
@@ -343,11 +343,11 @@ namespace CloudStorage2
             throw new CryptoException("startKeyUpdating: IsKeyUpdating is true");
 
          isUpdatingKeys = true;
-         keyUpdateTime = ArrayHelper.NowMillis() +  qkt.dy().GetPtoDuration(0);
+         keyUpdateTime = ArrayHelper.NowMillis() +  quicConnection.dy().GetPtoDuration(0);
          keyUpdatePacketNumber = packetNumber;
          keyPhase = phase;
 
-         qkt.J("KeyUpdate Start: PktNum(" + packetNumber + "), KeyPhase(" + phase + ")");
+         quicConnection.J("KeyUpdate Start: PktNum(" + packetNumber + "), KeyPhase(" + phase + ")");
       }
 
       public void EndKeyUpdate()
@@ -360,7 +360,7 @@ namespace CloudStorage2
          keyUpdatePacketNumber = -1;
          previousKeys = null;
 
-         qkt.J("KeyUpdate End");
+         quicConnection.J("KeyUpdate End");
       }
 
       public void ResetState()
@@ -401,7 +401,7 @@ namespace CloudStorage2
       public void SendWithTag(byte[] data, int dataOfs, int dataLen, int dataType, int flags)
       {
          if (handshakeState == 2)
-            qkt.t(data);
+            quicConnection.t(data);
          else
             handshakeOutput.Add(data);
       }
@@ -418,7 +418,7 @@ namespace CloudStorage2
 
       public void OnIdle()
       {
-         qkt.dG();
+         quicConnection.dG();
       }
 
       public void ReleaseHandler(bool release)
@@ -432,7 +432,7 @@ namespace CloudStorage2
      
       public void FireSSLStatus(string statusMessage)
       {
-         qkt.jp(statusMessage);
+         quicConnection.jp(statusMessage);
       }
      
       public void FireSSLServerAuthentication(byte[] cert, string certEncoded, string certSubject,
@@ -455,23 +455,23 @@ namespace CloudStorage2
 				}
 				serverCertificate   = receivedCertificate;
 
-         qkt.Ld(cert, certEncoded, certSubject, certIssuer, accept);
+         quicConnection.Ld(cert, certEncoded, certSubject, certIssuer, accept);
       }
      
       public void OnClientCertificateRequest(string certAuthority, byte[] certDistinguishedName, string certEncoded, string certSubject, string certIssuer, bool[] printInfo)
       {
-         qkt.e(certAuthority, certDistinguishedName, certEncoded, certSubject, certIssuer, printInfo);
+         quicConnection.e(certAuthority, certDistinguishedName, certEncoded, certSubject, certIssuer, printInfo);
       }
 
       
       public void OnSignRequest(string connId, string invalidationId)
       {
-         qkt.D(connId, invalidationId);
+         quicConnection.D(connId, invalidationId);
       }
       
       public void OnCertificateSelect(string connId, string cipher, string cipherStrength, int[] protVersion, string[] serverNetworkAddress, string[] clientNetworkAddress, string[] sessionID)
       {
-         qkt.H(connId, cipher, cipherStrength, protVersion, serverNetworkAddress, clientNetworkAddress, sessionID);
+         quicConnection.H(connId, cipher, cipherStrength, protVersion, serverNetworkAddress, clientNetworkAddress, sessionID);
       }
 
 

@@ -2055,15 +2055,15 @@ namespace CloudStorage2
 				return;
 
 			QueryTokenizer tokenizer = new QueryTokenizer(value, separator, false);
-			tokenizer.i(!keepEmpty);
+			tokenizer.SkipEmpty(!keepEmpty);
 
 			values.Reset();
 
 			TextBuilder3 token = new TextBuilder3();
 
-			while (tokenizer.o())
+			while (tokenizer.HasMore())
 			{
-				token.SetTo(tokenizer.G());
+				token.SetTo(tokenizer.NextItem());
 				if (trim)
 				{
 					token.TrimText();

@@ -90,7 +90,7 @@ namespace CloudStorage2
 		{
 			// Connects with a fixed 60 s timeout, then restores the client timeout for reads.
 			SetTimeoutSeconds(60);
-			TF(connect);
+			SwitchConnection(connect);
 			SetTimeoutSeconds(client.GetTimeoutSeconds());
 		}
 

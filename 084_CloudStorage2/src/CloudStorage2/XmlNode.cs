@@ -226,7 +226,7 @@ namespace CloudStorage2{
                 String nextPath = bntOut[0];
                 if (nextPath.Length > 0 && firstChild != null) {
                     if (isNum(nextPath)) {
-                        idx = toI(nextPath);
+                        idx = ParseDigits(nextPath);
                         if (hadUnselectedRoot) idx++;
                         // The range check uses the total child count, not the count of children
                         // matching tok, so an in-range index can still run past the last match
@@ -246,7 +246,7 @@ namespace CloudStorage2{
                             }
                             // The cached index records the selector as written, without the
                             // hadUnselectedRoot shift; bracket paths later print it.
-                            if (c != null) c.index=toI(nextPath);
+                            if (c != null) c.index=ParseDigits(nextPath);
                         } else {
                             // When this node may itself be the match, only index 1 is allowed,
                             // meaning the first and only occurrence.
@@ -262,7 +262,7 @@ namespace CloudStorage2{
                         if ((idx = nextPath.IndexOf('-')) > -1) {
                             String str = ByteArrayHelper.SubstringStartingAt(nextPath, idx + 1).Trim();
                             if (isNum(str)) {
-                                num = toI(str);
+                                num = ParseDigits(str);
                             } else {
                                 return null;
                             }
@@ -336,7 +336,7 @@ namespace CloudStorage2{
                     String nextPath = bntOut[0];
                     if (nextPath.Length > 0 && firstChild != null) {
                         if (isNum(nextPath)) {
-                            idx = toI(nextPath);
+                            idx = ParseDigits(nextPath);
                             if (idx < 0 || idx >= childCount) {
                                 return null;
                             }
@@ -350,14 +350,14 @@ namespace CloudStorage2{
                                 if (idx < 0) break;
                                 c=c.nextSibling;
                             }
-                            if (c != null) c.index=toI(nextPath);
+                            if (c != null) c.index=ParseDigits(nextPath);
                         } else if (nextPath.StartsWith("last()", StringComparison.Ordinal)) {
                             num = 0;
 
                             if ((idx = nextPath.IndexOf("-", StringComparison.Ordinal)) > -1) {
                                 String str = ByteArrayHelper.SubstringStartingAt(nextPath,idx+ 1).Trim();
                                 if (isNum(str)) {
-                                    num = toI(str);
+                                    num = ParseDigits(str);
                                 } else {
                                     return null;
                                 }
@@ -480,7 +480,7 @@ namespace CloudStorage2{
         /// Assumes only ASCII digits and does no overflow check, so very long digit strings wrap
         /// around.
         /// </summary>
-        private static int toI(String s) {
+        private static int ParseDigits(String s) {
             int idx = 0;
             for (int i = 0; i < s.Length; i++) {
                 idx = idx * 10 + (int)(s[i] - '0');

@@ -94,7 +94,7 @@ namespace CloudStorage2
 				{
 					int index = request.Index();
 					// An index outside 0 to count-1 returns "" instead of throwing.
-					if (index >= 0 && index < GetCodePageMode()) return ((XmlNode)IsSynchronizeEvents()[index]).R();
+					if (index >= 0 && index < GetCodePageMode()) return ((XmlNode)IsSynchronizeEvents()[index]).NodeName();
 				}
 			}
 			else
@@ -103,7 +103,7 @@ namespace CloudStorage2
 				if (request.IsQuery())
 				{
 					int index = request.Index();
-					if (index >= 0 && index < GetCodePageMode()) return ((XmlNode)IsSynchronizeEvents()[index]).X();
+					if (index >= 0 && index < GetCodePageMode()) return ((XmlNode)IsSynchronizeEvents()[index]).NodeText();
 				}
 			}
 			else
@@ -242,7 +242,7 @@ namespace CloudStorage2
 				ObjectList children = IsSynchronizeEvents();
 				for (int count = GetCodePageMode(), i = 0; i < count; i++)
 				{
-					target.AddText(((XmlNode)children[i]).X());
+					target.AddText(((XmlNode)children[i]).NodeText());
 				}
 			}
 			finally

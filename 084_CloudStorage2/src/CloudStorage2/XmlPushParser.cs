@@ -1205,7 +1205,7 @@ namespace CloudStorage2 {
             QueryTokenizer tokens = new QueryTokenizer(path, "/");
             // An empty remainder, such as the bare path "/", leaves node at its starting point.
             tokens.o(true);
-            if (tokens.o() && node != null) {
+            if (tokens.HasMore() && node != null) {
                 node = node.Select(tokens, absolute);
             }
             lastFoundNode = node;

@@ -343,7 +343,7 @@ internal class Asn1Null : Asn1Element {
 internal class Asn1Integer : Asn1Element {
   internal int value;
   internal int Value { get { return value; } set { this.value = value; } }
-  internal int Q { get { return value; } set { this.value = value; } }
+  internal int Number { get { return value; } set { this.value = value; } }
 
   public Asn1Integer() {
     tagNumber = 2;

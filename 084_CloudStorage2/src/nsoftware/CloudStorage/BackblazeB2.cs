@@ -1675,7 +1675,7 @@ namespace nsoftware.CloudStorage {
   public string Config(string configurationString) {
       // These keys are answered before RTKCheck, so they work even when no runtime key has been
       // checked yet.
-      if (configurationString == "NodeID") return SystemInfo2.o();
+      if (configurationString == "NodeID") return SystemInfo2.NodeId();
 	    else if (configurationString == "BuildInfo") return "24.0.9046";
 	    else if (configurationString == "MajorVersion") return "24";
       else if (configurationString == "LicenseInfo") return LicenseHelper2.X(71, typeof(BackblazeB2), rtk, "");

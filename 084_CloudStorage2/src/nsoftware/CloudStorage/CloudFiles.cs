@@ -775,7 +775,7 @@ if (rtk is object)
   {
     // Exact-match keywords are answered locally, without the key check or a call into the client.
     // Any other string falls through to ApplyConfigProperty below.
-    if (configurationString == "NodeID") return IPWorksInternal.SystemInfo2.o(); else if (configurationString == "BuildInfo") { return "24.0.9046"; } else if (configurationString == "MajorVersion") { return "24";} else if (configurationString == "LicenseInfo") return IPWorksInternal.LicenseHelper2.X(30, typeof(CloudFiles), rtk, "");
+    if (configurationString == "NodeID") return IPWorksInternal.SystemInfo2.NodeId(); else if (configurationString == "BuildInfo") { return "24.0.9046"; } else if (configurationString == "MajorVersion") { return "24";} else if (configurationString == "LicenseInfo") return IPWorksInternal.LicenseHelper2.X(30, typeof(CloudFiles), rtk, "");
       else if (configurationString.StartsWith("SetEditionAndPlat=", StringComparison.InvariantCulture)) {IPWorksInternal.LicenseHelper2.R(configurationString.Substring(18));return "";}
       // A null configurationString throws NullReferenceException at the StartsWith call above
       // before this null test is reached. The UseFIPSCompliantAPI setting is matched after

@@ -32,7 +32,7 @@ namespace nsoftware.CloudStorage
 				
 			    // The browser is opened only when the user picks OK; Cancel leaves the method
 			    // quietly.
-			    if ((DialogResult)CloudStorage2.LicenseHelper2.R( String.Format(messageString, code, CloudStorage2.SystemInfo2.o()),"Cloud Storage 2024 .NET Edition", MessageBoxButtons.OKCancel ) == DialogResult.OK)
+			    if ((DialogResult)CloudStorage2.LicenseHelper2.R( String.Format(messageString, code, CloudStorage2.SystemInfo2.NodeId()),"Cloud Storage 2024 .NET Edition", MessageBoxButtons.OKCancel ) == DialogResult.OK)
 				{    
 					string cURLString = "http://license.example/lic/?prod=" + CloudStorage2.LicenseHelper2.S;
 				
@@ -40,7 +40,7 @@ namespace nsoftware.CloudStorage
 					if (!String.IsNullOrEmpty(plat))
 						cURLString += "&a=" + plat;
 				
-					cURLString += "&code=" + code + "&bld=9046&nodeid=" + CloudStorage2.SystemInfo2.o()
+					cURLString += "&code=" + code + "&bld=9046&nodeid=" + CloudStorage2.SystemInfo2.NodeId()
 					                 + "&sno=" + licInfo;
 					System.Diagnostics.Process.Start(cURLString);
 				}

@@ -1642,7 +1642,7 @@ namespace nsoftware.CloudStorage {
 		/// the provider after the check.
 		/// </summary>
 		public string Config(string configurationString) {
-			if (configurationString == "NodeID") return SystemInfo2.o();
+			if (configurationString == "NodeID") return SystemInfo2.NodeId();
 			if (configurationString == "BuildInfo") return "24.0.9046";
 			if (configurationString == "MajorVersion") return "24";
 			if (configurationString == "LicenseInfo") return LicenseHelper2.X(21, typeof(DigitalOcean), rtk, "");

@@ -675,7 +675,7 @@ namespace nsoftware.CloudStorage {
     public string Config(string configurationString) {
       // These keys are answered before RTKCheck runs. Build and license information can be read
       // without passing the license check.
-      if (configurationString == "NodeID") return CloudStorage2.SystemInfo2.o();
+      if (configurationString == "NodeID") return CloudStorage2.SystemInfo2.NodeId();
       if (configurationString == "BuildInfo") return "24.0.9046";
       if (configurationString == "MajorVersion") return "24";
       if (configurationString == "LicenseInfo") return CloudStorage2.LicenseHelper2.X(48, typeof(GoogleStorage), rtk, "");
@@ -1785,7 +1785,7 @@ namespace nsoftware.CloudStorage {
         obj.SetFollowRedirects(0);
         ((CloudStorage2.IEngineOptions)obj).SetPartMarker("");
         obj.X(false);
-        obj.nA("");
+        obj.SetProjectId("");
         obj.SetRegionSetting("us");
         obj.SetSslProviderKind(0);
         obj.SetTimeoutSeconds(60);
@@ -2656,7 +2656,7 @@ namespace nsoftware.CloudStorage {
     public string ProjectId {
       get {
         try {
-          return obj.dh();
+          return obj.GetProjectId();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2664,7 +2664,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.nA(value);
+          obj.SetProjectId(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");

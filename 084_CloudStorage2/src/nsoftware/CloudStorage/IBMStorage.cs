@@ -2215,7 +2215,7 @@ namespace nsoftware.CloudStorage{
 		{
 			// Keys are compared ordinally and with exact case, so "buildinfo" does not match and
 			// falls through to the engine.
-			if (configurationString == "NodeID")  return CloudStorage2.SystemInfo2.o();
+			if (configurationString == "NodeID")  return CloudStorage2.SystemInfo2.NodeId();
 			if (configurationString == "BuildInfo")  return "24.0.9046";
 			if (configurationString == "MajorVersion") return (24).ToString();
 			if (configurationString == "LicenseInfo")  return CloudStorage2.LicenseHelper2.X(79, typeof(IBMStorage), rtk, "");

@@ -2035,7 +2035,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public string Config(string configurationString) {
 	// String comparisons against the reserved names run before the null test on the next line, so
 	// a null argument throws a NullReferenceException here.
-	if(configurationString == "NodeID") return SystemInfo2.o(); else if(configurationString == "BuildInfo") return "24.0.9046"; else if(configurationString == "MajorVersion") return "24"; else if(configurationString == "LicenseInfo") return LicenseHelper2.X(51, typeof(Wasabi), rtk, ""); else if (configurationString.StartsWith("SetEditionAndPlat=", System.StringComparison.InvariantCulture)) { LicenseHelper2.R(configurationString.Substring("SetEditionAndPlat=".Length)); return ""; } else {
+	if(configurationString == "NodeID") return SystemInfo2.NodeId(); else if(configurationString == "BuildInfo") return "24.0.9046"; else if(configurationString == "MajorVersion") return "24"; else if(configurationString == "LicenseInfo") return LicenseHelper2.X(51, typeof(Wasabi), rtk, ""); else if (configurationString.StartsWith("SetEditionAndPlat=", System.StringComparison.InvariantCulture)) { LicenseHelper2.R(configurationString.Substring("SetEditionAndPlat=".Length)); return ""; } else {
 				// A "UseFIPSCompliantAPI" setting that contains an '=' after its first character
 				// also triggers a key check through G before the value is forwarded.
 				if (configurationString != null && configurationString.Trim().StartsWith("UseFIPSCompliantAPI", System.StringComparison.CurrentCultureIgnoreCase) && configurationString.IndexOf('=') > 0) {

@@ -69,7 +69,7 @@ namespace nsoftware.@async.CloudStorage {
             // These fixed queries return before RTKCheck and without taking ConfigGuard. They work
             // even when that check would fail, and they never wait behind another Config call. The
             // match is exact and case-sensitive.
-            if (configurationString == "NodeID") { return SystemInfo.o(); }
+            if (configurationString == "NodeID") { return SystemInfo.NodeId(); }
             if (configurationString == "BuildInfo") { return "24.0.9046"; }
             if (configurationString == "MajorVersion") { return "24"; }
             // The rtk value is passed along with an empty string as the last argument.

@@ -62,7 +62,7 @@ using System.Threading.Tasks;
 		public async Task<string> Config(string configurationString, CancellationToken cancellationToken)
 		{
 			if (configurationString == "NodeID") {
-				return SystemInfo.o();
+				return SystemInfo.NodeId();
 			} else if (configurationString == "BuildInfo") {
 				return "24.0.9046";
 			// Always set to Major Version.

@@ -245,7 +245,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 	public async Task<string> Config(string configurationString, CancellationToken cancellationToken) {
 			// These four keys are answered at once: no runtime key check, no guard and no call
 			// into obj. A null string matches none of them and falls through to obj.k.
-			if (configurationString == "NodeID") return SystemInfo.o();
+			if (configurationString == "NodeID") return SystemInfo.NodeId();
 			else if (configurationString == "BuildInfo") return "24.0.9046";
 			else if (configurationString == "MajorVersion") return "24";
 			else if (configurationString == "LicenseInfo") return LicenseHelper.D(71, typeof(BackblazeB2), rtk, "");

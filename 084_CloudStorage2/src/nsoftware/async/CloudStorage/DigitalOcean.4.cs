@@ -15,7 +15,7 @@ namespace nsoftware.@async.CloudStorage{
 		public async Task<string> ConfigAsync(string configurationString, System.Threading.CancellationToken cancellationToken)
 		{
 			if (configurationString == "NodeID")
-				return CloudStorage2.SystemInfo.o();
+				return CloudStorage2.SystemInfo.NodeId();
 			if (configurationString == "BuildInfo")
 				{ return "24.0.9046"; }
 			if (configurationString == "MajorVersion")

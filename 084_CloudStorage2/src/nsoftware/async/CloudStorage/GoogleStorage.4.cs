@@ -213,7 +213,7 @@ namespace nsoftware.@async.CloudStorage {
 	public async System.Threading.Tasks.Task<string> ConfigAsync(string configurationString, System.Threading.CancellationToken cancellationToken) {
 		// These fixed keys are answered before the licence check and without taking ConfigGuard,
 		// so they work without a valid licence and never wait behind another Config call.
-		if (configurationString == "NodeID") return SystemInfo.o();
+		if (configurationString == "NodeID") return SystemInfo.NodeId();
 		if (configurationString == "BuildInfo") return "24.0.9046";
 		if (configurationString == "MajorVersion") return "24";
 		// The licence summary is produced from the stored key without calling the client.

@@ -34,7 +34,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async System.Threading.Tasks.Task<string> ConfigAsync(string configurationString, System.Threading.CancellationToken cancellationToken = default(System.Threading.CancellationToken))
 		{
 			if (configurationString == "NodeID")
-				return SystemInfo.o();
+				return SystemInfo.NodeId();
 			else if (configurationString == "BuildInfo")
 				return "24.0.9046";
 			else if (configurationString == "MajorVersion")

@@ -67,7 +67,7 @@ namespace nsoftware.@async.CloudStorage {
         /// so they still work when the guard is busy.
         /// </summary>
         public async Task<string> Config(string configurationString, CancellationToken cancellationToken){switch (configurationString){
-                    case "NodeID":return SystemInfo.o();
+                    case "NodeID":return SystemInfo.NodeId();
                     case "BuildInfo":return "24.0.9046";
                     case "MajorVersion":return "24";
                     case "LicenseInfo":return LicenseHelper.D(80,typeof (Linode),this.rtk,"");

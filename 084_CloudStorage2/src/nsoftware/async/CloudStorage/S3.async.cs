@@ -20,7 +20,7 @@ namespace nsoftware.@async.CloudStorage
 			// token, so they never wait on another Config call and never throw
 			// CloudStorageException.
 			if (configurationString == "NodeID") {
-				return CloudStorage2.SystemInfo.o();
+				return CloudStorage2.SystemInfo.NodeId();
 			}
 			if (configurationString == "BuildInfo") {
 				return "24.0.9046";

@@ -321,7 +321,7 @@ namespace nsoftware.@async.CloudStorage {
 			// These fixed queries return at once, without RTKCheck, the guard or a cancellation
 			// token, so they still answer on a disposed instance or while another Config call
 			// holds ConfigGuard.
-			if (configurationString == "NodeID") return CloudStorage2.SystemInfo.o();
+			if (configurationString == "NodeID") return CloudStorage2.SystemInfo.NodeId();
 			if (configurationString == "BuildInfo") return "24.0.9046";
 			if (configurationString == "MajorVersion") return "24";
 			if (configurationString == "LicenseInfo") return CloudStorage2.LicenseHelper.D(81, typeof(ShareFile), rtk, "");

@@ -1361,7 +1361,7 @@ namespace CloudStorage2 {
       if (length == 0)
       {
         TextBuffer path = new TextBuffer();
-        RequestSigner.y(copySourceUrl.AsString(), path);
+        RequestSigner.AppendPath(copySourceUrl.AsString(), path);
         TextBuffer sourceContainer = new TextBuffer();
         TextBuffer sourceBlob = new TextBuffer();
         IEngineOptions.y(path.AsString(), sourceContainer, sourceBlob, true);

@@ -1284,7 +1284,7 @@ internal sealed class QuicStream : BaseCertificate {
         streamId = id;
         quicConnection = connection;
 
-        TransportParameters parameters = connection.dp().GetPeerTransportParameters(); // default flow control
+        TransportParameters parameters = connection.CurrentHandshake().GetPeerTransportParameters(); // default flow control
 		long maxData = parameters.InitialMaxStreamDataUni;
 		if (streamType == 0 || streamType == 1)
 			maxData = ((streamType == 0 && connection.GetCharsetName()) || (streamType == 1 && !connection.GetCharsetName())) ? parameters.InitialMaxStreamDataBidiRemote : parameters.InitialMaxStreamDataBidiLocal;
@@ -1314,15 +1314,15 @@ internal sealed class QuicStream : BaseCertificate {
         int result = receiveBuffer.WriteAt(offset, frame.Data);
         switch (result) {
 			case -1:
-            quicConnection.P("Duplicated Stream Frame received: stream id: " + frame.StreamId.ToString() + ", offset: " + offset.ToString() + ", expected offset: " + receiveBuffer.GetLength().ToString());
+            quicConnection.DebugLog("Duplicated Stream Frame received: stream id: " + frame.StreamId.ToString() + ", offset: " + offset.ToString() + ", expected offset: " + receiveBuffer.GetLength().ToString());
             break;
 			case 0:
 				break;
 			case 1:
-            quicConnection.P("Out of order Stream Frame received: stream id: " + frame.StreamId.ToString() + ", offset: " + offset.ToString() + ", expected offset: " + receiveBuffer.GetLength().ToString());
+            quicConnection.DebugLog("Out of order Stream Frame received: stream id: " + frame.StreamId.ToString() + ", offset: " + offset.ToString() + ", expected offset: " + receiveBuffer.GetLength().ToString());
             break;
 			default:
-            quicConnection.P("Programming Error: Received unknown State in Stream queueing"); // should never get here
+            quicConnection.DebugLog("Programming Error: Received unknown State in Stream queueing"); // should never get here
             break;
 		}
 
@@ -1427,7 +1427,7 @@ internal sealed class QuicStream : BaseCertificate {
 		bytesBuffered -= frame.Data.Length;
 		if (writeBlocked) {
 			writeBlocked = false;
-			quicConnection.Bz(streamId);
+			quicConnection.StreamCreated(streamId);
 		}
 	}
 
@@ -1493,7 +1493,7 @@ internal sealed class QuicStream : BaseCertificate {
         long streamWindow = flowControl.GetAvailableSendWindow(); // Stream flow control
         int pending = GetBufferedLength(); // Stream pending data
         int room = 1048576 - bytesBuffered; // Stream window size
-        long available = quicConnection.dj(); // Connection flow control
+        long available = quicConnection.SendableBytes(); // Connection flow control
         available = System.Math.Min(streamWindow, available); // not greater than stream flow flow control
         available -= pending; // not counting anything size in queue even if not sent
         available = System.Math.Min(available, room); // not greater than our buffering limit
@@ -1518,7 +1518,7 @@ internal sealed class QuicStream : BaseCertificate {
 	}
 
 	public bool CanSend() {
-		if (!quicConnection.di()) // Connection must have data to send
+		if (!quicConnection.SendEnabled()) // Connection must have data to send
 			return false;
 
 		return GetAvailableWindow() > 0; // Stream must have data to send

@@ -950,7 +950,7 @@ namespace CloudStorage2
 				{
 					this.LargestAckedSendTime = sent.SendTime;
 				}
-				this.detector.connection.Z(sent);
+				this.detector.connection.PacketSent(sent);
 			}
 		}
 
@@ -983,20 +983,20 @@ namespace CloudStorage2
 					long delay = AckFrame.ScaleDelayFromMs(ack.AckDelay, this.detector.connection.GetCodePageMode());
 					// The peer's reported delay is capped at our MaxAckDelay before it is taken
 					// off the RTT sample.
-					ackDelay = (int)Math.Min(delay, this.detector.connection.dM().MaxAckDelay);
+					ackDelay = (int)Math.Min(delay, this.detector.connection.PeerParameters().MaxAckDelay);
 				}
 				this.detector.Rtt.UpdateRtt((int)(receiveTime - newest.SendTime), ackDelay);
 				if (this.detector.connection.UpdateIdleMark())
 				{
-					this.detector.connection.P(this.detector.Rtt.ToString());
+					this.detector.connection.DebugLog(this.detector.Rtt.ToString());
 				}
 			}
 			lost = this.DetectLostPackets();
 			if (lost.Count > 0)
 			{
-				this.detector.connection.nn(lost);
+				this.detector.connection.PacketsLost(lost);
 			}
-			this.detector.connection.nA(acked);
+			this.detector.connection.PacketsAcked(acked);
 			this.LogPackets("On receive ACK", acked, lost);
 			return acked.Count > 0;
 		}
@@ -1265,7 +1265,7 @@ namespace CloudStorage2
 			this.ptoCount = 0;
 			this.lossDetectionTimer = 0L;
 			this.connection = connection;
-			this.Rtt = this.connection.dy();
+			this.Rtt = this.connection.RoundTripEstimator();
 			this.spaces[0] = new LossSpace(this);
 			this.spaces[1] = new LossSpace(this);
 			this.spaces[2] = new LossSpace(this);
@@ -1293,8 +1293,8 @@ namespace CloudStorage2
 			{
 				return;
 			}
-			this.connection.dp().SetPacketNumber(encryptionLevel, true, this.spaces[encryptionLevel].LargestAcked);
-			if (this.connection.dE())
+			this.connection.CurrentHandshake().SetPacketNumber(encryptionLevel, true, this.spaces[encryptionLevel].LargestAcked);
+			if (this.connection.AddressValidated())
 			{
 				this.ptoCount = 0;
 			}
@@ -1322,7 +1322,7 @@ namespace CloudStorage2
 					this.Log("Update the LossDetectionTimer to " + this.lossDetectionTimer.ToString() + "(Time Threshold Loss Detection)");
 				}
 			}
-			else if (!this.HasAckElicitingInFlight() && this.connection.dE())
+			else if (!this.HasAckElicitingInFlight() && this.connection.AddressValidated())
 			{
 				this.lossDetectionTimer = 0L;
 			}
@@ -1354,7 +1354,7 @@ namespace CloudStorage2
 				{
 					throw new CryptoException("BUG: lossPackets.size() == 0");
 				}
-				this.connection.nn(lost);
+				this.connection.PacketsLost(lost);
 				if (this.connection.IsMacOSX())
 				{
 					this.Log("Packets lost detected, Reason: Time threshold exceed.");
@@ -1367,17 +1367,17 @@ namespace CloudStorage2
 				// handshake keys exist, otherwise at level 0.
 				if (!this.HasAckElicitingInFlight())
 				{
-					if (this.connection.dE())
+					if (this.connection.AddressValidated())
 					{
 						throw new CryptoException("BUG: peerCompletedAddressValidation");
 					}
 					if (this.HasHandshakeKeys())
 					{
-						this.connection.y(1, false);
+						this.connection.Probe(1, false);
 					}
 					else
 					{
-						this.connection.y(0, false);
+						this.connection.Probe(0, false);
 					}
 				}
 				else
@@ -1387,7 +1387,7 @@ namespace CloudStorage2
 						this.Log("PTO timeout, Try to send one/two more packets");
 					}
 					long[] pto = this.GetPtoTimeAndSpace();
-					this.connection.y((int)pto[1], true);
+					this.connection.Probe((int)pto[1], true);
 				}
 				this.ptoCount++;
 				this.SetLossDetectionTimer();
@@ -1451,7 +1451,7 @@ namespace CloudStorage2
 			long duration = this.Rtt.GetPtoDuration(0L) * (1 << this.ptoCount);
 			if (!this.HasAckElicitingInFlight())
 			{
-				if (this.connection.dE())
+				if (this.connection.AddressValidated())
 				{
 					throw new CryptoException("BUG: peerCompletedAddressValidation");
 				}
@@ -1481,9 +1481,9 @@ namespace CloudStorage2
 					encryptionLevel = 1;
 				}
 			}
-			if (this.connection.dW() && application.HasSentPackets())
+			if (this.connection.HandshakeConfirmed() && application.HasSentPackets())
 			{
-				long candidate = application.LargestAckedSendTime + duration + this.connection.dM().MaxAckDelay * (1 << this.ptoCount);
+				long candidate = application.LargestAckedSendTime + duration + this.connection.PeerParameters().MaxAckDelay * (1 << this.ptoCount);
 				if (time == 0L || candidate > 0L && candidate < time)
 				{
 					time = candidate;
@@ -1495,7 +1495,7 @@ namespace CloudStorage2
 
 		private bool HasHandshakeKeys()
 		{
-			return this.connection.dp().HandshakeClientKeys() != null || this.connection.dp().HandshakeServerKeys() != null;
+			return this.connection.CurrentHandshake().HandshakeClientKeys() != null || this.connection.CurrentHandshake().HandshakeServerKeys() != null;
 		}
 
 		public bool HasAckElicitingInFlight()
@@ -1510,7 +1510,7 @@ namespace CloudStorage2
 
 		public void Log(string message)
 		{
-			this.connection.P("[Send Manager] " + message);
+			this.connection.DebugLog("[Send Manager] " + message);
 		}
 	}
 	/// <summary>
@@ -1583,7 +1583,7 @@ namespace CloudStorage2
 		public void MarkAckedRanges(long[] ranges)
 		{
 			ObjectList acked = this.ReceivedRanges.Subtract(AckSpace.ToAscendingPairs(ranges));
-			if (!this.manager.connection.Z())
+			if (!this.manager.connection.LogsReceivedPackets())
 			{
 				return;
 			}
@@ -1756,7 +1756,7 @@ namespace CloudStorage2
 
 		private void LogState(string title)
 		{
-			if (!this.manager.connection.Z())
+			if (!this.manager.connection.LogsReceivedPackets())
 			{
 				return;
 			}
@@ -1801,7 +1801,7 @@ namespace CloudStorage2
 				return;
 			}
 			this.spaces[packet.GetPacketType()].OnPacketReceived(packet);
-			this.connection.dp().SetPacketNumber(packet.GetPacketType(), false, this.spaces[packet.GetPacketType()].LargestReceived);
+			this.connection.CurrentHandshake().SetPacketNumber(packet.GetPacketType(), false, this.spaces[packet.GetPacketType()].LargestReceived);
 		}
 
 		public AckFrame BuildAckFrame(int encryptionLevel, bool ackNow)
@@ -1841,7 +1841,7 @@ namespace CloudStorage2
 
 		public void Log(string message)
 		{
-			this.connection.P("[Receive Manager] " + message);
+			this.connection.DebugLog("[Receive Manager] " + message);
 		}
 	}
 }

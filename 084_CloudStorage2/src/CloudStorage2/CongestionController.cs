@@ -15,7 +15,7 @@ namespace CloudStorage2
       public CongestionController(QuicConnection connection)
       {
          quicConnection = connection;
-         rtt = quicConnection.dy();
+         rtt = quicConnection.RoundTripEstimator();
          congestionWindow  = GetInitialWindow();
       }
 
@@ -50,7 +50,7 @@ namespace CloudStorage2
 
          bytesInFlight -= packet.PacketSize;
 
-         if (quicConnection.dV())
+         if (quicConnection.ZeroRttAccepted())
          {
             return;
          }
@@ -91,7 +91,7 @@ namespace CloudStorage2
          slowStartThreshold        = congestionWindow/2;
          congestionWindow        = System.Math.Max(slowStartThreshold, GetMinimumWindow());
 
-         quicConnection.df();
+         quicConnection.RefreshState();
 
          LogCongestion("on congestion event");
       }
@@ -206,14 +206,14 @@ namespace CloudStorage2
 
       private long GetPersistentCongestionDuration()
       {
-         return rtt.GetPtoDuration( quicConnection.dM().MaxAckDelay ) * 3;
+         return rtt.GetPtoDuration( quicConnection.PeerParameters().MaxAckDelay ) * 3;
       }
 
       public void LogCongestion(string message)
       {
          if (quicConnection.IsUseCustomAWTEventQueue())
          {
-            quicConnection.P("[CONGESTION CONTROL] " + message + ", " + ToString() );
+            quicConnection.DebugLog("[CONGESTION CONTROL] " + message + ", " + ToString() );
          }
       }
 

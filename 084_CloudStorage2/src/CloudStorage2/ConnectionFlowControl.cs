@@ -18,7 +18,7 @@ namespace CloudStorage2
          if (ShouldUpdateReceiveWindow())
          {
             LogFlowControl("On should update receive window");
-            this.Connection.J(false,  -1);
+            this.Connection.QueueMaxData(false,  -1);
          }
       }
 

@@ -29,7 +29,7 @@ namespace CloudStorage2
          LastUpdateBytesRead = 0;
 
          this.Connection = connection;
-         Rtt = connection.dy();
+         Rtt = connection.RoundTripEstimator();
       }
 
       public long GetBlockedOffset() { return BlockedOffset2; }
@@ -128,7 +128,7 @@ namespace CloudStorage2
       {
          if (this.Connection.UpdateDeadline())
          {
-            this.Connection.P("[FLOW CONTROL] " + message + ", " + ToString() );
+            this.Connection.DebugLog("[FLOW CONTROL] " + message + ", " + ToString() );
          }
       }
 

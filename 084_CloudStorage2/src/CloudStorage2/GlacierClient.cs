@@ -314,11 +314,11 @@ namespace CloudStorage2
             }
             else if (entry.HasName("LastCanonicalRequest") && entry.IsQuery())
             {
-                return signer.R();
+                return signer.LastCanonicalRequest();
             }
             else if (entry.HasName("LastStringToSign") && entry.IsQuery())
             {
-                return signer.E();
+                return signer.LastStringToSign();
             }
             else return base.ApplyConfigProperty(entry);
         }
@@ -572,7 +572,7 @@ namespace CloudStorage2
         private string UrlEncode(string value)
         {
             ExtraData.Reset();
-            RequestSigner.M(value, ExtraData);
+            RequestSigner.UriEncodeTo(value, ExtraData);
             return ExtraData.AsString();
         }
 
@@ -609,7 +609,7 @@ namespace CloudStorage2
             {
                 int length = remaining.CharCount()>chunkSize? chunkSize : remaining.CharCount();
                 chunk.o(remaining.AsString(), length);
-                RequestSigner.f(chunk, result);
+                RequestSigner.Sha256Of(chunk, result);
                 chunkHashes.W(result.AsString(), result.CharCount());
 
                 // When the last chunk uses up the remaining data the buffer is cleared; otherwise
@@ -642,7 +642,7 @@ namespace CloudStorage2
                 while (level.CharCount() >= 64)
                 {
                     pair.o(level.AsString(), 64);
-                    RequestSigner.f(pair, result);
+                    RequestSigner.Sha256Of(pair, result);
                     next.W(result.AsString(), result.CharCount());
                     if (64 == level.CharCount()) { level.Reset(); } else { level.DropStart(64); }
                 }
@@ -653,7 +653,7 @@ namespace CloudStorage2
             // With hex set the 32-byte root is converted to text for a header value; without it
             // the raw bytes are kept so a part hash can later be combined into the whole-archive
             // hash.
-            if (hex) { RequestSigner.t(next, result); } else { result.o(next.AsString(), next.CharCount()); }
+            if (hex) { RequestSigner.HexOf(next, result); } else { result.o(next.AsString(), next.CharCount()); }
         }
 
         /// <summary>
@@ -678,7 +678,7 @@ namespace CloudStorage2
                 hexHash.SetTo(part.GetExtension());
                 // Listed hashes are hex text; they are turned back into raw bytes because
                 // CombineTreeHashes pairs raw 32-byte values.
-                RequestSigner.X(hexHash, hash);
+                RequestSigner.FromHexText(hexHash, hash);
                 partHashes.AddPrefix(hash.AsString(), hash.CharCount());
             }
         }
@@ -836,8 +836,8 @@ namespace CloudStorage2
         /// </summary>
         private void ConfigureSigner()
         {
-            signer.o();
-            signer.H(ThrowPendingErrors(), GetSecretKey(), "glacier");
+            signer.Reset();
+            signer.SetCredentials(ThrowPendingErrors(), GetSecretKey(), "glacier");
         }
 
         public bool HasJobs()
@@ -1317,7 +1317,7 @@ namespace CloudStorage2
                     // The raw hash is stored for the later whole-archive hash; only the hex copy
                     // is sent on this request.
                     partHashes.AddPrefix(partHash.AsString(), partHash.CharCount());
-                    RequestSigner.t(partHash, hash);
+                    RequestSigner.HexOf(partHash, hash);
                     u("x-amz-sha256-tree-hash", hash.AsString());
 
                     partHash.SetTo("bytes ");
@@ -1336,7 +1336,7 @@ namespace CloudStorage2
             SetPostData(ByteArrayHelper.Latin1Bytes(body.AsString()));
             // The content hash has to be computed before SignRequest, which reads it; DoRequest
             // calls BuildBody before signing for this reason.
-            RequestSigner.u(body, contentHash);
+            RequestSigner.Sha256HexOf(body, contentHash);
             // Only archive and part uploads also send the payload hash as its own header.
             if (operation == 8 || operation == 19)
             {
@@ -1583,7 +1583,7 @@ namespace CloudStorage2
 
             ExtractRegion(address, regionText);
             ConfigureSigner();
-            signer.L(false, method, regionText.AsString(), address, qss, qsr, contentHash.AsString(), authorization);
+            signer.SignRequest(false, method, regionText.AsString(), address, qss, qsr, contentHash.AsString(), authorization);
             SetAuthorizationToken(authorization.AsString());
         }
 

@@ -64,7 +64,7 @@ namespace CloudStorage2
 
         public string GetTransportStatus()
         {
-            return quic.ky();
+            return quic.PeerAddress();
         }
 
         public bool IsConnected()
@@ -91,10 +91,10 @@ namespace CloudStorage2
             // handshake.
             quic.ApplyConfigProperty("ConnectionTimeout=" + ((SecureSocketClient)client).HasStatus().ToString());
             quic.TimeoutSeconds = client.GetTimeoutSeconds();
-            quic.f(client.GetRemoteHost(), client.GetRemotePort());
+            quic.ConnectTo(client.GetRemoteHost(), client.GetRemotePort());
             // Control stream opened first; SendFrames with type 0 writes the stream-type byte
             // before SETTINGS, which must be the first frame on it.
-            ourControlStreamId = quic.C();
+            ourControlStreamId = quic.TimeoutInSeconds();
             ObjectList frames = new ObjectList();
             SettingsFrame settings = new SettingsFrame();
             settings.SetQpackMaxTableCapacity(qpackMaxTableCapacity);
@@ -109,12 +109,12 @@ namespace CloudStorage2
                 frames.Add(maxPushIdFrame);
             }
             SendFrames(ourControlStreamId, frames, 0, false);
-            ourEncoderStreamId = quic.C();
+            ourEncoderStreamId = quic.TimeoutInSeconds();
             // A single byte marks the stream type: 2 for the QPACK encoder stream, 3 for the
             // decoder stream.
-            quic.o(ourEncoderStreamId, new byte[1] { 2 }, 0, 1);
-            ourDecoderStreamId = quic.C();
-            quic.o(ourDecoderStreamId, new byte[1] { 3 }, 0, 1);
+            quic.SendOnStream(ourEncoderStreamId, new byte[1] { 2 }, 0, 1);
+            ourDecoderStreamId = quic.TimeoutInSeconds();
+            quic.SendOnStream(ourDecoderStreamId, new byte[1] { 3 }, 0, 1);
             Log(3, "Open Our Encoder Stream(id=" + ourEncoderStreamId.ToString() + ")", "Info");
             Log(3, "Open Our Decoder Stream(id=" + ourDecoderStreamId.ToString() + ")", "Info");
             // The local limits given to QPACK match the values just advertised in SETTINGS.
@@ -188,14 +188,14 @@ namespace CloudStorage2
             // Encoder instructions must be sent before the HEADERS frame that depends on them.
             if (encoderInstructions.GetLength() > 0)
             {
-                quic.o(ourEncoderStreamId, encoderInstructions.ToArray(), 0, encoderInstructions.GetLength());
+                quic.SendOnStream(ourEncoderStreamId, encoderInstructions.ToArray(), 0, encoderInstructions.GetLength());
             }
             HeadersFrame2 headersFrame = new HeadersFrame2();
             headersFrame.SetFieldSection(fieldSection.ToArray());
             Log(3, "==> stream id: " + streamId.ToString() + ", frame: " + headersFrame.ToString(), "Frame");
             VarIntBuffer frameBuffer = new VarIntBuffer();
             headersFrame.WriteTo(frameBuffer);
-            quic.D(streamId, frameBuffer.ToArray(), 0, frameBuffer.GetLength(), endStream);
+            quic.SendStreamChunk(streamId, frameBuffer.ToArray(), 0, frameBuffer.GetLength(), endStream);
         }
 
         public void SendBody(long streamId, StreamAdapter body, bool closeBody)
@@ -250,7 +250,7 @@ namespace CloudStorage2
         {
             // The stream is reset with code 256 and dropped from tracking so later data on it is
             // treated as unknown.
-            quic.R(streamId, 256);
+            quic.EndStream(streamId, 256);
             requestStreams.Remove(streamId);
         }
 
@@ -306,7 +306,7 @@ namespace CloudStorage2
                     stringBuilder.Append("\r\n");
                 stringBuilder.Append("Sending (StreamId:" + streamId.ToString() + ", StreamName:" + GetStreamName(streamId) + ")\r\n==> " + frame.ToString());
             }
-            quic.D(streamId, buffer.ToArray(), 0, buffer.GetLength(), endStream);
+            quic.SendStreamChunk(streamId, buffer.ToArray(), 0, buffer.GetLength(), endStream);
             Log(3, stringBuilder.ToString(), "Info");
         }
 
@@ -316,7 +316,7 @@ namespace CloudStorage2
             if (streamType >= 0)
                 buffer.WriteUInt8(streamType);
             frame.WriteTo(buffer);
-            quic.D(streamId, buffer.ToArray(), 0, buffer.GetLength(), endStream);
+            quic.SendStreamChunk(streamId, buffer.ToArray(), 0, buffer.GetLength(), endStream);
             Log(3, "Sending (StreamId:" + streamId.ToString() + ", StreamName:" + GetStreamName(streamId) + ")", "Info");
             Log(3, "==> " + frame.ToString(), "Frame");
         }
@@ -343,7 +343,7 @@ namespace CloudStorage2
                         qpack.DecodeHeaders(((HeadersFrame2)frame).GetEncodedFieldSection(), headers, streamId, decoderInstructions);
                         if (decoderInstructions.GetLength() > 0)
                         {
-                            quic.W(ourDecoderStreamId, decoderInstructions.ToArray(), 0, decoderInstructions.GetLength(), false);
+                            quic.QueueData(ourDecoderStreamId, decoderInstructions.ToArray(), 0, decoderInstructions.GetLength(), false);
                         }
                         // Headers are reordered so :status reaches the client first.
                         this.MoveStatusFirst(headers);
@@ -377,7 +377,7 @@ namespace CloudStorage2
                         qpack.DecodeHeaders(((PushPromiseFrame)frame).GetEncodedFieldSection(), pushPromiseHeaders, streamId, decoderInstructions);
                         if (decoderInstructions.GetLength() > 0)
                         {
-                            quic.W(ourDecoderStreamId, decoderInstructions.ToArray(), 0, decoderInstructions.GetLength(), false);
+                            quic.QueueData(ourDecoderStreamId, decoderInstructions.ToArray(), 0, decoderInstructions.GetLength(), false);
                         }
                         break;
                     }
@@ -585,7 +585,7 @@ namespace CloudStorage2
                     qpack.ProcessEncoderInstructions(buffer, decoderInstructions);
                     if (decoderInstructions.GetLength() > 0)
                     {
-                        quic.W(ourDecoderStreamId, decoderInstructions.ToArray(), 0, decoderInstructions.GetLength(), false);
+                        quic.QueueData(ourDecoderStreamId, decoderInstructions.ToArray(), 0, decoderInstructions.GetLength(), false);
                     }
                 }
                 else if (streamId == peerDecoderStreamId)

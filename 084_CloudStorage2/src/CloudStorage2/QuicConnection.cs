@@ -1503,33 +1503,33 @@ private void InitializeState() {
 	queuedHandshakePackets.Clear();
 	queuedAppPackets.Clear();
 }
-public void P(string message) { LogDebug(message); }
-public ConnectionFlowControl dC() { return GetConnectionFlow(); }
-public bool dE() { return IsAddressValidated(); }
-public TransportParameters dM() { return GetPeerParameters(); }
-public bool dV() { return IsZeroRttAccepted(); }
-public bool dW() { return IsHandshakeConfirmed(); }
-public void df() { Refresh(); }
-public TlsHandshake dp() { return GetHandshake(); }
-public RttEstimator dy() { return GetRttEstimator(); }
-public void nn(ObjectList lostPackets) { OnPacketsLost(lostPackets); }
-public void y(int space, bool ptoTimeout) { RequestProbe(space, ptoTimeout); }
-public string kd() { return GetRemoteHostName(); }
-public void J(string message) { LogVerbose(message); }
-public void t(byte[] data) { SendCryptoData(data); }
-public void dG() { OnApplicationKeysReady(); }
-public void jp(string message) { OnSslStatus(message); }
-public void Ld(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { OnSslServerAuthentication(certEncoded, certSubject, certIssuer, status, accept); }
-public void e(string remoteAddress, byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { OnSslClientAuthentication(remoteAddress, certEncoded, certSubject, certIssuer, status, accept); }
-public void D(string hash, string algorithm) { OnSignRequest(hash, algorithm); }
-public void H(string certSubject, string certIssuer, string hint, int[] types, string[] issuers, string[] algorithms, string[] extra) { OnCertificateSelect(certSubject, certIssuer, hint, types, issuers, algorithms, extra); }
-public void Z(SentPacket sentPacket) { RecordSentPacket(sentPacket); }
-public bool Z() { return ShouldLogReceivedPackets(); }
-public void nA(ObjectList ackedPackets) { OnPacketsAcked(ackedPackets); }
-public void J(bool forStream, long id) { QueueMaxDataFrame(forStream, id); }
-public void Bz(long id) { OnStreamCreated(id); }
-public long dj() { return GetSendableBytes(); }
-public bool di() { return IsSendEnabled(); }
+public void DebugLog(string message) { LogDebug(message); }
+public ConnectionFlowControl ConnectionFlow() { return GetConnectionFlow(); }
+public bool AddressValidated() { return IsAddressValidated(); }
+public TransportParameters PeerParameters() { return GetPeerParameters(); }
+public bool ZeroRttAccepted() { return IsZeroRttAccepted(); }
+public bool HandshakeConfirmed() { return IsHandshakeConfirmed(); }
+public void RefreshState() { Refresh(); }
+public TlsHandshake CurrentHandshake() { return GetHandshake(); }
+public RttEstimator RoundTripEstimator() { return GetRttEstimator(); }
+public void PacketsLost(ObjectList lostPackets) { OnPacketsLost(lostPackets); }
+public void Probe(int space, bool ptoTimeout) { RequestProbe(space, ptoTimeout); }
+public string RemoteHostName() { return GetRemoteHostName(); }
+public void VerboseLog(string message) { LogVerbose(message); }
+public void SendCrypto(byte[] data) { SendCryptoData(data); }
+public void ApplicationKeysReady() { OnApplicationKeysReady(); }
+public void SslStatus(string message) { OnSslStatus(message); }
+public void SslServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { OnSslServerAuthentication(certEncoded, certSubject, certIssuer, status, accept); }
+public void SslClientAuthentication(string remoteAddress, byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { OnSslClientAuthentication(remoteAddress, certEncoded, certSubject, certIssuer, status, accept); }
+public void SignRequest(string hash, string algorithm) { OnSignRequest(hash, algorithm); }
+public void CertificateSelect(string certSubject, string certIssuer, string hint, int[] types, string[] issuers, string[] algorithms, string[] extra) { OnCertificateSelect(certSubject, certIssuer, hint, types, issuers, algorithms, extra); }
+public void PacketSent(SentPacket sentPacket) { RecordSentPacket(sentPacket); }
+public bool LogsReceivedPackets() { return ShouldLogReceivedPackets(); }
+public void PacketsAcked(ObjectList ackedPackets) { OnPacketsAcked(ackedPackets); }
+public void QueueMaxData(bool forStream, long id) { QueueMaxDataFrame(forStream, id); }
+public void StreamCreated(long id) { OnStreamCreated(id); }
+public long SendableBytes() { return GetSendableBytes(); }
+public bool SendEnabled() { return IsSendEnabled(); }
 public virtual void OnConnected(int code, string  description) {
 }
 public virtual void OnConnectionStatus(string  eventName, int code, string  description) {

@@ -14,17 +14,17 @@ namespace CloudStorage2
         }
 
         public bool b() { return IsSynchronizeEvents(); }
-        public long C() { return GetTimeoutSeconds(); }
+        public long TimeoutInSeconds() { return GetTimeoutSeconds(); }
         public long y() { return GetSyncRoot(); }
-        public void D(long id, byte[] data, int offset, int length, bool fin) { SendStreamData(id, data, offset, length, fin); }
-        public void W(long id, byte[] data, int offset, int length, bool fin) { QueueStreamData(id, data, offset, length, fin); }
-        public void o(long id, byte[] data, int offset, int length) { SendStream(id, data, offset, length); }
+        public void SendStreamChunk(long id, byte[] data, int offset, int length, bool fin) { SendStreamData(id, data, offset, length, fin); }
+        public void QueueData(long id, byte[] data, int offset, int length, bool fin) { QueueStreamData(id, data, offset, length, fin); }
+        public void SendOnStream(long id, byte[] data, int offset, int length) { SendStream(id, data, offset, length); }
         public ObjectList o() { return IsUseMasterThread(); }
-        public void f(string host, int port) { Connect(host, port); }
+        public void ConnectTo(string host, int port) { Connect(host, port); }
         public void i() { IsAbsoluteTimeout(); }
-        public string ky() { return GetRemoteAddress(); }
+        public string PeerAddress() { return GetRemoteAddress(); }
         public void n(string protocol) { ParseLong(protocol); }
-        public void R(long id, int code) { CloseStream(id, code); }
+        public void EndStream(long id, int code) { CloseStream(id, code); }
 
         public override void OnConnected(int code, string description) { if (events != null) events.ReportErrorLog(code, description); }
         public override void OnConnectionStatus(string eventName, int code, string description) { if (events != null) events.ReportAlert(eventName, code, description); }

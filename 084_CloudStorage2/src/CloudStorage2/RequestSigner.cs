@@ -18,16 +18,16 @@ namespace CloudStorage2
 
 		public RequestSigner(object owner) : base(owner)
 		{
-			o();
+			Reset();
 		}
 
-		public void o()
+		public void Reset()
 		{
 			accessKey = secretKey = service = "";
 			canonicalRequest = stringToSign = "";
 		}
 
-		public void H(string access, string secret, string serviceName)
+		public void SetCredentials(string access, string secret, string serviceName)
 		{
 			accessKey = access ?? "";
 			secretKey = secret ?? "";
@@ -35,10 +35,10 @@ namespace CloudStorage2
 		}
 
 		// The last canonical request and string to sign ("LastCanonicalRequest", "LastStringToSign").
-		public string R() { return canonicalRequest; }
-		public string E() { return stringToSign; }
+		public string LastCanonicalRequest() { return canonicalRequest; }
+		public string LastStringToSign() { return stringToSign; }
 
-		public void L(bool presign, string method, string region, string url, ObjectList queryParams, ObjectList headers, string payloadHash, TextBuffer authorization)
+		public void SignRequest(bool presign, string method, string region, string url, ObjectList queryParams, ObjectList headers, string payloadHash, TextBuffer authorization)
 		{
 			List<KeyValuePair<string, string>> query = new List<KeyValuePair<string, string>>();
 			for (int i = 0; i < queryParams.Count; i++)
@@ -58,12 +58,12 @@ namespace CloudStorage2
 			authorization.SetTo(result);
 		}
 
-		public static void M(string value, TextBuffer result) { result.AppendText(AwsSigV4.UriEncode(value, true)); }
-		public static void y(string url, TextBuffer path) { path.AppendText(AwsSigV4.GetPath(url)); }
-		public static void f(TextBuffer data, TextBuffer result) { result.SetToBytes(AwsSigV4.Sha256(data.ToByteArray())); }
-		public static void t(TextBuffer data, TextBuffer result) { result.SetTo(StringUtil.ToHex(data.ToByteArray())); }
-		public static void X(TextBuffer hex, TextBuffer result) { result.SetToBytes(AwsSigV4.FromHex(hex.AsString())); }
-		public static void u(TextBuffer data, TextBuffer result) { result.SetTo(StringUtil.ToHex(AwsSigV4.Sha256(data.ToByteArray()))); }
+		public static void UriEncodeTo(string value, TextBuffer result) { result.AppendText(AwsSigV4.UriEncode(value, true)); }
+		public static void AppendPath(string url, TextBuffer path) { path.AppendText(AwsSigV4.GetPath(url)); }
+		public static void Sha256Of(TextBuffer data, TextBuffer result) { result.SetToBytes(AwsSigV4.Sha256(data.ToByteArray())); }
+		public static void HexOf(TextBuffer data, TextBuffer result) { result.SetTo(StringUtil.ToHex(data.ToByteArray())); }
+		public static void FromHexText(TextBuffer hex, TextBuffer result) { result.SetToBytes(AwsSigV4.FromHex(hex.AsString())); }
+		public static void Sha256HexOf(TextBuffer data, TextBuffer result) { result.SetTo(StringUtil.ToHex(AwsSigV4.Sha256(data.ToByteArray()))); }
 	}
 
 	/// <summary>The Signature Version 4 steps shared by RequestSigner and AwsRequestSigner.</summary>

@@ -8,7 +8,7 @@ namespace CloudStorage2
 
       public StreamFlowControl(QuicConnection connection, long streamId, long receiveWindow, long maxReceiveWindow, long sendWindow) : base(connection)
       {
-         connectionFlowControl = connection.dC();
+         connectionFlowControl = connection.ConnectionFlow();
          this.streamId = streamId;
          isClosed = false;
 
@@ -25,7 +25,7 @@ namespace CloudStorage2
          if (ShouldUpdateStreamWindow())
          {
             LogFlowControl("On should update receive window");
-            this.Connection.J(true, streamId);
+            this.Connection.QueueMaxData(true, streamId);
          }
 
          connectionFlowControl.OnBytesRead(count);

@@ -284,7 +284,7 @@ namespace CloudStorage2
             handshakeState = 1;
             sslEngine = new SslEngine(clientMode, 0);
 
-            this.sslEngine.SetServerNameOverride(quicConnection.kd()); 
+            this.sslEngine.SetServerNameOverride(quicConnection.RemoteHostName()); 
             this.sslEngine.SetEventSinks(this); 
             this.sslEngine.SetSendCertRequest(true); 
             this.sslEngine.SetProtocolFlags(12288); 
@@ -343,11 +343,11 @@ namespace CloudStorage2
             throw new CryptoException("startKeyUpdating: IsKeyUpdating is true");
 
          isUpdatingKeys = true;
-         keyUpdateTime = ArrayHelper.NowMillis() +  quicConnection.dy().GetPtoDuration(0);
+         keyUpdateTime = ArrayHelper.NowMillis() +  quicConnection.RoundTripEstimator().GetPtoDuration(0);
          keyUpdatePacketNumber = packetNumber;
          keyPhase = phase;
 
-         quicConnection.J("KeyUpdate Start: PktNum(" + packetNumber + "), KeyPhase(" + phase + ")");
+         quicConnection.VerboseLog("KeyUpdate Start: PktNum(" + packetNumber + "), KeyPhase(" + phase + ")");
       }
 
       public void EndKeyUpdate()
@@ -360,7 +360,7 @@ namespace CloudStorage2
          keyUpdatePacketNumber = -1;
          previousKeys = null;
 
-         quicConnection.J("KeyUpdate End");
+         quicConnection.VerboseLog("KeyUpdate End");
       }
 
       public void ResetState()
@@ -401,7 +401,7 @@ namespace CloudStorage2
       public void SendWithTag(byte[] data, int dataOfs, int dataLen, int dataType, int flags)
       {
          if (handshakeState == 2)
-            quicConnection.t(data);
+            quicConnection.SendCrypto(data);
          else
             handshakeOutput.Add(data);
       }
@@ -418,7 +418,7 @@ namespace CloudStorage2
 
       public void OnIdle()
       {
-         quicConnection.dG();
+         quicConnection.ApplicationKeysReady();
       }
 
       public void ReleaseHandler(bool release)
@@ -432,7 +432,7 @@ namespace CloudStorage2
      
       public void FireSSLStatus(string statusMessage)
       {
-         quicConnection.jp(statusMessage);
+         quicConnection.SslStatus(statusMessage);
       }
      
       public void FireSSLServerAuthentication(byte[] cert, string certEncoded, string certSubject,
@@ -455,23 +455,23 @@ namespace CloudStorage2
 				}
 				serverCertificate   = receivedCertificate;
 
-         quicConnection.Ld(cert, certEncoded, certSubject, certIssuer, accept);
+         quicConnection.SslServerAuthentication(cert, certEncoded, certSubject, certIssuer, accept);
       }
      
       public void OnClientCertificateRequest(string certAuthority, byte[] certDistinguishedName, string certEncoded, string certSubject, string certIssuer, bool[] printInfo)
       {
-         quicConnection.e(certAuthority, certDistinguishedName, certEncoded, certSubject, certIssuer, printInfo);
+         quicConnection.SslClientAuthentication(certAuthority, certDistinguishedName, certEncoded, certSubject, certIssuer, printInfo);
       }
 
       
       public void OnSignRequest(string connId, string invalidationId)
       {
-         quicConnection.D(connId, invalidationId);
+         quicConnection.SignRequest(connId, invalidationId);
       }
       
       public void OnCertificateSelect(string connId, string cipher, string cipherStrength, int[] protVersion, string[] serverNetworkAddress, string[] clientNetworkAddress, string[] sessionID)
       {
-         quicConnection.H(connId, cipher, cipherStrength, protVersion, serverNetworkAddress, clientNetworkAddress, sessionID);
+         quicConnection.CertificateSelect(connId, cipher, cipherStrength, protVersion, serverNetworkAddress, clientNetworkAddress, sessionID);
       }
 
 

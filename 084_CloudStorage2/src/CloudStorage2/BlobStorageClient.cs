@@ -1983,7 +1983,7 @@ namespace CloudStorage2 {
           if (encodeBlockIds)
           {
             ExtraData.SetTo(base.ThrowPendingErrors());
-            ExtraData.y();
+            ExtraData.DecodeBase64InPlace();
             block.SetLabel(ExtraData.AsString());
           }
           else {

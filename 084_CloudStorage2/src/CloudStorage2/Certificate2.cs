@@ -135,7 +135,7 @@ namespace CloudStorage2 {
 				certStore = new Pkcs7Store2();
 			} else if (!IsPrivateKeyAllowed() && CryptoProviderBase.IsWindows()) {
 				certStore = new WindowsStore();
-				((WindowsStore)certStore).u(persistPfxKey);
+				((WindowsStore)certStore).SetPersistKey(persistPfxKey);
 
 				if (CryptoProviderBase.useFipsCompliant && (storeType == 3 || storeType == 2)) {
 					Pkcs12Store cell = new Pkcs12Store(loadAnyPfxKey);

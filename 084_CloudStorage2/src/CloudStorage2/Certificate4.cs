@@ -232,7 +232,7 @@ namespace CloudStorage2
 				if (!IsStoreAccessible() && CryptoBase.IsWindowsPlatform())
 			{
 				storeProvider = new SystemStore();
-				((SystemStore)storeProvider).o(persistPfxKey);
+				((SystemStore)storeProvider).SetPersistKey(persistPfxKey);
 				if (CryptoBase.UseFipsCompliantApi)
 				{
 					if (storeType == 3 || storeType == 2)

@@ -662,20 +662,20 @@ namespace CloudStorage2
 			}
 			if (reader.NameEquals("SSLExcludedCACerts"))
 			{
-				if (reader.AsksForValue()) return this.cipherPolicy.e;
-				cipherPolicy.e = reader.ValueString();
+				if (reader.AsksForValue()) return this.cipherPolicy.ExcludedCaCerts;
+				cipherPolicy.ExcludedCaCerts = reader.ValueString();
 				return "";
 			}
 			if (reader.NameEquals("CheckCRL") || reader.NameEquals("SSLCheckCRL"))
 			{
-				if (reader.AsksForValue()) return this.cipherPolicy.R.ToString();
-				cipherPolicy.R = reader.ValueAsInt();
+				if (reader.AsksForValue()) return this.cipherPolicy.CheckCrl.ToString();
+				cipherPolicy.CheckCrl = reader.ValueAsInt();
 				return "";
 			}
 			if (reader.NameEquals("CheckOCSP") || reader.NameEquals("SSLCheckOCSP"))
 			{
-				if (reader.AsksForValue()) return cipherPolicy.f.ToString();
-				cipherPolicy.f = reader.ValueAsInt();
+				if (reader.AsksForValue()) return cipherPolicy.CheckOcsp.ToString();
+				cipherPolicy.CheckOcsp = reader.ValueAsInt();
 				return "";
 			}
 			// Only reads match here; a write to RemoteHostIP reaches LookupHostAsync.
@@ -714,14 +714,14 @@ namespace CloudStorage2
 			}
 			if (reader.NameEquals("SSLUseExtendedMasterSecret"))
 			{
-				if (reader.AsksForValue()) return cipherPolicy.y.ToString();
-				cipherPolicy.y = reader.ValueAsBool();
+				if (reader.AsksForValue()) return cipherPolicy.UseExtendedMasterSecret.ToString();
+				cipherPolicy.UseExtendedMasterSecret = reader.ValueAsBool();
 				return "";
 			}
 			if (reader.NameEquals("SSLRequireReuseSSLSession"))
 			{
-				if (reader.AsksForValue()) return cipherPolicy.p.ToString();
-				cipherPolicy.p = reader.ValueAsBool();
+				if (reader.AsksForValue()) return cipherPolicy.RequireSessionReuse.ToString();
+				cipherPolicy.RequireSessionReuse = reader.ValueAsBool();
 				return "";
 			}
 			// Any name not handled above, including writes to read-only names, is resolved here.

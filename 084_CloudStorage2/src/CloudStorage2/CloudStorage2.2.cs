@@ -143,18 +143,18 @@ internal sealed class CryptoUtilities
   public static SymmetricAlgorithm CreateSymmetricAlgorithm(string name) {
     // Only the first capture, the cipher family, is passed to the provider. Key size and mode
     // suffixes are not forwarded.
-    ParsedAlgorithmSpec cipherInfo = algorithmPattern.S(name);
-    if (cipherInfo.R()) {
+    ParsedAlgorithmSpec cipherInfo = algorithmPattern.MatchAll(name);
+    if (cipherInfo.HasMatch()) {
       CryptoProvider provider1 = CryptoProvider.GetDefaultProvider();
-      return provider1.CreateSymmetricAlgorithmByName(cipherInfo.X(1));
+      return provider1.CreateSymmetricAlgorithmByName(cipherInfo.Group(1));
     } else
       throw new CryptographicException("Symmetric algorithm \"" + name + "\" is not supported.");
   }
   public static SymmetricAlgorithm CreateSymmetricAlgorithmWithKeySize(string name, int fipsModeState) {
-    ParsedAlgorithmSpec cipherInfo = algorithmPattern.S(name);
-    if (cipherInfo.R()) {
+    ParsedAlgorithmSpec cipherInfo = algorithmPattern.MatchAll(name);
+    if (cipherInfo.HasMatch()) {
       CryptoProvider provider1 = CryptoProvider.CreateProvider(fipsModeState);
-      return provider1.CreateSymmetricAlgorithmByName(cipherInfo.X(1));
+      return provider1.CreateSymmetricAlgorithmByName(cipherInfo.Group(1));
     } else
       throw new CryptographicException("Symmetric algorithm \"" + name + "\" is not supported.");
   }
@@ -641,7 +641,7 @@ internal sealed class CryptoUtilities
     if (c.CompareTo(p) == 1)
       return null;
     SquareRootCandidates x1 = new SquareRootCandidates(c, p, q);
-    for (c = x1.Q(); c != null; c = x1.Q()) {
+    for (c = x1.Next(); c != null; c = x1.Next()) {
       if (c.IsProbablePrime(20))
         return c;
     }

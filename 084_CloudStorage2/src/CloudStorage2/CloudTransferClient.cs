@@ -461,7 +461,7 @@ namespace CloudStorage2 {
                         if (this.tenProvider == null) {
                             TenHost tenHost = new TenHost(this);
                             this.tenProvider = new TenProvider(tenHost, this.SyncRoot, this);
-                            tenHost.i(this.tenProvider);
+                            tenHost.SetProvider(this.tenProvider);
                         }
                         return this.tenProvider.ApplyConfigProperty(entry);
                     case 13: 
@@ -870,7 +870,7 @@ namespace CloudStorage2 {
                     if (this.tenProvider == null) {
                         TenHost tenHost = new TenHost(this);
                         this.tenProvider = new TenProvider(tenHost, this.SyncRoot, this);
-                        tenHost.i(this.tenProvider);
+                        tenHost.SetProvider(this.tenProvider);
                     }
                     this.ApplyFirewall(this.tenProvider);
                     this.tenProvider.SetProxySettings(this.proxy);
@@ -878,8 +878,8 @@ namespace CloudStorage2 {
                     this.tenProvider.SetLocalCertificate(this.localCertificate);
                     this.tenProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.tenProvider.GetRemoteCertificate();
-                    this.tenProvider.b(this.options.GetAuthMechanism());
-                    this.tenProvider.o(this.authorization.AsString());
+                    this.tenProvider.UseAuthMechanism(this.options.GetAuthMechanism());
+                    this.tenProvider.SetAuthorization(this.authorization.AsString());
                     this.tenProvider.n(this.transferMode);
                     ((IEngineOptions)this.tenProvider).SetThreadUICulture(this.password.AsString());
                     ((IEngineOptions)this.tenProvider).SetThreadCulture(this.encryptionIV.AsString());
@@ -887,7 +887,7 @@ namespace CloudStorage2 {
                     this.tenProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.tenProvider);
                     this.tenProvider.M(this.localFile);
-                    this.tenProvider.R(this.options.GetDatabase());
+                    this.tenProvider.SetUser(this.options.GetDatabase());
                     this.tenProvider.u(this.startByte);
                     this.tenProvider.i(this.options.GetReplicaSet());
                     this.tenProvider.y(this.options.GetProxyHost());
@@ -1073,7 +1073,7 @@ namespace CloudStorage2 {
                     this.nineProvider.H(fullPath.AsString());
                     break;
                 case 10: 
-                    this.tenProvider.W(fullPath.AsString());
+                    this.tenProvider.DeletePath(fullPath.AsString());
                     break;
                 case 13: 
                     this.thirteenProvider.t(fullPath.AsString());
@@ -1139,7 +1139,7 @@ namespace CloudStorage2 {
                     break;
                 case 1: 
                     this.sftpProvider.E(this.downloadStream);
-                    this.sftpProvider.Q(fullPath.AsString());
+                    this.sftpProvider.Download(fullPath.AsString());
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
@@ -1246,7 +1246,7 @@ namespace CloudStorage2 {
                     this.backblazeB2Provider.ListPath(path.AsString(), this.recursiveDirList);
                     break;
                 case 1: 
-                    this.sftpProvider.J(path.AsString());
+                    this.sftpProvider.ListFolder(path.AsString());
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
@@ -1278,7 +1278,7 @@ namespace CloudStorage2 {
                     }
                     break;
                 case 2: 
-                    this.webDavProvider.E(path.AsString());
+                    this.webDavProvider.ListFolderPages(path.AsString());
                     break;
                 case 3: 
                     this.googleDriveProvider.ListPath(path.AsString());
@@ -1372,7 +1372,7 @@ namespace CloudStorage2 {
                     // is split without the bucket rule (false). For example, "/a/b.txt" gives "/a"
                     // and "b.txt".
                     IEngineOptions.y(fullPath.AsString(), sftpParent, sftpName, false);
-                    this.sftpProvider.C(sftpParent.AsString(), sftpName.AsString());
+                    this.sftpProvider.MakeFolder(sftpParent.AsString(), sftpName.AsString());
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
@@ -1389,7 +1389,7 @@ namespace CloudStorage2 {
                     this.digitalOceanProvider.CreateObject(oceanKey.AsString());
                     break;
                 case 2: 
-                    this.webDavProvider.W(fullPath.AsString());
+                    this.webDavProvider.MakeFolder(fullPath.AsString());
                     break;
                 case 3: 
                     TextBuffer driveParent = new TextBuffer();
@@ -1401,7 +1401,7 @@ namespace CloudStorage2 {
                     this.nineProvider.P(fullPath.AsString());
                     break;
                 case 10: 
-                    this.tenProvider.J(fullPath.AsString());
+                    this.tenProvider.MakeDirectory(fullPath.AsString());
                     break;
                 case 13: 
                     this.thirteenProvider.P(fullPath.AsString());
@@ -1471,7 +1471,7 @@ namespace CloudStorage2 {
                     this.backblazeB2Provider.RemoveDirectoryPath(fullPath.AsString());
                     break;
                 case 1: 
-                    this.sftpProvider.P(fullPath.AsString());
+                    this.sftpProvider.RemoveFolder(fullPath.AsString());
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
@@ -1501,7 +1501,7 @@ namespace CloudStorage2 {
                     this.nineProvider.J(fullPath.AsString());
                     break;
                 case 10: 
-                    this.tenProvider.u(fullPath.AsString());
+                    this.tenProvider.RemoveFolderTree(fullPath.AsString());
                     break;
                 case 13: 
                     this.thirteenProvider.y(fullPath.AsString());
@@ -1555,13 +1555,13 @@ namespace CloudStorage2 {
                     throw new CryptoException(601, "RenameFile is not supported for BackblazeB2.");
                 case 1: 
                     ((IEngineOptions)this.sftpProvider).IsAbsoluteTimeout().Clear();
-                    this.sftpProvider.D(fullPath.AsString(), newName);
+                    this.sftpProvider.RenameItem(fullPath.AsString(), newName);
                     break;
                 case 8: 
                     throw new CryptoException(601, "RenameFile is not supported for DigitalOcean.");
                 case 2: 
                     ((IEngineOptions)this.webDavProvider).IsAbsoluteTimeout().Clear();
-                    this.webDavProvider.K(fullPath.AsString(), newName);
+                    this.webDavProvider.RenameInFolder(fullPath.AsString(), newName);
                     break;
                 case 3: 
                     ((IEngineOptions)this.googleDriveProvider).IsAbsoluteTimeout().Clear();
@@ -1572,7 +1572,7 @@ namespace CloudStorage2 {
                     break;
                 case 10: 
                     ((IEngineOptions)this.tenProvider).IsAbsoluteTimeout().Clear();
-                    this.tenProvider.o(fullPath.AsString(), newName);
+                    this.tenProvider.RenameInFolder(fullPath.AsString(), newName);
                     break;
                 case 13: 
                     this.thirteenProvider.W(fullPath.AsString(), newName);
@@ -1648,7 +1648,7 @@ namespace CloudStorage2 {
                     // If the item exists, Overwrite is required. With NewVersionOnOverwrite, the
                     // upload goes to the existing path as a new version. Without it, the old item
                     // is deleted first and then uploaded by parent and name.
-                    if (this.sftpProvider.t(fullPath.AsString())) {
+                    if (this.sftpProvider.Exists(fullPath.AsString())) {
                         if (this.overwrite) {
                             if (this.newVersionOnOverwrite) createNewVersion = true;
                             else {
@@ -1662,7 +1662,7 @@ namespace CloudStorage2 {
                         this.sftpProvider.y(fullPath.AsString());
                     } else {
                         IEngineOptions.y(fullPath.AsString(), sftpParent, sftpName, false);
-                        this.sftpProvider.v(sftpParent.AsString(), sftpName.AsString());
+                        this.sftpProvider.UploadNew(sftpParent.AsString(), sftpName.AsString());
                     }
                     break;
                 case 8: 
@@ -1685,7 +1685,7 @@ namespace CloudStorage2 {
                     this.digitalOceanProvider.CreateObject(oceanKey.AsString());
                     break;
                 case 2: 
-                    if (!this.overwrite && this.webDavProvider.R(fullPath.AsString())) throw new CryptoException(608, "Item with the same name already exists.");
+                    if (!this.overwrite && this.webDavProvider.Exists(fullPath.AsString())) throw new CryptoException(608, "Item with the same name already exists.");
                     this.webDavProvider.K(this.uploadStream);
                     this.webDavProvider.u(0L);
                     this.webDavProvider.y(fullPath.AsString());
@@ -1712,7 +1712,7 @@ namespace CloudStorage2 {
                     this.nineProvider.M(fullPath.AsString(), this.overwrite);
                     break;
                 case 10: 
-                    if (!this.overwrite && this.tenProvider.G(fullPath.AsString())) throw new CryptoException(608, "Item with the same name already exists.");
+                    if (!this.overwrite && this.tenProvider.Exists(fullPath.AsString())) throw new CryptoException(608, "Item with the same name already exists.");
                     this.tenProvider.K(this.uploadStream);
                     this.tenProvider.u(0L);
                     this.tenProvider.H(fullPath.AsString());
@@ -1794,7 +1794,7 @@ namespace CloudStorage2 {
                     break;
                 case 1: 
                     ((IEngineOptions)this.sftpProvider).IsAbsoluteTimeout().Clear();
-                    this.sftpProvider.K(fullPath.AsString(), destination);
+                    this.sftpProvider.CopyItem(fullPath.AsString(), destination);
                     break;
                 case 8: 
                     TextBuffer oceanSourceBucket = new TextBuffer();
@@ -1810,7 +1810,7 @@ namespace CloudStorage2 {
                     break;
                 case 2: 
                     ((IEngineOptions)this.webDavProvider).IsAbsoluteTimeout().Clear();
-                    this.webDavProvider.Q(fullPath.AsString(), destination);
+                    this.webDavProvider.CopyItem(fullPath.AsString(), destination);
                     break;
                 case 3: 
                     ((IEngineOptions)this.googleDriveProvider).IsAbsoluteTimeout().Clear();
@@ -1821,7 +1821,7 @@ namespace CloudStorage2 {
                     break;
                 case 10: 
                     ((IEngineOptions)this.tenProvider).IsAbsoluteTimeout().Clear();
-                    this.tenProvider.b(fullPath.AsString(), destination);
+                    this.tenProvider.MovePath(fullPath.AsString(), destination);
                     break;
                 case 13: 
                     this.thirteenProvider.G(fullPath.AsString(), destination);

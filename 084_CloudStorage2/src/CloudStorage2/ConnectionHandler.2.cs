@@ -348,8 +348,8 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 		if (!CryptoProviderBase.IsWindows()) {
 			return false;
 		}
-		bool isServer = SspiNative.K();
-		int[] version = SspiNative.l();
+		bool isServer = SspiNative.IsServerEdition();
+		int[] version = SspiNative.VersionNumbers();
 		if (version[0] < 10) {
 			return false;
 		}

@@ -1252,13 +1252,13 @@ namespace CloudStorage2
                 return null;
             }
             SqrtSequence sequence = new SqrtSequence(lower, upper, modulus);
-            lower = sequence.Q();
+            lower = sequence.Next();
             while (lower != null)
             {
                 // Each candidate from the sequence has to pass X(20) before it is returned.
                 if (lower.IsProbablePrime(20))
                     return lower;
-                lower = sequence.Q();
+                lower = sequence.Next();
             }
             return null;
         }

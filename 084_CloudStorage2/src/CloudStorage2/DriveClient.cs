@@ -464,8 +464,8 @@ namespace CloudStorage2
 					lPath.SetTo(LocalFile.AsString());
 					dPath.lC(extension);
 					
-					lPath.K();
-					dPath.K();
+					lPath.LowerCase();
+					dPath.LowerCase();
 
 					if (!lPath.HasSuffix(dPath.AsString())) {
 						LocalFile.AppendText(extension.AsString());
@@ -1180,8 +1180,8 @@ namespace CloudStorage2
 					leftPath.lC(fileName);
 					rightPath.lC(extension);
 					
-					leftPath.K();
-					rightPath.K();
+					leftPath.LowerCase();
+					rightPath.LowerCase();
 
 					if (!leftPath.HasSuffix(rightPath.AsString())) {
 						fileName.AppendText(extension.AsString());

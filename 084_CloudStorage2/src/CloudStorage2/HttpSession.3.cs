@@ -55,7 +55,7 @@ namespace CloudStorage2 {
 			if (buffer == null || buffer.Length == 0 || count == 0) {
 				try {
 					await SetReceivingAsync(false);
-					tcpConnection.u(false);
+					tcpConnection.SetDataSuspended(false);
 					await ConnectOrDisconnectAsync(false, false);
 				}
 				finally {

@@ -1714,13 +1714,13 @@ namespace CloudStorage2
 			if (space > -1)
 			{
 				string pairs = ByteArrayHelper.SubstringStartingAt(declaration, space + 1);
-				ParsedAlgorithmSpec match = declarationPattern.S(pairs);
-				if (match.R())
+				ParsedAlgorithmSpec match = declarationPattern.MatchAll(pairs);
+				if (match.HasMatch())
 				{
 					do
 					{
-						string key = match.X(1);
-						string value = match.X(3);
+						string key = match.Group(1);
+						string value = match.Group(3);
 						if (ByteArrayHelper.SameIgnoringCase(key, "encoding"))
 						{
 							detectedEncoding = value;
@@ -1734,7 +1734,7 @@ namespace CloudStorage2
 							attributes.Add((object)new NodeAttribute(key, "", "", value));
 						}
 					}
-					while (match.G());
+					while (match.NextMatch());
 				}
 			}
 			OnXmlDeclaration(declaration);

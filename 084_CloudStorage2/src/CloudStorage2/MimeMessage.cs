@@ -570,7 +570,7 @@ namespace CloudStorage2
 						cb = np.GetArguments();
 						
 						// strip comments
-						cb = RegexAlgorithmPattern.M(cb, "(\\([^\\)]*\\))", "").Trim();
+						cb = RegexAlgorithmPattern.ReplaceAll(cb, "(\\([^\\)]*\\))", "").Trim();
 						
 						break;
 					}

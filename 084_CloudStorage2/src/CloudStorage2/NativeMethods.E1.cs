@@ -6,9 +6,9 @@ namespace CloudStorage2
 		public static bool K(string name, ref uint id) { return SspiNative.TryLookup(name, ref id); }
 
 		/// <summary>Whether the system is a server edition.</summary>
-		public static bool M() { return SspiNative.K(); }
+		public static bool M() { return SspiNative.IsServerEdition(); }
 
 		/// <summary>Major, minor and build number of the system.</summary>
-		public static int[] y() { return SspiNative.l(); }
+		public static int[] y() { return SspiNative.VersionNumbers(); }
 	}
 }

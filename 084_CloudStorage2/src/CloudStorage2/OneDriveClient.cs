@@ -1653,7 +1653,7 @@ namespace CloudStorage2 {
               name.GR();
               value.GR();
               if(ByteArrayHelper.IsUtf8(value.ToByteArray())) {
-                value.D(value.ToByteArray());
+                value.SetToUtf8(value.ToByteArray());
               }
             }
             R(name.AsString(), value.AsString());

@@ -32,10 +32,10 @@ namespace CloudStorage2
 		public void ApplyPolicy(TlsPolicyConfig policy)
 		{
 			DigestOptions options = new DigestOptions();
-			options.ExpectedChecksum = policy.e;
-			options.QopOption = policy.R;
-			options.AlgorithmOption = policy.f;
-			options.IsVerbose = policy.p;
+			options.ExpectedChecksum = policy.ExcludedCaCerts;
+			options.QopOption = policy.CheckCrl;
+			options.AlgorithmOption = policy.CheckOcsp;
+			options.IsVerbose = policy.RequireSessionReuse;
 			connection.SetOptions(options);
 		}
 

@@ -202,9 +202,9 @@ namespace CloudStorage2
         }
 
         /// <summary>The name the send and receive managers call (SetKeysPacketNumber).</summary>
-        public void M(int level, bool outgoing, long packetNumber) { SetKeysPacketNumber(level, outgoing, packetNumber); }
-        public TrafficKeys i() { return GetClientHandshakeKeys(); }
-        public TrafficKeys l() { return GetServerHandshakeKeys(); }
+        public void SetPacketNumber(int level, bool outgoing, long packetNumber) { SetKeysPacketNumber(level, outgoing, packetNumber); }
+        public TrafficKeys HandshakeClientKeys() { return GetClientHandshakeKeys(); }
+        public TrafficKeys HandshakeServerKeys() { return GetServerHandshakeKeys(); }
 
         public bool HasHandshakeKeys() {
             return tlsHandshake.GetClientWriteKey() != null && tlsHandshake.GetServerWriteKey() != null;

@@ -221,7 +221,7 @@ namespace CloudStorage2
                 return;
             rNumSpc[pkt.GetEncryptionLevel()].OnPacketReceived(pkt);
 
-            this.receiv.GetTlsHandler().M(pkt.GetEncryptionLevel(), false, rNumSpc[pkt.GetEncryptionLevel()].LargestReceivedPacket);
+            this.receiv.GetTlsHandler().SetPacketNumber(pkt.GetEncryptionLevel(), false, rNumSpc[pkt.GetEncryptionLevel()].LargestReceivedPacket);
         }
 
         public AckFrame2 GenerateAck(int type, bool now)

@@ -21,7 +21,7 @@ namespace CloudStorage2
             regex = new Regex(pattern, ((int)options & 4) != 0 ? RegexOptions.IgnoreCase : RegexOptions.None);
         }
 
-        public ParsedAlgorithmSpec S(string input)
+        public ParsedAlgorithmSpec MatchAll(string input)
         {
             return new ParsedAlgorithmSpec(regex.Matches(input));
         }
@@ -32,13 +32,13 @@ namespace CloudStorage2
             return Regex.Replace(input, pattern, replacement);
         }
 
-        public static string M(string input, string pattern, string replacement)
+        public static string ReplaceAll(string input, string pattern, string replacement)
         {
             return Replace(input, pattern, replacement);
         }
     }
 
-    /// <summary>The matches of a RegexAlgorithmPattern: R tells whether there is one, X reads a group, G moves on.</summary>
+    /// <summary>The matches of a RegexAlgorithmPattern: HasMatch tells whether there is one, Group reads a group, NextMatch moves on.</summary>
     internal sealed class ParsedAlgorithmSpec
     {
         private readonly MatchCollection matches;
@@ -49,17 +49,17 @@ namespace CloudStorage2
             this.matches = matches;
         }
 
-        public bool R()
+        public bool HasMatch()
         {
             return index < matches.Count;
         }
 
-        public string X(int group)
+        public string Group(int group)
         {
             return index < matches.Count ? matches[index].Groups[group].Value : "";
         }
 
-        public bool G()
+        public bool NextMatch()
         {
             if (index < matches.Count) index++;
             return index < matches.Count;

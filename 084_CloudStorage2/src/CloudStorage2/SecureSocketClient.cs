@@ -4188,16 +4188,16 @@ namespace CloudStorage2
           else
           {
             stream = new SslEngine(clientMode, GetSslSecurityFlags());
-            ((SslEngine)stream).Q(allowPlatformAes);
-            ((SslEngine)stream).P(tls12SignatureAlgorithms);
-            ((SslEngine)stream).J(tls12SupportedGroups);
-            ((SslEngine)stream).y(tls13SignatureAlgorithms);
+            ((SslEngine)stream).EnableRecordState(allowPlatformAes);
+            ((SslEngine)stream).UseTls12SignatureAlgorithms(tls12SignatureAlgorithms);
+            ((SslEngine)stream).UseTls12SupportedGroups(tls12SupportedGroups);
+            ((SslEngine)stream).UseTls13SignatureAlgorithms(tls13SignatureAlgorithms);
             ((SslEngine)stream).SetTls13Groups(tls13SupportedGroups);
-            ((SslEngine)stream).D(tls13KeyShareGroups);
-            ((SslEngine)stream).G(alpnProtocols);
+            ((SslEngine)stream).UseTls13KeyShareGroups(tls13KeyShareGroups);
+            ((SslEngine)stream).UseAlpnProtocols(alpnProtocols);
             ((SslEngine)stream).SetExtraClientHello(sslExtensions);
             ((SslEngine)stream).SetAllowWeakDh(allowWeakDhKeys);
-            ((SslEngine)stream).Z(sslBufferSize);
+            ((SslEngine)stream).UseDhKeySize(sslBufferSize);
             ((SslEngine)stream).SetServerName(caCertFilePaths);
             ((SslEngine)stream).SetCaptureTrace(logSslPackets);
             ((SslEngine)stream).SetClientCertPath(caCerts);
@@ -4743,9 +4743,9 @@ namespace CloudStorage2
     }
 
     // The names the queued-event runner (DigestCommandRunner) calls on the owning thread.
-    internal void E(byte[] certificate, string subject, string issuer, string status, bool[] accept) { FireSSLServerAuthentication(certificate, subject, issuer, status, accept); }
-    internal void t(CryptoException error, object handler, object session) { OnHandshakeFinished(error, handler, session); }
-    internal void vF(string description, CryptoException error) { FireConnectionStatus(description, error); }
+    internal void RunSslServerAuthentication(byte[] certificate, string subject, string issuer, string status, bool[] accept) { FireSSLServerAuthentication(certificate, subject, issuer, status, accept); }
+    internal void RunHandshakeFinished(CryptoException error, object handler, object session) { OnHandshakeFinished(error, handler, session); }
+    internal void RunConnectionStatus(string description, CryptoException error) { FireConnectionStatus(description, error); }
 
     public void FireConnectionStatus(string description, CryptoException error)
     {

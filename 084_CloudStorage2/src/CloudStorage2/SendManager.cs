@@ -49,7 +49,7 @@ namespace CloudStorage2
             if (!shouldSetTimer)
                 return;
 
-            quic.GetTlsHandler().M(numSpace, true, packetNumSpaces[numSpace].LargestAcked);
+            quic.GetTlsHandler().SetPacketNumber(numSpace, true, packetNumSpaces[numSpace].LargestAcked);
 
             if (quic.CanSendData())
                 PtoCount = 0;
@@ -230,7 +230,7 @@ namespace CloudStorage2
 
         private bool initialPacketAckLost()
         {
-            return (quic.GetTlsHandler().i() != null || quic.GetTlsHandler().l() != null);
+            return (quic.GetTlsHandler().HandshakeClientKeys() != null || quic.GetTlsHandler().HandshakeServerKeys() != null);
         }
 
         public bool HasAckElicitingInFlight()

@@ -53,14 +53,14 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Downloads the file at the path (BoxApiClient's download is named GetStringLength).
 		/// </summary>
-		public void Q(string path) {
+		public void Download(string path) {
 			GetStringLength(Resolve(path));
 		}
 
 		/// <summary>
 		/// Lists the folder at the path, page by page.
 		/// </summary>
-		public new void J(string path) {
+		public new void ListFolder(string path) {
 			string id;
 			b = true;
 			try {
@@ -73,19 +73,19 @@ namespace CloudStorage2 {
 			} while (IsMonoRuntime().Length > 0);
 		}
 
-		public new void C(string parent, string name) {
+		public new void MakeFolder(string parent, string name) {
 			cache.Add(PathIdCache.Child(parent, name), CreateFolder(name, Resolve(parent)));
 		}
 
 		/// <summary>
 		/// Removes the folder at the path with its contents.
 		/// </summary>
-		public new void P(string path) {
+		public new void RemoveFolder(string path) {
 			SetSslServerCaCerts(Resolve(path));
 			cache.Remove(path, true);
 		}
 
-		public new void D(string path, string newName) {
+		public new void RenameItem(string path, string newName) {
 			string id = Resolve(path);
 			CreateFolderAt(id, "", newName);
 			cache.Remove(path, false);
@@ -98,7 +98,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Whether an item exists at the path; only "not found" (604) reads as false.
 		/// </summary>
-		public bool t(string path) {
+		public bool Exists(string path) {
 			try {
 				Resolve(path);
 				return true;
@@ -120,14 +120,14 @@ namespace CloudStorage2 {
 			UpdateResource(id);
 		}
 
-		public new void v(string parent, string name) {
+		public new void UploadNew(string parent, string name) {
 			cache.Add(PathIdCache.Child(parent, name), UploadNewFile(name, Resolve(parent)));
 		}
 
 		/// <summary>
 		/// Copies the item at the path to the destination path, which is taken from the root.
 		/// </summary>
-		public new void K(string path, string destination) {
+		public new void CopyItem(string path, string destination) {
 			string id = Resolve(path);
 			TextBuffer parent = new TextBuffer();
 			TextBuffer name = new TextBuffer();

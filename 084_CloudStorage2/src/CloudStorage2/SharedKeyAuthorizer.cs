@@ -280,7 +280,7 @@ namespace CloudStorage2
             TextBuffer signature = new TextBuffer();
 
             key.SetTo(this.accessKey.AsString());
-            key.y();
+            key.DecodeBase64InPlace();
             ComputeSignature(key, this.stringToSign.AsString(), signature);
 
             result.Reset();

@@ -14,7 +14,7 @@ namespace CloudStorage2
             this.step = step;
         }
 
-        public BigNumber4 Q()
+        public BigNumber4 Next()
         {
             if (next == null || next.CompareTo(upper) > 0) return null;
             BigNumber4 current = next;

@@ -14,7 +14,7 @@ namespace CloudStorage2
             this.step = step;
         }
 
-        public BigNumber3 Q()
+        public BigNumber3 Next()
         {
             if (next == null || next.CompareTo(upper) > 0) return null;
             BigNumber3 current = next;

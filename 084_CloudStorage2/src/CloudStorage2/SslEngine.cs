@@ -88,13 +88,13 @@ namespace CloudStorage2 {
 		public void SetDhKeySize(int value) { // DHKeySize
 			dhKeySize = value;
 		}
-		public void Q(bool value) { SetRecordStateEnabled(value); }
-		public void P(string value) { SetTls12SignatureAlgorithms(value); }
-		public void J(string value) { SetTls12SupportedGroups(value); }
-		public void y(string value) { SetTls13SignatureAlgorithms(value); }
-		public void D(string value) { SetTls13KeyShareGroups(value); }
-		public void G(string value) { SetAlpnProtocols(value); }
-		public void Z(int value) { SetDhKeySize(value); }
+		public void EnableRecordState(bool value) { SetRecordStateEnabled(value); }
+		public void UseTls12SignatureAlgorithms(string value) { SetTls12SignatureAlgorithms(value); }
+		public void UseTls12SupportedGroups(string value) { SetTls12SupportedGroups(value); }
+		public void UseTls13SignatureAlgorithms(string value) { SetTls13SignatureAlgorithms(value); }
+		public void UseTls13KeyShareGroups(string value) { SetTls13KeyShareGroups(value); }
+		public void UseAlpnProtocols(string value) { SetAlpnProtocols(value); }
+		public void UseDhKeySize(int value) { SetDhKeySize(value); }
 		public void SetServerName(string value) {
 			certificateServerName = value;
 		}

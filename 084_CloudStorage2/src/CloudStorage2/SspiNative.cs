@@ -67,13 +67,13 @@ namespace CloudStorage2
         }
 
         /// <summary>Whether the system is a server edition (not a workstation).</summary>
-        public static bool K()
+        public static bool IsServerEdition()
         {
             return Version().wProductType != 1;
         }
 
         /// <summary>Major, minor and build number of the system.</summary>
-        public static int[] l()
+        public static int[] VersionNumbers()
         {
             OsVersionInfoEx info = Version();
             return new[] { info.dwMajorVersion, info.dwMinorVersion, info.dwBuildNumber };

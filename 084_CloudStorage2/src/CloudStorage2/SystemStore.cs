@@ -15,7 +15,7 @@ namespace CloudStorage2
 		private bool persistKey = true;
 
 		/// <summary>Whether a key added to a system store is kept after use.</summary>
-		public void o(bool persist)
+		public void SetPersistKey(bool persist)
 		{
 			persistKey = persist;
 		}

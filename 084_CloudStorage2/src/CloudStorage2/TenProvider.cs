@@ -9,20 +9,20 @@ namespace CloudStorage2 {
 		public TenProvider(object owner, object syncRoot, CloudTransferClient client) : base(owner, syncRoot) {
 		}
 
-		public void b(int mechanism) { SetAuthMechanism(mechanism); }
-		public void o(string authorization) { SetLabel(authorization); }
-		public void R(string user) { SetThreadCulture(user); }
+		public void UseAuthMechanism(int mechanism) { SetAuthMechanism(mechanism); }
+		public void SetAuthorization(string authorization) { SetLabel(authorization); }
+		public void SetUser(string user) { SetThreadCulture(user); }
 		public new void i(string url) { SetThreadUICulture(url); }
 
-		public void W(string path) { SetLocalCertName(path); }
+		public void DeletePath(string path) { SetLocalCertName(path); }
 		public new void M(string path) { DownloadFile(path); }
 		public void Q(string path) { SetSslServerCaCerts(path); }
-		public void J(string path) { CreateDirectory(path); }
+		public void MakeDirectory(string path) { CreateDirectory(path); }
 
 		/// <summary>
 		/// Removes the folder with everything in it.
 		/// </summary>
-		public void u(string path) {
+		public void RemoveFolderTree(string path) {
 			string recursive = ApplyConfigProperty("RecursiveDelete");
 			ApplyConfigProperty("RecursiveDelete=True");
 			try {
@@ -35,13 +35,13 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Renames the file in its folder.
 		/// </summary>
-		public void o(string path, string newName) {
+		public void RenameInFolder(string path, string newName) {
 			string trimmed = (path ?? "").TrimEnd('/');
 			int slash = trimmed.LastIndexOf('/');
 			RenamePath(path, (slash < 0 ? "" : trimmed.Substring(0, slash + 1)) + newName);
 		}
 
-		public bool G(string path) {
+		public bool Exists(string path) {
 			try {
 				HasPath(path);
 				return true;
@@ -51,7 +51,7 @@ namespace CloudStorage2 {
 		}
 
 		public new void H(string path) { ConnectVia(path); }
-		public void b(string path, string destination) { RenamePath(path, destination); }
+		public void MovePath(string path, string destination) { RenamePath(path, destination); }
 	}
 
 	/// <summary>
@@ -63,7 +63,7 @@ namespace CloudStorage2 {
 		public TenHost(CloudTransferClient listener) : base(listener) {
 		}
 
-		public void i(TenProvider value) { provider = value; }
+		public void SetProvider(TenProvider value) { provider = value; }
 
 		public void FireResourceList(string name, string path, int resourceType, long modificationTime, long accessTime, long size, string permission, string owner, string group, int replication) {
 			if (Listener == null) return;

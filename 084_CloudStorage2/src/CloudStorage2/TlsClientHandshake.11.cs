@@ -18,8 +18,8 @@ namespace CloudStorage2 {
 
             // A nonzero value here leads to the "OCSP/CRL check OK." status below once the chain
             // check passes.
-            int num = this.extensionSettings.E();
-            uint num2 = await CertificateIssuer.LoadKeyWithOptionsAsync(certificate, text, this.keyPassword, this.extensionSettings.e, this.sniHostName, this.protocolVersion, array, array2, num, this.isAllowed, "");
+            int num = this.extensionSettings.RevocationChecks();
+            uint num2 = await CertificateIssuer.LoadKeyWithOptionsAsync(certificate, text, this.keyPassword, this.extensionSettings.ExcludedCaCerts, this.sniHostName, this.protocolVersion, array, array2, num, this.isAllowed, "");
             // The signature algorithm check runs only while the chain check has reported no error,
             // so the first failure code is the one kept.
             if (num2 == TlsConstants.NullVersionValue && this.isClientMode && this.pendingState.IsTls12()) {

@@ -156,7 +156,7 @@ namespace CloudStorage2
                     case 23: //TLS_EXTENSION_TYPE_EXTENDED_MASTER_SECRET
                         // Extended master secret is recorded only if the local settings enable it.
                         // Its body is not read, which relies on its size being zero.
-                        if (this.extensionSettings.y)
+                        if (this.extensionSettings.UseExtendedMasterSecret)
                         {
                             this.extendedMasterSecret = true;
                         }
@@ -456,7 +456,7 @@ namespace CloudStorage2
                 }
             }
             //Extneded Extended Master Secret if needed
-            if (this.extensionSettings.y)
+            if (this.extensionSettings.UseExtendedMasterSecret)
                 extensions.WriteBytes(new byte[] { 0x00, 0x17, 0x00, 0x00 });
             //Renegotiation info
             if ((this.hasRenegotiationInfo && !this.HasCompressFlags()))

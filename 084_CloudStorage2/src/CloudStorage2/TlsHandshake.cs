@@ -290,7 +290,7 @@ namespace CloudStorage2
             this.sslEngine.SetProtocolFlags(12288); 
             this.sslEngine.SetCipherFilter("TLS_AES_128_GCM_SHA256;TLS_AES_256_GCM_SHA384;TLS_CHACHA20_POLY1305_SHA256"); 
             this.sslEngine.SetTls13Groups("ecdhe_x25519,ecdhe_secp256r1,ecdhe_secp384r1,ecdhe_secp521r1"); 
-            this.sslEngine.G(serverName);
+            this.sslEngine.UseAlpnProtocols(serverName);
             this.sslEngine.SetSessionTicket(transportParameters.Encode());
             this.sslEngine.StartHandshake(this); 
 

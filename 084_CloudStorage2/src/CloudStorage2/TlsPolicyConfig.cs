@@ -4,20 +4,20 @@ namespace CloudStorage2
 	internal sealed class TlsPolicyConfig
 	{
 		/// <summary>SSLExcludedCACerts.</summary>
-		public string e = "";
+		public string ExcludedCaCerts = "";
 		/// <summary>CheckCRL: 0 off, otherwise the CRL check mode.</summary>
-		public int R = 0;
+		public int CheckCrl = 0;
 		/// <summary>CheckOCSP: 0 off, otherwise the OCSP check mode.</summary>
-		public int f = 0;
+		public int CheckOcsp = 0;
 		/// <summary>SSLUseExtendedMasterSecret.</summary>
-		public bool y = false;
+		public bool UseExtendedMasterSecret = false;
 		/// <summary>SSLRequireReuseSSLSession.</summary>
-		public bool p = false;
+		public bool RequireSessionReuse = false;
 
 		/// <summary>The revocation checks asked for: 1 for CRL, 2 for OCSP, 0 for none.</summary>
-		public int E()
+		public int RevocationChecks()
 		{
-			return (R != 0 ? 1 : 0) | (f != 0 ? 2 : 0);
+			return (CheckCrl != 0 ? 1 : 0) | (CheckOcsp != 0 ? 2 : 0);
 		}
 	}
 }

@@ -13,7 +13,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Lists the folder, page by page.
 		/// </summary>
-		public void E(string path) {
+		public void ListFolderPages(string path) {
 			SetLabel("");
 			SetLocalCertName("");
 			do {
@@ -21,16 +21,16 @@ namespace CloudStorage2 {
 			} while (IsSynchronizeEvents().Length > 0);
 		}
 
-		public void W(string path) { CreateFolder(path); }
+		public void MakeFolder(string path) { CreateFolder(path); }
 		public new void i(string path) { ParseStatusCode(path); }
 
-		public void K(string path, string newName) {
+		public void RenameInFolder(string path, string newName) {
 			string trimmed = (path ?? "").TrimEnd('/');
 			int slash = trimmed.LastIndexOf('/');
 			MoveResource(path, (slash < 0 ? "/" : trimmed.Substring(0, slash + 1)) + newName);
 		}
 
-		public bool R(string path) {
+		public bool Exists(string path) {
 			try {
 				GetResourceMetadata(path);
 				return true;
@@ -40,6 +40,6 @@ namespace CloudStorage2 {
 		}
 
 		public new void y(string path) { UploadFile(path); }
-		public void Q(string path, string destination) { CopyResource(path, destination); }
+		public void CopyItem(string path, string destination) { CopyResource(path, destination); }
 	}
 }

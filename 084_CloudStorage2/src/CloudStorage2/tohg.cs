@@ -296,11 +296,11 @@
 							break;
 
 						case 3:
-							client.E(pendingData, pendingText1, pendingText2, pendingText3, pendingFlags);
+							client.RunSslServerAuthentication(pendingData, pendingText1, pendingText2, pendingText3, pendingFlags);
 							break;
 
 						case 6:
-							client.t(pendingError, pendingState1, pendingState2);
+							client.RunHandshakeFinished(pendingError, pendingState1, pendingState2);
 							break;
 
 						case 8:
@@ -312,7 +312,7 @@
 							break;
 
 						case 7:
-							client.vF(pendingName, pendingError);
+							client.RunConnectionStatus(pendingName, pendingError);
 							break;
 
 						case 5:

@@ -242,7 +242,7 @@ namespace CloudStorage2
         /// <summary>
         /// Sends command 6 with requestPath as its argument.
         /// </summary>
-        internal async Task RequestAsync(string requestPath)
+        internal async Task RunDeleteFileAsync(string requestPath)
         {
             await RunPipelineAsync(6, requestPath);
         }
@@ -250,7 +250,7 @@ namespace CloudStorage2
         /// <summary>
         /// Sends command 4 with an empty argument.
         /// </summary>
-        internal async Task InitializeAsync()
+        internal async Task RunDownloadAsync()
         {
             await RunPipelineAsync(4, "");
         }
@@ -260,7 +260,7 @@ namespace CloudStorage2
         /// nothing buffered, so it is skipped rather than created, and a provider value with no
         /// case does nothing. Handlers left over from a previous provider are not flushed.
         /// </summary>
-        internal async Task SendAsync()
+        internal async Task FlushProviderHandlerAsync()
         {
             switch (ServiceProvider)
             {

@@ -5,28 +5,28 @@ namespace CloudStorage2
 {
 	internal sealed partial class CloudStorageClient : ITimeoutSettings, IStorageProvider, ISslEvents
 	{
-		private async Task FlushAsync()
+		private async Task RunListDirectoryAsync()
 		{
 			await this.RunPipelineAsync(7, "");
 		}
 
-		private async Task PutFileAsync(string input)
+		private async Task RunMakeDirectoryAsync(string input)
 		{
 			await this.RunPipelineAsync(1, input);
 		}
 
-		private async Task GetFileAsync(string payload)
+		private async Task RunRemoveDirectoryAsync(string payload)
 		{
 			await this.RunPipelineAsync(2, payload);
 		}
 
-		private async Task DeleteFileAsync(string payload)
+		private async Task RunRenameFileAsync(string payload)
 		{
 			await this.RunPipelineAsync(5, payload);
 		}
 
 
-		private async Task ListAsync()
+		private async Task RunUploadAsync()
 		{
 			await this.RunPipelineAsync(3, "");
 		}
@@ -34,7 +34,7 @@ namespace CloudStorage2
 		/// <summary>
 		/// Records the stream as pending. Null clears it and leaves the description unchanged.
 		/// </summary>
-		private async Task AssignPrimarySessionAsync(ContentStream session)
+		private async Task SetPendingFileAsync(ContentStream session)
 		{
 			this.PendingFile = session;
 
@@ -44,7 +44,7 @@ namespace CloudStorage2
 		/// <summary>
 		/// Records the stream as current. Null clears it and leaves the description unchanged.
 		/// </summary>
-		private async Task DownloadAsync(ContentStream session)
+		private async Task SetCurrentFileAsync(ContentStream session)
 		{
 			this.CurrentFile = session;
 

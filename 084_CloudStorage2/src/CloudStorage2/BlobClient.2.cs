@@ -158,7 +158,7 @@ namespace CloudStorage2
 			}
 		}
 
-		private void ParseResponseHeaders()
+		private void BuildRequestHeaders()
 		{
 			TextBuilder3 header = new TextBuilder3();
 			// The API version header is added before the raw header text is parsed, so it always
@@ -196,7 +196,7 @@ namespace CloudStorage2
 			}
 		}
 
-		private void SignAndSend(int action, string resource)
+		private void SignRequest(int action, string resource)
 		{
 			// The authorization source is chosen in this order: a literal value if one is set,
 			// then the extension handler's grant type, and only then a signature computed from the

@@ -120,7 +120,7 @@ namespace CloudStorage2
             this.state = currentState = -1;
           }
           taskAwaiter.GetResult();
-          this.owner.SetRawBody(this.owner.extensionHandler.GrantType());
+          this.owner.SetBaseAuthorization(this.owner.extensionHandler.GrantType());
         }
         catch (Exception ex)
         {

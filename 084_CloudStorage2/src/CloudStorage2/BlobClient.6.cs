@@ -156,16 +156,16 @@ namespace CloudStorage2 {
             }
         }
 
-        private async Task ReadBlockListAsync(String containerName, Int32 listType) {
+        private async Task ReadBlockListAsync(String listPath, Int32 listType) {
             BlobBlockEntry currentBlock;
             Int32 blockCount;
             // When the list node is absent, nothing is added and no events are raised for this
             // list type.
-            if (await ((XmlNavigatorBase)this).HeadAsync(containerName)) {
+            if (await ((XmlNavigatorBase)this).HeadAsync(listPath)) {
                 blockCount = ((XmlNavigatorBase)this).GetStatusKind();
                 for (Int32 blockIndex = 1; blockIndex <= blockCount; ++blockIndex) {
                     currentBlock = new BlobBlockEntry();
-                    this.MoveToIndexedPath(containerName, blockIndex, "/Name");
+                    this.MoveToIndexedPath(listPath, blockIndex, "/Name");
                     // With dgj set, the name passes through ContentBuffer before it is stored.
                     // Otherwise the raw text from the listing is kept.
                     if (this.encodeBlockIds) {
@@ -176,7 +176,7 @@ namespace CloudStorage2 {
                     else {
                         currentBlock.SetLabel(((XmlNavigatorBase)this).GetProgressStep());
                     }
-                    this.MoveToIndexedPath(containerName, blockIndex, "/Size");
+                    this.MoveToIndexedPath(listPath, blockIndex, "/Size");
                     currentBlock.SetState(((XmlNavigatorBase)this).GetStartByte());
                     // listType tags the block with its origin: 0 for committed, 1 for uncommitted.
                     currentBlock.SetWeight(listType);

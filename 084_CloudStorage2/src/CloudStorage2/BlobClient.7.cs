@@ -228,10 +228,10 @@ namespace CloudStorage2
         TextBuilder3 RequestBuilder = new TextBuilder3();
         ApplyHeaders(false);
         ParseQueryString(BlobName, RequestBuilder);
-        ParseResponseHeaders();
+        BuildRequestHeaders();
         if (Length > 0)
           signer.SetContentLength((long)Length);
-        SignAndSend(BlockNumber, RequestBuilder.AsString());
+        SignRequest(BlockNumber, RequestBuilder.AsString());
         BuildHeaderText();
         SetUrl2(RequestBuilder.AsString());
 
@@ -248,6 +248,6 @@ namespace CloudStorage2
         ResetResponseState();
       }
     }
-    private void SetRawBody(string value) { base.SetAuthorizationHeader(value); }
+    private void SetBaseAuthorization(string value) { base.SetAuthorizationHeader(value); }
   }
 }

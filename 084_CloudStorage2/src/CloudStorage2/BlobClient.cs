@@ -318,7 +318,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// listType follows FormatBlockListType: 0 committed, 1 uncommitted, 2 latest. Entries are
   /// appended, so the same Id may appear more than once.
   /// </summary>
-  public void SetIntValueAsync(string id, int listType) {
+  public void AddBlockEntry(string id, int listType) {
     RequireValue(id, "Id must be specified when calling this method.");
     if (listType < 0 || listType > 2) throw new CodecException(202, "BlockListType must be 0, 1, or 2.");
     BlobBlockEntry entry = new BlobBlockEntry();
@@ -378,7 +378,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
       if (this.ComparePrefix("C:", item, 2) == 0) listType = 0; else if (this.ComparePrefix("U:", item, 2) == 0) listType = 1; else if (this.ComparePrefix("L:", item, 2) == 0) listType = 2; else throw new CodecException(202, "Malformed block list string; each item must begin with \"C:\", \"U:\", or \"L:\".");
       // An item that is only its prefix, such as "C:", has no block Id and is rejected.
       if (!(((CryptoProviderBase)this).GetCharCount(item) > 2)) throw new CodecException(202, "Malformed block string; each item must include a block Id.");
-      SetIntValueAsync(StringUtil.TextFrom(item, 2), listType);
+      AddBlockEntry(StringUtil.TextFrom(item, 2), listType);
     }
   }
   /// <summary>

@@ -105,12 +105,12 @@ namespace CloudStorage2
                     }
                 }
             }
-            (session).HeadAsync(GetClientId());
+            (session).ClientId(GetClientId());
             (session).AuthUri(this.GetTenant());
             (session).GrantPhase(this.GetProfile());
             (session).GrantType(GetPrompt());
             (session).RefreshToken(GetApiResource());
-            (session).PostAsync(this.GetScope());
+            (session).Scope(this.GetScope());
             // This blocks the calling thread until the session's task completes.
             return TaskHelper.RunSync<string>((session).GetDeviceCodeAsync());
         }

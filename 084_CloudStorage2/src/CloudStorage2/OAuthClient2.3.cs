@@ -370,7 +370,7 @@ namespace CloudStorage2
          long[] timestamps = new long[1];
          long[] expirations = new long[1];
          await this.UploadFilesAsync(accessTokens, refreshTokens, timestamps, expirations);
-         this.NotifyFileList(this.GrantType(), this.ClientId(), this.ClientSecret(), this.AuthUri(), this.GetBodyMode(), this.Scope(), accessTokens, refreshTokens, timestamps, expirations);
+         this.NotifyFileList(this.GrantType(), this.ClientId(), this.ClientSecret(), this.AuthUri(), this.TokenUri(), this.Scope(), accessTokens, refreshTokens, timestamps, expirations);
          // Reuse the cached token only while under 90% of its lifetime has passed; the timestamp
          // is in ms and the expiry in seconds, so 1000 s of expiry issued at t gives reuse until t
          // + 900000 ms.
@@ -391,7 +391,7 @@ namespace CloudStorage2
                   string localUrl = StringUtil.ToBase64(StringUtil.BytesOf("http://localhost:" + this.ConnectionRetries().ToString()));
                   this.SetOauthState(localUrl);
                }
-               else if (!this.ReceiveAsync().Equals(""))
+               else if (!this.RefreshToken().Equals(""))
                {
                   await this.ConnectAsync();
                   string redirectUrl = StringUtil.ToBase64(StringUtil.BytesOf("http://localhost:" + this.ConnectionRetries().ToString()));
@@ -428,7 +428,7 @@ namespace CloudStorage2
             string logMessage = TextBuilder3.FormatLong("OAuth token obtained. (token=%s, refresh_token=%s, timestamp=%lld, expire=%lld)", new object[] {"******", "******", timestamps[0], expirations[0]});
             this.LogInfo(logMessage);
             await this.PostRequestAsync(this.BuildOauthConfig(), tokenValue, this.AccessToken(), timestamps[0], expirations[0], true);
-            this.NotifyFileTransfer(this.GrantType(), this.ClientId(), this.ClientSecret(), this.AuthUri(), this.GetBodyMode(), this.Scope(), tokenValue, this.AccessToken(), timestamps[0], expirations[0]);
+            this.NotifyFileTransfer(this.GrantType(), this.ClientId(), this.ClientSecret(), this.AuthUri(), this.TokenUri(), this.Scope(), tokenValue, this.AccessToken(), timestamps[0], expirations[0]);
             // Shut the local listener only when this call may have started it.
             if (allowRefresh && ((TcpServerBase)this.connection).GetWriteTimeout())
             {

@@ -17,7 +17,7 @@ namespace CloudStorage2
             try
             {
                 this.SetBody(CryptoProviderBase.emptyBytes);
-                this.SetUrl2(this.idToken + "?access_token=" + this.GetContentLength());
+                this.SetUrl2(this.idToken + "?access_token=" + this.UserName());
                 await this.DrainResponseAsync(1);
             }
             catch (CodecException ex)
@@ -205,7 +205,7 @@ namespace CloudStorage2
             {
                 if (request.IsGet())
                     return this.ServiceAccountJson();
-                this.ReadTextAsync(request.Value());
+                this.ServiceAccountJson(request.Value());
                 return "";
             }
             if (request.Matches("JWTServiceProvider"))
@@ -454,7 +454,7 @@ namespace CloudStorage2
             {
                 if (request.IsGet())
                     return this.CodeVerifier();
-                this.PatchAsync(request.Value());
+                this.CodeVerifier(request.Value());
                 return "";
             }
             return await this.ResolveForwardAsync(request);

@@ -141,7 +141,7 @@ namespace CloudStorage2
 		
 		
 		
-		public string GetContentLength()
+		public string UserName()
 		{
 			return userName;
 		}
@@ -154,7 +154,7 @@ namespace CloudStorage2
 			return this.PollIntervalMs();
 		}
 		
-		public string GetStatusKind()
+		public string Password()
 		{
 			return password;
 		}
@@ -168,7 +168,7 @@ namespace CloudStorage2
 			return scope;
 		}
 		
-		public void PostAsync(string value) {
+		public void Scope(string value) {
 			scope = value;
 		}
 		
@@ -177,7 +177,7 @@ namespace CloudStorage2
 			return clientId;
 		}
 		
-		public void HeadAsync(string value) {
+		public void ClientId(string value) {
 			clientId = value;
 		}
 		
@@ -195,7 +195,7 @@ namespace CloudStorage2
 			return this.pkceVerifier;
 		}
 		
-		public void PatchAsync(string value) {
+		public void CodeVerifier(string value) {
 			this.pkceVerifier = value;
 		}
 		
@@ -237,7 +237,7 @@ namespace CloudStorage2
 			accessToken = value;
 		}
 		
-		public string ReceiveAsync()
+		public string RefreshToken()
 		{
 			return refreshToken;
 		}
@@ -255,7 +255,7 @@ namespace CloudStorage2
 			authUri = value;
 		}
 		
-		public string GetBodyMode()
+		public string TokenUri()
 		{
 			return tokenUri;
 		}
@@ -307,7 +307,7 @@ namespace CloudStorage2
 		/// non-empty, so values set earlier survive a partial file. Any error is swallowed, and
 		/// fields assigned before the error stay assigned.
 		/// </summary>
-		public void ReadTextAsync(string value) {
+		public void ServiceAccountJson(string value) {
 			this.serviceAccountJson = value;
 			string json = value;
 			FileChunkReader reader = null;
@@ -1008,7 +1008,7 @@ namespace CloudStorage2
 		
 		private string BuildOauthConfig()
 		{
-			return FormatConfig(GrantType(), ClientId(), ClientSecret(), AuthUri(), GetBodyMode(), Scope());
+			return FormatConfig(GrantType(), ClientId(), ClientSecret(), AuthUri(), TokenUri(), Scope());
 		}
 		
 		private string FormatConfig(int grant, string id, string secret, string authUrl, string tokenUrl, string scopes) {

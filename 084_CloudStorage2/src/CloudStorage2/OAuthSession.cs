@@ -111,8 +111,8 @@ namespace CloudStorage2 {
       // includes the scope that may have just gained offline_access.
       AutoRefresh(rT);
       UserName(request.GetRedirectUri());
-      PostAsync(request.GetScope());
-      HeadAsync(request.GetClientId());
+      Scope(request.GetScope());
+      ClientId(request.GetClientId());
       ClientSecret(request.GetState());
       GrantPhase(request.GetProfile());
       GrantType(request.GetPrompt());
@@ -144,8 +144,8 @@ namespace CloudStorage2 {
 
       // Values produced by the token call are copied back into the request. This happens only
       // after a successful call, because any exception above leaves the method before this point.
-      request.SetNonce(base.GetStatusKind());
-      request.SetRedirectUri(GetContentLength());
+      request.SetNonce(base.Password());
+      request.SetRedirectUri(UserName());
       request.SetLoginHint(AccessToken());
     }
 

@@ -112,7 +112,7 @@ namespace CloudStorage2
             (session).RefreshToken(GetApiResource());
             (session).Scope(this.GetScope());
             // This blocks the calling thread until the session's task completes.
-            return TaskHelper.RunSync<string>((session).GetDeviceCodeAsync());
+            return TaskHelper.RunSync<string>((session).BuildAuthorizationUrlAsync());
         }
 
         public void SetRedirectUri(string value) { this.redirectUri = value; }

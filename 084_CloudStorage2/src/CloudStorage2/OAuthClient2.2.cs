@@ -21,7 +21,7 @@ namespace CloudStorage2 {
       }
 
       if (redirectEnabled) {
-        pendingCode = await GetDeviceCodeAsync();
+        pendingCode = await BuildAuthorizationUrlAsync();
       }
 
       // Set before throwing, so the next call fetches a fresh code first.
@@ -60,7 +60,7 @@ namespace CloudStorage2 {
       }
 
       if (redirectEnabled) {
-        pendingCode = await GetDeviceCodeAsync();
+        pendingCode = await BuildAuthorizationUrlAsync();
       }
 
       redirectEnabled = true;
@@ -134,7 +134,7 @@ namespace CloudStorage2 {
       }
 
       if (redirectEnabled) {
-        pendingCode = await GetDeviceCodeAsync();
+        pendingCode = await BuildAuthorizationUrlAsync();
       }
 
       redirectEnabled = true;

@@ -125,7 +125,7 @@ namespace CloudStorage2
 
       private async Task GetTenantAsync()
       {
-         this.pendingCode = await this.GetDeviceCodeAsync();
+         this.pendingCode = await this.BuildAuthorizationUrlAsync();
          // Redirect handling is switched off only for the device grant and restored in the finally
          // block, even on failure.
          bool savedFlag = this.redirectEnabled;
@@ -155,7 +155,7 @@ namespace CloudStorage2
             {
                // The device code is fetched before throwing so it is ready when the caller retries
                // with DeviceUserCode set.
-               this.pendingCode = await this.GetDeviceCodeAsync();
+               this.pendingCode = await this.BuildAuthorizationUrlAsync();
                throw new CodecException(809, "DeviceUserCode must be set before calling this method.");
             }
             else
@@ -180,30 +180,30 @@ namespace CloudStorage2
             switch(this.grantPhase)
             {
             case 1:
-               await this.FetchUserInfoAsync();
+               await this.RunAuthCodeFlowAsync();
                break;
             case 2:
-               await this.FetchTokenAsync();
+               await this.RunDeviceAuthorizationAsync();
                break;
             case 4:
-               await this.ValidateIdTokenAsync();
+               await this.RunPrepareSessionAsync();
                break;
             case 0:
             case 3:
                switch(this.grantType)
                {
                case 1:
-                  await this.SendTokenRequestAsync();
+                  await this.RunBrowserFlowAsync();
                   break;
                case 2:
-                  await this.ParseTokenResponseAsync();
+                  await this.RunPasswordGrantAsync();
                   break;
                case 3:
-                  await this.PollDeviceAuthAsync();
+                  await this.RunClientCredentialsGrantAsync();
                   break;
                case 4:
                   // This grant type returns an empty string rather than a bearer value.
-                  await this.PollAsync2();
+                  await this.RunTenantLookupAsync();
                   return "";
                default:
                   await this.CheckTokenAsync();
@@ -411,7 +411,7 @@ namespace CloudStorage2
                this.LogInfo("Getting OAuth token.");
             }
 
-            string tokenValue = await this.BuildAuthUrlAsync();
+            string tokenValue = await this.BuildAuthorizationHeaderAsync();
             // The header form carries a "Bearer " prefix; it is stripped so only the raw token is
             // saved and returned.
             if (tokenValue.StartsWith("Bearer ", StringComparison.Ordinal))

@@ -129,7 +129,7 @@ namespace CloudStorage2
             }
             if (request.Matches("ValidateToken"))
             {
-                await this.RefreshAsync();
+                await this.CheckTokenInfoAsync();
                 return "";
             }
             if (request.Matches("TokenInfoFieldCount"))
@@ -457,7 +457,7 @@ namespace CloudStorage2
                 this.CodeVerifier(request.Value());
                 return "";
             }
-            return await this.ResolveForwardAsync(request);
+            return await this.GetBaseSettingAsync(request);
         }
 
         private async Task<string> BuildResultPageAsync(string title, string message)
@@ -469,13 +469,13 @@ namespace CloudStorage2
             if (this.redirectPath.Length > 0)
             {
                 string productUrl = this.revokeUrl;
-                string productImage = await this.RequestTokenAsync();
+                string productImage = await this.ProductImageTagAsync();
                 productIconHtml = "            <div class=\"product-icon\">\n              <a href=\"" + productUrl + "\">\n                " + productImage + "\n              </a>\n            </div>\n";
             }
             if (this.loginHint.Length > 0)
             {
                 string companyUrl = this.serviceUrl;
-                string companyLogo = await this.RefreshTokenAsync();
+                string companyLogo = await this.CompanyLogoTagAsync();
                 logoHtml = "            <div class=\"logo\">\n              <a href=\"" + companyUrl + "\">\n                " + companyLogo + "\n              </a>\n            </div>\n";
             }
             StringBuilder builder = new StringBuilder();

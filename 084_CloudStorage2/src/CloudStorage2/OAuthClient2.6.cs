@@ -120,10 +120,10 @@ namespace CloudStorage2 {
 
 			// The pages are built once and reused on later requests.
 			if (successPage.Length == 0) {
-				successPage = (await GetImageTagAsync(successTitle, successBody));
+				successPage = (await GetResultPageAsync(successTitle, successBody));
 			}
 			if (failurePage.Length == 0) {
-				failurePage = (await GetImageTagAsync(failureTitle, failureBody));
+				failurePage = (await GetResultPageAsync(failureTitle, failureBody));
 			}
 
 			string[] headers = { "Content-Type: text/html\r\n" };

@@ -6,20 +6,20 @@ namespace CloudStorage2 {
 	// 1 web, 2 device, 3 mobile, 4 JWT; grant types: 0 code, 1 implicit, 2 password, 3 client
 	// credentials, 4 admin consent), the result pages and the events.
 	internal partial class AsyncOAuthClient {
-		internal Task<string> GetDeviceCodeAsync() { return GetAuthorizationUrlAsync(); }
-		private Task<string> BuildAuthUrlAsync() { return GetAuthorizationHeaderAsync(); }
-		private Task FetchUserInfoAsync() { return AcquireAuthCodeAsync(); }
-		private Task FetchTokenAsync() { return RequestDeviceAuthorizationAsync(); }
-		private Task ValidateIdTokenAsync() { return PrepareSessionAsync(); }
-		private Task SendTokenRequestAsync() { return LaunchBrowserAsync(); }
-		private Task ParseTokenResponseAsync() { return RequestPasswordTokenAsync(); }
-		private Task PollDeviceAuthAsync() { return RequestClientCredentialsTokenAsync(); }
-		private Task PollAsync2() { return GetTenantAsync(); }
-		private Task RefreshAsync() { return ValidateTokenInfoAsync(); }
-		protected internal Task RequestDeviceCodeAsync(string name, string value) { return SetEntryAsync(name, value); }
-		protected internal Task<string> GetUserCodeAsync(bool allowRefresh) { return ObtainTokenAsync(allowRefresh); }
-		private Task<string> ResolveForwardAsync(ApiRequest request) { return base.GetSettingAsync(request); }
-		private Task<string> GetImageTagAsync(string title, string message) { return BuildResultPageAsync(title, message); }
+		internal Task<string> BuildAuthorizationUrlAsync() { return GetAuthorizationUrlAsync(); }
+		private Task<string> BuildAuthorizationHeaderAsync() { return GetAuthorizationHeaderAsync(); }
+		private Task RunAuthCodeFlowAsync() { return AcquireAuthCodeAsync(); }
+		private Task RunDeviceAuthorizationAsync() { return RequestDeviceAuthorizationAsync(); }
+		private Task RunPrepareSessionAsync() { return PrepareSessionAsync(); }
+		private Task RunBrowserFlowAsync() { return LaunchBrowserAsync(); }
+		private Task RunPasswordGrantAsync() { return RequestPasswordTokenAsync(); }
+		private Task RunClientCredentialsGrantAsync() { return RequestClientCredentialsTokenAsync(); }
+		private Task RunTenantLookupAsync() { return GetTenantAsync(); }
+		private Task CheckTokenInfoAsync() { return ValidateTokenInfoAsync(); }
+		protected internal Task SetEntryValueAsync(string name, string value) { return SetEntryAsync(name, value); }
+		protected internal Task<string> GetTokenAsync(bool allowRefresh) { return ObtainTokenAsync(allowRefresh); }
+		private Task<string> GetBaseSettingAsync(ApiRequest request) { return base.GetSettingAsync(request); }
+		private Task<string> GetResultPageAsync(string title, string message) { return BuildResultPageAsync(title, message); }
 
 		/// <summary>
 		/// Asks the token endpoint for a token: with the stored refresh token (refresh), with the
@@ -110,10 +110,10 @@ namespace CloudStorage2 {
 		}
 
 		/// <summary>The product image of the result pages as an img element.</summary>
-		private Task<string> RequestTokenAsync() { return Task.FromResult(ImageTag(redirectPath)); }
+		private Task<string> ProductImageTagAsync() { return Task.FromResult(ImageTag(redirectPath)); }
 
 		/// <summary>The company logo of the result pages as an img element.</summary>
-		private Task<string> RefreshTokenAsync() { return Task.FromResult(ImageTag(loginHint)); }
+		private Task<string> CompanyLogoTagAsync() { return Task.FromResult(ImageTag(loginHint)); }
 
 		/// <summary>A local image file is embedded as a data URI; anything else is used as the address.</summary>
 		private static string ImageTag(string source) {

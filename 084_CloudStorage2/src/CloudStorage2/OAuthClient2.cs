@@ -132,8 +132,8 @@ namespace CloudStorage2
 			
 			// The pages are built before ResetState7 runs. The reset does not touch them, so they
 			// keep their default content.
-			successPage = TaskHelper.AwaitResult<string>(GetImageTagAsync(this.successTitle, this.successBody));
-			failurePage = TaskHelper.AwaitResult<string>(GetImageTagAsync(failureTitle, failureBody));
+			successPage = TaskHelper.AwaitResult<string>(GetResultPageAsync(this.successTitle, this.successBody));
+			failurePage = TaskHelper.AwaitResult<string>(GetResultPageAsync(failureTitle, failureBody));
 			
 			ResetState7();
 		}

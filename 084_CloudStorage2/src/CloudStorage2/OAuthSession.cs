@@ -90,10 +90,10 @@ namespace CloudStorage2 {
       if (request.IsOfflineRequested()) {
         int accessType = request.GetAccessType();
         if (accessType == 0) {
-          await RequestDeviceCodeAsync("token_access_type", "offline");
+          await SetEntryValueAsync("token_access_type", "offline");
         }
         else if (accessType == 1) {
-          await RequestDeviceCodeAsync("access_type", "offline");
+          await SetEntryValueAsync("access_type", "offline");
         }
         else if (accessType == 2) {
           string includes = request.GetScope();
@@ -123,7 +123,7 @@ namespace CloudStorage2 {
       Password(request.GetNonce());
 
       try {
-        accessToken = await GetUserCodeAsync(forcePrompt);
+        accessToken = await GetTokenAsync(forcePrompt);
       }
       catch (CodecException exception) {
         // Code 816 is rethrown as 701 only when rT is false. When rT is true, the original error

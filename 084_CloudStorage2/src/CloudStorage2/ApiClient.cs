@@ -109,7 +109,7 @@ namespace CloudStorage2
 			// Runs after the fields above are zeroed, so the base retry setting is always restored
 			// to 1 on every reset.
 			SetRetryCount(1);
-			SetMethod("application/json");
+			SetRequestContentType("application/json");
 			config.Reset();
 			permissionMessage.Reset();
 			permissions.Reset();

@@ -137,7 +137,7 @@ namespace CloudStorage2 {
 				headers.Add(header.GetSecond());
 				headers.Add("\r\n");
 			}
-			SetReferrer(headers.AsString());
+			SetExtraHeaders(headers.AsString());
 		}
 
 		private int CompareText(string first, string second)

@@ -242,7 +242,7 @@ namespace CloudStorage2
 				text.Append(header.GetSecond());
 				text.Append("\r\n");
 			}
-			base.SetReferrer(text.GetText());
+			base.SetExtraHeaders(text.GetText());
 		}
 
 		/// <summary>
@@ -253,8 +253,8 @@ namespace CloudStorage2
 		{
 			base.ResetResponseState();
 			base.SetAuthorizationHeader("");
-			base.SetMethod("");
-			base.SetReferrer("");
+			base.SetRequestContentType("");
+			base.SetExtraHeaders("");
 			// The Range value is cleared after every request too, as BlobStorageClient.FinishRequest
 			// (the sync engine) does, so one request's range does not carry over to the next.
 			Range.Reset();

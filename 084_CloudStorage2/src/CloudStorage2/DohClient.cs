@@ -58,7 +58,7 @@ namespace CloudStorage2
                 {
                     SetUrl2(resolver.GetDohUrl());
                     SetBodySegment(query, 0, length);
-                    SetMethod("application/dns-message");
+                    SetRequestContentType("application/dns-message");
                     SetUserAgent("application/dns-message");
                     await DrainResponseAsync(2);
                 }

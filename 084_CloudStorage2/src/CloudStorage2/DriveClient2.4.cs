@@ -17,8 +17,8 @@ namespace CloudStorage2
             // This keeps a second copy of the current referrer so the finally block can restore it
             // after the If-Match header is added for one request.
             TextBuilder3 fallbackHeaders = new TextBuilder3();
-            fallbackHeaders.SetTo(GetReferrer());
-            headers.SetTo(GetReferrer());
+            fallbackHeaders.SetTo(GetExtraHeaders());
+            headers.SetTo(GetExtraHeaders());
             // The If-Match line must start on its own line, so a trailing CRLF is added to
             // existing headers that lack one.
             if (headers.CharCount() > 0 && !headers.HasSuffix("\r\n"))
@@ -67,12 +67,12 @@ namespace CloudStorage2
             await Staging.NA();
             try
             {
-                SetReferrer(headers.AsString());
+                SetExtraHeaders(headers.AsString());
                 await SendFileAsync(responseBody.AsString(), 2, Staging.y());
             }
             finally
             {
-                SetReferrer(fallbackHeaders.AsString());
+                SetExtraHeaders(fallbackHeaders.AsString());
             }
             bool item = await ReadIntoAsync("/json/expirationDateTime", expirationDateTime);
             if (!item || !await ReadIntoAsync("/json/uploadUrl", uploadSessionUrl))
@@ -115,8 +115,8 @@ namespace CloudStorage2
                 int savedChunkSize = GetRetryCount();
                 try
                 {
-                    headerBuffer.SetTo(GetMethod());
-                    contentHeaders.SetTo(GetReferrer());
+                    headerBuffer.SetTo(GetRequestContentType());
+                    contentHeaders.SetTo(GetExtraHeaders());
                     ClearTraceBuffers();
                     LogTransfers = true;
                     // Empty content is sent in one direct request with no upload session.
@@ -126,7 +126,7 @@ namespace CloudStorage2
                         AppendResourcePath("content", source.GetLanguage(), contentRequest);
                         SetConflictBehavior();
                         AddCustomHeader("@microsoft.graph.conflictBehavior", conflictBehavior.AsString());
-                        SetMethod("application/octet-stream");
+                        SetRequestContentType("application/octet-stream");
                         try
                         {
                             BeginProgressOnce(0L);
@@ -139,14 +139,14 @@ namespace CloudStorage2
                     }
                     else if (isTransferring && StartByte > 0)
                     {
-                        SetMethod("application/octet-stream");
+                        SetRequestContentType("application/octet-stream");
                         SetRetryCount(0);
                         await SendFragmentsAsync(totalSize, fileContent, requestBuffer.AsString());
                     }
                     else
                     {
                         await CreateUploadSessionAsync(source, overwrite);
-                        SetMethod("application/octet-stream");
+                        SetRequestContentType("application/octet-stream");
                         if (isTransferring)
                         {
                             SetRetryCount(0);
@@ -165,8 +165,8 @@ namespace CloudStorage2
                     {
                         DeleteFileQuietly(requestBuffer.AsString());
                     }
-                    SetMethod(headerBuffer.AsString());
-                    SetReferrer(contentHeaders.AsString());
+                    SetRequestContentType(headerBuffer.AsString());
+                    SetExtraHeaders(contentHeaders.AsString());
                     SetRetryCount(savedChunkSize);
                     LogTransfers = false;
                     ResetResponseState();

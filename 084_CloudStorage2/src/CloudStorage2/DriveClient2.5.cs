@@ -18,9 +18,9 @@ namespace CloudStorage2
 			TextBuilder3 headers = new TextBuilder3();
 			TextBuilder3 nameBuffer = new TextBuilder3();
 			// Saved copy of the current referrer text, restored in the finally block below.
-			nameBuffer.SetTo(GetReferrer());
+			nameBuffer.SetTo(GetExtraHeaders());
 
-			headers.SetTo(GetReferrer());
+			headers.SetTo(GetExtraHeaders());
 			// The If-Match line is appended after the existing header text, so that text must end
 			// with a line break first.
 			if(headers.CharCount() > 0 && !headers.HasSuffix("\r\n")) {
@@ -78,11 +78,11 @@ namespace CloudStorage2
 
 			try{
 
-				SetReferrer(headers.AsString());
+				SetExtraHeaders(headers.AsString());
 				await SendFileAsync(requestBody.AsString(), 7, Staging.y());
 
 			}finally{
-				SetReferrer(nameBuffer.AsString());
+				SetExtraHeaders(nameBuffer.AsString());
 			}
 
 			// Copies the timestamps that were sent back onto the item, so it matches the server

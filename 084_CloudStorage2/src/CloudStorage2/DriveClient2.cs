@@ -74,7 +74,7 @@ namespace CloudStorage2
             sharedWithMe = false;
             maxResults = -1;
             renameOnConflict = false;
-            SetMethod("application/json");
+            SetRequestContentType("application/json");
             SetRetryCount(1);
             changesNextLink.Reset();
             this.conflictBehavior.Reset();
@@ -563,7 +563,7 @@ namespace CloudStorage2
             header.AppendCharacter('/');
             header.AppendLongValue(total);
             header.Add("\r\n");
-            SetReferrer(header.AsString());
+            SetExtraHeaders(header.AsString());
         }
         /// <summary>
         /// Builds the full request URL. Unless skipApiPrefix is set, the base URL and "/v1.0" come

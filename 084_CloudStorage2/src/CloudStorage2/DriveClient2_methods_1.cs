@@ -27,10 +27,10 @@ namespace CloudStorage2
 			TextBuilder3 copyHeaders = new TextBuilder3();
 			TextBuilder3 preferHeaders = new TextBuilder3();
 			TextBuilder3 sourceHeaders = new TextBuilder3();
-			sourceHeaders.Assign(GetReferrer());
+			sourceHeaders.Assign(GetExtraHeaders());
 			if (asyncCopy)
 			{
-				preferHeaders.Assign(GetReferrer());
+				preferHeaders.Assign(GetExtraHeaders());
 				// The Prefer line is added after any existing headers and needs a line break
 				// before it.
 				if (preferHeaders.GetLength() > 0 && !preferHeaders.EndsWith("\r\n"))
@@ -88,14 +88,14 @@ namespace CloudStorage2
 
 			try
 			{
-				SetReferrer(preferHeaders.GetText());
+				SetExtraHeaders(preferHeaders.GetText());
 				await SendFileAsync(copyHeaders.GetText(), asyncCopy ? 2 : 7, Staging.GetJson());
 			}
 			finally
 			{
 				// The header text saved before any change is always restored, so the Prefer line
 				// never leaks into later requests.
-				SetReferrer(sourceHeaders.GetText());
+				SetExtraHeaders(sourceHeaders.GetText());
 			}
 
 			if (asyncCopy)
@@ -114,7 +114,7 @@ namespace CloudStorage2
 				cleanupBuilder = new TextBuilder3(),
 				rangeValue = new TextBuilder3();
 
-			cleanupBuilder.Assign(GetReferrer());
+			cleanupBuilder.Assign(GetExtraHeaders());
 
 			try
 			{
@@ -124,14 +124,14 @@ namespace CloudStorage2
 				// explicit range was set.
 				if (StartByte > 0L || ((TransferEngine)this).Range.GetLength() > 0)
 				{
-					rangeHeaders.Assign(GetReferrer());
+					rangeHeaders.Assign(GetExtraHeaders());
 					if (rangeHeaders.GetLength() > 0 && !rangeHeaders.EndsWith("\r\n"))
 						rangeHeaders.Append("\r\n");
 					BuildRangeHeader(rangeValue);
 					rangeHeaders.Append("Range: ");
 					rangeHeaders.AppendFormat(rangeValue.GetValue());
 					rangeHeaders.Append("\r\n");
-					SetReferrer(rangeHeaders.GetText());
+					SetExtraHeaders(rangeHeaders.GetText());
 				}
 
 				BeginTransferAt(true, offset);
@@ -140,7 +140,7 @@ namespace CloudStorage2
 			finally
 			{
 				// Restores the headers saved before the Range line was added.
-				SetReferrer(cleanupBuilder.GetText());
+				SetExtraHeaders(cleanupBuilder.GetText());
 				RestartTransfer();
 			}
 			await ProcessDataAsync(fileContent, true);

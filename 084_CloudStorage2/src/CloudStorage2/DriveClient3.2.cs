@@ -41,7 +41,7 @@ namespace CloudStorage2
       headers.AppendCharacter('/');
       headers.AppendLongValue(totalLength);
       headers.Add("\r\n");
-      SetReferrer(headers.AsString());
+      SetExtraHeaders(headers.AsString());
     }
 
     #endregion //Upload

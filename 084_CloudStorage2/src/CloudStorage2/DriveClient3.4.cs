@@ -232,11 +232,11 @@ namespace CloudStorage2
 			int savedRangeEnd = GetRetryCount();
 			TextBuilder3 uploadUrlBuilder = new TextBuilder3();
 			TextBuilder3 headerBuilder = new TextBuilder3();
-			uploadUrlBuilder.SetTo(GetReferrer());
+			uploadUrlBuilder.SetTo(GetExtraHeaders());
 			headerBuilder.Add("Content-Length: 0\r\n");
 			headerBuilder.Add("Content-Range: bytes */*\r\n");
 			SetRetryCount(0);
-			SetReferrer(headerBuilder.AsString());
+			SetExtraHeaders(headerBuilder.AsString());
 			try
 			{
 				// The resume URL is absolute, so the base URL flag stays set only for this
@@ -256,7 +256,7 @@ namespace CloudStorage2
 			finally
 			{
 				SetRetryCount(savedRangeEnd);
-				SetReferrer(uploadUrlBuilder.AsString());
+				SetExtraHeaders(uploadUrlBuilder.AsString());
 				useBaseUrl = false;
 			}
 		}

@@ -9,7 +9,7 @@ namespace CloudStorage2 {
       TextBuilder3 pathBuilder = new TextBuilder3();
       TextBuilder3 rangeHeaders = new TextBuilder3();
       TextBuilder3 savedHeaders = new TextBuilder3();
-      savedHeaders.SetTo(GetReferrer());
+      savedHeaders.SetTo(GetExtraHeaders());
 
       try {
         pathBuilder.SetTo("/drive/v3/files");
@@ -27,7 +27,7 @@ namespace CloudStorage2 {
         // A Range header is sent only for a positive StartByte; zero or negative downloads the
         // whole file from the start.
         if (StartByte > 0L) {
-          rangeHeaders.SetTo(GetReferrer());
+          rangeHeaders.SetTo(GetExtraHeaders());
           // The Range line is appended to any existing extra headers, so a CRLF separator is added
           // first unless one is already there.
           if (rangeHeaders.CharCount() > 0 && !rangeHeaders.HasSuffix("\r\n")) {
@@ -38,14 +38,14 @@ namespace CloudStorage2 {
           // byte 1024 to the end.
           rangeHeaders.AppendLongValue(StartByte);
           rangeHeaders.Add("-\r\n");
-          SetReferrer(rangeHeaders.AsString());
+          SetExtraHeaders(rangeHeaders.AsString());
         }
 
         BeginTransferAt(true, size);
         await SendDataAsync(pathBuilder.AsString(), 1, "", false);
       } finally {
         // Runs even when the request throws, so the Range header never stays in the headers.
-        SetReferrer(savedHeaders.AsString());
+        SetExtraHeaders(savedHeaders.AsString());
         RestartTransfer();
       }
 

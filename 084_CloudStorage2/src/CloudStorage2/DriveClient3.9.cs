@@ -32,8 +32,8 @@ namespace CloudStorage2 {
 			int uplimit;
 			uplimit = GetRetryCount();
 			try {
-				correctedFileName.Append( GetMethod());
-				parentId.Append( GetReferrer());
+				correctedFileName.Append( GetRequestContentType());
+				parentId.Append( GetExtraHeaders());
 				ClearTraceBuffers();
 				LogTransfers = true;
 				if (isRoot) await this.PrepareUploadAsync( Input.Header(), (startOfKnownData > 0 ? Input.Body() : ""), Input, true);
@@ -60,7 +60,7 @@ namespace CloudStorage2 {
 				else {
 					// A new session is requested only when not resuming from a saved offset.
 					if (!isTransferring || StartByte <= 0) await UploadChunkAsync(startOfKnownData, path, isRoot ? Input.Keywords() : "");
-					SetMethod(path);
+					SetRequestContentType(path);
 					if (isTransferring) {
 						// Retries are turned off while fragments are sent; the saved count is
 						// restored in finally.
@@ -71,8 +71,8 @@ namespace CloudStorage2 {
 				}
 			} finally {
 				if (createsessionUri) DeleteFileQuietly( RangesToUploadfor.GetText());
-				SetMethod( correctedFileName.GetText());
-				SetReferrer ( parentId.GetText());
+				SetRequestContentType( correctedFileName.GetText());
+				SetExtraHeaders ( parentId.GetText());
 				SetRetryCount( uplimit);
 				LogTransfers = false;
 				ResetResponseState();

@@ -63,7 +63,7 @@ namespace CloudStorage2
 		private void J(string value) { SetSearchQuery(value); }
 		private void aa(string value) { SetOwnerName(value); }
 
-		private void oA(string contentType) { SetMethod(contentType); }
+		private void oA(string contentType) { SetRequestContentType(contentType); }
 		private void SelectFields(string fields) { ApplyFields(fields); }
 		private int ParseType(string value) { return ParseGranteeType(value); }
 		private void AppendRoleName(int role, TextBuilder3 output) { WriteRoleName(role, output); }
@@ -325,8 +325,8 @@ namespace CloudStorage2
 			TextBuilder3 url = new TextBuilder3();
 			TextBuilder3 headers = new TextBuilder3();
 			TextBuilder3 savedHeaders = new TextBuilder3();
-			savedHeaders.Assign(GetReferrer());
-			headers.Assign(GetReferrer());
+			savedHeaders.Assign(GetExtraHeaders());
+			headers.Assign(GetExtraHeaders());
 			if (headers.GetLength() > 0 && !headers.EndsWith("\r\n")) headers.Append("\r\n");
 			if (isTransferring)
 			{
@@ -348,14 +348,14 @@ namespace CloudStorage2
 			}
 			AddCustomHeader("supportsAllDrives", "true");
 			AddCustomHeader("uploadType", "resumable");
-			SetReferrer(headers.GetText());
+			SetExtraHeaders(headers.GetText());
 			try
 			{
 				await SendDataAsync(url.GetText(), GetCharCount(resourceId) == 0 ? 2 : 7, Staging.GetOutput(), false);
 			}
 			finally
 			{
-				SetReferrer(savedHeaders.GetText());
+				SetExtraHeaders(savedHeaders.GetText());
 			}
 			resumeUrl.Assign(FindHeaderValue("Location"));
 			if (resumeUrl.GetLength() == 0) throw new CodecException(600, "Failed to create upload session.");

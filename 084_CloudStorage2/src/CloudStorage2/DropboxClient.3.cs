@@ -92,8 +92,8 @@ namespace CloudStorage2
                 // offset.
                 if (this.StartByte > 0L)
                 {
-                    RangeHeaders.SetTo(this.GetReferrer());
-                    RestoreHeaders.SetTo(this.GetReferrer());
+                    RangeHeaders.SetTo(this.GetExtraHeaders());
+                    RestoreHeaders.SetTo(this.GetExtraHeaders());
                     // Existing headers must end in CRLF before the Range line is appended, or the
                     // two headers would run together.
                     if (RangeHeaders.CharCount() > 0 && !RangeHeaders.HasSuffix("\r\n"))
@@ -106,7 +106,7 @@ namespace CloudStorage2
                     RangeHeaders.Add("Range: bytes=");
                     RangeHeaders.AppendLongValue(this.StartByte);
                     RangeHeaders.Add("-\r\n");
-                    this.SetReferrer(RangeHeaders.AsString());
+                    this.SetExtraHeaders(RangeHeaders.AsString());
                 }
 
                 this.wasCancelled = true;
@@ -119,7 +119,7 @@ namespace CloudStorage2
                 // requests.
                 if (RangeHeaders.CharCount() > 0)
                 {
-                    this.SetReferrer(RestoreHeaders.AsString());
+                    this.SetExtraHeaders(RestoreHeaders.AsString());
                 }
                 this.RestartTransfer();
             }

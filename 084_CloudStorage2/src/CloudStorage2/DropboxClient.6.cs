@@ -223,10 +223,10 @@ namespace CloudStorage2
 			int savedRetryCount = GetRetryCount();
 			try
 			{
-				savedMethod.SetTo(GetMethod());
-				savedReferrer.SetTo(GetReferrer());
+				savedMethod.SetTo(GetRequestContentType());
+				savedReferrer.SetTo(GetExtraHeaders());
 				ClearTraceBuffers();
-				SetMethod("application/octet-stream");
+				SetRequestContentType("application/octet-stream");
 				LogTransfers = true;
 
 				TextBuilder3 arg = new TextBuilder3();
@@ -252,8 +252,8 @@ namespace CloudStorage2
 			finally
 			{
 				if (tempFileCreated) DeleteFileQuietly(tempFile.AsString());
-				SetMethod(savedMethod.AsString());
-				SetReferrer(savedReferrer.AsString());
+				SetRequestContentType(savedMethod.AsString());
+				SetExtraHeaders(savedReferrer.AsString());
 				SetRetryCount(savedRetryCount);
 				LogTransfers = false;
 				ResetResponseState();

@@ -80,16 +80,16 @@ namespace CloudStorage2 {
                     base.SetAuthorizationHeader("");
                 }
                 if (this.wasCancelled) {
-                    savedMethod.SetTo(this.GetMethod());
-                    this.SetMethod("");
+                    savedMethod.SetTo(this.GetRequestContentType());
+                    this.SetRequestContentType("");
                 }
 
                 // Set global headers
-                headers.SetTo(this.GetReferrer());
+                headers.SetTo(this.GetExtraHeaders());
                 // A path-root header already set by the caller is left as is. Otherwise one is
                 // added: an explicit root id wins over a namespace id, and home is the default.
                 if (!headers.ContainsIgnoreCase("Dropbox-API-Path-Root:")) {
-                    savedHeaders.SetTo(this.GetReferrer());
+                    savedHeaders.SetTo(this.GetExtraHeaders());
                     if (headers.CharCount() > 0) {
                         headers.Add("\r\n");
                     }
@@ -102,7 +102,7 @@ namespace CloudStorage2 {
                     else {
                         headers.Add("Dropbox-API-Path-Root: {\".tag\": \"home\"}");
                     }
-                    this.SetReferrer(headers.AsString());
+                    this.SetExtraHeaders(headers.AsString());
                 }
 
                 this.BuildRequestUrl(path, url);
@@ -119,11 +119,11 @@ namespace CloudStorage2 {
                     base.SetAuthorizationHeader(savedValue.AsString());
                 }
                 if (savedMethod.CharCount() > 0) {
-                    this.SetMethod(savedMethod.AsString());
+                    this.SetRequestContentType(savedMethod.AsString());
                 }
                 // This restores the header text from before the path-root line was added. When the
                 // caller had already set the header, savedHeaders is empty here.
-                this.SetReferrer(savedHeaders.AsString());
+                this.SetExtraHeaders(savedHeaders.AsString());
                 if (!((TransferEngine)this).LogTransfers) this.ClearTraceBuffers();
                 this.LogTransfer();
                 this.ResetResponseState();

@@ -88,7 +88,7 @@ namespace CloudStorage2 {
           thumbnailFormat = 0;
           thumbnailMode = 0;
           thumbnailSize = 1;
-          SetMethod("application/json");
+          SetRequestContentType("application/json");
           requestBody.Reset();
           path.Reset();
           cursor.Reset();

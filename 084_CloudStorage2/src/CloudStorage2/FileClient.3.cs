@@ -73,7 +73,7 @@ namespace CloudStorage2 {
       this.BuildResourceUrl("", resourceId, url);
       // The referrer text carries extra request headers here; it is saved so the If-Match header
       // set below applies only to this delete.
-      savedHeaders.SetText(this.GetReferrer());
+      savedHeaders.SetText(this.GetExtraHeaders());
       try {
         // A locked item is addressed through its "/trash" path, so this request goes to the trash
         // endpoint instead of the item itself.
@@ -89,10 +89,10 @@ namespace CloudStorage2 {
         if (this.IsFolderId(resourceId)) {
           this.AddCustomHeader("recursive", "true");
         }
-        this.SetReferrer(headers.GetText());
+        this.SetExtraHeaders(headers.GetText());
         await this.SendFileAsync(url.GetText(), 6, "");
       } finally {
-        this.SetReferrer(savedHeaders.GetText());
+        this.SetExtraHeaders(savedHeaders.GetText());
         this.ResetResponseState();
       }
     }

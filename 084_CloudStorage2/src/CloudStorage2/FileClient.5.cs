@@ -130,10 +130,10 @@ namespace CloudStorage2 {
       if (CompareOrdinal("[]", Staging.y()) == 0) throw new CodecException(701, "No valid metadata item modification operations to send.");
 
       TextBuilder3 savedMethod = new TextBuilder3();
-      savedMethod.SetTo(GetMethod());
+      savedMethod.SetTo(GetRequestContentType());
       try {
         if (usePatch) {
-          SetMethod("application/json-patch+json");
+          SetRequestContentType("application/json-patch+json");
         }
         await SendFileAsync(url.AsString(), usePatch ? 5 : 2, Staging.y());
         // Match modes are reset only after the send returns, so a failed request leaves the items
@@ -144,7 +144,7 @@ namespace CloudStorage2 {
       } finally {
         // The saved value is restored even when the send throws, so the patch content type does
         // not leak into later requests.
-        SetMethod(savedMethod.AsString());
+        SetRequestContentType(savedMethod.AsString());
       }
     }
 
@@ -153,9 +153,9 @@ namespace CloudStorage2 {
       TextBuilder3 savedHeaders = new TextBuilder3();
       try {
         PrepareResume(append);
-        savedHeaders.SetTo(GetReferrer());
+        savedHeaders.SetTo(GetExtraHeaders());
         if (StartByte > 0) {
-          headers.SetTo(GetReferrer());
+          headers.SetTo(GetExtraHeaders());
           // A line break is added only when the existing header text lacks one, so the Range line
           // is never joined onto the previous header.
           if (headers.CharCount() > 0 && !headers.HasSuffix("\r\n")) {
@@ -166,7 +166,7 @@ namespace CloudStorage2 {
           headers.Add("Range: bytes=");
           headers.AppendLongValue(StartByte);
           headers.Add("-\r\n");
-          SetReferrer(headers.AsString());
+          SetExtraHeaders(headers.AsString());
         }
         isLoading = true;
         BeginTransferAt(append, offset);
@@ -174,7 +174,7 @@ namespace CloudStorage2 {
       } finally {
         // The original header text is restored even on failure; when StartByte is 0 it was never
         // changed and the restore writes the same value back.
-        SetReferrer(savedHeaders.AsString());
+        SetExtraHeaders(savedHeaders.AsString());
         RestartTransfer();
       }
       await ProcessDataAsync(thumbnailData, append);

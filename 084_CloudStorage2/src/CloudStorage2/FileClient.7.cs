@@ -171,7 +171,7 @@ internal partial class FileClient : XmlQueryRunner, IClientListener, IProgressEv
     // Each request sets hasMore again before it is sent, both here and on every pass of the parts
     // loop.
     this.hasMore = true;
-    this.SetMethod("application/json");
+    this.SetRequestContentType("application/json");
     await this.SendFileAsync(UploadUrl, 2, Body);
     this.ParseUploadSession();
   }
@@ -183,7 +183,7 @@ internal partial class FileClient : XmlQueryRunner, IClientListener, IProgressEv
     this.RequireValue(this.sessionStatus.AsString(), "ResumeURL must be set before attempting to retrieve list of already uploaded fragments.");
     RequestJson.SetTo(this.sessionStatus.AsString());
     RequestJson.Add("/parts");
-    this.SetMethod("");
+    this.SetRequestContentType("");
     // PartsJson is cleared first, so a call never adds to the parts collected by an earlier call.
     PartsJson.Reset();
     TextBuilder3 EntriesJson = new TextBuilder3();

@@ -42,8 +42,8 @@ namespace CloudStorage2 {
 			// overwrites them; the finally block restores them and deletes any temporary file even
 			// if sending fails.
 			try {
-				method.Set(GetMethod());
-				referrer.Set(GetReferrer());
+				method.Set(GetRequestContentType());
+				referrer.Set(GetExtraHeaders());
 				ClearTraceBuffers();
 				LogTransfers = true;
 				TextBuilder3 attributes = new TextBuilder3();
@@ -103,8 +103,8 @@ namespace CloudStorage2 {
 					if (update && GetCharCount(item.GetChannel()) > 0) {
 						headers.AppendFormat("If-Match: %s\r\n", new object[]{ item.GetChannel() });
 					}
-					SetReferrer(headers.GetText());
-					SetMethod("application/json");
+					SetExtraHeaders(headers.GetText());
+					SetRequestContentType("application/json");
 					await ProcessQueryAsync(digest);
 
 					GetStartByte();
@@ -132,8 +132,8 @@ namespace CloudStorage2 {
 				}
 			} finally {
 				if (tempCreated) DeleteFileQuietly(tempFile.GetText());
-				SetMethod(method.GetText());
-				SetReferrer(referrer.GetText());
+				SetRequestContentType(method.GetText());
+				SetExtraHeaders(referrer.GetText());
 				LogTransfers = false;
 				ResetResponseState();
 				SetNoDelay(noDelay);

@@ -72,7 +72,7 @@ namespace CloudStorage2 {
 			disposed = false;
 			thumbnailFormat = 0;
 			thumbnailSize = 0;
-			SetMethod("application/json");
+			SetRequestContentType("application/json");
 			SetRetryCount(1);
 			this.clientSettings.Reset();
 			cacheKeyBuilder.Clear();

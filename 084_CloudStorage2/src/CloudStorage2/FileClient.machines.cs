@@ -210,18 +210,18 @@ namespace CloudStorage2 {
 			TextBuilder3 headers = new TextBuilder3();
 			TextBuilder3 savedHeaders = new TextBuilder3();
 			BuildResourceUrl("", request.GetKeyword(), url);
-			savedHeaders.SetTo(GetReferrer());
+			savedHeaders.SetTo(GetExtraHeaders());
 			if (GetCharCount(request.GetChannel()) > 0) {
 				headers.SetFormat("If-Match: %s\r\n", new object[] { request.GetChannel() });
 			}
 			try {
 				hasMore = true;
-				SetReferrer(headers.AsString());
+				SetExtraHeaders(headers.AsString());
 				AddCustomHeader("fields", itemFieldList.AsString());
 				await SendFileAsync(url.AsString(), 5, Staging.y());
 			}
 			finally {
-				SetReferrer(savedHeaders.AsString());
+				SetExtraHeaders(savedHeaders.AsString());
 				ResetResponseState();
 			}
 		}
@@ -321,8 +321,8 @@ namespace CloudStorage2 {
 				}
 				TextBuilder3 contentType = new TextBuilder3();
 				contentType.SetFormat("multipart/form-data; boundary=\"%s\"", new object[] { transport.GetBoundary() });
-				SetMethod(contentType.AsString());
-				SetReferrer(headers.AsString());
+				SetRequestContentType(contentType.AsString());
+				SetExtraHeaders(headers.AsString());
 				hasMore = true;
 				if (useTempFile) {
 					BeginProgressOnce(GetFileLength(pathBuilder.AsString()));
@@ -352,8 +352,8 @@ namespace CloudStorage2 {
 			TextBuilder3 headers = new TextBuilder3();
 			AppendSha1Hash(chunk, "", false, true, hash);
 			headers.SetFormat("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] { StartByte, (StartByte + chunk.Length()) - 1, totalSize, hash.AsString() });
-			SetReferrer(headers.AsString());
-			SetMethod("application/octet-stream");
+			SetExtraHeaders(headers.AsString());
+			SetRequestContentType("application/octet-stream");
 			await UploadFragment(sessionStatus.AsString(), 5, chunk.GetBytes(), chunk.Length(), true);
 			StartByte += chunk.Length();
 		}
@@ -377,8 +377,8 @@ namespace CloudStorage2 {
 			TextBuilder3 savedContentType = new TextBuilder3();
 			try {
 				if (isLoading) {
-					savedContentType.SetTo(GetMethod());
-					SetMethod("");
+					savedContentType.SetTo(GetRequestContentType());
+					SetRequestContentType("");
 				}
 				AppendQueryParameters(path, url);
 				SetUrl2(url.AsString());
@@ -387,7 +387,7 @@ namespace CloudStorage2 {
 			}
 			finally {
 				if (savedContentType.CharCount() > 0) {
-					SetMethod(savedContentType.AsString());
+					SetRequestContentType(savedContentType.AsString());
 				}
 				// During an upload the trace buffers are kept across the many part requests.
 				if (!LogTransfers) {

@@ -1178,7 +1178,7 @@ namespace CloudStorage2 {
                 headers.Add(header.GetSecond());
                 headers.Add("\r\n");
             }
-            base.SetReferrer(headers.AsString());
+            base.SetExtraHeaders(headers.AsString());
         }
         private async Task BuildRequestBodyAsync() {
             TextBuilder3 body = new TextBuilder3();

@@ -41,7 +41,7 @@ namespace CloudStorage2
 		protected internal string originalUrl = "";
 		protected internal string hostKey = "";
 		protected internal string hostName2 = "";
-		protected internal string method = "";
+		protected internal string requestContentType = "";
 		protected internal string httpVersion = "1.1";
 		protected internal string localAddress = "";
 		protected internal string targetHost = "";
@@ -53,7 +53,7 @@ namespace CloudStorage2
 		protected internal string acceptLanguage2 = "";
 		protected internal string responseText = "";
 		protected internal string DefaultUserAgent = "";
-		protected internal string cacheControl = "";
+		protected internal string extraHeaderText = "";
 		protected internal string proxyAuthorization = "";
 		protected internal string authorizationHeader = "";
 		protected internal string authScheme = "";

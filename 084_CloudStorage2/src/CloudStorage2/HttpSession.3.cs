@@ -114,7 +114,7 @@ namespace CloudStorage2 {
 				else headerWriter.Add(lastHost);
 				headerWriter.Add(" HTTP/" + (StringUtil.IsEmpty(localAddress) ? httpVersion : localAddress) + "\r\n");
 			}
-			string prefix = cacheControl.Length > 4 ? StringUtil.Slice(cacheControl, 0, 5) : "";
+			string prefix = extraHeaderText.Length > 4 ? StringUtil.Slice(extraHeaderText, 0, 5) : "";
 			bool hasHostHeader = StringUtil.EqualsNoCase(prefix, "host:");
 			if (!hasHostHeader && !chunkedEncoding) {
 				headerWriter.Add("Host: " + pathText);
@@ -174,7 +174,7 @@ namespace CloudStorage2 {
 					headerWriter.Add("Content-Length: 0\r\n");
 				}
 				else {
-					if (this.method.Length > 0) headerWriter.Add("Content-Type: " + this.method + "\r\n");
+					if (this.requestContentType.Length > 0) headerWriter.Add("Content-Type: " + this.requestContentType + "\r\n");
 					// allowAutoRedirect is set when a streamed upload starts, so the length is
 					// unknown and the body goes out chunked.
 					if (allowAutoRedirect) {
@@ -192,7 +192,7 @@ namespace CloudStorage2 {
 					}
 				}
 			}
-			if (cacheControl.Length > 0) headerWriter.Add(cacheControl);
+			if (extraHeaderText.Length > 0) headerWriter.Add(extraHeaderText);
 			headerWriter.Add("\r\n");
 			return headerWriter.AsString();
 		}

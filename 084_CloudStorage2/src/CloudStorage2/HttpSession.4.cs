@@ -87,9 +87,9 @@ namespace CloudStorage2
 			((WebRequest)request).Timeout = ((timeout == 0) ? (-1) : timeout);
 			request.ReadWriteTimeout = ((timeout == 0) ? (-1) : timeout);
 			this.SetCertificateValidator(request);
-			if (this.method != null && this.method.Length > 0)
+			if (this.requestContentType != null && this.requestContentType.Length > 0)
 			{
-				((WebRequest)request).ContentType = this.method;
+				((WebRequest)request).ContentType = this.requestContentType;
 			}
 			// With write buffering off, the body goes straight onto the connection. It therefore
 			// needs a ContentLength, taken from the parsed headers, or SendChunked.

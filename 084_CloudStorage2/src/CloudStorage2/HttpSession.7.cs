@@ -11,7 +11,7 @@ namespace CloudStorage2
 		{
 			XmlPushParser parser = new XmlPushParser(null, syncObject);
 			parser.SetBuildDom(true);
-			method = " application/soap+xml; charset=utf-8";
+			requestContentType = " application/soap+xml; charset=utf-8";
 			NtlmClient client = new NtlmClient(null, new object());
 			// When no principal name is configured, it falls back to HTTP/ followed by pathText.
 			string spn = GetServicePrincipalName();

@@ -244,8 +244,8 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.NameEquals("OtherHeaders"))
    { if (Options.AsksForValue())
-       return GetReferrer() ?? "";
-     SetReferrer(Options.ValueString());
+       return GetExtraHeaders() ?? "";
+     SetExtraHeaders(Options.ValueString());
    }
    else if (Options.NameEquals("KerberosToken") && !Options.AsksForValue())
    { SetAuthScheme(2);

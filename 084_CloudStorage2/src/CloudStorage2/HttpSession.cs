@@ -285,9 +285,9 @@ namespace CloudStorage2 {
 			// clear last state
 			bodyBytes = CryptoProviderBase.emptyBytes;
 			hostKey = hostName2 = redirectLocation = originalUrl = "";
-			base.localFile = uploadFile = UserAgent = cacheControl = proxyAuthorization = "";
+			base.localFile = uploadFile = UserAgent = extraHeaderText = proxyAuthorization = "";
 			acceptEncoding2 = acceptLanguage2 = accept = responseText = "";
-			contentType = method = lastHost = proxyAddress = "";
+			contentType = requestContentType = lastHost = proxyAddress = "";
 			digestAuth.Reset();
 			proxyDigestAuth.Reset();
 			// NTLM and Negotiate (4, 5) need several round trips, so this flag is set again from
@@ -542,12 +542,12 @@ namespace CloudStorage2 {
 			bodyBytes = StringUtil.SliceBytes(ae, ai, bb);
 		} // SetBodySegment
 
-		public virtual string GetMethod() {
-			return method;
+		public virtual string GetRequestContentType() {
+			return requestContentType;
 		} // GetMethod
 
-		public virtual void SetMethod(string ae) {
-			method = ae ?? "";
+		public virtual void SetRequestContentType(string ae) {
+			requestContentType = ae ?? "";
 		} // SetMethod
 
 		public string GetContentType() {
@@ -717,12 +717,12 @@ namespace CloudStorage2 {
 			acceptLanguage2 = ae ?? "";
 		} // SetAcceptLanguage
 
-		public virtual string GetReferrer() {
-			return cacheControl;
+		public virtual string GetExtraHeaders() {
+			return extraHeaderText;
 		} // GetReferrer
 
-		public virtual void SetReferrer(string ae) {
-			cacheControl = HttpClientBase.NullToEmpty(ae);
+		public virtual void SetExtraHeaders(string ae) {
+			extraHeaderText = HttpClientBase.NullToEmpty(ae);
 		} // SetReferrer
 
 		public string GetStatusLine() {

@@ -353,7 +353,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 				other.Add(otherHeaders.AsString().TrimEnd('\r', '\n'));
 				other.Add("\r\n");
 			}
-			SetReferrer(other.AsString());
+			SetExtraHeaders(other.AsString());
 			SetUrl2(address.AsString());
 			SetBodySegment(body, 0, length);
 			await ExecuteRequestAsync(action, readResponse);

@@ -261,7 +261,7 @@ namespace CloudStorage2 {
       try {
         SetBody(StringUtil.BytesOf(formBody));
 
-        SetMethod("application/x-www-form-urlencoded");
+        SetRequestContentType("application/x-www-form-urlencoded");
 
         SetUrl2(url);
 

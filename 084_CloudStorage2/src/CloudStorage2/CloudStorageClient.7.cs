@@ -63,10 +63,10 @@ namespace CloudStorage2
                     await RenameHandler.P(fullPath.AsString());
                     break;
                 case 4:
-                    await AppendHandler.P(fullPath.AsString());
+                    await AppendHandler.DeleteAtAsync(fullPath.AsString());
                     break;
                 case 6:
-                    await RetrieveHandler.y(fullPath.AsString());
+                    await RetrieveHandler.SynchronizeAsync(fullPath.AsString());
                     break;
                 case 7:
                     {
@@ -180,7 +180,7 @@ namespace CloudStorage2
                     break;
                 case 4:
                     ((TransferEngine)AppendHandler).GetLocalFileStore().W();
-                    await AppendHandler.b(target.AsString(), newName);
+                    await AppendHandler.RenameAtAsync(target.AsString(), newName);
                     break;
                 case 6:
                     throw new CodecException(601, "RenameFile is not supported for AzureBlob.");

@@ -398,7 +398,7 @@ namespace CloudStorage2 {
                         if (this.amazonS3Provider == null) {
                             AmazonS3Host amazonS3Host = new AmazonS3Host(this);
                             this.amazonS3Provider = new AmazonS3Provider(amazonS3Host, this.SyncRoot);
-                            amazonS3Host.R(this.amazonS3Provider);
+                            amazonS3Host.SetProvider(this.amazonS3Provider);
                         }
                         return this.amazonS3Provider.ApplyConfigProperty(entry);
                     case 6: 
@@ -433,7 +433,7 @@ namespace CloudStorage2 {
                         if (this.digitalOceanProvider == null) {
                             DigitalOceanHost digitalOceanHost = new DigitalOceanHost(this);
                             this.digitalOceanProvider = new DigitalOceanProvider(digitalOceanHost, this.SyncRoot);
-                            digitalOceanHost.R(this.digitalOceanProvider);
+                            digitalOceanHost.SetProvider(this.digitalOceanProvider);
                         }
                         return this.digitalOceanProvider.ApplyConfigProperty(entry);
                     case 2: 
@@ -454,7 +454,7 @@ namespace CloudStorage2 {
                         if (this.nineProvider == null) {
                             NineHost nineHost = new NineHost(this);
                             this.nineProvider = new NineProvider(nineHost, this.SyncRoot, this);
-                            nineHost.R(this.nineProvider);
+                            nineHost.SetProvider(this.nineProvider);
                         }
                         return this.nineProvider.ApplyConfigProperty(entry);
                     case 10: 
@@ -468,14 +468,14 @@ namespace CloudStorage2 {
                         if (this.thirteenProvider == null) {
                             ThirteenHost thirteenHost = new ThirteenHost(this);
                             this.thirteenProvider = new ThirteenProvider(thirteenHost, this.SyncRoot, this);
-                            thirteenHost.R(this.thirteenProvider);
+                            thirteenHost.SetProvider(this.thirteenProvider);
                         }
                         return this.thirteenProvider.ApplyConfigProperty(entry);
                     case 14: 
                         if (this.fourteenProvider == null) {
                             FourteenHost fourteenHost = new FourteenHost(this);
                             this.fourteenProvider = new FourteenProvider(fourteenHost, this.SyncRoot, this);
-                            fourteenHost.R(this.fourteenProvider);
+                            fourteenHost.SetProvider(this.fourteenProvider);
                         }
                         return this.fourteenProvider.ApplyConfigProperty(entry);
                     case 4: 
@@ -489,7 +489,7 @@ namespace CloudStorage2 {
                         if (this.sevenProvider == null) {
                             SevenHost sevenHost = new SevenHost(this);
                             this.sevenProvider = new SevenProvider(sevenHost, this.SyncRoot);
-                            sevenHost.R(this.sevenProvider);
+                            sevenHost.SetProvider(this.sevenProvider);
                         }
                         return this.sevenProvider.ApplyConfigProperty(entry);
                     default: 
@@ -649,7 +649,7 @@ namespace CloudStorage2 {
                         // call is made. The same pattern is used for every provider below.
                         AmazonS3Host amazonS3Host = new AmazonS3Host(this);
                         this.amazonS3Provider = new AmazonS3Provider(amazonS3Host, this.SyncRoot);
-                        amazonS3Host.R(this.amazonS3Provider);
+                        amazonS3Host.SetProvider(this.amazonS3Provider);
                     }
                     this.ApplyFirewall(this.amazonS3Provider);
                     this.amazonS3Provider.SetProxySettings(this.proxy);
@@ -774,7 +774,7 @@ namespace CloudStorage2 {
                     if (this.digitalOceanProvider == null) {
                         DigitalOceanHost digitalOceanHost = new DigitalOceanHost(this);
                         this.digitalOceanProvider = new DigitalOceanProvider(digitalOceanHost, this.SyncRoot);
-                        digitalOceanHost.R(this.digitalOceanProvider);
+                        digitalOceanHost.SetProvider(this.digitalOceanProvider);
                     }
                     this.ApplyFirewall(this.digitalOceanProvider);
                     this.digitalOceanProvider.SetProxySettings(this.proxy);
@@ -844,7 +844,7 @@ namespace CloudStorage2 {
                     if (this.nineProvider == null) {
                         NineHost nineHost = new NineHost(this);
                         this.nineProvider = new NineProvider(nineHost, this.SyncRoot, this);
-                        nineHost.R(this.nineProvider);
+                        nineHost.SetProvider(this.nineProvider);
                     }
                     this.ApplyFirewall(this.nineProvider);
                     this.nineProvider.SetProxySettings(this.proxy);
@@ -897,7 +897,7 @@ namespace CloudStorage2 {
                     if (this.thirteenProvider == null) {
                         ThirteenHost thirteenHost = new ThirteenHost(this);
                         this.thirteenProvider = new ThirteenProvider(thirteenHost, this.SyncRoot, this);
-                        thirteenHost.R(this.thirteenProvider);
+                        thirteenHost.SetProvider(this.thirteenProvider);
                     }
                     this.ApplyFirewall(this.thirteenProvider);
                     this.thirteenProvider.SetProxySettings(this.proxy);
@@ -921,7 +921,7 @@ namespace CloudStorage2 {
                     if (this.fourteenProvider == null) {
                         FourteenHost fourteenHost = new FourteenHost(this);
                         this.fourteenProvider = new FourteenProvider(fourteenHost, this.SyncRoot, this);
-                        fourteenHost.R(this.fourteenProvider);
+                        fourteenHost.SetProvider(this.fourteenProvider);
                     }
                     this.ApplyFirewall(this.fourteenProvider);
                     this.fourteenProvider.SetProxySettings(this.proxy);
@@ -968,7 +968,7 @@ namespace CloudStorage2 {
                     if (this.sevenProvider == null) {
                         SevenHost sevenHost = new SevenHost(this);
                         this.sevenProvider = new SevenProvider(sevenHost, this.SyncRoot);
-                        sevenHost.R(this.sevenProvider);
+                        sevenHost.SetProvider(this.sevenProvider);
                     }
                     this.ApplyFirewall(this.sevenProvider);
                     this.sevenProvider.SetProxySettings(this.proxy);
@@ -1076,7 +1076,7 @@ namespace CloudStorage2 {
                     this.tenProvider.DeletePath(fullPath.AsString());
                     break;
                 case 13: 
-                    this.thirteenProvider.t(fullPath.AsString());
+                    this.thirteenProvider.DeleteAt(fullPath.AsString());
                     break;
                 case 14: 
                     this.fourteenProvider.J(fullPath.AsString());
@@ -1172,7 +1172,7 @@ namespace CloudStorage2 {
                     break;
                 case 14: 
                     this.fourteenProvider.E(this.downloadStream);
-                    this.fourteenProvider.C(fullPath.AsString());
+                    this.fourteenProvider.DownloadAt(fullPath.AsString());
                     break;
                 case 4: 
                     this.pageNavigator.E(this.downloadStream);
@@ -1284,16 +1284,16 @@ namespace CloudStorage2 {
                     this.googleDriveProvider.ListPath(path.AsString());
                     break;
                 case 9: 
-                    this.nineProvider.D(path.AsString(), this.recursiveDirList);
+                    this.nineProvider.ListAt(path.AsString(), this.recursiveDirList);
                     break;
                 case 10: 
                     this.tenProvider.Q(path.AsString());
                     break;
                 case 13: 
-                    this.thirteenProvider.D(path.AsString(), this.recursiveDirList);
+                    this.thirteenProvider.ListAt(path.AsString(), this.recursiveDirList);
                     break;
                 case 14: 
-                    this.fourteenProvider.n(path.AsString(), this.recursiveDirList);
+                    this.fourteenProvider.ListAt(path.AsString(), this.recursiveDirList);
                     break;
                 case 4: 
                     this.pageNavigator.DrainPending(path.AsString());
@@ -1507,7 +1507,7 @@ namespace CloudStorage2 {
                     this.thirteenProvider.y(fullPath.AsString());
                     break;
                 case 14: 
-                    this.fourteenProvider.b(fullPath.AsString());
+                    this.fourteenProvider.RemoveDirectoryAt(fullPath.AsString());
                     break;
                 case 4: 
                     this.pageNavigator.SetSslServerCaCerts(fullPath.AsString());
@@ -1568,14 +1568,14 @@ namespace CloudStorage2 {
                     this.googleDriveProvider.RenamePath(fullPath.AsString(), newName);
                     break;
                 case 9: 
-                    this.nineProvider.W(fullPath.AsString(), newName);
+                    this.nineProvider.RenameAt(fullPath.AsString(), newName);
                     break;
                 case 10: 
                     ((IEngineOptions)this.tenProvider).IsAbsoluteTimeout().Clear();
                     this.tenProvider.RenameInFolder(fullPath.AsString(), newName);
                     break;
                 case 13: 
-                    this.thirteenProvider.W(fullPath.AsString(), newName);
+                    this.thirteenProvider.RenameAt(fullPath.AsString(), newName);
                     break;
                 case 14: 
                     this.fourteenProvider.y(fullPath.AsString(), newName);
@@ -1709,7 +1709,7 @@ namespace CloudStorage2 {
                     this.nineProvider.K(this.uploadStream);
                     ((IEngineOptions)this.nineProvider).u(0L);
                     // These providers take Overwrite directly and do their own existence check.
-                    this.nineProvider.M(fullPath.AsString(), this.overwrite);
+                    this.nineProvider.UploadAt(fullPath.AsString(), this.overwrite);
                     break;
                 case 10: 
                     if (!this.overwrite && this.tenProvider.Exists(fullPath.AsString())) throw new CryptoException(608, "Item with the same name already exists.");
@@ -1720,12 +1720,12 @@ namespace CloudStorage2 {
                 case 13: 
                     this.thirteenProvider.K(this.uploadStream);
                     ((IEngineOptions)this.thirteenProvider).u(0L);
-                    this.thirteenProvider.M(fullPath.AsString(), this.overwrite);
+                    this.thirteenProvider.UploadAt(fullPath.AsString(), this.overwrite);
                     break;
                 case 14: 
                     this.fourteenProvider.K(this.uploadStream);
                     ((IEngineOptions)this.fourteenProvider).u(0L);
-                    this.fourteenProvider.H(fullPath.AsString(), this.overwrite);
+                    this.fourteenProvider.UploadAt(fullPath.AsString(), this.overwrite);
                     break;
                 case 4: 
                     TextBuffer pageParent = new TextBuffer();

@@ -42,7 +42,7 @@ namespace CloudStorage2
                 parser.SetBuildDom(true);
                 XmlPushParser target = parser;
                 ElementNode root = await ReadElementAsync(stream, parser, null);
-                target.E(root);
+                target.UseRootNode(root);
             }
             catch (Exception exception)
             {

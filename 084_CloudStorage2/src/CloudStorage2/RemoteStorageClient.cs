@@ -46,7 +46,7 @@ namespace CloudStorage2
         // The names under which CloudStorageClient calls the operations.
         public Task ListDirectoryAsync(string path, bool recursive) { return ChangeDirectoryAsync(path, recursive); }
         public Task CreateDirectoryAsync(string path) { return UploadFileAsync(path); }
-        public Task y(string path) { return SynchronizeFolderAsync(path); }
+        public Task SynchronizeAsync(string path) { return SynchronizeFolderAsync(path); }
         public Task DownloadObjectAsync(string path) { return PatchAsync(path); }
         public Task RenameAsync(string sourcePath, string targetPath) { return RenameItemAsync(sourcePath, targetPath); }
 

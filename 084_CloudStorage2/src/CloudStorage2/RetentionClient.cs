@@ -95,7 +95,7 @@ namespace CloudStorage2 {
     }
 
 
-    public void W(object value)
+    public void AssignBucketCompliance(object value)
     {
       SetBucketCompliance(value as Record ?? new Record());
     }
@@ -107,13 +107,13 @@ namespace CloudStorage2 {
     }
 
 
-    public void i(object value)
+    public void AssignObjectCompliance(object value)
     {
       SetObjectCompliance(value as Quartet ?? new Quartet());
     }
 
 
-    public System.Threading.Tasks.Task W(string objectName)
+    public System.Threading.Tasks.Task WriteCompliance(string objectName)
     {
       return WriteComplianceAsync(objectName);
     }

@@ -49,8 +49,8 @@ namespace CloudStorage2
 
 		// The names under which CloudStorageClient calls the other operations.
 		public Task CreateDirectoryAsync(string parent, string name) { return CreateFolderAtAsync(parent, name); }
-		public Task P(string path) { return DeleteItemAtAsync(path); }
-		public Task b(string path, string newName) { return RenameItemAtAsync(path, newName); }
+		public Task DeleteAtAsync(string path) { return DeleteItemAtAsync(path); }
+		public Task RenameAtAsync(string path, string newName) { return RenameItemAtAsync(path, newName); }
 		public Task RenameAsync(string path, string destination) { return CopyItemAtAsync(path, destination); }
 	}
 }

@@ -76,9 +76,9 @@ namespace CloudStorage2 {
 		}
 
 		public new ProductRecord b() { return bucketCompliance; }
-		public void o(object value) { bucketCompliance = value as ProductRecord ?? new ProductRecord(); }
+		public void AssignBucketCompliance(object value) { bucketCompliance = value as ProductRecord ?? new ProductRecord(); }
 		public new ContactRecord R() { return objectCompliance; }
-		public void b(object value) { objectCompliance = value as ContactRecord ?? new ContactRecord(); }
+		public void AssignObjectCompliance(object value) { objectCompliance = value as ContactRecord ?? new ContactRecord(); }
 
 		/// <summary>
 		/// Reads the bucket's compliance settings (empty object name) or the object's.
@@ -108,7 +108,7 @@ namespace CloudStorage2 {
 		/// Writes the bucket's compliance settings (empty object name) or the object's; with the
 		/// status "disabled" only the status is sent.
 		/// </summary>
-		public void W(string objectName) {
+		public void WriteCompliance(string objectName) {
 			RequireBucket();
 			StringBuilder body = new StringBuilder();
 			if (string.IsNullOrEmpty(objectName)) {
@@ -300,7 +300,7 @@ namespace CloudStorage2 {
 		public ObjectStoreHost(CloudTransferClient listener) : base(listener) {
 		}
 
-		public void R(GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> value) {
+		public void SetProvider(GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> value) {
 			provider = value;
 		}
 
@@ -360,11 +360,11 @@ namespace CloudStorage2 {
 
 		public new void H(string path) { DeletePath(path); }
 		public new void i(string path) { DownloadPath(path); }
-		public void D(string path, bool recursive) { ListPath(path, recursive); }
+		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
 		public new void P(string path) { MakeDirectoryPath(path); }
 		public new void J(string path) { RemoveDirectoryPath(path); }
-		public void W(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for GoogleStorage."); }
-		public void M(string path, bool overwrite) { UploadPath(path, overwrite); }
+		public void RenameAt(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for GoogleStorage."); }
+		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
 		public void G(string path, string destination) { CopyPath(path, destination); }
 	}
 
@@ -375,13 +375,13 @@ namespace CloudStorage2 {
 		public ThirteenProvider(object owner, object syncRoot, CloudTransferClient client) : base(owner, syncRoot) {
 		}
 
-		public void t(string path) { DeletePath(path); }
+		public void DeleteAt(string path) { DeletePath(path); }
 		public new void J(string path) { DownloadPath(path); }
-		public void D(string path, bool recursive) { ListPath(path, recursive); }
+		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
 		public new void P(string path) { MakeDirectoryPath(path); }
 		public new void y(string path) { RemoveDirectoryPath(path); }
-		public void W(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for IBMStorage."); }
-		public void M(string path, bool overwrite) { UploadPath(path, overwrite); }
+		public void RenameAt(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for IBMStorage."); }
+		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
 		public void G(string path, string destination) { CopyPath(path, destination); }
 	}
 
@@ -393,12 +393,12 @@ namespace CloudStorage2 {
 		}
 
 		public new void J(string path) { DeletePath(path); }
-		public void C(string path) { DownloadPath(path); }
-		public void n(string path, bool recursive) { ListPath(path, recursive); }
+		public void DownloadAt(string path) { DownloadPath(path); }
+		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
 		public new void P(string path) { MakeDirectoryPath(path); }
-		public void b(string path) { RemoveDirectoryPath(path); }
+		public void RemoveDirectoryAt(string path) { RemoveDirectoryPath(path); }
 		public new void y(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for Linode."); }
-		public void H(string path, bool overwrite) { UploadPath(path, overwrite); }
+		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
 		public new void i(string path, string destination) { CopyPath(path, destination); }
 	}
 

@@ -233,7 +233,7 @@ namespace CloudStorage2 {
             base.DisposeCore(disposing);
         }
 
-        public void E(ElementNode node) { SetRootNode(node); }
+        public void UseRootNode(ElementNode node) { SetRootNode(node); }
 
         public void SetRootNode(ElementNode node) {
             rootNode = node;

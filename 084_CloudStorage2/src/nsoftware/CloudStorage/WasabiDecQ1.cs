@@ -798,7 +798,7 @@ Browsable(true),
 				try {
 					// Null passes through to the provider as null. Otherwise the wrapped record is
 					// handed over through Unwrap.
-					obj.o(value == null ? null : value.Unwrap());
+					obj.AssignBucketCompliance(value == null ? null : value.Unwrap());
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1149,7 +1149,7 @@ Browsable(true),
 			
 			set {
 				try {
-					obj.b(value == null ? null : value.Unwrap());
+					obj.AssignObjectCompliance(value == null ? null : value.Unwrap());
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -2331,7 +2331,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void UpdateCompliance(string objectName) {
 			RTKCheck();
 			try {
-				obj.W(objectName);
+				obj.WriteCompliance(objectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}

@@ -848,7 +848,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await UpdateComplianceGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.W(objectName);
+				await obj.WriteCompliance(objectName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);

@@ -465,7 +465,7 @@ namespace nsoftware.@async.CloudStorage {
       set {
         try {
           // Null clears the setting. Otherwise the wrapped record is handed down.
-          obj.W((value != null) ? value.Unwrap() : null);
+          obj.AssignBucketCompliance((value != null) ? value.Unwrap() : null);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -757,7 +757,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.i((value != null) ? value.Unwrap() : null);
+          obj.AssignObjectCompliance((value != null) ? value.Unwrap() : null);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");

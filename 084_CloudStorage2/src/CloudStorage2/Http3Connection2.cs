@@ -117,7 +117,7 @@ namespace CloudStorage2 {
       Log(3, "Open Our Decoder Stream(id=" + localDecoderStreamId.ToString() + ")", "Info");
       // The local decoder limits are set only after the streams are open and SETTINGS has been
       // sent with the same values.
-      qpack.Q(true, qpackMaxTableCapacity, qpackBlockedStreams);
+      qpack.SetTableLimits(true, qpackMaxTableCapacity, qpackBlockedStreams);
     }
     public async Task WaitForHandshakeAsync() {
       await transport.ShutdownAsync();
@@ -169,7 +169,7 @@ namespace CloudStorage2 {
     public async Task SendHeadersAsync(long streamId, ObjectList2 headers, bool endStream) {
       PacketBuffer encoded = new PacketBuffer();
       PacketBuffer encoderData = new PacketBuffer();
-      qpack.H(headers, encoderData, encoded);
+      qpack.EncodeHeaders(headers, encoderData, encoded);
       if (encoderData.GetLength() > 0) {
         // Encoder instructions go out before the HEADERS frame that refers to them, so the peer
         // can decode it without being blocked.
@@ -284,7 +284,7 @@ namespace CloudStorage2 {
           PacketBuffer2 decoderData = new PacketBuffer2();
           // Decoding can produce decoder-stream instructions, such as section acknowledgements,
           // and these must be sent to the peer's encoder.
-          qpack.R(((Http3HeadersFrame)frame).GetFieldSection(), headers, streamId, decoderData);
+          qpack.DecodeFieldSection(((Http3HeadersFrame)frame).GetFieldSection(), headers, streamId, decoderData);
           if (decoderData.GetLength() > 0) {
             await transport.SendBufferedDataAsync(localDecoderStreamId, decoderData.ToArray(), 0, decoderData.GetLength(), false);
           }
@@ -319,13 +319,13 @@ namespace CloudStorage2 {
           // The peer's table capacity and blocked-stream limit configure the encoding side of the
           // qpack coder; the local limits were given to the decoder when the connection was
           // opened.
-          qpack.Q(false, settings.GetQpackMaxTableCapacity(), settings.GetQpackBlockedStreams());
+          qpack.SetTableLimits(false, settings.GetQpackMaxTableCapacity(), settings.GetQpackBlockedStreams());
           break;
         }
         case 5: {
           pushHeaders.Clear();
           PacketBuffer2 decoderData = new PacketBuffer2();
-          qpack.R(((Http3PushPromiseFrame)frame).GetFieldSection(), pushHeaders, streamId, decoderData);
+          qpack.DecodeFieldSection(((Http3PushPromiseFrame)frame).GetFieldSection(), pushHeaders, streamId, decoderData);
           if (decoderData.GetLength() > 0) {
             await transport.SendBufferedDataAsync(localDecoderStreamId, decoderData.ToArray(), 0, decoderData.GetLength(), false);
           }
@@ -463,12 +463,12 @@ namespace CloudStorage2 {
         buffer.Rewind();
         if (streamId == peerEncoderStreamId) {
           PacketBuffer2 decoderData = new PacketBuffer2();
-          qpack.X(buffer, decoderData);
+          qpack.ApplyEncoderInstructions(buffer, decoderData);
           if (decoderData.GetLength() > 0) {
             await transport.SendBufferedDataAsync(localDecoderStreamId, decoderData.ToArray(), 0, decoderData.GetLength(), false);
           }
         } else if (streamId == peerDecoderStreamId) {
-          qpack.gO(buffer);
+          qpack.ApplyDecoderInstructions(buffer);
         } else if (streamId == peerControlStreamId || pushStreams.ContainsKey(streamId) || requestStreams.ContainsKey(streamId)) {
           // Parsing stops when FrameBase.W returns null, which leaves a partial frame in the
           // buffer for the next call; IsStreamComplete treats a non-empty buffer as not finished.

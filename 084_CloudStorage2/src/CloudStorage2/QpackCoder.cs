@@ -33,7 +33,7 @@ namespace CloudStorage2
         /// references, then literals. Insert instructions go to encoderStream and the prefix plus
         /// field lines to fieldSection.
         /// </summary>
-        public void H(ObjectList2 headers, PacketBuffer encoderStream, PacketBuffer fieldSection)
+        public void EncodeHeaders(ObjectList2 headers, PacketBuffer encoderStream, PacketBuffer fieldSection)
         {
             //encoder:
             //  compress request headers.
@@ -145,7 +145,7 @@ namespace CloudStorage2
         /// Decodes one QPACK field section into name/value pairs in the headers list. It throws on
         /// a bad prefix, an unknown representation or an out-of-range index.
         /// </summary>
-        public void R(byte[] fieldSection, ObjectList2 headers, long streamId, PacketBuffer decoderStream)
+        public void DecodeFieldSection(byte[] fieldSection, ObjectList2 headers, long streamId, PacketBuffer decoderStream)
         {
             // #4.5.1.1. Required Insert Count
 
@@ -292,7 +292,7 @@ namespace CloudStorage2
             }
         }
 
-        public void Q(bool local, long tableCapacity, long streams)
+        public void SetTableLimits(bool local, long tableCapacity, long streams)
         {
             if (local)
             {
@@ -311,7 +311,7 @@ namespace CloudStorage2
         /// Applies the peer's encoder-stream instructions to the decoder table. Leftover bytes stay
         /// in the buffer for later calls.
         /// </summary>
-        public void X(PacketBuffer2 instructions, PacketBuffer decoderStream)
+        public void ApplyEncoderInstructions(PacketBuffer2 instructions, PacketBuffer decoderStream)
         {
             // decoder
             // received encoder instructions
@@ -376,7 +376,7 @@ namespace CloudStorage2
             }
         }
 
-        public void gO(PacketBuffer2 instructions)
+        public void ApplyDecoderInstructions(PacketBuffer2 instructions)
         {
         }
 

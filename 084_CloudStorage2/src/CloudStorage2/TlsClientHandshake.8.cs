@@ -539,7 +539,7 @@ namespace CloudStorage2
 
 			private System.Runtime.CompilerServices.TaskAwaiter<short> versionAwaiter;
 
-			private System.Runtime.CompilerServices.TaskAwaiter m;
+			private System.Runtime.CompilerServices.TaskAwaiter pendingAwaiter;
 
 			void System.Runtime.CompilerServices.IAsyncStateMachine.MoveNext()
 			{
@@ -595,7 +595,7 @@ namespace CloudStorage2
 			private bool AwaitTask(Task task, int nextState)
 			{
 				System.Runtime.CompilerServices.TaskAwaiter pending = task.GetAwaiter();
-				m = pending;
+				pendingAwaiter = pending;
 				if (pending.IsCompleted)
 				{
 					return false;
@@ -608,8 +608,8 @@ namespace CloudStorage2
 
 			private void CompleteAwait()
 			{
-				System.Runtime.CompilerServices.TaskAwaiter pending = m;
-				m = default(System.Runtime.CompilerServices.TaskAwaiter);
+				System.Runtime.CompilerServices.TaskAwaiter pending = pendingAwaiter;
+				pendingAwaiter = default(System.Runtime.CompilerServices.TaskAwaiter);
 				State = -1;
 				pending.GetResult();
 			}

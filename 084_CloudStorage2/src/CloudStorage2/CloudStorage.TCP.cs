@@ -82,27 +82,27 @@ namespace CloudStorage2
 			{
 				if (reader.AsksForValue())
 				{
-					return this.GetRequireAuth().ToString();
+					return this.GetTcpNoDelay().ToString();
 				}
-				this.SetAllowRenegotiation(reader.ValueAsBool());
+				this.SetTcpNoDelay(reader.ValueAsBool());
 				return "";
 			}
 			if (reader.NameEquals("InBufferSize"))
 			{
 				if (reader.AsksForValue())
 				{
-					return this.GetBufferLimit().ToString();
+					return this.GetInBufferSize().ToString();
 				}
-				this.SetBufferLimit(reader.ValueAsInt());
+				this.SetInBufferSize(reader.ValueAsInt());
 				return "";
 			}
 			if (reader.NameEquals("OutBufferSize"))
 			{
 				if (reader.AsksForValue())
 				{
-					return this.GetMaxAttempts().ToString();
+					return this.GetOutBufferSize().ToString();
 				}
-				this.SetMaxAttempts(reader.ValueAsInt());
+				this.SetOutBufferSize(reader.ValueAsInt());
 				return "";
 			}
 			if (reader.NameEquals("MaxLineLength"))
@@ -160,9 +160,9 @@ namespace CloudStorage2
 			{
 				if (reader.AsksForValue())
 				{
-					return this.GetTotalBytes().ToString();
+					return this.GetMaxTransferRate().ToString();
 				}
-				SetTotalBytes(reader.ValueAsLong());
+				SetMaxTransferRate(reader.ValueAsLong());
 				return "";
 			}
 			if (reader.NameEquals("RaiseProxyReadErrors"))
@@ -493,43 +493,43 @@ namespace CloudStorage2
 			{
 				if (reader.AsksForValue())
 				{
-					return this.IsEncryptionEnabled().ToString();
+					return this.IsTcpKeepAlive().ToString();
 				}
-				this.SetEncryptionEnabled(reader.ValueAsBool());
+				this.SetTcpKeepAlive(reader.ValueAsBool());
 				return "";
 			}
 			if (reader.NameEquals("KeepAliveTime"))
 			{
 				if (reader.AsksForValue())
 				{
-					return this.GetRetryCount().ToString();
+					return this.GetTcpKeepAliveTime().ToString();
 				}
-				this.SetRetryCount(reader.ValueAsInt());
+				this.SetTcpKeepAliveTime(reader.ValueAsInt());
 				return "";
 			}
 			if (reader.NameEquals("KeepAliveInterval"))
 			{
 				if (reader.AsksForValue())
 				{
-					return this.GetPortRange().ToString();
+					return this.GetTcpKeepAliveInterval().ToString();
 				}
-				this.SetPortRange(reader.ValueAsInt());
+				this.SetTcpKeepAliveInterval(reader.ValueAsInt());
 				return "";
 			}
 			if (reader.NameEquals("LingerTime"))
 			{
 				if (reader.AsksForValue())
 				{
-					return GetSendLimit().ToString();
+					return GetLingerTime().ToString();
 				}
-				SetReceiveLimit(reader.ValueAsInt());
+				SetLingerTime(reader.ValueAsInt());
 				return "";
 
 			}
 			if (reader.NameEquals("Linger"))
 			{
-				if (reader.AsksForValue()) return GetInsecureFlag().ToString();
-				this.SetCompression(reader.ValueAsBool());
+				if (reader.AsksForValue()) return GetLinger().ToString();
+				this.SetLinger(reader.ValueAsBool());
 				return "";
 
 			}

@@ -70,93 +70,93 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 		}
 	}
 	
-	public void SetCompression(bool value) {
+	public void SetLinger(bool value) {
 		lock (this.syncObject) {
 			engine.SetStatusFlag(value);
 		}
 	}
 	
-	public bool GetInsecureFlag() {
+	public bool GetLinger() {
 		return engine.GetLingerEnabled();
 	}
 	
-	public void SetReceiveLimit(int value) {
+	public void SetLingerTime(int value) {
 		lock (this.syncObject) {
 			engine.SetLingerTime(value);
 		}
 	}
 	
-	public int GetSendLimit() {
+	public int GetLingerTime() {
 		return engine.GetLingerTime();
 	}
 	
-	public void SetAllowRenegotiation(bool value) {
+	public void SetTcpNoDelay(bool value) {
 		lock (this.syncObject) {
 			engine.SetDebugEnabled(value);
 		}
 	}
 	
-	public bool GetRequireAuth() {
+	public bool GetTcpNoDelay() {
 		return engine.GetDefaultCharsetMode();
 	}
 	
-	public virtual void SetEncryptionEnabled(bool value) {
+	public virtual void SetTcpKeepAlive(bool value) {
 		lock (this.syncObject) {
 			engine.SetUpdatesAsync(value);
 		}
 	}
 	
-	public virtual bool IsEncryptionEnabled() {
+	public virtual bool IsTcpKeepAlive() {
 		return engine.GetKeepAliveEnabled();
 	}
 	
-	public void SetRetryCount(int value) {
+	public void SetTcpKeepAliveTime(int value) {
 		lock (this.syncObject) {
 			engine.SetKeepAliveTime(value);
 		}
 	}
 	
-	public int GetRetryCount() {
+	public int GetTcpKeepAliveTime() {
 		return engine.ThrowIfCancellationRequested();
 	}
 	
-	public virtual void SetPortRange(int value) {
+	public virtual void SetTcpKeepAliveInterval(int value) {
 		lock (this.syncObject) {
 			engine.SetKeepAliveInterval(value);
 		}
 	}
 	
-	public virtual int GetPortRange() {
+	public virtual int GetTcpKeepAliveInterval() {
 		return engine.GetCharset();
 	}
 	
-	public virtual void SetBufferLimit(int value) {
+	public virtual void SetInBufferSize(int value) {
 		lock (this.syncObject) {
 			engine.ApplyReceiveBufferSize(value);
 		}
 	}
 	
-	public int GetBufferLimit() {
+	public int GetInBufferSize() {
 		return engine.GetCharsetMode();
 	}
 	
-	public virtual void SetMaxAttempts(int value) {
+	public virtual void SetOutBufferSize(int value) {
 		lock (this.syncObject) {
 			engine.SetSendBufferSize(value);
 		}
 	}
 	
-	public int GetMaxAttempts() {
+	public int GetOutBufferSize() {
 		return engine.IsWindows();
 	}
 	
-	internal void SetTotalBytes(long value) {
+	internal void SetMaxTransferRate(long value) {
 		lock (this.syncObject) {
 			engine.SetRateLimit(value);
 		}
 	}
 	
-	internal long GetTotalBytes() {
+	internal long GetMaxTransferRate() {
 		return ((SocketConnection)engine).GetCharsetMode();
 	}
 	

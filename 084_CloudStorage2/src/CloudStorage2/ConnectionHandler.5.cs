@@ -201,7 +201,7 @@ namespace CloudStorage2 {
           try {
             // A GetMaxAttempts of 0 means the default 64 KiB buffer; any other value sets the
             // buffer size.
-            byte[] buffer = new byte[GetMaxAttempts() == 0 ? 65536 : GetMaxAttempts()];
+            byte[] buffer = new byte[GetOutBufferSize() == 0 ? 65536 : GetOutBufferSize()];
             int bytesRead;
             while ((bytesRead = await source.ReadIntoAsync(buffer, 0, buffer.Length)) > 0) {
               await SendPacketAsync(buffer, 0, bytesRead, 1);

@@ -102,8 +102,8 @@ namespace CloudStorage2
 			// higher. On older systems they keep whatever value was set before.
 			if (!(PlatformInfo.GetOsMajorVersion() < 6))
 			{
-				SetBufferLimit(65536);
-				SetMaxAttempts(16384);
+				SetInBufferSize(65536);
+				SetOutBufferSize(16384);
 			}
 			base.useLocalHostName = false;
 			base.useAnyAddressFallback = true;
@@ -416,22 +416,22 @@ namespace CloudStorage2
 			{
 				if (request.IsGet())
 				{
-					prop = IsEncryptionEnabled().ToString();
+					prop = IsTcpKeepAlive().ToString();
 				}
 				else
 				{
-					SetEncryptionEnabled(request.GetBool());
+					SetTcpKeepAlive(request.GetBool());
 				}
 			}
 			else if (request.Matches("Linger"))
 			{
 				if (request.IsGet())
 				{
-					prop = GetInsecureFlag().ToString();
+					prop = GetLinger().ToString();
 				}
 				else
 				{
-					SetCompression(request.GetBool());
+					SetLinger(request.GetBool());
 				}
 			}
 			else if (request.Matches("DefaultConnectionTimeout"))
@@ -663,19 +663,19 @@ namespace CloudStorage2
 				starter.Connection.ReceiveData(GetKey());
 				starter.Connection.SetEncrypted(GetAuthenticatorName());
 				starter.Connection.SetTimeout(IsTransportReady());
-				starter.Connection.SetCompression(GetInsecureFlag());
-				starter.Connection.SetAllowRenegotiation(GetRequireAuth());
-				starter.Connection.SetRetryCount(GetRetryCount());
-				starter.Connection.SetEncryptionEnabled(IsEncryptionEnabled());
-				starter.Connection.SetMaxAttempts(GetMaxAttempts());
-				starter.Connection.SetBufferLimit(GetBufferLimit());
+				starter.Connection.SetLinger(GetLinger());
+				starter.Connection.SetTcpNoDelay(GetTcpNoDelay());
+				starter.Connection.SetTcpKeepAliveTime(GetTcpKeepAliveTime());
+				starter.Connection.SetTcpKeepAlive(IsTcpKeepAlive());
+				starter.Connection.SetOutBufferSize(GetOutBufferSize());
+				starter.Connection.SetInBufferSize(GetInBufferSize());
 				starter.Connection.SetNoDelay(GetNoDelay());
-				starter.Connection.SetTotalBytes(GetTotalBytes());
+				starter.Connection.SetMaxTransferRate(GetMaxTransferRate());
 				starter.Connection.SetCharsetMode(GetCharsetMode());
 				starter.Connection.SetCharset(GetCharset());
 				starter.Connection.SetThreadCulture(((ITimeoutSettings)this).GetThreadCulture());
 				starter.Connection.SetThreadUICulture(((ITimeoutSettings)this).GetThreadUICulture());
-				starter.Connection.SetPortRange(GetPortRange());
+				starter.Connection.SetTcpKeepAliveInterval(GetTcpKeepAliveInterval());
 				starter.Connection.SetTransportMode(((ConnectionHandler)this).IsTransportConnected());
 				starter.Connection.SetStatus(statusFlags);
 				starter.Connection.SetSecurityProvider(GetSecurityProvider());

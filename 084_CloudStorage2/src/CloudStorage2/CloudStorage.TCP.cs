@@ -278,9 +278,9 @@ namespace CloudStorage2
 			{
 				if (reader.AsksForValue())
 				{
-					return this.GetRecording().ToString();
+					return this.GetReuseSslSession().ToString();
 				}
-				SetRecording(reader.ValueAsBool());
+				SetReuseSslSession(reader.ValueAsBool());
 				return "";
 			}
 			if (reader.NameEquals("SSLProvider"))
@@ -291,8 +291,8 @@ namespace CloudStorage2
 			}
 			if (reader.NameEquals("SSLCipherStrength"))
 			{
-				if (reader.AsksForValue()) return GetKeepAliveInterval().ToString();
-				this.SetKeepAliveInterval(reader.ValueAsInt());
+				if (reader.AsksForValue()) return GetSslCipherStrength().ToString();
+				this.SetSslCipherStrength(reader.ValueAsInt());
 				return "";
 			}
 			if (reader.NameEquals("SSLEnabledProtocols"))
@@ -306,8 +306,8 @@ namespace CloudStorage2
 			}
 			if (reader.NameEquals("SSLClientMode"))
 			{
-				if (reader.AsksForValue()) return GetAllowSessionReuse().ToString();
-				this.SetAllowSessionReuse(reader.ValueAsBool());
+				if (reader.AsksForValue()) return GetSslClientMode().ToString();
+				this.SetSslClientMode(reader.ValueAsBool());
 				return "";
 			}
 			if (reader.NameEquals("SSLKeyLogFile"))
@@ -318,21 +318,21 @@ namespace CloudStorage2
 			}
 			if (reader.NameEquals("UseDefaultCredentials"))
 			{
-				if (reader.AsksForValue()) return GetServerSide().ToString();
-				SetServerSide(reader.ValueAsBool());
+				if (reader.AsksForValue()) return GetUseDefaultCredentials().ToString();
+				SetUseDefaultCredentials(reader.ValueAsBool());
 				return "";
 
 			}
 			if (reader.NameEquals("AcceptAnyServerCert"))
 			{
-				if (reader.AsksForValue()) return IsSilent().ToString();
-				SetSilent(reader.ValueAsBool());
+				if (reader.AsksForValue()) return IsAcceptAnyServerCert().ToString();
+				SetAcceptAnyServerCert(reader.ValueAsBool());
 				return "";
 			}
 			if (reader.NameEquals("SSLEnableRenegotiation"))
 			{
-				if (reader.AsksForValue()) return GetCheckHostName().ToString();
-				SetCheckHostName(reader.ValueAsBool());
+				if (reader.AsksForValue()) return GetSslEnableRenegotiation().ToString();
+				SetSslEnableRenegotiation(reader.ValueAsBool());
 				return "";
 			}
 			if (reader.NameEquals("ExtendedProtection"))
@@ -541,8 +541,8 @@ namespace CloudStorage2
 			}
 			if (reader.NameEquals("UseNTLMV2"))
 			{
-				if (reader.AsksForValue()) return IsProxyEnabled().ToString();
-				this.SetProxyEnabled(reader.ValueAsBool());
+				if (reader.AsksForValue()) return IsUseNtlmV2().ToString();
+				this.SetUseNtlmV2(reader.ValueAsBool());
 				return "";
 			}
 			if (reader.NameEquals("KerberosKDC"))

@@ -19,7 +19,7 @@ namespace CloudStorage2
                 {
                     throw new CodecException(702, "Functionality not available on " + PlatformInfo.GetFrameworkName() + ".");
                 }
-                PlatformTlsNegotiator PlatformNegotiator = new PlatformTlsNegotiator(allowSessionReuse, isServerSide, GetKeepAliveInterval(), GetSecurityProvider(), GetVerifyDepth(), isRecording, maxHandshakeRounds, useInsecureFallback);
+                PlatformTlsNegotiator PlatformNegotiator = new PlatformTlsNegotiator(allowSessionReuse, isServerSide, GetSslCipherStrength(), GetSecurityProvider(), GetVerifyDepth(), isRecording, maxHandshakeRounds, useInsecureFallback);
                 PlatformNegotiator.D(cipherOverride);
                 PlatformNegotiator.ApplyPolicy(cipherPolicy);
                 Negotiator = PlatformNegotiator;

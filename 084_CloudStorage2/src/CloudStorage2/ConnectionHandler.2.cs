@@ -201,7 +201,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	internal string ComputeAuthToken(string user, string password, string domain, string workstation, string challenge) {
 		if (authenticator == null) {
 			authenticator = new NtlmAuthenticator(false, IsRunning, checkRevocation);
-			authenticator.SetSessionKeyRequested(this.IsProxyEnabled());
+			authenticator.SetSessionKeyRequested(this.IsUseNtlmV2());
 			authenticator.SetChannelBindings(this.GetCertificateOverride());
 		}
 		try {

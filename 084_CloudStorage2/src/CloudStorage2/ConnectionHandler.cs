@@ -460,12 +460,12 @@ namespace CloudStorage2
             allowResumption = value;
         }
 
-        public void SetProxyEnabled(bool value)
+        public void SetUseNtlmV2(bool value)
         {
             isProxyEnabled = value;
         }
 
-        public bool IsProxyEnabled()
+        public bool IsUseNtlmV2()
         {
             return isProxyEnabled;
         }
@@ -619,12 +619,12 @@ namespace CloudStorage2
             useSecureFallback = other.useSecureFallback;
         }
 
-        public bool GetRecording()
+        public bool GetReuseSslSession()
         {
             return isRecording;
         }
 
-        public void SetRecording(bool value)
+        public void SetReuseSslSession(bool value)
         {
             isRecording = value;
         }
@@ -679,22 +679,22 @@ namespace CloudStorage2
             effectiveSecurityMode = securityMode == 0 ? 1 : securityMode;
         }
 
-        public bool GetAllowSessionReuse()
+        public bool GetSslClientMode()
         {
             return allowSessionReuse;
         }
 
-        public void SetAllowSessionReuse(bool value)
+        public void SetSslClientMode(bool value)
         {
             allowSessionReuse = value;
         }
 
-        public bool GetCheckHostName()
+        public bool GetSslEnableRenegotiation()
         {
             return checkHostName;
         }
 
-        public void SetCheckHostName(bool value)
+        public void SetSslEnableRenegotiation(bool value)
         {
             checkHostName = value;
         }
@@ -709,12 +709,12 @@ namespace CloudStorage2
             return enableRenegotiation;
         }
 
-        public bool GetServerSide()
+        public bool GetUseDefaultCredentials()
         {
             return isServerSide;
         }
 
-        public void SetServerSide(bool value)
+        public void SetUseDefaultCredentials(bool value)
         {
             isServerSide = value;
         }
@@ -825,12 +825,12 @@ namespace CloudStorage2
             if (HasStatusFlags()) return "Internal"; else return GetSecurityProvider();
         }
 
-        public void SetSilent(bool value)
+        public void SetAcceptAnyServerCert(bool value)
         {
             acceptAllCertificates = value;
         }
 
-        public bool IsSilent()
+        public bool IsAcceptAnyServerCert()
         {
             return acceptAllCertificates;
         }
@@ -849,12 +849,12 @@ namespace CloudStorage2
             return clientCertificate;
         }
 
-        public void SetKeepAliveInterval(int value)
+        public void SetSslCipherStrength(int value)
         {
             keepAliveInterval = value;
         }
 
-        public int GetKeepAliveInterval()
+        public int GetSslCipherStrength()
         {
             return keepAliveInterval;
         }

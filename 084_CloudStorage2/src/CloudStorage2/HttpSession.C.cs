@@ -552,7 +552,7 @@ namespace CloudStorage2
 		// UseNTLMv2 of the connection.
 		private bool RequiresSessionKey()
 		{
-			return IsProxyEnabled();
+			return IsUseNtlmV2();
 		}
 		#endregion
 

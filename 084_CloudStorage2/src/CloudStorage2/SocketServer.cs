@@ -60,7 +60,7 @@ namespace CloudStorage2
 			if (owner is IListingEvents)
 			{
 				callbacks = (IListingEvents)owner;
-				SetAllowSessionReuse(false);
+				SetSslClientMode(false);
 				try
 				{
 					// If the security mode cannot be set, the CodecException is ignored and
@@ -87,7 +87,7 @@ namespace CloudStorage2
 			cleaningUp = false;
 			isActive = false;
 			options = new CertificateCache();
-			SetCheckHostName(false);
+			SetSslEnableRenegotiation(false);
 			SetSslOptions(3072);
 			dhGroupBits = 2048;
 			connections = new ConcurrentDictionary<object, object>();
@@ -343,11 +343,11 @@ namespace CloudStorage2
 			{
 				if (request.IsGet())
 				{
-					prop = GetKeepAliveInterval().ToString();
+					prop = GetSslCipherStrength().ToString();
 				}
 				else
 				{
-					SetKeepAliveInterval(request.GetInt());
+					SetSslCipherStrength(request.GetInt());
 				}
 			}
 			else if (request.Matches("SSLEnabledProtocols"))
@@ -405,11 +405,11 @@ namespace CloudStorage2
 			{
 				if (request.IsGet())
 				{
-					prop = GetAllowSessionReuse().ToString();
+					prop = GetSslClientMode().ToString();
 				}
 				else
 				{
-					SetAllowSessionReuse(request.GetBool());
+					SetSslClientMode(request.GetBool());
 				}
 			}
 			else if (request.Matches("KeepAlive"))
@@ -679,7 +679,7 @@ namespace CloudStorage2
 				starter.Connection.SetTransportMode(((ConnectionHandler)this).IsTransportConnected());
 				starter.Connection.SetStatus(statusFlags);
 				starter.Connection.SetSecurityProvider(GetSecurityProvider());
-				starter.Connection.SetKeepAliveInterval(GetKeepAliveInterval());
+				starter.Connection.SetSslCipherStrength(GetSslCipherStrength());
 				starter.Connection.SetCipherSuites(GetCipherSuites());
 				starter.Connection.SetSslOptions(GetSslOptions());
 				starter.Connection.SetEcCurveList(((ConnectionHandler)this).GetEcCurveList());
@@ -687,16 +687,16 @@ namespace CloudStorage2
 				starter.Connection.SetPreferredGroups(GetPreferredGroups());
 				starter.Connection.SetSignatureSchemes(GetSignatureSchemes());
 				starter.Connection.SetVerifyDepth(GetVerifyDepth());
-				starter.Connection.SetRecording(GetRecording());
+				starter.Connection.SetReuseSslSession(GetReuseSslSession());
 				starter.Connection.SetSecurityMode(GetSecurityMode());
 				starter.Connection.SetSecurityProvider(GetSecurityProvider());
-				starter.Connection.SetAllowSessionReuse(false);
+				starter.Connection.SetSslClientMode(false);
 				starter.Connection.SetSigningCertificate(GetSigningCertificate());
 				starter.Connection.SetCertPolicy(GetCertPolicy());
 				starter.Connection.SetAlpnProtocols(((ConnectionHandler)this).GetAlpnProtocols());
 				starter.Connection.OnSecurityChanged(IsTls13Supported2());
 				starter.Connection.CopyFallbackFrom(this);
-				starter.Connection.SetCheckHostName(GetCheckHostName());
+				starter.Connection.SetSslEnableRenegotiation(GetSslEnableRenegotiation());
 				starter.Connection.maxPacketSize = dhGroupBits;
 				starter.Connection.SetIdleTimeout(IsTransportConnected());
 				starter.Connection.SetEnableRenegotiation(GetEnableRenegotiation());

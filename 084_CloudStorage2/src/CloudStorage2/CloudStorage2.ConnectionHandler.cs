@@ -38,8 +38,8 @@ namespace CloudStorage2
                 InternalNegotiator.SetSupportedSignatureSchemes(signatureSchemes);
                 InternalNegotiator.SetSupportedKeyGroups(namedGroups);
                 InternalNegotiator.SetPreferredKeyGroups(preferredGroups);
-                InternalNegotiator.SetCertificatePath(cipherOverride);
-                InternalNegotiator.SetSessionId(serverRandom);
+                InternalNegotiator.SetApplicationProtocols(cipherOverride);
+                InternalNegotiator.SetExtraExtensions(serverRandom);
                 InternalNegotiator.SetRequireClientCert(allowResumption);
                 InternalNegotiator.SetKeySize(maxPacketSize);
                 InternalNegotiator.SetSniHostName(caBundlePaths);
@@ -109,7 +109,7 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    clientId = ((TlsClientHandshake)Negotiator).GetCertificateName();
+                    clientId = ((TlsClientHandshake)Negotiator).GetAlpnProtocol();
                 }
             }
             return true;

@@ -294,7 +294,7 @@ namespace CloudStorage2
                     tlsHandshake.SetProtocolFlags(12288);
                     tlsHandshake.SetHostNameFilter("TLS_AES_128_GCM_SHA256;TLS_AES_256_GCM_SHA384;TLS_CHACHA20_POLY1305_SHA256");
                     tlsHandshake.SetSupportedKeyGroups("ecdhe_x25519,ecdhe_secp256r1,ecdhe_secp384r1,ecdhe_secp521r1");
-                    tlsHandshake.SetCertificatePath(serverName);
+                    tlsHandshake.SetApplicationProtocols(serverName);
                     tlsHandshake.SetExporterSecret(localParameters.Encode());
                     await tlsHandshake.ProcessRecordAsync(this);
                 }

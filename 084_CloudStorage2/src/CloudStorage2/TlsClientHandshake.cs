@@ -238,11 +238,11 @@ namespace CloudStorage2 {
 			extensionSettings = value;
 		}
 
-		public void SetCertificatePath(string value) {
+		public void SetApplicationProtocols(string value) {
 			applicationProtocols = value;
 		}
 
-		public string GetCertificateName() {
+		public string GetAlpnProtocol() {
 			return alpnProtocol;
 		}
 
@@ -317,7 +317,7 @@ namespace CloudStorage2 {
 			return useExtendedMaster;
 		}
 
-		public void SetSessionId(byte[] value) {
+		public void SetExtraExtensions(byte[] value) {
 			extraExtensions = value;
 		}
 

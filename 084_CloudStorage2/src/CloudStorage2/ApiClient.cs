@@ -108,7 +108,7 @@ namespace CloudStorage2
 			fileSize = 0L;
 			// Runs after the fields above are zeroed, so the base retry setting is always restored
 			// to 1 on every reset.
-			SetRetryCount(1);
+			SetFollowRedirects(1);
 			SetRequestContentType("application/json");
 			config.Reset();
 			permissionMessage.Reset();

@@ -112,7 +112,7 @@ namespace CloudStorage2
                 TextBuilder3 contentHeaders = new TextBuilder3();
                 // Method, referrer and retry count are saved here and restored in the finally
                 // block, so the per-upload settings never leak into later requests.
-                int savedChunkSize = GetRetryCount();
+                int savedChunkSize = GetFollowRedirects();
                 try
                 {
                     headerBuffer.SetTo(GetRequestContentType());
@@ -140,7 +140,7 @@ namespace CloudStorage2
                     else if (isTransferring && StartByte > 0)
                     {
                         SetRequestContentType("application/octet-stream");
-                        SetRetryCount(0);
+                        SetFollowRedirects(0);
                         await SendFragmentsAsync(totalSize, fileContent, requestBuffer.AsString());
                     }
                     else
@@ -149,7 +149,7 @@ namespace CloudStorage2
                         SetRequestContentType("application/octet-stream");
                         if (isTransferring)
                         {
-                            SetRetryCount(0);
+                            SetFollowRedirects(0);
                             await SendFragmentsAsync(totalSize, fileContent, requestBuffer.AsString());
                         }
                         else
@@ -167,7 +167,7 @@ namespace CloudStorage2
                     }
                     SetRequestContentType(headerBuffer.AsString());
                     SetExtraHeaders(contentHeaders.AsString());
-                    SetRetryCount(savedChunkSize);
+                    SetFollowRedirects(savedChunkSize);
                     LogTransfers = false;
                     ResetResponseState();
                 }

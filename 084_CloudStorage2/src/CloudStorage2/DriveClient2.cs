@@ -75,7 +75,7 @@ namespace CloudStorage2
             maxResults = -1;
             renameOnConflict = false;
             SetRequestContentType("application/json");
-            SetRetryCount(1);
+            SetFollowRedirects(1);
             changesNextLink.Reset();
             this.conflictBehavior.Reset();
             copyResourceId.Reset();

@@ -229,13 +229,13 @@ namespace CloudStorage2
 			RequireValue(etw.AsString(), "ResumeURL must be set before calling this method.");
 			// The retry count and referrer are borrowed for this probe and restored in the finally
 			// block, so later uploads are unaffected.
-			int savedRangeEnd = GetRetryCount();
+			int savedRangeEnd = GetFollowRedirects();
 			TextBuilder3 uploadUrlBuilder = new TextBuilder3();
 			TextBuilder3 headerBuilder = new TextBuilder3();
 			uploadUrlBuilder.SetTo(GetExtraHeaders());
 			headerBuilder.Add("Content-Length: 0\r\n");
 			headerBuilder.Add("Content-Range: bytes */*\r\n");
-			SetRetryCount(0);
+			SetFollowRedirects(0);
 			SetExtraHeaders(headerBuilder.AsString());
 			try
 			{
@@ -255,7 +255,7 @@ namespace CloudStorage2
 			}
 			finally
 			{
-				SetRetryCount(savedRangeEnd);
+				SetFollowRedirects(savedRangeEnd);
 				SetExtraHeaders(uploadUrlBuilder.AsString());
 				useBaseUrl = false;
 			}

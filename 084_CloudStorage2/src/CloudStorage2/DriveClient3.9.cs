@@ -30,7 +30,7 @@ namespace CloudStorage2 {
 			TextBuilder3 parentId;
 			parentId = new TextBuilder3();
 			int uplimit;
-			uplimit = GetRetryCount();
+			uplimit = GetFollowRedirects();
 			try {
 				correctedFileName.Append( GetRequestContentType());
 				parentId.Append( GetExtraHeaders());
@@ -64,7 +64,7 @@ namespace CloudStorage2 {
 					if (isTransferring) {
 						// Retries are turned off while fragments are sent; the saved count is
 						// restored in finally.
-						SetRetryCount(0);
+						SetFollowRedirects(0);
 						await SendFragmentsAsync(startOfKnownData, uploadData, RangesToUploadfor.GetText());
 					}
 					else await UploadWholeFileAsync(startOfKnownData, RangesToUploadfor.GetText());
@@ -73,7 +73,7 @@ namespace CloudStorage2 {
 				if (createsessionUri) DeleteFileQuietly( RangesToUploadfor.GetText());
 				SetRequestContentType( correctedFileName.GetText());
 				SetExtraHeaders ( parentId.GetText());
-				SetRetryCount( uplimit);
+				SetFollowRedirects( uplimit);
 				LogTransfers = false;
 				ResetResponseState();
 			}

@@ -220,7 +220,7 @@ namespace CloudStorage2
 			// Method, referrer and retry count are saved here and put back in the finally block,
 			// so the upload's own settings never outlive the call.
 			TextBuilder3 savedMethod = new TextBuilder3(), savedReferrer = new TextBuilder3();
-			int savedRetryCount = GetRetryCount();
+			int savedRetryCount = GetFollowRedirects();
 			try
 			{
 				savedMethod.SetTo(GetRequestContentType());
@@ -234,7 +234,7 @@ namespace CloudStorage2
 				if (length > 0 && isTransferring)
 				{
 					// Retries are switched off while the fragments of a session upload are sent.
-					SetRetryCount(0);
+					SetFollowRedirects(0);
 					await SendFragmentsAsync(length, fileContent, tempFile.AsString());
 					await WriteCommitArgsAsync(name, header, length, arg);
 					AddCustomHeader("arg", arg.AsString());
@@ -254,7 +254,7 @@ namespace CloudStorage2
 				if (tempFileCreated) DeleteFileQuietly(tempFile.AsString());
 				SetRequestContentType(savedMethod.AsString());
 				SetExtraHeaders(savedReferrer.AsString());
-				SetRetryCount(savedRetryCount);
+				SetFollowRedirects(savedRetryCount);
 				LogTransfers = false;
 				ResetResponseState();
 			}

@@ -73,7 +73,7 @@ namespace CloudStorage2 {
 			thumbnailFormat = 0;
 			thumbnailSize = 0;
 			SetRequestContentType("application/json");
-			SetRetryCount(1);
+			SetFollowRedirects(1);
 			this.clientSettings.Reset();
 			cacheKeyBuilder.Clear();
 			linkPasswordBuffer.Clear();

@@ -108,7 +108,7 @@ namespace CloudStorage2 {
             secretKey.Reset();
             PostAsync("us-east-1");
             SetMaxReadSize(64000);
-            SetRetryCount(1);
+            SetFollowRedirects(1);
             ConfigureSigner();
         }
         public string GetLocalFilePath() {

@@ -404,7 +404,7 @@ namespace CloudStorage2 {
       if (stream.IsPeerFinished()) return true;
       // A content-length of 0 or the -1 default never ends the response here, so it then depends
       // on the peer's FIN.
-      if (contentLength > 0 && session.GetBytesSent() >= contentLength) return true;
+      if (contentLength > 0 && session.GetBytesTransferred() >= contentLength) return true;
       return false;
     }
     public void Log(int level, string message, string type) {

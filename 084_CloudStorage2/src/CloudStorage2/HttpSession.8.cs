@@ -8,8 +8,8 @@ internal partial class HttpSession : HttpClientBase
  public async Task<string> ConfigAsync(ApiRequest Options)
  { if (Options.NameEquals("UsePlatformHTTPClient"))
    { if (Options.AsksForValue())
-       return IsPersistent().ToString();
-     SetPersistent(Options.ValueAsBool());
+       return IsUsePlatformHttpClient().ToString();
+     SetUsePlatformHttpClient(Options.ValueAsBool());
    }
    else if (Options.NameEquals("HttpVersion"))
    { if (Options.AsksForValue())
@@ -23,8 +23,8 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.NameEquals("UseChunkedEncoding"))
    { if (Options.AsksForValue())
-       return IsPipelined().ToString();
-     SetPipelined(Options.ValueAsBool());
+       return IsUseChunkedEncoding().ToString();
+     SetUseChunkedEncoding(Options.ValueAsBool());
    }
    else if (Options.NameEquals("IgnoreInvalidChunkHeaders")) { }
    else if (Options.NameEquals("AllowHTTPCompression"))
@@ -49,7 +49,7 @@ internal partial class HttpSession : HttpClientBase
      { TaskHelper.WaitFor(ApplyAuthenticationAsync(false));
        return GetAuthorizationString();
      }
-     SetPostData(Options.ValueString());
+     SetAuthorizationString(Options.ValueString());
    }
    else if (Options.NameEquals("TransferredDataLimit") || Options.NameEquals("MaxTransferredData"))
    { if (Options.AsksForValue())
@@ -71,7 +71,7 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.NameEquals("TransferredRequest"))
    { if (Options.AsksForValue())
-       return GetCookieHeader() ?? "";
+       return GetTransferredRequest() ?? "";
      EnableCookies(StringUtil.EqualsNoCase(Options.ValueText(), "On"));
    }
    else if (Options.NameEquals("SentHeaders") && Options.AsksForValue())
@@ -130,8 +130,8 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.NameEquals("IfModifiedSince"))
    { if (Options.AsksForValue())
-       return GetAcceptLanguage();
-     SetAcceptLanguage(Options.ValueText());
+       return GetIfModifiedSince();
+     SetIfModifiedSince(Options.ValueText());
    }
    else if (Options.NameEquals("LocalFile"))
    { if (Options.AsksForValue())
@@ -155,8 +155,8 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.NameEquals("EncodeURL"))
    { if (Options.AsksForValue())
-       return GetAllowRedirect().ToString();
-     SetAllowRedirect(Options.ValueAsBool());
+       return GetEncodeUrl().ToString();
+     SetEncodeUrl(Options.ValueAsBool());
    }
    else if (Options.NameEquals("EncodeQueryString"))
    { if (Options.AsksForValue())
@@ -205,8 +205,8 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.NameEquals("FollowRedirects"))
    { if (Options.AsksForValue())
-       return GetRetryCount().ToString();
-     SetRetryCount(Options.ValueAsInt());
+       return GetFollowRedirects().ToString();
+     SetFollowRedirects(Options.ValueAsInt());
    }
    else if (Options.NameEquals("MaxRedirectAttempts"))
    { if (Options.AsksForValue())

@@ -433,10 +433,10 @@ namespace CloudStorage2
 
 		public void SetPipelining(bool value)
 		{
-			SetPipelined(value);
+			SetUseChunkedEncoding(value);
 		}
 
-		public void SetPostData(string value)
+		public void SetAuthorizationString(string value)
 		{
 			authorizationHeader = value ?? "";
 		}

@@ -562,7 +562,7 @@ namespace CloudStorage2 {
 			RequestHeaders = ae ? new ByteBuffer3() : null;
 		} // EnableCookies
 
-		public string GetCookieHeader() {
+		public string GetTransferredRequest() {
 			return RequestHeaders == null ? "" : StringUtil.FromUtf8(RequestHeaders.ToBytes());
 		} // GetCookieHeader
 
@@ -574,11 +574,11 @@ namespace CloudStorage2 {
 			acceptsGzip = ae;
 		} // SetAcceptsGzip
 
-		public bool IsPipelined() {
+		public bool IsUseChunkedEncoding() {
 			return allowAutoRedirect;
 		} // IsPipelined
 
-		public void SetPipelined(bool ae) {
+		public void SetUseChunkedEncoding(bool ae) {
 			allowAutoRedirect = ae;
 		} // SetPipelined
 
@@ -645,11 +645,11 @@ namespace CloudStorage2 {
 			}
 		} // ApplyProxyAuthentication
 
-		public bool GetAllowRedirect() {
+		public bool GetEncodeUrl() {
 			return allowRedirect;
 		} // GetAllowRedirect
 
-		public void SetAllowRedirect(bool ae) {
+		public void SetEncodeUrl(bool ae) {
 			allowRedirect = ae;
 		} // SetAllowRedirect
 
@@ -709,11 +709,11 @@ namespace CloudStorage2 {
 			DefaultUserAgent = ae ?? "";
 		} // SetCharset
 
-		public string GetAcceptLanguage() {
+		public string GetIfModifiedSince() {
 			return acceptLanguage2;
 		} // GetAcceptLanguage
 
-		public void SetAcceptLanguage(string ae) {
+		public void SetIfModifiedSince(string ae) {
 			acceptLanguage2 = ae ?? "";
 		} // SetAcceptLanguage
 
@@ -729,11 +729,11 @@ namespace CloudStorage2 {
 			return UserAgent;
 		} // GetStatusLine
 
-		public bool IsPersistent() {
+		public bool IsUsePlatformHttpClient() {
 			return isAuthenticated;
 		} // IsPersistent
 
-		public void SetPersistent(bool ae) {
+		public void SetUsePlatformHttpClient(bool ae) {
 			isAuthenticated = ae;
 		} // SetPersistent
 
@@ -762,11 +762,11 @@ namespace CloudStorage2 {
 			}
 		} // SetHttpVersion
 
-		public int GetRetryCount() {
+		public int GetFollowRedirects() {
 			return retryCount;
 		} // GetRetryCount
 
-		public void SetRetryCount(int ae) {
+		public void SetFollowRedirects(int ae) {
 			retryCount = ae;
 		} // SetRetryCount
 
@@ -811,7 +811,7 @@ namespace CloudStorage2 {
 			return headersOut.Text();
 		} // GetOutputString
 
-		public long GetBytesSent() {
+		public long GetBytesTransferred() {
 			return bytesReceived2;
 		} // GetBytesSent
 

@@ -122,7 +122,7 @@ namespace CloudStorage2
 			responseCursor = new JsonCursor(this, context);
 			
 			// This overrides the field default of 5 for every new instance.
-			SetRetryCount(1);
+			SetFollowRedirects(1);
 			
 			
 			this.successTitle = "Authorization Successful";

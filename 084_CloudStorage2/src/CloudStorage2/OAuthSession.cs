@@ -486,7 +486,7 @@ namespace CloudStorage2 {
       }
       else if (line.NameEquals("OAuthTransferredRequest")) {
         if (line.AsksForValue()) {
-          retVal = GetCookieHeader() ?? "";
+          retVal = GetTransferredRequest() ?? "";
         }
         else {
           EnableCookies(StringUtil.EqualsNoCase(line.ValueText(), "On"));

@@ -358,7 +358,7 @@ namespace CloudStorage2 {
 					AddCustomLongHeader("length", this.readLength);
 				}
 				BeginTransfer(true);
-				SetRetryCount(1);
+				SetFollowRedirects(1);
 				await this.SendDataAsync(url.AsString(), 1, "", false);
 			} finally {
 				RestartTransfer();
@@ -651,7 +651,7 @@ namespace CloudStorage2 {
 
 		protected internal override void ResetResponseState() {
 			useDataNodeUrl = false;
-			SetRetryCount(0);
+			SetFollowRedirects(0);
 			base.ResetResponseState();
 		}
 

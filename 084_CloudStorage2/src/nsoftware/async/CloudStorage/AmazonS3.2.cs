@@ -750,14 +750,14 @@ namespace nsoftware.async.CloudStorage {
     public AmazonS3FollowRedirects FollowRedirects {
       get {
         try {
-          return (AmazonS3FollowRedirects) obj.GetRetryCount();
+          return (AmazonS3FollowRedirects) obj.GetFollowRedirects();
         } catch (CodecException ex) {
           throw new CloudStorageException(ex, "AmazonS3");
         }
       }
       set {
         try {
-          obj.SetRetryCount((int) value);
+          obj.SetFollowRedirects((int) value);
         } catch (CodecException ex) {
           throw new CloudStorageException(ex, "AmazonS3");
         }

@@ -656,7 +656,7 @@ namespace nsoftware.@async.CloudStorage {
     public DigitalOceanFollowRedirects FollowRedirects {
       get {
         try {
-          return (DigitalOceanFollowRedirects)obj.GetRetryCount();
+          return (DigitalOceanFollowRedirects)obj.GetFollowRedirects();
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -664,7 +664,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.SetRetryCount((int)value);
+          obj.SetFollowRedirects((int)value);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");

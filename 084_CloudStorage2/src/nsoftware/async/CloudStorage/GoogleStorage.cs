@@ -258,7 +258,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Same as above: the GoogleStorageFollowRedirects values must match the
 					// integers the client stores.
-					return (GoogleStorageFollowRedirects) ((int) storageClient.GetRetryCount());
+					return (GoogleStorageFollowRedirects) ((int) storageClient.GetFollowRedirects());
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -266,7 +266,7 @@ namespace nsoftware.@async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.SetRetryCount((int) value);
+					storageClient.SetFollowRedirects((int) value);
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");

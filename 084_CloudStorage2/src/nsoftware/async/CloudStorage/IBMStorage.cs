@@ -577,13 +577,13 @@ namespace nsoftware.@async.CloudStorage {
     public IBMStorageFollowRedirects FollowRedirects {
       get {
         try {
-          return ((IBMStorageFollowRedirects)(obj.GetRetryCount()));
+          return ((IBMStorageFollowRedirects)(obj.GetFollowRedirects()));
         }
         catch (CodecException ce) { throw new CloudStorageException(ce, "IBMStorage"); }
       }
       set {
         try {
-          obj.SetRetryCount(((int)(value)));
+          obj.SetFollowRedirects(((int)(value)));
         }
         catch (CodecException ce) { throw new CloudStorageException(ce, "IBMStorage"); }
       }

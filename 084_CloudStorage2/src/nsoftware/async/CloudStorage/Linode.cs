@@ -683,7 +683,7 @@ namespace nsoftware.@async.CloudStorage {
 				// This enum is read and stored through obj's retry-count accessors, so the enum's
 				// integer values are what those accessors hold.
 				try {
-					return (LinodeFollowRedirects) obj.GetRetryCount();
+					return (LinodeFollowRedirects) obj.GetFollowRedirects();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -691,7 +691,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.SetRetryCount((int) value);
+					obj.SetFollowRedirects((int) value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}

@@ -638,7 +638,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The redirect mode is stored and read through GetRetryCount and SetRetryCount, cast to
           // and from the enum.
-          return (WasabiFollowRedirects) obj.GetRetryCount();
+          return (WasabiFollowRedirects) obj.GetFollowRedirects();
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -646,7 +646,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.SetRetryCount((int) value);
+          obj.SetFollowRedirects((int) value);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");

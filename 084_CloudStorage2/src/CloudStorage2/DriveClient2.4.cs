@@ -112,7 +112,7 @@ namespace CloudStorage2
                 TextBuilder3 contentHeaders = new TextBuilder3();
                 // Method, referrer and retry count are saved here and restored in the finally
                 // block, so the per-upload settings never leak into later requests.
-                int savedChunkSize = GetFollowRedirects();
+                int savedFollowRedirects = GetFollowRedirects();
                 try
                 {
                     headerBuffer.SetTo(GetRequestContentType());
@@ -167,7 +167,7 @@ namespace CloudStorage2
                     }
                     SetRequestContentType(headerBuffer.AsString());
                     SetExtraHeaders(contentHeaders.AsString());
-                    SetFollowRedirects(savedChunkSize);
+                    SetFollowRedirects(savedFollowRedirects);
                     LogTransfers = false;
                     ResetResponseState();
                 }

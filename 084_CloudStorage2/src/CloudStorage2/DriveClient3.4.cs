@@ -229,7 +229,7 @@ namespace CloudStorage2
 			RequireValue(etw.AsString(), "ResumeURL must be set before calling this method.");
 			// The retry count and referrer are borrowed for this probe and restored in the finally
 			// block, so later uploads are unaffected.
-			int savedRangeEnd = GetFollowRedirects();
+			int savedFollowRedirects = GetFollowRedirects();
 			TextBuilder3 uploadUrlBuilder = new TextBuilder3();
 			TextBuilder3 headerBuilder = new TextBuilder3();
 			uploadUrlBuilder.SetTo(GetExtraHeaders());
@@ -255,7 +255,7 @@ namespace CloudStorage2
 			}
 			finally
 			{
-				SetFollowRedirects(savedRangeEnd);
+				SetFollowRedirects(savedFollowRedirects);
 				SetExtraHeaders(uploadUrlBuilder.AsString());
 				useBaseUrl = false;
 			}

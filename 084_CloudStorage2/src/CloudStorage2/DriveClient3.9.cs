@@ -29,8 +29,8 @@ namespace CloudStorage2 {
 			correctedFileName = new TextBuilder3();
 			TextBuilder3 parentId;
 			parentId = new TextBuilder3();
-			int uplimit;
-			uplimit = GetFollowRedirects();
+			int savedFollowRedirects;
+			savedFollowRedirects = GetFollowRedirects();
 			try {
 				correctedFileName.Append( GetRequestContentType());
 				parentId.Append( GetExtraHeaders());
@@ -73,7 +73,7 @@ namespace CloudStorage2 {
 				if (createsessionUri) DeleteFileQuietly( RangesToUploadfor.GetText());
 				SetRequestContentType( correctedFileName.GetText());
 				SetExtraHeaders ( parentId.GetText());
-				SetFollowRedirects( uplimit);
+				SetFollowRedirects( savedFollowRedirects);
 				LogTransfers = false;
 				ResetResponseState();
 			}

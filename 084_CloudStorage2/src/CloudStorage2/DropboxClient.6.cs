@@ -220,7 +220,7 @@ namespace CloudStorage2
 			// Method, referrer and retry count are saved here and put back in the finally block,
 			// so the upload's own settings never outlive the call.
 			TextBuilder3 savedMethod = new TextBuilder3(), savedReferrer = new TextBuilder3();
-			int savedRetryCount = GetFollowRedirects();
+			int savedFollowRedirects = GetFollowRedirects();
 			try
 			{
 				savedMethod.SetTo(GetRequestContentType());
@@ -254,7 +254,7 @@ namespace CloudStorage2
 				if (tempFileCreated) DeleteFileQuietly(tempFile.AsString());
 				SetRequestContentType(savedMethod.AsString());
 				SetExtraHeaders(savedReferrer.AsString());
-				SetFollowRedirects(savedRetryCount);
+				SetFollowRedirects(savedFollowRedirects);
 				LogTransfers = false;
 				ResetResponseState();
 			}

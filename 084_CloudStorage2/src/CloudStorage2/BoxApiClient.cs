@@ -1911,7 +1911,7 @@ namespace CloudStorage2 {
       else if (UploadStream != null) {
         filePart.SetContentSource(UploadStream);
       }
-      else if (LocalFile.CharCount() > 0) {
+      else if (LocalFilePath.CharCount() > 0) {
         filePart.SetTextContent(GetLabel());
       }
       else if (content.Count() > 0) {

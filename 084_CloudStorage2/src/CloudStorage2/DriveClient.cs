@@ -457,19 +457,19 @@ namespace CloudStorage2
 			}
 			
 			if (mimeType.CharCount() > 0) {
-				if (LocalFile.CharCount() > 0 && extension.CharCount() > 0) {
+				if (LocalFilePath.CharCount() > 0 && extension.CharCount() > 0) {
 					TextBuffer lPath = new TextBuffer();
 					TextBuffer dPath = new TextBuffer();
 
-					lPath.SetTo(LocalFile.AsString());
+					lPath.SetTo(LocalFilePath.AsString());
 					dPath.lC(extension);
 					
 					lPath.LowerCase();
 					dPath.LowerCase();
 
 					if (!lPath.HasSuffix(dPath.AsString())) {
-						LocalFile.AppendText(extension.AsString());
-						jF(LocalFile);
+						LocalFilePath.AppendText(extension.AsString());
+						jF(LocalFilePath);
 					}
 				}
 				ExportFile(resourceId, mimeType.AsString());
@@ -1114,7 +1114,7 @@ namespace CloudStorage2
 				this.yM();
 			}
 
-			if (LocalFile.CharCount() == 0 && DownloadStream == null) {
+			if (LocalFilePath.CharCount() == 0 && DownloadStream == null) {
 				nc(transferBuffer);
 			}
 		}

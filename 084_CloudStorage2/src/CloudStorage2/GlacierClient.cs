@@ -435,7 +435,7 @@ namespace CloudStorage2
             // qsg.X() is positive.
             if (DownloadTempFile.CharCount()==0 && DownloadStream == null)
             {
-                if (LocalFile.CharCount() > 0)
+                if (LocalFilePath.CharCount() > 0)
                 {
                     this.yN();
                     if (isText) { contentText.Reset(); } else { contentBytes.Empty(); }
@@ -1098,7 +1098,7 @@ namespace CloudStorage2
                     source = new FileEncryptor(fileName);
                     ownsSource = true;
                 }
-                else if (source == null && LocalFile.CharCount() > 0)
+                else if (source == null && LocalFilePath.CharCount() > 0)
                 {
                     source = new FileEncryptor(base.GetLabel());
                     ownsSource = true;
@@ -1476,7 +1476,7 @@ namespace CloudStorage2
                 {
                     ReadSource(content, "");
                 }
-                else if (LocalFile.CharCount() > 0)
+                else if (LocalFilePath.CharCount() > 0)
                 {
                     LocalFile file = new LocalFile(base.GetLabel());
                     if (!file.M())

@@ -14,7 +14,7 @@ namespace CloudStorage2 {
 		protected internal long StartByte { get { return startByte; } set { startByte = value; } }
 		protected internal StreamAdapter DownloadStream { get { return downloadStream; } set { downloadStream = value; } }
 		protected internal StreamAdapter UploadStream { get { return uploadStream; } set { uploadStream = value; } }
-		protected internal TextBuffer2 LocalFile { get { return localFile; } }
+		protected internal TextBuffer2 LocalFilePath { get { return localFile; } }
 		protected internal TextBuffer DownloadTempFile { get { return downloadTempFile; } }
 		protected internal TextBuffer Range { get { return range; } }
 		protected internal TextBuffer ExtraData { get { return extraData; } }

@@ -752,7 +752,7 @@ namespace CloudStorage2 {
 			} catch (System.Exception) {}
 		}
 		protected internal void CreateTempFileName(TextBuffer m) {
-            LocalFile aa = CloudStorage2.LocalFile.CreateTemp(tempPath.GetText());
+			LocalFile aa = LocalFile.CreateTemp(tempPath.GetText());
 			string ab = aa.GetPath();
 			m.SetText(ab);
 		}

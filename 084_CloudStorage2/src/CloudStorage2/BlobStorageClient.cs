@@ -207,7 +207,7 @@ namespace CloudStorage2 {
       // All '/' characters are removed, because the container name must be one path segment in
       // BuildUrl.
       container.ReplaceAll("/", "");
-      container.f();
+      container.TrimSpaces();
     }
     public ObjectList IsMacOSX()
     {
@@ -726,7 +726,7 @@ namespace CloudStorage2 {
       }
       // DestContainer overrides the Container property only when it is non-empty.
       ExtraData.SetTo(((CryptoBase)this).GetStringLength(destContainer) > 0 ? destContainer : container.AsString());
-      ExtraData.f();
+      ExtraData.TrimSpaces();
       this.BuildUrl(ExtraData.AsString(), destBlob, url);
       G("x-ms-lease-id", leaseId.AsString());
       if (sendMetadataOnCopy)
@@ -1255,7 +1255,7 @@ namespace CloudStorage2 {
         ProfileRecord info = new ProfileRecord();
         ObjectList existingMetadata = new ObjectList();
         G("If-Match", ifMatch.AsString());
-        savedHeaders.lC(otherHeaders);
+        savedHeaders.SetFrom(otherHeaders);
         otherHeaders.Reset();
         // A failed read is swallowed so a block list can still be committed for a blob that does
         // not exist yet. In that case info stays empty and no ETag, lease or content headers are
@@ -1268,7 +1268,7 @@ namespace CloudStorage2 {
         catch (System.Exception)
         {
         }
-        otherHeaders.lC(savedHeaders);
+        otherHeaders.SetFrom(savedHeaders);
         // A non-zero blob type means the existing blob is a page or append blob, and committing a
         // block list to it is rejected here.
         if (((CryptoBase)this).GetStringLength(info.GetWebsite()) > 0 && info.GetScore() != 0)
@@ -1343,7 +1343,7 @@ namespace CloudStorage2 {
         if (!(dash > 0))
           throw new CryptoException(202, "The Range property's value is not formatted correctly.");
         TextBuffer part = new TextBuffer();
-        part.lC(Range);
+        part.SetFrom(Range);
         part.KeepRange(0, dash);
         start = part.ParseLong();
         // When the Range has nothing after the dash, the length stays 0 and is resolved below from
@@ -1824,7 +1824,7 @@ namespace CloudStorage2 {
       TextBuffer containerName = new TextBuffer();
       if (!TryReadValue("/EnumerationResults", "ContainerName", containerName))
       {
-        containerName.lC(container);
+        containerName.SetFrom(container);
       }
       ParseLong("/EnumerationResults/Blobs");
       int count = base.IsMonoRuntime();
@@ -2138,7 +2138,7 @@ namespace CloudStorage2 {
       encodedId.Reset();
       if (encodeBlockIds)
       {
-        encodedId.R(blockId, ((CryptoBase)this).GetStringLength(blockId));
+        encodedId.AppendBase64(blockId, ((CryptoBase)this).GetStringLength(blockId));
       }
       else {
         encodedId.SetTo(blockId);
@@ -2311,7 +2311,7 @@ namespace CloudStorage2 {
     private void BuildRequestUrl(string url, TextBuffer result)
     {
       result.SetTo(url);
-      result.v();
+      result.Strip();
       // The query string is split back into name and value pairs and re-encoded below. For
       // example, "a=1&b" yields a with value 1 and b with an empty value.
       int question = result.IndexOfChar('?');
@@ -2334,7 +2334,7 @@ namespace CloudStorage2 {
           else if (equals > 0)
           {
             value.SetTo(name.TextFrom(equals + 1));
-            value.GR();
+            value.UrlDecode();
             name.KeepRange(0, equals);
           }
           else
@@ -2374,7 +2374,7 @@ namespace CloudStorage2 {
         {
           header = new CompareKey();
           header.SetPrimaryIndexed(line.AsString(), colon);
-          line.lT(colon + 1);
+          line.DropFirst(colon + 1);
           line.TrimWhiteSpace();
           header.SetSecondary(line.AsString());
           qsr.Add(header);

@@ -1317,7 +1317,7 @@ namespace CloudStorage2 {
       ExtraData.SetTo(id);
       // Only a type letter followed by ":" is removed, so "f:123" becomes "123" and unprefixed ids
       // stay as they are.
-      if (ExtraData.lJ(1) == ':') {
+      if (ExtraData.CharAtIndex(1) == ':') {
         ExtraData.DropStart(2);
       }
       return ExtraData.AsString();
@@ -1628,7 +1628,7 @@ namespace CloudStorage2 {
         }
         // The text between the outer brackets is kept, so pages can be joined with commas into a
         // single JSON array body.
-        page.KeepRange((page.IndexOfChar('[') + 1), page.lN(']'));
+        page.KeepRange((page.IndexOfChar('[') + 1), page.LastIndexOfChar(']'));
         page.TrimWhiteSpace();
         if (parts.CharCount() > 0) {
           parts.AppendCharacter(',');
@@ -1975,7 +1975,7 @@ namespace CloudStorage2 {
     
     private void BuildUrl(string url, TextBuffer result) {
       result.SetTo(url);
-      result.v();
+      result.Strip();
       // Caller-supplied query params are skipped for session, commit and other endpoints that must
       // not carry them.
       if (!skipQueryParams) {

@@ -22,7 +22,7 @@ namespace CloudStorage2 {
         }
 
         public void SetPrimaryIndexed(string value, int index) {
-            primary.o(value, index);
+            primary.SetToStart(value, index);
         }
 
         public void SetPrimaryPair(string first, string second) {
@@ -65,11 +65,11 @@ namespace CloudStorage2 {
         internal static int CompareParts(string primaryA, string secondaryA, string primaryB, string secondaryB, bool alternate) {
             // The same mode is used for both parts, so two keys are never ordered by a mix of
             // comparison modes.
-            int i = alternate ? TextBuffer.n(primaryA, primaryB) : TextBuffer.M(primaryA, primaryB);
+            int i = alternate ? TextBuffer.CompareIgnoreCase(primaryA, primaryB) : TextBuffer.CompareExact(primaryA, primaryB);
 
             // The secondary parts are compared only when the primary parts tie, so they decide
             // only the order among keys with equal primaries.
-            return i == 0 ? alternate ? TextBuffer.n(secondaryA, secondaryB) : TextBuffer.M(secondaryA, secondaryB) : i;
+            return i == 0 ? alternate ? TextBuffer.CompareIgnoreCase(secondaryA, secondaryB) : TextBuffer.CompareExact(secondaryA, secondaryB) : i;
         }
     }
 }

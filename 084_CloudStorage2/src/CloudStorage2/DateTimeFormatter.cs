@@ -116,8 +116,8 @@ internal sealed class DateTimeFormatter {
 			
 			{
 				int count= 1;
-				char ch= pattern.lJ(index);
-				while(index+1<pattern.CharCount() && pattern.lJ(index+1)==ch){
+				char ch= pattern.CharAtIndex(index);
+				while(index+1<pattern.CharCount() && pattern.CharAtIndex(index+1)==ch){
 					index++;
 					count++;
 				}
@@ -252,7 +252,7 @@ internal sealed class DateTimeFormatter {
 						// copies the rest of the pattern.
 						index++;
 						for(; index<pattern.CharCount(); index++){
-							ch= pattern.lJ(index);
+							ch= pattern.CharAtIndex(index);
 							if(ch!='\''){
 								output.AppendCharacter(ch);
 							}else {
@@ -298,7 +298,7 @@ internal sealed class DateTimeFormatter {
 		}
 		// Only for years: the leading digits are removed to leave the last width digits.
 		if(truncate && width<digits.CharCount()){
-			digits.lT(digits.CharCount() - width);
+			digits.DropFirst(digits.CharCount() - width);
 		}
 		return output.AppendText(digits.AsString());
 	}

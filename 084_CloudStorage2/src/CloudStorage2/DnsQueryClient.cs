@@ -138,7 +138,7 @@ namespace CloudStorage2
 			{
 				// Empties the protocol log for each new query, but only while logging is on, so
 				// the log always holds the last exchange.
-				protocolLog.K(0);
+				protocolLog.SetLengthTo(0);
 			}
 		}
 

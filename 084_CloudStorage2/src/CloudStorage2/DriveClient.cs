@@ -462,7 +462,7 @@ namespace CloudStorage2
 					TextBuffer dPath = new TextBuffer();
 
 					lPath.SetTo(LocalFilePath.AsString());
-					dPath.lC(extension);
+					dPath.SetFrom(extension);
 					
 					lPath.LowerCase();
 					dPath.LowerCase();
@@ -1177,8 +1177,8 @@ namespace CloudStorage2
 					TextBuffer leftPath = new TextBuffer();
 					TextBuffer rightPath = new TextBuffer();
 					
-					leftPath.lC(fileName);
-					rightPath.lC(extension);
+					leftPath.SetFrom(fileName);
+					rightPath.SetFrom(extension);
 					
 					leftPath.LowerCase();
 					rightPath.LowerCase();
@@ -1686,10 +1686,10 @@ namespace CloudStorage2
 			TextBuffer raw = new TextBuffer();
 			TextBuffer status = new TextBuffer();
 			status.SetTo(GetStatusLine());
-			if (status.lH("308") > 0) {
+			if (status.IndexOfText("308") > 0) {
 				raw.SetTo(nG("Range"));
 				if (raw.CharCount() > 0) {
-					int pos = raw.lH("-");
+					int pos = raw.IndexOfText("-");
 					if (pos > 0) {
 						raw.DropStart(pos + 1);
 						StartByte = raw.ParseLong() + 1L;
@@ -2059,7 +2059,7 @@ namespace CloudStorage2
 				url.Reset();
 			}
 			url.AppendText(path);
-			url.v();
+			url.Strip();
 			MergeQueryParameters();
 			int queryPos = url.IndexOfChar('?');
 			if (queryPos > -1) {

@@ -26,7 +26,7 @@ namespace CloudStorage2 {
 
 		public int Process(byte[] data, int offset, int num_bytes_received) {
 			int num_bytes_read = offset;
-			buffer.f(data, num_bytes_received);
+			buffer.AddBytes(data, num_bytes_received);
 			while (blockSize > 0 && num_bytes_received > 0) {
 				int avail = buffer.CharCount() - position;
 				if (blockSize <= avail) {

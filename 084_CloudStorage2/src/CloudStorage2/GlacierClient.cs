@@ -102,7 +102,7 @@ namespace CloudStorage2
         public void Delete(string value)
         {
             url.SetTo(value);
-            url.v();
+            url.Strip();
             if (url.HasSuffix("/")) { url.KeepRange(0, url.CharCount()-1); }
         }
         public byte[] IsAbsoluteTimeout()
@@ -181,7 +181,7 @@ namespace CloudStorage2
         public void Head(string value)
         {
             region.SetTo(value);
-            region.f();
+            region.TrimSpaces();
             // The text is trimmed first, so a value made only of spaces also falls back to
             // us-east-1.
             if (region.CharCount() == 0) { region.SetTo("us-east-1"); } else if (region.EqualsIgnoreCase("eu")) { region.SetTo("eu-west-1"); }
@@ -585,7 +585,7 @@ namespace CloudStorage2
             TextBuffer hashes = new TextBuffer();
             for (int i=0; i<partHashes.GetCount(); i++)
             {
-                hashes.W(partHashes.GetText(i), partHashes.GetItemLength(i));
+                hashes.AppendUpTo(partHashes.GetText(i), partHashes.GetItemLength(i));
             }
             CombineTreeHashes(hashes, result, true);
         }
@@ -604,13 +604,13 @@ namespace CloudStorage2
             // Chunk size is fixed at 1 MiB (1048576 bytes). A 2.5 MiB body gives three leaf
             // hashes, the last covering 0.5 MiB.
             int chunkSize = 1048576;
-            remaining.o(data.AsString(), data.CharCount());
+            remaining.SetToStart(data.AsString(), data.CharCount());
             while (remaining.CharCount()>0)
             {
                 int length = remaining.CharCount()>chunkSize? chunkSize : remaining.CharCount();
-                chunk.o(remaining.AsString(), length);
+                chunk.SetToStart(remaining.AsString(), length);
                 RequestSigner.Sha256Of(chunk, result);
-                chunkHashes.W(result.AsString(), result.CharCount());
+                chunkHashes.AppendUpTo(result.AsString(), result.CharCount());
 
                 // When the last chunk uses up the remaining data the buffer is cleared; otherwise
                 // the hashed prefix is dropped and the loop goes on.
@@ -631,29 +631,29 @@ namespace CloudStorage2
             TextBuffer pair = new TextBuffer();
 
             result.Reset();
-            next.o(hashes.AsString(), hashes.CharCount());
+            next.SetToStart(hashes.AsString(), hashes.CharCount());
             while (next.CharCount() > 32)
             {
-                level.o(next.AsString(), next.CharCount());
+                level.SetToStart(next.AsString(), next.CharCount());
                 next.Reset();
                 // Pairs are taken 64 bytes at a time (two 32-byte hashes). For example, five leaf
                 // hashes give three hashes on the next level (two pairs plus the carried fifth),
                 // then two, then one root.
                 while (level.CharCount() >= 64)
                 {
-                    pair.o(level.AsString(), 64);
+                    pair.SetToStart(level.AsString(), 64);
                     RequestSigner.Sha256Of(pair, result);
-                    next.W(result.AsString(), result.CharCount());
+                    next.AppendUpTo(result.AsString(), result.CharCount());
                     if (64 == level.CharCount()) { level.Reset(); } else { level.DropStart(64); }
                 }
                 // Appends whatever is left of the level, which is either empty or the one unpaired
                 // hash, so it is promoted without hashing.
-                next.W(level.AsString(), level.CharCount());
+                next.AppendUpTo(level.AsString(), level.CharCount());
             }
             // With hex set the 32-byte root is converted to text for a header value; without it
             // the raw bytes are kept so a part hash can later be combined into the whole-archive
             // hash.
-            if (hex) { RequestSigner.HexOf(next, result); } else { result.o(next.AsString(), next.CharCount()); }
+            if (hex) { RequestSigner.HexOf(next, result); } else { result.SetToStart(next.AsString(), next.CharCount()); }
         }
 
         /// <summary>
@@ -687,7 +687,7 @@ namespace CloudStorage2
         {
             TextBuffer topic = new TextBuffer();
             topic.SetTo(notifications.GetLabel());
-            topic.f();
+            topic.TrimSpaces();
             if (!topic.StartsWithIgnoreCase("arn:aws:sns")) throw new CryptoException(202, "A valid SNS Topic must be set before attempting this operation.");
         }
 
@@ -704,7 +704,7 @@ namespace CloudStorage2
             text.SetTo(name);
             for (int i=0; i<text.CharCount(); i++)
             {
-                char ch = text.lJ(i);
+                char ch = text.CharAtIndex(i);
                 bool isDigit = ch>='0' && ch<='9';
                 bool isLetter = (ch>='a' && ch<='z') || (ch>='A' && ch<='Z');
                 switch (ch)
@@ -785,7 +785,7 @@ namespace CloudStorage2
         {
             TextBuffer text = new TextBuffer();
             text.SetTo(events);
-            text.f();
+            text.TrimSpaces();
             bool hasArchive = text.ContainsIgnoreCase("archiveretrievalcompleted");
             bool hasInventory = text.ContainsIgnoreCase("inventoryretrievalcompleted");
 
@@ -813,7 +813,7 @@ namespace CloudStorage2
         {
             TextBuffer text = new TextBuffer();
             text.SetTo(range);
-            int dash = text.lH("-");
+            int dash = text.IndexOfText("-");
             if (dash>0) { text.DropStart(dash+1); }
 
             long end = text.ParseLong();
@@ -825,7 +825,7 @@ namespace CloudStorage2
         {
             TextBuffer text = new TextBuffer();
             text.SetTo(range);
-            int dash = text.lH("-");
+            int dash = text.IndexOfText("-");
             if (dash>0) { text.KeepRange(0, dash); }
             return text.ParseLong();
         }
@@ -1108,7 +1108,7 @@ namespace CloudStorage2
                 int read = 0;
                 while ((read = source.TA(buffer)) > 0)
                 {
-                    output.f(buffer, read);
+                    output.AddBytes(buffer, read);
                 }
             }
             catch (Exception)
@@ -1189,7 +1189,7 @@ namespace CloudStorage2
                 {
                     header = new CompareKey();
                     header.SetPrimaryIndexed(value.AsString(), colon);
-                    value.lT(colon + 1);
+                    value.DropFirst(colon + 1);
 
                     value.TrimWhiteSpace();
                     header.SetSecondary(value.AsString());
@@ -1560,11 +1560,11 @@ namespace CloudStorage2
             try
             {
                 result.SetTo(address);
-                result.f();
+                result.TrimSpaces();
                 // Takes the text between "glacier." and ".amazonaws.com". If either marker is
                 // missing the substring call throws, and the configured region is used instead, or
                 // us-east-1 when no region is set.
-                result.KeepRange(result.lH("glacier.") + 8, result.lH(".amazonaws.com"));
+                result.KeepRange(result.IndexOfText("glacier.") + 8, result.IndexOfText(".amazonaws.com"));
             }
             catch (Exception)
             {
@@ -1802,7 +1802,7 @@ namespace CloudStorage2
                     {
                         result.Reset();
                     }
-                    result.lM('"');
+                    result.TrimChar('"');
                 }
             }
             else if (xmlParser.HasXPathMatch(path))

@@ -3540,7 +3540,7 @@ namespace CloudStorage2
 		private string MaskPassword(string secret)
 		{
 			TextBuffer masked = new TextBuffer();
-			masked.y(secret.Length, 'x');
+			masked.AppendRepeated(secret.Length, 'x');
 			return masked.AsString();
 		}
 		private void ComputeProxyAuthorization()

@@ -35,7 +35,7 @@ namespace CloudStorage2
         public void CopyLabelInto(TextBuffer target)
         {
             target.Reset();
-            target.R(label.AsString(), label.CharCount());
+            target.AppendBase64(label.AsString(), label.CharCount());
         }
         public string GetLabel()
         {

@@ -2633,7 +2633,7 @@ namespace CloudStorage2
 						state = STATE_ENTITY_NOQUOTES;
 						entityStart = position;
 						attributeHasEntities = true;
-						attributeValue.K(0);
+						attributeValue.SetLengthTo(0);
 						break;
 					default:
 						tokenStart = (position) - (1);
@@ -2650,7 +2650,7 @@ namespace CloudStorage2
 							if (!attributeHasEntities)
 							{
 								attributeHasEntities = true;
-								attributeValue.K(0);
+								attributeValue.SetLengthTo(0);
 							}
 							tokenEnd = (position) - (1);
 							state = STATE_ENTITY_NOQUOTES;
@@ -2704,7 +2704,7 @@ namespace CloudStorage2
 								if (!attributeHasEntities)
 								{
 									attributeHasEntities = true;
-									attributeValue.K(0);
+									attributeValue.SetLengthTo(0);
 								}
 								tokenEnd = (position) - (1);
 								entityStart = position;
@@ -2735,7 +2735,7 @@ namespace CloudStorage2
 								if (!attributeHasEntities)
 								{
 									attributeHasEntities = true;
-									attributeValue.K(0);
+									attributeValue.SetLengthTo(0);
 								}
 								tokenEnd = (position) - (1);
 								entityStart = position;
@@ -2857,7 +2857,7 @@ namespace CloudStorage2
 			{
 				string[] text = new string[] { value.AsString() };
 				events.NotifyNamespaces(name, text);
-				value.K(0);
+				value.SetLengthTo(0);
 				value.Add(text[0]);
 			}
 		}

@@ -62,7 +62,7 @@ namespace CloudStorage2 {
 					// The first of the remaining matches, in file order, is used.
 					MxRecord match = (MxRecord)Records.ItemAt( (int)matches[0] );
 					Addresses.P( match.AddressData.ToBytes(), match.AddressData.Count() );
-					ServerNames.lC( match.TargetName );
+					ServerNames.SetFrom( match.TargetName );
 					NameBuilder.Reset();
 					for (int i = 0; i < match.NameCount; i++)
 					{

@@ -1901,7 +1901,7 @@ namespace CloudStorage2
   
         accessTokenTimestamp_out[0] = ArrayHelper.CurrentTimeMillis();
         accessTokenExpiresIn_out[0] = this.GetCodePage();
-        string msg = TextBuilder3.FormatLong("OAuth token obtained. (token=%s, refresh_token=%s, timestamp=%lld, expire=%lld)",
+        string msg = TextBuilder3.FormatPrintf("OAuth token obtained. (token=%s, refresh_token=%s, timestamp=%lld, expire=%lld)",
                                  this.GetMaskSensitiveData() ? "******" : token,
                                  this.GetMaskSensitiveData() ? "******" : this.ThrowPendingErrors(),
                                  accessTokenTimestamp_out[0],

@@ -425,7 +425,7 @@ namespace CloudStorage2
             expirations[0] = this.PollIntervalMs();
             // Token values are masked in the log line; only the timestamp and expiry appear in
             // clear.
-            string logMessage = TextBuilder3.FormatLong("OAuth token obtained. (token=%s, refresh_token=%s, timestamp=%lld, expire=%lld)", new object[] {"******", "******", timestamps[0], expirations[0]});
+            string logMessage = TextBuilder3.FormatPrintf("OAuth token obtained. (token=%s, refresh_token=%s, timestamp=%lld, expire=%lld)", new object[] {"******", "******", timestamps[0], expirations[0]});
             this.LogInfo(logMessage);
             await this.PostRequestAsync(this.BuildOauthConfig(), tokenValue, this.AccessToken(), timestamps[0], expirations[0], true);
             this.NotifyFileTransfer(this.GrantType(), this.ClientId(), this.ClientSecret(), this.AuthUri(), this.TokenUri(), this.Scope(), tokenValue, this.AccessToken(), timestamps[0], expirations[0]);

@@ -167,7 +167,7 @@ namespace CloudStorage2 {
       public void PathExists(string value) {
         TextBuffer scope = new TextBuffer();
         scope.SetTo(value);
-        scope.f();
+        scope.TrimSpaces();
         if(!scope.EqualsIgnoreCase("anonymous") && !scope.EqualsIgnoreCase("organization")) {
           throw new CryptoException(202, "CreateLinkScope must be set to \"anonymous\" or \"organization\".");
         }
@@ -1611,7 +1611,7 @@ namespace CloudStorage2 {
           url.AppendText("/v1.0");
         }
         url.AppendText(path);
-        url.v();
+        url.Strip();
         // Continuation links already carry their full query, so neither user query options nor the
         // parsed parameters are added again.
         if(skipQueryOptions) {
@@ -1650,8 +1650,8 @@ namespace CloudStorage2 {
             // Values from pre-signed URLs are URL-decoded here because they are encoded again when
             // the query string is rebuilt below.
             if(decodeQuery) {
-              name.GR();
-              value.GR();
+              name.UrlDecode();
+              value.UrlDecode();
               if(ByteArrayHelper.IsUtf8(value.ToByteArray())) {
                 value.SetToUtf8(value.ToByteArray());
               }

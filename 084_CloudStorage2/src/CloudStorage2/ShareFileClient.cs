@@ -176,7 +176,7 @@ namespace CloudStorage2
 		public void SetDescription(string value)
 		{
 			authorization.SetTo(value);
-			authorization.GR();
+			authorization.UrlDecode();
 			SetAuthorizationToken(authorization.AsString());
 		}
 		public string IsMacOSX()
@@ -388,7 +388,7 @@ namespace CloudStorage2
 		{
 			oauth.AuthorizeRequest(true);
 			ExtraData.SetTo(oauth.IsAbsoluteTimeout());
-			ExtraData.GR();
+			ExtraData.UrlDecode();
 			SetAuthorizationToken(ExtraData.AsString());
 		}
 
@@ -1127,7 +1127,7 @@ namespace CloudStorage2
 			itemPart.SetTo(id.AsString());
 			principalPart.SetTo(id.AsString());
 			principalPart.KeepRange(id.IndexOfChar('=') + 1, id.IndexOfChar(','));
-			itemPart.DropStart(id.lN('=') + 1);
+			itemPart.DropStart(id.LastIndexOfChar('=') + 1);
 			permission.SetLabel(itemPart.AsString());
 			permission.SetNotes(principalPart.AsString());
 		}
@@ -2322,7 +2322,7 @@ namespace CloudStorage2
 				if (oauth.IsMonoRuntime())
 					oauth.AuthorizeRequest(false);
 				ExtraData.SetTo(oauth.IsAbsoluteTimeout());
-				ExtraData.GR();
+				ExtraData.UrlDecode();
 				SetAuthorizationToken(ExtraData.AsString());
 			}
 			ClearResults(operation);

@@ -161,7 +161,7 @@ namespace CloudStorage2
                 authorization.SetTo("SharedKey ");
                 authorization.AppendText(this.account.AsString());
                 authorization.AppendCharacter(':');
-                authorization.R(signature.AsString(), signature.CharCount());
+                authorization.AppendBase64(signature.AsString(), signature.CharCount());
             }
         }
 
@@ -284,7 +284,7 @@ namespace CloudStorage2
             ComputeSignature(key, this.stringToSign.AsString(), signature);
 
             result.Reset();
-            result.R(signature.AsString(), signature.CharCount());
+            result.AppendBase64(signature.AsString(), signature.CharCount());
         }
 
         private void AppendCanonicalHeaders(ObjectList headers, int start)
@@ -294,7 +294,7 @@ namespace CloudStorage2
             {
                 entry = (CompareKey)headers[i];
                 this.workBuffer.SetTo(entry.GetPrimary());
-                this.workBuffer.f();
+                this.workBuffer.TrimSpaces();
                 if (this.workBuffer.StartsWithIgnoreCase(""))
                 {
                     this.stringToSign.AppendText(this.workBuffer.AsString());
@@ -312,7 +312,7 @@ namespace CloudStorage2
                 entry = (CompareKey)queryParams[i];
                 this.stringToSign.AppendCharacter('\n');
                 this.workBuffer.SetTo(entry.GetPrimary());
-                this.workBuffer.f();
+                this.workBuffer.TrimSpaces();
                 this.stringToSign.AppendText(this.workBuffer.AsString());
                 this.stringToSign.AppendCharacter(':');
                 this.stringToSign.AppendText(entry.GetSecondary());
@@ -341,7 +341,7 @@ namespace CloudStorage2
 
             //get past http[s]://fileNNN.dfs.core.windows.net/ to the path
             string scheme = "://";
-            index = path.lH(scheme);
+            index = path.IndexOfText(scheme);
             if (index >= 0)
             {
                 path.DropStart(index + scheme.Length);
@@ -388,7 +388,7 @@ namespace CloudStorage2
             {
                 throw new CryptoException(508, "Cryptographic packages not available, unable to compute HMAC");
             }
-            result.o(encoded.AsString(), encoded.CharCount());
+            result.SetToStart(encoded.AsString(), encoded.CharCount());
         }
 
         private static void SortEntries(ObjectList list, bool isHeaders)

@@ -1865,7 +1865,7 @@ namespace CloudStorage2
             {
                 // On a parse failure the partial listing is cut back to empty, so a bad hello
                 // produces an empty status line.
-                text.K(0);
+                text.SetLengthTo(0);
             }
 
             return text.AsString();

@@ -4387,10 +4387,10 @@ namespace CloudStorage2 {
 			
 			// dump
 			if (encrypted != null) {
-				output.lR(raw);
+				output.AppendHex(raw);
 				output.AppendFormatted("\r\n-----Decrypted (%d bytes)-----\r\n", new object[] { plain.Length });
 			}
-			output.lR(plain);
+			output.AppendHex(plain);
 			FireStatus(output.AsString());
 		}
 		public static bool IsDheGroup(int group) {

@@ -24,7 +24,7 @@ namespace CloudStorage2
 		public int CharCount() { return text.Length; }
 		public int Length() { return text.Length; }
 		public int GetLength() { return text.Length; }
-		public char lJ(int index) { return text[index]; }
+		public char CharAtIndex(int index) { return text[index]; }
 		public char CharAt(int index) { return text[index]; }
 		public string TextFrom(int start) { return start >= text.Length ? "" : text.ToString(start, text.Length - start); }
 		public string lO() { return text.ToString(); }
@@ -41,16 +41,16 @@ namespace CloudStorage2
 		public void SetTo(string value) { text.Length = 0; text.Append(value); }
 		public void Set(string value) { SetTo(value); }
 		public void SetText(string value) { SetTo(value); }
-		public void lC(TextBuffer other) { SetTo(other == null ? null : other.AsString()); }
-		public void CopyFrom(TextBuffer other) { lC(other); }
+		public void SetFrom(TextBuffer other) { SetTo(other == null ? null : other.AsString()); }
+		public void CopyFrom(TextBuffer other) { SetFrom(other); }
 		public void SetToBytes(byte[] value) { SetTo(TextBuilder3.FromBytes(value, value == null ? 0 : value.Length)); }
 		public void l(byte[] value) { SetToBytes(value); }
 		public void SetBytes(byte[] value) { SetToBytes(value); }
 		public void AppendInteger(int value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
 		public void SetToNumber(long value) { SetTo(value.ToString(CultureInfo.InvariantCulture)); }
-		public void o(string value, int length) { SetTo(value == null ? null : value.Substring(0, Math.Min(length, value.Length))); }
+		public void SetToStart(string value, int length) { SetTo(value == null ? null : value.Substring(0, Math.Min(length, value.Length))); }
 		/// <summary>Appends the base64 text of the first length chars taken as bytes (Latin-1).</summary>
-		public void R(string value, int length) { text.Append(Convert.ToBase64String(TextBuilder3.ToBytes(value.Substring(0, Math.Min(length, value.Length))))); }
+		public void AppendBase64(string value, int length) { text.Append(Convert.ToBase64String(TextBuilder3.ToBytes(value.Substring(0, Math.Min(length, value.Length))))); }
 		public void SetFormatted(string format, params object[] args) { SetTo(FormatText(format, args)); }
 		public void Format(string format, params object[] args) { SetFormatted(format, args); }
 		public void Reset() { text.Length = 0; }
@@ -70,19 +70,19 @@ namespace CloudStorage2
 		// appending
 		public int AppendText(string value) { text.Append(value); return text.Length; }
 		public void Append(string value) { text.Append(value); }
-		public void Append(byte[] value) { f(value, value == null ? 0 : value.Length); }
+		public void Append(byte[] value) { AddBytes(value, value == null ? 0 : value.Length); }
 		public void AppendBytes(byte[] value) { Append(value); }
-		public void W(string value, int length) { if (value != null) text.Append(value, 0, Math.Min(length, value.Length)); }
+		public void AppendUpTo(string value, int length) { if (value != null) text.Append(value, 0, Math.Min(length, value.Length)); }
 		public void AppendCharacter(char value) { text.Append(value); }
 		public void AppendChar(char value) { text.Append(value); }
-		public void y(int count, char fill) { if (count > 0) text.Append(fill, count); }
+		public void AppendRepeated(int count, char fill) { if (count > 0) text.Append(fill, count); }
 		public void AppendLongValue(long value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
 		public void f(long value) { AppendLongValue(value); }
 		public void AppendLong(long value) { AppendLongValue(value); }
 		public void AppendNumber(long value) { AppendLongValue(value); }
-		public void f(byte[] value, int length) { text.Append(TextBuilder3.FromBytes(value, length)); }
-		public void P(byte[] value, int length) { f(value, length); }
-		public void lR(byte[] value) { if (value != null) foreach (byte x in value) text.Append(x.ToString("x2")); }
+		public void AddBytes(byte[] value, int length) { text.Append(TextBuilder3.FromBytes(value, length)); }
+		public void P(byte[] value, int length) { AddBytes(value, length); }
+		public void AppendHex(byte[] value) { if (value != null) foreach (byte x in value) text.Append(x.ToString("x2")); }
 		public void AppendFormatted(string format, params object[] args) { text.Append(FormatText(format, args)); }
 		public void AppendFormat(string format, params object[] args) { AppendFormatted(format, args); }
 		public void AppendUrlEncoded(string value) { text.Append(TextBuilder3.UrlEncode(value)); }
@@ -100,10 +100,10 @@ namespace CloudStorage2
 		public bool Contains(string value) { return ContainsIgnoreCase(value); }
 		public int IndexOfChar(char value) { return text.ToString().IndexOf(value); }
 		public int IndexOf(char value) { return IndexOfChar(value); }
-		public int lH(string value) { return text.ToString().IndexOf(value, StringComparison.Ordinal); }
-		public int IndexOf(string value) { return lH(value); }
+		public int IndexOfText(string value) { return text.ToString().IndexOf(value, StringComparison.Ordinal); }
+		public int IndexOf(string value) { return IndexOfText(value); }
 		public int IndexOf(string value, int start) { return text.ToString().IndexOf(value, start, StringComparison.Ordinal); }
-		public int lN(char value) { return text.ToString().LastIndexOf(value); }
+		public int LastIndexOfChar(char value) { return text.ToString().LastIndexOf(value); }
 		public int LastIndexOf(string value) { return text.ToString().LastIndexOf(value, StringComparison.Ordinal); }
 
 		// cutting
@@ -120,25 +120,25 @@ namespace CloudStorage2
 		public void Crop(int begin, int end) { KeepRange(begin, end); }
 		/// <summary>Drops the first count chars.</summary>
 		public void DropStart(int count) { text.Remove(0, Math.Min(Math.Max(count, 0), text.Length)); }
-		public void lT(int count) { DropStart(count); }
+		public void DropFirst(int count) { DropStart(count); }
 		public void RemoveStart(int count) { DropStart(count); }
 		/// <summary>Cuts the text to the given length.</summary>
 		public void SetLength(int length) { if (length >= 0 && length < text.Length) text.Length = length; }
 		public void ReplaceAll(string oldValue, string newValue) { if (!string.IsNullOrEmpty(oldValue)) SetTo(text.ToString().Replace(oldValue, newValue ?? "")); }
 		public void Replace(string oldValue, string newValue) { ReplaceAll(oldValue, newValue); }
 		public void TrimWhiteSpace() { SetTo(text.ToString().Trim()); }
-		public void f() { TrimWhiteSpace(); }
-		public void v() { TrimWhiteSpace(); }
+		public void TrimSpaces() { TrimWhiteSpace(); }
+		public void Strip() { TrimWhiteSpace(); }
 		public void Trim() { TrimWhiteSpace(); }
 		public void TrimEnd(char value) { SetTo(text.ToString().TrimEnd(value)); }
 		/// <summary>Strips the char from both ends.</summary>
-		public void lM(char value) { SetTo(text.ToString().Trim(value)); }
+		public void TrimChar(char value) { SetTo(text.ToString().Trim(value)); }
 		public void ToLowerCase() { SetTo(text.ToString().ToLowerInvariant()); }
 		/// <summary>URL-decodes the text in place.</summary>
-		public void GR() { SetTo(Uri.UnescapeDataString(text.ToString().Replace('+', ' '))); }
+		public void UrlDecode() { SetTo(Uri.UnescapeDataString(text.ToString().Replace('+', ' '))); }
 
-		internal static int n(string first, string second) { return string.Compare(first, second, StringComparison.OrdinalIgnoreCase); }
-		internal static int M(string first, string second) { return string.CompareOrdinal(first, second); }
+		internal static int CompareIgnoreCase(string first, string second) { return string.Compare(first, second, StringComparison.OrdinalIgnoreCase); }
+		internal static int CompareExact(string first, string second) { return string.CompareOrdinal(first, second); }
 
 		private static string FormatText(string format, object[] args)
 		{

@@ -24,7 +24,7 @@ namespace CloudStorage2
 		public char CharAtIndex(int index) { return text[index]; }
 		public char CharAt(int index) { return text[index]; }
 		public void SetCharAt(int index, char value) { text[index] = value; }
-		public void K(int length) { text.Length = length; }
+		public void SetLengthTo(int length) { text.Length = length; }
 		public void SetLength(int length) { text.Length = length; }
 	}
 }

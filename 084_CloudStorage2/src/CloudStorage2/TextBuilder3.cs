@@ -156,7 +156,7 @@ namespace CloudStorage2
 		public void Decode() { SetTo(Uri.UnescapeDataString(text.ToString().Replace('+', ' '))); }
 
 		/// <summary>printf-style text; %lld and %ld are read as %d.</summary>
-		internal static string FormatLong(string format, params object[] args) { return FormatText(format == null ? null : format.Replace("%lld", "%d").Replace("%ld", "%d"), args); }
+		internal static string FormatPrintf(string format, params object[] args) { return FormatText(format == null ? null : format.Replace("%lld", "%d").Replace("%ld", "%d"), args); }
 		internal static int CompareIgnoreCase(string first, string second) { return string.Compare(first, second, StringComparison.OrdinalIgnoreCase); }
 		internal static int CompareExact(string first, string second) { return string.CompareOrdinal(first, second); }
 

@@ -583,7 +583,7 @@ namespace CloudStorage2{
         */
         public void SetText(String txt) {
             // Clears the builder before appending, so the new text replaces the old text.
-            this.text.K(0);
+            this.text.SetLengthTo(0);
             this.text.Add(txt);
         }
 

@@ -358,7 +358,7 @@ l(url.AsString(), 1, "");
 ParseFileStatus("/json/FileStatus", info);
 info.SetText(normalized.AsString());
 int slash;
-if (normalized.CharCount() > 1 && (slash = normalized.lN('/')) > -1) {
+if (normalized.CharCount() > 1 && (slash = normalized.LastIndexOfChar('/')) > -1) {
 normalized.DropStart(slash + 1);
 info.SetKey(normalized.AsString());
 }
@@ -550,7 +550,7 @@ index++;
 }
 private void BuildUrl(string location, TextBuffer url) {
 url.SetTo(location);
-url.v();
+url.Strip();
 if (useRawUrl) return;
 if (authMechanism == 1 && user.CharCount() > 0) {
 AbortMultipartUpload("user.name", user.AsString());

@@ -27,8 +27,8 @@ namespace CloudStorage2 {
 			return slash < 0 ? "" : trimmed.Substring(slash + 1);
 		}
 
-		public new void DeletePath(string path) { ConnectTo(Select(path), 0); }
-		public new void DownloadPath(string path) { DownloadBlob(Select(path)); }
+		public void DeletePath(string path) { ConnectTo(Select(path), 0); }
+		public void DownloadPath(string path) { DownloadBlob(Select(path)); }
 
 		/// <summary>
 		/// Lists the containers (no container in the path) or the folder (all below it when

@@ -77,7 +77,7 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public new void DownloadPath(string path) {
+		public void DownloadPath(string path) {
 			string bucket, key;
 			Split(path, out bucket, out key);
 			DownloadFile(bucket, key);
@@ -113,7 +113,7 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public new void DeletePath(string path) {
+		public void DeletePath(string path) {
 			string bucket, key;
 			Split(path, out bucket, out key);
 			DeleteFile(BucketId(bucket), key);
@@ -142,7 +142,7 @@ namespace CloudStorage2 {
 		/// Removes the bucket with every file in it (a path of a bucket only) or the folder's
 		/// marker file.
 		/// </summary>
-		public new void RemoveDirectoryPath(string path) {
+		public void RemoveDirectoryPath(string path) {
 			string bucket, key;
 			Split(path, out bucket, out key);
 			string bucketId = BucketId(bucket);

@@ -13,7 +13,7 @@ namespace CloudStorage2
 	internal class CodecTransform : ContentStream
 	{
 		/// <summary>The compressed source.</summary>
-		protected internal new ContentStream CompressedSource;
+		protected internal ContentStream CompressedSource;
 		/// <summary>Compressed bytes used so far, header and trailer included.</summary>
 		protected internal long CompressedBytesUsed;
 		protected internal long BytesRead { get { return CompressedBytesUsed; } set { CompressedBytesUsed = value; } }

@@ -74,7 +74,7 @@ namespace CloudStorage2 {
 			RenameFile(rest, (slash < 0 ? "" : rest.Substring(0, slash + 1)) + newName);
 		}
 
-		public new void UploadPath(string path) { UploadFile(Select(path)); }
+		public void UploadPath(string path) { UploadFile(Select(path)); }
 
 		public void CopyPath(string path, string destination) {
 			string rest = Select(path);

@@ -107,7 +107,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Renames the item: its metadata is read, the name changed and the item sent as an update.
 		/// </summary>
-		public new void RenamePath(string path, string newName) {
+		public void RenamePath(string path, string newName) {
 			string id = Resolve(path);
 			DetailRecord md = new DetailRecord();
 			LoadResource(id, "*", md);
@@ -152,7 +152,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Copies the item at the path to the destination path, which is taken from the root.
 		/// </summary>
-		public new void CopyPath(string path, string destination) {
+		public void CopyPath(string path, string destination) {
 			string id = Resolve(path);
 			TextBuffer parent = new TextBuffer();
 			TextBuffer name = new TextBuffer();

@@ -5,7 +5,7 @@ namespace CloudStorage2 {
 	// the text, move to a path, read the node there and set the reader's options.
 	internal sealed partial class JsonCursor {
 		public void o() { RestartParse(); }
-		public new void t() { Reset(); }
+		public void t() { Reset(); }
 		public void D(bool value) { SetBuildDom(value); }
 		public Task aD(string text) { return WriteTextAsync(text); }
 		public Task K(char[] chars, int offset, int count) { return WriteCharsAsync(chars, offset, count); }

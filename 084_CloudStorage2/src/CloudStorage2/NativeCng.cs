@@ -53,23 +53,23 @@ namespace CloudStorage2
 
         // Blob types and magic numbers.
         public const string osq = BCRYPT_KEY_DATA_BLOB;
-        public static new readonly byte[] h = BCRYPT_KEY_DATA_BLOB_MAGIC;
+        public static readonly byte[] h = BCRYPT_KEY_DATA_BLOB_MAGIC;
         public const string e = RsaPublicBlob;
         public const string P = RsaPrivateBlob;
         public const string X = RsaFullPrivateBlob;
         public static readonly byte[] osh = RsaPublicMagic;
         public static readonly byte[] osi = RsaPrivateMagic;
         public static readonly byte[] osj = RsaFullPrivateMagic;
-        public new const string s = DsaPublicBlob;
+        public const string s = DsaPublicBlob;
         public const string osr = DsaPrivateBlob;
         public static readonly byte[] osk = BCryptNative.DsaPublicMagic;
         public static readonly byte[] U = DsaPrivateMagic;
-        public static new readonly byte[] k = BCryptNative.DsaPublicMagicV2;
+        public static readonly byte[] k = BCryptNative.DsaPublicMagicV2;
         public static readonly byte[] x = BCryptNative.DsaPrivateMagicV2;
         public const string osu = DhPublicBlob;
         public const string ost = DhPrivateBlob;
-        public static new readonly byte[] L = DhPublicMagic;
-        public static new readonly byte[] E = DhPrivateMagic;
+        public static readonly byte[] L = DhPublicMagic;
+        public static readonly byte[] E = DhPrivateMagic;
         public static readonly byte[] osl = DhParametersMagic;
 
         // Key derivation functions and their parameter types.

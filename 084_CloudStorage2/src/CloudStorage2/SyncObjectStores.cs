@@ -40,7 +40,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Gets an OAuth token now (Authorize).
 		/// </summary>
-		public new void l() {
+		public void l() {
 			authenticator.AuthorizeRequest(true);
 			SetAuthorizationToken(authenticator.IsAbsoluteTimeout());
 		}
@@ -75,15 +75,15 @@ namespace CloudStorage2 {
 		public SevenProvider(object owner, object syncRoot) : base(owner, syncRoot, 3) {
 		}
 
-		public new ProductRecord b() { return bucketCompliance; }
+		public ProductRecord b() { return bucketCompliance; }
 		public void AssignBucketCompliance(object value) { bucketCompliance = value as ProductRecord ?? new ProductRecord(); }
-		public new ContactRecord R() { return objectCompliance; }
+		public ContactRecord R() { return objectCompliance; }
 		public void AssignObjectCompliance(object value) { objectCompliance = value as ContactRecord ?? new ContactRecord(); }
 
 		/// <summary>
 		/// Reads the bucket's compliance settings (empty object name) or the object's.
 		/// </summary>
-		public new void E(string objectName) {
+		public void E(string objectName) {
 			RequireBucket();
 			System.Xml.XmlElement root = Send("GET", BucketSetting(), objectName ?? "", new string[] { "compliance", "" }, null);
 			if (string.IsNullOrEmpty(objectName)) {
@@ -131,7 +131,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Appends the upload data to the object.
 		/// </summary>
-		public new void R(string objectName) {
+		public void R(string objectName) {
 			RequireBucket();
 			Send("PUT", BucketSetting(), objectName, new string[] { "append", "" }, UploadData());
 		}
@@ -143,7 +143,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Renames an object: a copy under the new name, then the old one deleted.
 		/// </summary>
-		public new void H(string objectName, string newName) {
+		public void H(string objectName, string newName) {
 			CopyObject(objectName, BucketSetting(), newName);
 			DeleteObject(objectName);
 		}
@@ -152,7 +152,7 @@ namespace CloudStorage2 {
 		/// Renames a folder: every object under "folder/" is renamed to the same path under
 		/// "newName/".
 		/// </summary>
-		public new void y(string folderName, string newName) {
+		public void y(string folderName, string newName) {
 			string from = folderName.EndsWith("/") ? folderName : folderName + "/";
 			string to = newName.EndsWith("/") ? newName : newName + "/";
 			string prefix = ObjectPrefixSetting(), delimiter = DelimiterSetting(), marker = ObjectMarkerSetting();
@@ -176,7 +176,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// A bucket cannot be renamed through copies.
 		/// </summary>
-		public new void n(string bucketName, string newName) {
+		public void n(string bucketName, string newName) {
 			throw new CryptoException(601, "RenameBucket is not supported.");
 		}
 	}
@@ -361,7 +361,7 @@ namespace CloudStorage2 {
 		public new void H(string path) { DeletePath(path); }
 		public new void i(string path) { DownloadPath(path); }
 		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
-		public new void P(string path) { MakeDirectoryPath(path); }
+		public void P(string path) { MakeDirectoryPath(path); }
 		public new void J(string path) { RemoveDirectoryPath(path); }
 		public void RenameAt(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for GoogleStorage."); }
 		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
@@ -378,7 +378,7 @@ namespace CloudStorage2 {
 		public void DeleteAt(string path) { DeletePath(path); }
 		public new void J(string path) { DownloadPath(path); }
 		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
-		public new void P(string path) { MakeDirectoryPath(path); }
+		public void P(string path) { MakeDirectoryPath(path); }
 		public new void y(string path) { RemoveDirectoryPath(path); }
 		public void RenameAt(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for IBMStorage."); }
 		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
@@ -395,11 +395,11 @@ namespace CloudStorage2 {
 		public new void J(string path) { DeletePath(path); }
 		public void DownloadAt(string path) { DownloadPath(path); }
 		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
-		public new void P(string path) { MakeDirectoryPath(path); }
+		public void P(string path) { MakeDirectoryPath(path); }
 		public void RemoveDirectoryAt(string path) { RemoveDirectoryPath(path); }
-		public new void y(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for Linode."); }
+		public void y(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for Linode."); }
 		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
-		public new void i(string path, string destination) { CopyPath(path, destination); }
+		public void i(string path, string destination) { CopyPath(path, destination); }
 	}
 
 	internal sealed class NineHost : ObjectStoreHost {

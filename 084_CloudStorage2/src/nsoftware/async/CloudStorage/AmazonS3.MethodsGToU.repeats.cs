@@ -192,7 +192,7 @@ namespace nsoftware.@async.CloudStorage {
 
   
 
-		// The same operations as AmazonS3.7.cs's guarded versions, which the public methods now run.
+		// The same operations as AmazonS3.InternalMethodsLToU.cs's guarded versions, which the public methods now run.
 		public async System.Threading.Tasks.Task ListParts(String objectName, String uploadId, System.Threading.CancellationToken cancellationToken) {
 			// RTKCheck runs before the try block.
 			RTKCheck();

@@ -58,7 +58,7 @@ namespace nsoftware.@async.CloudStorage {
 
   
 
-    // The same operations as DigitalOcean.4/.5's guarded versions, which the public methods now run.
+    // The same operations as the guarded versions in DigitalOcean.AsyncMethodsCToE.cs and DigitalOcean.AsyncMethodsGToL.cs, which the public methods now run.
     public async Task<string> Config(string configurationString, CancellationToken cancellationToken) {
       try {
         // The same string both sets and reads a setting, and the result is whatever the inner

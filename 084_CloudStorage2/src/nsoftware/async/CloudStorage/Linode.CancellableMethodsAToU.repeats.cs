@@ -25,7 +25,7 @@ public async Task CopyObject(string srcObjectName,string destBucket,string destO
 
   
 
-// The same operation as Linode.5's guarded ResetAsync, which Reset now runs.
+// The same operation as the guarded ResetAsync in Linode.AsyncMethodsGToS.cs, which Reset now runs.
 public async Task Reset(CancellationToken cancellationToken){try {RTKCheck();try {if (disposed)
                     return
 ;yb.HI.E(ref httpCtx);obj.h();}finally {this.obj.fe(cancellationToken);}}catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}}

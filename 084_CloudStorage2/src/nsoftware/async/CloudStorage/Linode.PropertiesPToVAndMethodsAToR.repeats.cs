@@ -114,7 +114,7 @@ namespace nsoftware.async.CloudStorage {
 
   
 
-		// The same operations as the Linode.4/.5 guarded versions, which the public methods now run.
+		// The same operations as the guarded versions in Linode.AsyncMethodsCToG.cs and Linode.AsyncMethodsGToS.cs, which the public methods now run.
 		public async Task<bool> BucketExists(CancellationToken cancellationToken)
 		{
 			try

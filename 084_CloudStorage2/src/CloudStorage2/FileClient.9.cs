@@ -1,5 +1,0 @@
-namespace CloudStorage2 {
-internal partial class FileClient : XmlQueryRunner, IClientListener, IProgressEvents, ISslEvents
-{
-}
-}

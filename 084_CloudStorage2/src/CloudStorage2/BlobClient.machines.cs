@@ -1,7 +1,7 @@
 namespace CloudStorage2 {
 	internal partial class BlobClient {
 
-		// The kick-offs of the state machines in BlobClient.3.cs, and the fields of AppendBlockStateMachine.
+		// The kick-offs of the state machines in BlobClient.StateMachines.cs, and the fields of AppendBlockStateMachine.
 
 		private sealed partial class AppendBlockStateMachine {
 			public int State;

@@ -2023,7 +2023,7 @@ namespace CloudStorage2
 
 		protected internal void WriteDefaultUserAgent(TextBuilder3 output)
 		{
-			// Its one caller (BlobClient.7) hands the text on as the id of a new block, so it is a fresh
+			// Its one caller (BlobClient.Uploads) hands the text on as the id of a new block, so it is a fresh
 			// unique id of fixed length (all block ids of a blob must be as long).
 			output.SetTo(ByteArrayHelper.NewId());
 		}

@@ -27,7 +27,7 @@ namespace CloudStorage2
             AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.GetText());
             AddHeaderIfNotEmpty("If-Match", ifMatch.GetText());
             // The listing keeps these values in the RequestContext fields the blob-list parser
-            // fills (BlobClient.6): Cache-Control in Referrer, Content-Disposition in Charset,
+            // fills (BlobClient.ListParsing): Cache-Control in Referrer, Content-Disposition in Charset,
             // Content-Encoding in Accept, Content-Language in Cookie, Content-MD5 in Token and
             // Content-Type in Session. Empty values are not sent.
             AddHeaderIfNotEmpty("x-ms-blob-cache-control", info.GetReferrer());

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 namespace CloudStorage2 {
   partial class BlobClient {
     // The decompiler's state machine of the container public-access read; its method is built as
-    // ordinary async code in BlobClient.4.cs (GetContainerACLAsync).
+    // ordinary async code in BlobClient.ListsAndInfo.cs (GetContainerACLAsync).
     [CompilerGenerated]
     private sealed partial class GetBlobSizeStateMachine : IAsyncStateMachine
     {

@@ -5,9 +5,10 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 
 namespace CloudStorage2 {
-	// The halves that FileClient.2.cs lacks: the machines its kick-offs start, and the MoveNext of
+	// The halves that FileClient.RequestsAndStateMachines.cs lacks: the machines its kick-offs start, and the MoveNext of
 	// CreateFolderState. Each machine awaits one step and hands its outcome to its builder. The
-	// steps of the first four stand in FileClient.7.cs, FileClient.8.cs and FileClient.3.cs; the
+	// steps of the first four stand in FileClient.ParsingAndUploadSessions.cs, FileClient.UploadItem.cs and
+	// FileClient.ResourceOperations.cs; the
 	// other six are below the machines.
 	partial class FileClient {
 		private abstract class StepMachine : IAsyncStateMachine {

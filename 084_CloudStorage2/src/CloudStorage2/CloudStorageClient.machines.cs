@@ -6,7 +6,7 @@ namespace CloudStorage2
 {
 	internal sealed partial class CloudStorageClient : ITimeoutSettings, IStorageProvider, ISslEvents
 	{
-		// The kick-off of the state machine in CloudStorageClient.BuildSteps.cs, its fields, and the two
+		// The kick-off of the state machine in CloudStorageClient.HandlerSteps.cs, its fields, and the two
 		// steps it awaits on the owner.
 
 		private sealed partial class BuildStateMachine

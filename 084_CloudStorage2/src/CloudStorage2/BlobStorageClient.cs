@@ -609,8 +609,8 @@ namespace CloudStorage2 {
       nd(id, "CopyId must be specified when calling this method.");
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "copy");
-      AbortMultipartUpload("copyid", id);
+      SetQueryParameter("comp", "copy");
+      SetQueryParameter("copyid", id);
       u("x-ms-copy-action", "abort");
       G("x-ms-lease-id", leaseId.AsString());
       l(url.AsString(), 5, "");
@@ -642,7 +642,7 @@ namespace CloudStorage2 {
       Z(blob, "AppendBlob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "appendblock");
+      SetQueryParameter("comp", "appendblock");
       G("x-ms-lease-id", leaseId.AsString());
       G("If-Match", ifMatch.AsString());
       if (copySourceUrl.CharCount() > 0)
@@ -678,7 +678,7 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       long lastByte = byteOffset + pageCount * 512 - 1;
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "page");
+      SetQueryParameter("comp", "page");
       u("x-ms-page-write", "clear");
       ExtraData.SetFormatted("bytes=%lld-%lld", byteOffset, lastByte);
       u("x-ms-range", ExtraData.AsString());
@@ -833,7 +833,7 @@ namespace CloudStorage2 {
       CheckContainer();
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), "", url);
-      AbortMultipartUpload("restype", "container");
+      SetQueryParameter("restype", "container");
       if (sendMetadata)
       {
         AddMetadataHeaders(metadata);
@@ -846,7 +846,7 @@ namespace CloudStorage2 {
       Z(blob, "Blob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "snapshot");
+      SetQueryParameter("comp", "snapshot");
       G("x-ms-lease-id", leaseId.AsString());
       G("If-Match", ifMatch.AsString());
       if (sendMetadataOnSnapshot)
@@ -869,7 +869,7 @@ namespace CloudStorage2 {
       G("If-Match", ifMatch.AsString());
       if (snapshot.CharCount() > 0)
       {
-        AbortMultipartUpload("snapshot", snapshot.AsString());
+        SetQueryParameter("snapshot", snapshot.AsString());
       }
       else if (!(deleteAction < 1))
       {
@@ -877,7 +877,7 @@ namespace CloudStorage2 {
       }
       if (deletePermanently)
       {
-        AbortMultipartUpload("deletetype", "permanent");
+        SetQueryParameter("deletetype", "permanent");
       }
       l(url.AsString(), 6, "");
     }
@@ -886,7 +886,7 @@ namespace CloudStorage2 {
       CheckContainer();
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), "", url);
-      AbortMultipartUpload("restype", "container");
+      SetQueryParameter("restype", "container");
       G("x-ms-lease-id", leaseId.AsString());
       G("If-Match", ifMatch.AsString());
       l(url.AsString(), 6, "");
@@ -947,8 +947,8 @@ namespace CloudStorage2 {
       CheckContainer();
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), "", url);
-      AbortMultipartUpload("restype", "container");
-      AbortMultipartUpload("comp", "acl");
+      SetQueryParameter("restype", "container");
+      SetQueryParameter("comp", "acl");
       G("x-ms-lease-id", leaseId.AsString());
       l(url.AsString(), 1, "");
       accessPolicies.Clear();
@@ -960,7 +960,7 @@ namespace CloudStorage2 {
       CheckContainer();
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), "", url);
-      AbortMultipartUpload("restype", "container");
+      SetQueryParameter("restype", "container");
       G("x-ms-lease-id", leaseId.AsString());
       l(url.AsString(), 3, "");
       StatusRecord2 info = new StatusRecord2();
@@ -997,7 +997,7 @@ namespace CloudStorage2 {
         TextBuffer resource = new TextBuffer();
         // All token fields must be in place before signing. "sig" is added only after the
         // signature has been computed over them.
-        AbortMultipartUpload("sv", apiVersion.AsString());
+        SetQueryParameter("sv", apiVersion.AsString());
         Z("sp", permissions);
         Z("st", startTime);
         Z("se", expiryTime);
@@ -1007,17 +1007,17 @@ namespace CloudStorage2 {
         {
           if (snapshot.CharCount() > 0)
           {
-            AbortMultipartUpload("snapshot", snapshot.AsString());
-            AbortMultipartUpload("sr", "bs");
+            SetQueryParameter("snapshot", snapshot.AsString());
+            SetQueryParameter("sr", "bs");
           }
           else
           {
-            AbortMultipartUpload("sr", "b");
+            SetQueryParameter("sr", "b");
           }
         }
         else
         {
-          AbortMultipartUpload("sr", "c");
+          SetQueryParameter("sr", "c");
         }
         resource.SetTo(container.AsString());
         if (((CryptoBase)this).GetStringLength(blob) > 0)
@@ -1027,8 +1027,8 @@ namespace CloudStorage2 {
         }
         ApplyQueryParams(true);
         signer.SetCredentials(account.AsString(), accessKey.AsString());
-        signer.SignSasQuery("blob", resource.AsString(), qss, ExtraData);
-        AbortMultipartUpload("sig", ExtraData.AsString());
+        signer.SignSasQuery("blob", resource.AsString(), QueryParameterList, ExtraData);
+        SetQueryParameter("sig", ExtraData.AsString());
         this.BuildUrl(container.AsString(), blob, resource);
         BuildRequestUrl(resource.AsString(), ExtraData);
       }
@@ -1059,13 +1059,13 @@ namespace CloudStorage2 {
         throw new CryptoException(202, "When LeaseAction is 4, Duration must be -1 (unspecified), or a number of seconds in the range 0 to 60.");
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "lease");
+      SetQueryParameter("comp", "lease");
       FormatLeaseAction(leaseAction, ExtraData);
       u("x-ms-lease-action", ExtraData.AsString());
       // An empty blob name targets the container's lease. If-Match is sent only for blob leases.
       if (((CryptoBase)this).GetStringLength(blob) == 0)
       {
-        AbortMultipartUpload("restype", "container");
+        SetQueryParameter("restype", "container");
       }
       else {
         G("If-Match", ifMatch.AsString());
@@ -1080,11 +1080,11 @@ namespace CloudStorage2 {
       }
       if (leaseAction == 0)
       {
-        SendString("x-ms-lease-duration", duration);
+        AddHeader("x-ms-lease-duration", duration);
       }
       if (leaseAction == 4 && !(duration == -1))
       {
-        SendString("x-ms-lease-break-period", duration);
+        AddHeader("x-ms-lease-break-period", duration);
       }
       l(url.AsString(), 5, "");
       // After the request, actions 0 (acquire) and 1 (renew) take the lease id the server returns,
@@ -1109,8 +1109,8 @@ namespace CloudStorage2 {
       CheckContainer();
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), "", url);
-      AbortMultipartUpload("restype", "container");
-      AbortMultipartUpload("comp", "list");
+      SetQueryParameter("restype", "container");
+      SetQueryParameter("comp", "list");
       Z("marker", blobMarker.AsString());
       Z("prefix", prefix.AsString());
       Z("delimiter", delimiter.AsString());
@@ -1161,15 +1161,15 @@ namespace CloudStorage2 {
         throw new CryptoException(202, "BlockListType must be 0, 1, or 2.");
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "blocklist");
+      SetQueryParameter("comp", "blocklist");
       G("x-ms-lease-id", leaseId.AsString());
       if (snapshot.CharCount() > 0)
       {
-        AbortMultipartUpload("snapshot", snapshot.AsString());
+        SetQueryParameter("snapshot", snapshot.AsString());
       }
       else {
         FormatBlockListType(blockListType, true, ExtraData);
-        AbortMultipartUpload("blocklisttype", ExtraData.AsString());
+        SetQueryParameter("blocklisttype", ExtraData.AsString());
       }
       l(url.AsString(), 1, "");
       ParseBlockList();
@@ -1179,7 +1179,7 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       ValueList include = new ValueList();
       this.BuildUrl("", "", url);
-      AbortMultipartUpload("comp", "list");
+      SetQueryParameter("comp", "list");
       Z("marker", containerMarker.AsString());
       Z("prefix", prefix.AsString());
       n(maxResults > 0, "maxresults", maxResults);
@@ -1216,7 +1216,7 @@ namespace CloudStorage2 {
       Z(blob, "PageBlob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "pagelist");
+      SetQueryParameter("comp", "pagelist");
       Z("snapshot", snapshot.AsString());
       Z("prevsnapshot", previousSnapshot.AsString());
       G("x-ms-lease-id", leaseId.AsString());
@@ -1244,9 +1244,9 @@ namespace CloudStorage2 {
       Z(blob, "BlockBlob must be specified when calling this method.", true);
       try
       {
-        if (!qst)
+        if (!InBatch)
         {
-          qst = true;
+          InBatch = true;
           this.yJ();
         }
         // Caller-supplied extra headers are parked and cleared while the existing blob is read, so
@@ -1278,7 +1278,7 @@ namespace CloudStorage2 {
         ParseBlockListString(blockList);
         TextBuffer url = new TextBuffer();
         this.BuildUrl(container.AsString(), blob, url);
-        AbortMultipartUpload("comp", "blocklist");
+        SetQueryParameter("comp", "blocklist");
         // When the blob was read, its own ETag is sent as If-Match. The commit then fails if the
         // blob changed after it was read, and the IfMatch property is only a fallback.
         G("If-Match", (((CryptoBase)this).GetStringLength(info.GetNotes()) > 0) ? info.GetNotes() : ifMatch.AsString());
@@ -1329,7 +1329,7 @@ namespace CloudStorage2 {
       {
         // The flag is cleared in finally so a failed commit does not leave later requests in the
         // block-upload state.
-        qst = false;
+        InBatch = false;
         FinishRequest();
       }
     }
@@ -1419,7 +1419,7 @@ namespace CloudStorage2 {
       }
       url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "page");
+      SetQueryParameter("comp", "page");
       u("x-ms-page-write", "update");
       u("x-ms-range", range.AsString());
       G("x-ms-lease-id", leaseId.AsString());
@@ -1469,8 +1469,8 @@ namespace CloudStorage2 {
         throw new CryptoException(202, "PublicAccess must be 0, 1, or 2.");
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), "", url);
-      AbortMultipartUpload("restype", "container");
-      AbortMultipartUpload("comp", "acl");
+      SetQueryParameter("restype", "container");
+      SetQueryParameter("comp", "acl");
       G("x-ms-lease-id", leaseId.AsString());
       // Access level 0 sends no header, which leaves the container without public access.
       if (publicAccess > 0)
@@ -1504,7 +1504,7 @@ namespace CloudStorage2 {
       Z(blob, "Blob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "undelete");
+      SetQueryParameter("comp", "undelete");
       l(url.AsString(), 5, "");
     }
     public void UndeleteContainer(string containerName, string version)
@@ -1512,8 +1512,8 @@ namespace CloudStorage2 {
       Z(containerName, "Container must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       this.BuildUrl(containerName, "", url);
-      AbortMultipartUpload("restype", "container");
-      AbortMultipartUpload("comp", "undelete");
+      SetQueryParameter("restype", "container");
+      SetQueryParameter("comp", "undelete");
       u("x-ms-deleted-container-name", containerName);
       u("x-ms-deleted-container-version", version);
       l(url.AsString(), 5, "");
@@ -1533,7 +1533,7 @@ namespace CloudStorage2 {
       }
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "properties");
+      SetQueryParameter("comp", "properties");
       G("x-ms-lease-id", leaseId.AsString());
       G("If-Match", ifMatch.AsString());
       G("x-ms-blob-cache-control", info.GetOwner());
@@ -1550,7 +1550,7 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       D(((CryptoBase)this).GetStringLength(blob) == 0, "restype", "container");
-      AbortMultipartUpload("comp", "metadata");
+      SetQueryParameter("comp", "metadata");
       G("x-ms-lease-id", leaseId.AsString());
       AddMetadataHeaders(metadata);
       l(url.AsString(), 5, "");
@@ -1569,7 +1569,7 @@ namespace CloudStorage2 {
         throw new CryptoException(202, "When SequenceNumAction is 2 or 3, NewSequenceNum must be a value in the range 0 to 2^63 - 1.");
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "properties");
+      SetQueryParameter("comp", "properties");
       G("x-ms-lease-id", leaseId.AsString());
       G("If-Match", ifMatch.AsString());
       if (!(newSize == -1))
@@ -2134,7 +2134,7 @@ namespace CloudStorage2 {
     {
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      AbortMultipartUpload("comp", "block");
+      SetQueryParameter("comp", "block");
       encodedId.Reset();
       if (encodeBlockIds)
       {
@@ -2143,7 +2143,7 @@ namespace CloudStorage2 {
       else {
         encodedId.SetTo(blockId);
       }
-      AbortMultipartUpload("blockid", encodedId.AsString());
+      SetQueryParameter("blockid", encodedId.AsString());
       G("x-ms-lease-id", leaseId.AsString());
       if (chunk != null)
       {
@@ -2203,7 +2203,7 @@ namespace CloudStorage2 {
       bool savedSendMetadata = sendMetadataOnPutBlockList;
       try
       {
-        qst = true;
+        InBatch = true;
         this.yJ();
         // Data is uploaded only when the bytes already counted in qsj are fewer than size. When
         // qsj is 0 the block list is cleared first, so blocks from an earlier blob are not
@@ -2235,7 +2235,7 @@ namespace CloudStorage2 {
       finally
       {
         sendMetadataOnPutBlockList = savedSendMetadata;
-        qst = false;
+        InBatch = false;
         uploadBlobName.Reset();
         if (tempCreated) SetParentsQuery(tempFile.AsString());
         FinishRequest();
@@ -2269,16 +2269,16 @@ namespace CloudStorage2 {
     }
     private void ApplyQueryParams(bool forSigning)
     {
-      // For signing, parameters whose name is already present in qss are skipped, so a caller
+      // For signing, parameters whose name is already present in QueryParameterList are skipped, so a caller
       // parameter cannot duplicate or override one the token sets.
       int i = 0;
       while (i < queryParams.Count)
       {
         CompareKey param = (CompareKey)queryParams[i];
-        if (forSigning && nA(qss, param.GetPrimary()))
+        if (forSigning && nA(QueryParameterList, param.GetPrimary()))
         {
         }
-        else AbortMultipartUpload(param.GetPrimary(), param.GetSecondary());
+        else SetQueryParameter(param.GetPrimary(), param.GetSecondary());
         i++;
       }
     }
@@ -2342,13 +2342,13 @@ namespace CloudStorage2 {
             // A pair that starts with '=' has no name and is dropped.
             continue;
           }
-          AbortMultipartUpload(name.AsString(), value.AsString());
+          SetQueryParameter(name.AsString(), value.AsString());
         }
       }
       // The first parameter is joined with '?' and the rest with '&'.
-      for (int i = 0; i < qss.Count; i++)
+      for (int i = 0; i < QueryParameterList.Count; i++)
       {
-        CompareKey param = (CompareKey)qss[i];
+        CompareKey param = (CompareKey)QueryParameterList[i];
         result.AppendCharacter(i > 0 ? '&' : '?');
         result.AppendUrlEncoded(param.GetPrimary());
         result.AppendCharacter('=');
@@ -2377,7 +2377,7 @@ namespace CloudStorage2 {
           line.DropFirst(colon + 1);
           line.TrimWhiteSpace();
           header.SetSecondary(line.AsString());
-          qsr.Add(header);
+          RequestHeaderList.Add(header);
         }
         else if (header != null)
         {
@@ -2403,7 +2403,7 @@ namespace CloudStorage2 {
           TextBuffer signature = new TextBuffer();
           this.y(method, methodName);
           signer.SetCredentials(account.AsString(), accessKey.AsString());
-          signer.Sign(methodName.AsString(), url, qss, qsr, signature);
+          signer.Sign(methodName.AsString(), url, QueryParameterList, RequestHeaderList, signature);
           base.SetAuthorizationToken(signature.AsString());
         }
       }
@@ -2415,9 +2415,9 @@ namespace CloudStorage2 {
     {
       TextBuffer headers = new TextBuffer();
       CompareKey header = null;
-      for (int i = 0; i < qsr.Count; i++)
+      for (int i = 0; i < RequestHeaderList.Count; i++)
       {
-        header = (CompareKey)qsr[i];
+        header = (CompareKey)RequestHeaderList[i];
         headers.AppendText(header.GetPrimary());
         headers.AppendText(": ");
         headers.AppendText(header.GetSecondary());
@@ -2458,7 +2458,7 @@ namespace CloudStorage2 {
       {
         // Cleanup runs even when the request throws, so per-request state does not carry into the
         // next call.
-        if (!qst) this.yJ();
+        if (!InBatch) this.yJ();
         this.ya();
         FinishRequest();
       }

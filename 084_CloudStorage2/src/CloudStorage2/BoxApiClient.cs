@@ -524,7 +524,7 @@ namespace CloudStorage2 {
       ValidateResourceId("FileId", fileId, true, false, false);
       TextBuffer url = new TextBuffer();
       BuildItemUrl("", fileId, url);
-      base.AbortMultipartUpload("fields", "expiring_embed_link");
+      base.SetQueryParameter("fields", "expiring_embed_link");
       skipQueryParams = true;
       l(url.AsString(), 1, "");
       SetPath("/json/expiring_embed_link/url");
@@ -560,7 +560,7 @@ namespace CloudStorage2 {
         }
         if (IsFolderId(resourceId)) {
           // Folders need recursive=true, or deleting a non-empty folder fails.
-          base.AbortMultipartUpload("recursive", "true");
+          base.SetQueryParameter("recursive", "true");
         }
         SetOtherHeaders(headers.AsString());
         l(url.AsString(), 6, "");
@@ -593,8 +593,8 @@ namespace CloudStorage2 {
         ThumbnailFormatText(thumbnailFormat, value);
         path.SetFormatted("/thumbnail.%s", new object[] {value.AsString()});
         this.ThumbnailSizeText(thumbnailSize, value);
-        base.AbortMultipartUpload("min_height", value.AsString());
-        base.AbortMultipartUpload("min_width", value.AsString());
+        base.SetQueryParameter("min_height", value.AsString());
+        base.SetQueryParameter("min_width", value.AsString());
         retryAfter.Reset();
         isContent = false;
       }
@@ -613,7 +613,7 @@ namespace CloudStorage2 {
     
     public void GetCurrentUser() {
       clearContentType = true;
-      base.AbortMultipartUpload("fields", accountFields.AsString());
+      base.SetQueryParameter("fields", accountFields.AsString());
       l("https://api.box.com/2.0/users/me", 1, "");
       account.Reset();
       ParseAccount(account);
@@ -1117,8 +1117,8 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       BuildItemUrl("", resourceId, url);
       // A caller-supplied fields parameter takes precedence over the default resource fields.
-      if (!nA(qss, "fields")) {
-        base.AbortMultipartUpload("fields", resourceFields.AsString());
+      if (!nA(QueryParameterList, "fields")) {
+        base.SetQueryParameter("fields", resourceFields.AsString());
       }
       try {
         // keepRequest makes the nested FinishRequest calls return early, so the query parameters
@@ -1239,7 +1239,7 @@ namespace CloudStorage2 {
           ((IEngineOptions)this).E("limit", maxResults);
         }
         if (mode == 0) {
-          base.AbortMultipartUpload("usemarker", "true");
+          base.SetQueryParameter("usemarker", "true");
         }
         // A marker or offset is sent only when the previous call used the same mode, so a marker
         // from another listing is never reused.
@@ -1247,18 +1247,18 @@ namespace CloudStorage2 {
         if (isContinuation) {
           // Folder listings page by marker, and trash listings page by the numeric offset held in
           // the same buffer.
-          base.AbortMultipartUpload((mode == 0)? "marker": "offset", listMarker.AsString());
+          base.SetQueryParameter((mode == 0)? "marker": "offset", listMarker.AsString());
         }
         break;
       case 1:
         url.SetTo("https://api.box.com/2.0/search");
-        base.AbortMultipartUpload("query", id);
+        base.SetQueryParameter("query", id);
         if (maxSearchResults > 0) {
           ((IEngineOptions)this).E("limit", maxSearchResults);
         }
         isContinuation = searchOffset.CharCount() > 0;
         if (isContinuation) {
-          base.AbortMultipartUpload("offset", searchOffset.AsString());
+          base.SetQueryParameter("offset", searchOffset.AsString());
         }
         int index = nn(queryParams, "ancestor_folder_ids");
         if (index > -1) {
@@ -1278,12 +1278,12 @@ namespace CloudStorage2 {
         }
         isContinuation = versionsOffset.CharCount() > 0;
         if (isContinuation) {
-          base.AbortMultipartUpload("offset", versionsOffset.AsString());
+          base.SetQueryParameter("offset", versionsOffset.AsString());
         }
         break;
       }
       if (mode != 3) {
-        base.AbortMultipartUpload("fields", resourceFields.AsString());        
+        base.SetQueryParameter("fields", resourceFields.AsString());        
       }
       clearContentType = true;
       l(url.AsString(), 1, "");
@@ -1619,7 +1619,7 @@ namespace CloudStorage2 {
       do {
         skipQueryParams = true;
         if (page.CharCount() > 0) {
-          base.AbortMultipartUpload("offset", page.AsString());
+          base.SetQueryParameter("offset", page.AsString());
         }
         l(url.AsString(), 1, "");
         ResultTree.P(true);
@@ -1676,7 +1676,7 @@ namespace CloudStorage2 {
         savedContentType.SetTo(GetContentType());
         savedHeaders.SetTo(GetOtherHeaders());
         yJ();
-        qst = true;
+        InBatch = true;
         TextBuffer attributes = new TextBuffer();
         // On resume the session already exists, so no create-session attributes are built.
         if (!resume) {
@@ -1772,7 +1772,7 @@ namespace CloudStorage2 {
         }
         SetContentType(savedContentType.AsString());
         SetOtherHeaders(savedHeaders.AsString());
-        qst = false;
+        InBatch = false;
         FinishRequest();
         Fq(closeStream);
       }
@@ -1789,7 +1789,7 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       BuildItemUrl("", fileId, url);
       Z("version", version);
-      base.AbortMultipartUpload("fields", "size");
+      base.SetQueryParameter("fields", "size");
       try {
         l(url.AsString(), 1, "");
         if (base.PathExists("/json/size")) {
@@ -1838,7 +1838,7 @@ namespace CloudStorage2 {
       try {
         skipQueryParams = true;
         SetOtherHeaders(headers.AsString());
-        base.AbortMultipartUpload("fields", resourceFields.AsString());
+        base.SetQueryParameter("fields", resourceFields.AsString());
         l(url.AsString(), 5, PrimaryTree.E());
       }
       finally {
@@ -1880,7 +1880,7 @@ namespace CloudStorage2 {
       PrimaryTree.cE();
       TextBuffer url = new TextBuffer();
       BuildItemUrl("", resourceId, url);
-      base.AbortMultipartUpload("fields", "shared_link");
+      base.SetQueryParameter("fields", "shared_link");
       skipQueryParams = true;
       l(url.AsString(), 5, PrimaryTree.E());
     }
@@ -1981,7 +1981,7 @@ namespace CloudStorage2 {
       if (!skipQueryParams) {
         for (int i = 0; i < queryParams.Count; i++) {
           CompareKey param = (CompareKey)queryParams[i];
-          base.AbortMultipartUpload(param.GetPrimary(), param.GetSecondary());
+          base.SetQueryParameter(param.GetPrimary(), param.GetSecondary());
         }
       }
       // Any query string already in the URL is split into pairs and merged into the parameter
@@ -2009,11 +2009,11 @@ namespace CloudStorage2 {
             value.Reset();
             if (separator > 0) name.KeepRange(0, separator);
           }
-          base.AbortMultipartUpload(name.AsString(), value.AsString());
+          base.SetQueryParameter(name.AsString(), value.AsString());
         }
       }
-      for (int i = 0; i < qss.Count; i++) {
-        CompareKey param = (CompareKey)qss[i];
+      for (int i = 0; i < QueryParameterList.Count; i++) {
+        CompareKey param = (CompareKey)QueryParameterList[i];
         result.AppendCharacter((i > 0)? '&': '?');
         result.AppendUrlEncoded(param.GetPrimary());
         result.AppendCharacter('=');
@@ -2053,7 +2053,7 @@ namespace CloudStorage2 {
         }
         // During an upload the reset is skipped, so state stays in place across the many chunk
         // requests.
-        if (!qst) {
+        if (!InBatch) {
           yJ();
         }
         ya();

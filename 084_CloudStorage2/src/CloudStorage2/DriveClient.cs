@@ -677,7 +677,7 @@ namespace CloudStorage2
 				query.AppendText(ids.GetText(i));
 				query.AppendText("' in parents");
 			}
-			H(qss, "q", query.AsString(), true);
+			H(QueryParameterList, "q", query.AsString(), true);
 			ListResourcesInternal(true);
 		}
 
@@ -686,12 +686,12 @@ namespace CloudStorage2
 			Z(resourceId, "Must specify a resource Id when calling this method.", true);
 			DetailRecord md = new DetailRecord();
 			try {
-				qst = true;
+				InBatch = true;
 				this.yJ();
 				FetchResourceMetadata(resourceId, "parents", md);
 				ListResources(md.GetKeywords());
 			} finally {
-				qst = false;
+				InBatch = false;
 			}
 		}
 
@@ -767,12 +767,12 @@ namespace CloudStorage2
 			Z(resourceId, "Must specify a resource Id when calling this method.", true);
 			DetailRecord md = new DetailRecord();
 			try {
-				qst = true;
+				InBatch = true;
 				this.yJ();
 				FetchResourceMetadata(resourceId, "parents", md);
 				UpdateParents(resourceId, md.GetKeywords(), folderIds);
 			} finally {
-				qst = false;
+				InBatch = false;
 			}
 		}
 
@@ -853,13 +853,13 @@ namespace CloudStorage2
 		{
 			Z(resourceId, "Must specify a resource Id when calling this method.", true);
 			this.yJ();
-			qst = true;
+			InBatch = true;
 			for (int i = 0; i < permissions.Count; i++) {
 				CounterRecord permission = (CounterRecord) permissions[i];
 				try {
 					ApplyPermission(resourceId, permission);
 				} catch (System.Exception ex) {
-					qst = false;
+					InBatch = false;
 					TextBuffer diagEx = new TextBuffer();
 					diagEx.SetTo("The following error occurred while processing the Permission item at index ");
 					diagEx.AppendInteger(i);
@@ -868,7 +868,7 @@ namespace CloudStorage2
 					throw new CryptoException(CryptoException.CodeOf(ex), diagEx.AsString());
 				}
 			}
-			qst = false;
+			InBatch = false;
 		}
 
 		public void DownloadResource(string resourceId)
@@ -1273,11 +1273,11 @@ namespace CloudStorage2
 		protected internal void LoadResource(string resourceId, string fields, DetailRecord md)
 		{
 			try {
-				qst = true;
+				InBatch = true;
 				this.yJ();
 				FetchResourceMetadata(resourceId, fields, md);
 			} finally {
-				qst = false;
+				InBatch = false;
 			}
 		}
 
@@ -1320,9 +1320,9 @@ namespace CloudStorage2
 			D(listResourcesScope >= 2 || includeItemsFromAllDrives, "includeItemsFromAllDrives", "true");
 			D(listResourcesScope == 2, "driveId", sharedDriveId.AsString());
 			if (listResourcesMode == 1) {
-				H(qss, "q", "mimeType != 'application/vnd.google-apps.folder'", true);
+				H(QueryParameterList, "q", "mimeType != 'application/vnd.google-apps.folder'", true);
 			} else if (listResourcesMode == 2) {
-				H(qss, "q", "mimeType = 'application/vnd.google-apps.folder'", true);
+				H(QueryParameterList, "q", "mimeType = 'application/vnd.google-apps.folder'", true);
 			}
 
 			l("/drive/v3/files", 1, "");
@@ -1775,7 +1775,7 @@ namespace CloudStorage2
 				requestHeadersBkp.SetTo(GetOtherHeaders());
 
 				this.yJ();
-				qst = true;
+				InBatch = true;
 				
 				if (updateExisting) {
 					this.WriteFileMetadata(md.GetVolume(), size > 0L ? md.GetEdition() : "", md, true);
@@ -1818,7 +1818,7 @@ namespace CloudStorage2
 				SetOtherHeaders(requestHeadersBkp.AsString());
 				SetFollowRedirects(followRedirects);
 
-				qst = false;	
+				InBatch = false;	
 				FinishRequest();
 			}
 		}
@@ -2007,8 +2007,8 @@ namespace CloudStorage2
 		{
 			TextBuffer query = new TextBuffer();
 			int queryIndex;
-			for (int index = qss.Count - 1; index >= 0; index--) {
-				CompareKey param = (CompareKey) qss[index];
+			for (int index = QueryParameterList.Count - 1; index >= 0; index--) {
+				CompareKey param = (CompareKey) QueryParameterList[index];
 				if (base.CompareOrdinal(param.GetPrimary(), "q") == 0) {
 					if (query.CharCount() > 0) {
 						query.AppendText(" and ");
@@ -2016,13 +2016,13 @@ namespace CloudStorage2
 					query.AppendCharacter('(');
 					query.AppendText(param.GetSecondary());
 					query.AppendCharacter(')');
-					qss.RemoveAt(index);
+					QueryParameterList.RemoveAt(index);
 				}
 			}
 			
 			queryIndex = -1;
 			if (query.CharCount() > 0) {
-				queryIndex = qss.Count;
+				queryIndex = QueryParameterList.Count;
 				R("q", query.AsString());
 			}
 			
@@ -2031,7 +2031,7 @@ namespace CloudStorage2
 				if (base.CompareOrdinal(filter.GetPrimary(), "q") == 0) {
 					if (queryIndex >= 0) {
 						if (((CryptoBase)this).GetStringLength(filter.GetSecondary()) > 0) {
-							CompareKey existing = (CompareKey) qss[queryIndex];
+							CompareKey existing = (CompareKey) QueryParameterList[queryIndex];
 							TextBuffer combined = new TextBuffer();
 							combined.AppendCharacter('(');
 							combined.AppendText(existing.GetSecondary());
@@ -2042,7 +2042,7 @@ namespace CloudStorage2
 						}
 						continue;
 					}
-					queryIndex = qss.Count;
+					queryIndex = QueryParameterList.Count;
 				}
 				R(filter.GetPrimary(), filter.GetSecondary());
 			}
@@ -2084,8 +2084,8 @@ namespace CloudStorage2
 					R(name.AsString(), value.AsString());
 				}
 			}
-			for (int i = 0; i < qss.Count; i++) {
-				CompareKey param = (CompareKey) qss[i];
+			for (int i = 0; i < QueryParameterList.Count; i++) {
+				CompareKey param = (CompareKey) QueryParameterList[i];
 				url.AppendCharacter(i > 0 ? '&' : '?');
 				url.AppendUrlEncoded(param.GetPrimary());
 				url.AppendCharacter('=');
@@ -2112,7 +2112,7 @@ namespace CloudStorage2
 				this.SetPostDataRange(data, 0, length);
 				this.t(method, isFinal);
 			} finally {
-				if (!qst)
+				if (!InBatch)
 					this.yJ();
 				this.ya();
 				FinishRequest();

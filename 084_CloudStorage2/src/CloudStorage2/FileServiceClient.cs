@@ -491,7 +491,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 			this.AddStringValue("size", path.Text());
 		}
 		this.PrimaryTree.EndObject();
-		this.AbortMultipartUpload("arg", this.PrimaryTree.ToJson());
+		this.SetQueryParameter("arg", this.PrimaryTree.ToJson());
 		if (isFolder) {
 			this.DownloadFrom("https://content.dropboxapi.com/2/files/download_zip", false);
 		} else {
@@ -1322,14 +1322,14 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 				SetFollowRedirects(0);
 				this.UploadInChunks(size, this.uploadData, tempFile.Text());
 				this.BuildUploadArg(path, mode, size, arg);
-				this.AbortMultipartUpload("arg", arg.Text());
+				this.SetQueryParameter("arg", arg.Text());
 				this.SendJson("https://content.dropboxapi.com/2/files/upload_session/finish", 2, "");
 				// The session ends at finish, so the id is cleared and the next upload starts a
 				// fresh session.
 				this.uploadSessionId.Clear();
 			} else {
 				this.BuildUploadArg(path, mode, size, arg);
-				this.AbortMultipartUpload("arg", arg.Text());
+				this.SetQueryParameter("arg", arg.Text());
 				this.UploadSimple(size, tempFile.Text());
 			}
 		} finally {
@@ -1365,7 +1365,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 			// The offset is StartByte, which is the number of bytes already sent in this session;
 			// it must match the server's count or the append is rejected.
 			arg.Format("{\"cursor\":{\"session_id\":\"%s\",\"offset\":%lld}}", new object[]{this.uploadSessionId.Text(), this.startByte});
-			this.AbortMultipartUpload("arg", arg.Text());
+			this.SetQueryParameter("arg", arg.Text());
 		}
 		this.OnData(starting ? "https://content.dropboxapi.com/2/files/upload_session/start" : "https://content.dropboxapi.com/2/files/upload_session/append_v2", 2, chunk.GetBytes(), chunk.Size(), starting);
 		if (starting) {
@@ -1385,7 +1385,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 		int index;
 		for (int parameterIndex = 0; parameterIndex < this.customParameters.Count; parameterIndex++) {
 			CompareKey parameter = (CompareKey)this.customParameters[parameterIndex];
-			this.AbortMultipartUpload(parameter.GetPrimary(), parameter.GetSecondary());
+			this.SetQueryParameter(parameter.GetPrimary(), parameter.GetSecondary());
 		}
 		index = result.IndexOf('?');
 		if (index > -1) {
@@ -1409,7 +1409,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 					value.Clear();
 					if (separator > 0) name.Cut(0, separator);
 				}
-				this.AbortMultipartUpload(name.Text(), value.Text());
+				this.SetQueryParameter(name.Text(), value.Text());
 			}
 		}
 		for (int queryIndex = 0; queryIndex < this.queryParams.Count; queryIndex++) {

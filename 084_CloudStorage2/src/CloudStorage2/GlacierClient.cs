@@ -1135,7 +1135,7 @@ namespace CloudStorage2
         {
             TextBuffer value = new TextBuffer();
 
-            qsr.Clear();
+            RequestHeaderList.Clear();
             // The service API version header is sent with every request.
             u("x-amz-glacier-version", "2012-06-01");
 
@@ -1193,7 +1193,7 @@ namespace CloudStorage2
 
                     value.TrimWhiteSpace();
                     header.SetSecondary(value.AsString());
-                    qsr.Add(header);
+                    RequestHeaderList.Add(header);
                 }
                 else if (header != null)
                 {
@@ -1235,9 +1235,9 @@ namespace CloudStorage2
         {
             TextBuffer text = new TextBuffer();
             CompareKey header = null;
-            for (int i = 0; i < qsr.Count; i++)
+            for (int i = 0; i < RequestHeaderList.Count; i++)
             {
-                header = (CompareKey)qsr[i];
+                header = (CompareKey)RequestHeaderList[i];
                 text.AppendText(header.GetPrimary());
                 text.AppendText(": ");
                 text.AppendText(header.GetSecondary());
@@ -1350,7 +1350,7 @@ namespace CloudStorage2
         /// </summary>
         private void BuildUrl(TextBuffer address)
         {
-            qss.Clear();
+            QueryParameterList.Clear();
 
             address.SetTo(this.GetSyncRoot());
             int question = address.IndexOfChar('?');
@@ -1376,7 +1376,7 @@ namespace CloudStorage2
                         value.Reset();
                     }
                     name.KeepRange(0, equals);
-                    base.AbortMultipartUpload(name.AsString(), value.AsString());
+                    base.SetQueryParameter(name.AsString(), value.AsString());
                 }
             }
 
@@ -1443,9 +1443,9 @@ namespace CloudStorage2
             address.ReplaceAll("[MULUPLOADID]", UrlEncode(uploadId.AsString()));
 
             CompareKey parameter = null;
-            for (int i=0; i<qss.Count; i++)
+            for (int i=0; i<QueryParameterList.Count; i++)
             {
-                parameter = (CompareKey)qss[i];
+                parameter = (CompareKey)QueryParameterList[i];
                 // The first parameter begins the query with "?" and later ones are joined with
                 // "&".
                 address.AppendCharacter(i>0? '&' : '?');
@@ -1583,7 +1583,7 @@ namespace CloudStorage2
 
             ExtractRegion(address, regionText);
             ConfigureSigner();
-            signer.SignRequest(false, method, regionText.AsString(), address, qss, qsr, contentHash.AsString(), authorization);
+            signer.SignRequest(false, method, regionText.AsString(), address, QueryParameterList, RequestHeaderList, contentHash.AsString(), authorization);
             SetAuthorizationToken(authorization.AsString());
         }
 

@@ -1,14 +1,14 @@
 namespace CloudStorage2 {
 	// The short names under which the provider clients (BlobStorageClient, BoxApiClient, DriveClient,
 	// OneDriveClient, ShareFileClient, WebHdfsClient, GlacierClient, FileServiceClient) call the members
-	// of this base. requestHeaders holds the query parameters (replaced by name) and queryParameters the
-	// request headers (added in order): the clients build the query string from qss and sign qsr as headers.
+	// of this base. queryParameters holds the query parameters (replaced by name) and requestHeaders the
+	// request headers (added in order): the clients build the query string from QueryParameterList and sign RequestHeaderList as headers.
 	internal abstract partial class IEngineOptions {
 		protected internal bool AccumulatePages { get { return accumulatePages; } set { accumulatePages = value; } }
 		protected internal bool OAuthResetData { get { return oauthResetData; } set { oauthResetData = value; } }
 		protected internal bool Overwrite { get { return overwrite; } set { overwrite = value; } }
 		protected internal bool UseResumableUpload { get { return customFlag; } set { customFlag = value; } }
-		protected internal bool qst { get { return rawMarkers; } set { rawMarkers = value; } }
+		protected internal bool InBatch { get { return rawMarkers; } set { rawMarkers = value; } }
 		protected internal bool IgnoreRange { get { return ignoreRange; } set { ignoreRange = value; } }
 		protected internal int FragmentSize { get { return fragmentSize; } set { fragmentSize = value; } }
 		protected internal long StartByte { get { return startByte; } set { startByte = value; } }
@@ -18,8 +18,8 @@ namespace CloudStorage2 {
 		protected internal TextBuffer DownloadTempFile { get { return downloadTempFile; } }
 		protected internal TextBuffer Range { get { return range; } }
 		protected internal TextBuffer ExtraData { get { return extraData; } }
-		protected internal ObjectList qss { get { return requestHeaders; } }
-		protected internal ObjectList qsr { get { return queryParameters; } }
+		protected internal ObjectList QueryParameterList { get { return queryParameters; } }
+		protected internal ObjectList RequestHeaderList { get { return requestHeaders; } }
 
 		protected internal void l(string url, int method, string body) { LogText(url, method, body); }
 		protected internal void a(string url, int method, string body, bool readResponse) { LogText(url, method, body, readResponse); }
@@ -65,16 +65,16 @@ namespace CloudStorage2 {
 		protected internal string nJ() { return GetReturnedContentType(); }
 
 		// Query parameters.
-		protected internal void R(string name, string value) { AbortMultipartUpload(name, value); }
-		protected internal void Z(string name, string value) { AddHeaderIfSet(name, value); }
-		protected internal void E(string name, int value) { AddHeader(name, value); }
-		protected internal void K(string name, long value) { AddHeader(name, value); }
-		protected internal void n(bool condition, string name, int value) { AddHeaderIf(condition, name, value); }
-		protected internal void D(bool condition, string name, string value) { AddHeaderIf(condition, name, value); }
+		protected internal void R(string name, string value) { SetQueryParameter(name, value); }
+		protected internal void Z(string name, string value) { SetQueryParameterIfSet(name, value); }
+		protected internal void E(string name, int value) { SetQueryParameter(name, value); }
+		protected internal void K(string name, long value) { SetQueryParameter(name, value); }
+		protected internal void n(bool condition, string name, int value) { SetQueryParameterIf(condition, name, value); }
+		protected internal void D(bool condition, string name, string value) { SetQueryParameterIf(condition, name, value); }
 		// Request headers.
-		protected internal void u(string name, string value) { AddQueryParameter(name, value); }
-		protected internal void G(string name, string value) { AddQueryParameterIfSet(name, value); }
-		protected internal void f(string name, long value) { AddQueryParameter(name, value); }
+		protected internal void u(string name, string value) { AddHeader(name, value); }
+		protected internal void G(string name, string value) { AddHeaderIfSet(name, value); }
+		protected internal void f(string name, long value) { AddHeader(name, value); }
 
 		protected internal void H(ObjectList list, string name, string value, bool append) { AddEntry(list, name, value, append); }
 		protected internal bool nA(ObjectList list, string name) { return ContainsEntry(list, name); }
@@ -91,7 +91,7 @@ namespace CloudStorage2 {
 		protected internal bool resumableUpload { get { return customFlag; } set { customFlag = value; } }
 		protected internal bool inBatch { get { return rawMarkers; } set { rawMarkers = value; } }
 		protected internal StreamAdapter outputStream { get { return downloadStream; } }
-		protected internal ObjectList queryParams { get { return requestHeaders; } }
+		protected internal ObjectList queryParams { get { return queryParameters; } }
 		protected internal void SendJson(string url, int method, string body) { LogText(url, method, body); }
 		protected internal void SendJsonRequest(string url, int method, string body, bool readResponse) { LogText(url, method, body, readResponse); }
 		protected internal void Transmit(int method, bool readResponse) { ExecuteRequest(method, readResponse); }

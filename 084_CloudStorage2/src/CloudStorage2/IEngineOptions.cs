@@ -26,7 +26,7 @@ namespace CloudStorage2 {
 		protected internal StreamAdapter downloadStream = null,uploadStream = null;
 
 		protected internal TextBuffer2 localFile = new TextBuffer2();
-		protected internal ObjectList queryParameters = new ObjectList(), requestHeaders = new ObjectList();
+		protected internal ObjectList requestHeaders = new ObjectList(), queryParameters = new ObjectList();
 		protected internal TextBuffer downloadTempFile = new TextBuffer(), encryptionIV = new TextBuffer(), encryptionKey = new TextBuffer(),  encryptionPassword = new TextBuffer(), range = new TextBuffer(), rawRequest = new TextBuffer(), rawResponse = new TextBuffer(),  tempPath = new TextBuffer(), extraData = new TextBuffer();
 		protected internal abstract void OnData(string p0, int p1, byte[] p2, int p3, bool p4);
 		protected internal abstract void OnHeaders(TextBuffer p0);
@@ -67,8 +67,8 @@ namespace CloudStorage2 {
 			encryptionKey.Clear();
 			encryptionPassword.Clear();
 			localFile.Reset();
-			queryParameters.Clear();
 			requestHeaders.Clear();
+			queryParameters.Clear();
 			range.Clear();
 			extraData.Clear();
 			tempPath.Clear();
@@ -1131,8 +1131,8 @@ namespace CloudStorage2 {
 			OnData(m, aa, CodePageState.GetBytes(ab), -1, ac);
 		}
 		protected internal virtual void FinishRequest() {
-			queryParameters.Clear();
 			requestHeaders.Clear();
+			queryParameters.Clear();
 			base.SetCharsetName("");
 			base.GetStringLength("");
 			StreamAdapter m = ((TransferSession) this).GetSyncRoot();
@@ -1226,39 +1226,39 @@ namespace CloudStorage2 {
 			rawRequest.Clear();
 			rawResponse.Clear();
 		}
-		protected internal void AddQueryParameter(string m, string aa) {
-			AddEntry(queryParameters, m, aa, true);
-		}
-		protected internal void SendString(string m, int aa) {
-			CompareKey ab = new CompareKey();
-			ab.SetPrimary(m);
-			ab.SetSecondaryIndex(aa);
-			AddEntry(queryParameters, ab, true);
-		}
-		protected internal void AddQueryParameter(string m, long aa) {
-			CompareKey ab = new CompareKey();
-			ab.SetPrimary(m);
-			ab.SetSecondaryNumber(aa);
-			AddEntry(queryParameters, ab, true);
-		}
-		protected internal void AddQueryParameterIfSet(string m, string aa) {
-			if (aa != null && ((CryptoBase)this).GetStringLength(aa) > 0)
-				AddQueryParameter(m, aa);
+		protected internal void AddHeader(string m, string aa) {
+			AddEntry(requestHeaders, m, aa, true);
 		}
 		protected internal void AddHeader(string m, int aa) {
 			CompareKey ab = new CompareKey();
 			ab.SetPrimary(m);
 			ab.SetSecondaryIndex(aa);
-			AddEntry(requestHeaders, ab, false);
+			AddEntry(requestHeaders, ab, true);
 		}
 		protected internal void AddHeader(string m, long aa) {
 			CompareKey ab = new CompareKey();
 			ab.SetPrimary(m);
 			ab.SetSecondaryNumber(aa);
-			AddEntry(requestHeaders, ab, false);
+			AddEntry(requestHeaders, ab, true);
 		}
-		protected internal void AbortMultipartUpload(string m, string aa) {
-			AddEntry(requestHeaders, m, aa, false);
+		protected internal void AddHeaderIfSet(string m, string aa) {
+			if (aa != null && ((CryptoBase)this).GetStringLength(aa) > 0)
+				AddHeader(m, aa);
+		}
+		protected internal void SetQueryParameter(string m, int aa) {
+			CompareKey ab = new CompareKey();
+			ab.SetPrimary(m);
+			ab.SetSecondaryIndex(aa);
+			AddEntry(queryParameters, ab, false);
+		}
+		protected internal void SetQueryParameter(string m, long aa) {
+			CompareKey ab = new CompareKey();
+			ab.SetPrimary(m);
+			ab.SetSecondaryNumber(aa);
+			AddEntry(queryParameters, ab, false);
+		}
+		protected internal void SetQueryParameter(string m, string aa) {
+			AddEntry(queryParameters, m, aa, false);
 		}
 		protected internal void AddEntry(ObjectList m, string aa, string ab, bool ac) {
 			CompareKey ad = new CompareKey();
@@ -1275,16 +1275,16 @@ namespace CloudStorage2 {
 			else
 				m.Add(aa);
 		}
-		protected internal void AddHeaderIf(bool m, string aa, int ab) {
+		protected internal void SetQueryParameterIf(bool m, string aa, int ab) {
 			if (m)
-				this.AddHeader(aa, ab);
+				this.SetQueryParameter(aa, ab);
 		}
-		protected internal void AddHeaderIf(bool m, string aa, string ab) {
+		protected internal void SetQueryParameterIf(bool m, string aa, string ab) {
 			if (m)
-				AbortMultipartUpload(aa, ab);
+				SetQueryParameter(aa, ab);
 		}
-		protected internal void AddHeaderIfSet(string m, string aa) {
-			AddHeaderIf(aa != null && ((CryptoBase)this).GetStringLength(aa) > 0, m, aa);
+		protected internal void SetQueryParameterIfSet(string m, string aa) {
+			SetQueryParameterIf(aa != null && ((CryptoBase)this).GetStringLength(aa) > 0, m, aa);
 		}
 		protected internal bool ContainsEntry(ObjectList m, string aa) {
 			return IndexOfEntry(m, aa) >= 0;

@@ -100,7 +100,7 @@ namespace CloudStorage2 {
         drivesPageUrl.Reset();
         endpoint.SetTo("https://graph.microsoft.com");
         groupId.Reset();
-        qss.Clear();
+        QueryParameterList.Clear();
         deltaLink.Reset();
         this.relativePath.Reset();
         remoteId.Reset();
@@ -1438,7 +1438,7 @@ namespace CloudStorage2 {
           savedContentType.SetTo(GetContentType());
           savedHeaders.SetTo(GetOtherHeaders());
           this.yJ();
-          qst = true;
+          InBatch = true;
           if(size == 0L) {
             TextBuffer url = new TextBuffer();
             this.BuildSelectedItemUrl("content", item.GetChecksum(), url);
@@ -1474,7 +1474,7 @@ namespace CloudStorage2 {
           SetContentType(savedContentType.AsString());
           SetOtherHeaders(savedHeaders.AsString());
           SetFollowRedirects(savedFollowRedirects);
-          qst = false;
+          InBatch = false;
           FinishRequest();
         }
       }
@@ -1661,8 +1661,8 @@ namespace CloudStorage2 {
         }
         // The first parameter gets '?' and the rest '&'. For "$top"=5 and "token"="latest" this
         // gives "?$top=5&token=latest".
-        for(int index = 0; index < qss.Count; index++) {
-          CompareKey parameter = (CompareKey) qss[index];
+        for(int index = 0; index < QueryParameterList.Count; index++) {
+          CompareKey parameter = (CompareKey) QueryParameterList[index];
           url.AppendCharacter(index > 0 ? '&' : '?');
           url.AppendUrlEncoded(parameter.GetPrimary());
           url.AppendCharacter('=');
@@ -1706,7 +1706,7 @@ namespace CloudStorage2 {
           }
           // While an upload is in progress the upload state is kept across the chunk requests
           // instead of being reset after each one.
-          if(!qst) {
+          if(!InBatch) {
             this.yJ();
           }
           this.ya();

@@ -580,17 +580,17 @@ namespace CloudStorage2
 			RunOperation(28);
 			J(true, downloadFileSize);
 			yJ();
-			qst = true;
+			InBatch = true;
 			try
 			{
 				RunOperation(9);
 			}
 			finally
 			{
-				// qst stays true only during the download so PerformRequest does not call yJ again
+				// InBatch stays true only during the download so PerformRequest does not call yJ again
 				// mid-transfer. The finally resets it even when the request throws.
 				yM();
-				qst = false;
+				InBatch = false;
 			}
 			M(transferData, true);
 		}
@@ -1311,7 +1311,7 @@ namespace CloudStorage2
 				uploadFileSize = ListPermissions(tempFilePath.AsString());
 			}
 			yJ();
-			qst = true;
+			InBatch = true;
 			try
 			{
 				// Operation 7 is issued only when nothing has been sent yet. It returns the
@@ -1341,7 +1341,7 @@ namespace CloudStorage2
 				// state to the chunk machinery.
 				if (!UseResumableUpload)
 					yQ();
-				qst = false;
+				InBatch = false;
 			}
 			if (usedTempFile)
 			{
@@ -1420,7 +1420,7 @@ namespace CloudStorage2
 
 		private void BuildUrl(int operation, TextBuffer url)
 		{
-			qss.Clear();
+			QueryParameterList.Clear();
 			int queryStart;
 			// Chunk requests go to the URI returned by the upload call, preferring resumeChunkUri
 			// when set, and do not get the user's queued query parameters.
@@ -1441,7 +1441,7 @@ namespace CloudStorage2
 				for (int i = 0; i < queryParams.Count; i++)
 				{
 					CompareKey header = (CompareKey) queryParams[i];
-					AbortMultipartUpload(header.GetPrimary(), header.GetSecondary());
+					SetQueryParameter(header.GetPrimary(), header.GetSecondary());
 				}
 			}
 			// Any query string already in the URL is split off and re-added as parameters, so the
@@ -1468,7 +1468,7 @@ namespace CloudStorage2
 						value.Reset();
 					}
 					pair.KeepRange(0, separator);
-					AbortMultipartUpload(pair.AsString(), value.AsString());
+					SetQueryParameter(pair.AsString(), value.AsString());
 				}
 			}
 			switch (operation)
@@ -1476,7 +1476,7 @@ namespace CloudStorage2
 				case 1:
 				{
 					url.AppendText("/Items([ITEMID])/Copy");
-					AbortMultipartUpload("targetid", targetId.AsString());
+					SetQueryParameter("targetid", targetId.AsString());
 					break;
 				}
 				case 2:
@@ -1488,7 +1488,7 @@ namespace CloudStorage2
 				case 4:
 				{
 					url.AppendText("/Items([ITEMID])");
-					AbortMultipartUpload("forceSync", forceSync ? "true" : "false");
+					SetQueryParameter("forceSync", forceSync ? "true" : "false");
 					break;
 				}
 				case 5:
@@ -1496,43 +1496,43 @@ namespace CloudStorage2
 					if (itemId.CharCount() != 0)
 					{
 						url.AppendText("/Items([ITEMID])");
-						AbortMultipartUpload("includeDeleted", includeDeletedItems ? "true" : "false");
+						SetQueryParameter("includeDeleted", includeDeletedItems ? "true" : "false");
 					}
 					else
 					{
 						url.AppendText("/Items/ByPath");
-						AbortMultipartUpload("path", itemPath.AsString());
+						SetQueryParameter("path", itemPath.AsString());
 					}
 					break;
 				}
 				case 6:
 				{
 					url.AppendText("/Items([ITEMID])/Children");
-					AbortMultipartUpload("includeDeleted", includeDeletedItems ? "true" : "false");
+					SetQueryParameter("includeDeleted", includeDeletedItems ? "true" : "false");
 					break;
 				}
 				case 7:
 				{
 					url.AppendText("/Items([ITEMID])/Upload");
-					AbortMultipartUpload("method", GetUploadMethod());
-					AbortMultipartUpload("canResume", UseResumableUpload ? "true" : "false");
-					AbortMultipartUpload("fileName", fileName.AsString());
+					SetQueryParameter("method", GetUploadMethod());
+					SetQueryParameter("canResume", UseResumableUpload ? "true" : "false");
+					SetQueryParameter("fileName", fileName.AsString());
 					K("fileSize", uploadFileSize);
-					AbortMultipartUpload("raw", "true");
-					AbortMultipartUpload("overwrite", base.Overwrite ? "true" : "false");
+					SetQueryParameter("raw", "true");
+					SetQueryParameter("overwrite", base.Overwrite ? "true" : "false");
 					break;
 				}
 				case 8:
 				{
-					AbortMultipartUpload("fmt", "json");
+					SetQueryParameter("fmt", "json");
 					// Resume parameters are sent only for resumable uploads. filehash is non-empty
 					// only on the last chunk.
 					if (UseResumableUpload)
 					{
 						((IEngineOptions) this).E("index", chunkIndex);
 						K("byteOffset", StartByte);
-						AbortMultipartUpload("hash", chunkHash.AsString());
-						AbortMultipartUpload("finish", isLastChunk ? "true" : "false");
+						SetQueryParameter("hash", chunkHash.AsString());
+						SetQueryParameter("finish", isLastChunk ? "true" : "false");
 						Z("filehash", isLastChunk ? fileHash.AsString() : "");
 					}
 					break;
@@ -1546,14 +1546,14 @@ namespace CloudStorage2
 				case 29:
 				{
 					url.AppendText("/Shares");
-					AbortMultipartUpload("notify", shareSettings.GetFlagged() ? "true" : "false");
+					SetQueryParameter("notify", shareSettings.GetFlagged() ? "true" : "false");
 					break;
 				}
 				case 13:
 				{
 					url.AppendText("/Shares([LINKID])");
-					AbortMultipartUpload("includeExpired", includeExpiredLinks ? "true" : "false");
-					AbortMultipartUpload("$expand", "Settings");
+					SetQueryParameter("includeExpired", includeExpiredLinks ? "true" : "false");
+					SetQueryParameter("$expand", "Settings");
 					break;
 				}
 				case 11:
@@ -1564,8 +1564,8 @@ namespace CloudStorage2
 				case 14:
 				{
 					url.AppendText("/Shares");
-					AbortMultipartUpload("includeExpired", includeExpiredLinks ? "true" : "false");
-					AbortMultipartUpload("$expand", "Settings");
+					SetQueryParameter("includeExpired", includeExpiredLinks ? "true" : "false");
+					SetQueryParameter("$expand", "Settings");
 					break;
 				}
 				case 15:
@@ -1586,7 +1586,7 @@ namespace CloudStorage2
 				case 17:
 				{
 					url.AppendText("/Users([USERID])");
-					AbortMultipartUpload("completely", deleteUserCompletely ? "true" : "false");
+					SetQueryParameter("completely", deleteUserCompletely ? "true" : "false");
 					break;
 				}
 				case 18:
@@ -1603,7 +1603,7 @@ namespace CloudStorage2
 					else
 					{
 						url.AppendText("/Users");
-						AbortMultipartUpload("emailaddress", userEmail.AsString());
+						SetQueryParameter("emailaddress", userEmail.AsString());
 					}
 					break;
 				}
@@ -1617,7 +1617,7 @@ namespace CloudStorage2
 				case 22:
 				{
 					url.AppendText("/Items([ITEMID])/AccessControls");
-					AbortMultipartUpload("recursive", recursive ? "true" : "false");
+					SetQueryParameter("recursive", recursive ? "true" : "false");
 					break;
 				}
 				case 23:
@@ -1634,7 +1634,7 @@ namespace CloudStorage2
 				case 25:
 				{
 					url.AppendText("/Items/Search");
-					AbortMultipartUpload("query", searchQuery.AsString());
+					SetQueryParameter("query", searchQuery.AsString());
 					((IEngineOptions) this).E("skip", searchSkip);
 					if (searchPageSize > 0)
 						((IEngineOptions) this).E("maxResults", searchPageSize);
@@ -1658,20 +1658,20 @@ namespace CloudStorage2
 				case 30:
 				{
 					url.AppendText("/Shares/Send");
-					AbortMultipartUpload("notify", shareSettings.GetFlagged() ? "true" : "false");
+					SetQueryParameter("notify", shareSettings.GetFlagged() ? "true" : "false");
 					break;
 				}
 				case 31:
 				{
 					url.AppendText("/Shares/Request");
-					AbortMultipartUpload("notify", shareSettings.GetFlagged() ? "true" : "false");
+					SetQueryParameter("notify", shareSettings.GetFlagged() ? "true" : "false");
 					break;
 				}
 				case 33:
 				{
 					url.AppendText("/Items([ITEMID])/BulkDelete");
-					AbortMultipartUpload("deletePermanently", deleteChildItemsPermanently ? "true" : "false");
-					AbortMultipartUpload("forceSync", forceSync ? "true" : "false");
+					SetQueryParameter("deletePermanently", deleteChildItemsPermanently ? "true" : "false");
+					SetQueryParameter("forceSync", forceSync ? "true" : "false");
 					break;
 				}
 			}
@@ -1681,9 +1681,9 @@ namespace CloudStorage2
 			url.ReplaceAll("[ITEMID]", itemId.AsString());
 			url.ReplaceAll("[LINKID]", linkId.AsString());
 			url.ReplaceAll("[USERID]", userId.AsString());
-			for (int i = 0; i < qss.Count; i++)
+			for (int i = 0; i < QueryParameterList.Count; i++)
 			{
-				CompareKey param = (CompareKey) qss[i];
+				CompareKey param = (CompareKey) QueryParameterList[i];
 				url.AppendCharacter(i > 0 ? '&' : '?');
 				url.AppendUrlEncoded(param.GetPrimary());
 				url.AppendCharacter('=');
@@ -2140,8 +2140,8 @@ namespace CloudStorage2
 				ns(response);
 				OnComplete(response);
 			}
-			// While a transfer is running (qst), this reset is left to the transfer code.
-			if (!qst)
+			// While a transfer is running (InBatch), this reset is left to the transfer code.
+			if (!InBatch)
 				yJ();
 			ya();
 		}

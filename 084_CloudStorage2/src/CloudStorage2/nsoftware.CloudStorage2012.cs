@@ -140,7 +140,7 @@ public void SetLocalCertName(string path) {
 Z(path, "Path must be specified when calling this method.", true);
 TextBuffer url = new TextBuffer();
 BuildPath("DELETE", path, url);
-AbortMultipartUpload("recursive", recursiveDelete ? "true" : "false");
+SetQueryParameter("recursive", recursiveDelete ? "true" : "false");
 l(url.AsString(), 6, "");
 }
 public void DownloadFile(string path) {
@@ -200,7 +200,7 @@ sources.InsertAt(index, ExtraData.AsString());
 u(sources, ",", ExtraData);
 url = new TextBuffer();
 BuildPath("CONCAT", target.AsString(), url);
-AbortMultipartUpload("sources", ExtraData.AsString());
+SetQueryParameter("sources", ExtraData.AsString());
 l(url.AsString(), 2, "");
 }
 public void SetSslServerCaCerts(string path) {
@@ -225,7 +225,7 @@ Z(fromPath, "FromPath must be specified when calling this method.", true);
 Z(toPath, "ToPath must be specified when calling this method.", true);
 TextBuffer url = new TextBuffer();
 BuildPath("RENAME", fromPath, url);
-AbortMultipartUpload("destination", toPath);
+SetQueryParameter("destination", toPath);
 l(url.AsString(), 5, "");
 CheckBooleanResult();
 }
@@ -294,7 +294,7 @@ url.AppendCharacter('/');
 }
 url.AppendUrlEncoded(encoded.AsString());
 url.ReplaceAll("%2F", "/");
-AbortMultipartUpload("op", op);
+SetQueryParameter("op", op);
 }
 private void NormalizePath(string path, TextBuffer result) {
 result.Reset();
@@ -470,10 +470,10 @@ if (CompareOrdinal(op, "CREATE") == 0) method = 5;
 else if (CompareOrdinal(op, "OPEN") == 0) method = 1;
 BuildPath(op, path, location);
 if (CompareOrdinal(op, "CREATE") == 0) {
-AbortMultipartUpload("overwrite", Overwrite ? "true" : "false");
+SetQueryParameter("overwrite", Overwrite ? "true" : "false");
 Z("permission", createPermission.AsString());
 }
-AbortMultipartUpload("noredirect", "true");
+SetQueryParameter("noredirect", "true");
 l(location.AsString(), method, "");
 if (!this.TryReadValue("/json/Location", location) || location.CharCount() == 0) throw new CryptoException(600, "Server didn't redirect to a data node.");
 }
@@ -489,7 +489,7 @@ created = true;
 size = ListPermissions(localFile.AsString());
 }
 try {
-qst = true;
+InBatch = true;
 TextBuffer location = new TextBuffer();
 this.yJ();
 ResolveDataNode(path, append ? "APPEND" : "CREATE", location);
@@ -505,7 +505,7 @@ l(location.AsString(), method, "");
 }
 }
 finally {
-qst = false;
+InBatch = false;
 this.yQ();
 if (created) SetParentsQuery(localFile.AsString());
 FinishRequest();
@@ -544,7 +544,7 @@ private void AddQueryParameters(bool skipExisting) {
 int index = 0;
 while (index < queryParameters.Count) {
 CompareKey parameter = (CompareKey)queryParameters[index];
-if (!(skipExisting && nA(qss, parameter.GetPrimary()))) AbortMultipartUpload(parameter.GetPrimary(), parameter.GetSecondary());
+if (!(skipExisting && nA(QueryParameterList, parameter.GetPrimary()))) SetQueryParameter(parameter.GetPrimary(), parameter.GetSecondary());
 index++;
 }
 }
@@ -553,7 +553,7 @@ url.SetTo(location);
 url.Strip();
 if (useRawUrl) return;
 if (authMechanism == 1 && user.CharCount() > 0) {
-AbortMultipartUpload("user.name", user.AsString());
+SetQueryParameter("user.name", user.AsString());
 }
 AddQueryParameters(false);
 int query = url.IndexOfChar('?');
@@ -579,12 +579,12 @@ else {
 index++;
 continue;
 }
-AbortMultipartUpload(name.AsString(), value.AsString());
+SetQueryParameter(name.AsString(), value.AsString());
 index++;
 }
 }
-for (int position = 0; position < qss.Count; position++) {
-CompareKey parameter = (CompareKey)qss[position];
+for (int position = 0; position < QueryParameterList.Count; position++) {
+CompareKey parameter = (CompareKey)QueryParameterList[position];
 url.AppendCharacter(position > 0 ? '&' : '?');
 url.AppendUrlEncoded(parameter.GetPrimary());
 url.AppendCharacter('=');
@@ -602,7 +602,7 @@ this.SetPostDataRange(data, 0, length);
 this.t(method, flag);
 }
 finally {
-if (!qst) this.yJ();
+if (!InBatch) this.yJ();
 this.ya();
 FinishRequest();
 }

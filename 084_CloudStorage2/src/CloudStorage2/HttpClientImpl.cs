@@ -293,7 +293,7 @@ namespace CloudStorage2
 		{
 			authorization = value;
 		}
-		public void SetLogSslPackets(bool value)
+		public void SetAppendToFile(bool value)
 		{
 			appendToFile = value;
 		}

@@ -21,8 +21,8 @@ namespace CloudStorage2 {
 		protected internal ObjectList QueryParameterList { get { return queryParameters; } }
 		protected internal ObjectList RequestHeaderList { get { return requestHeaders; } }
 
-		protected internal void l(string url, int method, string body) { LogText(url, method, body); }
-		protected internal void a(string url, int method, string body, bool readResponse) { LogText(url, method, body, readResponse); }
+		protected internal void l(string url, int method, string body) { SendTextBody(url, method, body); }
+		protected internal void a(string url, int method, string body, bool readResponse) { SendTextBody(url, method, body, readResponse); }
 		protected internal void t(int method, bool readResponse) { ExecuteRequest(method, readResponse); }
 		protected internal int n(string method, int defaultMethod) { return ParseHttpMethod(method, defaultMethod); }
 		protected internal void y(int method, TextBuffer name) { GetHttpMethodName(method, name); }
@@ -92,8 +92,8 @@ namespace CloudStorage2 {
 		protected internal bool inBatch { get { return rawMarkers; } set { rawMarkers = value; } }
 		protected internal StreamAdapter outputStream { get { return downloadStream; } }
 		protected internal ObjectList queryParams { get { return queryParameters; } }
-		protected internal void SendJson(string url, int method, string body) { LogText(url, method, body); }
-		protected internal void SendJsonRequest(string url, int method, string body, bool readResponse) { LogText(url, method, body, readResponse); }
+		protected internal void SendJson(string url, int method, string body) { SendTextBody(url, method, body); }
+		protected internal void SendJsonRequest(string url, int method, string body, bool readResponse) { SendTextBody(url, method, body, readResponse); }
 		protected internal void Transmit(int method, bool readResponse) { ExecuteRequest(method, readResponse); }
 		protected internal void ResetResponse() { ClearRawData(); }
 		protected internal void EndRequest() { CaptureRawData(); }

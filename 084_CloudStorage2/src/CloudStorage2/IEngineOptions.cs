@@ -172,7 +172,7 @@ namespace CloudStorage2 {
 		/// Whether the download appends to the local file (a resumed download) or writes it anew.
 		/// </summary>
 		protected internal void b(bool m) {
-			SetLogSslPackets(m);
+			SetAppendToFile(m);
 		}
 		// The settings under the short names the engines' owners set them by.
 		public void n(int m) { SetEncryptionAlgorithm(m); }
@@ -1124,10 +1124,10 @@ namespace CloudStorage2 {
 				}
 			}
 		}
-		protected internal void LogText(string m, int aa, string ab) {
-			LogText(m, aa, ab, true);
+		protected internal void SendTextBody(string m, int aa, string ab) {
+			SendTextBody(m, aa, ab, true);
 		}
-		protected internal void LogText(string m, int aa, string ab, bool ac) {
+		protected internal void SendTextBody(string m, int aa, string ab, bool ac) {
 			OnData(m, aa, CodePageState.GetBytes(ab), -1, ac);
 		}
 		protected internal virtual void FinishRequest() {

@@ -27,7 +27,7 @@ namespace CloudStorage2
 		public void D(string protocols) { connection.SetAlpnProtocols(protocols); }
 
 		/// <summary>The negotiated ALPN protocol.</summary>
-		public string D() { return connection.UpdateDeadline(); }
+		public string D() { return connection.GetAlpnProtocol(); }
 
 		public void ApplyPolicy(TlsPolicyConfig policy)
 		{

@@ -4262,7 +4262,7 @@ namespace CloudStorage2
 
             if (!useInternal)
             {
-              negotiatedProtocol = ((SslConnection)stream).UpdateDeadline();
+              negotiatedProtocol = ((SslConnection)stream).GetAlpnProtocol();
             }
             else
             {

@@ -226,7 +226,7 @@ namespace CloudStorage2
         /// Returns the ALPN protocol read from the ServerHello; it stays empty until a client
         /// handshake parses one, and StartHandshake clears it.
         /// </summary>
-        public String UpdateDeadline()
+        public String GetAlpnProtocol()
         {
             return negotiatedProtocol;
         }

@@ -121,7 +121,7 @@ namespace CloudStorage2.Tests
             engine.SetOptions(account);
             using (Serve(provider, engine, account))
             {
-                engine.BeginDelete("/photos");
+                engine.BeginMakeDirectory("/photos");
                 engine.ChangeDirectory("/photos");
                 foreach (string name in new[] { "a.txt", "b.txt" })
                 {
@@ -139,8 +139,8 @@ namespace CloudStorage2.Tests
                 Assert.Equal("second, longer file", File.ReadAllText(Path.Combine(local, "b.copy")));
 
                 engine.SetRemoteFilePath("a.txt");
-                engine.BeginMove("/photos/c.txt");
-                engine.BeginSetRemotePath("a.txt");
+                engine.BeginCopyFile("/photos/c.txt");
+                engine.BeginDeleteFile("a.txt");
                 events.Entries.Clear();
                 engine.SetRemoteFilePath("");
                 engine.BeginList();
@@ -161,7 +161,7 @@ namespace CloudStorage2.Tests
             engine.SetOptions(account);
             using (Serve(11, engine, account))
             {
-                engine.BeginDelete("/photos");
+                engine.BeginMakeDirectory("/photos");
                 engine.ChangeDirectory("/photos");
                 engine.SetRemoteFilePath("b.txt");
                 engine.SetThreadCulture(local);

@@ -4,7 +4,7 @@ namespace CloudStorage2 {
 
 	/// <summary>
 	/// Operations 3 (upload) and 6 (delete file) of RunPipelineAsync. This generation holds no body
-	/// for them; they follow the sync CloudTransferClient's ExecuteUpload and ExecuteSetRemotePath
+	/// for them; they follow the sync CloudTransferClient's ExecuteUpload and ExecuteDeleteFile
 	/// step by step, with each handler's own method for the job (the handlers' method names are
 	/// shuffled, so the comments name what each call does). Provider 4 (OneDrive) has no upload case
 	/// yet: its handler, StorageClient, has no upload by parent and name.

@@ -498,7 +498,7 @@ namespace CloudStorage2 {
             }
         }
 
-        public void BeginSetRemotePath(string path) {
+        public void BeginDeleteFile(string path) {
             this.RunAction(6, path);
         }
 
@@ -557,11 +557,11 @@ namespace CloudStorage2 {
             this.RunAction(7, "");
         }
 
-        public void BeginDelete(string path) {
+        public void BeginMakeDirectory(string path) {
             this.RunAction(1, path);
         }
 
-        public void BeginListRemoteItems(string path) {
+        public void BeginRemoveDirectory(string path) {
             this.RunAction(2, path);
         }
 
@@ -569,7 +569,7 @@ namespace CloudStorage2 {
             this.RunAction(5, newName);
         }
 
-        public void BeginMove(string destination) {
+        public void BeginCopyFile(string destination) {
             this.RunAction(8, destination);
         }
 
@@ -606,7 +606,7 @@ namespace CloudStorage2 {
                 this.PrepareProvider();
                 switch (this.currentAction) {
                     case 6: 
-                        this.ExecuteSetRemotePath(argument);
+                        this.ExecuteDeleteFile(argument);
                         break;
                     case 4: 
                         this.ExecuteDownload();
@@ -615,10 +615,10 @@ namespace CloudStorage2 {
                         this.ExecuteList();
                         break;
                     case 1: 
-                        this.ExecuteDelete(argument);
+                        this.ExecuteMakeDirectory(argument);
                         break;
                     case 2: 
-                        this.ExecuteListRemoteItems(argument);
+                        this.ExecuteRemoveDirectory(argument);
                         break;
                     case 5: 
                         this.ExecuteRename(argument);
@@ -627,7 +627,7 @@ namespace CloudStorage2 {
                         this.ExecuteUpload();
                         break;
                     case 8: 
-                        this.ExecuteMove(argument);
+                        this.ExecuteCopyFile(argument);
                         break;
                 }
             } finally {
@@ -1031,7 +1031,7 @@ namespace CloudStorage2 {
             }
         }
 
-        private void ExecuteSetRemotePath(string path) {
+        private void ExecuteDeleteFile(string path) {
             TextBuffer fullPath = new TextBuffer();
             this.ResolvePath(path, this.remotePath.AsString(), fullPath);
             switch (this.serviceProvider) {
@@ -1334,7 +1334,7 @@ namespace CloudStorage2 {
         /// Deletes at a path resolved against the current folder. The resolved path is then stored
         /// in remoteFile.
         /// </summary>
-        private void ExecuteDelete(string path) {
+        private void ExecuteMakeDirectory(string path) {
             TextBuffer fullPath = new TextBuffer();
             this.ResolvePath(path, this.remotePath.AsString(), fullPath);
             switch (this.serviceProvider) {
@@ -1437,7 +1437,7 @@ namespace CloudStorage2 {
         /// Resolves the path and hands it to the provider. For bucket services, a bucket-only path
         /// is processed item by item from a listing of the bucket.
         /// </summary>
-        private void ExecuteListRemoteItems(string path) {
+        private void ExecuteRemoveDirectory(string path) {
             TextBuffer fullPath = new TextBuffer();
             this.ResolvePath(path, this.remotePath.AsString(), fullPath);
             switch (this.serviceProvider) {
@@ -1762,7 +1762,7 @@ namespace CloudStorage2 {
         /// Moves remoteFile to destination. The destination is passed as given and is not resolved
         /// against the current folder.
         /// </summary>
-        private void ExecuteMove(string destination) {
+        private void ExecuteCopyFile(string destination) {
             TextBuffer fullPath = new TextBuffer();
             fullPath.SetTo(destination);
             if (this.remoteFile.CharCount() == 0) throw new CryptoException(604, "Please specify a remote file for rename.");

@@ -795,7 +795,7 @@ if (rtk is object)
   {
     RTKCheck();
     try {
-      this.obj.BeginMove(newFilePath);
+      this.obj.BeginCopyFile(newFilePath);
     }
     catch(IPWorksInternal.CryptoException ex) {throw new CloudStorageException(ex, "CloudFiles");}
   }
@@ -804,7 +804,7 @@ if (rtk is object)
   {
     RTKCheck();
     try {
-      this.obj.BeginSetRemotePath(fileName);
+      this.obj.BeginDeleteFile(fileName);
     }
     catch(IPWorksInternal.CryptoException ex) {throw new CloudStorageException(ex, "CloudFiles");}
   }
@@ -844,7 +844,7 @@ if (rtk is object)
   {
     RTKCheck();
     try {
-      this.obj.BeginDelete(newDir);
+      this.obj.BeginMakeDirectory(newDir);
     }
     catch(IPWorksInternal.CryptoException ex) {throw new CloudStorageException(ex, "CloudFiles");}
   }
@@ -853,7 +853,7 @@ if (rtk is object)
   {
     RTKCheck();
     try {
-      this.obj.BeginListRemoteItems(dirName);
+      this.obj.BeginRemoveDirectory(dirName);
     }
     catch(IPWorksInternal.CryptoException ex) {throw new CloudStorageException(ex, "CloudFiles");}
   }

@@ -1385,7 +1385,7 @@ namespace CloudStorage2 {
             } else if (UploadStream != null) {
                 await ReadContentAsync(body, "");
             } else if (LocalFile.D() > 0) {
-                if (!new PemParser(((TransferEngine)this).GetLocalFilePath()).G()) {
+                if (!new LocalFileInfo(((TransferEngine)this).GetLocalFilePath()).G()) {
                     throw new CodecException(611, "Cannot open file \"" + ((TransferEngine)this).GetLocalFilePath() + "\" for reading.");
                 }
                 await ReadContentAsync(body, "");

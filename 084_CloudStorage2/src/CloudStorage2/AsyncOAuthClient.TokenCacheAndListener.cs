@@ -66,7 +66,7 @@ internal partial class AsyncOAuthClient : HttpSession {
 		FileWriter writer = null;
 		try {
 			try {
-				PemParser file = new PemParser(path);
+				LocalFileInfo file = new LocalFileInfo(path);
 				if (file.G()) file.Delete();
 				writer = new FileWriter(path, "w");
 				await writer.WriteAsync(data, 0, data.Length);
@@ -91,7 +91,7 @@ internal partial class AsyncOAuthClient : HttpSession {
 		long deadline =  Clock.MonotonicMilliseconds() + 2000;
 		string error = null;
 		while ( Clock.MonotonicMilliseconds() < deadline) {
-			PemParser lockFile = new PemParser(lockPath);
+			LocalFileInfo lockFile = new LocalFileInfo(lockPath);
 
 			if (lockFile.G()) {
 				if (lockFile.GetLastModified() < Clock.MonotonicMilliseconds() - 2000)
@@ -128,7 +128,7 @@ internal partial class AsyncOAuthClient : HttpSession {
 		string error = null;
 		long deadline =  Clock.MonotonicMilliseconds() + 2000;
 		while ( Clock.MonotonicMilliseconds() < deadline) {
-			PemParser lockFile = new PemParser(lockPath);
+			LocalFileInfo lockFile = new LocalFileInfo(lockPath);
 			if (lockFile.G ()) {
 				try {
 					if (lockFile.Delete ()) {
@@ -179,7 +179,7 @@ internal partial class AsyncOAuthClient : HttpSession {
 			try 
 			{
 	
-			PemParser file = new PemParser( tokenFile);
+			LocalFileInfo file = new LocalFileInfo( tokenFile);
 			if (!file.G() || !file.IsFile()) {
 				 LogInfo("File '" +  tokenFile + "' doesn't exist.");
 				return;

@@ -312,7 +312,7 @@ namespace CloudStorage2
 			string json = value;
 			FileChunkReader reader = null;
 			try {
-				PemParser parser = new PemParser(json);
+				LocalFileInfo parser = new LocalFileInfo(json);
 				JsonCursor cursor;
 				string keyValue, emailValue, idValue, tokenUriValue, authUriValue;
 				// When the parser accepts the input, its decoded bytes replace the raw text before

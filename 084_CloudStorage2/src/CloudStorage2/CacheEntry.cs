@@ -24,7 +24,7 @@ namespace CloudStorage2
         {
             lock (entries)
             {
-                long d = (new PemParser(key).G()) ? new PemParser(key).GetLastModified() : 0;
+                long d = (new LocalFileInfo(key).G()) ? new LocalFileInfo(key).GetLastModified() : 0;
                 CacheEntry sm = Find(key);
                 // Reuses an existing entry for the key, so each key has at most one entry.
                 if (sm == null) { sm = new CacheEntry(); entries.Add(sm); }
@@ -43,7 +43,7 @@ namespace CloudStorage2
                 {
                     // A stamp of 0 means no time was known, so the list is returned without
                     // checking; otherwise the current time must match the stored one exactly.
-                    if (sm.Stamp == 0 || sm.Stamp == new PemParser(key).GetLastModified()) return sm.Items;
+                    if (sm.Stamp == 0 || sm.Stamp == new LocalFileInfo(key).GetLastModified()) return sm.Items;
                 }
                 return null;
             }           

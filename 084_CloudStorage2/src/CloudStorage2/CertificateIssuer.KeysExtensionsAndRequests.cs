@@ -691,7 +691,7 @@ namespace CloudStorage2 {
 		}
 
 		public static byte[] ReadFileBytes2(String path) {
-			PemParser file = new PemParser(path);
+			LocalFileInfo file = new LocalFileInfo(path);
 			if (!NetHelpers.IsValidFormat(path)) return CryptoProviderBase.emptyBytes;
 			ByteBuffer3 buffer = new ByteBuffer3();
 			byte[] chunk = new byte[65536];

@@ -424,7 +424,7 @@ namespace CloudStorage2 {
                 SharedStore.KeepOnly(files);
                 for (Int32 index = 0; index < files.Length; index++) {
                     String file = files[index];
-                    PemParser fileInfo = new PemParser(file);
+                    LocalFileInfo fileInfo = new LocalFileInfo(file);
                     // Missing files are skipped silently.
                     if (!fileInfo.Exists()) {
                         continue;
@@ -573,7 +573,7 @@ namespace CloudStorage2 {
                 String message = "Could not open file (" + path + ").";
                 throw new CodecException(303, message);
             }
-            PemParser fileInfo = new PemParser(path);
+            LocalFileInfo fileInfo = new LocalFileInfo(path);
             Byte[] data = new Byte[(Int32)fileInfo.GetLength()];
             Int32 read = 0;
             Int32 offset = 0;

@@ -403,7 +403,7 @@ result.Add(name);
 }
 		private bool IsLocalUrl(Message message) {
 bool found = false;
-PemParser parser = new PemParser(message.GetText());
+LocalFileInfo parser = new LocalFileInfo(message.GetText());
 if (parser.G()) {
 found = true;
 }

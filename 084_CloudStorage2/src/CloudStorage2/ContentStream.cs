@@ -301,7 +301,7 @@ namespace CloudStorage2
 			}
 		}
 
-		internal FileChunkReader(PemParser source) : this(source.GetPath())
+		internal FileChunkReader(LocalFileInfo source) : this(source.GetPath())
 		{
 		}
 	}

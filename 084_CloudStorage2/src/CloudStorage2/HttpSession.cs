@@ -263,7 +263,7 @@ namespace CloudStorage2 {
 		private long GetCachedLength() {
 			if (cacheEnabled) {
 				try {
-					PemParser bh = new PemParser(base.localFile);
+					LocalFileInfo bh = new LocalFileInfo(base.localFile);
 					// Returns 0 whenever caching is off, the cached data is missing, or it fails
 					// to parse.
 					return bh.G() ? bh.J() : 0L;

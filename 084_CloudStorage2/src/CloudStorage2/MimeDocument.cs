@@ -564,12 +564,12 @@ namespace CloudStorage2
                 // Reads are confined to this part's body, from BodyOffset for BodyLength bytes, so
                 // a decoder cannot run into the next delimiter.
                 encoder.Source = new LengthLimitedStream2(source, part.BodyOffset, part.BodyLength, closeSource);
-                PemParser tempFile = null;
+                LocalFileInfo tempFile = null;
                 if (toFile)
                 {
                     try
                     {
-                        tempFile = PemParser.CreateTemp(tempFilePath);
+                        tempFile = LocalFileInfo.CreateTemp(tempFilePath);
                         encoder.Target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(tempFile));
                     }
                     catch (IOException)
@@ -728,12 +728,12 @@ namespace CloudStorage2
                 }
 
                 encoder.Source = new LengthLimitedStream2(source, part.BodyOffset, part.BodyLength, closeSource);
-                PemParser tempFile = null;
+                LocalFileInfo tempFile = null;
                 if (toFile)
                 {
                     try
                     {
-                        tempFile = PemParser.CreateTemp(tempFilePath);
+                        tempFile = LocalFileInfo.CreateTemp(tempFilePath);
                         encoder.Target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(tempFile));
                     }
                     catch (IOException)
@@ -1602,7 +1602,7 @@ namespace CloudStorage2
                         source = (ContentStream)new ContentStreamAdapter((ContentStream)new FileChunkReader(path));
                         ResetParts();
                         rootPart.Body = sourceBytes;
-                        ParseStream(source, new PemParser(path).J());
+                        ParseStream(source, new LocalFileInfo(path).J());
                         break;
                     case 2:
                         sourceBytes = rootPart.Body;
@@ -1737,7 +1737,7 @@ namespace CloudStorage2
                         source = (ContentStream)new ContentStreamAdapter((ContentStream)new FileChunkReader(path));
                         ResetParts();
                         rootPart.Body = sourceBytes;
-                        await ParseStreamAsync(source, new PemParser(path).J());
+                        await ParseStreamAsync(source, new LocalFileInfo(path).J());
                         break;
                     case 2:
                         sourceBytes = rootPart.Body;

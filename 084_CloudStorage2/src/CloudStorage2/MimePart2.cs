@@ -455,7 +455,7 @@ namespace CloudStorage2 {
 				if (force || TransferEncodingName.Length == 0 && ContentType.Length == 0) {
 					// This path always sets base64, the name, an "attachment" disposition and a
 					// type guessed from the name's extension.
-					string name = new PemParser(s).GetFileName();
+					string name = new LocalFileInfo(s).GetFileName();
 					SetTransferEncoding(2);
 					SetName(name);
 					SetContentDisposition("attachment");
@@ -565,7 +565,7 @@ namespace CloudStorage2 {
 				}
 			}
 			else if (BodyText.Length > 0) {
-				return (int) new PemParser(BodyText).J();
+				return (int) new LocalFileInfo(BodyText).J();
 			}
 			else if (Body != null && Body.Length != 0) {
 				return Body.Length;

@@ -201,7 +201,7 @@ namespace CloudStorage2
         {
             try
             {
-                return new PemParser(text).IsValid();
+                return new LocalFileInfo(text).IsValid();
             }
             catch (System.Exception)
             {

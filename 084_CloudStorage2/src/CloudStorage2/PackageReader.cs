@@ -21,7 +21,7 @@ namespace CloudStorage2
             ContentStream stream = null;
             try
             {
-                stream = (ContentStream)PemParser.OpenStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+                stream = (ContentStream)LocalFileInfo.OpenStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
             }
             catch (Exception exception)
             {

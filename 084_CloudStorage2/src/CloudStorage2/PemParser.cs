@@ -7,11 +7,11 @@ namespace CloudStorage2
     /// A file named by its path, as the transfer, cache, MIME and token-file code uses it: whether it is
     /// there, its size and change time, creating, deleting, temp files and opening a stream on it.
     /// </summary>
-    internal sealed class PemParser
+    internal sealed class LocalFileInfo
     {
         private readonly string path;
 
-        public PemParser(string path)
+        public LocalFileInfo(string path)
         {
             this.path = path ?? "";
         }
@@ -68,12 +68,12 @@ namespace CloudStorage2
         }
 
         /// <summary>A new empty file with a unique name in the folder (the system's temp folder when none is given).</summary>
-        public static PemParser CreateTemp(string folder)
+        public static LocalFileInfo CreateTemp(string folder)
         {
             string dir = string.IsNullOrEmpty(folder) ? Path.GetTempPath() : folder;
             string file = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".tmp");
             using (File.Create(file)) { }
-            return new PemParser(file);
+            return new LocalFileInfo(file);
         }
 
         /// <summary>Opens a stream on the file.</summary>

@@ -25,7 +25,7 @@ namespace CloudStorage2 {
             // decoding.
             if (type == 11) {
                 string filename = StringUtil.Utf8Text(data);
-                PemParser file = new PemParser(filename);
+                LocalFileInfo file = new LocalFileInfo(filename);
 
                 if (!NetHelpers.IsValidFormat(filename)) {
                     throw new CodecException(303, "Could not open file (" + file.GetFileName() + ").");

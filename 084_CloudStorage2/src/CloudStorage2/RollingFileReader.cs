@@ -58,7 +58,7 @@ namespace CloudStorage2
 				b = StringUtil.Slice(b, 0, fnind) + ri + StringUtil.TextFrom(b, fnind + wild_i);
 				rolloverCount++;
 			}
-			exists = new PemParser(b).G();
+			exists = new LocalFileInfo(b).G();
 			// Only a missing first file is an error; rolloverCount is already 1 after naming a
 			// numbered first file, so this check applies to plain names.
 			if (rolloverCount == 0 && !exists)

@@ -67,7 +67,7 @@ namespace CloudStorage2
 				// GetFileIndex returns the number of files opened.
 				rolloverCount++;
 			}
-			exists = new PemParser(b).G();
+			exists = new LocalFileInfo(b).G();
 			// Checked per rollover file, so a later numbered file that exists also stops writing
 			// midway.
 			if (!overwrite & exists)

@@ -1142,7 +1142,7 @@ namespace CloudStorage2
 			{
 				try
 				{
-					new PemParser(this.GetLocalFilePath()).CreateNew();
+					new LocalFileInfo(this.GetLocalFilePath()).CreateNew();
 				}
 				catch (IOException ex)
 				{
@@ -1158,7 +1158,7 @@ namespace CloudStorage2
 
 			try
 			{
-				new PemParser(path).Delete();
+				new LocalFileInfo(path).Delete();
 			}
 			catch (Exception)
 			{
@@ -1167,7 +1167,7 @@ namespace CloudStorage2
 
 		protected internal void ReadTempFileName(TextBuilder3 output)
 		{
-			PemParser tempFile = PemParser.CreateTemp(TempPath.AsString());
+			LocalFileInfo tempFile = LocalFileInfo.CreateTemp(TempPath.AsString());
 			string name = tempFile.K();
 			output.SetTo(name);
 		}
@@ -1175,7 +1175,7 @@ namespace CloudStorage2
 		protected internal long GetFileLength(string path)
 		{
 			if (this.GetCharCount(path) > 0)
-				return new PemParser(path).J();
+				return new LocalFileInfo(path).J();
 			else
 				return 0;
 		}
@@ -1185,7 +1185,7 @@ namespace CloudStorage2
 			if (UploadStream != null)
 				return UploadStream.UnderlyingStream.Length - UploadStream.UnderlyingStream.Position;
 			else if (LocalFile.D() != 0)
-				return new PemParser(this.GetLocalFilePath()).J();
+				return new LocalFileInfo(this.GetLocalFilePath()).J();
 			else if (data.Size() != 0)
 				return data.Size();
 			else
@@ -1196,7 +1196,7 @@ namespace CloudStorage2
 		{
 			if (LocalFile.D() > 0)
 			{
-				if (!new PemParser(this.GetLocalFilePath()).G())
+				if (!new LocalFileInfo(this.GetLocalFilePath()).G())
 					throw new CodecException(611, "Cannot open file \"" + this.GetLocalFilePath() + "\" for reading.");
 			}
 		}
@@ -1205,7 +1205,7 @@ namespace CloudStorage2
 		{
 			if (LocalFile.D() > 0)
 			{
-				bool exists = new PemParser(this.GetLocalFilePath()).G();
+				bool exists = new LocalFileInfo(this.GetLocalFilePath()).G();
 				if (!Overwrite && exists && StartByte == 0 && (SkipRangeCheck || Range.CharCount() == 0 || Range.StartsWithIgnoreCase("0-")))
 					throw new CodecException(608, "LocalFile exists and Overwrite is set to False.");
 			}

@@ -13,7 +13,7 @@ namespace CloudStorage2
             {
                 try
                 {
-                    stream = (ContentStream)PemParser.OpenStream(filePath, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
+                    stream = (ContentStream)LocalFileInfo.OpenStream(filePath, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
                     await this.WriteHeaderAsync(stream);
                     ElementNode root = document.rootNode;
                     await this.WriteBodyAsync(stream, root);

@@ -699,7 +699,7 @@ namespace CloudStorage2
                 // stream or to memory never hits this check.
                 if (((CryptoProviderBase)this).GetCharCount(outputFile) > 0)
                 {
-                    PemParser existingOutput = new PemParser(outputFile);
+                    LocalFileInfo existingOutput = new LocalFileInfo(outputFile);
                     if (!overwrite && existingOutput.G())
                     {
                         // Code 304 stops an existing file from being replaced unless overwrite is

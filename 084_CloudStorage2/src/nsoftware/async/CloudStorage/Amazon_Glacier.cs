@@ -159,7 +159,7 @@ namespace CloudStorage2 {
     /// <summary>
     /// Always opens in Create mode, so an existing file at the path from source.C() is truncated.
     /// </summary>
-    internal FileChunkWriter(PemParser source) : this(source.GetPath(), false) {}
+    internal FileChunkWriter(LocalFileInfo source) : this(source.GetPath(), false) {}
     /// <summary>
     /// Defaults to truncating rather than appending.
     /// </summary>
@@ -173,7 +173,7 @@ namespace CloudStorage2 {
         // Append moves to the end of an existing file or creates it if missing, while Create
         // truncates an existing file to zero length; FileMode.Append is only accepted together
         // with FileAccess.Write.
-        this.UnderlyingStream = PemParser.OpenStream(path, append ? System.IO.FileMode.Append : System.IO.FileMode.Create, System.IO.FileAccess.Write, share);
+        this.UnderlyingStream = LocalFileInfo.OpenStream(path, append ? System.IO.FileMode.Append : System.IO.FileMode.Create, System.IO.FileAccess.Write, share);
       }
       catch (System.Exception ex) {
         // Any failure, including argument or access errors, is rethrown as an IOException so

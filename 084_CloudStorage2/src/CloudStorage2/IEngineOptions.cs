@@ -54,7 +54,7 @@ namespace CloudStorage2 {
 			ignoreRange = false;
 			startByte = 0L;
 			uploadStream = null;
-			SetRenameIfExists(true);
+			SetUsePlatformHash(true);
 			customFlag = false;
 
 			this.EndProgress();
@@ -104,10 +104,10 @@ namespace CloudStorage2 {
 		public void SetThreadUICulture(string m) {
 			encryptionPassword.SetText(m);
 		}
-		public int HasStatus() {
+		public int GetEncryptionPasswordKdf() {
 			return passwordKdf;
 		}
-		public void OnIdleTimeoutChanged(int m) {
+		public void SetEncryptionPasswordKdf(int m) {
 			if (m < 0 || m > 1)
 				throw new CryptoException(202, "Invalid KDF algorithm.");
 			passwordKdf = m;
@@ -154,7 +154,7 @@ namespace CloudStorage2 {
 		public int ThrowPendingErrors() {
 			return progressStep;
 		}
-		public void SetCodePage(int m) {
+		public void SetProgressStep(int m) {
 			if (m < 0 || m > 99)
 				throw new CryptoException(202, "Valid values for ProgressStep are 0 to 99, inclusive.");
 			progressStep = m;
@@ -189,7 +189,7 @@ namespace CloudStorage2 {
 		public void SetCustomFlag(bool m) {
 			customFlag = m;
 		}
-		public void SetRenameIfExists(bool m) {
+		public void SetUsePlatformHash(bool m) {
 			if (m != usePlatformHash) {
 				hashAlgorithm = null;
 				usePlatformHash = m;
@@ -237,9 +237,9 @@ namespace CloudStorage2 {
 				GetStringLength(m.GetValue());
 			} else if (m.IsName("EncryptionPasswordKDF")) {
 				if (m.IsGet()) {
-					return HasStatus().ToString();
+					return GetEncryptionPasswordKdf().ToString();
 				}
-				OnIdleTimeoutChanged(m.GetInt());
+				SetEncryptionPasswordKdf(m.GetInt());
 			} else if (m.IsName("FragmentSize")) {
 				if (m.IsGet()) {
 					return GetFragmentSize().ToString();
@@ -258,7 +258,7 @@ namespace CloudStorage2 {
 				if (m.IsGet()) {
 					return ThrowPendingErrors().ToString();
 				}
-				this.SetCodePage(m.GetInt());
+				this.SetProgressStep(m.GetInt());
 			} else if (m.IsName("RawRequest") || m.IsName("FullRequest")) {
 				if (!HasTransferredRequest()) {
 					throw new CryptoException(602, "You must set TransferredRequest to On first.");
@@ -287,7 +287,7 @@ namespace CloudStorage2 {
 				if (m.IsGet()) {
 					return (usePlatformHash ? "True" : "False");
 				}
-				SetRenameIfExists(m.GetBool());
+				SetUsePlatformHash(m.GetBool());
 			} else if (m.IsName("OAuthResetData")) {
 				if (m.IsGet()) {
 					return oauthResetData.ToString();

@@ -39,7 +39,7 @@ namespace CloudStorage2
 
 
 		/// <summary>
-		/// Holds the working state for one message. SetAuthData starts it again through AeadCore.v.
+		/// Holds the working state for one message. SetAuthData starts it again through AeadCore.Begin.
 		/// </summary>
 		internal sealed class AeadState
 		{

@@ -3,7 +3,7 @@ using System.Security.Cryptography;
 namespace CloudStorage2
 {
 	/// <summary>
-	/// AES of the newer generation: key schedule (E), block encryption (i) and decryption (t) are
+	/// AES of the newer generation: key schedule (ExpandKey), block encryption (EncryptBlock) and decryption (DecryptBlock) are
 	/// those of AesCipher; its transforms are BlockCipherEncryptor and BlockCipherDecryptor.
 	/// </summary>
 	internal sealed class AesAlgorithm : SymmetricAlgorithmBase

@@ -3,8 +3,8 @@ using System;
 namespace CloudStorage2
 {
 	/// <summary>
-	/// The AES block cipher (FIPS-197) of the managed crypto code: the key schedule (R), and the
-	/// encryption (S) and decryption (a) of one 16-byte block in place. As an algorithm object it
+	/// The AES block cipher (FIPS-197) of the managed crypto code: the key schedule (ExpandKey), and the
+	/// encryption (EncryptBlock) and decryption (DecryptBlock) of one 16-byte block in place. As an algorithm object it
 	/// is the library's AES (AesCbcAlgorithm).
 	/// </summary>
 	internal sealed class AesCipher : AesCbcAlgorithm
@@ -142,7 +142,7 @@ namespace CloudStorage2
 			}
 		}
 
-		/// <summary>Decrypts the first 16 bytes of the block in place, with the decryption round keys of R.</summary>
+		/// <summary>Decrypts the first 16 bytes of the block in place, with the decryption round keys of ExpandKey.</summary>
 		public static void DecryptBlock(byte[] block, uint[] keys, int rounds)
 		{
 			byte[] t = new byte[16];

@@ -78,7 +78,7 @@ namespace CloudStorage2
 
 			protected byte[] EncryptBlocks(byte[] data)
 			{
-				// The nonce and associated data are fed in only while state.N is not 2, so this
+				// The nonce and associated data are fed in only while state.Stage is not 2, so this
 				// setup runs before the first data block.
 				if (state.Stage != 2) {
 					AesGcmEngine.Begin(state);

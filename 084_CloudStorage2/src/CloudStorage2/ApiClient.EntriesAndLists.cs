@@ -48,7 +48,7 @@ namespace CloudStorage2
 		private async Task RunSearchAsync(string Query)
 		{
 			EnsureAccountSubdomain();
-			// Unlike the other methods, the entry id is not checked for null or empty before it is
+			// Unlike the other methods, the query is not checked for null or empty before it is
 			// stored.
 			searchQuery.SetTo(Query);
 			await ExecuteRequestAsync(25);
@@ -145,7 +145,7 @@ namespace CloudStorage2
 			fileName.SetTo(FileName);
 			itemId.SetTo(ParentId);
 			// The name and parent id are read from the fields set just above, and the resolved
-			// name is taken from resultBuffer once CloseAsync returns.
+			// name is taken from resultBuffer once UploadContentAsync returns.
 			await UploadContentAsync();
 			return resultBuffer.AsString();
 		}
@@ -153,7 +153,7 @@ namespace CloudStorage2
 		private async Task LoadItemListAsync(string FolderId)
 		{
 			SessionState itemInfo = new SessionState();
-			// The item is added to items and the event is raised only after SaveItemAsync returns,
+			// The item is added to items and the event is raised only after ReadItemFieldsAsync returns,
 			// so a failure there adds nothing and raises no event.
 			await ReadItemFieldsAsync(FolderId, itemInfo);
 			items.Add(itemInfo);

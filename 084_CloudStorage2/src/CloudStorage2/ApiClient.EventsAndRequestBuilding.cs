@@ -263,7 +263,7 @@ namespace CloudStorage2 {
         url.AppendCharacter(i > 0 ? '&' : '?');
         url.AddUrlEncoded(header.GetFirst());
         url.AppendCharacter('=');
-        // Operation 8 writes header values through W, while every other operation uses Vc. Its
+        // Operation 8 writes header values through Add, while every other operation uses AddUrlEncoded. Its
         // values are therefore treated differently from the rest.
         if (operation == 8) {
           url.Add(header.GetSecond());
@@ -502,7 +502,7 @@ namespace CloudStorage2 {
     private void SetStatus(string value) => base.SetAuthorizationHeader(value);
 
     /// <summary>
-    /// Handles the configuration settings. t() picks a read, which returns the current value with
+    /// Handles the configuration settings. AsksForValue() picks a read, which returns the current value with
     /// booleans as "True"/"False". Otherwise the value is stored and an empty string is returned.
     /// Local settings are checked first, then the OAuth client, then the base class.
     /// </summary>

@@ -188,7 +188,7 @@ namespace CloudStorage2
 			accountSubdomain.SetTo(value);
 		}
 		/// <summary>
-		/// The value is stored in redirectUri and then transformed by X(). The base authorization
+		/// The value is stored in redirectUri and then transformed by Strip(). The base authorization
 		/// header receives the result of that transform, not the raw input.
 		/// </summary>
 		public void SetAuthorizationText(string value)

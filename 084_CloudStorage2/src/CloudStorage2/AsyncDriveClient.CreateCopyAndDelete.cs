@@ -57,7 +57,7 @@ namespace CloudStorage2{
 
       if (filePath.CharCount() > 0) {
         // LocalFile is renamed to the destination path only when both are set and the two differ
-        // after n() is applied to each. An unchanged name raises no change event.
+        // after LowerCase() is applied to each. An unchanged name raises no change event.
         if (LocalFile.D() > 0 && destinationPath.CharCount() > 0) {
           TextBuilder3 cachedPath = new TextBuilder3();
           TextBuilder3 cachedRelativePath = new TextBuilder3();
@@ -153,7 +153,7 @@ namespace CloudStorage2{
       await WriteNamedValueAsync("createdTime", euc.AsString(), 2);
       await WriteNamedValueAsync("modifiedTime", eud.AsString(), 2);
 
-      // When etm is set and ete has items, fields from its first item are written after the
+      // When includeFolderProperties is set and ete has items, fields from its first item are written after the
       // defaults. A timestamp is left empty here whenever an explicit euc or eud value was already
       // written.
       if (includeFolderProperties && ete.Count > 0) {

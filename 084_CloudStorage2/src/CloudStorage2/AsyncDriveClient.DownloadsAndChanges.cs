@@ -104,7 +104,7 @@ namespace CloudStorage2 {
       }
 
       bool isIncomplete = await PatchAsync("/json/incompleteSearch");
-      // etx is false unless incompleteSearch is present in the response.
+      // searchIncomplete is false unless incompleteSearch is present in the response.
       searchIncomplete = (isIncomplete) ? IsTrue() : false;
     }
 

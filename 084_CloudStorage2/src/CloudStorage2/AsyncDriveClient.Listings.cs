@@ -227,7 +227,7 @@ namespace CloudStorage2
 		public async Task QueryUploadStatus()
 		{
 			RequireValue(etw.AsString(), "ResumeURL must be set before calling this method.");
-			// The retry count and referrer are borrowed for this probe and restored in the finally
+			// The follow-redirects mode and extra headers are borrowed for this probe and restored in the finally
 			// block, so later uploads are unaffected.
 			int savedFollowRedirects = GetFollowRedirects();
 			TextBuilder3 uploadUrlBuilder = new TextBuilder3();

@@ -129,7 +129,7 @@ namespace CloudStorage2 {
 			} finally {
 				EndProgress();
 			}
-		}//SeekAndReadAsync()
+		}//UploadWholeFileAsync()
 
 		protected internal override async System.Threading.Tasks.Task OnFragmentCompleteAsync(ByteBuffer4 chunk, long nextOffset) {//remember that we subtract 1 from the last part of the range
 			useBaseUrl = true;

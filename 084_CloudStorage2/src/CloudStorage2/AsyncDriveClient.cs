@@ -138,8 +138,8 @@ namespace CloudStorage2{
 		private void WriteScopeName(int scope, TextBuilder3 output) { switch (scope) { case 3: output.SetTo("allDrives"); break; case 2: output.SetTo("drive"); break; case 1: output.SetTo("domain"); break; default: output.SetTo("user"); break; } }
 		/// <summary>
 		/// The name is taken from Header() and the source MIME type from Body(). Both must be
-		/// non-empty before an export MIME type is resolved. Normalization with n() runs on copies,
-		/// so name and exportMime keep their original form until exportMime is added through W.
+		/// non-empty before an export MIME type is resolved. Normalization with LowerCase() runs on copies,
+		/// so name and exportMime keep their original form until exportMime is added through Add.
 		/// </summary>
 		private void ApplyExportExtension(Document file, TextBuilder3 name) { TextBuilder3 sourceMime = new TextBuilder3(); TextBuilder3 exportMime = new TextBuilder3(); name.SetTo(file.Header()); sourceMime.SetTo(file.Body()); if(name.CharCount() > 0 && sourceMime.CharCount() > 0) { ResolveExportMimeType(sourceMime, exportMime); if(sourceMime.CharCount() > 0 && exportMime.CharCount() > 0) { TextBuilder3 nameCopy = new TextBuilder3(); TextBuilder3 exportCopy = new TextBuilder3(); nameCopy.SetFrom(name); exportCopy.SetFrom(exportMime); nameCopy.LowerCase(); exportCopy.LowerCase(); if(!nameCopy.HasSuffix(exportCopy.AsString())) { name.Add(exportMime.AsString()); } } } }
 		/// <summary>

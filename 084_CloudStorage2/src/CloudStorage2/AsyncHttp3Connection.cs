@@ -470,7 +470,7 @@ namespace CloudStorage2 {
         } else if (streamId == peerDecoderStreamId) {
           qpack.ApplyDecoderInstructions(buffer);
         } else if (streamId == peerControlStreamId || pushStreams.ContainsKey(streamId) || requestStreams.ContainsKey(streamId)) {
-          // Parsing stops when FrameBase.W returns null, which leaves a partial frame in the
+          // Parsing stops when FrameBase.ReadFrom returns null, which leaves a partial frame in the
           // buffer for the next call; IsStreamComplete treats a non-empty buffer as not finished.
           while (buffer.Remaining() > 0) {
             FrameBase frame = FrameBase.ReadFrom(buffer);

@@ -84,7 +84,7 @@ namespace CloudStorage2 {
         connection.ChangeAccepting(true);
 
         if (pendingStep > 0) {
-          // The deadline is now plus pendingStep units of bok. A pendingStep of zero or less means
+          // The deadline is now plus pendingStep units of millisPerTimeoutUnit. A pendingStep of zero or less means
           // waiting with no timeout.
           startTicks = Clock.MonotonicMilliseconds() + pendingStep * millisPerTimeoutUnit;
         }

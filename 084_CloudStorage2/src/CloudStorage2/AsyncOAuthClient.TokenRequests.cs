@@ -224,7 +224,7 @@ namespace CloudStorage2
          }
          else
          {
-            // The value is prefixed with "Bearer ", after running it through StringUtil.f when
+            // The value is prefixed with "Bearer ", after running it through StringUtil.EncodeInFormat when
             // fetchUserInfo is set.
             return "Bearer " + (this.fetchUserInfo ? StringUtil.EncodeInFormat(3, this.userName) : this.userName);
          }

@@ -50,7 +50,7 @@ namespace CloudStorage2 {
 
     public async Task LoadDrivesAsync() {
 			TextBuilder3 url = new TextBuilder3();
-			// A non-empty clientRequestId is used as the whole request URL, so scope, ids and the
+			// A non-empty drivesNextLink is used as the whole request URL, so scope, ids and the
 			// $top header are ignored on that path.
 			if (drivesNextLink.CharCount() > 0) {
 				skipApiPrefix = skipQueryParams = true;
@@ -91,7 +91,7 @@ namespace CloudStorage2 {
 				}
 			}
 			await SendFileAsync(url.AsString(), 1, "");
-			// Items are kept across calls only when AccumulatePages is set and a clientRequestId
+			// Items are kept across calls only when AccumulatePages is set and a drivesNextLink
 			// is present; every other call starts with an empty list.
 			if (AccumulatePages == false || drivesNextLink.CharCount() == 0) {
 				ClearItems();

@@ -31,7 +31,7 @@ using System;
             int count = GetLocalPath();
             for (int index = 1; index <= count; ++index) {
                 HashState item = new HashState();
-                // When isCancelled is set, each entry's fields are read from its remoteItem object
+                // When sharedWithMe is set, each entry's fields are read from its remoteItem object
                 // rather than the entry itself, so the same parser serves both list shapes.
                 paths.SetFormatted(sharedWithMe ? "/json/value/[%d]/remoteItem" : "/json/value/[%d]",
                         index);

@@ -9,7 +9,7 @@ namespace CloudStorage2
 	{				
 		/// <summary>
 		/// Builds one JSON update for the item and sends it with the item's producer value as an
-		/// If-Match header; the client's referrer header text is always put back afterward, even
+		/// If-Match header; the client's extra header text is always put back afterward, even
 		/// when the send throws.
 		/// </summary>
 		internal async Task UpdateItemAsync(HashState Item) 
@@ -17,7 +17,7 @@ namespace CloudStorage2
 			TextBuilder3 requestBody = new TextBuilder3();
 			TextBuilder3 headers = new TextBuilder3();
 			TextBuilder3 nameBuffer = new TextBuilder3();
-			// Saved copy of the current referrer text, restored in the finally block below.
+			// Saved copy of the current extra header text, restored in the finally block below.
 			nameBuffer.SetTo(GetExtraHeaders());
 
 			headers.SetTo(GetExtraHeaders());

@@ -14,7 +14,7 @@ namespace CloudStorage2
         {
             TextBuilder3 responseBody = new TextBuilder3();
             TextBuilder3 headers = new TextBuilder3();
-            // This keeps a second copy of the current referrer so the finally block can restore it
+            // This keeps a second copy of the current extra headers so the finally block can restore them
             // after the If-Match header is added for one request.
             TextBuilder3 fallbackHeaders = new TextBuilder3();
             fallbackHeaders.SetTo(GetExtraHeaders());
@@ -110,7 +110,7 @@ namespace CloudStorage2
                 }
                 TextBuilder3 headerBuffer = new TextBuilder3();
                 TextBuilder3 contentHeaders = new TextBuilder3();
-                // Method, referrer and retry count are saved here and restored in the finally
+                // Content type, extra headers and follow-redirects mode are saved here and restored in the finally
                 // block, so the per-upload settings never leak into later requests.
                 int savedFollowRedirects = GetFollowRedirects();
                 try

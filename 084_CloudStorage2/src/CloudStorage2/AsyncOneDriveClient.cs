@@ -124,9 +124,9 @@ namespace CloudStorage2
             return changesNextLink.AsString();
         }
         /// <summary>
-        /// The parent id and the parent path are mutually exclusive. Setting a non-empty id clears
-        /// a stored path, and SetParentItemPath does the reverse. Clearing with "" does not
-        /// recurse, because the empty value fails the length check.
+        /// The changes next link and the changes delta link are mutually exclusive. Setting a
+        /// non-empty next link clears a stored delta link, and SetChangesDeltaLink does the reverse.
+        /// Clearing with "" does not recurse, because the empty value fails the length check.
         /// </summary>
         public void SetChangesNextLink(string value)
         {
@@ -153,8 +153,8 @@ namespace CloudStorage2
             return this.linkScope.AsString();
         }
         /// <summary>
-        /// Only "anonymous" and "organization" are accepted, and the value is checked after R() is
-        /// applied. Anything else raises error 202 and leaves the current scope unchanged.
+        /// Only "anonymous" and "organization" are accepted, and the value is checked after TrimSpaces()
+        /// is applied. Anything else raises error 202 and leaves the current scope unchanged.
         /// </summary>
         public void SetLinkScope(string value)
         {
@@ -189,7 +189,7 @@ namespace CloudStorage2
             return baseUrl.AsString();
         }
         /// <summary>
-        /// Surrounding text is removed by J() and one trailing '/' is dropped, so "/v1.0" can be
+        /// Surrounding text is removed by TrimWhiteSpace() and one trailing '/' is dropped, so "/v1.0" can be
         /// appended directly. An empty value falls back to the default Graph host.
         /// </summary>
         public void SetBaseUrl(string value)
@@ -400,7 +400,7 @@ namespace CloudStorage2
         {
             if (driveId.CharCount() > 0)
             {
-                // y replaces the whole builder, so a drive root always starts a fresh path and any
+                // SetTo replaces the whole builder, so a drive root always starts a fresh path and any
                 // earlier content in path is discarded.
                 path.SetTo("/drives/");
                 path.AddUrlEncoded(driveId.AsString());
@@ -567,7 +567,7 @@ namespace CloudStorage2
         }
         /// <summary>
         /// Builds the full request URL. Unless skipApiPrefix is set, the base URL and "/v1.0" come
-        /// before the resource. Stored pairs from headers2 are added first, then query parameters
+        /// before the resource. Stored pairs from queryParams are added first, then query parameters
         /// already in resource are split off and re-added, and finally every pair is written back
         /// as the query string.
         /// </summary>

@@ -149,8 +149,8 @@ namespace CloudStorage2
 		private async Task GetItemInfoAsync(string itemId, string itemPath, string subPath, HashState request)
 		{
 			TextBuilder3 bodyBuilder = new TextBuilder3();
-			// Builds a request body with the folder name and description under the given parent;
-			// the created item is then read back into the request.
+			// Builds the item's URL from its id, path and sub-path; the item's information is then
+			// read back into the request.
 			BuildResourcePath("", itemId, itemPath, subPath, "", bodyBuilder);
 
 			await SendFileAsync(bodyBuilder.GetText(), 1, "");

@@ -5,7 +5,7 @@ namespace CloudStorage2
 	internal partial class B2Client : XmlQueryRunner, IApiEvents, IProgressEvents, ISslEvents
 	{
 		public async Task EnsureAuthorizedAsync() {
-			// An upload is aborted only when no error text is held.
+			// The account is authorized only when no error text is held.
 			if (this.lastErrorBuffer.GetLength() == 0) {
 				await this.AuthorizeAccountAsync();
 			}

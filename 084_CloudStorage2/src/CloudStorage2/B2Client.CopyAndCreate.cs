@@ -35,7 +35,7 @@ namespace CloudStorage2 {
         // same range applies to every copy call until it is changed.
         await WriteNamedValueAsync("range", Range.GetText(), 2);
         // The REPLACE branch is taken only when at least one of the content
-        // type buffer, metadata buffer or file filter list is non-empty; in every other case the
+        // type buffer, metadata buffer or metadata list is non-empty; in every other case the
         // request asks the service to COPY the source file's metadata.
         if (ownerBuffer.GetLength() > 0 || metadataBuffer.GetLength() > 0 || metadataList.Count > 0) {
           await WriteValueAsync("metadataDirective", "REPLACE");

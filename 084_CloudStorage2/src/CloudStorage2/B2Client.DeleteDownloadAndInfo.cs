@@ -89,7 +89,7 @@ namespace CloudStorage2
     {
       // Going by the error messages, sha1Buffer holds the DownloadAuthToken and fileNameBuffer
       // holds the DownloadURL. If lastErrorBuffer is empty, the two settings must be consistent,
-      // and AbortUploadAsync is called when the URL still has to be obtained. If lastErrorBuffer
+      // and AuthorizeAccountAsync is called when the URL still has to be obtained. If lastErrorBuffer
       // is not empty, only the URL is required.
       if (lastErrorBuffer.CharCount() == 0)
       {

@@ -36,7 +36,7 @@ namespace CloudStorage2 {
         // when that object has at least one entry.
         if (hasBucketInfo && GetLocalPath() > 0) {
           path.SetText(GetPostData());
-          // The file filter list is passed only when useFileFilter is set. Otherwise null is
+          // The metadata list is passed only when useFileFilter is set. Otherwise null is
           // passed.
           FillMetadataList(path.GetText(), bucket.GetBucketId(), "", useFileFilter ? metadataList : null);
         }

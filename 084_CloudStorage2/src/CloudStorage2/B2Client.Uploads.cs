@@ -52,7 +52,7 @@ namespace CloudStorage2 {
                     await SendPartDataAsync(source, session.AsString());
                 } catch (CodecException ex) {
                     apiError = ex;
-                    // Only one retry is made; a second failure from J propagates, as does any
+                    // Only one retry is made; a second failure from SendPartDataAsync propagates, as does any
                     // other code.
                     if (apiError.GetCode() == 702) {
                         // isCancelled and the response state are reset in the finally block on
@@ -145,7 +145,7 @@ namespace CloudStorage2 {
                         errorCode = 701;
                         break;
                     // While writing a large file's parts, both part buffers are cleared here so
-                    // that the retry's WriteMetadataAsync fills them afresh before the part is
+                    // that the retry's GetUploadUrlAsync fills them afresh before the part is
                     // resent.
                     case 3: 
                         partHashBuffer.Reset();

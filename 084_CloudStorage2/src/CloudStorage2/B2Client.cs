@@ -124,7 +124,7 @@ namespace CloudStorage2 {
 
 		public void SetApplicationKey(string value)
 		{
-			// A change counts as pending only when a checksum was already set and the new value
+			// A change counts as pending only when an application key was already set and the new value
 			// differs; the first assignment never sets the flag.
 			if (checksumBuffer.CharCount() > 0 && ! checksumBuffer.EqualsNoCase(value)) hasPendingChanges = true;
 			checksumBuffer.SetTo(value);

@@ -11,7 +11,7 @@ namespace CloudStorage2
     {
         /// <summary>
         /// Field initializers run before the constructor body, so every builder exists by the time
-        /// Reset calls K on it.
+        /// Reset calls TextBuilder3.Reset on it.
         /// </summary>
         private TextBuilder3 title = new TextBuilder3();
         private TextBuilder3 artist = new TextBuilder3();
@@ -57,7 +57,7 @@ namespace CloudStorage2
 			retryCount = 0;
 			lastModified = 0;
 			// The builders are cleared in place rather than replaced. A clone made earlier holds
-			// the same builder objects, so whatever K changes in them is seen through that clone
+			// the same builder objects, so whatever Reset changes in them is seen through that clone
 			// as well.
 			title.Reset();
             artist.Reset();
@@ -88,7 +88,7 @@ namespace CloudStorage2
         public void Title(string value)
 		{
 			// The value is handed to the builder unchanged. Any handling of null or empty text is
-			// left to TextBuilder3.y.
+			// left to TextBuilder3.SetTo.
 			title.SetTo(value);
 		}
         /// <summary>
@@ -437,7 +437,7 @@ namespace CloudStorage2
         public void Name(string value)
 		{
             // The text goes through the builder unchanged. Null and empty values are handled by
-            // TextBuilder3.y.
+            // TextBuilder3.SetTo.
             name.SetTo(value);
         }
         /// <summary>
@@ -735,7 +735,7 @@ namespace CloudStorage2
 		public void Title(string value)
 		{
             // The text goes through the builder unchanged, with null handling left to
-            // TextBuilder3.y.
+            // TextBuilder3.SetTo.
             title.SetTo(value);
 		}
         /// <summary>

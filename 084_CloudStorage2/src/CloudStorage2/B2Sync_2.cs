@@ -106,7 +106,7 @@ namespace CloudStorage2
 		public void Title(string value)
 		{
             // The value is passed to the builder unchanged. Null and empty handling belongs to
-            // TextBuilder3.y.
+            // TextBuilder3.SetTo.
             title.SetTo(value);
 		}
         /// <summary>

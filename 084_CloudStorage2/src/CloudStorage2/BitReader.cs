@@ -410,7 +410,7 @@ namespace CloudStorage2 {
         }
     }
     /// <summary>
-    /// LZ77 stage of the deflater. It finds matches in the qqs window using hash chains over
+    /// LZ77 stage of the deflater. It finds matches in the window using hash chains over
     /// three-byte prefixes, and passes literals and matches to blockWriter.
     /// </summary>
     internal sealed class Lz77Deflater : LzStateBase {
@@ -449,7 +449,7 @@ namespace CloudStorage2 {
         private void SlideHash(int shift) {
             for (int i = 0; i < HashSize; i++) {
                 int head = hashHead[i] & 0xffff;
-                // 0xffff marks an empty entry, which is LzStateBase.w seen as unsigned.
+                // 0xffff marks an empty entry, which is LzStateBase.EmptyHashEntry seen as unsigned.
                 if (!(head == 0xffff)) {
                     if (head < shift) {
                         hashHead[i] = LzStateBase.EmptyHashEntry;

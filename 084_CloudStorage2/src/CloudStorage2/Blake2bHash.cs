@@ -3,7 +3,7 @@ using System.Security.Cryptography;
 
 namespace CloudStorage2
 {
-	/// <summary>BLAKE2b (RFC 7693), unkeyed, with an output of 1 to 64 bytes (64 unless o sets it).</summary>
+	/// <summary>BLAKE2b (RFC 7693), unkeyed, with an output of 1 to 64 bytes (64 unless SetOutputLength sets it).</summary>
 	internal class Blake2bHash : HashAlgorithm
 	{
 		private static readonly ulong[] IV =

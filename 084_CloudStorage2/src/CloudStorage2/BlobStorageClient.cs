@@ -126,7 +126,7 @@ namespace CloudStorage2 {
       snapshot.Reset();
       authorization.Reset();
       otherHeaders.Reset();
-      // OAuth settings are reset only when base.c is set.
+      // OAuth settings are reset only when base.OAuthResetData is set.
       if (base.OAuthResetData) oauth.ConfigureSettings("", "", "");
     }
     public string GetSyncRoot()
@@ -733,7 +733,7 @@ namespace CloudStorage2 {
       {
         AddMetadataHeaders(metadata);
       }
-      // When base.s is false, If-None-Match "*" makes the request fail if the destination already
+      // When base.Overwrite is false, If-None-Match "*" makes the request fail if the destination already
       // exists. Otherwise the IfMatch property is sent.
       if (!base.Overwrite)
       {
@@ -777,7 +777,7 @@ namespace CloudStorage2 {
           message.AppendText(" GB.");
           throw new CryptoException(202, message.AsString());
         }
-        // A non-zero qsj means bytes were already uploaded as blocks for a blob, so the upload
+        // A non-zero StartByte means bytes were already uploaded as blocks for a blob, so the upload
         // continues through the block path rather than a single request.
         if (StartByte > 0)
         {
@@ -1135,7 +1135,7 @@ namespace CloudStorage2 {
       u(include, ",", ExtraData);
       Z("include", ExtraData.AsString());
       l(url.AsString(), 1, "");
-      // Results accumulate across pages only when qsb is set and a continuation marker is in use.
+      // Results accumulate across pages only when AccumulatePages is set and a continuation marker is in use.
       // Otherwise each call starts a fresh collection.
       if (!AccumulatePages || blobMarker.CharCount() == 0)
       {
@@ -2205,8 +2205,8 @@ namespace CloudStorage2 {
       {
         InBatch = true;
         this.yJ();
-        // Data is uploaded only when the bytes already counted in qsj are fewer than size. When
-        // qsj is 0 the block list is cleared first, so blocks from an earlier blob are not
+        // Data is uploaded only when the bytes already counted in StartByte are fewer than size. When
+        // StartByte is 0 the block list is cleared first, so blocks from an earlier blob are not
         // committed with this one.
         if (StartByte < size)
         {
@@ -2258,7 +2258,7 @@ namespace CloudStorage2 {
         TextBuffer blockId = new TextBuffer();
         nE(blockId);
         PutBlockCore(uploadBlobName.AsString(), blockId.AsString(), ExtraData, chunk);
-        // qsj grows by each chunk's length and is compared with the total size in UploadInBlocks.
+        // StartByte grows by each chunk's length and is compared with the total size in UploadInBlocks.
         StartByte += chunk.Count();
       }
       finally

@@ -3,9 +3,9 @@ using System.Security.Cryptography;
 namespace CloudStorage2
 {
 	/// <summary>
-	/// The encrypting transform base under the newer generation's names: ovd is the block,
-	/// ove the mode, ouz/ova/j the flags; the subclass encrypts the block in EncryptBlock (or the
-	/// whole data in EncryptFinalBlock when j is set).
+	/// The encrypting transform base under the newer generation's names: dataBlock is the block,
+	/// cipherChainMode the mode, isKeyed/isReusable/processesWholeData the flags; the subclass encrypts the block in EncryptBlock (or the
+	/// whole data in EncryptFinalBlock when processesWholeData is set).
 	/// </summary>
 	internal abstract class BlockTransformBase : AeadEncryptor
 	{

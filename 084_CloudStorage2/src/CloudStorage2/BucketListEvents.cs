@@ -57,14 +57,14 @@ namespace CloudStorage2 {
 							fileName = ByteArrayHelper.SubstringBetween(fileName, 0, (fileName.Length - 1));
 						}
 					}
-					// Strips the matching prefix of length C to make the name relative; other
+					// Strips the matching prefix of length CharCount to make the name relative; other
 					// names pass through whole.
 					if (filter.CharCount() > 0) {
 						if (fileName.StartsWith(filter.AsString(), StringComparison.Ordinal)) {
 							fileName = ByteArrayHelper.SubstringStartingAt(fileName, filter.CharCount());
 						}
 					}
-					// The uploaded number is turned into the date string by provider.b.
+					// The uploaded number is turned into the date string by provider.FormatUploadTime.
 					Listener.HandleDirEntry(fileName, isDir, size, provider.FormatUploadTime(uploaded), "");
 				}
 			}

@@ -128,7 +128,7 @@ namespace CloudStorage2
 
 					value = value.Trim();
 
-					// A nameless entry adds its value to the header taken from HeaderAccess.Q on
+					// A nameless entry adds its value to the header taken from HeaderAccess.Last on
 					// the list.
 					if (name.Length == 0)
 						((OptionPair)HeaderAccess.Last(headers)).AppendValue(value);

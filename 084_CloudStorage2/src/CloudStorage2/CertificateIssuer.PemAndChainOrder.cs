@@ -843,7 +843,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Splits text before every "-----BEGIN CERTIFICATE-----" marker, and each piece becomes
 		/// one certificate. Text before the first marker, if any, becomes its own piece. Returns an
-		/// empty list for input that StringUtil.tt rejects.
+		/// empty list for input that StringUtil.IsEmpty rejects.
 		/// </summary>
 		public static System.Collections.Generic.List<Certificate2> SplitCertificates(string s) {
 			if (StringUtil.IsEmpty(s)) return new System.Collections.Generic.List<Certificate2>();

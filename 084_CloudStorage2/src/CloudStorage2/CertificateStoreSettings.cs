@@ -765,7 +765,7 @@ namespace CloudStorage2
             }
             else if (entry.HasName("CertCustomExtensionCritical"))
             {
-                // The check uses >, so an index equal to the count passes it and reaches J.
+                // The check uses >, so an index equal to the count passes it and reaches ItemAt.
                 if (entry.Index() > this.customExtensions.GetCount())
                 {
                     throw new CryptoException(202, "Index out of Extensions boundary");

@@ -3,9 +3,9 @@ using System.Security.Cryptography;
 namespace CloudStorage2
 {
 	/// <summary>
-	/// The decrypting transform base under the newer generation's names: ovd is the block,
-	/// ove the mode, ouz/ova/j the flags; the subclass transforms the block in DecryptBlock (or the
-	/// whole data in DecryptFinalBlock when j is set).
+	/// The decrypting transform base under the newer generation's names: dataBlock is the block,
+	/// cipherChainMode the mode, isKeyed/isReusable/processesWholeData the flags; the subclass transforms the block in DecryptBlock (or the
+	/// whole data in DecryptFinalBlock when processesWholeData is set).
 	/// </summary>
 	internal abstract class ChainedBlockTransformWide : AeadDecryptor
 	{

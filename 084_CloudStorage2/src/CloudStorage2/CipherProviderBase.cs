@@ -4,8 +4,8 @@ using System.Security.Cryptography;
 namespace CloudStorage2
 {
     /// <summary>
-    /// Base of the symmetric cipher providers: the subclass picks the algorithm (bew), sets key,
-    /// IV, mode and padding and makes the transform (bex) for the direction (m); this base runs the
+    /// Base of the symmetric cipher providers: the subclass picks the algorithm (symmetricAlgorithm), sets key,
+    /// IV, mode and padding and makes the transform (cryptoTransform) for the direction (decrypting); this base runs the
     /// data through it. Data that does not fill a block is held until the next call or the final
     /// one. With an AEAD algorithm the final call appends the tag when encrypting and takes it from
     /// the end of the data when decrypting; the data before it is held until then.

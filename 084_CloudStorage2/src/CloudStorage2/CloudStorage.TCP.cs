@@ -9,7 +9,7 @@ namespace CloudStorage2
 	internal partial class ConnectionHandler : ITimeoutSettings, ISslEvents
 	{
 		/// <summary>
-		/// Dispatches one named setting. When reader.t() is true the current value comes back as a
+		/// Dispatches one named setting. When reader.AsksForValue() is true the current value comes back as a
 		/// string; otherwise the value from reader is applied and an empty string is returned. The
 		/// first matching name wins, and names not matched here go on to LookupHostAsync.
 		/// </summary>
@@ -729,7 +729,7 @@ namespace CloudStorage2
 		}
 		/// <summary>
 		/// Waits in 20 ms steps while either the connection or the firewall link reports it is
-		/// connected, within a budget of M() times bok milliseconds. For example, a product of 3000
+		/// connected, within a budget of M() times millisPerTimeoutUnit milliseconds. For example, a product of 3000
 		/// allows at most 150 steps. A budget of zero or less returns at once without flushing.
 		/// </summary>
 		private async Task FlushWhileBusyAsync()
@@ -739,7 +739,7 @@ namespace CloudStorage2
 			{
 				await NetHelpers.DelayMilliseconds(syncObject, 20);
 				remainingWait -= 20;
-				// Flushing happens only when the caller runs on the thread stored in bon. Other
+				// Flushing happens only when the caller runs on the thread stored in eventThread. Other
 				// threads only wait.
 				if (NetHelpers.GetCurrentThread() == this.eventThread)
 				{
@@ -767,7 +767,7 @@ namespace CloudStorage2
 		}
 		private async Task WriteDefaultAsync()
 		{
-			// When boj is zero, 20 is written instead of boi.
+			// When waitStartTime is zero, 20 is written instead of timeoutSeconds.
 			await this.WriteAsync(waitStartTime != 0 ? timeoutSeconds : 20);
 		}
 		private async Task StopEngineAsync()

@@ -132,7 +132,7 @@ namespace CloudStorage2
             {
                 await ((SocketConnection)engine).SetUpdatesAsync(false);
                 bool IsHandshaking = true;
-                // The timeout defaults to 20 unless boj is set, and a positive write timeout
+                // The timeout defaults to 20 unless waitStartTime is set, and a positive write timeout
                 // overrides both. TryReadAsync reads this value as seconds.
                 int Timeout = waitStartTime != 0L ? timeoutSeconds : 20;
                 if (GetWriteTimeout() > 0)
@@ -247,7 +247,7 @@ namespace CloudStorage2
 
         internal async Task ProcessErrorAsync(CodecException Error, object Context, object Data)
         {
-            // When called from a thread other than bon, the event is queued for that thread and
+            // When called from a thread other than eventThread, the event is queued for that thread and
             // not handled here.
             if (eventThread != null && !ReferenceEquals(NetHelpers.GetCurrentThread(), eventThread))
             {

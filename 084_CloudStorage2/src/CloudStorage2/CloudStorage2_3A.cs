@@ -1308,7 +1308,7 @@ namespace CloudStorage2
 
 		/// <summary>
 		/// A pending time-threshold loss always wins. The timer is cleared only when nothing is in
-		/// flight and qjl.dE() holds; otherwise the probe timeout is used.
+		/// flight and connection.AddressValidated() holds; otherwise the probe timeout is used.
 		/// </summary>
 		public void SetLossDetectionTimer()
 		{
@@ -1363,7 +1363,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				// Nothing is in flight, so qjl.y is asked to send a probe at handshake level when
+				// Nothing is in flight, so connection.Probe is asked to send a probe at handshake level when
 				// handshake keys exist, otherwise at level 0.
 				if (!this.HasAckElicitingInFlight())
 				{
@@ -1440,7 +1440,7 @@ namespace CloudStorage2
 		/// <summary>
 		/// The duration is the base probe time times 2^ptoCount. For example, 200 ms with ptoCount
 		/// 2 gives 800 ms. The application space also adds MaxAckDelay times the same factor, and
-		/// is considered only while qjl.dW() is true.
+		/// is considered only while connection.HandshakeConfirmed() is true.
 		/// </summary>
 		private long[] GetPtoTimeAndSpace()
 		{

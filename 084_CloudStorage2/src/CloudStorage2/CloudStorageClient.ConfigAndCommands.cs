@@ -8,7 +8,7 @@ namespace CloudStorage2
     {
         /// <summary>
         /// Handles the settings shared by every provider and forwards any other name to the handler
-        /// of the provider selected by ServiceProvider. context.t() picks the direction: false
+        /// of the provider selected by ServiceProvider. context.AsksForValue() picks the direction: false
         /// stores the value and returns an empty string, true returns the current value.
         /// </summary>
         public override async Task<string> ExecuteCommandAsync(ApiRequest context)
@@ -75,7 +75,7 @@ namespace CloudStorage2
                 }
                 return NewVersionOnOverwrite ? "True" : "False";
             }
-            // NormalizedFileName can only be read. When context.t() is false this block returns
+            // NormalizedFileName can only be read. When context.AsksForValue() is false this block returns
             // nothing and control falls through to the provider handler below, so writing it
             // reaches the provider rather than failing here.
             if (context.NameEquals("NormalizedFileName"))

@@ -74,7 +74,7 @@ namespace CloudStorage2
                         TextBuilder3 folder = new TextBuilder3();
                         TransferEngine.SplitPath(fullPath.AsString(), bucket, folder, true);
                         ProviderTrashHandler.f(bucket.AsString());
-                        // Unlike cases 0 and 8, this branch calls nR() on the bucket without
+                        // Unlike cases 0 and 8, this branch calls DeleteBucketAsync() on the bucket without
                         // emptying it first.
                         if (folder.CharCount() == 0)
                         {

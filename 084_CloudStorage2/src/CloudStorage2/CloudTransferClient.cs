@@ -331,7 +331,7 @@ namespace CloudStorage2 {
         }
 
         /// <summary>
-        /// Handles this class's own settings first, where R() means a read and anything else a
+        /// Handles this class's own settings first, where IsQuery() means a read and anything else a
         /// write. Any other name goes to the provider for the current service, which is created on
         /// demand.
         /// </summary>

@@ -72,7 +72,7 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
 
   protected internal async override Task<string> k(ApiRequest ez) {
     string result;
-    // Each key is read when t() is true and written otherwise; a write always returns an empty
+    // Each key is read when AsksForValue() is true and written otherwise; a write always returns an empty
     // string.
     if (ez.NameEquals("AccessKey")) if (ez.AsksForValue()) result = y(); else {
       o(ez.ValueText());

@@ -193,7 +193,7 @@ namespace CloudStorage2
 			_curveInfo.CopyFrom(parameters, true);
 
 			IntPtr providerHandle = IntPtr.Zero;
-			// The blob type is chosen by whether the parameters carry a private part (P()).
+			// The blob type is chosen by whether the parameters carry a private part (HasPrivateKey()).
 			// Because the key is not ephemeral, it is imported as a persistent-style handle.
 			this.ImportKeyBlob(_curveInfo, parameters.HasPrivateKey(), false, ref _keyHandle, ref providerHandle);
 
@@ -202,7 +202,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>
-		/// Both the key field ovy and the field O must be present. An EdDSA curve is refused up
+		/// Both the key field publicX and the field publicY must be present. An EdDSA curve is refused up
 		/// front, because this provider has no path for it.
 		/// </summary>
 		public byte[] SignHashInternal(byte[] rgbHash)

@@ -131,7 +131,7 @@ namespace CloudStorage2 {
 
 		public async Task CloseAsync(bool isReconnect) {
 			// Write timeout counts only on reconnect; flag2 marks that this call owns the timer,
-			// started when boj (the timed-wait start) is 0.
+			// started when waitStartTime is 0.
 			bool flag = timeoutSeconds > 0 || (isReconnect && writeTimeout > 0);
 			bool flag2 = flag && waitStartTime == 0;
 			if (isReconnect) {

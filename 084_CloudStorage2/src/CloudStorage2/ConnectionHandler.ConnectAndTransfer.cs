@@ -233,8 +233,8 @@ namespace CloudStorage2
 						if (this.Owner.secondTimeoutSeconds > 0 && this.Owner.secondWaitStartTime > 0L && this.Owner.IsConnected2())
 						{
 							// Time left before the next negotiation, computed as last activity
-							// plus interval times unit minus the current clock. With bom at 10000,
-							// bol at 3 and bok at 1000, the deadline is 13000, so a clock of 13500
+							// plus interval times unit minus the current clock. With secondWaitStartTime at 10000,
+							// secondTimeoutSeconds at 3 and millisPerTimeoutUnit at 1000, the deadline is 13000, so a clock of 13500
 							// gives -500 and negotiation runs now.
 							this.remainingWait = this.Owner.secondWaitStartTime + this.Owner.secondTimeoutSeconds * this.Owner.millisPerTimeoutUnit - Clock.MonotonicMilliseconds();
 							if (this.remainingWait <= 0L)

@@ -208,7 +208,7 @@ namespace CloudStorage2 {
             firewallStage = 4;
           }
           string target;
-          // A non-empty K() value from the credentials replaces host:port as the digest target.
+          // A non-empty Description() value from the credentials replaces host:port as the digest target.
           if (!StringUtil.IsEmpty(credentials.Description())) target = credentials.Description();
           else {
             target = GetRemoteHost() + ":" + GetRemotePort().ToString();

@@ -35,8 +35,8 @@ namespace CloudStorage2 {
           UpdateEffectiveMode();
           ValidateSslProtocols();
 
-          // A proxy is set up only when not already connected and credentials are present, with H
-          // true and C false; a bypassed host clears the proxy through Q(0).
+          // A proxy is set up only when not already connected and credentials are present, with AutoDetect
+          // true and UseAuthentication false; a bypassed host clears the proxy through UseFirewallType(0).
           if (!IsConnected2() && (credentials != null) && credentials.AutoDetect() && (!credentials.UseAuthentication())) {
             if (!ProxyAuthenticator.IsProxyBypassed(remoteHost, remotePort, null)) {
               ConfigureProxy();
@@ -125,7 +125,7 @@ namespace CloudStorage2 {
         }
       }
       finally {
-        // boj is restored only when the V setting holds; boi is always put back once it was
+        // waitStartTime is restored only when the V setting holds; timeoutSeconds is always put back once it was
         // swapped.
         if (restore) {
           timeoutSeconds = savedTimeout;
@@ -199,7 +199,7 @@ namespace CloudStorage2 {
           }
 
           try {
-            // A GetMaxAttempts of 0 means the default 64 KiB buffer; any other value sets the
+            // An OutBufferSize of 0 means the default 64 KiB buffer; any other value sets the
             // buffer size.
             byte[] buffer = new byte[GetOutBufferSize() == 0 ? 65536 : GetOutBufferSize()];
             int bytesRead;
@@ -211,7 +211,7 @@ namespace CloudStorage2 {
             }
           }
           finally {
-            // boj is reset to 0, not to a saved value, since pausing only happens when it was 0.
+            // waitStartTime is reset to 0, not to a saved value, since pausing only happens when it was 0.
             if (pausedKeepAlive) {
               waitStartTime = 0;
               if (boo) {

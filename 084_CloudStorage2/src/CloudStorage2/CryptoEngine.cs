@@ -531,7 +531,7 @@ namespace CloudStorage2 {
 		public void InitializeEdDsaKey(EcParams a) {
 			algorithmId = 22;
 			if (IsFipsMode() || IsPlatformMode()) {
-				// In FIPS mode a key whose D() is true is refused before any provider is created.
+				// In FIPS mode a key whose IsEdwards() is true is refused before any provider is created.
 				if (IsFipsMode() && a.IsEdwards()) {
 					throw new CryptographicException("EdDSA is unsupported in FIPS mode.");
 				}

@@ -541,7 +541,7 @@ namespace CloudStorage2
 
         public static byte[] SignDataChecked(object key, byte[] data, string hashName, bool useOaep)
         {
-            // An EdDSA key combined with a hash name that passes tt is signed over the raw data.
+            // An EdDSA key combined with a hash name that passes IsEmpty is signed over the raw data.
             // Every other case hashes the data first and signs the digest.
             if (key is EcParams && ((EcParams)key).IsEdwards() && StringUtil.IsEmpty(hashName))
             {
@@ -953,7 +953,7 @@ namespace CloudStorage2
             {
                 throw new CryptographicException("Private key is missing. Should not happen.");
             }
-            // Both keys have to be on the same curve, which is compared through bgr. A null
+            // Both keys have to be on the same curve, which is compared through curveId. A null
             // publicKey throws NullReferenceException here, not CryptographicException.
             if (privateKey.curveId != publicKey.curveId)
             {

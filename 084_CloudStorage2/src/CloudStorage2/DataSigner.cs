@@ -25,7 +25,7 @@ namespace CloudStorage2
                 throw new CodecException("Signing Error: Cannot get the private key from the certificate.");
             }
             KeyStore key = certificate.ExportCertificate().ActiveKey();
-            // For ECDSA keys the hash is chosen by the key's bgr value (0, 1, 2 give SHA256,
+            // For ECDSA keys the hash is chosen by the key's curveId value (0, 1, 2 give SHA256,
             // SHA384, SHA512), overriding the caller's argument; any other value keeps the
             // caller's hash.
             if (key.IsEcdsa())

@@ -3,8 +3,8 @@ using System;
 namespace CloudStorage2
 {
     /// <summary>
-    /// The DES block function (FIPS 46-3): K builds the 16 round keys (two 24-bit halves each, in
-    /// 32 words), o enciphers and H deciphers one 8-byte block in place. As an algorithm object
+    /// The DES block function (FIPS 46-3): BuildKeySchedule builds the 16 round keys (two 24-bit halves each, in
+    /// 32 words), EncryptBlock enciphers and DecryptBlock deciphers one 8-byte block in place. As an algorithm object
     /// it is DesAlgorithm.
     /// </summary>
     internal sealed class DesCipher : DesAlgorithm

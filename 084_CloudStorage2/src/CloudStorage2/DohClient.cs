@@ -96,7 +96,7 @@ namespace CloudStorage2
             buffer.Write(data);
             await resolver.ParseResponseAsync(buffer.ToBytes(), host, port);
             CodecException error = null;
-            // Catching CodecException lets buffer.o() still run. Any other exception skips it.
+            // Catching CodecException lets buffer.Empty() still run. Any other exception skips it.
             try
             {
                 await ConnectOrDisconnectAsync(false, false);

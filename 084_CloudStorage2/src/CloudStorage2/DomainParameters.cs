@@ -23,7 +23,7 @@ namespace CloudStorage2 {
 				throw new System.NullReferenceException("G is null");
 			if (order == null)
 				throw new System.NullReferenceException("N is null");
-			// The order must have P() equal to 1 (reported as "not positive"), and the cofactor
+			// The order must have Sign() equal to 1 (reported as "not positive"), and the cofactor
 			// must be at least 1. Zero fails both checks.
 			if (order.Sign() != 1)
 				throw new System.ArgumentException("N is not positive");

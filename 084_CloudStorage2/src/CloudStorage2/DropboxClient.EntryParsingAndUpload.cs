@@ -217,7 +217,7 @@ namespace CloudStorage2
 				tempFileCreated = true;
 				length = GetFileLength(tempFile.AsString());
 			}
-			// Method, referrer and retry count are saved here and put back in the finally block,
+			// Content type, extra headers and follow-redirects mode are saved here and put back in the finally block,
 			// so the upload's own settings never outlive the call.
 			TextBuilder3 savedMethod = new TextBuilder3(), savedReferrer = new TextBuilder3();
 			int savedFollowRedirects = GetFollowRedirects();

@@ -285,7 +285,7 @@ namespace CloudStorage2 {
           ResetState();
         }
         public async Task<string> GetConfig(ApiRequest request) {
-          // The first three names have no else path. When request.t() is false they do not stop
+          // The first three names have no else path. When request.AsksForValue() is false they do not stop
           // here and fall through the chain, ending at base.SendRequestAsync unless a later branch
           // matches.
           if (request.NameEquals("AccountHomeNamespace") && request.AsksForValue()) {

@@ -148,7 +148,7 @@ namespace CloudStorage2 {
 
 		/// <summary>
 		/// Same algorithm identifier as the public encoder, but the value is wrapped in an OCTET
-		/// STRING (tag 4) after tt(0).
+		/// STRING (tag 4) after AddInteger(0).
 		/// </summary>
 		private sealed class DsaPublicKeyParamsEncoder : IObjectReader, IFolderSource, PublicKeyInfo, IBytesProvider {
 			private BigNumber3 publicValue = null;

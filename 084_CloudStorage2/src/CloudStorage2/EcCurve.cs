@@ -86,7 +86,7 @@ namespace CloudStorage2
             {
 
                 BigNumber4 prime = ((PrimeField)field).Prime();
-                // Values where prime.U(value) is not 1 are rejected as too large.
+                // Values where prime.CompareTo(value) is not 1 are rejected as too large.
                 if (!(prime.CompareTo(value) == 1))
                     throw new ArgumentException(name + " is too large");
                 if (value.Sign() < 0)

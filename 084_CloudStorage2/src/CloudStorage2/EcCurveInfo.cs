@@ -5,9 +5,9 @@ using System.Security.Cryptography;
 namespace CloudStorage2
 {
     /// <summary>
-    /// Raw values of one EC or EdDSA key in the newer generation's names: the curve id (owc, the
-    /// same ids as EcParams), the EC public point (ovy, O) and private value (F), the EdDSA/XDH
-    /// public (owa) and private (owb) values and the encoded curve parameters (ovz).
+    /// Raw values of one EC or EdDSA key in the newer generation's names: the curve id (curveId, the
+    /// same ids as EcParams), the EC public point (publicX, publicY) and private value (privateValue), the EdDSA/XDH
+    /// public (edPublicValue) and private (edPrivateValue) values and the encoded curve parameters (curveParameters).
     /// </summary>
     internal sealed class EcCurveInfo
     {

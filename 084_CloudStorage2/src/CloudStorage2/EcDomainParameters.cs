@@ -16,7 +16,7 @@ namespace CloudStorage2
         private int cofactor = 0;
 
         /// <summary>
-        /// All references must be non-null; N must have K() == 1 and H must be above zero, or
+        /// All references must be non-null; N must have Sign() == 1 and H must be above zero, or
         /// construction throws.
         /// </summary>
         public EcDomainParameters(EcCurve curve, EcPoint generator, BigNumber4 order, int cofactor)

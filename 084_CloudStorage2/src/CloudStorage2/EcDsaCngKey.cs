@@ -251,7 +251,7 @@ namespace CloudStorage2 {
             if (status != 0) {
                 CheckError(status);
             }
-            // Format 1 converts the raw CNG signature with EcParams.ge before returning it; any
+            // Format 1 converts the raw CNG signature with EcParams.SignatureToDer before returning it; any
             // other value returns the native bytes.
             if (this.signatureFormat == 1) {
                 signature = EcParams.SignatureToDer(signature);
@@ -387,7 +387,7 @@ namespace CloudStorage2 {
                 NCryptNative.FreeHandle(ref agreement);
             }
             if (kdf == TruncateKdf) {
-                // The truncated secret is passed to StringUtil.ta after every native resource has
+                // The truncated secret is passed to StringUtil.ZeroOut after every native resource has
                 // been freed.
                 StringUtil.ZeroOut(secret);
             }

@@ -5,9 +5,9 @@ using System.Security.Cryptography;
 namespace CloudStorage2
 {
     /// <summary>
-    /// Raw values of one EC or EdDSA key: the curve id (bgr), the EC private value (bgn) and public
-    /// point (bgo, U), the EdDSA/XDH public (bgq) and private (x) values and the encoded curve
-    /// parameters (bgp). Curve ids: 0 P-256, 1 P-384, 2 P-521, 3 Ed25519, 4 Ed448, 5 X25519,
+    /// Raw values of one EC or EdDSA key: the curve id (curveId), the EC private value (privateValue) and public
+    /// point (publicX, publicY), the EdDSA/XDH public (edPublicValue) and private (edPrivateValue) values and the encoded curve
+    /// parameters (curveParameters). Curve ids: 0 P-256, 1 P-384, 2 P-521, 3 Ed25519, 4 Ed448, 5 X25519,
     /// 6 X448, 7 to 10 secp160k1, secp192k1, secp224k1, secp256k1, 11 to 17 brainpool P160r1 to
     /// P512r1. The statics hold the curve table and the blob and signature forms.
     /// </summary>
@@ -142,7 +142,7 @@ namespace CloudStorage2
         public bool IsEdDsa() { return IsEdwards(); }
         public bool IsX25519() { return curveId == 5; }
         public bool IsX448() { return curveId == 6; }
-        /// <summary>Montgomery curves, whose public value is the raw bgq.</summary>
+        /// <summary>Montgomery curves, whose public value is the raw edPublicValue.</summary>
         public bool IsMontgomery() { return IsX25519() || IsX448(); }
 
         static bool Has(byte[] b) { return b != null && b.Length != 0; }

@@ -106,7 +106,7 @@ namespace CloudStorage2 {
 		private static void CheckCoefficient(ICountProvider field, BigNumber3 value, string name) {
 			if (field is PrimeField2) {
 				BigNumber3 prime = ((PrimeField2)field).GetPrime();
-				// Requires prime.nH(value) to be 1; otherwise the coefficient is reported as too
+				// Requires prime.CompareTo(value) to be 1; otherwise the coefficient is reported as too
 				// large.
 				if (!(prime.CompareTo(value) == 1)) {
 					throw new ArgumentException(name + " is too large");

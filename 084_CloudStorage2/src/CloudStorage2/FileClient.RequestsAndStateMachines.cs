@@ -132,7 +132,7 @@ namespace CloudStorage2 {
 			for (Int32 index = 0; index < CustomHeaders.Count; index += 1) {
 				StringPair2 parameter = (StringPair2)CustomHeaders[index];
 				// The first parameter begins the query with '?' and the rest join with '&'; names
-				// and values are written through Vc.
+				// and values are written through AddUrlEncoded.
 				target.AppendCharacter(index > 0 ? '&' : '?');
 				target.AddUrlEncoded(parameter.GetFirst());
 				target.AppendCharacter('=');
@@ -338,7 +338,7 @@ namespace CloudStorage2 {
 				if (!this.requestKey.NameEquals("LogLevel")) {
 					return 4;
 				}
-				// For LogLevel the request's t() flag picks the path: true gives step 1 (base
+				// For LogLevel the request's AsksForValue() flag picks the path: true gives step 1 (base
 				// only), false gives step 2 (OAuth then base).
 				return this.requestKey.AsksForValue() ? 1 : 2;
 			}

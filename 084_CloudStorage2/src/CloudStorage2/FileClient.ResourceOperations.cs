@@ -71,7 +71,7 @@ namespace CloudStorage2 {
       TextBuilder3 savedHeaders = new TextBuilder3();
       await this.RemoveCollaborationAsync(resourceId, item);
       this.BuildResourceUrl("", resourceId, url);
-      // The referrer text carries extra request headers here; it is saved so the If-Match header
+      // The extra header text is saved so the If-Match header
       // set below applies only to this delete.
       savedHeaders.SetText(this.GetExtraHeaders());
       try {

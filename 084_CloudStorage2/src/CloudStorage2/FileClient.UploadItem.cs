@@ -38,7 +38,7 @@ namespace CloudStorage2 {
 			bool noDelay = GetNoDelay();
 			TextBuilder3 method = new TextBuilder3();
 			TextBuilder3 referrer = new TextBuilder3();
-			// The method, referrer and no-delay setting are saved first because the chunked path
+			// The content type, extra headers and no-delay setting are saved first because the chunked path
 			// overwrites them; the finally block restores them and deletes any temporary file even
 			// if sending fails.
 			try {

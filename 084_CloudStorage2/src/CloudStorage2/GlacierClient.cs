@@ -432,7 +432,7 @@ namespace CloudStorage2
             }
 
             // With no output file name and no output stream, the content is dropped only when
-            // qsg.X() is positive.
+            // LocalFilePath.CharCount() is positive.
             if (DownloadTempFile.CharCount()==0 && DownloadStream == null)
             {
                 if (LocalFilePath.CharCount() > 0)
@@ -1496,7 +1496,7 @@ namespace CloudStorage2
 
         /// <summary>
         /// Results from the previous call of the same kind are cleared before each request. For
-        /// paged listings the list is kept when the marker is non-empty and qsb is set, so the next
+        /// paged listings the list is kept when the marker is non-empty and AccumulatePages is set, so the next
         /// page is added to the earlier ones.
         /// </summary>
         private void ClearResults()

@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 namespace CloudStorage2
 {
 	/// <summary>
-	/// Managed SHA-512 (FIPS 180-4). Subclasses change the starting words in l and the output size
+	/// Managed SHA-512 (FIPS 180-4). Subclasses change the starting words in state and the output size
 	/// (SHA-512/224, SHA-512/256); the output is the first HashSize bits of the state.
 	/// </summary>
 	internal class HashBase : HashAlgorithm, ICloneable

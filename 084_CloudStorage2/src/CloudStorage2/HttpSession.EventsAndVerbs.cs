@@ -11,7 +11,7 @@ namespace CloudStorage2
     }
     public override void ReceiveData(int connectionId, long transferredSoFar, byte[] bytes)
     {
-        // The percentage comes from the per-connection entry in goh, so that entry must exist for
+        // The percentage comes from the per-connection entry in transferProgress, so that entry must exist for
         // connectionId before data arrives.
         FireTransfer(connectionId, transferredSoFar, transferProgress[connectionId].ComputePercent(transferredSoFar), bytes);
     }
@@ -40,7 +40,7 @@ namespace CloudStorage2
     public void AddHeader(string field, string value)
     {
         // An empty field name marks a continuation line: its value is appended to the header from
-        // HeaderAccess.Q rather than added as a new entry. A headerLimit of -1 means no limit.
+        // HeaderAccess.Last rather than added as a new entry. A headerLimit of -1 means no limit.
         if ((field.Length == 0) && ((headerLimit == -1) || (!(headers.Count > headerLimit))))
         {
             OptionPair head = (OptionPair)(HeaderAccess.Last(headers));
@@ -190,7 +190,7 @@ namespace CloudStorage2
     public async System.Threading.Tasks.Task AssignStreamAsync(ContentStream dataItem)
     {
         SetOutputStream(dataItem);
-        // Assigning a non-null stream clears base.w. A null stream leaves it unchanged.
+        // Assigning a non-null stream clears base.localFile. A null stream leaves it unchanged.
         if (dataItem != null) base.localFile = "";
     }
     public virtual async System.Threading.Tasks.Task GetAsync(string url)

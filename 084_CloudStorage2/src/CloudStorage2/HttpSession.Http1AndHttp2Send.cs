@@ -91,7 +91,7 @@ namespace CloudStorage2 {
 						if (decompressor.IsFinished()) {
 							ContentStream compressed = await ReadResponseAsync();
 							// The upload stream is closed and released only when it is absent or
-							// bvt is set, so a caller-owned stream stays open for reuse.
+							// closeStreamAfterTransfer is set, so a caller-owned stream stays open for reuse.
 							bool closeSource = base.uploadSource == null || closeStreamAfterTransfer;
 							await SendRequestDataAsync(compressed, "DeflateStream", closeSource);
 							if (closeSource) base.uploadSource = null;

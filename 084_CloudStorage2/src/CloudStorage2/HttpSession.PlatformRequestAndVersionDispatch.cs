@@ -452,7 +452,7 @@ namespace CloudStorage2
 						if (((HttpClientBase)this).HasOutput())
 						{
 							// BufferOffset selects where the body goes. A value of 2 sends it
-							// through n, 1 writes it to bodyOut, and 0, set after a decode
+							// through WriteOutputAsync, 1 writes it to bodyOut, and 0, set after a decode
 							// failure, stops delivering the remaining bytes.
 							this.BufferOffset = 2;
 							if (((HttpClientBase)this).localFile != null && ((HttpClientBase)this).localFile.Length > 0)

@@ -551,7 +551,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>
-		/// The current value from BM() is saved first and restored once the read mode and pending
+		/// The current value from IsReceiving() is saved first and restored once the read mode and pending
 		/// byte count have been changed.
 		/// </summary>
 		private async Task SendBodyAsync(bool UseTls, long ReadLimit)

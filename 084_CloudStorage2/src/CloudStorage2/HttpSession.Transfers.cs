@@ -98,7 +98,7 @@ namespace CloudStorage2 {
 		internal async Task<string> ExecuteAsync(string method, bool includeRequestLine) {
 			hostKey = method;
 			bool isDefaultPort = port == 80;
-			// The default port is 80 only when Gr() returns 3; otherwise 443.
+			// The default port is 80 only when SecurityMode() returns 3; otherwise 443.
 			if (SecurityMode() != 3) isDefaultPort = port == 443;
 			TextBuilder2 headerWriter = new TextBuilder2();
 			if (includeRequestLine) {
@@ -158,7 +158,7 @@ namespace CloudStorage2 {
 			if (UsesHttp1()) headerWriter.Add("X-HTTP-Method-Override: " + method + "\r\n");
 			OnHeaders(headerWriter);
 			bool hasBody;
-			// With no buffered body, no open upload stream and no pending goe data, only
+			// With no buffered body, no open upload stream and no pending uploadFile data, only
 			// redirectCount values 2, 5 and 7 still count as carrying a body, so an empty PUT or
 			// POST still sends a length header.
 			if ((bodyBytes == null || bodyBytes.Length == 0) && uploadSource == null && (uploadFile == null || uploadFile.Length <= 0)) {
@@ -186,7 +186,7 @@ namespace CloudStorage2 {
 						headerWriter.Add("Content-Length: " + (await ReadLineAsync()).ToString() + "\r\n");
 					}
 					else {
-						// Length here is the buffered body plus whatever b() adds, so the two must
+						// Length here is the buffered body plus whatever UploadSourceLength() adds, so the two must
 						// stay in step with what is actually written.
 						headerWriter.Add("Content-Length: " + (bodyBytes.Length + UploadSourceLength()).ToString() + "\r\n");
 					}

@@ -101,7 +101,7 @@ namespace CloudStorage2 {
 						// repeat it.
 						SetRequestVerb(""); // clear the method on redirect
 					}
-					// The old connection is closed when bvt is set, and an IOException on close is
+					// The old connection is closed when closeStreamAfterTransfer is set, and an IOException on close is
 					// ignored. The reference is cleared in every case so it cannot be reused.
 					if (closeStreamAfterTransfer && base.uploadSource != null) {
 						try {
@@ -298,7 +298,7 @@ namespace CloudStorage2 {
 			ProxyManager.SetUserName("");
 			ProxyManager.SetPassword("");
 			ProxyManager.AuthorizationHeader = "";
-			// The user and password values are kept only while gap reports true and keepProxyAuth
+			// The user and password values are kept only while kerberosListener reports true and keepProxyAuth
 			// is set. Otherwise they are wiped.
 			if (!(kerberosListener != null && kerberosListener.gK()) || !keepProxyAuth) {
 				acceptHeader = acceptLanguage = "";
@@ -544,11 +544,11 @@ namespace CloudStorage2 {
 
 		public virtual string GetRequestContentType() {
 			return requestContentType;
-		} // GetMethod
+		} // GetRequestContentType
 
 		public virtual void SetRequestContentType(string ae) {
 			requestContentType = ae ?? "";
-		} // SetMethod
+		} // SetRequestContentType
 
 		public string GetContentType() {
 			return contentType;
@@ -564,7 +564,7 @@ namespace CloudStorage2 {
 
 		public string GetTransferredRequest() {
 			return RequestHeaders == null ? "" : StringUtil.FromUtf8(RequestHeaders.ToBytes());
-		} // GetCookieHeader
+		} // GetTransferredRequest
 
 		public bool AcceptsGzip() {
 			return acceptsGzip;
@@ -576,11 +576,11 @@ namespace CloudStorage2 {
 
 		public bool IsUseChunkedEncoding() {
 			return allowAutoRedirect;
-		} // IsPipelined
+		} // IsUseChunkedEncoding
 
 		public void SetUseChunkedEncoding(bool ae) {
 			allowAutoRedirect = ae;
-		} // SetPipelined
+		} // SetUseChunkedEncoding
 
 		public virtual string GetAuthorization() {
 			return authorizationHeader;
@@ -647,11 +647,11 @@ namespace CloudStorage2 {
 
 		public bool GetEncodeUrl() {
 			return allowRedirect;
-		} // GetAllowRedirect
+		} // GetEncodeUrl
 
 		public void SetEncodeUrl(bool ae) {
 			allowRedirect = ae;
-		} // SetAllowRedirect
+		} // SetEncodeUrl
 
 		public virtual string GetDomain() {
 			return acceptLanguage;
@@ -711,19 +711,19 @@ namespace CloudStorage2 {
 
 		public string GetIfModifiedSince() {
 			return acceptLanguage2;
-		} // GetAcceptLanguage
+		} // GetIfModifiedSince
 
 		public void SetIfModifiedSince(string ae) {
 			acceptLanguage2 = ae ?? "";
-		} // SetAcceptLanguage
+		} // SetIfModifiedSince
 
 		public virtual string GetExtraHeaders() {
 			return extraHeaderText;
-		} // GetReferrer
+		} // GetExtraHeaders
 
 		public virtual void SetExtraHeaders(string ae) {
 			extraHeaderText = HttpClientBase.NullToEmpty(ae);
-		} // SetReferrer
+		} // SetExtraHeaders
 
 		public string GetStatusLine() {
 			return UserAgent;
@@ -731,11 +731,11 @@ namespace CloudStorage2 {
 
 		public bool IsUsePlatformHttpClient() {
 			return isAuthenticated;
-		} // IsPersistent
+		} // IsUsePlatformHttpClient
 
 		public void SetUsePlatformHttpClient(bool ae) {
 			isAuthenticated = ae;
-		} // SetPersistent
+		} // SetUsePlatformHttpClient
 
 		public string GetHttpVersion() {
 			return httpVersion;
@@ -764,11 +764,11 @@ namespace CloudStorage2 {
 
 		public int GetFollowRedirects() {
 			return retryCount;
-		} // GetRetryCount
+		} // GetFollowRedirects
 
 		public void SetFollowRedirects(int ae) {
 			retryCount = ae;
-		} // SetRetryCount
+		} // SetFollowRedirects
 
 		public void SetContentOffset(long ae) {
 			// Negative offsets are clamped to 0.
@@ -813,7 +813,7 @@ namespace CloudStorage2 {
 
 		public long GetBytesTransferred() {
 			return bytesReceived2;
-		} // GetBytesSent
+		} // GetBytesTransferred
 
 		public override int GetLogLevel() {
 			return logLevel;

@@ -294,7 +294,7 @@ namespace CloudStorage2 {
 			
 
 		/// <summary>
-		/// Walks the input bit by bit MSB-first, growing the current prefix until dt reports a
+		/// Walks the input bit by bit MSB-first, growing the current prefix until decodingTree reports a
 		/// complete symbol, then starts a fresh prefix. Trailing bits that never complete a code,
 		/// such as the 1s padding, are discarded.
 		/// </summary>

@@ -5,7 +5,7 @@ namespace CloudStorage2
 {
 	internal abstract partial class ITimeoutSettings
 	{
-		/// <summary>Starts the idle period anew (bom, when an idle timeout bol is set).</summary>
+		/// <summary>Starts the idle period anew (secondWaitStartTime, when an idle timeout secondTimeoutSeconds is set).</summary>
 		internal void RestartIdleClock() { secondWaitStartTime = secondTimeoutSeconds == 0 ? 0 : Clock.MonotonicMilliseconds(); }
 
 		/// <summary>Whether events are fired from the owning (master) thread, as FireEventsOnThisThread sets it (HF12FireFromMasterThread).</summary>
@@ -29,7 +29,7 @@ namespace CloudStorage2
 		/// <summary>Sets the timeout of blocking operations, in seconds.</summary>
 		public void SetBlockingTimeout(int seconds) { timeoutSeconds = seconds; }
 
-		/// <summary>Starts the timeout of the next operation (none when boi is 0) and clears the last error.</summary>
+		/// <summary>Starts the timeout of the next operation (none when timeoutSeconds is 0) and clears the last error.</summary>
 		internal void StartOperationClock()
 		{
 			waitStartTime = timeoutSeconds == 0 ? 0 : Clock.MonotonicMilliseconds();

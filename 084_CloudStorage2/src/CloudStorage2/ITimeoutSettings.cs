@@ -6,7 +6,7 @@ namespace CloudStorage2
 {
 	/// <summary>
 	/// Base of the engine's connection and session objects: the timeout of blocking operations
-	/// (boi seconds, bok milliseconds a second), the thread events are fired on (bon), the thread
+	/// (timeoutSeconds seconds, millisPerTimeoutUnit milliseconds a second), the thread events are fired on (eventThread), the thread
 	/// cultures, idle timeout and log level. Config settings run through one chain: the setting is
 	/// offered to each of the hooks below in turn (a subclass overrides one of them and passes on
 	/// what it does not know to its base), and what none of them knows goes to the base class.

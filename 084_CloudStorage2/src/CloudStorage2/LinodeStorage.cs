@@ -16,7 +16,7 @@ namespace CloudStorage2 {
 		}
 		
 		/// <summary>
-		/// Reports whether the path resolves by calling oX and treating a CodecException as
+		/// Reports whether the path resolves by calling GetObjectInfoAsync and treating a CodecException as
 		/// absence; any other exception still propagates.
 		/// </summary>
 		private async Task < bool > DirectoryExists ( string path ) {
@@ -56,7 +56,7 @@ namespace CloudStorage2 {
 			TextBuilder3 local = new TextBuilder3 (); TextBuilder3 remote = new TextBuilder3 ();
 			TransferEngine . SplitPath ( path , local , remote , true );
 
-			// With no container part, the listing falls back to yA and the folder and recursion
+			// With no container part, the listing falls back to ListBucketsAsync and the folder and recursion
 			// settings are left untouched.
 			if ( local . CharCount () == 0 ) {
 				await ListBucketsAsync ();
@@ -95,7 +95,7 @@ namespace CloudStorage2 {
 			TextBuilder3 target = new TextBuilder3 ();
 			TransferEngine . SplitPath ( path , source , target , true );
 			SetContainer ( source );
-			// A path naming only a container deletes the container itself through nL.
+			// A path naming only a container goes to CreateBucketAsync for the container itself.
 			if ( target . CharCount () == 0 ) {
 				await CreateBucketAsync ();
 				return;
@@ -110,7 +110,7 @@ namespace CloudStorage2 {
 			TextBuilder3 target = new TextBuilder3 ();
 			TransferEngine . SplitPath ( path , source , target , true );
 			SetContainer ( source );
-			// With no key, every listed object is passed to ol before nR runs on the container.
+			// With no key, every listed object is passed to DeleteObjectAsync before DeleteBucketAsync runs on the container.
 			if ( target . CharCount () == 0 ) {
 				try {
 					do {

@@ -3,9 +3,9 @@ using System;
 namespace CloudStorage2
 {
 	/// <summary>
-	/// State of a compressor: the input handed in (F from b to R), the sliding window qqs with its
-	/// current position o and filled end d, and the compressed bits in qqu. U is the stage:
-	/// 0 running, 1 finish asked, 2 finished, 3 flush asked.
+	/// State of a compressor: the input handed in (input from inputPos to inputEnd), the sliding
+	/// window with its current position windowPos and filled end windowEnd, and the compressed bits
+	/// in outputBits. stage: 0 running, 1 finish asked, 2 finished, 3 flush asked.
 	/// </summary>
 	internal abstract class LzStateBase
 	{
@@ -69,8 +69,8 @@ namespace CloudStorage2
 	}
 
 	/// <summary>
-	/// A deflating output stream of the older generation: the subclass writes its header (Ud)
-	/// before the first data and its trailer (UF) after the last block, through A.
+	/// A deflating output stream of the older generation: the subclass writes its header (WriteHeader)
+	/// before the first data and its trailer (WriteTrailer) after the last block, through sink.
 	/// </summary>
 	internal abstract class DeflateOutputBase : StreamAdapter
 	{

@@ -19,7 +19,7 @@ namespace CloudStorage2 {
       public byte[] Seal() {
         EcParams a = new EcParams();
         a.SelectCurve(curveOid);
-        // The curve is set first, so both coordinates are converted with the same a.o() value for
+        // The curve is set first, so both coordinates are converted with the same a.FieldSize() value for
         // that curve.
         a.publicX = EcParams.ResizeBigEndian(point.X().ToSignedBytes(), a.FieldSize());
         a.publicY = EcParams.ResizeBigEndian(point.Y().ToSignedBytes(), a.FieldSize());

@@ -111,7 +111,7 @@ namespace CloudStorage2
         }
 
         /// <summary>
-        /// Handles named settings. When request.t() is true the current value is returned as a
+        /// Handles named settings. When request.AsksForValue() is true the current value is returned as a
         /// string; otherwise the setting is assigned and "" is returned. Names not matched here
         /// fall through to the base class.
         /// </summary>

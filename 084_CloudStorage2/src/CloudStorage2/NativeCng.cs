@@ -22,7 +22,7 @@ namespace CloudStorage2
             public IntPtr pvBuffer;
         }
 
-        /// <summary>The KDF parameter list (BCryptBufferDesc): version (K), count (Q), buffers (J).</summary>
+        /// <summary>The KDF parameter list (BCryptBufferDesc): version (ulVersion), count (cBuffers), buffers (pBuffers).</summary>
         [StructLayout(LayoutKind.Sequential)]
         internal struct CryptoBufferDesc
         {

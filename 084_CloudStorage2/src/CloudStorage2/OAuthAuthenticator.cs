@@ -367,8 +367,8 @@ namespace CloudStorage2
 			if (property.HasName("OAuthWebServerCertStore"))
 			{
 				if (property.IsQuery()) return ByteArrayHelper.Latin1Text(certStore);
-				// The value is converted with df and stored as bytes. Reads convert it back with
-				// dC.
+				// The value is converted with Latin1Bytes and stored as bytes. Reads convert it back with
+				// Latin1Text.
 				certStore = ByteArrayHelper.Latin1Bytes(property.Value());
 			}
 			else

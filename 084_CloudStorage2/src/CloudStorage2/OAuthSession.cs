@@ -29,7 +29,7 @@ namespace CloudStorage2 {
     }
 
     /// <summary>
-    /// This is true when the request holds a client id, according to the StringUtil.tt test on it.
+    /// This is true when the request holds a client id, according to the StringUtil.IsEmpty test on it.
     /// </summary>
     public bool GetStatusKind() {
       return !StringUtil.IsEmpty(request.GetClientId());

@@ -34,7 +34,7 @@ namespace CloudStorage2 {
 					TextBuffer filter = new TextBuffer();
 					filter.SetTo(provider.CurrentPrefix());
 
-					// Names for which the buffer's Z check holds are skipped entirely.
+					// Names for which the buffer's EqualsIgnoreCase check holds are skipped entirely.
 					if (filter.EqualsIgnoreCase(name)) {
 						return;
 					}
@@ -45,7 +45,7 @@ namespace CloudStorage2 {
 					if (isDir) {
 						name = ByteArrayHelper.SubstringBetween(name, 0, (name.Length - 1));
 					}
-					// Removes the leading part of length C when the name starts with R, leaving a
+					// Removes the leading part of length CharCount when the name starts with AsString, leaving a
 					// relative name. Names that don't match keep their full form.
 					if (filter.CharCount() > 0) {
 						if (name.StartsWith(filter.AsString(), StringComparison.Ordinal)) {

@@ -199,7 +199,7 @@ internal sealed class ObjectStore : B2Client {
       SetNamePrefix(rest.AsString());
     }
 
-    // Each pass fetches one page, and the loop repeats while ResetState2 returns a non-empty
+    // Each pass fetches one page, and the loop repeats while GetFileMarker returns a non-empty
     // value.
     try {
       do {
@@ -249,7 +249,7 @@ internal sealed class ObjectStore : B2Client {
 
       FileInfo file = null;
       // The entries are walked from last to first. Each one goes to StartUploadAsync or
-      // GetFileInfoAsync depending on whether its C() value is "start".
+      // GetFileInfoAsync depending on whether its Action() value is "start".
       int index = GetFiles().Count - 1;
       while (index >= 0) {
         file = (FileInfo)GetFiles()[index];

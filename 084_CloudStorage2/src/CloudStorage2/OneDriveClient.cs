@@ -73,7 +73,7 @@ namespace CloudStorage2 {
       
       /// <summary>
       /// Restores every setting to its default. OAuth endpoints are reconfigured only when the base
-      /// flag c is set.
+      /// flag OAuthResetData is set.
       /// </summary>
       private void ResetState() {
         decodeQuery = false;

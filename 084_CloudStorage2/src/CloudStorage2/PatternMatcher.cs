@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 namespace CloudStorage2
 {
     /// <summary>
-    /// A compiled pattern whose f gives the matches of a text. Option 4 is case-insensitive
+    /// A compiled pattern whose MatchAll gives the matches of a text. Option 4 is case-insensitive
     /// matching: the algorithm-name pattern is written in lower case, is given "AES" and
     /// "Rijndael", and its callers read capture group 1.
     /// </summary>

@@ -275,7 +275,7 @@ namespace CloudStorage2 {
 		}
 
 		/// <summary>
-		/// Read/write of advanced options: when entry.R() is true the current value is returned,
+		/// Read/write of advanced options: when entry.IsQuery() is true the current value is returned,
 		/// otherwise the value is stored and an empty string is returned. Unknown names go to the
 		/// base class.
 		/// </summary>

@@ -36,7 +36,7 @@ namespace CloudStorage2
 			{
 				return;
 			}
-			// Input that fails the StringUtil.fV check is first converted by StringUtil.R, so the
+			// Input that fails the StringUtil.fV check is first converted by StringUtil.DecodeFormat, so the
 			// decoder always receives a converted form.
 			if (!StringUtil.fV(a))
 			{

@@ -5,7 +5,7 @@ using System.Security.Cryptography;
 namespace CloudStorage2
 {
     /// <summary>
-    /// Hashing through the framework's own hash algorithms (the platform implementation); D tells
+    /// Hashing through the framework's own hash algorithms (the platform implementation); IsSupported tells
     /// which names it has. Both generations' hash interfaces are implemented.
     /// </summary>
     internal sealed class PlatformHash : IChunkWriter, IChainedReader
@@ -81,7 +81,7 @@ namespace CloudStorage2
         IChainedReader IChainedReader.Clone() { throw new CryptographicException("Cannot create hash algorithm."); }
     }
 
-    /// <summary>HMAC through the framework's own HMAC classes; K tells which names it has.</summary>
+    /// <summary>HMAC through the framework's own HMAC classes; IsKeyedSupported tells which names it has.</summary>
     internal sealed class PlatformHmac : IDataBlockProcessor, IDataSink
     {
         private KeyedHashAlgorithm keyedHash;

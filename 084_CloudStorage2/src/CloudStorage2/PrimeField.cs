@@ -13,7 +13,7 @@ namespace CloudStorage2
         {
             if (prime == null)
                 throw new NullReferenceException("P is null");
-            // Only a P with K() == 1 is accepted; other values throw.
+            // Only a P with Sign() == 1 is accepted; other values throw.
             if (!(prime.Sign() == 1))
                 throw new ArgumentException("P is not positive");
             
@@ -21,7 +21,7 @@ namespace CloudStorage2
         }
         public int BitLength()
         {
-            // Returns prime.U(), the field size in bits.
+            // Returns prime.GetBitLength(), the field size in bits.
             return prime.GetBitLength();
         }
         public BigNumber4 Prime()

@@ -15,7 +15,7 @@ namespace CloudStorage2 {
 		public PrimeField2(BigNumber3 prime) {
 			if (prime == null)
 				throw new System.NullReferenceException("P is null");
-			// The prime must have P() equal to 1, so zero and negative values are rejected.
+			// The prime must have Sign() equal to 1, so zero and negative values are rejected.
 			if (prime.Sign() != 1)
 				throw new System.ArgumentException("P is not positive");
 
@@ -27,7 +27,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		/// <returns>The size of the field</returns>
 		public int GetBitLength() {
-			// Bit length comes from the prime, as M().
+			// Bit length comes from the prime, as BitLength().
 			return prime.BitLength();
 		}
 

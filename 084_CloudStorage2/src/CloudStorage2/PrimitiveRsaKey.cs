@@ -28,7 +28,7 @@ namespace CloudStorage2 {
 		#region "RSA key operations"
 
 		/// <summary>
-		/// Maps a hash name to the form passed in the padding info. A name for which bo is true
+		/// Maps a hash name to the form passed in the padding info. A name for which IsEmptyText is true
 		/// gives SHA1, and "RAW" or any unknown name gives an empty string. Matching ignores case,
 		/// so "sha256" gives "SHA256".
 		/// </summary>

@@ -254,7 +254,7 @@ namespace CloudStorage2 {
 				if (!encrypting) { //DECRYPT
 					if (owner.chainingMode == NativeCng.B) { //GCM
 						string message = "Failed to decrypt: invalid cipher/tag.";
-						// A tag whose length differs from R()/8 bytes is rejected before any data
+						// A tag whose length differs from TagSize()/8 bytes is rejected before any data
 						// is processed.
 						if ((owner.TagSize() / 8) != GetTag().Length) {
 							throw new CryptoException(0x7d1, message);
@@ -418,7 +418,7 @@ namespace CloudStorage2 {
 		#endregion "Native AES/CNG methods"
 
 		/// <summary>
-		/// The provider is opened after the defaults are set. A CryptographicException from K(128)
+		/// The provider is opened after the defaults are set. A CryptographicException from SetTagSize(128)
 		/// is ignored, but failing to open the provider throws.
 		/// </summary>
 		public PrimitiveCipherBase() {

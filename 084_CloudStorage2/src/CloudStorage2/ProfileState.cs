@@ -31,7 +31,7 @@ namespace CloudStorage2 {
 		public ProfileState() { Reset(); }
 
 		/// <summary>
-		/// Numbers go back to zero. The buffers are not replaced; each is only called through Q.
+		/// Numbers go back to zero. The buffers are not replaced; each is only called through Reset.
 		/// </summary>
 		public void Reset() {
 			__version = 0;

@@ -43,7 +43,7 @@ namespace CloudStorage2
         private bool keyUpdating = false;
         private int keyPhase = 0;
         /// <summary>
-        /// Holds a Clock.o() value plus an offset while a key update is in progress, and 0
+        /// Holds a Clock.MonotonicMilliseconds() value plus an offset while a key update is in progress, and 0
         /// otherwise.
         /// </summary>
         private long keyUpdateDeadline = 0;

@@ -8,7 +8,7 @@ namespace CloudStorage2 {
 		private long offset;
 		/// <summary>
 		/// Field initializers run before the constructor body, so every builder exists by the time
-		/// Reset calls K on it.
+		/// Reset calls TextBuilder3.Reset on it.
 		/// </summary>
 		private CloudStorage2.TextBuilder3 title = new CloudStorage2.TextBuilder3();
 		private CloudStorage2.TextBuilder3 author = new CloudStorage2.TextBuilder3();

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 namespace CloudStorage2
 {
     /// <summary>
-    /// The newer generation's PatternMatcher: a compiled pattern whose S gives the matches of a
+    /// The newer generation's PatternMatcher: a compiled pattern whose MatchAll gives the matches of a
     /// text. The option value 4 it is given (ExplicitCapture as RegexOptions) is read as
     /// case-insensitive matching, as PatternMatcher reads it: the callers read capture group 1
     /// and pass "AES" and "Rijndael" to the lower-case algorithm pattern.

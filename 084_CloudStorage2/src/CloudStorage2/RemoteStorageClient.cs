@@ -172,7 +172,7 @@ namespace CloudStorage2
                     this.IsBusy = false;
                     this.SetPrefix("");
                 }
-                // Each entry collected by the ListBlobsAsync loop is deleted unless name.u accepts its
+                // Each entry collected by the ListBlobsAsync loop is deleted unless name.EqualsNoCase accepts its
                 // query. The folder name itself is handled last, after the loop.
                 for (int index = 0; index < this.GetBlobs().Count; index++)
                 {

@@ -223,7 +223,7 @@ namespace CloudStorage2 {
 
 
     /// <summary>
-    /// Unlike the copy paths, this builds the URL from the given path alone, does not call dy, and
+    /// Unlike the copy paths, this builds the URL from the given path alone, does not call RequireBucket, and
     /// never sends Overwrite or prefix headers.
     /// </summary>
     public async System.Threading.Tasks.Task SetDestinationAsync(string path, string destination)

@@ -73,7 +73,7 @@ namespace CloudStorage2 {
 			}
 
 			/// <summary>
-			/// Output is SEQUENCE { SEQUENCE { OID, op() }, BIT STRING { SEQUENCE { INTEGER n,
+			/// Output is SEQUENCE { SEQUENCE { OID, AddNull() }, BIT STRING { SEQUENCE { INTEGER n,
 			/// INTEGER e } } }. DER tag 48 is SEQUENCE, 3 is BIT STRING and 2 is INTEGER.
 			/// </summary>
 			public byte[] ToBytes() {
@@ -226,7 +226,7 @@ namespace CloudStorage2 {
 
 			/// <summary>
 			/// The eight integers are nested as an OCTET STRING (tag 4) after the algorithm
-			/// identifier SEQUENCE. tt(0) is written first in both sequences.
+			/// identifier SEQUENCE. AddInteger(0) is written first in both sequences.
 			/// </summary>
 			public byte[] ToBytes() {
 				Asn1Builder builder = new Asn1Builder();

@@ -160,7 +160,7 @@ internal class SecureServer :  TcpServer {
 
 	protected internal override string ApplyConfigProperty( ConfigEntry entry){
 	  if(entry.HasName( "MaxConnections")){
-	    // Each branch either returns the current value when entry.R() is true or stores the new
+	    // Each branch either returns the current value when entry.IsQuery() is true or stores the new
 	    // value. Branches that fall through return an empty string.
 	    if(entry.IsQuery())
 	      return GetNtlmV2Enabled().ToString() +"";

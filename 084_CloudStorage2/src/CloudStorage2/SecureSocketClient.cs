@@ -494,7 +494,7 @@ namespace CloudStorage2
     {
       if (entry.HasName("Domain"))
       {
-        // R() marks a read, which returns the current value. A write stores the value and falls
+        // IsQuery() marks a read, which returns the current value. A write stores the value and falls
         // through to return an empty string.
         if (entry.IsQuery())
         {

@@ -7,7 +7,7 @@ namespace CloudStorage2 {
 #pragma warning disable CS1591
     /// <summary>
     /// One cached session entry, keyed elsewhere by the thumbprint of its certificate data. Times
-    /// come from Clock.o() and are treated as milliseconds.
+    /// come from Clock.MonotonicMilliseconds() and are treated as milliseconds.
     /// </summary>
     internal sealed class SessionCacheEntry {
         private byte[] certificateData;

@@ -33,7 +33,7 @@ namespace CloudStorage2 {
     
       public override void Initialize()
       {
-         // The base reset runs first; the words set afterwards then replace whatever it left in l.
+         // The base reset runs first; the words set afterwards then replace whatever it left in state.
          base.Initialize ();
          state [0] = 10105294471447203234UL;
          state [1] = 8350123849800275158UL;

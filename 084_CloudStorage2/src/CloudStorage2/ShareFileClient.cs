@@ -264,7 +264,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>
-		/// For each known name, entry.R() selects a read, which returns "True"/"False" or the text.
+		/// For each known name, entry.IsQuery() selects a read, which returns "True"/"False" or the text.
 		/// Otherwise the value is stored and "" is returned. Unknown names go to OAuth and then to
 		/// the base class.
 		/// </summary>
@@ -1292,7 +1292,7 @@ namespace CloudStorage2
 
 		private void UploadFile()
 		{
-			// A resumable upload (qsm) that has already sent bytes (qsj above 0) is a resume. It
+			// A resumable upload (UseResumableUpload) that has already sent bytes (StartByte above 0) is a resume. It
 			// reuses the existing temp file and does not request a new upload URI.
 			bool resuming = UseResumableUpload && StartByte > 0;
 			uploadFileSize = ni(transferData);
@@ -1360,7 +1360,7 @@ namespace CloudStorage2
 
 		protected internal override void UploadChunk(ByteBuffer chunk, long totalSize)
 		{
-			// Chunk index comes from the byte offset. With qsf = 4 MB and an offset of 8 MB the
+			// Chunk index comes from the byte offset. With FragmentSize = 4 MB and an offset of 8 MB the
 			// index is 2. For a 10 MB total, 10 − 8 = 2 MB ≤ 4 MB, so that chunk is the last.
 			chunkIndex = (int) StartByte / FragmentSize;
 			if (totalSize - StartByte <= FragmentSize)
@@ -1370,7 +1370,7 @@ namespace CloudStorage2
 			ComputeHash(chunk, "", chunkHash);
 			chunkData.SetContent(chunk.ToBytes());
 			RunOperation(8);
-			// The offset advances only after the chunk request succeeds, so a failure leaves qsj
+			// The offset advances only after the chunk request succeeds, so a failure leaves StartByte
 			// at the chunk to resend.
 			StartByte += chunk.Count();
 		}
@@ -1688,7 +1688,7 @@ namespace CloudStorage2
 				url.AppendUrlEncoded(param.GetPrimary());
 				url.AppendCharacter('=');
 				// Chunk parameter values are appended as they are, while every other operation's
-				// values go through lw.
+				// values go through AppendUrlEncoded.
 				if (operation == 8)
 				{
 					url.AppendText(param.GetSecondary());

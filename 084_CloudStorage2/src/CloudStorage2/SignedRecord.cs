@@ -26,7 +26,7 @@ namespace CloudStorage2 {
 		public byte[] ToBytes() {
 			EcCurveInfo curveInfo = new EcCurveInfo();
 			curveInfo.SelectCurve(this.curveName);
-			// Each coordinate is sized by curveInfo.R() so the encoded point has a fixed width.
+			// Each coordinate is sized by curveInfo.FieldSize() so the encoded point has a fixed width.
 			curveInfo.publicX = EcCurveInfo.ResizeBigEndian(this.point.GetX().ToSignedBytes(), curveInfo.FieldSize());
 			curveInfo.publicY = EcCurveInfo.ResizeBigEndian(this.point.GetY().ToSignedBytes(), curveInfo.FieldSize());
 			byte[] array = curveInfo.EncodePublicPoint(false);

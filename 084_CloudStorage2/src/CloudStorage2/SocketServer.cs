@@ -54,7 +54,7 @@ namespace CloudStorage2
 			{
 				serverEvents = (IMetadataEvents)owner;
 			}
-			// Reset runs before SetAllowSessionReuse and SetSecurityMode below. Reset replaces the
+			// Reset runs before SetSslClientMode and SetSecurityMode below. Reset replaces the
 			// defaults, so running it after them would wipe those settings out.
 			Reset();
 			if (owner is IListingEvents)
@@ -98,7 +98,7 @@ namespace CloudStorage2
 			connectionTimeout = 0;
 			maxLineLength = 2048;
 			SetFlowControl(0);
-			// Buffer limit and max attempts are changed only when the OS major version is 6 or
+			// In and out buffer sizes are changed only when the OS major version is 6 or
 			// higher. On older systems they keep whatever value was set before.
 			if (!(PlatformInfo.GetOsMajorVersion() < 6))
 			{

@@ -1,6 +1,6 @@
 namespace CloudStorage2
 {
-    /// <summary>The numbers lower, lower + step, ... up to upper, one per Q(); null after the last.</summary>
+    /// <summary>The numbers lower, lower + step, ... up to upper, one per Next(); null after the last.</summary>
     internal sealed class SqrtSequence
     {
         private BigNumber4 next;

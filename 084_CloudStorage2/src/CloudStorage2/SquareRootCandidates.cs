@@ -1,6 +1,6 @@
 namespace CloudStorage2
 {
-    /// <summary>The newer generation's SqrtSequence: lower, lower + step, ... up to upper, one per Q(); null after the last.</summary>
+    /// <summary>The newer generation's SqrtSequence: lower, lower + step, ... up to upper, one per Next(); null after the last.</summary>
     internal sealed class SquareRootCandidates
     {
         private BigNumber3 next;

@@ -7,7 +7,7 @@ namespace CloudStorage2
 {
 	/// <summary>
 	/// Byte stream of the engine's older generation, read and write in one type. By default every
-	/// operation works on the .NET stream L that a subclass opens. Each operation has two names
+	/// operation works on the .NET stream UnderlyingStream that a subclass opens. Each operation has two names
 	/// (a short one and a long one) and subclasses override one of them: the base version of either
 	/// name runs the subclass's override when there is one. Read returns 0 and ReadByte -1 at the end.
 	/// </summary>

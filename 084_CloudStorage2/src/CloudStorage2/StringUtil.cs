@@ -122,9 +122,9 @@ namespace CloudStorage2
         /// <summary>Seconds since 1970-01-01 UTC.</summary>
         public static long UnixSeconds() { return ByteArrayHelper.UnixSeconds(); }
 
-        // Fixed-width integers: big-endian (J, ob, tf, IntToBytes(int), PutNumber, WriteLong,
-        // GetNumber, C, S, H) and little-endian (oJ, IntToBytes(int, int), PutNumberReversed,
-        // WriteInt, CopyLong, GetNumberReversed, ReadInteger, u).
+        // Fixed-width integers: big-endian (ToBigEndian, ToBigEndianBytes, Int32ToBigEndian, IntToBytes(int), PutNumber, WriteLong,
+        // GetNumber, ReadBigEndianInt, C, S, ReadNumber) and little-endian (ToLittleEndian, IntToBytes(int, int), PutNumberReversed,
+        // WriteInt, CopyLong, GetNumberReversed, ReadInteger, ReadLittleEndian).
         public static byte[] ToBigEndian(long value, int length) { return ByteArrayHelper.BigEndianBytes(value, length); }
         public static byte[] ToBigEndianBytes(long value, int length) { return ByteArrayHelper.BigEndianBytes(value, length); }
         public static byte[] Int32ToBigEndian(int value) { return ByteArrayHelper.BigEndianBytes(value, 4); }

@@ -6,7 +6,7 @@ namespace CloudStorage2
 	/// <summary>
 	/// The certificate store used on Windows when platform security is on. The system's own stores
 	/// (types 0 and 1, current user and local machine) are .NET's X509Store through
-	/// ManagedCertificateStore, with keys added to them persisted as o(bool) says; every other
+	/// ManagedCertificateStore, with keys added to them persisted as SetPersistKey(bool) says; every other
 	/// store type is read by the engine's own store for that type, as on other platforms.
 	/// </summary>
 	internal sealed class SystemStore : IClientConnection

@@ -38,7 +38,7 @@ namespace CloudStorage2
 		
 		protected internal override string ApplyConfigProperty(ConfigEntry e)
 		{
-			// Each property branch answers a read when e.R() is true and otherwise applies the
+			// Each property branch answers a read when e.IsQuery() is true and otherwise applies the
 			// value; a handled write falls through and returns an empty string.
 			if (e.HasName("BindExclusively"))
 			{

@@ -712,7 +712,7 @@ namespace CloudStorage2
 				// stored as the session id, in that cross-wise order.
 				Server.pendingState.ClientRandom = sessionId;
 				Server.pendingState.SessionId = challenge;
-				// Both directions get the selected suite and are reset with i(0) before the hash
+				// Both directions get the selected suite and are reset with SelectCompression(0) before the hash
 				// algorithm is updated, so the hash follows the new suite.
 				Server.pendingState.ClientKeyState.WrapSuite(selectedSuite);
 				Server.pendingState.ServerKeyState.WrapSuite(selectedSuite);

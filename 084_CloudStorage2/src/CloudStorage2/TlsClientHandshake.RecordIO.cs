@@ -234,7 +234,7 @@ namespace CloudStorage2 {
         if (this.isTls13) {
           byte[] iv = this.activeState.EncryptState.DrainOutput();
           // TLS 1.3 nonce is the IV combined with the sequence number; the additional data is the
-          // outer header with the ciphertext length, i.e. payload plus the tag size from R().
+          // outer header with the ciphertext length, i.e. payload plus the tag size from ExplicitIvLength().
           nonce.WriteBytes(this.ApplySequenceMask(iv, sequence));
           additionalData.WriteByte(contentType);
           additionalData.WriteShort(version);

@@ -443,7 +443,7 @@ namespace CloudStorage2
 			if (!System.IO.File.Exists(hashName)) System.IO.File.Create(hashName).Close();
 			System.IO.FileStream stream = System.IO.File.Open(hashName, System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite);
 			// Each key-log entry is one line made of the label, then the client random and the
-			// secret formatted by StringUtil.fc, separated by spaces.
+			// secret formatted by StringUtil.ToLowerHex, separated by spaces.
 			byte[] line = StringUtil.Utf8Bytes(label + " " + StringUtil.ToLowerHex(clientRandom) + " " + StringUtil.ToLowerHex(secret) + "\n");
 			stream.Write(line, 0, line.Length);
 			stream.Close();

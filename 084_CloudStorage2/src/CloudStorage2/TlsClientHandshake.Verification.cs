@@ -122,7 +122,7 @@ namespace CloudStorage2 {
         }
 
         private async Task VerifyKeyExchangeSignatureAsync(byte[] signature, PacketBuffer keyExchange, string hashName, bool verifyFlag) {
-            // The hash covers pendingState.ipb, then pendingState.d, then the signed parameters;
+            // The hash covers pendingState.ipb, then pendingState.MasterKey, then the signed parameters;
             // changing this order breaks verification.
             var array = TlsConstants.ConcatThreeBytes(this.pendingState.ipb, this.pendingState.MasterKey, signature);
             HashAlgorithm hashAlgorithm = this.CreateHashAlgorithm(hashName);

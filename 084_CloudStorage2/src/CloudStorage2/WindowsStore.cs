@@ -6,7 +6,7 @@ namespace CloudStorage2
 	/// <summary>
 	/// The older generation's certificate store on Windows when platform security is on. The
 	/// system's own stores (types 0 and 1) are .NET's X509Store through CertificateStore, with
-	/// keys added to them persisted as u(bool) says; every other store type is read by the
+	/// keys added to them persisted as SetPersistKey(bool) says; every other store type is read by the
 	/// engine's own store for that type, as on other platforms.
 	/// </summary>
 	internal sealed class WindowsStore : IClientSession

@@ -75,7 +75,7 @@ namespace CloudStorage2
 
 
 
-      // Each setting is read when t() is true and written otherwise. Only XPath and
+      // Each setting is read when AsksForValue() is true and written otherwise. Only XPath and
       // XMLPreserveWhitespace act on a write; the other settings return an empty string and change
       // nothing.
       if (request.NameEquals("XChildCount"))
@@ -243,7 +243,7 @@ namespace CloudStorage2
     {
       parseBuffer.SetTo(GetContentType());
       // The content type is compared with "application/xml" through parseBuffer; the exact rules
-      // of the comparison belong to VR.
+      // of the comparison belong to ContainsIgnoreCase.
       return parseBuffer.ContainsIgnoreCase("application/xml");
     }
 
@@ -307,7 +307,7 @@ namespace CloudStorage2
       // whitespace option for both values of the flag.
       Navigator.Reset();
       Navigator.SetBuffering(true);
-      // TaskHelper.S waits on each configuration call so that every option is in place before the
+      // TaskHelper.AwaitResult waits on each configuration call so that every option is in place before the
       // next one or the next parse.
       TaskHelper.AwaitResult<string>(Navigator.GetConfigValueAsync("StringProcessingOptions=1"));
       if (PreserveWhitespace == true)
@@ -380,12 +380,12 @@ namespace CloudStorage2
       }
       TextBuilder3 output;
       output = target;
-      // Data is appended to target through y, so the result counts text that target already held.
+      // The value read replaces target's text through SetTo, so text it held before is not counted.
       output.SetTo(await Navigator.ReadValueAsync(value));
       output = null;
       Navigator.SetText(savedPath);
-      // True when target holds any characters afterwards, which includes text it held before this
-      // call.
+      // True when target holds any characters afterwards, that is when the value read is not
+      // empty.
       return (target.CharCount() > 0);
     }
 

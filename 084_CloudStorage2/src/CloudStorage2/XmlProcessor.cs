@@ -397,7 +397,7 @@ namespace CloudStorage2
 
         /// <summary>
         /// Settings are matched by name. The parser handles a fixed group directly, a matching name
-        /// reads its value when t() holds and otherwise sets it, and names that match nothing go to
+        /// reads its value when AsksForValue() holds and otherwise sets it, and names that match nothing go to
         /// the base class.
         /// </summary>
         protected internal async override Task<string> ProcessConfigItemAsync(ApiRequest request)
@@ -471,7 +471,7 @@ namespace CloudStorage2
                                     else
                                     {
                                         // HasXPath only answers a query with the given path. In
-                                        // the t() case it falls through to the later branches.
+                                        // the AsksForValue() case it falls through to the later branches.
                                         if (request.NameEquals("HasXPath") && !request.AsksForValue())
                                         {
                                             return "" + parser.MatchesPath(request.ValueText());

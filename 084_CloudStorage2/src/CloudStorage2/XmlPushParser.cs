@@ -240,7 +240,7 @@ namespace CloudStorage2 {
         }
 
         /// <summary>
-        /// Each option reads its current value when request.t() is true and otherwise writes the
+        /// Each option reads its current value when request.AsksForValue() is true and otherwise writes the
         /// value from the request. Unmatched names go to the base class, and a set always returns
         /// an empty string.
         /// </summary>

@@ -31,7 +31,7 @@ namespace CloudStorage2
         public void SetMetaHeader(string value)
         {
             metaHeader.SetTo(value);
-            // The prefix lengths match the counts passed to G: "x-amz-meta-" has 11 characters and
+            // The prefix lengths match the counts passed to DropStart: "x-amz-meta-" has 11 characters and
             // "x-goog-meta-" has 12. Values with neither prefix are stored as given.
             if(metaHeader.StartsWithIgnoreCase("x-amz-meta-"))
             {
@@ -94,7 +94,7 @@ namespace CloudStorage2
             cacheControl = new TextBuilder3();
             contentEncoding = new TextBuilder3();
             versionId = new TextBuilder3();
-            // Reset runs after every builder is created because it calls K on each one. Calling it
+            // Reset runs after every builder is created because it calls Reset on each one. Calling it
             // earlier would dereference null fields.
             Reset();
         }
@@ -385,7 +385,7 @@ namespace CloudStorage2
             second.SetTo(value);
         }
         /// <summary>
-        /// K runs twice here, first with no argument and then with the given value.
+        /// The field is cleared with Reset and then given the value with AppendInteger.
         /// </summary>
         public void ResetSecond(int value)
         {

@@ -326,7 +326,7 @@ namespace CloudStorage2
 			Asn1Builder keyData = new Asn1Builder();
 
 
-			// Inner key SEQUENCE: version 1, then the curve's F value as an OCTET STRING (tag 4).
+			// Inner key SEQUENCE: version 1, then the curve's privateValue as an OCTET STRING (tag 4).
 			keyData.MarkSequence();
 			keyData.AddInteger(1);
 

@@ -5,7 +5,7 @@ namespace CloudStorage2
 
     /// <summary>
     /// Holds two numbers and nine text fields. Each text field is a separate TextBuffer, read
-    /// through R and written through K.
+    /// through AsString and written through SetTo.
     /// </summary>
     internal sealed class StateRecord : ICloneable
     {
@@ -32,7 +32,7 @@ namespace CloudStorage2
 
         /// <summary>
         /// Returns the record to the state the constructor builds. Both numbers go to zero and
-        /// every text field is cleared through Q.
+        /// every text field is cleared through Reset.
         /// </summary>
         public void Reset()
         {

@@ -37,7 +37,7 @@ namespace CloudStorage2
       EcPublicKeyInfo pki = new EcPublicKeyInfo();
       pki.Curve = new EcCurveInfo();
       pki.Curve.SelectCurve(this.curveOid);
-      // Each coordinate is passed through EcCurveInfo.W together with the curve's R() value before
+      // Each coordinate is passed through EcCurveInfo.ResizeBigEndian together with the curve's FieldSize() value before
       // encoding.
       pki.Curve.privateValue = EcCurveInfo.ResizeBigEndian(this.PrivateValue.ToSignedBytes(), pki.Curve.FieldSize());
       // PublicX and PublicY must be set here; a key built from the private value alone fails this

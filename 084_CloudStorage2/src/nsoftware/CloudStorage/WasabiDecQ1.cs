@@ -628,7 +628,7 @@ namespace nsoftware.CloudStorage {
 			bool finished = false;
 			System.Exception handlerError = null;
 			
-				// syncObj stays locked for the whole wait. ThreadWaiter.v is given the same lock
+				// syncObj stays locked for the whole wait. ThreadWaiter.WaitOn is given the same lock
 				// and a 10 ms interval, and the loop checks finished after each wait.
 				lock (syncObj) {
 				invoker.Post(new System.Threading.SendOrPostCallback(delegate(object obj) {

@@ -45,7 +45,7 @@ namespace nsoftware.@async.CloudStorage {
     }
 
     /// <summary>
-    /// The result comes back only when obj.nZ completes without a CodecException. A failure raises
+    /// The result comes back only when obj.GetBucketLocationAsync completes without a CodecException. A failure raises
     /// CloudStorageException instead of returning a value.
     /// </summary>
     public async Task<string> GetBucketLocation(CancellationToken cancellationToken) {

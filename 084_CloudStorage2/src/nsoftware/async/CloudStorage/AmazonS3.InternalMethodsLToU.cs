@@ -148,7 +148,7 @@ namespace nsoftware.async.CloudStorage {
     }
 
 		/// <summary>
-		/// Returns whatever string obj.oA produces. Nothing is returned when an exception is
+		/// Returns whatever string obj.StartMultipartUploadAsync produces. Nothing is returned when an exception is
 		/// thrown.
 		/// </summary>
 		private async Task<string> StartMultipartUploadAsyncInternal(string objectName, CancellationToken cancellationToken) {
@@ -213,7 +213,7 @@ namespace nsoftware.async.CloudStorage {
 
 			obj.UseCancellationToken(cancellationToken);
 			// partNumber and uploadId are passed through unchecked. Any validation happens inside
-			// obj.D, and its failures arrive wrapped as CloudStorageException.
+			// obj.UploadPartAsync, and its failures arrive wrapped as CloudStorageException.
 			await obj.UploadPartAsync(objectName, partNumber, uploadId);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);

@@ -153,11 +153,11 @@ namespace nsoftware.@async.CloudStorage {
 namespace CloudStorage2 {
   /// <summary>
   /// Write-only file stream; every constructor chains into the four-argument one, which opens the
-  /// file and sets S.
+  /// file and sets UnderlyingStream.
   /// </summary>
   internal sealed class FileChunkWriter : ContentStream {
     /// <summary>
-    /// Always opens in Create mode, so an existing file at the path from source.C() is truncated.
+    /// Always opens in Create mode, so an existing file at the path from source.GetPath() is truncated.
     /// </summary>
     internal FileChunkWriter(LocalFileInfo source) : this(source.GetPath(), false) {}
     /// <summary>

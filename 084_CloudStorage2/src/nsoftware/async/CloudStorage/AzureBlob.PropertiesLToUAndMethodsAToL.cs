@@ -65,7 +65,7 @@ namespace nsoftware.@async.CloudStorage {
             get {
                 try {
                     AuthorizationRequest2 retVal__ = obj.GetOAuth();
-                    // A null from obj.ob() stays null instead of becoming an empty OAuthSettings,
+                    // A null from obj.GetOAuth() stays null instead of becoming an empty OAuthSettings,
                     // so callers must check for null before using it.
                     return retVal__ != null ? new OAuthSettings(retVal__) : null;
                 }

@@ -156,7 +156,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 	}
 
 	/// <summary>
-	/// The returned string is whatever obj.ew yields, passed back unchanged.
+	/// The returned string is whatever obj.StartMultipartUploadAsync yields, passed back unchanged.
 	/// </summary>
 	public async Task<string> StartMultipartUpload(string bucketId, string fileName, CancellationToken cancellationToken) {
 		RTKCheck();

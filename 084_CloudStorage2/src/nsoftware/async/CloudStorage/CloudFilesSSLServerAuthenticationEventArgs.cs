@@ -6,7 +6,7 @@ namespace nsoftware.@async.CloudStorage {
 
 		/// <summary>
 		/// Used by CertEncoded to turn CertEncodedB into text. While null, the decoding falls to
-		/// whatever default TextEncoding.X applies.
+		/// whatever default TextEncoding.DecodeText applies.
 		/// </summary>
 		internal String Charset = null;
 

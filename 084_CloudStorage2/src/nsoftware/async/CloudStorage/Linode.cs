@@ -680,7 +680,7 @@ namespace nsoftware.@async.CloudStorage {
 		[System.ComponentModel.DefaultValue(LinodeFollowRedirects.frNever)]
 		public LinodeFollowRedirects FollowRedirects {
 			get {
-				// This enum is read and stored through obj's retry-count accessors, so the enum's
+				// This enum is read and stored through obj's follow-redirects accessors, so the enum's
 				// integer values are what those accessors hold.
 				try {
 					return (LinodeFollowRedirects) obj.GetFollowRedirects();

@@ -117,7 +117,7 @@ namespace nsoftware.async.CloudStorage {
         }
 
         obj.UseCancellationToken(cancellationToken);
-        // Returns the value produced by obj.oA for objectName.
+        // Returns the value produced by obj.StartMultipartUploadAsync for objectName.
         string __retVal = await obj.StartMultipartUploadAsync(objectName);
         return __retVal;
       } catch (CodecException e) {

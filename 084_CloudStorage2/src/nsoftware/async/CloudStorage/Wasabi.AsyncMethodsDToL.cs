@@ -168,7 +168,7 @@ namespace nsoftware.async.CloudStorage {
     public System.Threading.Tasks.Task GetComplianceSettingsAsync(string objectName) => GetComplianceSettingsAsync(objectName, System.Threading.CancellationToken.None);
 
     /// <summary>
-    /// The expires value is passed to obj.Q without a range check, so zero or negative values
+    /// The expires value is passed to obj.GetLinkAsync without a range check, so zero or negative values
     /// reach it as given.
     /// </summary>
     private async System.Threading.Tasks.Task<string> GetLinkAsync(string objectName, int expires, System.Threading.CancellationToken cancellationToken) {
@@ -196,7 +196,7 @@ namespace nsoftware.async.CloudStorage {
     public System.Threading.Tasks.Task<string> GetLinkAsync(string objectName, int expires) => GetLinkAsync(objectName, expires, System.Threading.CancellationToken.None);
 
     /// <summary>
-    /// Returns no value. The object data fetched by obj.oS is not returned through this
+    /// Returns no value. The object data fetched by obj.GetObjectAsync is not returned through this
     /// Task.
     /// </summary>
     private async System.Threading.Tasks.Task GetObjectAsync(string objectName, System.Threading.CancellationToken cancellationToken) {
@@ -220,7 +220,7 @@ namespace nsoftware.async.CloudStorage {
     public System.Threading.Tasks.Task GetObjectAsync(string objectName) => GetObjectAsync(objectName, System.Threading.CancellationToken.None);
 
     /// <summary>
-    /// Returns no value. The metadata fetched by obj.oX is not returned through this
+    /// Returns no value. The metadata fetched by obj.GetObjectInfoAsync is not returned through this
     /// Task.
     /// </summary>
     private async System.Threading.Tasks.Task GetObjectInfoAsync(string objectName, System.Threading.CancellationToken cancellationToken) {
@@ -270,7 +270,7 @@ namespace nsoftware.async.CloudStorage {
     public System.Threading.Tasks.Task InterruptAsync() => InterruptAsync(System.Threading.CancellationToken.None);
 
     /// <summary>
-    /// Returns no value. The bucket list from obj.yA is not returned through this Task.
+    /// Returns no value. The bucket list from obj.ListBucketsAsync is not returned through this Task.
     /// </summary>
     private async System.Threading.Tasks.Task ListBucketsAsync(System.Threading.CancellationToken cancellationToken) {
       RTKCheck();

@@ -127,7 +127,7 @@ namespace nsoftware.@async.CloudStorage
                 try
                 {
                     // objectName and uploadId are passed on unchecked. Null or empty values are
-                    // handled, or rejected, inside obj.f.
+                    // handled, or rejected, inside obj.ListPartsAsync.
                     await obj.ListPartsAsync(objectName, uploadId).ConfigureAwait(false);
                 }
                 catch (CodecException ex)

@@ -636,7 +636,7 @@ namespace nsoftware.@async.CloudStorage {
     public WasabiFollowRedirects FollowRedirects {
       get {
         try {
-          // The redirect mode is stored and read through GetRetryCount and SetRetryCount, cast to
+          // The redirect mode is stored and read through GetFollowRedirects and SetFollowRedirects, cast to
           // and from the enum.
           return (WasabiFollowRedirects) obj.GetFollowRedirects();
         }

@@ -2135,7 +2135,7 @@ namespace CloudStorage2
 			try
 			{
 				// The whole response read runs as one timed period (Deadline stays set, so the waits
-				// inside do not restart it), as HttpSessionChorus.ReadResponseAsync does with StartWaitClock()/StopWaitClock().
+				// inside do not restart it), as HttpSession.ReadResponseAsync does with StartWaitClock()/StopWaitClock().
 				((ExpectSession)this).UpdateDeadline();
 				ConnectionState = 0;
 				BeginReceive(true, 0L);

@@ -3,7 +3,7 @@ using CloudStorage2;
 
 namespace nsoftware.@async.CloudStorage {
   partial class IBMStorage {
-    // The same operations as the guarded versions the public methods now run (IBMStorage_async.cs,
+    // The same operations as the guarded versions the public methods now run (IBMStorage.AsyncMethodsCToE.cs,
     // IBMStorage.AsyncMethodsGToR.cs, or the methods of IBMStorage.MethodsAToIAndPropertiesOToV.cs themselves); this generation reads the
     // engine's LastError after each call.
         public async System.Threading.Tasks.Task AbortMultipartUpload(string objectName, string uploadId, System.Threading.CancellationToken cancellationToken)

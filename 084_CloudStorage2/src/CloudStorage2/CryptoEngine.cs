@@ -98,12 +98,12 @@ namespace CloudStorage2 {
 		 */
 		 
 		//	HashOneShot
-		public static byte[] ComputeHash(string a, byte[] c) {
-			CryptoEngine d = new CryptoEngine();
+		public static byte[] ComputeHash(string algorithm, byte[] data) {
+			CryptoEngine engine = new CryptoEngine();
 			try {
-				d.InitializeHash(a);
-				d.UpdateHash(c, true);
-				return d.GetHashResult();
+				engine.InitializeHash(algorithm);
+				engine.UpdateHash(data, true);
+				return engine.GetHashResult();
 			}
 			catch (Exception e) {
 				throw new CodecException(e);
@@ -116,64 +116,64 @@ namespace CloudStorage2 {
 		}
 
 		//	Hash
-		public void InitializeHash(string a) {
-			InitializeHashWithMode(a, false);
+		public void InitializeHash(string algorithm) {
+			InitializeHashWithMode(algorithm, false);
 		}
 
 		//	Hash
-		public void InitializeHashWithMode(string a, bool c) {
+		public void InitializeHashWithMode(string algorithm, bool useManagedDigest) {
 			// The lower-cased name drives validation and the id lookup, but the platform-mode
 			// support check below is given the caller's original casing.
-			string a2 = a.ToLower(CultureInfo.InvariantCulture);
-			ValidateHashAlgorithm(a2);
-			algorithmId = GetHashId(a2);
-			// FIPS mode always uses the CNG hash whatever c says. Platform mode rejects a request
-			// for the managed digest (c true) instead of falling back to it.
+			string lowerCaseAlgorithm = algorithm.ToLower(CultureInfo.InvariantCulture);
+			ValidateHashAlgorithm(lowerCaseAlgorithm);
+			algorithmId = GetHashId(lowerCaseAlgorithm);
+			// FIPS mode always uses the CNG hash whatever useManagedDigest says. Platform mode rejects a request
+			// for the managed digest (useManagedDigest true) instead of falling back to it.
 			if (IsFipsMode()) {
 				this.provider = new CngHashAlgorithm();
 			}
 			else if (IsPlatformMode()) {
-				if (!IsHashManaged(a) || c) {
-					throw new CryptographicException("Could not create hash algorithm: \"" + a + "\" is not supported in platform implementations.");
+				if (!IsHashManaged(algorithm) || useManagedDigest) {
+					throw new CryptographicException("Could not create hash algorithm: \"" + algorithm + "\" is not supported in platform implementations.");
 				}
 				this.provider = new PlatformHash();
 			}
 			else if (IsManagedMode()) {
 				this.provider = new HashDigest();
 			}
-			else if (IsHashManaged(a2) && !c) {
+			else if (IsHashManaged(lowerCaseAlgorithm) && !useManagedDigest) {
 				this.provider = new PlatformHash();
 			}
 			else {
 				this.provider = new HashDigest();
 			}
-			AsHash().SelectAlgorithm(a2);
+			AsHash().SelectAlgorithm(lowerCaseAlgorithm);
 			return;
 		}
 
 		//	HashData
-		public byte[] HashBytes(byte[] a) {
+		public byte[] HashBytes(byte[] data) {
 			// Resets the provider first so that data from an earlier unfinished UpdateHash is not
 			// mixed into this digest.
 			FinalizeProvider();
-			UpdateHash(a, true);
+			UpdateHash(data, true);
 			return GetHashResult();
 		}
 
 		//	HashData
-		public void UpdateHash(byte[] a, bool c) {
-			UpdateHashRange(a, 0, a.Length, c);
+		public void UpdateHash(byte[] data, bool isFinal) {
+			UpdateHashRange(data, 0, data.Length, isFinal);
 		}
 
 		//	HashData
-		public void UpdateHashRange(byte[] a, int c, int g, bool h) {
-			AsHash().Transform(a, c, g, h);
+		public void UpdateHashRange(byte[] data, int offset, int count, bool isFinal) {
+			AsHash().Transform(data, offset, count, isFinal);
 		}
 
-		private void ValidateHashAlgorithm(string a) {
-			int num = GetHashId(a);
+		private void ValidateHashAlgorithm(string algorithm) {
+			int num = GetHashId(algorithm);
 			if (num == -1) {
-				throw new CryptographicException("Could not create hash algorithm: \"" + a + "\" not supported.");
+				throw new CryptographicException("Could not create hash algorithm: \"" + algorithm + "\" not supported.");
 			}
 			// In FIPS mode only SHA-1 (23), SHA-256 (25), SHA-384 (30) and SHA-512 (27) are
 			// accepted, and every other known id is rejected.
@@ -190,21 +190,21 @@ namespace CloudStorage2 {
 						break;
 				}
 				if (notAllowed) {
-					throw new CryptographicException("Hash algorithm \"" + a + "\" is not supported in FIPS compliance mode.");
+					throw new CryptographicException("Hash algorithm \"" + algorithm + "\" is not supported in FIPS compliance mode.");
 				}
 			}
 		}
 
-		public static int GetHashOutputSize(string a) {
-			return GetHashSizeById(GetHashId(a));
+		public static int GetHashOutputSize(string algorithm) {
+			return GetHashSizeById(GetHashId(algorithm));
 		}
 
 		/// <summary>
 		/// Digest length in bytes per hash id, for example 25 gives 32 bytes, which is 256 bits.
 		/// Unknown ids, including the -1 returned for an unknown name, give -1.
 		/// </summary>
-		public static int GetHashSizeById(int a) {
-			switch (a) {
+		public static int GetHashSizeById(int hashId) {
+			switch (hashId) {
 				case 23:
 					return 20;
 				case 24:
@@ -261,12 +261,12 @@ namespace CloudStorage2 {
  */
 		 
 		//	HmacOneShot
-		public static byte[] ComputeHmac(string a, byte[] c, byte[] g) {
-			CryptoEngine d = new CryptoEngine();
+		public static byte[] ComputeHmac(string algorithm, byte[] key, byte[] data) {
+			CryptoEngine engine = new CryptoEngine();
 			try {
-				d.InitializeHmac(a, c);
-				d.UpdateHmac(g, true);
-				return d.GetHmacResult();
+				engine.InitializeHmac(algorithm, key);
+				engine.UpdateHmac(data, true);
+				return engine.GetHmacResult();
 			}
 			catch (Exception e) {
 				throw new CodecException(e);
@@ -279,10 +279,10 @@ namespace CloudStorage2 {
 		}
 
 		//	MacData
-		public void InitializeHmac(string a, byte[] c) {
-			string a2 = a.ToLower(CultureInfo.InvariantCulture);
-			ValidateHmacAlgorithm(a2);
-			algorithmId = GetHmacId(a2);
+		public void InitializeHmac(string algorithm, byte[] key) {
+			string lowerCaseAlgorithm = algorithm.ToLower(CultureInfo.InvariantCulture);
+			ValidateHmacAlgorithm(lowerCaseAlgorithm);
+			algorithmId = GetHmacId(lowerCaseAlgorithm);
 			// FIPS and platform modes both use the platform HMAC. Platform mode creates it before
 			// checking support, so an unsupported name throws after the provider field has already
 			// been replaced.
@@ -291,14 +291,14 @@ namespace CloudStorage2 {
 			}
 			else if (IsPlatformMode()) {
 				this.provider = new PlatformHmac();
-				if (!IsHashManaged(a)) {
-					throw new CryptographicException("Could not create HMAC algorithm: \"" + a + "\" is not supported in platform implementations.");
+				if (!IsHashManaged(algorithm)) {
+					throw new CryptographicException("Could not create HMAC algorithm: \"" + algorithm + "\" is not supported in platform implementations.");
 				}
 			}
 			else if (IsManagedMode()) {
 				this.provider = new KeyedHashDigest();
 			}
-			else if (IsHashManaged(a2)) {
+			else if (IsHashManaged(lowerCaseAlgorithm)) {
 				this.provider = new PlatformHmac();
 			}
 			else {
@@ -306,23 +306,23 @@ namespace CloudStorage2 {
 			}
 			// The caller's original string is passed here rather than the lower-cased one used for
 			// validation.
-			AsHmac().SelectKeyedAlgorithm(a, c);
+			AsHmac().SelectKeyedAlgorithm(algorithm, key);
 		}
 
 		//	MacData
-		public void UpdateHmac(byte[] a, bool c) {
-			UpdateHmacRange(a, 0, a.Length, c);
+		public void UpdateHmac(byte[] data, bool isFinal) {
+			UpdateHmacRange(data, 0, data.Length, isFinal);
 		}
 
 		//	MacData
-		public void UpdateHmacRange(byte[] a, int c, int g, bool h) {
-			AsHmac().Transform(a, c, g, h);
+		public void UpdateHmacRange(byte[] data, int offset, int count, bool isFinal) {
+			AsHmac().Transform(data, offset, count, isFinal);
 		}
 
-		private void ValidateHmacAlgorithm(string a) {
-			int num = GetHmacId(a);
+		private void ValidateHmacAlgorithm(string algorithm) {
+			int num = GetHmacId(algorithm);
 			if (num == -1) {
-				throw new CryptographicException("Could not create keyed hash algorithm: \"" + a + "\" not supported.");
+				throw new CryptographicException("Could not create keyed hash algorithm: \"" + algorithm + "\" not supported.");
 			}
 			// FIPS allows only HMAC with SHA-1 (46), SHA-256 (48), SHA-384 (51) and SHA-512 (50).
 			if (IsFipsMode()) {
@@ -338,30 +338,30 @@ namespace CloudStorage2 {
 						break;
 				}
 				if (notAllowed) {
-					throw new CryptographicException("Could not create keyed hash algorithm: \"" + a + "\" not supported.");
+					throw new CryptographicException("Could not create keyed hash algorithm: \"" + algorithm + "\" not supported.");
 				}
 			}
 		}
 
-		public void InitializeRsaFromHandle(nint a) {
-			InitializeRsaFromHandleWithHash(a, "");
+		public void InitializeRsaFromHandle(nint keyHandle) {
+			InitializeRsaFromHandleWithHash(keyHandle, "");
 		}
 
 		/// <summary>
 		/// Wraps an existing native key handle, so the CNG key is used in every mode.
 		/// </summary>
-		public void InitializeRsaFromHandleWithHash(nint a, string c) {
+		public void InitializeRsaFromHandleWithHash(nint keyHandle, string pin) {
 			provider = new CngRsaKey();
 			algorithmId = 17;
-			((CngRsaKey) provider).ImportProtectedHandle(a, c);
+			((CngRsaKey) provider).ImportProtectedHandle(keyHandle, pin);
 		}
 
 		//	RSASetKeyPairEx
-		public void InitializeRsa(RSAParameters a) {
+		public void InitializeRsa(RSAParameters parameters) {
 			algorithmId = 17;
 			// Uses the CNG key on Windows when the primes are present but the CRT values are
 			// incomplete. A full private key goes to the platform RSA instead.
-			if ((IsFipsMode() || IsPlatformMode()) && CryptoProviderBase.IsWindows() && a.P != null && a.Q != null && (!(a.DP != null && a.DQ != null) || a.InverseQ == null)) {
+			if ((IsFipsMode() || IsPlatformMode()) && CryptoProviderBase.IsWindows() && parameters.P != null && parameters.Q != null && (!(parameters.DP != null && parameters.DQ != null) || parameters.InverseQ == null)) {
 				provider = new CngRsaKey();
 			}
 			else if (IsFipsMode() || IsPlatformMode()) {
@@ -370,7 +370,7 @@ namespace CloudStorage2 {
 			else {
 				provider = new RsaCipher();
 			}
-			AsRsa().Parameters(a);
+			AsRsa().Parameters(parameters);
 		}
 
 		//	Sign
@@ -413,15 +413,15 @@ namespace CloudStorage2 {
 		}
 		
 		//	RSAKeySize
-		public static int GetRsaKeySize(RSAParameters a) {
-			int num = a.Modulus.Length;
-			for (int i = 0; i < num; i++) {
-				if (a.Modulus[i] != 0) {
-					num -= i;
+		public static int GetRsaKeySize(RSAParameters parameters) {
+			int modulusLength = parameters.Modulus.Length;
+			for (int i = 0; i < modulusLength; i++) {
+				if (parameters.Modulus[i] != 0) {
+					modulusLength -= i;
 					break;
 				}
 			}
-			return (num + 7) / 8 * 8 * 8;
+			return (modulusLength + 7) / 8 * 8 * 8;
 		}
 
 		public int GetRsaInstanceKeySize() {
@@ -450,30 +450,30 @@ namespace CloudStorage2 {
  */
 		 
 		//	RSAGenerateKey
-		public static RSAParameters GenerateRsaParameters(int a) {
+		public static RSAParameters GenerateRsaParameters(int keySize) {
 			if (IsFipsMode() || IsPlatformMode()) {
 				PlatformRsa platformRsa = new PlatformRsa();
-				return platformRsa.GenerateKey(a);
+				return platformRsa.GenerateKey(keySize);
 			}
 			RsaCipher rsaCipher = new RsaCipher();
-			return rsaCipher.GenerateKey(a);
+			return rsaCipher.GenerateKey(keySize);
 		}
 
 		/// <summary>
 		/// Null or empty names pass so that callers without a hash name are not blocked. "RAW" is
 		/// allowed alongside the SHA-1 and SHA-2 names.
 		/// </summary>
-		public static void CheckFipsRsaHash(string a) {
-			if (a == null || a.Length == 0) {
+		public static void CheckFipsRsaHash(string hashName) {
+			if (hashName == null || hashName.Length == 0) {
 				return;
 			}
-			a = a.ToUpper(CultureInfo.InvariantCulture);
-			if (!a.Equals("SHA1") && !a.Equals("SHA256") && !a.Equals("SHA384") && !a.Equals("SHA512") && !a.Equals("RAW")) {
-				throw new CryptographicException("RSA error: The hash algorithm is not supported in FIPS mode: " + a);
+			hashName = hashName.ToUpper(CultureInfo.InvariantCulture);
+			if (!hashName.Equals("SHA1") && !hashName.Equals("SHA256") && !hashName.Equals("SHA384") && !hashName.Equals("SHA512") && !hashName.Equals("RAW")) {
+				throw new CryptographicException("RSA error: The hash algorithm is not supported in FIPS mode: " + hashName);
 			}
 		}
 
-		public void InitializeDsa(DSAParameters a) {
+		public void InitializeDsa(DSAParameters parameters) {
 			algorithmId = 18;
 			if (IsFipsMode() || IsPlatformMode()) {
 				provider = new DsaCngKey2();
@@ -481,7 +481,7 @@ namespace CloudStorage2 {
 			else {
 				provider = new DsaAlgorithm2();
 			}
-			AsDsa().ImportParameters(a);
+			AsDsa().ImportParameters(parameters);
 		}
 
 		//	Sign
@@ -509,13 +509,13 @@ namespace CloudStorage2 {
 			return (AsDsa().ExportParameters().P.Length * 8 + 8) / 64 * 64;
 		}
 
-		public static DSAParameters GenerateDsaParameters(int a) {
+		public static DSAParameters GenerateDsaParameters(int keySize) {
 			if (IsFipsMode() || IsPlatformMode()) {
 				DsaCngKey2 dsaCngKey = new DsaCngKey2();
-				return dsaCngKey.GenerateKey(a);
+				return dsaCngKey.GenerateKey(keySize);
 			}
 			DsaAlgorithm2 dsaAlgorithm = new DsaAlgorithm2();
-			return dsaAlgorithm.GenerateKey(a);
+			return dsaAlgorithm.GenerateKey(keySize);
 		}
 
 		public void InitializeEdDsaFromHandle(nint a) {

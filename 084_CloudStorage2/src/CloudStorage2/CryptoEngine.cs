@@ -587,30 +587,30 @@ namespace CloudStorage2 {
 		}
 		
 		//	InitSymmetricAlgorithm
-		public void InitializeSymmetric(string a, byte[] c, byte[] g, bool h, CipherMode j, PaddingMode l) {
-			InitializeSymmetricWithMode(a, c, g, h, j, l, "");
+		public void InitializeSymmetric(string algorithm, byte[] key, byte[] iv, bool h, CipherMode mode, PaddingMode padding) {
+			InitializeSymmetricWithMode(algorithm, key, iv, h, mode, padding, "");
 		}
 
 		//	InitSymmetricAlgorithm
-		public void InitializeSymmetricWithMode(string a, byte[] c, byte[] g, bool h, CipherMode j, PaddingMode l, string m) {
-			string a2 = a.ToLower(CultureInfo.InvariantCulture);
-			ValidateSymmetricAlgorithm(a2, c.Length, g.Length, j, l, m);
-			algorithmId = GetCipherId(a2);
+		public void InitializeSymmetricWithMode(string algorithm, byte[] key, byte[] iv, bool h, CipherMode mode, PaddingMode padding, string options) {
+			string lowerCaseAlgorithm = algorithm.ToLower(CultureInfo.InvariantCulture);
+			ValidateSymmetricAlgorithm(lowerCaseAlgorithm, key.Length, iv.Length, mode, padding, options);
+			algorithmId = GetCipherId(lowerCaseAlgorithm);
 			if (IsFipsMode()) {
 				provider = new CngSymmetricAlgorithm();
 			}
 			else if (IsPlatformMode()) {
 				// Skipping the AES-GCM tag check is only possible in the managed cipher, so
 				// platform mode refuses it and the default mode routes it to SymmetricCipher.
-				if (m.Contains("AESGCMSkipVerifyAuthTag=true")) {
+				if (options.Contains("AESGCMSkipVerifyAuthTag=true")) {
 					throw new CryptographicException("Cloud not skip verifying the authentication tag of AES-GCM in platform implementations.");
 				}
-				if (!IsSymmetricManaged(a, c.Length, g.Length, j, l, m)) {
-					throw new CryptographicException("Could not create symmetric algorithm: \"" + a + "\" is not supported in platform implementations.");
+				if (!IsSymmetricManaged(algorithm, key.Length, iv.Length, mode, padding, options)) {
+					throw new CryptographicException("Could not create symmetric algorithm: \"" + algorithm + "\" is not supported in platform implementations.");
 				}
 				// When PlatformAes.IsSupported accepts the name and mode it is used, otherwise the CNG
 				// symmetric algorithm is used.
-				if (PlatformAes.IsSupported(a2, j)) {
+				if (PlatformAes.IsSupported(lowerCaseAlgorithm, mode)) {
 					provider = new PlatformAes();
 				}
 				else {
@@ -620,11 +620,11 @@ namespace CloudStorage2 {
 			else if (IsManagedMode()) {
 				provider = new SymmetricCipher();
 			}
-			else if (m.Contains("AESGCMSkipVerifyAuthTag=true")) {
+			else if (options.Contains("AESGCMSkipVerifyAuthTag=true")) {
 				provider = new SymmetricCipher();
 			}
-			else if (IsSymmetricManaged(a2, c.Length, g.Length, j, l, m)) {
-				if (PlatformAes.IsSupported(a2, j)) {
+			else if (IsSymmetricManaged(lowerCaseAlgorithm, key.Length, iv.Length, mode, padding, options)) {
+				if (PlatformAes.IsSupported(lowerCaseAlgorithm, mode)) {
 					provider = new PlatformAes();
 				}
 				else {
@@ -634,15 +634,15 @@ namespace CloudStorage2 {
 			else {
 				provider = new SymmetricCipher();
 			}
-			AsCipher().Initialize(a2, c, g, h, j, l, m);
+			AsCipher().Initialize(lowerCaseAlgorithm, key, iv, h, mode, padding, options);
 		}
 
-		public byte[] EncryptBlocks(byte[] a, int c, int g, bool h) {
-			return AsCipher().Encrypt(a, c, g, h);
+		public byte[] EncryptBlocks(byte[] data, int offset, int count, bool isFinal) {
+			return AsCipher().Encrypt(data, offset, count, isFinal);
 		}
 
-		public byte[] DecryptBlocks(byte[] a, int c, int g, bool h) {
-			return AsCipher().Decrypt(a, c, g, h);
+		public byte[] DecryptBlocks(byte[] data, int offset, int count, bool isFinal) {
+			return AsCipher().Decrypt(data, offset, count, isFinal);
 		}
 
 		public void SetIv(byte[] a, int c, byte[] g) {
@@ -658,46 +658,46 @@ namespace CloudStorage2 {
 			AsCipher().TransformBlock(a, c, g, h);
 		}
 
-		public byte[] FinalizeSymmetric(byte[] a, int c, int g, bool h) {
-			return AsCipher().EncryptBlocks(a, c, g, h);
+		public byte[] FinalizeSymmetric(byte[] data, int offset, int count, bool isFinal) {
+			return AsCipher().EncryptBlocks(data, offset, count, isFinal);
 		}
 
-		private void ValidateSymmetricAlgorithm(string a, int c, int g, CipherMode h, PaddingMode j, string l) {
-			bool flag = l.Contains("AESGCMSkipVerifyAuthTag=true");
-			int num = GetCipherId(a);
-			if (num == -1) {
-				throw new CryptographicException("Could not create symmetric algorithm: \"" + a + "\" not supported.");
+		private void ValidateSymmetricAlgorithm(string algorithm, int keyLength, int ivLength, CipherMode mode, PaddingMode padding, string options) {
+			bool skipAuthTagCheck = options.Contains("AESGCMSkipVerifyAuthTag=true");
+			int cipherId = GetCipherId(algorithm);
+			if (cipherId == -1) {
+				throw new CryptographicException("Could not create symmetric algorithm: \"" + algorithm + "\" not supported.");
 			}
 			// DES is checked in every mode and needs the weak-algorithm setting to be enabled.
-			if (num == 1 && !IsDesAllowed()) {
+			if (cipherId == 1 && !IsDesAllowed()) {
 				throw new CryptographicException("DES is deprecated.");
 			}
 			// FIPS accepts AES (0), AES-GCM (15) and 3DES (2) when IsAesAllowed is true. CTS and
 			// every OFB variant are then refused.
 			if (IsFipsMode()) {
-				if (flag) {
+				if (skipAuthTagCheck) {
 					throw new CryptographicException("Cloud not skip verifying the authentication tag of AES-GCM in FIPS compliance mode.");
 				}
 				bool flag2;
-				switch (num) {
+				switch (cipherId) {
 					case 0:
 					case 15:
 						flag2 = false;
 						break;
 					default:
-						flag2 = (num != 2 || !IsAesAllowed());
+						flag2 = (cipherId != 2 || !IsAesAllowed());
 						break;
 				}
 				if (flag2) {
-					throw new CryptographicException("Symmetric algorithm \"" + a + "\" is not supported in FIPS compliance mode.");
+					throw new CryptographicException("Symmetric algorithm \"" + algorithm + "\" is not supported in FIPS compliance mode.");
 				}
-				if (h == CipherMode.CTS) {
+				if (mode == CipherMode.CTS) {
 					throw new CryptographicException("CipherMode CTS is not supported in FIPS compliance mode.");
 				}
-				if (h == CipherMode.OFB && l.Contains("FeedbackSize=8")) {
+				if (mode == CipherMode.OFB && options.Contains("FeedbackSize=8")) {
 					throw new CryptographicException("CipherMode 8OFB is not supported in FIPS compliance mode.");
 				}
-				if (h == CipherMode.OFB) {
+				if (mode == CipherMode.OFB) {
 					throw new CryptographicException("CipherMode OFB is not supported in .NET FIPS compliance mode.");
 				}
 			}
@@ -705,54 +705,54 @@ namespace CloudStorage2 {
 
 		/// <summary>
 		/// Returns the private value in element 0 and the public value in element 1. The managed
-		/// path draws g/8 random bytes, so g is taken as a bit count; a non-multiple of 8 is
+		/// path draws keySize/8 random bytes, so keySize is taken as a bit count; a non-multiple of 8 is
 		/// truncated.
 		/// </summary>
-		public static BigNumber4[] GenerateKeyAgreementPair(BigNumber4 a, BigNumber4 c, int g) {
+		public static BigNumber4[] GenerateKeyAgreementPair(BigNumber4 generator, BigNumber4 modulus, int keySize) {
 			if (IsFipsMode() || IsPlatformMode()) {
-				return DiffieHellmanKeyExchange.GenerateKeyPair(a, c, g);
+				return DiffieHellmanKeyExchange.GenerateKeyPair(generator, modulus, keySize);
 			}
 			BigNumber4[] array = new BigNumber4[2]
 			{
-				new BigNumber4(1, GenerateRandomBytes(g / 8)),
+				new BigNumber4(1, GenerateRandomBytes(keySize / 8)),
 				null
 			};
-			array[1] = a.ModPower(array[0], c);
+			array[1] = generator.ModPower(array[0], modulus);
 			return array;
 		}
 
-		public static BigNumber4 ComputeModularPower(BigNumber4 a, BigNumber4 c, BigNumber4 g, BigNumber4 h) {
+		public static BigNumber4 ComputeModularPower(BigNumber4 peerPublic, BigNumber4 privateKey, BigNumber4 modulus, BigNumber4 generator) {
 			if (IsFipsMode() || IsPlatformMode()) {
-				return new BigNumber4(1, DiffieHellmanKeyExchange.DeriveSharedSecretSimple(a, c, g, h));
+				return new BigNumber4(1, DiffieHellmanKeyExchange.DeriveSharedSecretSimple(peerPublic, privateKey, modulus, generator));
 			}
-			return a.ModPower(c, g);
+			return peerPublic.ModPower(privateKey, modulus);
 		}
 
 		/// <summary>
-		/// Fills g bytes from offset c with random bytes, zero included. A null buffer or zero count does
-		/// nothing, and the count is clipped to the space left after c.
+		/// Fills count bytes from offset with random bytes, zero included. A null buffer or zero count does
+		/// nothing, and the count is clipped to the space left after offset.
 		/// </summary>
-		public void FillRandomRange(byte[] a, int c, int g) {
-			if (a == null || g == 0) {
+		public void FillRandomRange(byte[] buffer, int offset, int count) {
+			if (buffer == null || count == 0) {
 				return;
 			}
 			// A whole-buffer request is filled directly without a temporary copy.
-			if (c == 0 && g == a.Length) {
-				AsRandom().GetBytes(a);
+			if (offset == 0 && count == buffer.Length) {
+				AsRandom().GetBytes(buffer);
 				return;
 			}
-			g = System.Math.Min(g, a.Length - c);
-			byte[] array = new byte[g];
+			count = System.Math.Min(count, buffer.Length - offset);
+			byte[] array = new byte[count];
 			AsRandom().GetBytes(array);
-			Array.Copy(array, 0, a, c, g);
+			Array.Copy(array, 0, buffer, offset, count);
 		}
 
-		public void InitializeRandom(string a) {
+		public void InitializeRandom(string algorithm) {
 			algorithmId = 54;
-			string a2 = a.ToLower(CultureInfo.InvariantCulture);
+			string lowerCaseAlgorithm = algorithm.ToLower(CultureInfo.InvariantCulture);
 			// If HashDrbg construction throws CryptographicException, the provider stays null
 			// while algorithmId is already 54.
-			if (a2.Equals("hash_drbg")) {
+			if (lowerCaseAlgorithm.Equals("hash_drbg")) {
 				if (IsFipsMode()) {
 					throw new CodecException("Hash_DRBG is not supported in FIPS mode.");
 				}
@@ -769,9 +769,9 @@ namespace CloudStorage2 {
 		/*
 	 * Public Methods
 	 */
-		public static byte[] GenerateRandomBytes(int a) {
-			byte[] array = new byte[a];
-			FillRandom(array, 0, a);
+		public static byte[] GenerateRandomBytes(int count) {
+			byte[] array = new byte[count];
+			FillRandom(array, 0, count);
 			return array;
 		}
 
@@ -779,7 +779,7 @@ namespace CloudStorage2 {
 		/// Uses one shared lazily created generator per source, initialised under a lock on it.
 		/// Every source gives uniformly random bytes, zero included.
 		/// </summary>
-		public static void FillRandom(byte[] a, int c, int g) {
+		public static void FillRandom(byte[] buffer, int offset, int count) {
 			if (CryptoProviderBase.rngAlgorithm == 2) {
 				if (IsFipsMode()) {
 					throw new CodecException("Hash_DRBG is not supported in FIPS mode.");
@@ -789,7 +789,7 @@ namespace CloudStorage2 {
 						drbgRandom.InitializeRandom("hash_drbg");
 					}
 				}
-				drbgRandom.FillRandomRange(a, c, g);
+				drbgRandom.FillRandomRange(buffer, offset, count);
 			}
 			else if (IsFipsMode()) {
 				lock (fipsRandom) {
@@ -797,7 +797,7 @@ namespace CloudStorage2 {
 						fipsRandom.InitializeRandom("rng");
 					}
 				}
-				fipsRandom.FillRandomRange(a, c, g);
+				fipsRandom.FillRandomRange(buffer, offset, count);
 			}
 			else {
 				lock (defaultRandom) {
@@ -805,7 +805,7 @@ namespace CloudStorage2 {
 						defaultRandom.InitializeRandom("rng");
 					}
 				}
-				defaultRandom.FillRandomRange(a, c, g);
+				defaultRandom.FillRandomRange(buffer, offset, count);
 			}
 		}
 
@@ -840,39 +840,39 @@ namespace CloudStorage2 {
 			return num;
 		}
 
-		public static byte[] DerivePbkdf2(string a, byte[] c, byte[] g, int h, int j) {
-			// The HMAC name is upper-cased for both paths, and j is the key length in bytes, which
+		public static byte[] DerivePbkdf2(string hmacName, byte[] password, byte[] salt, int iterations, int keyLength) {
+			// The HMAC name is upper-cased for both paths, and keyLength is the key length in bytes, which
 			// the managed path converts to bits.
-			a = a.ToUpper(CultureInfo.InvariantCulture);
+			hmacName = hmacName.ToUpper(CultureInfo.InvariantCulture);
 			if (IsFipsMode() || IsPlatformMode()) {
 				// The FIPS salt check applies only in FIPS mode, but both FIPS and platform modes
 				// need Windows.
-				if (IsFipsMode() && g.Length < 16) {
-					throw new CryptographicException("Salt too short. FIPS mode requires that salt must be at least 16 bytes (128 bits), but the salt is only " + g.Length + " bytes.");
+				if (IsFipsMode() && salt.Length < 16) {
+					throw new CryptographicException("Salt too short. FIPS mode requires that salt must be at least 16 bytes (128 bits), but the salt is only " + salt.Length + " bytes.");
 				}
 				if (!CryptoProviderBase.IsWindows()) {
 					throw new CryptographicException("FIPS compliant PBKDF2 is supported for Windows only.");
 				}
-				return CngPbkdf2Helper.DeriveKey(h, a, c, g, j);
+				return CngPbkdf2Helper.DeriveKey(iterations, hmacName, password, salt, keyLength);
 			}
 			Pbkdf2KeyDerivation pbkdf2 = new Pbkdf2KeyDerivation();
-			pbkdf2.HmacName(a);
-			pbkdf2.KeyLength(j * 8);
-			pbkdf2.Password(c);
-			pbkdf2.IterationCount(h);
-			pbkdf2.Salt(g);
+			pbkdf2.HmacName(hmacName);
+			pbkdf2.KeyLength(keyLength * 8);
+			pbkdf2.Password(password);
+			pbkdf2.IterationCount(iterations);
+			pbkdf2.Salt(salt);
 			return pbkdf2.DeriveKey();
 		}
 
-		public static byte[] DeriveArgon2(int a, byte[] c, byte[] g, int h, int j, int l, int m) {
-			return DeriveArgon2Full(a, c, g, h, j, l, m, new byte[0], new byte[0]);
+		public static byte[] DeriveArgon2(int type, byte[] input, byte[] password, int iterations, int memoryCost, int parallelism, int tagLength) {
+			return DeriveArgon2Full(type, input, password, iterations, memoryCost, parallelism, tagLength, new byte[0], new byte[0]);
 		}
 
 		/// <summary>
-		/// Argon2 has only a managed version, so FIPS and platform modes both refuse it. g is set
-		/// as the password and c is the data passed to DeriveKey.
+		/// Argon2 has only a managed version, so FIPS and platform modes both refuse it. password is set
+		/// as the password and input is the data passed to DeriveKey.
 		/// </summary>
-		public static byte[] DeriveArgon2Full(int a, byte[] c, byte[] g, int h, int j, int l, int m, byte[] p, byte[] w) {
+		public static byte[] DeriveArgon2Full(int type, byte[] input, byte[] password, int iterations, int memoryCost, int parallelism, int tagLength, byte[] secret, byte[] associatedData) {
 			if (IsFipsMode()) {
 				throw new CryptographicException("Argon2 is not supported in FIPS mode.");
 			}
@@ -880,15 +880,15 @@ namespace CloudStorage2 {
 				throw new CryptographicException("Argon2 is not supported in this implementation.");
 			}
 			Argon2Engine argon2 = new Argon2Engine();
-			argon2.SetType(a);
-			argon2.SetIterations(h);
-			argon2.SetMemoryCost(j);
-			argon2.SetParallelism(l);
-			argon2.SetTagLength(m);
-			argon2.SetPassword(g);
-			argon2.SetSecret(p);
-			argon2.SetAssociatedData(w);
-			return argon2.DeriveKey(c, 0, c.Length);
+			argon2.SetType(type);
+			argon2.SetIterations(iterations);
+			argon2.SetMemoryCost(memoryCost);
+			argon2.SetParallelism(parallelism);
+			argon2.SetTagLength(tagLength);
+			argon2.SetPassword(password);
+			argon2.SetSecret(secret);
+			argon2.SetAssociatedData(associatedData);
+			return argon2.DeriveKey(input, 0, input.Length);
 		}
 
 		public static int ParseArgon2Type(string a) {

@@ -891,14 +891,14 @@ namespace CloudStorage2 {
 			return argon2.DeriveKey(input, 0, input.Length);
 		}
 
-		public static int ParseArgon2Type(string a) {
-			if (StringUtil.EqualsNoCase(a, "Argon2d")) {
+		public static int ParseArgon2Type(string typeName) {
+			if (StringUtil.EqualsNoCase(typeName, "Argon2d")) {
 				return 0;
 			}
-			if (StringUtil.EqualsNoCase(a, "Argon2i")) {
+			if (StringUtil.EqualsNoCase(typeName, "Argon2i")) {
 				return 1;
 			}
-			if (StringUtil.EqualsNoCase(a, "Argon2id")) {
+			if (StringUtil.EqualsNoCase(typeName, "Argon2id")) {
 				return 2;
 			}
 			throw new CryptographicException("Unsupported Argon2 type.");
@@ -909,66 +909,66 @@ namespace CloudStorage2 {
 		/// supported. Hash and HMAC ids share the array and never overlap (23–52 in 64 slots).
 		/// Unknown names throw.
 		/// </summary>
-		public static bool IsHashManaged(string a) {
-			int num = GetHashId(a);
-			if (num != -1) {
+		public static bool IsHashManaged(string algorithm) {
+			int id = GetHashId(algorithm);
+			if (id != -1) {
 				lock (platformSupport) {
-					if (platformSupport[num] == 0) {
-						platformSupport[num] = ((!PlatformHash.IsSupported(a)) ? ((byte) 2) : ((byte) 1));
+					if (platformSupport[id] == 0) {
+						platformSupport[id] = ((!PlatformHash.IsSupported(algorithm)) ? ((byte) 2) : ((byte) 1));
 					}
-					return platformSupport[num] == 1;
+					return platformSupport[id] == 1;
 				}
 			}
-			num = GetHmacId(a);
-			if (num != -1) {
+			id = GetHmacId(algorithm);
+			if (id != -1) {
 				lock (platformSupport) {
-					if (platformSupport[num] == 0) {
-						platformSupport[num] = ((!PlatformHmac.IsKeyedSupported(a)) ? ((byte) 2) : ((byte) 1));
+					if (platformSupport[id] == 0) {
+						platformSupport[id] = ((!PlatformHmac.IsKeyedSupported(algorithm)) ? ((byte) 2) : ((byte) 1));
 					}
-					return platformSupport[num] == 1;
+					return platformSupport[id] == 1;
 				}
 			}
-			throw new CodecException(a + " is not supported.");
+			throw new CodecException(algorithm + " is not supported.");
 		}
 
-		public static bool IsSymmetricManaged(string a, int c, int g, CipherMode h, PaddingMode j, string l) {
-			int num = GetCipherId(a);
-			if (num != -1) {
-				if (PlatformAes.IsSupported(a, h)) {
+		public static bool IsSymmetricManaged(string algorithm, int keyLength, int ivLength, CipherMode mode, PaddingMode padding, string options) {
+			int cipherId = GetCipherId(algorithm);
+			if (cipherId != -1) {
+				if (PlatformAes.IsSupported(algorithm, mode)) {
 					return true;
 				}
-				// The key length c is not used, and the IV length g is passed as the size checked
+				// The keyLength is not used, and the ivLength is passed as the size checked
 				// against 12 for AES-GCM.
-				return IsCngCipherSupported(a, g, h, l);
+				return IsCngCipherSupported(algorithm, ivLength, mode, options);
 			}
-			throw new CodecException(a + " is not supported.");
+			throw new CodecException(algorithm + " is not supported.");
 		}
 
-		private static bool IsCngCipherSupported(string a, int c, CipherMode g, string h)
+		private static bool IsCngCipherSupported(string algorithm, int ivLength, CipherMode mode, string options)
 		{
 			// CCM and OCB share the AES id 0 but have no CNG path, so they are excluded before the
 			// id checks.
-			if (a.Equals("aes-ccm") || a.Equals("aes-ocb"))
+			if (algorithm.Equals("aes-ccm") || algorithm.Equals("aes-ocb"))
 			{
 				return false;
 			}
-			int num = GetCipherId(a);
+			int cipherId = GetCipherId(algorithm);
 			if (CryptoProviderBase.IsWindows())
 			{
-				if (num == 15 && c == 12)
+				if (cipherId == 15 && ivLength == 12)
 				{
 					return true;
 				}
-				if (num == 0)
+				if (cipherId == 0)
 				{
 					// Mode value 6 is accepted for AES alongside ECB and CBC.
-					if (g == CipherMode.ECB || g == CipherMode.CBC || g == (CipherMode)6)
+					if (mode == CipherMode.ECB || mode == CipherMode.CBC || mode == (CipherMode)6)
 					{
 						return true;
 					}
-					if (g == CipherMode.CFB)
+					if (mode == CipherMode.CFB)
 					{
-						if (h.Contains("FeedbackSize=8"))
+						if (options.Contains("FeedbackSize=8"))
 						{
 							return true;
 						}
@@ -993,83 +993,83 @@ namespace CloudStorage2 {
 			return (!IsFipsMode() || CryptoProviderBase.allow3Des);
 		}
 
-		private static int GetHashId(string a) {
-			a = a.ToLower(CultureInfo.InvariantCulture);
-			if (a.Equals("sha1") || a.Equals("sha-1")) {
+		private static int GetHashId(string algorithm) {
+			algorithm = algorithm.ToLower(CultureInfo.InvariantCulture);
+			if (algorithm.Equals("sha1") || algorithm.Equals("sha-1")) {
 				return 23;
 			}
-			if (a.Equals("md5")) {
+			if (algorithm.Equals("md5")) {
 				return 24;
 			}
-			if (a.Equals("sha256") || a.Equals("sha-256")) {
+			if (algorithm.Equals("sha256") || algorithm.Equals("sha-256")) {
 				return 25;
 			}
-			if (a.Equals("sha224") || a.Equals("sha-224")) {
+			if (algorithm.Equals("sha224") || algorithm.Equals("sha-224")) {
 				return 26;
 			}
-			if (a.Equals("sha512") || a.Equals("sha-512")) {
+			if (algorithm.Equals("sha512") || algorithm.Equals("sha-512")) {
 				return 27;
 			}
-			if (a.Equals("sha512/224") || a.Equals("sha-512/224")) {
+			if (algorithm.Equals("sha512/224") || algorithm.Equals("sha-512/224")) {
 				return 28;
 			}
-			if (a.Equals("sha512/256") || a.Equals("sha-512/256")) {
+			if (algorithm.Equals("sha512/256") || algorithm.Equals("sha-512/256")) {
 				return 29;
 			}
-			if (a.Equals("sha384") || a.Equals("sha-384")) {
+			if (algorithm.Equals("sha384") || algorithm.Equals("sha-384")) {
 				return 30;
 			}
-			if (a.Equals("sha3_224") || a.Equals("sha3-224")) {
+			if (algorithm.Equals("sha3_224") || algorithm.Equals("sha3-224")) {
 				return 35;
 			}
-			if (a.Equals("sha3_256") || a.Equals("sha3-256")) {
+			if (algorithm.Equals("sha3_256") || algorithm.Equals("sha3-256")) {
 				return 36;
 			}
-			if (a.Equals("sha3_384") || a.Equals("sha3-384")) {
+			if (algorithm.Equals("sha3_384") || algorithm.Equals("sha3-384")) {
 				return 37;
 			}
-			if (a.Equals("sha3_512") || a.Equals("sha3-512")) {
+			if (algorithm.Equals("sha3_512") || algorithm.Equals("sha3-512")) {
 				return 38;
 			}
-			if (a.Equals("keccak224")) {
+			if (algorithm.Equals("keccak224")) {
 				return 41;
 			}
-			if (a.Equals("keccak256")) {
+			if (algorithm.Equals("keccak256")) {
 				return 42;
 			}
-			if (a.Equals("keccak384")) {
+			if (algorithm.Equals("keccak384")) {
 				return 43;
 			}
-			if (a.Equals("keccak512")) {
+			if (algorithm.Equals("keccak512")) {
 				return 44;
 			}
-			if (a.Equals("shake128")) {
+			if (algorithm.Equals("shake128")) {
 				return 39;
 			}
-			if (a.Equals("shake256")) {
+			if (algorithm.Equals("shake256")) {
 				return 40;
 			}
-			if (a.Equals("md4")) {
+			if (algorithm.Equals("md4")) {
 				return 32;
 			}
-			if (a.Equals("md2")) {
+			if (algorithm.Equals("md2")) {
 				return 33;
 			}
-			if (a.Equals("md5sha1")) {
+			if (algorithm.Equals("md5sha1")) {
 				return 34;
 			}
-			if (a.Equals("blake2b")) {
+			if (algorithm.Equals("blake2b")) {
 				return 45;
 			}
-			if (a.Equals("ripemd160") || a.Equals("ripemd-160") || a.Equals("md160")) {
+			if (algorithm.Equals("ripemd160") || algorithm.Equals("ripemd-160") || algorithm.Equals("md160")) {
 				return 31;
 			}
 			return -1;
 		}
 
-		private static int GetHmacId(string a) {
+		private static int GetHmacId(string algorithm) {
 			// Hyphens are removed, so "HMAC-SHA-256" and "hmacsha256" map to the same id.
-			string text = a.ToLower(CultureInfo.InvariantCulture).Replace("-", "");
+			string text = algorithm.ToLower(CultureInfo.InvariantCulture).Replace("-", "");
 			if (text.Equals("hmacsha1")) {
 				return 46;
 			}
@@ -1094,8 +1094,8 @@ namespace CloudStorage2 {
 			return -1;
 		}
 
-		private static int GetCipherId(string a) {
-			string text = a.ToLower(CultureInfo.InvariantCulture);
+		private static int GetCipherId(string algorithm) {
+			string text = algorithm.ToLower(CultureInfo.InvariantCulture);
 			// Both aes-ccm and aes-ocb share id 0 with plain AES, so mode checks must compare the
 			// name itself.
 			if (text.Equals("aes") || text.Equals("aes-ccm") || text.Equals("aes-ocb")) {

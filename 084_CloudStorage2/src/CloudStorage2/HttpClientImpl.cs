@@ -2936,7 +2936,7 @@ namespace CloudStorage2
 			proxySettings.SetUserName("");
 			proxySettings.SetPassword("");
 			proxySettings.AuthorizationHeader = "";
-			if (!(kerberos != null && kerberos.tN()) || !preAuthenticate)
+			if (!(kerberos != null && kerberos.GetAutoRefreshToken()) || !preAuthenticate)
 			{
 				password = userName = "";
 			}
@@ -3675,25 +3675,25 @@ namespace CloudStorage2
 						{
 							servicePrincipal = "HTTP/" + host;
 						}
-						if (useInternalKerberos || !ByteArrayHelper.IsEmptyText(kerberos.X()))
+						if (useInternalKerberos || !ByteArrayHelper.IsEmptyText(kerberos.GetKeytabPath()))
 						{
-							if (ByteArrayHelper.IsEmptyText(kerberos.X()) && ByteArrayHelper.IsEmptyText(kerberos.D()))
+							if (ByteArrayHelper.IsEmptyText(kerberos.GetKeytabPath()) && ByteArrayHelper.IsEmptyText(kerberos.GetCachePath()))
 							{
-								kerberos.n(password);
+								kerberos.SetKerberosPassword(password);
 							}
-							kerberos.P(servicePrincipal);
-							kerberos.y(userName);
+							kerberos.SetServicePrincipalName(servicePrincipal);
+							kerberos.SetKerberosUser(userName);
 							if (!ByteArrayHelper.IsEmptyText(kerberosKdc))
 							{
-								kerberos.i(kerberosKdc);
+								kerberos.SetKdcHostName(kerberosKdc);
 							}
 							else
 							{
-								kerberos.i(host);
+								kerberos.SetKdcHostName(host);
 							}
 							kerberos.J(true);
 							kerberos.Authenticate();
-							authorization = ByteArrayHelper.Latin1Text(kerberos.y());
+							authorization = ByteArrayHelper.Latin1Text(kerberos.GetServiceTicket());
 						}
 						else
 						{
@@ -3956,44 +3956,44 @@ namespace CloudStorage2
 			{
 				servicePrincipal = "HTTP/" + host;
 			}
-			client.P(servicePrincipal);
+			client.SetServicePrincipalName(servicePrincipal);
 			if (!ByteArrayHelper.IsEmptyText(kerberosKdc))
 			{
-				client.i(kerberosKdc);
+				client.SetKdcHostName(kerberosKdc);
 			}
 			else
 			{
-				client.i(host);
+				client.SetKdcHostName(host);
 			}
-			client.y(userName);
-			client.n(password);
-			if (!ByteArrayHelper.IsEmptyText(kerberos.X()))
+			client.SetKerberosUser(userName);
+			client.SetKerberosPassword(password);
+			if (!ByteArrayHelper.IsEmptyText(kerberos.GetKeytabPath()))
 			{
-				client.M(kerberos.X());
+				client.SetKeytabPath(kerberos.GetKeytabPath());
 			}
-			if (!ByteArrayHelper.IsEmptyText(kerberos.D()))
+			if (!ByteArrayHelper.IsEmptyText(kerberos.GetCachePath()))
 			{
-				client.t(kerberos.D());
+				client.SetCachePath(kerberos.GetCachePath());
 			}
-			if (!ByteArrayHelper.IsEmptyText(kerberos.Z()))
+			if (!ByteArrayHelper.IsEmptyText(kerberos.GetRealmName()))
 			{
-				client.u(kerberos.Z());
+				client.SetRealmName(kerberos.GetRealmName());
 			}
-			if (kerberos.ti() != 0)
+			if (kerberos.GetTicketFlags() != 0)
 			{
-				client.v(kerberos.ti());
+				client.SetTicketFlags(kerberos.GetTicketFlags());
 			}
-			if (!ByteArrayHelper.IsEmptyText(kerberos.tt()))
+			if (!ByteArrayHelper.IsEmptyText(kerberos.GetTgsRealm()))
 			{
-				client.f(kerberos.tt());
+				client.SetTgsRealm(kerberos.GetTgsRealm());
 			}
 			if (!ByteArrayHelper.IsEmptyText(kerberos.ApplyConfigProperty("GSSChecksum")))
 			{
 				client.ApplyConfigProperty("GSSChecksum=" + kerberos.ApplyConfigProperty("GSSChecksum"));
 			}
 			client.ApplyConfigProperty("KerberosEncryptionTypes=" + kerberos.ApplyConfigProperty("KerberosEncryptionTypes"));
-			client.X(kerberos.P());
-			client.H(kerberos.t());
+			client.SetUseTcp(kerberos.GetUseTcp());
+			client.SetKdcPortNumber(kerberos.GetKdcPortNumber());
 			byte[] checksum = new byte[24];
 			ByteArrayHelper.PutLittleEndian(16L, checksum, 0, 4);
 			int delegFlag = 2;
@@ -4004,7 +4004,7 @@ namespace CloudStorage2
 			ByteArrayHelper.PutLittleEndian(delegFlag | mutualFlag | replayFlag | sequenceFlag | confFlag, checksum, 20, 4);
 			client.ApplyConfigProperty("GSSChecksum=" + ByteArrayHelper.DecodeText(checksum));
 			client.Authenticate();
-			string token = ByteArrayHelper.Utf8String(StringUtil.Base64Bytes(WrapSpnegoToken(client.y()), false));
+			string token = ByteArrayHelper.Utf8String(StringUtil.Base64Bytes(WrapSpnegoToken(client.GetServiceTicket()), false));
 			string messageId = ByteArrayHelper.NewId();
 			string contextId = ByteArrayHelper.NewId();
 			string envelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RST/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityToken Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\">      <t:TokenType>http://schemas.xmlsoap.org/ws/2005/02/sc/sct</t:TokenType>      <t:RequestType>http://schemas.xmlsoap.org/ws/2005/02/trust/Issue</t:RequestType>      <t:KeySize>256</t:KeySize>      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + token + "</t:BinaryExchange>    </t:RequestSecurityToken>  </s:Body></s:Envelope>";
@@ -4631,72 +4631,72 @@ namespace CloudStorage2
 			{
 				if (entry.IsQuery())
 				{
-					return kerberos.P().ToString() ?? "";
+					return kerberos.GetUseTcp().ToString() ?? "";
 				}
-				kerberos.X(entry.AsBool());
+				kerberos.SetUseTcp(entry.AsBool());
 				return "";
 			}
 			if (entry.HasName("KerberosCredentialsCacheFile"))
 			{
 				if (entry.IsQuery())
 				{
-					return kerberos.D();
+					return kerberos.GetCachePath();
 				}
-				kerberos.t(entry.Text());
+				kerberos.SetCachePath(entry.Text());
 				return "";
 			}
 			if (entry.HasName(""))
 			{
 				if (entry.IsQuery())
 				{
-					return kerberos.Z();
+					return kerberos.GetRealmName();
 				}
-				kerberos.u(entry.Text());
+				kerberos.SetRealmName(entry.Text());
 				return "";
 			}
 			if (entry.HasName(""))
 			{
 				if (entry.IsQuery())
 				{
-					return kerberos.ti().ToString() ?? "";
+					return kerberos.GetTicketFlags().ToString() ?? "";
 				}
-				kerberos.v(entry.AsInt());
+				kerberos.SetTicketFlags(entry.AsInt());
 				return "";
 			}
 			if (entry.HasName("KerberosTGSRealm") || entry.HasName("KerberosServiceRealm"))
 			{
 				if (entry.IsQuery())
 				{
-					return kerberos.tt();
+					return kerberos.GetTgsRealm();
 				}
-				kerberos.f(entry.Text());
+				kerberos.SetTgsRealm(entry.Text());
 				return "";
 			}
 			if (entry.HasName("KerberosKDCPort"))
 			{
 				if (entry.IsQuery())
 				{
-					return kerberos.t().ToString() ?? "";
+					return kerberos.GetKdcPortNumber().ToString() ?? "";
 				}
-				kerberos.H(entry.AsInt());
+				kerberos.SetKdcPortNumber(entry.AsInt());
 				return "";
 			}
 			if (entry.HasName("KerberosAutoRefreshToken"))
 			{
 				if (entry.IsQuery())
 				{
-					return kerberos.tN().ToString() ?? "";
+					return kerberos.GetAutoRefreshToken().ToString() ?? "";
 				}
-				kerberos.G(entry.AsBool());
+				kerberos.SetAutoRefreshToken(entry.AsBool());
 				return "";
 			}
 			if (entry.HasName("KerberosMaxAuthRetryCount"))
 			{
 				if (entry.IsQuery())
 				{
-					return kerberos.ts().ToString() ?? "";
+					return kerberos.GetMaxAuthRetryCount().ToString() ?? "";
 				}
-				kerberos.E(entry.AsInt());
+				kerberos.SetMaxAuthRetryCount(entry.AsInt());
 				return "";
 			}
 			if (entry.HasName("KerberosGSSChecksum"))
@@ -4715,7 +4715,7 @@ namespace CloudStorage2
 					return kerberos.ApplyConfigProperty("IncludePAC");
 				}
 				useInternalKerberos = true;
-				kerberos.X(true);
+				kerberos.SetUseTcp(true);
 				kerberos.ApplyConfigProperty("IncludePAC=" + entry.AsBool());
 				return "";
 			}

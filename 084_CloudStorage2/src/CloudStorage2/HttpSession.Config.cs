@@ -279,87 +279,87 @@ internal partial class HttpSession : HttpClientBase
      streamClosed = Options.ValueAsBool();
    }
    else if (Options.NameEquals("KerberosKeytabFile"))
-     return await kerberosListener.k(Options);
+     return await kerberosListener.ApplyConfigPropertyAsync(Options);
    else if (Options.NameEquals("KerberosEncryptionTypes"))
-     return await kerberosListener.k(Options);
+     return await kerberosListener.ApplyConfigPropertyAsync(Options);
    else if (Options.NameEquals("KerberosUseTCP"))
    { if (Options.AsksForValue())
-       return kerberosListener.v().ToString();
-     kerberosListener.W(Options.ValueAsBool());
+       return kerberosListener.GetUseTcpForKdc().ToString();
+     kerberosListener.SetUseTcpForKdc(Options.ValueAsBool());
    }
    else if (Options.NameEquals("KerberosCredentialsCacheFile"))
    { if (Options.AsksForValue())
-       return kerberosListener.R();
-     kerberosListener.X(Options.ValueString());
+       return kerberosListener.GetCredentialCacheFile();
+     kerberosListener.SetCredentialCacheFile(Options.ValueString());
    }
    else if (Options.NameEquals(""))
    { if (Options.AsksForValue())
-       return kerberosListener.y();
-     kerberosListener.Q(Options.ValueString());
+       return kerberosListener.GetClientRealm();
+     kerberosListener.SetClientRealm(Options.ValueString());
    }
    else if (Options.NameEquals(""))
    { if (Options.AsksForValue())
-       return kerberosListener.W().ToString();
-     kerberosListener.i(Options.ValueAsInt());
+       return kerberosListener.GetKdcTicketOptions().ToString();
+     kerberosListener.SetKdcTicketOptions(Options.ValueAsInt());
    }
    else if (Options.NameEquals("KerberosTGSRealm") || Options.NameEquals("KerberosServiceRealm"))
    { if (Options.AsksForValue())
-       return kerberosListener.Z();
-     kerberosListener.tS(Options.ValueString());
+       return kerberosListener.GetServiceRealm();
+     kerberosListener.SetServiceRealm(Options.ValueString());
    }
    else if (Options.NameEquals("KerberosKDCPort"))
    { if (Options.AsksForValue())
-       return kerberosListener.J().ToString();
-     kerberosListener.E(Options.ValueAsInt());
+       return kerberosListener.GetKdcServerPort().ToString();
+     kerberosListener.SetMaxAuthRetryCount(Options.ValueAsInt());
    }
    else if (Options.NameEquals("KerberosAutoRefreshToken"))
    { if (Options.AsksForValue())
-       return kerberosListener.gK().ToString();
-     kerberosListener.tt(Options.ValueAsBool());
+       return kerberosListener.GetRefreshTokenAutomatically().ToString();
+     kerberosListener.SetRefreshTokenAutomatically(Options.ValueAsBool());
    }
    else if (Options.NameEquals("KerberosMaxAuthRetryCount"))
    { if (Options.AsksForValue())
-       return kerberosListener.gJ().ToString();
-     kerberosListener.tE(Options.ValueAsInt());
+       return kerberosListener.GetAuthRetryLimit().ToString();
+     kerberosListener.SetAuthRetryLimit(Options.ValueAsInt());
    }
    else if (Options.NameEquals("KerberosGSSChecksum"))
    { if (Options.AsksForValue())
-       return await kerberosListener.k("GSSChecksum");
+       return await kerberosListener.ApplyConfigPropertyAsync("GSSChecksum");
      else
-       await kerberosListener.k("GSSChecksum=" + Options.ValueString());
+       await kerberosListener.ApplyConfigPropertyAsync("GSSChecksum=" + Options.ValueString());
    }
    else if (Options.NameEquals("KerberosIncludePAC"))
    { if (Options.AsksForValue())
-       return await kerberosListener.k("IncludePAC");
+       return await kerberosListener.ApplyConfigPropertyAsync("IncludePAC");
      else
      { streamClosed = true;
-       kerberosListener.W(true);
-       await kerberosListener.k("IncludePAC=" + Options.ValueAsBool());
+       kerberosListener.SetUseTcpForKdc(true);
+       await kerberosListener.ApplyConfigPropertyAsync("IncludePAC=" + Options.ValueAsBool());
      }
    }
    else if (Options.NameEquals("KerberosIntermediateTGSCount"))
    { if (Options.AsksForValue())
-       return await kerberosListener.k("IntermediateTGSCount");
+       return await kerberosListener.ApplyConfigPropertyAsync("IntermediateTGSCount");
      else
-       await kerberosListener.k("IntermediateTGSCount=" + Options.ValueAsInt());
+       await kerberosListener.ApplyConfigPropertyAsync("IntermediateTGSCount=" + Options.ValueAsInt());
    }
    else if (Options.NameEquals("KerberosIntermediateTGSKDCHosts"))
    { if (Options.AsksForValue())
-       return await kerberosListener.k("IntermediateTGSKDCHosts");
+       return await kerberosListener.ApplyConfigPropertyAsync("IntermediateTGSKDCHosts");
      else
-       await kerberosListener.k("IntermediateTGSKDCHosts=" + Options.ValueString());
+       await kerberosListener.ApplyConfigPropertyAsync("IntermediateTGSKDCHosts=" + Options.ValueString());
    }
    else if (Options.NameEquals("KerberosIntermediateTGSKDCPorts"))
    { if (Options.AsksForValue())
-       return await kerberosListener.k("IntermediateTGSKDCPorts");
+       return await kerberosListener.ApplyConfigPropertyAsync("IntermediateTGSKDCPorts");
      else
-       await kerberosListener.k("IntermediateTGSKDCPorts=" + Options.ValueAsInt());
+       await kerberosListener.ApplyConfigPropertyAsync("IntermediateTGSKDCPorts=" + Options.ValueAsInt());
    }
    else if (Options.NameEquals("KerberosIntermediateTGSRealms"))
    { if (Options.AsksForValue())
-       return await kerberosListener.k("IntermediateTGSRealms");
+       return await kerberosListener.ApplyConfigPropertyAsync("IntermediateTGSRealms");
      else
-       await kerberosListener.k("IntermediateTGSRealms=" + Options.ValueString());
+       await kerberosListener.ApplyConfigPropertyAsync("IntermediateTGSRealms=" + Options.ValueString());
    }
    else if (Options.NameEquals("RetryErrorCodes"))
    { if (Options.AsksForValue())

@@ -300,7 +300,7 @@ namespace CloudStorage2 {
 			ProxyManager.AuthorizationHeader = "";
 			// The user and password values are kept only while kerberosListener reports true and keepProxyAuth
 			// is set. Otherwise they are wiped.
-			if (!(kerberosListener != null && kerberosListener.gK()) || !keepProxyAuth) {
+			if (!(kerberosListener != null && kerberosListener.GetRefreshTokenAutomatically()) || !keepProxyAuth) {
 				acceptHeader = acceptLanguage = "";
 			}
 			authorizationHeader = "";
@@ -822,9 +822,9 @@ namespace CloudStorage2 {
 		public override void SetLogLevel(int ae) {
 			this.logLevel = ae;
 			if (logLevel >= 2)
-				TaskHelper.AwaitResult<string>(kerberosListener.k("LogKerberosPackets=true"));
+				TaskHelper.AwaitResult<string>(kerberosListener.ApplyConfigPropertyAsync("LogKerberosPackets=true"));
 			else
-				TaskHelper.AwaitResult<string>(kerberosListener.k("LogKerberosPackets=false"));
+				TaskHelper.AwaitResult<string>(kerberosListener.ApplyConfigPropertyAsync("LogKerberosPackets=false"));
 		} // SetLogLevel
 
 		protected internal void FlushBodyOut() {

@@ -38,28 +38,28 @@ namespace CloudStorage2
 		}
 		public string ApplyConfigProperty(ConfigEntry entry) { return ApplyConfigProperty(entry.WithoutTarget()); }
 
-		public void P(string value) { spn = value ?? ""; }
-		public void i(string value) { kdcHost = value ?? ""; }
-		public void y(string value) { user = value ?? ""; }
-		public void n(string value) { password = value ?? ""; }
-		public string X() { return keytabFile; }
-		public void M(string value) { keytabFile = value ?? ""; }
-		public string D() { return cacheFile; }
-		public void t(string value) { cacheFile = value ?? ""; }
-		public string Z() { return realm; }
-		public void u(string value) { realm = value ?? ""; }
-		public int ti() { return ticketOptions; }
-		public void v(int value) { ticketOptions = value; }
-		public string tt() { return tgsRealm; }
-		public void f(string value) { tgsRealm = value ?? ""; }
-		public bool P() { return useTcp; }
-		public void X(bool value) { useTcp = value; }
-		public int t() { return kdcPort; }
-		public void H(int value) { kdcPort = value; }
-		public bool tN() { return autoRefreshToken; }
-		public void G(bool value) { autoRefreshToken = value; }
-		public int ts() { return maxAuthRetryCount; }
-		public void E(int value) { maxAuthRetryCount = value; }
+		public void SetServicePrincipalName(string value) { spn = value ?? ""; }
+		public void SetKdcHostName(string value) { kdcHost = value ?? ""; }
+		public void SetKerberosUser(string value) { user = value ?? ""; }
+		public void SetKerberosPassword(string value) { password = value ?? ""; }
+		public string GetKeytabPath() { return keytabFile; }
+		public void SetKeytabPath(string value) { keytabFile = value ?? ""; }
+		public string GetCachePath() { return cacheFile; }
+		public void SetCachePath(string value) { cacheFile = value ?? ""; }
+		public string GetRealmName() { return realm; }
+		public void SetRealmName(string value) { realm = value ?? ""; }
+		public int GetTicketFlags() { return ticketOptions; }
+		public void SetTicketFlags(int value) { ticketOptions = value; }
+		public string GetTgsRealm() { return tgsRealm; }
+		public void SetTgsRealm(string value) { tgsRealm = value ?? ""; }
+		public bool GetUseTcp() { return useTcp; }
+		public void SetUseTcp(bool value) { useTcp = value; }
+		public int GetKdcPortNumber() { return kdcPort; }
+		public void SetKdcPortNumber(int value) { kdcPort = value; }
+		public bool GetAutoRefreshToken() { return autoRefreshToken; }
+		public void SetAutoRefreshToken(bool value) { autoRefreshToken = value; }
+		public int GetMaxAuthRetryCount() { return maxAuthRetryCount; }
+		public void SetMaxAuthRetryCount(int value) { maxAuthRetryCount = value; }
 		public void J(bool value) { }
 
 		/// <summary>Authenticate with the key distribution center: refused, no Kerberos client is in this build.</summary>
@@ -69,7 +69,7 @@ namespace CloudStorage2
 			throw new CryptoException(0, "Kerberos authentication is not available: no Kerberos client in this build.");
 		}
 		/// <summary>The service ticket of the last authentication; there is none.</summary>
-		public byte[] y() { throw new CryptoException(0, "No Kerberos ticket: not authenticated."); }
+		public byte[] GetServiceTicket() { throw new CryptoException(0, "No Kerberos ticket: not authenticated."); }
 	}
 
 	internal class NtlmClient : HostInfo
@@ -81,46 +81,46 @@ namespace CloudStorage2
 		public override void WriteLog(int level, string message, string source) { ForwardLog(level, message, source); }
 		public override void WriteDirectionLog(int direction, string description) { ForwardDirectionLog(direction, description); }
 
-		public Task<string> k(string setting) { return Task.FromResult(ApplyConfigProperty(setting)); }
-		public Task<string> k(ApiRequest request) { return k(request.AsksForValue() ? request.GetName() : request.GetName() + "=" + request.ValueString()); }
-		public Task<string> GetConfigValueAsync(string setting) { return k(setting); }
+		public Task<string> ApplyConfigPropertyAsync(string setting) { return Task.FromResult(ApplyConfigProperty(setting)); }
+		public Task<string> ApplyConfigPropertyAsync(ApiRequest request) { return ApplyConfigPropertyAsync(request.AsksForValue() ? request.GetName() : request.GetName() + "=" + request.ValueString()); }
+		public Task<string> GetConfigValueAsync(string setting) { return ApplyConfigPropertyAsync(setting); }
 
-		public void SetSpn(string value) { P(value); }
-		public void SetHost(string value) { i(value); }
-		public void SetUser(string value) { y(value); }
-		public void SetPassword(string value) { n(value); }
+		public void SetSpn(string value) { SetServicePrincipalName(value); }
+		public void SetHost(string value) { SetKdcHostName(value); }
+		public void SetUser(string value) { SetKerberosUser(value); }
+		public void SetPassword(string value) { SetKerberosPassword(value); }
 		public string GetKdcHost() { return kdcHost; }
-		public void SetKdcHost(string value) { i(value); }
+		public void SetKdcHost(string value) { SetKdcHostName(value); }
 		public string GetRealm() { return realm; }
-		public void SetRealm(string value) { u(value); }
-		public string GetKeytabFile() { return X(); }
-		public void SetKeytabFile(string value) { M(value); }
-		public int GetKdcPort() { return t(); }
-		public void SetKdcPort(int value) { H(value); }
-		public string GetCacheFile() { return D(); }
-		public void SetCacheFile(string value) { t(value); }
-		public bool GetKdcProtocol() { return P(); }
-		public void SetKdcProtocol(bool value) { X(value); }
-		public int GetTicketOptions() { return ti(); }
-		public void SetTicketOptions(int value) { v(value); }
+		public void SetRealm(string value) { SetRealmName(value); }
+		public string GetKeytabFile() { return GetKeytabPath(); }
+		public void SetKeytabFile(string value) { SetKeytabPath(value); }
+		public int GetKdcPort() { return GetKdcPortNumber(); }
+		public void SetKdcPort(int value) { SetKdcPortNumber(value); }
+		public string GetCacheFile() { return GetCachePath(); }
+		public void SetCacheFile(string value) { SetCachePath(value); }
+		public bool GetKdcProtocol() { return GetUseTcp(); }
+		public void SetKdcProtocol(bool value) { SetUseTcp(value); }
+		public int GetTicketOptions() { return GetTicketFlags(); }
+		public void SetTicketOptions(int value) { SetTicketFlags(value); }
 
-		public bool v() { return P(); }
-		public void W(bool value) { X(value); }
-		public string R() { return D(); }
-		public void X(string value) { t(value); }
-		public new string y() { return realm; }
-		public void Q(string value) { u(value); }
-		public new string Z() { return tgsRealm; }
-		public int W() { return ti(); }
-		public void i(int value) { v(value); }
-		public void tS(string value) { f(value); }
-		public int J() { return t(); }
-		public bool gK() { return tN(); }
-		public void tt(bool value) { G(value); }
-		public int gJ() { return ts(); }
-		public void tE(int value) { E(value); }
+		public bool GetUseTcpForKdc() { return GetUseTcp(); }
+		public void SetUseTcpForKdc(bool value) { SetUseTcp(value); }
+		public string GetCredentialCacheFile() { return GetCachePath(); }
+		public void SetCredentialCacheFile(string value) { SetCachePath(value); }
+		public new string GetClientRealm() { return realm; }
+		public void SetClientRealm(string value) { SetRealmName(value); }
+		public new string GetServiceRealm() { return tgsRealm; }
+		public int GetKdcTicketOptions() { return GetTicketFlags(); }
+		public void SetKdcTicketOptions(int value) { SetTicketFlags(value); }
+		public void SetServiceRealm(string value) { SetTgsRealm(value); }
+		public int GetKdcServerPort() { return GetKdcPortNumber(); }
+		public bool GetRefreshTokenAutomatically() { return GetAutoRefreshToken(); }
+		public void SetRefreshTokenAutomatically(bool value) { SetAutoRefreshToken(value); }
+		public int GetAuthRetryLimit() { return GetMaxAuthRetryCount(); }
+		public void SetAuthRetryLimit(int value) { SetMaxAuthRetryCount(value); }
 
 		public Task AuthenticateAsync() { Authenticate(); return Task.FromResult(0); }
-		public byte[] GetTicket() { return base.y(); }
+		public byte[] GetTicket() { return base.GetServiceTicket(); }
 	}
 }

@@ -101,9 +101,9 @@ namespace CloudStorage2.Tests
                 StoreEvents events = new StoreEvents();
                 ListingState<TextRecord2, StorageObject, BlockEntry> engine = AsyncEngine(component, events);
                 await engine.k("URL=" + server.Url);
-                engine.o("S3RVER");
-                engine.op("S3RVER");
-                engine.f("photos");
+                engine.SetAccessKeySetting("S3RVER");
+                engine.SetSecretKeySetting("S3RVER");
+                engine.SetBucketSetting("photos");
                 await engine.CreateBucketAsync();
                 engine.l(Encoding.UTF8.GetBytes("first file"));
                 await engine.CreateObjectAsync("a.txt");
@@ -113,7 +113,7 @@ namespace CloudStorage2.Tests
                 Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Objects);
                 engine.l(new byte[0]);
                 await engine.GetObjectAsync("b.txt");
-                Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.E()));
+                Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.ObjectDataBytes()));
 
                 await engine.CopyObjectAsync("a.txt", "photos", "c.txt");
                 await engine.DeleteObjectAsync("a.txt");
@@ -129,7 +129,7 @@ namespace CloudStorage2.Tests
                 await engine.CompleteMultipartUploadAsync("big.bin", uploadId);
                 engine.l(new byte[0]);
                 await engine.GetObjectAsync("big.bin");
-                Assert.Equal(Part().Length + 4, engine.E().Length);
+                Assert.Equal(Part().Length + 4, engine.ObjectDataBytes().Length);
             }
         }
     }

@@ -157,7 +157,7 @@ namespace CloudStorage2
 						owner.SettingsHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.SettingsHandler.GetCertificateOverride();
 						owner.SettingsHandler.SetPostData(owner.Options.GetUserName());
-						owner.SettingsHandler.op(owner.Options.GetExtraValues());
+						owner.SettingsHandler.SetSecretKeySetting(owner.Options.GetExtraValues());
 						owner.SettingsHandler.SetEncryptionAlgorithm(owner.ResponseCode);
 						((TransferEngine)owner.SettingsHandler).PutAsync(owner.UserName.AsString());
 						((TransferEngine)owner.SettingsHandler).PatchAsync(owner.Password.AsString());
@@ -365,7 +365,7 @@ namespace CloudStorage2
 						owner.RecursiveListHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.RecursiveListHandler.GetCertificateOverride();
 						owner.RecursiveListHandler.SetPostData(owner.Options.GetUserName());
-						owner.RecursiveListHandler.op(owner.Options.GetExtraValues());
+						owner.RecursiveListHandler.SetSecretKeySetting(owner.Options.GetExtraValues());
 						owner.RecursiveListHandler.SetEncryptionAlgorithm(owner.ResponseCode);
 						((TransferEngine)owner.RecursiveListHandler).PutAsync(owner.UserName.AsString());
 						((TransferEngine)owner.RecursiveListHandler).PatchAsync(owner.Password.AsString());
@@ -486,7 +486,7 @@ namespace CloudStorage2
 						owner.CertificateStore = owner.AllowEventHandler.GetCertificateOverride();
 						((ListingState<TextRecord2, StorageObject, BlockEntry>)owner.AllowEventHandler).SetPostData(owner.Options.GetUserName());
 						owner.AllowEventHandler.SetAuthorizationHeader(owner.Host.AsString());
-						owner.AllowEventHandler.op(owner.Options.GetExtraValues());
+						owner.AllowEventHandler.SetSecretKeySetting(owner.Options.GetExtraValues());
 						owner.AllowEventHandler.SetEncryptionAlgorithm(owner.ResponseCode);
 						((TransferEngine)owner.AllowEventHandler).PutAsync(owner.UserName.AsString());
 						((TransferEngine)owner.AllowEventHandler).PatchAsync(owner.Password.AsString());
@@ -497,7 +497,7 @@ namespace CloudStorage2
 						return owner.AllowEventHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					default:
 						// Applied after both awaited calls, before the offset and the timeout.
-						owner.AllowEventHandler.oo(owner.Options.GetAuthProperties());
+						owner.AllowEventHandler.SetProjectIdSetting(owner.Options.GetAuthProperties());
 						owner.AllowEventHandler.SetStartByte(owner.TransferOffset);
 						owner.AllowEventHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
@@ -570,7 +570,7 @@ namespace CloudStorage2
 						owner.ProviderKindHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.ProviderKindHandler.GetCertificateOverride();
 						owner.ProviderKindHandler.SetPostData(owner.Options.GetUserName());
-						owner.ProviderKindHandler.op(owner.Options.GetExtraValues());
+						owner.ProviderKindHandler.SetSecretKeySetting(owner.Options.GetExtraValues());
 						owner.ProviderKindHandler.SetEncryptionAlgorithm(owner.ResponseCode);
 						((TransferEngine)owner.ProviderKindHandler).PutAsync(owner.UserName.AsString());
 						((TransferEngine)owner.ProviderKindHandler).PatchAsync(owner.Password.AsString());
@@ -609,7 +609,7 @@ namespace CloudStorage2
 						owner.ProviderStatusHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.ProviderStatusHandler.GetCertificateOverride();
 						owner.ProviderStatusHandler.SetPostData(owner.Options.GetUserName());
-						owner.ProviderStatusHandler.op(owner.Options.GetExtraValues());
+						owner.ProviderStatusHandler.SetSecretKeySetting(owner.Options.GetExtraValues());
 						owner.ProviderStatusHandler.SetEncryptionAlgorithm(owner.ResponseCode);
 						((TransferEngine)owner.ProviderStatusHandler).PutAsync(owner.UserName.AsString());
 						((TransferEngine)owner.ProviderStatusHandler).PatchAsync(owner.Password.AsString());
@@ -688,7 +688,7 @@ namespace CloudStorage2
 						owner.ProviderTrashHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.ProviderTrashHandler.GetCertificateOverride();
 						owner.ProviderTrashHandler.SetPostData(owner.Options.GetUserName());
-						owner.ProviderTrashHandler.op(owner.Options.GetExtraValues());
+						owner.ProviderTrashHandler.SetSecretKeySetting(owner.Options.GetExtraValues());
 						owner.ProviderTrashHandler.SetEncryptionAlgorithm(owner.ResponseCode);
 						((TransferEngine)owner.ProviderTrashHandler).PutAsync(owner.UserName.AsString());
 						((TransferEngine)owner.ProviderTrashHandler).PatchAsync(owner.Password.AsString());

@@ -27,7 +27,7 @@ namespace CloudStorage2
                         TextBuilder3 bucket = new TextBuilder3();
                         TextBuilder3 folder = new TextBuilder3();
                         TransferEngine.SplitPath(fullPath.AsString(), bucket, folder, true);
-                        SettingsHandler.f(bucket.AsString());
+                        SettingsHandler.SetBucketSetting(bucket.AsString());
                         // An empty folder part means the path named only a bucket.
                         if (folder.CharCount() == 0)
                         {
@@ -73,7 +73,7 @@ namespace CloudStorage2
                         TextBuilder3 bucket = new TextBuilder3();
                         TextBuilder3 folder = new TextBuilder3();
                         TransferEngine.SplitPath(fullPath.AsString(), bucket, folder, true);
-                        ProviderTrashHandler.f(bucket.AsString());
+                        ProviderTrashHandler.SetBucketSetting(bucket.AsString());
                         // Unlike cases 0 and 8, this branch calls DeleteBucketAsync() on the bucket without
                         // emptying it first.
                         if (folder.CharCount() == 0)
@@ -97,7 +97,7 @@ namespace CloudStorage2
                         TextBuilder3 folder = new TextBuilder3();
                         TransferEngine.SplitPath(fullPath.AsString(), bucket, folder, true);
                         // Follows the same bucket-or-folder steps as case 0.
-                        RecursiveListHandler.f(bucket.AsString());
+                        RecursiveListHandler.SetBucketSetting(bucket.AsString());
                         if (folder.CharCount() == 0)
                         {
                             await RecursiveListHandler.ListObjects();
@@ -193,7 +193,7 @@ namespace CloudStorage2
                         // and the parent is checked before it is selected.
                         TransferEngine.SplitPath(target.AsString(), parent, name, true);
                         ValidateRemotePath(parent);
-                        ProviderTrashHandler.f(parent.AsString());
+                        ProviderTrashHandler.SetBucketSetting(parent.AsString());
                         await ProviderTrashHandler.N(name.AsString(), newName);
                         break;
                     }

@@ -30,31 +30,31 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
     if (d is CloudStorage2.IStorageService) listener = (CloudStorage2.IStorageService) d;
   }
 
-  protected internal override TextRecord2 gg() {
+  protected internal override TextRecord2 CreateBucketRecord() {
     return new TextRecord2();
   }
-  protected internal override StorageObject gx() {
+  protected internal override StorageObject CreateObjectRecord() {
     return new StorageObject();
   }
-  protected internal override BlockEntry gw() {
+  protected internal override BlockEntry CreatePartRecord() {
     return new BlockEntry();
   }
-  protected internal override ObjectList2 gT() {
+  protected internal override ObjectList2 GetBucketList() {
     return primaryStore;
   }
-  protected internal override ObjectList2 gV() {
+  protected internal override ObjectList2 GetObjectList() {
     return secondaryStore;
   }
-  protected internal override ObjectList2 gB() {
+  protected internal override ObjectList2 GetPartList() {
     return tertiaryStore;
   }
 
-  public override void pz(string s) {
+  public override void SetOAuthAuthorizationSetting(string s) {
     parameters.SetTo(s);
-    base.pz(s);
+    base.SetOAuthAuthorizationSetting(s);
   }
 
-  public override string gh() {
+  public override string OAuthAuthorizationSetting() {
     return parameters.AsString();
   }
 
@@ -62,24 +62,24 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
     return client.GrantPhase();
   }
 
-  public async override Task pj() {
-    await base.pj();
+  public async override Task ResetListingAsync() {
+    await base.ResetListingAsync();
     parameters.Reset();
     // The reset can clear the OAuth endpoints and scope, so they are set again here whenever iic
     // is true.
-    if (iic) client.ConfigureCredentials("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/cloud-platform");
+    if (ClearsOAuthOnReset) client.ConfigureCredentials("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/cloud-platform");
   }
 
   protected internal async override Task<string> k(ApiRequest ez) {
     string result;
     // Each key is read when AsksForValue() is true and written otherwise; a write always returns an empty
     // string.
-    if (ez.NameEquals("AccessKey")) if (ez.AsksForValue()) result = y(); else {
-      o(ez.ValueText());
+    if (ez.NameEquals("AccessKey")) if (ez.AsksForValue()) result = AccessKeySetting(); else {
+      SetAccessKeySetting(ez.ValueText());
       result = "";
     }
-    else if (ez.NameEquals("SecretKey")) if (ez.AsksForValue()) result = nB(); else {
-      op(ez.ValueText());
+    else if (ez.NameEquals("SecretKey")) if (ez.AsksForValue()) result = SecretKeySetting(); else {
+      SetSecretKeySetting(ez.ValueText());
       result = "";
     }
     else if (ez.NameEquals("CopyPartRange") || ez.NameEquals("EnableTransferAcceleration") || ez.NameEquals("ProductToken") || ez.NameEquals("ResponseCacheControl") || ez.NameEquals("ResponseContentDisposition") || ez.NameEquals("ResponseContentEncoding") || ez.NameEquals("ResponseContentLanguage") || ez.NameEquals("ResponseContentType") || ez.NameEquals("ResponseExpires") || ez.NameEquals("SessionToken") || ez.NameEquals("UserToken") || ez.NameEquals("UseServerSideEncryption") || ez.NameEquals("UseTransferAcceleration")) throw new CodecException(202, "Unknown config property name \"" + ez.GetName() + "\".");
@@ -101,7 +101,7 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
     async Task Refresh() {
       // Passing true asks for a new token, unlike the upload path, which passes false.
       await client.ObtainTokenAsync2(true);
-      base.pz(client.GrantType());
+      base.SetOAuthAuthorizationSetting(client.GrantType());
     }
   }
 
@@ -111,7 +111,7 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
     if (client.GetStatusKind() && parameters.CharCount() == 0) {
       if (client.GetPostData()) await client.ObtainTokenAsync2(false);
       // The grant is handed to the base before any data is sent, so the request carries it.
-      base.pz(client.GrantType());
+      base.SetOAuthAuthorizationSetting(client.GrantType());
     }
     await base.SendSignedRequestAsync(s, offset, b, n, iffMore);
   }

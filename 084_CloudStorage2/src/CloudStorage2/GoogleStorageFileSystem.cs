@@ -38,7 +38,7 @@ namespace CloudStorage2{
         private void SetBucket(TextBuilder3 bucket){
             if(bucket.CharCount() == 0) throw new CodecException(604, "RemotePath must be specified.");
 
-            f(bucket.AsString());
+            SetBucketSetting(bucket.AsString());
         }
 
         public async Task CreateFolder(string remotePath){
@@ -67,29 +67,29 @@ namespace CloudStorage2{
                 return;
             }
             
-            f(bucket.AsString());
+            SetBucketSetting(bucket.AsString());
             
-            if(!recursive) S("/");
+            if(!recursive) SetDelimiterSetting("/");
             
             // The trailing "/" keeps a prefix like "photos" matching only "photos/..." and not
             // "photos2".
             if(prefix.CharCount() > 0){
                 if(!prefix.HasSuffix("/")) prefix.Add("/");
-                t(prefix.AsString());
-                oR(true);
+                SetPrefixSetting(prefix.AsString());
+                SetPagingSetting(true);
             }
             
             try{
                 // Runs at least once and repeats while R() still has characters.
                 do{
                     await ListObjects();
-                } while(GetCharCount(R()) > 0);
+                } while(GetCharCount(MarkerSetting()) > 0);
             }
             finally{
-                S("");
-                t("");
-                X("");
-                oR(false);
+                SetDelimiterSetting("");
+                SetPrefixSetting("");
+                SetMarkerSetting("");
+                SetPagingSetting(false);
             }
         }
 
@@ -118,8 +118,8 @@ namespace CloudStorage2{
             if(prefix.CharCount() == 0){
                 do{
                     await ListObjects();
-                    for(int index = 0; index < gV().Count; index++) await DeleteObjectAsync(((StorageObject) gV()[index]).GetKey());
-                } while(GetCharCount(R()) > 0);
+                    for(int index = 0; index < GetObjectList().Count; index++) await DeleteObjectAsync(((StorageObject) GetObjectList()[index]).GetKey());
+                } while(GetCharCount(MarkerSetting()) > 0);
                 await DeleteBucketAsync();
                 return;
             }

@@ -48,7 +48,7 @@ namespace CloudStorage2
             {
                 throw new CodecException(604, "RemotePath must be specified.");
             }
-            f(remoteFile.AsString());
+            SetBucketSetting(remoteFile.AsString());
         }
 
         // *** members
@@ -83,19 +83,19 @@ namespace CloudStorage2
                 return;
             }
 
-            f(bucketFile.AsString());
+            SetBucketSetting(bucketFile.AsString());
             // Without Recursive, the "/" delimiter limits the listing to one level.
             if (!Recursive)
             {
-                ((ListingState<TextRecord2, StorageObject, BlockEntry>)this).S("/");
+                ((ListingState<TextRecord2, StorageObject, BlockEntry>)this).SetDelimiterSetting("/");
             }
             if (remoteFile.CharCount() > 0)
             {
                 // A trailing "/" keeps the prefix from matching sibling keys that merely share the
                 // same leading characters.
                 if (!remoteFile.HasSuffix("/")) remoteFile.Add("/");
-                t(remoteFile.AsString());
-                oR(true);
+                SetPrefixSetting(remoteFile.AsString());
+                SetPagingSetting(true);
             }
 
             try
@@ -105,16 +105,16 @@ namespace CloudStorage2
                 do
                 {
                     await ListObjects();
-                } while (((CryptoProviderBase)this).GetCharCount(R()) > 0);
+                } while (((CryptoProviderBase)this).GetCharCount(MarkerSetting()) > 0);
             }
             finally
             {
-                ((ListingState<TextRecord2, StorageObject, BlockEntry>)this).S("");
+                ((ListingState<TextRecord2, StorageObject, BlockEntry>)this).SetDelimiterSetting("");
                 // Listing state is reset even on failure so a later call on this session does not
                 // inherit the delimiter, prefix or marker.
-                t("");
-                X("");
-                oR(false);
+                SetPrefixSetting("");
+                SetMarkerSetting("");
+                SetPagingSetting(false);
             }
         }
 
@@ -149,11 +149,11 @@ namespace CloudStorage2
                     await ListObjects();
                     // The count is re-read on each pass, so the loop follows the list as it stands
                     // during removal.
-                    for (int i = 0; i < gV().Count; ++i)
+                    for (int i = 0; i < GetObjectList().Count; ++i)
                     {
-                        await DeleteObjectAsync(((StorageObject)gV()[i]).GetKey());
+                        await DeleteObjectAsync(((StorageObject)GetObjectList()[i]).GetKey());
                     }
-                } while (((CryptoProviderBase)this).GetCharCount(R()) > 0);
+                } while (((CryptoProviderBase)this).GetCharCount(MarkerSetting()) > 0);
                 await DeleteBucketAsync();
             }
             else

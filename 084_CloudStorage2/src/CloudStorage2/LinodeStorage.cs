@@ -35,7 +35,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		void SetContainer ( TextBuilder3 container ) {
 			if ( container . CharCount () == 0 ) throw new CodecException ( 604 , "RemotePath must be specified." );
-			f ( container . AsString () );
+			SetBucketSetting ( container . AsString () );
 		}
 		
 		public async Task CreateFolder ( string path ) {
@@ -63,16 +63,16 @@ namespace CloudStorage2 {
 				return;
 			}
 			
-			f ( local . AsString () );
+			SetBucketSetting ( local . AsString () );
 			// A "/" delimiter is set only when not recursive, so nested keys are grouped instead
 			// of listed one by one.
-			if ( !recursive ) S ( "/" );
+			if ( !recursive ) SetDelimiterSetting ( "/" );
 			if ( remote . CharCount () > 0 ) {
 				// The prefix is made to end in "/" so that "a" matches keys under "a/" and not
 				// "ab".
 				if ( ! remote . HasSuffix ( "/" ) ) remote . Add ( "/" );
-				t ( remote . AsString () );
-				oR ( true );
+				SetPrefixSetting ( remote . AsString () );
+				SetPagingSetting ( true );
 			}
 			
 			// Pages are fetched until the marker R() is empty; the finally block always clears the
@@ -80,13 +80,13 @@ namespace CloudStorage2 {
 			try {
 				do {
 					await ListObjects ();
-				} while ( ( ( CryptoProviderBase ) this ) . GetCharCount ( R () ) > 0 );
+				} while ( ( ( CryptoProviderBase ) this ) . GetCharCount ( MarkerSetting () ) > 0 );
 			}
 			finally {
-				S ( "" );
-				t ( "" );
-				X ( "" );
-				oR ( false );
+				SetDelimiterSetting ( "" );
+				SetPrefixSetting ( "" );
+				SetMarkerSetting ( "" );
+				SetPagingSetting ( false );
 			}
 		}
 
@@ -118,10 +118,10 @@ namespace CloudStorage2 {
 						for ( int index = 0 ; index < GetObjects () . Count ; index ++ ) {
 							await DeleteObjectAsync ( ( ( StorageObject ) GetObjects () [ index ] ) . GetKey () );
 						}
-					} while ( ( ( CryptoProviderBase ) this ) . GetCharCount ( R () ) > 0 );
+					} while ( ( ( CryptoProviderBase ) this ) . GetCharCount ( MarkerSetting () ) > 0 );
 				}
 				finally {
-					X ( "" );
+					SetMarkerSetting ( "" );
 				}
 				await DeleteBucketAsync ();
 				return;

@@ -86,40 +86,40 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// OAuthResetData: whether a reset also clears the OAuth settings.
 	/// </summary>
-	protected internal bool iic { get { return OAuthResetData; } }
+	protected internal bool ClearsOAuthOnReset { get { return OAuthResetData; } }
 
 	// ---- record factories (bucket, object, part) ----
 	protected internal virtual TBucket CreateSettings() { return CreateContainer(); }
 	protected internal virtual TBucket CreateContainer() { return CreateRequestOptions(); }
 	protected internal virtual TBucket CreateRequestOptions() { return CreateBucket(); }
-	protected internal virtual TBucket CreateBucket() { return gg(); }
-	protected internal virtual TBucket gg() { return null; }
+	protected internal virtual TBucket CreateBucket() { return CreateBucketRecord(); }
+	protected internal virtual TBucket CreateBucketRecord() { return null; }
 
 	protected internal virtual TObject CreateContext() { return CreateObject(); }
 	protected internal virtual TObject CreateObject() { return CreateResponseOptions(); }
-	protected internal virtual TObject CreateResponseOptions() { return gx(); }
-	protected internal virtual TObject gx() { return null; }
+	protected internal virtual TObject CreateResponseOptions() { return CreateObjectRecord(); }
+	protected internal virtual TObject CreateObjectRecord() { return null; }
 
 	protected internal virtual TPart CreateResult() { return CreatePart(); }
 	protected internal virtual TPart CreatePart() { return CreateErrorOptions(); }
-	protected internal virtual TPart CreateErrorOptions() { return gw(); }
-	protected internal virtual TPart gw() { return null; }
+	protected internal virtual TPart CreateErrorOptions() { return CreatePartRecord(); }
+	protected internal virtual TPart CreatePartRecord() { return null; }
 
 	// ---- the lists ----
 	protected internal virtual ObjectList2 GetFragments() { return GetContainers(); }
 	protected internal virtual ObjectList2 GetContainers() { return GetConfigTree(); }
 	protected internal virtual ObjectList2 GetConfigTree() { return GetBuckets(); }
-	protected internal virtual ObjectList2 GetBuckets() { return gT(); }
-	protected internal virtual ObjectList2 gT() { return bucketList; }
+	protected internal virtual ObjectList2 GetBuckets() { return GetBucketList(); }
+	protected internal virtual ObjectList2 GetBucketList() { return bucketList; }
 
 	protected internal virtual ObjectList2 GetBlocks() { return GetObjects(); }
 	protected internal virtual ObjectList2 GetObjects() { return GetObjectTree(); }
-	protected internal virtual ObjectList2 GetObjectTree() { return gV(); }
-	protected internal virtual ObjectList2 gV() { return objectList; }
+	protected internal virtual ObjectList2 GetObjectTree() { return GetObjectList(); }
+	protected internal virtual ObjectList2 GetObjectList() { return objectList; }
 
 	protected internal virtual ObjectList2 GetParts() { return GetBucketTree(); }
-	protected internal virtual ObjectList2 GetBucketTree() { return gB(); }
-	protected internal virtual ObjectList2 gB() { return partList; }
+	protected internal virtual ObjectList2 GetBucketTree() { return GetPartList(); }
+	protected internal virtual ObjectList2 GetPartList() { return partList; }
 
 	public ObjectList2 J() { return GetFragments(); }
 	public ObjectList2 G() { return GetBlocks(); }
@@ -147,10 +147,10 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 
 	public virtual void FirePartList(int partNumber, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName)
 	{
-		g(partNumber, objectName, lastModified, size, eTag, ownerId, ownerName);
+		RaisePartList(partNumber, objectName, lastModified, size, eTag, ownerId, ownerName);
 	}
 
-	public virtual void g(int partNumber, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName)
+	public virtual void RaisePartList(int partNumber, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName)
 	{
 		ForwardPartList(partNumber, objectName, lastModified, size, eTag, ownerId, ownerName);
 	}
@@ -168,10 +168,10 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	// ---- reset ----
 	public override async Task StartAsync()
 	{
-		await pj();
+		await ResetListingAsync();
 	}
 
-	public virtual async Task pj()
+	public virtual async Task ResetListingAsync()
 	{
 		await InitializeAsync();
 	}
@@ -206,41 +206,41 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		return "";
 	}
 
-	public string y() { return accessKey.AsString(); }
-	public void o(string value) { accessKey.SetTo(value); }
-	public void SetPostData(string value) { o(value); }
-	public string nB() { return secretKey.AsString(); }
-	public void op(string value) { secretKey.SetTo(value); }
-	public int H() { return accessPolicy; }
-	public byte[] E() { return objectData.ToBytes(); }
+	public string AccessKeySetting() { return accessKey.AsString(); }
+	public void SetAccessKeySetting(string value) { accessKey.SetTo(value); }
+	public void SetPostData(string value) { SetAccessKeySetting(value); }
+	public string SecretKeySetting() { return secretKey.AsString(); }
+	public void SetSecretKeySetting(string value) { secretKey.SetTo(value); }
+	public int AccessPolicySetting() { return accessPolicy; }
+	public byte[] ObjectDataBytes() { return objectData.ToBytes(); }
 
-	public virtual void pz(string value) { oauthAuthorization.SetTo(value); }
-	public virtual string gh() { return oauthAuthorization.AsString(); }
-	public void SetOAuthAuthorization(string value) { pz(value); }
-	public string GetOAuthAuthorization() { return gh(); }
+	public virtual void SetOAuthAuthorizationSetting(string value) { oauthAuthorization.SetTo(value); }
+	public virtual string OAuthAuthorizationSetting() { return oauthAuthorization.AsString(); }
+	public void SetOAuthAuthorization(string value) { SetOAuthAuthorizationSetting(value); }
+	public string GetOAuthAuthorization() { return OAuthAuthorizationSetting(); }
 	public void SetGoogleProjectId(string value) { googleProjectId.SetTo(value); }
 	public string GetGoogleProjectId() { return googleProjectId.AsString(); }
-	public void oo(string value) { SetGoogleProjectId(value); }
+	public void SetProjectIdSetting(string value) { SetGoogleProjectId(value); }
 
-	public void f(string bucket) { bucketName.SetTo(bucket); }
-	public void SetBucket(string bucket) { f(bucket); }
-	public void SetContainer(string bucket) { f(bucket); }
-	public void t(string value) { prefix.SetTo(value); }
-	public void SetPrefix(string value) { t(value); }
-	public string Z() { return prefix.AsString(); }
+	public void SetBucketSetting(string bucket) { bucketName.SetTo(bucket); }
+	public void SetBucket(string bucket) { SetBucketSetting(bucket); }
+	public void SetContainer(string bucket) { SetBucketSetting(bucket); }
+	public void SetPrefixSetting(string value) { prefix.SetTo(value); }
+	public void SetPrefix(string value) { SetPrefixSetting(value); }
+	public string PrefixSetting() { return prefix.AsString(); }
 	public string GetPrefix() { return prefix.AsString(); }
-	public void S(string value) { delimiter.SetTo(value); }
-	public void SetDelimiter(string value) { S(value); }
-	public void X(string value) { marker.SetTo(value); }
-	public string R() { return marker.AsString(); }
-	public string GetNextMarker() { return R(); }
+	public void SetDelimiterSetting(string value) { delimiter.SetTo(value); }
+	public void SetDelimiter(string value) { SetDelimiterSetting(value); }
+	public void SetMarkerSetting(string value) { marker.SetTo(value); }
+	public string MarkerSetting() { return marker.AsString(); }
+	public string GetNextMarker() { return MarkerSetting(); }
 
 	/// <summary>
 	/// Set while a folder is listed: the folder's own marker object (the key equal to the
 	/// prefix) is then not reported.
 	/// </summary>
-	public void oR(bool value) { paging = value; }
-	public void SetPaging(bool value) { oR(value); }
+	public void SetPagingSetting(bool value) { paging = value; }
+	public void SetPaging(bool value) { SetPagingSetting(value); }
 
 	/// <summary>
 	/// Refuses an operation on the bucket while no bucket is selected.
@@ -323,8 +323,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 			Array.Copy(data, body, length);
 			string payloadHash = StringUtil.ToHex(AwsSigV4.Sha256(body));
 			AddHeader2("x-amz-content-sha256", payloadHash);
-			if (gh().Length > 0) {
-				SetAuthorizationHeader(gh());
+			if (OAuthAuthorizationSetting().Length > 0) {
+				SetAuthorizationHeader(OAuthAuthorizationSetting());
 			} else {
 				System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>> query = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
 				for (int i = 0; i < CustomHeaders.Count; i++) {
@@ -1086,9 +1086,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public Task M(string name, string value) { queryParams.Add(new StringPair2(name, value)); return Task.FromResult(0); }
 
 	// ---- the long names of the same settings and operations ----
-	public string GetAccessKey() { return y(); }
-	public void SetAccessKey(string value) { o(value); }
-	public int GetAccessPolicy() { return H(); }
+	public string GetAccessKey() { return AccessKeySetting(); }
+	public void SetAccessKey(string value) { SetAccessKeySetting(value); }
+	public int GetAccessPolicy() { return AccessPolicySetting(); }
 	public void SetAccessPolicy(int value) { D(value); }
 	public string GetBucket() { return P(); }
 	public string GetContentDisposition() { return X(); }
@@ -1097,14 +1097,14 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public void SetContentType(string value) { J(value); }
 	public int GetEncryptionAlgorithm() { return GetPostData(); }
 	public ObjectList2 GetMetadata() { return f(); }
-	public byte[] GetObjectData() { return E(); }
+	public byte[] GetObjectData() { return ObjectDataBytes(); }
 	public void SetObjectData(byte[] value) { l(value); }
 	public string GetObjectDelimiter() { return K(); }
-	public void SetObjectDelimiter(string value) { S(value); }
-	public string GetObjectMarker() { return R(); }
-	public void SetObjectMarker(string value) { X(value); }
-	public string GetObjectPrefix() { return Z(); }
-	public void SetObjectPrefix(string value) { t(value); }
+	public void SetObjectDelimiter(string value) { SetDelimiterSetting(value); }
+	public string GetObjectMarker() { return MarkerSetting(); }
+	public void SetObjectMarker(string value) { SetMarkerSetting(value); }
+	public string GetObjectPrefix() { return PrefixSetting(); }
+	public void SetObjectPrefix(string value) { SetPrefixSetting(value); }
 	public string GetOtherHeaders() { return nn(); }
 	public void SetOtherHeaders(string value) { Z(value); }
 	public string GetPartMarker() { return nd(); }
@@ -1114,8 +1114,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public void SetRange(string value) { oV(value); }
 	public string GetRegion() { return nq(); }
 	public void SetRegion(string value) { oD(value); }
-	public string GetSecretKey() { return nB(); }
-	public void SetSecretKey(string value) { op(value); }
+	public string GetSecretKey() { return SecretKeySetting(); }
+	public void SetSecretKey(string value) { SetSecretKeySetting(value); }
 	public int GetServiceProvider() { return serviceProvider; }
 	public void SetServiceProvider(int value) { serviceProvider = value; }
 	public bool GetUseSSL() { return nu(); }

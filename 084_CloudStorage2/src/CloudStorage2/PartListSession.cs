@@ -21,22 +21,22 @@ internal class PartListSession : ListingState<TextRecord2, StorageObject, BlockE
     if (d is CloudStorage2.IBlockSink) listener = (CloudStorage2.IBlockSink) d;
   }
 
-  protected internal override TextRecord2 gg() {
+  protected internal override TextRecord2 CreateBucketRecord() {
     return new TextRecord2();
   }
-  protected internal override StorageObject gx() {
+  protected internal override StorageObject CreateObjectRecord() {
     return new StorageObject();
   }
-  protected internal override BlockEntry gw() {
+  protected internal override BlockEntry CreatePartRecord() {
     return new BlockEntry();
   }
-  protected internal override ObjectList2 gT() {
+  protected internal override ObjectList2 GetBucketList() {
     return primaryStore;
   }
-  protected internal override ObjectList2 gV() {
+  protected internal override ObjectList2 GetObjectList() {
     return secondaryStore;
   }
-  protected internal override ObjectList2 gB() {
+  protected internal override ObjectList2 GetPartList() {
     return tertiaryStore;
   }
 
@@ -57,7 +57,7 @@ internal class PartListSession : ListingState<TextRecord2, StorageObject, BlockE
   /// <summary>
   /// Each listed part goes to FirePartList on the sink; nothing is kept if no sink is attached.
   /// </summary>
-  public override void g(int p_iID, string p_sKey, string p_sETag, long p_lSize, string p_sLastModified, string p_sURL, string p_sLocalFile) {
+  public override void RaisePartList(int p_iID, string p_sKey, string p_sETag, long p_lSize, string p_sLastModified, string p_sURL, string p_sLocalFile) {
     if (listener != null) {
       listener.FirePartList(p_iID, p_sKey, p_sETag, p_lSize, p_sLastModified, p_sURL, p_sLocalFile);
     }

@@ -66,7 +66,7 @@ namespace nsoftware.async.CloudStorage {
 			if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.UseCancellationToken(cancellationToken);
-			await obj.pj();
+			await obj.ResetListingAsync();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");

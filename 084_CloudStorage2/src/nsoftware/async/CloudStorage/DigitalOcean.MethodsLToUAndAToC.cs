@@ -157,7 +157,7 @@ namespace nsoftware.@async.CloudStorage {
 				// Properties are reset before headers, and the header reset passes the same token;
 				// that nested call sets and then clears the token on the inner object, so ei must
 				// finish before it runs.
-				await obj.pj();
+				await obj.ResetListingAsync();
 				await ResetHeaders(cancellationToken);
 			}
 			catch(CloudStorage2.CodecException ex) {

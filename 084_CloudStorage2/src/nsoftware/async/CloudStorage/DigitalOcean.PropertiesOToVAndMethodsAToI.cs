@@ -23,10 +23,10 @@ namespace nsoftware.@async.CloudStorage {
       // Every accessor catches only CodecException and rethrows it as CloudStorageException tagged
       // "DigitalOcean", keeping the original as the inner exception. Other exception types pass
       // through unwrapped.
-      get { try { return obj.Z(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return obj.PrefixSetting(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
       // ObjectPrefix limits object listings until it is changed. The default empty string applies
       // no filter.
-      set { try { obj.t(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetPrefixSetting(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -185,10 +185,10 @@ namespace nsoftware.@async.CloudStorage {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
     [Browsable(true)]
     public string SecretKey {
-      get { try { return obj.nB(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return obj.SecretKeySetting(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
       // The secret key is visible to the designer and will be written into generated designer code
       // if set at design time.
-      set { try { obj.op(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetSecretKeySetting(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>

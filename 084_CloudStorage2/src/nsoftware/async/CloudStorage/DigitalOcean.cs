@@ -395,7 +395,7 @@ namespace nsoftware.@async.CloudStorage {
     public string AccessKey {
       get {
         try {
-          return obj.y();
+          return obj.AccessKeySetting();
         }
         catch (CloudStorage2.CodecException ye) {
           // Engine errors are rethrown as CloudStorageException tagged with the component name, so
@@ -406,7 +406,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.o(value);
+          obj.SetAccessKeySetting(value);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -428,7 +428,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The engine stores the policy as an int. The cast does not check range, so an unknown
           // code reads back as an undefined enum value.
-          return (DigitalOceanAccessPolicies)obj.H();
+          return (DigitalOceanAccessPolicies)obj.AccessPolicySetting();
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -465,7 +465,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.f(value);
+          obj.SetBucketSetting(value);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -784,7 +784,7 @@ namespace nsoftware.@async.CloudStorage {
       get {
         try {
           // The getter returns the engine's array without cloning, unlike the setter.
-          return (byte[])obj.E();
+          return (byte[])obj.ObjectDataBytes();
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -816,7 +816,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // This decodes the object bytes with the engine's current charset. Changing that charset
           // between a set and a get can make the text read back differently from what was written.
-          return CloudStorage2.TextEncoding.DecodeText(obj.E(), ((CryptoProviderBase) obj).GetCharset());
+          return CloudStorage2.TextEncoding.DecodeText(obj.ObjectDataBytes(), ((CryptoProviderBase) obj).GetCharset());
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -868,7 +868,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.S(value);
+          obj.SetDelimiterSetting(value);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -888,7 +888,7 @@ namespace nsoftware.@async.CloudStorage {
     public string ObjectMarker {
       get {
         try {
-          return obj.R();
+          return obj.MarkerSetting();
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -896,7 +896,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.X(value);
+          obj.SetMarkerSetting(value);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");

@@ -22,7 +22,7 @@ namespace nsoftware.@async.CloudStorage {
 					// The caller's token is handed to the client for this call only and reset to
 					// None in the finally block, so a later call never sees a stale token.
 					storageClient.UseCancellationToken(cancellationToken);
-					await storageClient.pj();
+					await storageClient.ResetListingAsync();
 				} catch (CodecException ex) {
 					// Cancellation is checked before wrapping, so a cancelled call is not reported
 					// as an ordinary CloudStorageException.

@@ -31,7 +31,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.S( value) ;
+					storageClient.SetDelimiterSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -51,7 +51,7 @@ namespace nsoftware.async.CloudStorage {
 		public string ObjectMarker {
 			get {
 				try {
-					return storageClient.R();
+					return storageClient.MarkerSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -59,7 +59,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.X( value) ;
+					storageClient.SetMarkerSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -75,7 +75,7 @@ namespace nsoftware.async.CloudStorage {
 		public string ObjectPrefix {
 			get {
 				try {
-					return storageClient.Z();
+					return storageClient.PrefixSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -83,7 +83,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					((CloudStorage2.ListingState<CloudStorage2.TextRecord2,CloudStorage2.StorageObject,CloudStorage2.BlockEntry>)storageClient).t( value) ;
+					((CloudStorage2.ListingState<CloudStorage2.TextRecord2,CloudStorage2.StorageObject,CloudStorage2.BlockEntry>)storageClient).SetPrefixSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -237,7 +237,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.oo( value) ;
+					storageClient.SetProjectIdSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");

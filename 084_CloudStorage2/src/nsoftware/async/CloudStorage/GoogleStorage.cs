@@ -22,7 +22,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// The enum is converted through int, so the numbering of
 					// GoogleStorageAccessPolicies has to match the client's integer codes.
-					return (GoogleStorageAccessPolicies) ((int) storageClient.H());
+					return (GoogleStorageAccessPolicies) ((int) storageClient.AccessPolicySetting());
 				}
 				catch (CodecException ex) {
 					// Every accessor rethrows CodecException as CloudStorageException tagged with
@@ -82,7 +82,7 @@ namespace nsoftware.@async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.f(value);
+					storageClient.SetBucketSetting(value);
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -394,7 +394,7 @@ namespace nsoftware.@async.CloudStorage {
 			get {
 				try {
 					// Returns the client's buffer as it stands, with no copy.
-					return ((ListingState<TextRecord2, StorageObject, BlockEntry>) storageClient).E();
+					return ((ListingState<TextRecord2, StorageObject, BlockEntry>) storageClient).ObjectDataBytes();
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -423,7 +423,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Decodes the raw object bytes with the client's current charset. Changing the
 					// charset between a set and a get can give back different text.
-					return TextEncoding.DecodeText(((ListingState<TextRecord2, StorageObject, BlockEntry>) storageClient).E(), ((CryptoProviderBase) storageClient).GetCharset());
+					return TextEncoding.DecodeText(((ListingState<TextRecord2, StorageObject, BlockEntry>) storageClient).ObjectDataBytes(), ((CryptoProviderBase) storageClient).GetCharset());
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");

@@ -267,7 +267,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.UseCancellationToken(cancellationToken);
 				// Reset waits only on ResetGuard, so it can run while calls holding other guards
 				// are still in progress.
-				await obj.pj();
+				await obj.ResetListingAsync();
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				CheckCancelException(_ex);

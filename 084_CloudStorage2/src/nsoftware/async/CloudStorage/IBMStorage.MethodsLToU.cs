@@ -125,7 +125,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 			obj.UseCancellationToken(cancellationToken);
 			// Any CodecException raised here is wrapped like those from the network operations.
-			await obj.pj();
+			await obj.ResetListingAsync();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ResetGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ResetHeaders() { return ResetHeaders(new System.Threading.CancellationToken()); }

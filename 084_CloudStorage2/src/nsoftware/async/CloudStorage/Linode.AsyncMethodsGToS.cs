@@ -250,7 +250,7 @@ namespace nsoftware.@async.CloudStorage
                 }
 
                 obj.UseCancellationToken(cancellationToken);
-                await obj.pj();
+                await obj.ResetListingAsync();
             }
             catch (CodecException ex)
             {

@@ -137,8 +137,8 @@ namespace nsoftware.async.CloudStorage {
 		[DefaultValue("")]
 		public string SecretKey
 		{
-			get { try { return obj.nB();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
-			set { try { obj.op(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try { return obj.SecretKeySetting();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetSecretKeySetting(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 
 		/// <summary>

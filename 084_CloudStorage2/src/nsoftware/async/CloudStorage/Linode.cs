@@ -445,7 +445,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String AccessKey {
 			get {
 				try {
-					return obj.y();
+					return obj.AccessKeySetting();
 				} catch (CodecException ex) {
 					// Every accessor turns the internal CodecException into a
 					// CloudStorageException tagged "Linode", so callers deal with a single public
@@ -456,7 +456,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.o(value);
+					obj.SetAccessKeySetting(value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -474,7 +474,7 @@ namespace nsoftware.@async.CloudStorage {
 		public LinodeAccessPolicies AccessPolicy {
 			get {
 				try {
-					return (LinodeAccessPolicies) obj.H();
+					return (LinodeAccessPolicies) obj.AccessPolicySetting();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -510,7 +510,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.f(value);
+					obj.SetBucketSetting(value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -798,7 +798,7 @@ namespace nsoftware.@async.CloudStorage {
 		public byte[] ObjectDataB {
 			get {
 				try {
-					return obj.E();
+					return obj.ObjectDataBytes();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -828,7 +828,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Decoded with the component's charset; the byte form and this text form share
 					// one store, so setting either one replaces the other.
-					return TextEncoding.DecodeText(obj.E(), ((CryptoProviderBase)obj).GetCharset());
+					return TextEncoding.DecodeText(obj.ObjectDataBytes(), ((CryptoProviderBase)obj).GetCharset());
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -876,7 +876,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.S(value);
+					obj.SetDelimiterSetting(value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -894,7 +894,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String ObjectMarker {
 			get {
 				try {
-					return obj.R();
+					return obj.MarkerSetting();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -902,7 +902,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.X(value);
+					obj.SetMarkerSetting(value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -920,7 +920,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String ObjectPrefix {
 			get {
 				try {
-					return obj.Z();
+					return obj.PrefixSetting();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -928,7 +928,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.t(value);
+					obj.SetPrefixSetting(value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}

@@ -142,7 +142,7 @@ namespace nsoftware.@async.CloudStorage {
             if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
             try {
                 obj.UseCancellationToken(cancellationToken);
-                await obj.pj();
+                await obj.ResetListingAsync();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");

@@ -156,7 +156,7 @@ namespace nsoftware.@async.CloudStorage {
         obj.UseCancellationToken(cancellationToken);
         // Runs with the caller's token like every other operation, so even a reset can be
         // cancelled partway.
-        await obj.pj();
+        await obj.ResetListingAsync();
       }
       catch (CodecException ex) {
         CheckCancelException(ex);

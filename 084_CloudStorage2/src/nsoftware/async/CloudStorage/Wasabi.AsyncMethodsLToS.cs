@@ -320,7 +320,7 @@ namespace nsoftware.@async.CloudStorage
                 {
                     // Reset runs under its own guard. It can overlap with a request running under
                     // another guard on the same obj.
-                    await obj.pj().ConfigureAwait(false);
+                    await obj.ResetListingAsync().ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {

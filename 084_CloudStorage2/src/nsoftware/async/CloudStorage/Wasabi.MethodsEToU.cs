@@ -606,7 +606,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.pj();
+				await obj.ResetListingAsync();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);

@@ -24,7 +24,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The text is decoded with the charset reported by the same object. A charset change
           // between an upload and a read makes the string differ from the bytes actually held.
-          return QCHTTP.TextEncoding.DecodeText(obj.E(), ((QCHTTP.CryptoProviderBase)obj).GetCharset());
+          return QCHTTP.TextEncoding.DecodeText(obj.ObjectDataBytes(), ((QCHTTP.CryptoProviderBase)obj).GetCharset());
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -69,7 +69,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.S(value);
+          obj.SetDelimiterSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -87,7 +87,7 @@ namespace nsoftware.@async.CloudStorage {
     public String ObjectMarker {
       get {
         try {
-          return obj.R();
+          return obj.MarkerSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -95,7 +95,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.X(value);
+          obj.SetMarkerSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -113,7 +113,7 @@ namespace nsoftware.@async.CloudStorage {
     public String ObjectPrefix {
       get {
         try {
-          return obj.Z();
+          return obj.PrefixSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -124,7 +124,7 @@ namespace nsoftware.@async.CloudStorage {
         // obj directly. Both must stay consistent with the same backing state, or the prefix read
         // back will differ from the one written.
         try {
-          ((QCHTTP.ListingState<QCHTTP.TextRecord2,QCHTTP.StorageObject,QCHTTP.BlockEntry>)obj).t(value);
+          ((QCHTTP.ListingState<QCHTTP.TextRecord2,QCHTTP.StorageObject,QCHTTP.BlockEntry>)obj).SetPrefixSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -386,7 +386,7 @@ namespace nsoftware.@async.CloudStorage {
       // design time is written into the generated form code.
       get {
         try {
-          return obj.nB();
+          return obj.SecretKeySetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -394,7 +394,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.op(value);
+          obj.SetSecretKeySetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");

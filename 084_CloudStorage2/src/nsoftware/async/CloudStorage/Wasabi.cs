@@ -376,7 +376,7 @@ namespace nsoftware.@async.CloudStorage {
     public string AccessKey {
       get {
         try {
-          return ((ListingState<TextRecord2, StorageObject, BlockEntry>)obj).y();
+          return ((ListingState<TextRecord2, StorageObject, BlockEntry>)obj).AccessKeySetting();
         }
         catch (CodecException e) {
           // Internal CodecExceptions are always turned into the public CloudStorageException
@@ -386,7 +386,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.o(value);
+          obj.SetAccessKeySetting(value);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -404,7 +404,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The stored integer is cast straight to the enum. A value with no named member comes
           // back as an unnamed enum value and does not throw.
-          return (WasabiAccessPolicies) ((ListingState<TextRecord2, StorageObject, BlockEntry>)obj).H();
+          return (WasabiAccessPolicies) ((ListingState<TextRecord2, StorageObject, BlockEntry>)obj).AccessPolicySetting();
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -438,7 +438,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.f(value);
+          obj.SetBucketSetting(value);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -781,7 +781,7 @@ namespace nsoftware.@async.CloudStorage {
       get {
         try {
           // The returned array may be null when no data has been set or downloaded.
-          return obj.E();
+          return obj.ObjectDataBytes();
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");

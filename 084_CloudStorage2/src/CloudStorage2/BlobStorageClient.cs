@@ -605,19 +605,19 @@ namespace CloudStorage2 {
     public void AbortCopyBlob(string blob, string id)
     {
       CheckContainer();
-      Z(blob, "DestBlob must be specified when calling this method.", true);
-      nd(id, "CopyId must be specified when calling this method.");
+      EnsureValue(blob, "DestBlob must be specified when calling this method.", true);
+      EnsureValue(id, "CopyId must be specified when calling this method.");
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "copy");
       SetQueryParameter("copyid", id);
-      u("x-ms-copy-action", "abort");
-      G("x-ms-lease-id", leaseId.AsString());
-      l(url.AsString(), 5, "");
+      AddHeaderValue("x-ms-copy-action", "abort");
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      SendRequestBody(url.AsString(), 5, "");
     }
     public void AddBlockToList(string id, int blockListType)
     {
-      nd(id, "Id must be specified when calling this method.");
+      EnsureValue(id, "Id must be specified when calling this method.");
       if (blockListType < 0 || blockListType > 2)
         throw new CryptoException(202, "BlockListType must be 0, 1, or 2.");
       LabeledCounter block = new LabeledCounter();
@@ -634,27 +634,27 @@ namespace CloudStorage2 {
     }
     public void AddQueryParameter(string name, string value)
     {
-      H(queryParams, name, value, false);
+      PutEntry(queryParams, name, value, false);
     }
     public void AppendBlock(string blob)
     {
       CheckContainer();
-      Z(blob, "AppendBlob must be specified when calling this method.", true);
+      EnsureValue(blob, "AppendBlob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "appendblock");
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
       if (copySourceUrl.CharCount() > 0)
       {
-        u("x-ms-copy-source", copySourceUrl.AsString());
+        AddHeaderValue("x-ms-copy-source", copySourceUrl.AsString());
         if (Range.CharCount() > 0)
         {
           ExtraData.SetTo("bytes=");
           ExtraData.AppendText(Range.AsString());
-          u("x-ms-source-range", ExtraData.AsString());
+          AddHeaderValue("x-ms-source-range", ExtraData.AsString());
         }
-        l(url.AsString(), 5, "");
+        SendRequestBody(url.AsString(), 5, "");
       }
       else {
         UploadData(url.AsString(), false);
@@ -668,7 +668,7 @@ namespace CloudStorage2 {
     public void ClearPages(string blob, long byteOffset, long pageCount)
     {
       CheckContainer();
-      Z(blob, "PageBlob must be specified when calling this method.", true);
+      EnsureValue(blob, "PageBlob must be specified when calling this method.", true);
       // Page blob offsets must be 512-byte aligned. Worked example: offset 1024 with 2 pages gives
       // "bytes=1024-2047".
       if (byteOffset < 0 || byteOffset % 512 != 0)
@@ -679,27 +679,27 @@ namespace CloudStorage2 {
       long lastByte = byteOffset + pageCount * 512 - 1;
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "page");
-      u("x-ms-page-write", "clear");
+      AddHeaderValue("x-ms-page-write", "clear");
       ExtraData.SetFormatted("bytes=%lld-%lld", byteOffset, lastByte);
-      u("x-ms-range", ExtraData.AsString());
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
-      l(url.AsString(), 5, "");
+      AddHeaderValue("x-ms-range", ExtraData.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
+      SendRequestBody(url.AsString(), 5, "");
     }
     public string CopyBlob(string srcBlob, string destBlob, string destContainer)
     {
       if (copySourceUrl.CharCount() == 0)
       {
         CheckContainer();
-        Z(srcBlob, "SrcBlob must be specified when calling this method.", true);
+        EnsureValue(srcBlob, "SrcBlob must be specified when calling this method.", true);
       }
       else if (container.CharCount() == 0 && ((CryptoBase)this).GetStringLength(destContainer) == 0)
         throw new CryptoException(202, "The destination container must be specified using the Container property or DestContainer when CopySourceURL is set.");
-      Z(destBlob, "DestBlob must be specified when calling this method.", true);
+      EnsureValue(destBlob, "DestBlob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       if (copySourceUrl.CharCount() > 0)
       {
-        u("x-ms-copy-source", copySourceUrl.AsString());
+        AddHeaderValue("x-ms-copy-source", copySourceUrl.AsString());
       }
       else
       {
@@ -722,13 +722,13 @@ namespace CloudStorage2 {
           url.AppendText(url.IndexOfChar('?') == -1 ? "?snapshot=" : "&snapshot=");
           url.AppendUrlEncoded(snapshot.AsString());
         }
-        u("x-ms-copy-source", url.AsString());
+        AddHeaderValue("x-ms-copy-source", url.AsString());
       }
       // DestContainer overrides the Container property only when it is non-empty.
       ExtraData.SetTo(((CryptoBase)this).GetStringLength(destContainer) > 0 ? destContainer : container.AsString());
       ExtraData.TrimSpaces();
       this.BuildUrl(ExtraData.AsString(), destBlob, url);
-      G("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
       if (sendMetadataOnCopy)
       {
         AddMetadataHeaders(metadata);
@@ -737,13 +737,13 @@ namespace CloudStorage2 {
       // exists. Otherwise the IfMatch property is sent.
       if (!base.Overwrite)
       {
-        u("If-None-Match", "*");
+        AddHeaderValue("If-None-Match", "*");
       }
       else
       {
-        G("If-Match", ifMatch.AsString());
+        AddHeaderValueIfSet("If-Match", ifMatch.AsString());
       }
-      l(url.AsString(), 5, "");
+      SendRequestBody(url.AsString(), 5, "");
       ReadCopyStatus();
       // A copy id is returned only while the copy is still pending. A copy that completes
       // synchronously returns an empty string.
@@ -752,7 +752,7 @@ namespace CloudStorage2 {
     public void CreateBlob(string blob, int blobType, long pageBlobSize)
     {
       CheckContainer();
-      Z(blob, "Blob must be specified when calling this method.", true);
+      EnsureValue(blob, "Blob must be specified when calling this method.", true);
       // Server-side copy from a URL is only valid for block blobs.
       if (copySourceUrl.CharCount() > 0 && blobType != 0)
         throw new CryptoException(202, "When creating a blob from url, the blob type must be BlockBlob.");
@@ -765,8 +765,8 @@ namespace CloudStorage2 {
       TextBuffer url;
       if (blobType == 0 && copySourceUrl.CharCount() == 0)
       {
-        this.yh();
-        dataSize = ni(data);
+        this.RequireReadableLocalFile();
+        dataSize = UploadLength(data);
         // A SimpleUploadLimit of -1 disables block uploads entirely. A single request is then
         // capped at 5 GiB (5368709120 bytes), and larger data is rejected here.
         if (simpleUploadLimit == -1 && dataSize > 5368709120)
@@ -788,11 +788,11 @@ namespace CloudStorage2 {
       url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       FormatBlobType(blobType, ExtraData);
-      u("x-ms-blob-type", ExtraData.AsString());
-      G("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValue("x-ms-blob-type", ExtraData.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
       if (blobType == 1)
       {
-        f("x-ms-blob-content-length", pageBlobSize);
+        AddHeaderValueLong("x-ms-blob-content-length", pageBlobSize);
       }
       if (sendMetadata)
       {
@@ -800,22 +800,22 @@ namespace CloudStorage2 {
       }
       if (!base.Overwrite)
       {
-        u("If-None-Match", "*");
+        AddHeaderValue("If-None-Match", "*");
       }
       else
       {
-        G("If-Match", ifMatch.AsString());
+        AddHeaderValueIfSet("If-Match", ifMatch.AsString());
       }
       if (blobType == 0)
       {
         if (copySourceUrl.CharCount() > 0)
         {
-          u("x-ms-copy-source", copySourceUrl.AsString());
-          l(url.AsString(), 5, "");
+          AddHeaderValue("x-ms-copy-source", copySourceUrl.AsString());
+          SendRequestBody(url.AsString(), 5, "");
         }
         else if (dataSize > simpleUploadLimit && !(simpleUploadLimit == -1))
         {
-          l(url.AsString(), 5, "");
+          SendRequestBody(url.AsString(), 5, "");
           UploadInBlocks(blob, dataSize);
         }
         else
@@ -825,7 +825,7 @@ namespace CloudStorage2 {
       }
       else
       {
-        l(url.AsString(), 5, "");
+        SendRequestBody(url.AsString(), 5, "");
       }
     }
     public void CreateContainer()
@@ -838,48 +838,48 @@ namespace CloudStorage2 {
       {
         AddMetadataHeaders(metadata);
       }
-      l(url.AsString(), 5, "");
+      SendRequestBody(url.AsString(), 5, "");
     }
     public string CreateSnapshot(string blob)
     {
       CheckContainer();
-      Z(blob, "Blob must be specified when calling this method.", true);
+      EnsureValue(blob, "Blob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "snapshot");
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
       if (sendMetadataOnSnapshot)
       {
         AddMetadataHeaders(metadata);
       }
-      l(url.AsString(), 5, "");
-      return nG("x-ms-snapshot");
+      SendRequestBody(url.AsString(), 5, "");
+      return ResponseHeader("x-ms-snapshot");
     }
     public void ConnectTo(string blob, int deleteAction)
     {
       CheckContainer();
-      Z(blob, "Blob must be specified when calling this method.", true);
+      EnsureValue(blob, "Blob must be specified when calling this method.", true);
       // When Snapshot is set, only that snapshot is deleted and DeleteAction is ignored.
       if (snapshot.CharCount() == 0 && (deleteAction < 0 || deleteAction > 2))
         throw new CryptoException(202, "DeleteAction must be 0, 1, or 2.");
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
       if (snapshot.CharCount() > 0)
       {
         SetQueryParameter("snapshot", snapshot.AsString());
       }
       else if (!(deleteAction < 1))
       {
-        u("x-ms-delete-snapshots", deleteAction == 1 ? "only" : "include");
+        AddHeaderValue("x-ms-delete-snapshots", deleteAction == 1 ? "only" : "include");
       }
       if (deletePermanently)
       {
         SetQueryParameter("deletetype", "permanent");
       }
-      l(url.AsString(), 6, "");
+      SendRequestBody(url.AsString(), 6, "");
     }
     public void DeleteContainer()
     {
@@ -887,49 +887,49 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), "", url);
       SetQueryParameter("restype", "container");
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
-      l(url.AsString(), 6, "");
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
+      SendRequestBody(url.AsString(), 6, "");
     }
     public void DownloadBlob(string blob)
     {
       CheckContainer();
-      Z(blob, "Blob must be specified when calling this method.", true);
+      EnsureValue(blob, "Blob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       TextBuffer range = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      Z("snapshot", snapshot.AsString());
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
-      nP(range);
-      G("x-ms-range", range.AsString());
+      PutQueryParameterIfSet("snapshot", snapshot.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
+      WriteRangeHeader(range);
+      AddHeaderValueIfSet("x-ms-range", range.AsString());
       try
       {
-        nq(true);
-        nJ(true);
-        a(url.AsString(), 1, "", false);
+        BeginResume(true);
+        StartDownload(true);
+        SendRequestBody(url.AsString(), 1, "", false);
       }
       finally
       {
-        this.yM();
+        this.AbortTransfer();
       }
-      M(data, true);
+      FinishDownload(data, true);
     }
     public void GetBlobProperties(string blob)
     {
       CheckContainer();
-      Z(blob, "Blob must be specified when calling this method.", true);
-      G("If-Match", ifMatch.AsString());
+      EnsureValue(blob, "Blob must be specified when calling this method.", true);
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
       // A lease id is not sent when reading a snapshot.
       if (snapshot.CharCount() == 0)
       {
-        G("x-ms-lease-id", leaseId.AsString());
+        AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
       }
       ProfileRecord info = new ProfileRecord();
       FetchBlobInfo(blob, snapshot.AsString(), info);
       ReadCopyStatus();
       // The committed block count is recorded from the response header on every properties call.
-      appendedBlockCount = ((CryptoBase)this).ParseLong(nG("x-ms-blob-committed-block-count"));
+      appendedBlockCount = ((CryptoBase)this).ParseLong(ResponseHeader("x-ms-blob-committed-block-count"));
       blobs.Clear();
       blobs.Add(info);
       metadata.Clear();
@@ -949,11 +949,11 @@ namespace CloudStorage2 {
       this.BuildUrl(container.AsString(), "", url);
       SetQueryParameter("restype", "container");
       SetQueryParameter("comp", "acl");
-      G("x-ms-lease-id", leaseId.AsString());
-      l(url.AsString(), 1, "");
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      SendRequestBody(url.AsString(), 1, "");
       accessPolicies.Clear();
       ParseAccessPolicies();
-      return ParsePublicAccess(nG("x-ms-blob-public-access"));
+      return ParsePublicAccess(ResponseHeader("x-ms-blob-public-access"));
     }
     public void GetContainerProperties()
     {
@@ -961,8 +961,8 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), "", url);
       SetQueryParameter("restype", "container");
-      G("x-ms-lease-id", leaseId.AsString());
-      l(url.AsString(), 3, "");
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      SendRequestBody(url.AsString(), 3, "");
       StatusRecord2 info = new StatusRecord2();
       ReadContainerProperties(container.AsString(), info);
       containers.Clear();
@@ -980,15 +980,15 @@ namespace CloudStorage2 {
     public string GenerateSasToken(string blob, string permissions, string startTime, string expiryTime)
     {
       CheckContainer();
-      nd(account.AsString(), "The Account property must be set before calling this method.");
-      nd(accessKey.AsString(), "The AccessKey property must be set before calling this method.");
-      int index = nn(queryParams, "si");
+      EnsureValue(account.AsString(), "The Account property must be set before calling this method.");
+      EnsureValue(accessKey.AsString(), "The AccessKey property must be set before calling this method.");
+      int index = EntryIndex(queryParams, "si");
       // With a non-empty "si" parameter, permissions and expiry may come from the stored access
       // policy, so they are not required here.
       if (index < 0 || ((CryptoBase)this).GetStringLength(((CompareKey)queryParams[index]).GetSecondary()) == 0)
       {
-        nd(permissions, "Permissions must be specified when calling this method unless a non-empty \"si\" query parameter is present.");
-        nd(expiryTime, "ExpiryTime must be specified when calling this method unless a non-empty \"si\" query parameter is present.");
+        EnsureValue(permissions, "Permissions must be specified when calling this method unless a non-empty \"si\" query parameter is present.");
+        EnsureValue(expiryTime, "ExpiryTime must be specified when calling this method unless a non-empty \"si\" query parameter is present.");
       }
       // The buffer is cleared because it receives both the signature and the final token URL.
       ExtraData.Reset();
@@ -998,9 +998,9 @@ namespace CloudStorage2 {
         // All token fields must be in place before signing. "sig" is added only after the
         // signature has been computed over them.
         SetQueryParameter("sv", apiVersion.AsString());
-        Z("sp", permissions);
-        Z("st", startTime);
-        Z("se", expiryTime);
+        PutQueryParameterIfSet("sp", permissions);
+        PutQueryParameterIfSet("st", startTime);
+        PutQueryParameterIfSet("se", expiryTime);
         // Resource type: "bs" for a blob snapshot, "b" for a blob, and "c" for a container when no
         // blob is given.
         if (((CryptoBase)this).GetStringLength(blob) > 0)
@@ -1061,22 +1061,22 @@ namespace CloudStorage2 {
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "lease");
       FormatLeaseAction(leaseAction, ExtraData);
-      u("x-ms-lease-action", ExtraData.AsString());
+      AddHeaderValue("x-ms-lease-action", ExtraData.AsString());
       // An empty blob name targets the container's lease. If-Match is sent only for blob leases.
       if (((CryptoBase)this).GetStringLength(blob) == 0)
       {
         SetQueryParameter("restype", "container");
       }
       else {
-        G("If-Match", ifMatch.AsString());
+        AddHeaderValueIfSet("If-Match", ifMatch.AsString());
       }
       if (leaseAction >= 1 && !(leaseAction > 3))
       {
-        u("x-ms-lease-id", leaseId.AsString());
+        AddHeaderValue("x-ms-lease-id", leaseId.AsString());
       }
       if (leaseAction == 0 || leaseAction == 2)
       {
-        G("x-ms-proposed-lease-id", newLeaseId);
+        AddHeaderValueIfSet("x-ms-proposed-lease-id", newLeaseId);
       }
       if (leaseAction == 0)
       {
@@ -1086,13 +1086,13 @@ namespace CloudStorage2 {
       {
         AddHeader("x-ms-lease-break-period", duration);
       }
-      l(url.AsString(), 5, "");
+      SendRequestBody(url.AsString(), 5, "");
       // After the request, actions 0 (acquire) and 1 (renew) take the lease id the server returns,
       // 2 (change) adopts the new id, and 3 (release) clears it. Action 4 (break) leaves LeaseId
       // unchanged.
       if (!(leaseAction > 1))
       {
-        leaseId.SetTo(nG("x-ms-lease-id"));
+        leaseId.SetTo(ResponseHeader("x-ms-lease-id"));
       }
       else if (leaseAction == 2) {
         leaseId.SetTo(newLeaseId);
@@ -1102,7 +1102,7 @@ namespace CloudStorage2 {
       }
       // LeaseBreakPeriod is meaningful only after a break and is reset to -1 by every other
       // action.
-      leaseBreakPeriod = (leaseAction == 4)? ParseInt(nG("x-ms-lease-time")): -1;
+      leaseBreakPeriod = (leaseAction == 4)? ParseInt(ResponseHeader("x-ms-lease-time")): -1;
     }
     public void ListBlobs()
     {
@@ -1111,10 +1111,10 @@ namespace CloudStorage2 {
       this.BuildUrl(container.AsString(), "", url);
       SetQueryParameter("restype", "container");
       SetQueryParameter("comp", "list");
-      Z("marker", blobMarker.AsString());
-      Z("prefix", prefix.AsString());
-      Z("delimiter", delimiter.AsString());
-      n(maxResults > 0, "maxresults", maxResults);
+      PutQueryParameterIfSet("marker", blobMarker.AsString());
+      PutQueryParameterIfSet("prefix", prefix.AsString());
+      PutQueryParameterIfSet("delimiter", delimiter.AsString());
+      PutQueryParameterIfInt(maxResults > 0, "maxresults", maxResults);
       ValueList include = new ValueList();
       if (includeSoftDeleted)
       {
@@ -1132,9 +1132,9 @@ namespace CloudStorage2 {
       {
         include.AddText("uncommittedblobs");
       }
-      u(include, ",", ExtraData);
-      Z("include", ExtraData.AsString());
-      l(url.AsString(), 1, "");
+      JoinList(include, ",", ExtraData);
+      PutQueryParameterIfSet("include", ExtraData.AsString());
+      SendRequestBody(url.AsString(), 1, "");
       // Results accumulate across pages only when AccumulatePages is set and a continuation marker is in use.
       // Otherwise each call starts a fresh collection.
       if (!AccumulatePages || blobMarker.CharCount() == 0)
@@ -1155,14 +1155,14 @@ namespace CloudStorage2 {
     public void PutBlockList(string blob, int blockListType)
     {
       CheckContainer();
-      Z(blob, "BlockBlob must be specified when calling this method.", true);
+      EnsureValue(blob, "BlockBlob must be specified when calling this method.", true);
       // BlockListType is ignored when a snapshot is requested.
       if (snapshot.CharCount() == 0 && (blockListType < 0 || blockListType > 2))
         throw new CryptoException(202, "BlockListType must be 0, 1, or 2.");
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "blocklist");
-      G("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
       if (snapshot.CharCount() > 0)
       {
         SetQueryParameter("snapshot", snapshot.AsString());
@@ -1171,7 +1171,7 @@ namespace CloudStorage2 {
         FormatBlockListType(blockListType, true, ExtraData);
         SetQueryParameter("blocklisttype", ExtraData.AsString());
       }
-      l(url.AsString(), 1, "");
+      SendRequestBody(url.AsString(), 1, "");
       ParseBlockList();
     }
     public void ListContainers()
@@ -1180,9 +1180,9 @@ namespace CloudStorage2 {
       ValueList include = new ValueList();
       this.BuildUrl("", "", url);
       SetQueryParameter("comp", "list");
-      Z("marker", containerMarker.AsString());
-      Z("prefix", prefix.AsString());
-      n(maxResults > 0, "maxresults", maxResults);
+      PutQueryParameterIfSet("marker", containerMarker.AsString());
+      PutQueryParameterIfSet("prefix", prefix.AsString());
+      PutQueryParameterIfInt(maxResults > 0, "maxresults", maxResults);
       if (includeMetadata)
       {
         include.AddText("metadata");
@@ -1195,9 +1195,9 @@ namespace CloudStorage2 {
       {
         include.AddText("system");
       }
-      u(include, ",", ExtraData);
-      Z("include", ExtraData.AsString());
-      l(url.AsString(), 1, "");
+      JoinList(include, ",", ExtraData);
+      PutQueryParameterIfSet("include", ExtraData.AsString());
+      SendRequestBody(url.AsString(), 1, "");
       // Container pages accumulate under the same rule as blob listings.
       if (!AccumulatePages || containerMarker.CharCount() == 0)
       {
@@ -1213,48 +1213,48 @@ namespace CloudStorage2 {
     public void ListPageRanges(string blob)
     {
       CheckContainer();
-      Z(blob, "PageBlob must be specified when calling this method.", true);
+      EnsureValue(blob, "PageBlob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "pagelist");
-      Z("snapshot", snapshot.AsString());
-      Z("prevsnapshot", previousSnapshot.AsString());
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
+      PutQueryParameterIfSet("snapshot", snapshot.AsString());
+      PutQueryParameterIfSet("prevsnapshot", previousSnapshot.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
       if (Range.CharCount() > 0)
       {
         ExtraData.SetTo("bytes=");
         ExtraData.AppendText(Range.AsString());
-        G("x-ms-range", ExtraData.AsString());
+        AddHeaderValueIfSet("x-ms-range", ExtraData.AsString());
       }
-      l(url.AsString(), 1, "");
+      SendRequestBody(url.AsString(), 1, "");
       ParsePageRanges();
     }
     public string CompareOrdinal(string blob, string blockId)
     {
       CheckContainer();
-      Z(blob, "BlockBlob must be specified when calling this method.", true);
-      nd(blockId, "BlockId must be specified when calling this method.");
+      EnsureValue(blob, "BlockBlob must be specified when calling this method.", true);
+      EnsureValue(blockId, "BlockId must be specified when calling this method.");
       PutBlockCore(blob, blockId, ExtraData, null);
       return ExtraData.AsString();
     }
     public void SetCookie(string blob, string blockList)
     {
       CheckContainer();
-      Z(blob, "BlockBlob must be specified when calling this method.", true);
+      EnsureValue(blob, "BlockBlob must be specified when calling this method.", true);
       try
       {
         if (!InBatch)
         {
           InBatch = true;
-          this.yJ();
+          this.DropRawData();
         }
         // Caller-supplied extra headers are parked and cleared while the existing blob is read, so
         // they are not sent on that read. They are restored before the commit request is built.
         TextBuffer savedHeaders = new TextBuffer();
         ProfileRecord info = new ProfileRecord();
         ObjectList existingMetadata = new ObjectList();
-        G("If-Match", ifMatch.AsString());
+        AddHeaderValueIfSet("If-Match", ifMatch.AsString());
         savedHeaders.SetFrom(otherHeaders);
         otherHeaders.Reset();
         // A failed read is swallowed so a block list can still be committed for a blob that does
@@ -1281,25 +1281,25 @@ namespace CloudStorage2 {
         SetQueryParameter("comp", "blocklist");
         // When the blob was read, its own ETag is sent as If-Match. The commit then fails if the
         // blob changed after it was read, and the IfMatch property is only a fallback.
-        G("If-Match", (((CryptoBase)this).GetStringLength(info.GetNotes()) > 0) ? info.GetNotes() : ifMatch.AsString());
+        AddHeaderValueIfSet("If-Match", (((CryptoBase)this).GetStringLength(info.GetNotes()) > 0) ? info.GetNotes() : ifMatch.AsString());
         // Unless metadata is explicitly sent on commit, the blob's existing metadata is re-sent so
         // the commit does not drop it.
         AddMetadataHeaders(sendMetadataOnPutBlockList ? metadata : existingMetadata);
         if (info.IsVerified())
         {
-          G("x-ms-lease-id", leaseId.AsString());
+          AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
         }
         // The blob's current content headers are preserved, but only when the caller has not
         // supplied any "x-ms-blob-" header of their own. A single caller header disables the whole
         // carry-over.
         if (!otherHeaders.ContainsIgnoreCase("x-ms-blob-"))
         {
-          G("x-ms-blob-cache-control", info.GetOwner());
-          G("x-ms-blob-content-disposition", info.GetEmail());
-          G("x-ms-blob-content-encoding", info.GetPhone());
-          G("x-ms-blob-content-language", info.GetAddress());
-          G("x-ms-blob-content-md5", info.GetCity());
-          G("x-ms-blob-content-type", info.GetCountry());
+          AddHeaderValueIfSet("x-ms-blob-cache-control", info.GetOwner());
+          AddHeaderValueIfSet("x-ms-blob-content-disposition", info.GetEmail());
+          AddHeaderValueIfSet("x-ms-blob-content-encoding", info.GetPhone());
+          AddHeaderValueIfSet("x-ms-blob-content-language", info.GetAddress());
+          AddHeaderValueIfSet("x-ms-blob-content-md5", info.GetCity());
+          AddHeaderValueIfSet("x-ms-blob-content-type", info.GetCountry());
         }
         GetCodePage();
         // The request body is built as a BlockList element, and the close calls must match the
@@ -1323,7 +1323,7 @@ namespace CloudStorage2 {
         }
         base.Settings.R();
         base.Settings.EndDocument();
-        l(url.AsString(), 5, base.Settings.OutputText());
+        SendRequestBody(url.AsString(), 5, base.Settings.OutputText());
       }
       finally
       {
@@ -1364,7 +1364,7 @@ namespace CloudStorage2 {
         RequestSigner.AppendPath(copySourceUrl.AsString(), path);
         TextBuffer sourceContainer = new TextBuffer();
         TextBuffer sourceBlob = new TextBuffer();
-        IEngineOptions.y(path.AsString(), sourceContainer, sourceBlob, true);
+        IEngineOptions.SplitPathAt(path.AsString(), sourceContainer, sourceBlob, true);
         // The source container is swapped in only for the properties call and is always restored
         // in the finally block, even when the call fails. GetBlobProperties also replaces the
         // blobs and metadata collections, so after this the caller's listing holds only the source
@@ -1399,7 +1399,7 @@ namespace CloudStorage2 {
     public void WritePages(string blob, long writeOffset)
     {
       CheckContainer();
-      Z(blob, "PageBlob must be specified when calling this method.", true);
+      EnsureValue(blob, "PageBlob must be specified when calling this method.", true);
       // Writes must start on a 512-byte page boundary.
       if (writeOffset < 0 || writeOffset % 512 != 0)
         throw new CryptoException(202, "WriteOffset must be greater than or equal to 0, and a multiple of 512.");
@@ -1408,8 +1408,8 @@ namespace CloudStorage2 {
       TextBuffer url;
       if (copySourceUrl.CharCount() == 0)
       {
-        this.yh();
-        long size = ni(data);
+        this.RequireReadableLocalFile();
+        long size = UploadLength(data);
         // The range covers exactly the data size. For example, 1024 bytes at offset 512 give
         // "bytes=512-1535".
         range.SetFormatted("bytes=%lld-%lld", writeOffset, writeOffset + size - 1);
@@ -1420,15 +1420,15 @@ namespace CloudStorage2 {
       url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "page");
-      u("x-ms-page-write", "update");
-      u("x-ms-range", range.AsString());
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
+      AddHeaderValue("x-ms-page-write", "update");
+      AddHeaderValue("x-ms-range", range.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
       if (copySourceUrl.CharCount() > 0)
       {
-        u("x-ms-copy-source", copySourceUrl.AsString());
-        u("x-ms-source-range", sourceRange.AsString());
-        l(url.AsString(), 5, "");
+        AddHeaderValue("x-ms-copy-source", copySourceUrl.AsString());
+        AddHeaderValue("x-ms-source-range", sourceRange.AsString());
+        SendRequestBody(url.AsString(), 5, "");
       }
       else {
         UploadData(url.AsString(), false);
@@ -1439,7 +1439,7 @@ namespace CloudStorage2 {
       // A blob name is meaningful only inside a container.
       if (container.CharCount() == 0 && ((CryptoBase)this).GetStringLength(blob) > 0)
         throw new CryptoException(202, "The Container property must be set if Blob is non-empty.");
-      int method = n(httpMethod, 1);
+      int method = ToHttpMethod(httpMethod, 1);
       // Only GET, HEAD, POST, PUT and DELETE method codes are accepted.
       bool invalid = !(method == 1 || method == 3 || method == 2 || method == 5 || method == 6);
       if (invalid)
@@ -1448,17 +1448,17 @@ namespace CloudStorage2 {
       this.BuildUrl(container.AsString(), blob, url);
       if (((CryptoBase)this).GetStringLength(blob) > 0)
       {
-        Z("snapshot", snapshot.AsString());
+        PutQueryParameterIfSet("snapshot", snapshot.AsString());
       }
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
-      C(false, -1, false);
-      a(url.AsString(), method, requestBody, false);
-      M(data, false);
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
+      StartDownloadWithProgress(false, -1, false);
+      SendRequestBody(url.AsString(), method, requestBody, false);
+      FinishDownload(data, false);
       if (base.IsXmlContent())
       {
         TextBuffer response = new TextBuffer();
-        ns(response);
+        FetchResponseText(response);
         OnComplete(response);
       }
     }
@@ -1471,11 +1471,11 @@ namespace CloudStorage2 {
       this.BuildUrl(container.AsString(), "", url);
       SetQueryParameter("restype", "container");
       SetQueryParameter("comp", "acl");
-      G("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
       // Access level 0 sends no header, which leaves the container without public access.
       if (publicAccess > 0)
       {
-        u("x-ms-blob-public-access", publicAccess == 1 ? "blob" : "container");
+        AddHeaderValue("x-ms-blob-public-access", publicAccess == 1 ? "blob" : "container");
       }
       GetCodePage();
       // Each policy becomes a SignedIdentifier element with an Id and an AccessPolicy holding
@@ -1496,32 +1496,32 @@ namespace CloudStorage2 {
       }
       base.Settings.R();
       base.Settings.EndDocument();
-      l(url.AsString(), 5, base.Settings.OutputText());
+      SendRequestBody(url.AsString(), 5, base.Settings.OutputText());
     }
     public void UndeleteBlob(string blob)
     {
       CheckContainer();
-      Z(blob, "Blob must be specified when calling this method.", true);
+      EnsureValue(blob, "Blob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "undelete");
-      l(url.AsString(), 5, "");
+      SendRequestBody(url.AsString(), 5, "");
     }
     public void UndeleteContainer(string containerName, string version)
     {
-      Z(containerName, "Container must be specified when calling this method.", true);
+      EnsureValue(containerName, "Container must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       this.BuildUrl(containerName, "", url);
       SetQueryParameter("restype", "container");
       SetQueryParameter("comp", "undelete");
-      u("x-ms-deleted-container-name", containerName);
-      u("x-ms-deleted-container-version", version);
-      l(url.AsString(), 5, "");
+      AddHeaderValue("x-ms-deleted-container-name", containerName);
+      AddHeaderValue("x-ms-deleted-container-version", version);
+      SendRequestBody(url.AsString(), 5, "");
     }
     public void SetBlobProperties(string blob)
     {
       CheckContainer();
-      Z(blob, "Blob must be specified when calling this method.", true);
+      EnsureValue(blob, "Blob must be specified when calling this method.", true);
       ProfileRecord info = FindBlob(blob);
       if (info == null)
       {
@@ -1534,31 +1534,31 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "properties");
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
-      G("x-ms-blob-cache-control", info.GetOwner());
-      G("x-ms-blob-content-disposition", info.GetEmail());
-      G("x-ms-blob-content-encoding", info.GetPhone());
-      G("x-ms-blob-content-language", info.GetAddress());
-      G("x-ms-blob-content-md5", info.GetCity());
-      G("x-ms-blob-content-type", info.GetCountry());
-      l(url.AsString(), 5, "");
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
+      AddHeaderValueIfSet("x-ms-blob-cache-control", info.GetOwner());
+      AddHeaderValueIfSet("x-ms-blob-content-disposition", info.GetEmail());
+      AddHeaderValueIfSet("x-ms-blob-content-encoding", info.GetPhone());
+      AddHeaderValueIfSet("x-ms-blob-content-language", info.GetAddress());
+      AddHeaderValueIfSet("x-ms-blob-content-md5", info.GetCity());
+      AddHeaderValueIfSet("x-ms-blob-content-type", info.GetCountry());
+      SendRequestBody(url.AsString(), 5, "");
     }
     public void SetBlobMetadata(string blob)
     {
       CheckContainer();
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      D(((CryptoBase)this).GetStringLength(blob) == 0, "restype", "container");
+      PutQueryParameterIf(((CryptoBase)this).GetStringLength(blob) == 0, "restype", "container");
       SetQueryParameter("comp", "metadata");
-      G("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
       AddMetadataHeaders(metadata);
-      l(url.AsString(), 5, "");
+      SendRequestBody(url.AsString(), 5, "");
     }
     public void ResizePageBlob(string blob, long newSize, int sequenceNumAction, long newSequenceNum)
     {
       CheckContainer();
-      Z(blob, "PageBlob must be specified when calling this method.", true);
+      EnsureValue(blob, "PageBlob must be specified when calling this method.", true);
       // -1 leaves the size unchanged. Any other value must be a non-negative multiple of 512.
       if (newSize != -1 && (newSize < 0 || newSize % 512 != 0))
         throw new CryptoException(202, "NewSize must be -1, or a value that is greater than or equal to 0 and a multiple of 512.");
@@ -1570,22 +1570,22 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
       SetQueryParameter("comp", "properties");
-      G("x-ms-lease-id", leaseId.AsString());
-      G("If-Match", ifMatch.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("If-Match", ifMatch.AsString());
       if (!(newSize == -1))
       {
-        f("x-ms-blob-content-length", newSize);
+        AddHeaderValueLong("x-ms-blob-content-length", newSize);
       }
       if (sequenceNumAction != 0)
       {
         this.FormatSequenceNumAction(sequenceNumAction, ExtraData);
-        u("x-ms-sequence-number-action", ExtraData.AsString());
+        AddHeaderValue("x-ms-sequence-number-action", ExtraData.AsString());
         if (!(sequenceNumAction < 2))
         {
-          f("x-ms-blob-sequence-number", newSequenceNum);
+          AddHeaderValueLong("x-ms-blob-sequence-number", newSequenceNum);
         }
       }
-      l(url.AsString(), 5, "");
+      SendRequestBody(url.AsString(), 5, "");
     }
     private void AddMetadataHeaders(ObjectList entries)
     {
@@ -1602,7 +1602,7 @@ namespace CloudStorage2 {
           name.SetTo("x-ms-meta-");
           name.AppendText(entry.GetName());
         }
-        u(name.AsString(), entry.GetValue());
+        AddHeaderValue(name.AsString(), entry.GetValue());
       }
     }
     private void BuildUrl(string containerName, string blob, TextBuffer url)
@@ -1634,7 +1634,7 @@ namespace CloudStorage2 {
       if (((CryptoBase)this).GetStringLength(blockList) == 0)
         return;
       ValueList items = new ValueList();
-      e(blockList, blockListSeparator.AsString(), items, false, false, true);
+      SplitList(blockList, blockListSeparator.AsString(), items, false, false, true);
       if (items.GetCount() == 0)
         throw new CryptoException(202, "Malformed block list string.");
       // The existing list is replaced only after the string has been split successfully.
@@ -1687,8 +1687,8 @@ namespace CloudStorage2 {
     {
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.AsString(), blob, url);
-      Z("snapshot", snapshotId);
-      l(url.AsString(), 3, "");
+      PutQueryParameterIfSet("snapshot", snapshotId);
+      SendRequestBody(url.AsString(), 3, "");
       this.ReadBlobProperties(blob, snapshotId, info);
     }
     /// <summary>
@@ -1792,31 +1792,31 @@ namespace CloudStorage2 {
     private void ReadBlobProperties(string blob, string snapshotId, ProfileRecord info)
     {
       info.ResetProfile();
-      info.SetName(nG("x-ms-access-tier"));
-      info.SetTitle(nG("x-ms-access-tier-change-time"));
-      info.SetActive(CompareIgnoreCase("true", nG("x-ms-access-tier-inferred")) == 0);
-      info.SetAuthor(nG("x-ms-archive-status"));
-      info.SetOwner(nG("Cache-Control"));
+      info.SetName(ResponseHeader("x-ms-access-tier"));
+      info.SetTitle(ResponseHeader("x-ms-access-tier-change-time"));
+      info.SetActive(CompareIgnoreCase("true", ResponseHeader("x-ms-access-tier-inferred")) == 0);
+      info.SetAuthor(ResponseHeader("x-ms-archive-status"));
+      info.SetOwner(ResponseHeader("Cache-Control"));
       info.SetRegion(container.AsString());
-      info.SetEmail(nG("Content-Disposition"));
-      info.SetPhone(nG("Content-Encoding"));
-      info.SetAddress(nG("Content-Language"));
-      info.SetCreatedAt(((CryptoBase)this).ParseLong(nG("Content-Length")));
-      info.SetCity(nG("Content-MD5"));
-      info.SetCountry(nG("Content-Type"));
-      info.SetPostcode(nG("x-ms-creation-time"));
-      info.SetNotes(nG("ETag"));
-      info.SetVerified(CompareIgnoreCase("locked", nG("x-ms-lease-status")) == 0);
-      info.SetLocked(CompareIgnoreCase("infinite", nG("x-ms-lease-duration")) == 0);
-      info.SetLevel(ParseLeaseState(nG("x-ms-lease-state")));
-      info.SetNickname(this.ConvertDateFormat(nG("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
+      info.SetEmail(ResponseHeader("Content-Disposition"));
+      info.SetPhone(ResponseHeader("Content-Encoding"));
+      info.SetAddress(ResponseHeader("Content-Language"));
+      info.SetCreatedAt(((CryptoBase)this).ParseLong(ResponseHeader("Content-Length")));
+      info.SetCity(ResponseHeader("Content-MD5"));
+      info.SetCountry(ResponseHeader("Content-Type"));
+      info.SetPostcode(ResponseHeader("x-ms-creation-time"));
+      info.SetNotes(ResponseHeader("ETag"));
+      info.SetVerified(CompareIgnoreCase("locked", ResponseHeader("x-ms-lease-status")) == 0);
+      info.SetLocked(CompareIgnoreCase("infinite", ResponseHeader("x-ms-lease-duration")) == 0);
+      info.SetLevel(ParseLeaseState(ResponseHeader("x-ms-lease-state")));
+      info.SetNickname(this.ConvertDateFormat(ResponseHeader("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
       info.SetWebsite(blob);
       info.SetAvatarUrl(snapshotId);
-      info.SetScore(ParseBlobType(nG("x-ms-blob-type")));
+      info.SetScore(ParseBlobType(ResponseHeader("x-ms-blob-type")));
       // A sequence number is read only for page blobs (type 1).
       if (info.GetScore() == 1)
       {
-        info.SetUpdatedAt(((CryptoBase)this).ParseLong(nG("x-ms-blob-sequence-number")));
+        info.SetUpdatedAt(((CryptoBase)this).ParseLong(ResponseHeader("x-ms-blob-sequence-number")));
       }
     }
     private void ParseBlobList()
@@ -2000,15 +2000,15 @@ namespace CloudStorage2 {
     private void ReadContainerProperties(string name, StatusRecord2 info)
     {
       info.ResetRecord();
-      info.SetCode(nG("ETag"));
-      info.SetReady(CompareIgnoreCase("true", nG("x-ms-has-immutability-policy")) == 0);
-      info.SetOpen(CompareIgnoreCase("true", nG("x-ms-has-legal-hold")) == 0);
-      info.SetPending(CompareIgnoreCase("locked", nG("x-ms-lease-status")) == 0);
-      info.SetHidden(CompareIgnoreCase("infinite", nG("x-ms-lease-duration")) == 0);
-      info.SetPriority(ParseLeaseState(nG("x-ms-lease-state")));
-      info.SetDescription(this.ConvertDateFormat(nG("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
+      info.SetCode(ResponseHeader("ETag"));
+      info.SetReady(CompareIgnoreCase("true", ResponseHeader("x-ms-has-immutability-policy")) == 0);
+      info.SetOpen(CompareIgnoreCase("true", ResponseHeader("x-ms-has-legal-hold")) == 0);
+      info.SetPending(CompareIgnoreCase("locked", ResponseHeader("x-ms-lease-status")) == 0);
+      info.SetHidden(CompareIgnoreCase("infinite", ResponseHeader("x-ms-lease-duration")) == 0);
+      info.SetPriority(ParseLeaseState(ResponseHeader("x-ms-lease-state")));
+      info.SetDescription(this.ConvertDateFormat(ResponseHeader("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
       info.SetSummary(name);
-      info.SetWeight(ParsePublicAccess(nG("x-ms-blob-public-access")));
+      info.SetWeight(ParsePublicAccess(ResponseHeader("x-ms-blob-public-access")));
     }
     private void ParseContainerList()
     {
@@ -2086,10 +2086,10 @@ namespace CloudStorage2 {
     }
     private void ReadCopyStatus()
     {
-      copyId.SetTo(nG("x-ms-copy-id"));
-      copyProgress.SetTo(nG("x-ms-copy-progress"));
-      copyStatus.SetTo(nG("x-ms-copy-status"));
-      copyStatusDesc.SetTo(nG("x-ms-copy-status-description"));
+      copyId.SetTo(ResponseHeader("x-ms-copy-id"));
+      copyProgress.SetTo(ResponseHeader("x-ms-copy-progress"));
+      copyStatus.SetTo(ResponseHeader("x-ms-copy-status"));
+      copyStatusDesc.SetTo(ResponseHeader("x-ms-copy-status-description"));
     }
     private void ReadMetadataHeaders(ObjectList target)
     {
@@ -2144,7 +2144,7 @@ namespace CloudStorage2 {
         encodedId.SetTo(blockId);
       }
       SetQueryParameter("blockid", encodedId.AsString());
-      G("x-ms-lease-id", leaseId.AsString());
+      AddHeaderValueIfSet("x-ms-lease-id", leaseId.AsString());
       if (chunk != null)
       {
         OnData(url.AsString(), 5, chunk.ToBytes(), chunk.Count(), false);
@@ -2162,15 +2162,15 @@ namespace CloudStorage2 {
     }
     private void UploadData(string url, bool allowTransform)
     {
-      this.yh();
+      this.RequireReadableLocalFile();
       TextBuffer tempFile = new TextBuffer();
       bool tempCreated = false;
-      long size = ni(data);
+      long size = UploadLength(data);
       // Transformed data goes to a temporary file, whose size replaces the raw size. The file is
       // removed in finally.
       if (allowTransform && (size > 0 || UploadStream != null) && base.GetMaxRevisionResults())
       {
-        nd(tempFile);
+        MakeTempFileName(tempFile);
         this.E(tempFile.AsString(), true, data, UploadStream);
         tempCreated = true;
         size = ListPermissions(tempFile.AsString());
@@ -2178,19 +2178,19 @@ namespace CloudStorage2 {
       bool sendInline = DownloadResource(tempFile.AsString());
       try
       {
-        nX(size);
+        BeginUploadProgress(size);
         if (sendInline)
         {
           OnData(url, 5, data.ToBytes(), data.Count(), false);
         }
         else {
           signer.SetContentLength(size);
-          l(url, 5, "");
+          SendRequestBody(url, 5, "");
         }
       }
       finally
       {
-        this.yQ();
+        this.FinishProgress();
         if (tempCreated) SetParentsQuery(tempFile.AsString());
       }
     }
@@ -2204,7 +2204,7 @@ namespace CloudStorage2 {
       try
       {
         InBatch = true;
-        this.yJ();
+        this.DropRawData();
         // Data is uploaded only when the bytes already counted in StartByte are fewer than size. When
         // StartByte is 0 the block list is cleared first, so blocks from an earlier blob are not
         // committed with this one.
@@ -2216,13 +2216,13 @@ namespace CloudStorage2 {
           }
           if ((size > 0 || UploadStream != null) && base.GetMaxRevisionResults())
           {
-            nd(tempFile);
+            MakeTempFileName(tempFile);
             this.E(tempFile.AsString(), true, data, UploadStream);
             tempCreated = true;
             size = ListPermissions(tempFile.AsString());
           }
           uploadBlobName.SetTo(blob);
-          this.y(size, data, tempFile.AsString());
+          this.SendFragments(size, data, tempFile.AsString());
         }
         sendMetadataOnPutBlockList = sendMetadata;
         // An empty block list string keeps the blocks collected from the uploaded chunks, and
@@ -2256,7 +2256,7 @@ namespace CloudStorage2 {
       try
       {
         TextBuffer blockId = new TextBuffer();
-        nE(blockId);
+        StoreGeneratedId(blockId);
         PutBlockCore(uploadBlobName.AsString(), blockId.AsString(), ExtraData, chunk);
         // StartByte grows by each chunk's length and is compared with the total size in UploadInBlocks.
         StartByte += chunk.Count();
@@ -2275,7 +2275,7 @@ namespace CloudStorage2 {
       while (i < queryParams.Count)
       {
         CompareKey param = (CompareKey)queryParams[i];
-        if (forSigning && nA(QueryParameterList, param.GetPrimary()))
+        if (forSigning && HasEntry(QueryParameterList, param.GetPrimary()))
         {
         }
         else SetQueryParameter(param.GetPrimary(), param.GetSecondary());
@@ -2318,7 +2318,7 @@ namespace CloudStorage2 {
       if (question > -1)
       {
         ValueList pairs = new ValueList();
-        K(result.TextFrom(question + 1), "&", pairs);
+        SplitList(result.TextFrom(question + 1), "&", pairs);
         result.KeepRange(0, question);
         TextBuffer name = new TextBuffer();
         TextBuffer value = new TextBuffer();
@@ -2359,7 +2359,7 @@ namespace CloudStorage2 {
     {
       TextBuffer line = new TextBuffer();
       // The API version header is always sent, ahead of any caller headers.
-      u("x-ms-version", apiVersion.AsString());
+      AddHeaderValue("x-ms-version", apiVersion.AsString());
       StringTokenizer2 tokenizer = new StringTokenizer2();
       CompareKey header = null;
       tokenizer.Initialize(otherHeaders.AsString(), "\r\n");
@@ -2452,14 +2452,14 @@ namespace CloudStorage2 {
         ApplyHeaders();
         base.SetUrl(requestUrl.AsString());
         this.SetPostDataRange(body, 0, length);
-        this.t(method, flag);
+        this.RunRequest(method, flag);
       }
       finally
       {
         // Cleanup runs even when the request throws, so per-request state does not carry into the
         // next call.
-        if (!InBatch) this.yJ();
-        this.ya();
+        if (!InBatch) this.DropRawData();
+        this.KeepRawData();
         FinishRequest();
       }
     }
@@ -2475,7 +2475,7 @@ namespace CloudStorage2 {
     }
     protected internal override void CheckServerError()
     {
-      string errorCode = nG("x-ms-error-code");
+      string errorCode = ResponseHeader("x-ms-error-code");
       if (!(((CryptoBase)this).GetStringLength(errorCode) > 0))
         return;
       TextBuffer message = new TextBuffer();

@@ -455,11 +455,11 @@ namespace CloudStorage2 {
     }
     
     public void AbortUpload() {
-      nd(resumeUrl.AsString(), "ResumeURL must be set before calling this method.");
+      EnsureValue(resumeUrl.AsString(), "ResumeURL must be set before calling this method.");
       skipQueryParams = true;
       // A DELETE on the session URL aborts it, and local resume state is reset only after it
       // succeeds.
-      a(resumeUrl.AsString(), 6, "", false);
+      SendRequestBody(resumeUrl.AsString(), 6, "", false);
       resumeUrl.Reset();
       uploadExpDate.Reset();
       StartByte = 0;
@@ -467,7 +467,7 @@ namespace CloudStorage2 {
     }
     
     public void AddStringValue(string name, string value) {
-      H(queryParams, name, value, false);
+      PutEntry(queryParams, name, value, false);
     }
     
     public void SetupOAuth() {
@@ -489,12 +489,12 @@ namespace CloudStorage2 {
       PrimaryTree.cE();
       AddStringIfPresent("version", isFile? versionId.AsString(): "", 2);
       PrimaryTree.cE();
-      l(url.AsString(), 2, PrimaryTree.E());
+      SendRequestBody(url.AsString(), 2, PrimaryTree.E());
       return ParseResourceId(isFile);
     }
     
     public string CreateFolder(string folderName, string parentId) {
-      nd(folderName, "FolderName must be specified when calling this method.");
+      EnsureValue(folderName, "FolderName must be specified when calling this method.");
       ValidateResourceId("ParentId", parentId, false, true, true);
       base.IsUseCustomAWTEventQueue();
       PrimaryTree.cj();
@@ -504,7 +504,7 @@ namespace CloudStorage2 {
       base.AddStringValue("id", StripIdPrefix(((CryptoBase)this).GetStringLength(parentId) > 0? parentId: "d:0"));
       PrimaryTree.cE();
       PrimaryTree.cE();
-      l("https://api.box.com/2.0/folders", 2, PrimaryTree.E());
+      SendRequestBody("https://api.box.com/2.0/folders", 2, PrimaryTree.E());
       return ParseResourceId(false);
     }
     
@@ -526,7 +526,7 @@ namespace CloudStorage2 {
       BuildItemUrl("", fileId, url);
       base.SetQueryParameter("fields", "expiring_embed_link");
       skipQueryParams = true;
-      l(url.AsString(), 1, "");
+      SendRequestBody(url.AsString(), 1, "");
       SetPath("/json/expiring_embed_link/url");
       return IsAbsoluteTimeout();
     }
@@ -536,7 +536,7 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       BuildItemUrl("/metadata", resourceId, url);
       url.AppendFormatted("/%s/%s", new object[] {((CryptoBase)this).GetStringLength(scope) > 0? scope: "global", ((CryptoBase)this).GetStringLength(schema) > 0? schema: "properties"});
-      l(url.AsString(), 6, "");
+      SendRequestBody(url.AsString(), 6, "");
     }
 
     public void SetSslServerCaCerts(string resourceId) {
@@ -563,7 +563,7 @@ namespace CloudStorage2 {
           base.SetQueryParameter("recursive", "true");
         }
         SetOtherHeaders(headers.AsString());
-        l(url.AsString(), 6, "");
+        SendRequestBody(url.AsString(), 6, "");
       }
       finally {
         SetOtherHeaders(savedHeaders.AsString());
@@ -586,7 +586,7 @@ namespace CloudStorage2 {
       if (downloadType == 0) {
         size = GetFileSize(fileId, versionId.AsString());
         path.SetTo("/content");
-        Z("version", versionId.AsString());
+        PutQueryParameterIfSet("version", versionId.AsString());
         isContent = true;
       } else {
         TextBuffer value = new TextBuffer();
@@ -602,7 +602,7 @@ namespace CloudStorage2 {
       BuildItemUrl(path.AsString(), fileId, url);
       DownloadContent(url.AsString(), isContent, size);
       if (downloadType == 1) {
-        retryAfter.SetTo(nG("Retry-After"));
+        retryAfter.SetTo(ResponseHeader("Retry-After"));
         // A positive Retry-After means the thumbnail is still being generated, and error 700 is
         // raised so the caller retries.
         if (retryAfter.CharCount() > 0) {
@@ -614,7 +614,7 @@ namespace CloudStorage2 {
     public void GetCurrentUser() {
       clearContentType = true;
       base.SetQueryParameter("fields", accountFields.AsString());
-      l("https://api.box.com/2.0/users/me", 1, "");
+      SendRequestBody("https://api.box.com/2.0/users/me", 1, "");
       account.Reset();
       ParseAccount(account);
     }
@@ -641,7 +641,7 @@ namespace CloudStorage2 {
       if (!listAll) {
         url.AppendFormatted("/%s/%s", new object[] {scope, schema});
       }
-      l(url.AsString(), 1, "");
+      SendRequestBody(url.AsString(), 1, "");
       metadata.Clear();
       if (listAll) {
         ParseAllMetadata();
@@ -679,7 +679,7 @@ namespace CloudStorage2 {
       AddBoolValue("is_download_prevented", !allowDownload);
       PrimaryTree.cE();
       PrimaryTree.cE();
-      l(url.AsString(), 5, PrimaryTree.E());
+      SendRequestBody(url.AsString(), 5, PrimaryTree.E());
     }
     
     public void MoveFile(string resourceId, string parentId, string newName) {
@@ -694,20 +694,20 @@ namespace CloudStorage2 {
     }
     
     public void GetUploadSessionStatus() {
-      nd(resumeUrl.AsString(), "ResumeURL must be set before calling this method.");
+      EnsureValue(resumeUrl.AsString(), "ResumeURL must be set before calling this method.");
       skipQueryParams = true;
-      l(resumeUrl.AsString(), 1, "");
+      SendRequestBody(resumeUrl.AsString(), 1, "");
       ParseUploadSession();
     }
     
     public void AbortMultipartUpload(string fileId, string version) {
       ValidateResourceId("FileId", fileId, true, false, false);
-      nd(version, "VersionId must be specified when calling this method.");
+      EnsureValue(version, "VersionId must be specified when calling this method.");
       TextBuffer url = new TextBuffer();
       TextBuffer body = new TextBuffer();
       BuildItemUrl("/versions/current", fileId, url);
       body.SetFormatted("{\"type\":\"file_version\",\"id\":\"%s\"}", new object[] {version});
-      l(url.AsString(), 2, body.AsString());
+      SendRequestBody(url.AsString(), 2, body.AsString());
     }
     
     public void CreateFolderAt(string resourceId, string parentId, string newName) {
@@ -729,7 +729,7 @@ namespace CloudStorage2 {
       if (CompareOrdinal("{}", PrimaryTree.E()) == 0) {
         base.IsUseCustomAWTEventQueue(); clearContentType = true;
       }
-      l(url.AsString(), 2, PrimaryTree.E());
+      SendRequestBody(url.AsString(), 2, PrimaryTree.E());
     }
     
     public void RemoveSharedLink(string resourceId) {
@@ -742,7 +742,7 @@ namespace CloudStorage2 {
     }
 
     public void SendRequest(string httpMethod, string requestPath, string requestBody) {
-      int method = n(httpMethod, 1);
+      int method = ToHttpMethod(httpMethod, 1);
       // Method codes: 1 GET, 2 POST, 3 HEAD, 5 PUT, 6 DELETE.
       if (method != 1 && method != 3 && method != 2 && method != 5 && method != 6) {
         throw new CryptoException(202, "HttpMethod must be GET, HEAD, POST, PUT, or DELETE.");
@@ -760,12 +760,12 @@ namespace CloudStorage2 {
       if (((CryptoBase)this).GetStringLength(requestBody) == 0) {
         clearContentType = true;
       }
-      this.C(false, -1, false);
-      a(url.AsString(), method, requestBody, false);
-      M(content, false);
+      this.StartDownloadWithProgress(false, -1, false);
+      SendRequestBody(url.AsString(), method, requestBody, false);
+      FinishDownload(content, false);
       if (GetCharsetName()) {
         TextBuffer response = new TextBuffer();
-        ns(response);
+        FetchResponseText(response);
         OnComplete(response);
       }
     }
@@ -774,7 +774,7 @@ namespace CloudStorage2 {
       ValidateResourceId("FileId", fileId, true, false, false);
       TextBuffer url = new TextBuffer();
       BuildItemUrl("", fileId, url);
-      l(url.AsString(), 5, "{\"lock\":null}");
+      SendRequestBody(url.AsString(), 5, "{\"lock\":null}");
     }
 
     public void UpdateMetadata(string resourceId, string scope, string schema) {
@@ -804,7 +804,7 @@ namespace CloudStorage2 {
     }
     
     public string UploadNewFile(string fileName, string parentId) {
-      nd(fileName, "FileName must be specified when calling this method.");
+      EnsureValue(fileName, "FileName must be specified when calling this method.");
       ValidateResourceId("ParentId", parentId, false, true, true);
       BoxItem item = new BoxItem();
       item.SetName(fileName);
@@ -843,7 +843,7 @@ namespace CloudStorage2 {
     private void WriteMetadataValue(MetadataPatch patch, bool isProperties) {
       if (!isProperties && patch.GetValueType() == 2) {
         ValueList values = new ValueList();
-        K(patch.GetValue(), ",", values);
+        SplitList(patch.GetValue(), ",", values);
         AddArrayValues("", values, 2);
       }
       else {
@@ -914,7 +914,7 @@ namespace CloudStorage2 {
       // range or do not match are skipped.
       if (patch && metadataUpdateOrder.CharCount() > 0) {
         ValueList order = new ValueList();
-        K(metadataUpdateOrder.AsString(), ",", order);
+        SplitList(metadataUpdateOrder.AsString(), ",", order);
         MetadataPatch item = null;
         for (int i = 0; i < order.GetCount(); i++) {
           int index = order.GetInt(i);
@@ -958,7 +958,7 @@ namespace CloudStorage2 {
         if (patch) {
           SetContentType("application/json-patch+json");
         }
-        l(url.AsString(), patch? 5: 2, PrimaryTree.E());
+        SendRequestBody(url.AsString(), patch? 5: 2, PrimaryTree.E());
         // Items that were sent are reset to state 0 only after the request succeeds, so a failure
         // leaves them pending.
         for (int i = 0; i < sent.GetCount(); i++) {
@@ -975,7 +975,7 @@ namespace CloudStorage2 {
       TextBuffer savedHeaders = new TextBuffer();
       savedHeaders.SetTo(GetOtherHeaders());
       try {
-        nq(isContent);
+        BeginResume(isContent);
         // A nonzero offset resumes the download with an open-ended Range header starting at that
         // byte.
         if (StartByte > 0) {
@@ -989,14 +989,14 @@ namespace CloudStorage2 {
           SetOtherHeaders(headers.AsString());
         }
         clearContentType = true;
-        J(isContent, size);
-        a(url, 1, "", false);
+        StartDownloadSized(isContent, size);
+        SendRequestBody(url, 1, "", false);
       }
       finally {
         SetOtherHeaders(savedHeaders.AsString());
-        yM();
+        AbortTransfer();
       }
-      M(content, isContent);
+      FinishDownload(content, isContent);
     }
     
     private BoxItem FindResource(string resourceId) {
@@ -1117,21 +1117,21 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       BuildItemUrl("", resourceId, url);
       // A caller-supplied fields parameter takes precedence over the default resource fields.
-      if (!nA(QueryParameterList, "fields")) {
+      if (!HasEntry(QueryParameterList, "fields")) {
         base.SetQueryParameter("fields", resourceFields.AsString());
       }
       try {
         // keepRequest makes the nested FinishRequest calls return early, so the query parameters
         // stay for the trash retry. The finally block then clears it and finishes for real.
         keepRequest = true;
-        l(url.AsString(), 1, "");
+        SendRequestBody(url.AsString(), 1, "");
       } 
       catch(CryptoException ex) {
         // Error 702 is raised by OnHeaders for "[trashed]" responses, so the item is fetched again
         // from its trash endpoint.
         if (ex.Code() == 702) {
           url.AppendText("/trash");
-          l(url.AsString(), 1, "");
+          SendRequestBody(url.AsString(), 1, "");
         }
         else {
           throw;
@@ -1209,7 +1209,7 @@ namespace CloudStorage2 {
     }
     
     private void ComputeSha1(ByteBuffer data, string fileName, bool closeStream, bool base64, TextBuffer hash) {
-      E("sha1", fileName, data, content, closeStream, base64, hash);
+      HashContent("sha1", fileName, data, content, closeStream, base64, hash);
     }
     
     private bool IsFolderId(string id) {
@@ -1236,7 +1236,7 @@ namespace CloudStorage2 {
       case 2:
         BuildItemUrl("/items", id, url);
         if (maxResults > 0) {
-          ((IEngineOptions)this).E("limit", maxResults);
+          ((IEngineOptions)this).PutQueryParameterInt("limit", maxResults);
         }
         if (mode == 0) {
           base.SetQueryParameter("usemarker", "true");
@@ -1254,13 +1254,13 @@ namespace CloudStorage2 {
         url.SetTo("https://api.box.com/2.0/search");
         base.SetQueryParameter("query", id);
         if (maxSearchResults > 0) {
-          ((IEngineOptions)this).E("limit", maxSearchResults);
+          ((IEngineOptions)this).PutQueryParameterInt("limit", maxSearchResults);
         }
         isContinuation = searchOffset.CharCount() > 0;
         if (isContinuation) {
           base.SetQueryParameter("offset", searchOffset.AsString());
         }
-        int index = nn(queryParams, "ancestor_folder_ids");
+        int index = EntryIndex(queryParams, "ancestor_folder_ids");
         if (index > -1) {
           CompareKey param = (CompareKey)queryParams[index];
           TextBuffer value = new TextBuffer();
@@ -1274,7 +1274,7 @@ namespace CloudStorage2 {
       case 3:
         BuildItemUrl("/versions", id, url);
         if (maxResults > 0) {
-          ((IEngineOptions)this).E("limit", maxResults);
+          ((IEngineOptions)this).PutQueryParameterInt("limit", maxResults);
         }
         isContinuation = versionsOffset.CharCount() > 0;
         if (isContinuation) {
@@ -1286,7 +1286,7 @@ namespace CloudStorage2 {
         base.SetQueryParameter("fields", resourceFields.AsString());        
       }
       clearContentType = true;
-      l(url.AsString(), 1, "");
+      SendRequestBody(url.AsString(), 1, "");
       // Results are added to the existing list only when this is a continuation of the same mode
       // and the accumulate flag is on. Otherwise the list starts empty.
       if (!(AccumulatePages && lastListMode == mode) || !isContinuation) {
@@ -1360,7 +1360,7 @@ namespace CloudStorage2 {
       if (base.PathExists("/json/my_tags")) {
         ValueList tags = new ValueList();
         ReadArrayTo(tags);
-        u(tags, ",", ExtraData);
+        JoinList(tags, ",", ExtraData);
         user.SetTags(ExtraData.AsString());
       }
       if (base.PathExists("/json/space_amount")) {
@@ -1556,7 +1556,7 @@ namespace CloudStorage2 {
       if (PathExistsWithSuffix(path, "/tags")) {
         ValueList tags = new ValueList();
         ReadArrayTo(tags);
-        u(tags, ",", text);
+        JoinList(tags, ",", text);
         item.SetTags(text.AsString());
       }
       if (PathExistsWithSuffix(path, "/item_status")) {
@@ -1604,13 +1604,13 @@ namespace CloudStorage2 {
     private void CreateUploadSession(string url, string body) {
       skipQueryParams = true;
       SetContentType("application/json");
-      l(url, 2, body);
+      SendRequestBody(url, 2, body);
       ParseUploadSession();
     }
     
     private void ListUploadedParts(TextBuffer parts) {
       TextBuffer url = new TextBuffer();
-      nd(resumeUrl.AsString(), "ResumeURL must be set before attempting to retrieve list of already uploaded fragments.");
+      EnsureValue(resumeUrl.AsString(), "ResumeURL must be set before attempting to retrieve list of already uploaded fragments.");
       url.SetTo(resumeUrl.AsString());
       url.AppendText("/parts");
       SetContentType("");
@@ -1621,7 +1621,7 @@ namespace CloudStorage2 {
         if (page.CharCount() > 0) {
           base.SetQueryParameter("offset", page.AsString());
         }
-        l(url.AsString(), 1, "");
+        SendRequestBody(url.AsString(), 1, "");
         ResultTree.P(true);
         if (!TryReadValue("/json/entries", page)) { 
           throw new CryptoException(600, "Failed to commit resumable upload.");
@@ -1647,17 +1647,17 @@ namespace CloudStorage2 {
       if (resume && resumeUrl.CharCount() == 0) {
         throw new CryptoException(609, "UploadSessionId must be set before attempting to resume an upload.");
       }
-      yh();
+      RequireReadableLocalFile();
       TextBuffer tempFile = new TextBuffer();
       bool usedTempFile = false;
-      long size = ni(content);
+      long size = UploadLength(content);
       // Folders are never uploaded, and an update with no content leaves the file as it is instead
       // of sending an empty version.
       if (item.GetItemType() != 0 || (size == 0 && isUpdate)) {
         return;
       }
       if ((size > 0 || UploadStream != null) && GetMaxRevisionResults()) {
-        nd(tempFile);
+        MakeTempFileName(tempFile);
         E(tempFile.AsString(), true, content, UploadStream);
         usedTempFile = true;
         size = ListPermissions(tempFile.AsString());
@@ -1669,13 +1669,13 @@ namespace CloudStorage2 {
       if (chunked && !usedTempFile && UploadStream != null) {
         streamSize = base.GetTls13SupportedGroupsList();
       }
-      bool closeStream = oR();
+      bool closeStream = ClosesStreamAfterTransfer();
       TextBuffer savedContentType = new TextBuffer();
       TextBuffer savedHeaders = new TextBuffer();
       try {
         savedContentType.SetTo(GetContentType());
         savedHeaders.SetTo(GetOtherHeaders());
-        yJ();
+        DropRawData();
         InBatch = true;
         TextBuffer attributes = new TextBuffer();
         // On resume the session already exists, so no create-session attributes are built.
@@ -1722,12 +1722,12 @@ namespace CloudStorage2 {
             CreateUploadSession(url.AsString(), attributes.AsString());
           }
           if (streamSize > -1) {
-            Fq(false);
+            SetClosesStreamAfterTransfer(false);
           }
-          y(size, content, tempFile.AsString());
+          SendFragments(size, content, tempFile.AsString());
           TextBuffer headers = new TextBuffer();
           TextBuffer buffer = new TextBuffer();
-          base.R(streamSize);
+          base.SeekUpload(streamSize);
           // The whole file's SHA-1 goes in the Digest header of the commit, apart from the
           // per-chunk digests.
           ComputeSha1(null, tempFile.AsString(), closeStream, true, buffer);
@@ -1758,7 +1758,7 @@ namespace CloudStorage2 {
           url.SetTo(resumeUrl.AsString());
           url.AppendText("/commit");
           skipQueryParams = true;
-          l(url.AsString(), 2, PrimaryTree.E());
+          SendRequestBody(url.AsString(), 2, PrimaryTree.E());
         }
         else {
           url.AppendText("/content");
@@ -1774,7 +1774,7 @@ namespace CloudStorage2 {
         SetOtherHeaders(savedHeaders.AsString());
         InBatch = false;
         FinishRequest();
-        Fq(closeStream);
+        SetClosesStreamAfterTransfer(closeStream);
       }
     }
 
@@ -1788,10 +1788,10 @@ namespace CloudStorage2 {
       }
       TextBuffer url = new TextBuffer();
       BuildItemUrl("", fileId, url);
-      Z("version", version);
+      PutQueryParameterIfSet("version", version);
       base.SetQueryParameter("fields", "size");
       try {
-        l(url.AsString(), 1, "");
+        SendRequestBody(url.AsString(), 1, "");
         if (base.PathExists("/json/size")) {
           size = base.GetNtlmV2Enabled();
         }
@@ -1819,7 +1819,7 @@ namespace CloudStorage2 {
         ValueList tags = new ValueList();
         base.AddStringValue("name", item.GetName());
         base.AddStringValue("description", item.GetDescription());
-        K(item.GetTags(), ",", tags);
+        SplitList(item.GetTags(), ",", tags);
         AddArrayValues("tags", tags, 2);
         if (item.GetItemType() == 1) {
           SyncStateText(item.GetSyncState(), text);
@@ -1839,7 +1839,7 @@ namespace CloudStorage2 {
         skipQueryParams = true;
         SetOtherHeaders(headers.AsString());
         base.SetQueryParameter("fields", resourceFields.AsString());
-        l(url.AsString(), 5, PrimaryTree.E());
+        SendRequestBody(url.AsString(), 5, PrimaryTree.E());
       }
       finally {
         SetOtherHeaders(savedHeaders.AsString());
@@ -1882,7 +1882,7 @@ namespace CloudStorage2 {
       BuildItemUrl("", resourceId, url);
       base.SetQueryParameter("fields", "shared_link");
       skipQueryParams = true;
-      l(url.AsString(), 5, PrimaryTree.E());
+      SendRequestBody(url.AsString(), 5, PrimaryTree.E());
     }
     
     private void UploadMultipart(string url, string fileName, string etag, TextBuffer attributes, string sourceFile) {
@@ -1941,12 +1941,12 @@ namespace CloudStorage2 {
         SetOtherHeaders(headers.AsString());
         skipQueryParams = true;
         if (useTempFile) {
-          nX(ListPermissions(uploadTempFile.AsString()));
-          l(url, 2, "");
+          BeginUploadProgress(ListPermissions(uploadTempFile.AsString()));
+          SendRequestBody(url, 2, "");
         }
         else {
           byte[] data = multipart.ThrowPendingErrors();
-          nX(data.Length);
+          BeginUploadProgress(data.Length);
           OnData(url, 2, data, data.Length, true);
         }
       }
@@ -1989,7 +1989,7 @@ namespace CloudStorage2 {
       int queryStart = result.IndexOfChar('?');
       if (queryStart > -1) {
         ValueList pairs = new ValueList();
-        K(result.TextFrom(queryStart + 1), "&", pairs);
+        SplitList(result.TextFrom(queryStart + 1), "&", pairs);
         result.KeepRange(0, queryStart);
         TextBuffer name = new TextBuffer();
         TextBuffer value = new TextBuffer();
@@ -2045,7 +2045,7 @@ namespace CloudStorage2 {
         BuildUrl(url, fullUrl);
         SetUrl(fullUrl.AsString());
         SetPostDataRange(data, 0, length);
-        t(method, sendBody);
+        RunRequest(method, sendBody);
       }
       finally {
         if (savedContentType.CharCount() > 0) {
@@ -2054,9 +2054,9 @@ namespace CloudStorage2 {
         // During an upload the reset is skipped, so state stays in place across the many chunk
         // requests.
         if (!InBatch) {
-          yJ();
+          DropRawData();
         }
-        ya();
+        KeepRawData();
         FinishRequest();
       }
     }

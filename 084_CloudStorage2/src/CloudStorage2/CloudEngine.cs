@@ -44,7 +44,7 @@ namespace CloudStorage2 {
 		/// Lists the sites that a search for every site returns.
 		/// </summary>
 		public void ListSites() {
-			l("/sites?search=*", 1, "");
+			SendRequestBody("/sites?search=*", 1, "");
 			sites.Clear();
 			TextBuffer path = new TextBuffer();
 			((XmlNodeProvider)this).SetPath("/json/value");

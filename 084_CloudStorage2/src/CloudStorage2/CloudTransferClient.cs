@@ -1038,7 +1038,7 @@ namespace CloudStorage2 {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Key = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.RequireRemotePath(s3Bucket);
                     this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
                     this.amazonS3Provider.DeleteObject(s3Key.AsString());
@@ -1058,7 +1058,7 @@ namespace CloudStorage2 {
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.RequireRemotePath(oceanBucket);
                     this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
                     this.digitalOceanProvider.DeleteObject(oceanKey.AsString());
@@ -1087,7 +1087,7 @@ namespace CloudStorage2 {
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
                     this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
                     this.sevenProvider.DeleteObject(sevenKey.AsString());
@@ -1120,7 +1120,7 @@ namespace CloudStorage2 {
                     // Splits "/bucket/key" into bucket and key. For example, "/photos/2020/a.jpg"
                     // gives bucket "photos" and key "2020/a.jpg". An empty bucket throws error
                     // 604.
-                    IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.RequireRemotePath(s3Bucket);
                     this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
                     this.amazonS3Provider.GetObject(s3Key.AsString());
@@ -1145,7 +1145,7 @@ namespace CloudStorage2 {
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
                     this.digitalOceanProvider.E(this.downloadStream);
-                    IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.RequireRemotePath(oceanBucket);
                     this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
                     this.digitalOceanProvider.GetObject(oceanKey.AsString());
@@ -1182,7 +1182,7 @@ namespace CloudStorage2 {
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
                     this.sevenProvider.E(this.downloadStream);
-                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
                     this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
                     this.sevenProvider.GetObject(sevenKey.AsString());
@@ -1202,7 +1202,7 @@ namespace CloudStorage2 {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Prefix = new TextBuffer();
-                    IEngineOptions.y(path.AsString(), s3Bucket, s3Prefix, true);
+                    IEngineOptions.SplitPathAt(path.AsString(), s3Bucket, s3Prefix, true);
                     // With no bucket, that is at the root, the buckets themselves are listed
                     // instead of objects.
                     if (s3Bucket.CharCount() == 0) {
@@ -1251,7 +1251,7 @@ namespace CloudStorage2 {
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanPrefix = new TextBuffer();
-                    IEngineOptions.y(path.AsString(), oceanBucket, oceanPrefix, true);
+                    IEngineOptions.SplitPathAt(path.AsString(), oceanBucket, oceanPrefix, true);
                     if (oceanBucket.CharCount() == 0) {
                         this.digitalOceanProvider.ListBuckets();
                         break;
@@ -1301,7 +1301,7 @@ namespace CloudStorage2 {
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenPrefix = new TextBuffer();
-                    IEngineOptions.y(path.AsString(), sevenBucket, sevenPrefix, true);
+                    IEngineOptions.SplitPathAt(path.AsString(), sevenBucket, sevenPrefix, true);
                     if (sevenBucket.CharCount() == 0) {
                         this.sevenProvider.ListBuckets();
                         break;
@@ -1341,7 +1341,7 @@ namespace CloudStorage2 {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Key = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
                     // An empty key means the path named only a bucket, so the bucket itself is
                     // deleted.
@@ -1371,13 +1371,13 @@ namespace CloudStorage2 {
                     // These providers take the parent folder and the name separately, so the path
                     // is split without the bucket rule (false). For example, "/a/b.txt" gives "/a"
                     // and "b.txt".
-                    IEngineOptions.y(fullPath.AsString(), sftpParent, sftpName, false);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), sftpParent, sftpName, false);
                     this.sftpProvider.MakeFolder(sftpParent.AsString(), sftpName.AsString());
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
                     if (oceanKey.CharCount() == 0) {
                         this.digitalOceanProvider.CreateBucket();
@@ -1394,7 +1394,7 @@ namespace CloudStorage2 {
                 case 3: 
                     TextBuffer driveParent = new TextBuffer();
                     TextBuffer driveName = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), driveParent, driveName, false);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), driveParent, driveName, false);
                     this.googleDriveProvider.CreateFolderPath(driveParent.AsString(), driveName.AsString());
                     break;
                 case 9: 
@@ -1412,13 +1412,13 @@ namespace CloudStorage2 {
                 case 4: 
                     TextBuffer pageParent = new TextBuffer();
                     TextBuffer pageName = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), pageParent, pageName, false);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), pageParent, pageName, false);
                     this.pageNavigator.OpenWithTarget(pageParent.AsString(), pageName.AsString());
                     break;
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
                     if (sevenKey.CharCount() == 0) {
                         this.sevenProvider.CreateBucket();
@@ -1444,7 +1444,7 @@ namespace CloudStorage2 {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Key = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
                     // With an empty key, the whole bucket is listed, each item is passed on by
                     // key, and then the bucket call is made.
@@ -1476,7 +1476,7 @@ namespace CloudStorage2 {
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
                     if (oceanKey.CharCount() == 0) {
                         this.digitalOceanProvider.ListObjects();
@@ -1515,7 +1515,7 @@ namespace CloudStorage2 {
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
                     if (sevenKey.CharCount() == 0) {
                         this.sevenProvider.DeleteBucket();
@@ -1587,7 +1587,7 @@ namespace CloudStorage2 {
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
                     this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
                     this.sevenProvider.H(sevenKey.AsString(), newName);
@@ -1608,7 +1608,7 @@ namespace CloudStorage2 {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Key = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.RequireRemotePath(s3Bucket);
                     ((IEngineOptions)this.amazonS3Provider).u(0L);
                     this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
@@ -1661,14 +1661,14 @@ namespace CloudStorage2 {
                     if (createNewVersion) {
                         this.sftpProvider.y(fullPath.AsString());
                     } else {
-                        IEngineOptions.y(fullPath.AsString(), sftpParent, sftpName, false);
+                        IEngineOptions.SplitPathAt(fullPath.AsString(), sftpParent, sftpName, false);
                         this.sftpProvider.UploadNew(sftpParent.AsString(), sftpName.AsString());
                     }
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.RequireRemotePath(oceanBucket);
                     ((IEngineOptions)this.digitalOceanProvider).u(0L);
                     this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
@@ -1702,7 +1702,7 @@ namespace CloudStorage2 {
                     }
                     this.googleDriveProvider.K(this.uploadStream);
                     this.googleDriveProvider.u(0L);
-                    IEngineOptions.y(fullPath.AsString(), driveParent, driveName, false);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), driveParent, driveName, false);
                     this.googleDriveProvider.UploadPath(driveParent.AsString(), driveName.AsString());
                     break;
                 case 9: 
@@ -1733,13 +1733,13 @@ namespace CloudStorage2 {
                     if (!this.overwrite && this.pageNavigator.SetPartMarker(fullPath.AsString())) throw new CryptoException(608, "Item with the same name already exists.");
                     this.pageNavigator.K(this.uploadStream);
                     this.pageNavigator.u(0L);
-                    IEngineOptions.y(fullPath.AsString(), pageParent, pageName, false);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), pageParent, pageName, false);
                     this.pageNavigator.OpenWithFlag(pageParent.AsString(), pageName.AsString());
                     break;
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
                     ((IEngineOptions)this.sevenProvider).u(0L);
                     this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
@@ -1774,10 +1774,10 @@ namespace CloudStorage2 {
                     TextBuffer s3SourceKey = new TextBuffer();
                     TextBuffer s3TargetBucket = new TextBuffer();
                     TextBuffer s3TargetKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), s3SourceBucket, s3SourceKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), s3SourceBucket, s3SourceKey, true);
                     // For bucket services the destination is split into bucket and key. Both it
                     // and the source must name a bucket, or error 604 is thrown.
-                    IEngineOptions.y(destination, s3TargetBucket, s3TargetKey, true);
+                    IEngineOptions.SplitPathAt(destination, s3TargetBucket, s3TargetKey, true);
                     this.RequireRemotePath(s3TargetBucket);
                     this.RequireRemotePath(s3SourceBucket);
                     this.amazonS3Provider.SetBucketSetting(s3SourceBucket.AsString());
@@ -1801,8 +1801,8 @@ namespace CloudStorage2 {
                     TextBuffer oceanSourceKey = new TextBuffer();
                     TextBuffer oceanTargetBucket = new TextBuffer();
                     TextBuffer oceanTargetKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), oceanSourceBucket, oceanSourceKey, true);
-                    IEngineOptions.y(destination, oceanTargetBucket, oceanTargetKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), oceanSourceBucket, oceanSourceKey, true);
+                    IEngineOptions.SplitPathAt(destination, oceanTargetBucket, oceanTargetKey, true);
                     this.RequireRemotePath(oceanTargetBucket);
                     this.RequireRemotePath(oceanSourceBucket);
                     this.digitalOceanProvider.SetBucketSetting(oceanSourceBucket.AsString());
@@ -1838,8 +1838,8 @@ namespace CloudStorage2 {
                     TextBuffer sevenSourceKey = new TextBuffer();
                     TextBuffer sevenTargetBucket = new TextBuffer();
                     TextBuffer sevenTargetKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.AsString(), sevenSourceBucket, sevenSourceKey, true);
-                    IEngineOptions.y(destination, sevenTargetBucket, sevenTargetKey, true);
+                    IEngineOptions.SplitPathAt(fullPath.AsString(), sevenSourceBucket, sevenSourceKey, true);
+                    IEngineOptions.SplitPathAt(destination, sevenTargetBucket, sevenTargetKey, true);
                     this.RequireRemotePath(sevenTargetBucket);
                     this.RequireRemotePath(sevenSourceBucket);
                     this.sevenProvider.SetBucketSetting(sevenSourceBucket.AsString());

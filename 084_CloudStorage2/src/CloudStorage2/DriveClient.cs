@@ -312,19 +312,19 @@ namespace CloudStorage2
 
 		public void AddFileFilter(string resourceId, string folderIds)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			UpdateParents(resourceId, "", folderIds);
 		}
 
 		public void AddFilterClause(string name, string value)
 		{
-			H(queryFilters, name, value, false);
+			PutEntry(queryFilters, name, value, false);
 		}
 
 		public string CreateSharedDrivePermission(string driveId, int role, int permissionType, string email)
 		{
-			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
-			nd(email, "Must specify an email when calling this method.");
+			EnsureValue(driveId, "Must specify a shared drive Id when calling this method.", true);
+			EnsureValue(email, "Must specify an email when calling this method.");
 			if (role < 0 || role > 5 || role == 3)
 				throw new CryptoException(202, "Invalid role, must be 0, 1, 2, 4, or 5.");
 			if (permissionType < 0 || permissionType > 1)
@@ -347,33 +347,33 @@ namespace CloudStorage2
 
 		public string CopyFile(string resourceId, string newName, string parentIds)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
-			nd(newName, "Must specify a new name when calling this method.");
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
+			EnsureValue(newName, "Must specify a new name when calling this method.");
 			TextBuffer url = new TextBuffer();
 			ValueList parentList = new ValueList();
 			url.SetTo("/drive/v3/files");
 			url.AppendCharacter('/');
 			url.AppendUrlEncoded(resourceId);
 			url.AppendText("/copy");
-			K(parentIds, ",", parentList);
-			R("supportsAllDrives", "true");
+			SplitList(parentIds, ",", parentList);
+			PutQueryParameter("supportsAllDrives", "true");
 			base.IsUseCustomAWTEventQueue();
 			PrimaryTree.cj();
 			AddStringValue("name", newName);
 			this.AddArrayIfPresent("parents", parentList, 2);
 			AddStringIfPresent("modifiedTime", clientModifiedTime.AsString(), 2);
 			PrimaryTree.cE();
-			l(url.AsString(), 2, PrimaryTree.E());
+			SendRequestBody(url.AsString(), 2, PrimaryTree.E());
 			SetPath("/json/id");
 			return this.GetTimeoutSeconds();
 		}
 
 		public string CreateFolder(string name, string parentIds)
 		{
-			nd(name, "Must specify a name when calling this method.");
+			EnsureValue(name, "Must specify a name when calling this method.");
 			ValueList parentList = new ValueList();
-			K(parentIds, ",", parentList);
-			R("supportsAllDrives", "true");
+			SplitList(parentIds, ",", parentList);
+			PutQueryParameter("supportsAllDrives", "true");
 			base.IsUseCustomAWTEventQueue();
 			PrimaryTree.cj();
 			AddStringValue("kind", "drive#file");
@@ -390,55 +390,55 @@ namespace CloudStorage2
 				AddStringIfPresent("starred", firstMeta.GetFlagB() ? "true" : "", 4);
 			}
 			PrimaryTree.cE();
-			l("/drive/v3/files", 2, PrimaryTree.E());
+			SendRequestBody("/drive/v3/files", 2, PrimaryTree.E());
 			SetPath("/json/id");
 			return this.GetTimeoutSeconds();
 		}
 
 		public string CreateSharedDrive(string name, string requestId)
 		{
-			nd(name, "Must specify a name when calling this method.");
-			nd(requestId, "Must specify a non-empty request Id when calling this method.");
-			R("requestId", requestId);
+			EnsureValue(name, "Must specify a name when calling this method.");
+			EnsureValue(requestId, "Must specify a non-empty request Id when calling this method.");
+			PutQueryParameter("requestId", requestId);
 			base.IsUseCustomAWTEventQueue();
 			PrimaryTree.cj();
 			AddStringValue("kind", "drive#drive");
 			AddStringValue("name", name);
 			PrimaryTree.cE();
-			l("/drive/v3/drives", 2, PrimaryTree.E());
+			SendRequestBody("/drive/v3/drives", 2, PrimaryTree.E());
 			SetPath("/json/id");
 			return this.GetTimeoutSeconds();
 		}
 
 		public new void Delete(string resourceId)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
 
 			TextBuffer resUrl = new TextBuffer();
 			resUrl.SetTo("/drive/v3/files");
 			resUrl.AppendCharacter('/');
 			resUrl.AppendUrlEncoded(resourceId);
-			R("supportsAllDrives", "true");
+			PutQueryParameter("supportsAllDrives", "true");
 			if (revisionId.CharCount() > 0) {
 				resUrl.AppendText("/revisions/");
 				resUrl.AppendUrlEncoded(revisionId.AsString());
 			}
-			l(resUrl.AsString(), 6, "");
+			SendRequestBody(resUrl.AsString(), 6, "");
 		}
 
 		public void DeleteSharedDrive(string driveId)
 		{
-			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+			EnsureValue(driveId, "Must specify a shared drive Id when calling this method.", true);
 			TextBuffer url = new TextBuffer();
 			url.SetTo("/drive/v3/drives");
 			url.AppendCharacter('/');
 			url.AppendUrlEncoded(driveId);
-			l(url.AsString(), 6, "");
+			SendRequestBody(url.AsString(), 6, "");
 		}
 
 		public void DownloadFile(string resourceId, string exportMimeType)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
 
 			DetailRecord md = new DetailRecord();
 			FetchResourceMetadata(resourceId, "mimeType,size", md);
@@ -483,13 +483,13 @@ namespace CloudStorage2
 			TextBuffer url = new TextBuffer();
 			url.SetTo("/drive/v3/files");
 			url.AppendText("/trash");
-			l(url.AsString(), 6, "");
+			SendRequestBody(url.AsString(), 6, "");
 		}
 		
 		public void FetchAboutInfo()
 		{
 			SetFieldsParameter("canCreateDrives,storageQuota(usageInDrive,limit,usage,usageInDriveTrash),user(emailAddress,displayName,permissionId)");
-			l("/drive/v3/about", 1, "");
+			SendRequestBody("/drive/v3/about", 1, "");
 			aboutInfo.Reset();
 			if (PathExists("/json/canCreateDrives")) {
 				aboutInfo.SetActive(base.UpdateIdleMark());
@@ -522,17 +522,17 @@ namespace CloudStorage2
 			TextBuffer url = new TextBuffer();
 			url.SetTo("/drive/v3/changes");
 			url.AppendText("/startPageToken");
-			R("supportsAllDrives", "true");
-			Z("driveId", sharedDriveId.AsString());
-			l(url.AsString(), 1, "");
+			PutQueryParameter("supportsAllDrives", "true");
+			PutQueryParameterIfSet("driveId", sharedDriveId.AsString());
+			SendRequestBody(url.AsString(), 1, "");
 			SetPath("/json/startPageToken");
 			this.SetSslServerCaCerts(this.GetTimeoutSeconds());
 		}
 
 		public void GetPermission(string resourceId, string permissionId)
 		{
-			Z(resourceId, "Must specify a file, folder, or shared drive Id when calling this method.", true);
-			Z(permissionId, "Must specify a permission Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a file, folder, or shared drive Id when calling this method.", true);
+			EnsureValue(permissionId, "Must specify a permission Id when calling this method.", true);
 			TextBuffer url = new TextBuffer();
 			CounterRecord permission = new CounterRecord();
 			url.SetTo("/drive/v3/files");
@@ -540,10 +540,10 @@ namespace CloudStorage2
 			url.AppendUrlEncoded(resourceId);
 			url.AppendText("/permissions/");
 			url.AppendUrlEncoded(permissionId);
-			R("supportsAllDrives", "true");
+			PutQueryParameter("supportsAllDrives", "true");
 			SetFieldsParameter("allowFileDiscovery,domain,emailAddress,id,role,type");
-			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
-			l(url.AsString(), 1, "");
+			PutQueryParameterIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			SendRequestBody(url.AsString(), 1, "");
 			ParsePermission("/json", permission);
 			permissions.Clear();
 			SetPermissionsPageToken("");
@@ -555,7 +555,7 @@ namespace CloudStorage2
 		{
 			ValueList ids = new ValueList();
 			bool isRevisions = (revisionId.CharCount() > 0);
-			K(resourceIds, ",", ids);
+			SplitList(resourceIds, ",", ids);
 			try {
 				ObjectList found = new ObjectList();
 				for (int i = 0; i < ids.GetCount(); i++) {
@@ -588,7 +588,7 @@ namespace CloudStorage2
 
 		public void ListSharedDrives(string driveId)
 		{
-			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+			EnsureValue(driveId, "Must specify a shared drive Id when calling this method.", true);
 			
 			TextBuffer url = new TextBuffer();
 			SummaryRecord drive = new SummaryRecord();
@@ -596,8 +596,8 @@ namespace CloudStorage2
 			url.AppendCharacter('/');
 			url.AppendUrlEncoded(driveId);
 			SetFieldsParameter("capabilities,createdTime,hidden,id,name,restrictions");
-			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
-			l(url.AsString(), 1, "");
+			PutQueryParameterIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			SendRequestBody(url.AsString(), 1, "");
 			ParseSharedDrive("/json", drive);
 			sharedDrives.Clear();
 			SetTls13SupportedGroupsList("");
@@ -607,7 +607,7 @@ namespace CloudStorage2
 
 		public void QueryUploadStatus()
 		{
-			nd(resumeUrl.AsString(), "ResumeURL must be set before calling this method.");
+			EnsureValue(resumeUrl.AsString(), "ResumeURL must be set before calling this method.");
 			int followRedirects = GetFollowRedirects();
 
 			TextBuffer requestHeadersBkp = new TextBuffer();
@@ -623,7 +623,7 @@ namespace CloudStorage2
 			try {
 				try {
 					useAbsoluteUrl = true;
-					l(resumeUrl.AsString(), 5, "");
+					SendRequestBody(resumeUrl.AsString(), 5, "");
 				} catch (CryptoException) {
 					if (ParseResumeRange() > 0) {
 						throw;
@@ -642,14 +642,14 @@ namespace CloudStorage2
 			if (changesPageToken.CharCount() == 0 && startPageToken.CharCount() == 0) {
 				FetchStartPageToken();
 			}
-			R("pageToken", changesPageToken.CharCount() > 0 ? changesPageToken.AsString() : startPageToken.AsString());
-			R("supportsAllDrives", "true");
+			PutQueryParameter("pageToken", changesPageToken.CharCount() > 0 ? changesPageToken.AsString() : startPageToken.AsString());
+			PutQueryParameter("supportsAllDrives", "true");
 			if (includeItemsFromAllDrives) {
-				R("includeItemsFromAllDrives", "true");
-				Z("driveId", sharedDriveId.AsString());
+				PutQueryParameter("includeItemsFromAllDrives", "true");
+				PutQueryParameterIfSet("driveId", sharedDriveId.AsString());
 			}
-			n(maxResults != -1, "pageSize", maxResults);
-			l("/drive/v3/changes", 1, "");
+			PutQueryParameterIfInt(maxResults != -1, "pageSize", maxResults);
+			SendRequestBody("/drive/v3/changes", 1, "");
 			if (!AccumulatePages || changesPageToken.CharCount() == 0) {
 				changes.Clear();
 			}
@@ -664,7 +664,7 @@ namespace CloudStorage2
 		public void SetParentsQuery(string folderIds)
 		{
 			ValueList ids = new ValueList();
-			K(folderIds, ",", ids);
+			SplitList(folderIds, ",", ids);
 			if (ids.GetCount() <= 0)
 				throw new CryptoException(604, "Must supply at least one folder Id when calling this method.");
 
@@ -677,17 +677,17 @@ namespace CloudStorage2
 				query.AppendText(ids.GetText(i));
 				query.AppendText("' in parents");
 			}
-			H(QueryParameterList, "q", query.AsString(), true);
+			PutEntry(QueryParameterList, "q", query.AsString(), true);
 			ListResourcesInternal(true);
 		}
 
 		public void ListParentResources(string resourceId)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			DetailRecord md = new DetailRecord();
 			try {
 				InBatch = true;
-				this.yJ();
+				this.DropRawData();
 				FetchResourceMetadata(resourceId, "parents", md);
 				ListResources(md.GetKeywords());
 			} finally {
@@ -697,7 +697,7 @@ namespace CloudStorage2
 
 		public void ListPermissions(string resourceId)
 		{
-			Z(resourceId, "Must specify a file, folder, or shared drive Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a file, folder, or shared drive Id when calling this method.", true);
 			
 			TextBuffer url = new TextBuffer();
 			url.SetTo("/drive/v3/files");
@@ -705,13 +705,13 @@ namespace CloudStorage2
 			url.AppendUrlEncoded(resourceId);
 			url.AppendText("/permissions");
 			
-			R("supportsAllDrives", "true");
+			PutQueryParameter("supportsAllDrives", "true");
 			SetFieldsParameter("permissions(allowFileDiscovery,domain,emailAddress,id,role,type),nextPageToken");
-			Z("pageToken", permissionsPageToken.AsString());
-			n(maxPermissionResults != -1, "pageSize", maxPermissionResults);
-			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			PutQueryParameterIfSet("pageToken", permissionsPageToken.AsString());
+			PutQueryParameterIfInt(maxPermissionResults != -1, "pageSize", maxPermissionResults);
+			PutQueryParameterIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			
-			l(url.AsString(), 1, "");
+			SendRequestBody(url.AsString(), 1, "");
 			
 			if (!AccumulatePages || permissionsPageToken.CharCount() == 0) {
 				permissions.Clear();
@@ -728,17 +728,17 @@ namespace CloudStorage2
 
 		public void ListRevisions(string resourceId)
 		{
-			Z(resourceId, "Must specify a file Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a file Id when calling this method.", true);
 
 			TextBuffer url = new TextBuffer();
 			url.SetTo("/drive/v3/files");
 			url.AppendCharacter('/');
 			url.AppendUrlEncoded(resourceId);
 			url.AppendText("/revisions");
-			n(maxRevisionResults != -1, "pageSize", maxRevisionResults);
-			Z("pageToken", revisionsPageToken.AsString());
+			PutQueryParameterIfInt(maxRevisionResults != -1, "pageSize", maxRevisionResults);
+			PutQueryParameterIfSet("pageToken", revisionsPageToken.AsString());
 			SetFieldsParameter("revisions(id,mimeType,modifiedTime,originalFilename,md5Checksum,size),nextPageToken");
-			l(url.AsString(), 1, "");
+			SendRequestBody(url.AsString(), 1, "");
 			
 			if (!AccumulatePages || revisionsPageToken.CharCount() == 0) {
 				resources.Clear();
@@ -751,10 +751,10 @@ namespace CloudStorage2
 		public void ListSharedDriveEntries()
 		{
 			SetFieldsParameter("drives(capabilities,createdTime,hidden,id,name,restrictions),nextPageToken");
-			Z("pageToken", sharedDrivesPageToken.AsString());
-			n(maxSharedDriveResults != -1, "pageSize", maxSharedDriveResults);
-			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
-			l("/drive/v3/drives", 1, "");
+			PutQueryParameterIfSet("pageToken", sharedDrivesPageToken.AsString());
+			PutQueryParameterIfInt(maxSharedDriveResults != -1, "pageSize", maxSharedDriveResults);
+			PutQueryParameterIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			SendRequestBody("/drive/v3/drives", 1, "");
 			if (!AccumulatePages || sharedDrivesPageToken.CharCount() == 0) {
 				sharedDrives.Clear();
 			}
@@ -764,11 +764,11 @@ namespace CloudStorage2
 
 		public void MoveFile(string resourceId, string folderIds)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			DetailRecord md = new DetailRecord();
 			try {
 				InBatch = true;
-				this.yJ();
+				this.DropRawData();
 				FetchResourceMetadata(resourceId, "parents", md);
 				UpdateParents(resourceId, md.GetKeywords(), folderIds);
 			} finally {
@@ -778,14 +778,14 @@ namespace CloudStorage2
 
 		public new void CompareOrdinal(string resourceId, string folderIds)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			UpdateParents(resourceId, folderIds, "");
 		}
 		
 		public new void SetCookie(string driveId, string permissionId)
 		{
-			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
-			Z(permissionId, "Must specify a permission Id when calling this method.", true);
+			EnsureValue(driveId, "Must specify a shared drive Id when calling this method.", true);
+			EnsureValue(permissionId, "Must specify a permission Id when calling this method.", true);
 			
 			CounterRecord permission = new CounterRecord();
 			permission.SetThird(permissionId);
@@ -796,13 +796,13 @@ namespace CloudStorage2
 
 		public void UntrashFile(string resourceId)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			SetTrashed(resourceId, false);
 		}
 
 		public void SendRequest(string method, string path, string body)
 		{
-			int httpMethod = n(method, 1);
+			int httpMethod = ToHttpMethod(method, 1);
 			if (httpMethod != 1 &&
 				httpMethod != 3 &&
 				httpMethod != 2 &&
@@ -821,38 +821,38 @@ namespace CloudStorage2
 			}
 			requestPath.AppendText(path);
 			
-			this.C(false, -1L, false);
-			a(requestPath.AsString(), httpMethod, body, false);
-			M(transferBuffer, false);
+			this.StartDownloadWithProgress(false, -1L, false);
+			SendRequestBody(requestPath.AsString(), httpMethod, body, false);
+			FinishDownload(transferBuffer, false);
 			
 			if (GetCharsetName()) {
 				TextBuffer redirect = new TextBuffer();
-				ns(redirect);
+				FetchResponseText(redirect);
 				OnComplete(redirect);
 			}
 		}
 
 		public void HideSharedDrive(string driveId, bool hide)
 		{
-			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+			EnsureValue(driveId, "Must specify a shared drive Id when calling this method.", true);
 			TextBuffer url = new TextBuffer();
 			url.SetTo("/drive/v3/drives");
 			url.AppendCharacter('/');
 			url.AppendUrlEncoded(driveId);
 			url.AppendText(hide ? "/hide" : "/unhide");
-			l(url.AsString(), 2, "");
+			SendRequestBody(url.AsString(), 2, "");
 		}
 
 		public void TrashFile(string resourceId)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			SetTrashed(resourceId, true);
 		}
 		
 		public void UpdatePermissions(string resourceId)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
-			this.yJ();
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
+			this.DropRawData();
 			InBatch = true;
 			for (int i = 0; i < permissions.Count; i++) {
 				CounterRecord permission = (CounterRecord) permissions[i];
@@ -873,7 +873,7 @@ namespace CloudStorage2
 
 		public void DownloadResource(string resourceId)
 		{
-			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			EnsureValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			DetailRecord md = FindResourceById(resourceId);
 			if (md == null) {
 				TextBuffer resEx = new TextBuffer();
@@ -887,7 +887,7 @@ namespace CloudStorage2
 		
 		public void SetSharedDriveRestrictions(string driveId, string name, int setFlags, int unsetFlags)
 		{
-			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+			EnsureValue(driveId, "Must specify a shared drive Id when calling this method.", true);
 
 			if (((CryptoBase)this).GetStringLength(name) == 0 && setFlags == 0 && unsetFlags == 0)
 				return;
@@ -904,7 +904,7 @@ namespace CloudStorage2
 			url.SetTo("/drive/v3/drives");
 			url.AppendCharacter('/');
 			url.AppendUrlEncoded(driveId);
-			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			PutQueryParameterIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			base.IsUseCustomAWTEventQueue();
 			PrimaryTree.cj();
 			AddStringIfPresent("name", name, 2);
@@ -912,28 +912,28 @@ namespace CloudStorage2
 				PrimaryTree.J("restrictions");
 				PrimaryTree.cj();
 				int changedFlags = setFlags | unsetFlags;
-				if (ny(changedFlags, 1)) {
-					AddBoolValue("adminManagedRestrictions", ny(setFlags, 1));
+				if (FlagsSet(changedFlags, 1)) {
+					AddBoolValue("adminManagedRestrictions", FlagsSet(setFlags, 1));
 				}
-				if (ny(changedFlags, 2)) {
-					AddBoolValue("copyRequiresWriterPermission", ny(setFlags, 2));
+				if (FlagsSet(changedFlags, 2)) {
+					AddBoolValue("copyRequiresWriterPermission", FlagsSet(setFlags, 2));
 				}
-				if (ny(changedFlags, 4)) {
-					AddBoolValue("domainUsersOnly", ny(setFlags, 4));
+				if (FlagsSet(changedFlags, 4)) {
+					AddBoolValue("domainUsersOnly", FlagsSet(setFlags, 4));
 				}
-				if (ny(changedFlags, 8)) {
-					AddBoolValue("driveMembersOnly", ny(setFlags, 8));
+				if (FlagsSet(changedFlags, 8)) {
+					AddBoolValue("driveMembersOnly", FlagsSet(setFlags, 8));
 				}
 				PrimaryTree.cE();
 			}
 			PrimaryTree.cE();
-			l(url.AsString(), 7, PrimaryTree.E());
+			SendRequestBody(url.AsString(), 7, PrimaryTree.E());
 		}
 
 		public void UpdateSharedDriveRole(string driveId, string permissionId, int role)
 		{
-			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
-			Z(permissionId, "Must specify a permission Id when calling this method.", true);
+			EnsureValue(driveId, "Must specify a shared drive Id when calling this method.", true);
+			EnsureValue(permissionId, "Must specify a permission Id when calling this method.", true);
 			
 			if (role < 0 || role > 5 || role == 3)
 				throw new CryptoException(202, "Invalid role, must be 0, 1, 2, 4, or 5.");
@@ -949,7 +949,7 @@ namespace CloudStorage2
 
 		public string RenameFile(string fileName, string mimeType)
 		{
-			nd(fileName, "Must specify a file name to use as the new resource name when calling this method.");
+			EnsureValue(fileName, "Must specify a file name to use as the new resource name when calling this method.");
 
 			DetailRecord md = resources.Count > 0 ? (DetailRecord) resources[0] : null;
 			UploadResource(fileName, mimeType, md, false);
@@ -965,9 +965,9 @@ namespace CloudStorage2
 		private void SetFieldsParameter(string fields)
 		{
 			if (requestedFields.EqualsIgnoreCase("default")) {
-				R("fields", fields);
+				PutQueryParameter("fields", fields);
 			} else {
-				Z("fields", requestedFields.AsString());
+				PutQueryParameterIfSet("fields", requestedFields.AsString());
 			}
 		}
 
@@ -987,12 +987,12 @@ namespace CloudStorage2
 				url.AppendUrlEncoded(permission.GetThird());
 			}
 			
-			R("supportsAllDrives", "true");
-			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			PutQueryParameter("supportsAllDrives", "true");
+			PutQueryParameterIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			base.IsUseCustomAWTEventQueue();
 			
 			if (action == 1 || action == 2) {
-				D(transferOwnership, "transferOwnership", "true");
+				PutQueryParameterIf(transferOwnership, "transferOwnership", "true");
 				TextBuffer value = new TextBuffer();
 				PrimaryTree.cj();
 				GetRoleName(permission.GetFailed(), value);
@@ -1012,7 +1012,7 @@ namespace CloudStorage2
 				PrimaryTree.cE();
 			}
 			
-			l(url.AsString(), action == 1 ? 2 : (action == 2 ? 7 : 6), PrimaryTree.E());
+			SendRequestBody(url.AsString(), action == 1 ? 2 : (action == 2 ? 7 : 6), PrimaryTree.E());
 			
 			permission.SetTotal(0);
 			if (action == 1) {
@@ -1038,7 +1038,7 @@ namespace CloudStorage2
 				if (!isMeta) {
 					ValueList parentList = new ValueList();
 					AddStringIfPresent("createdTime", clientCreatedTime.CharCount() > 0 ? "" : md.GetTitle(), 2);
-					K(md.GetKeywords(), ",", parentList);
+					SplitList(md.GetKeywords(), ",", parentList);
 					this.AddArrayIfPresent("parents", parentList, 2);
 				}
 				if (isMeta) {
@@ -1063,9 +1063,9 @@ namespace CloudStorage2
 				url.SetTo("/drive/v3/files");
 				url.AppendCharacter('/');
 				url.AppendUrlEncoded(resourceId);
-				R("alt", "media");
-				R("supportsAllDrives", "true");
-				nq(true);
+				PutQueryParameter("alt", "media");
+				PutQueryParameter("supportsAllDrives", "true");
+				BeginResume(true);
 				if (revisionId.CharCount() > 0) {
 					url.AppendText("/revisions/");
 					url.AppendUrlEncoded(revisionId.AsString());
@@ -1081,18 +1081,18 @@ namespace CloudStorage2
 					SetOtherHeaders(range.AsString());
 				}
 				
-				J(true, size);
-				a(url.AsString(), 1, "", false);
+				StartDownloadSized(true, size);
+				SendRequestBody(url.AsString(), 1, "", false);
 			} finally {
 				SetOtherHeaders(rangeBkp.AsString());
-				this.yM();
+				this.AbortTransfer();
 			}
-			M(transferBuffer, true);
+			FinishDownload(transferBuffer, true);
 		}
 		
 		private void ExportFile(string resourceId, string mimeType)
 		{
-			this.yO();
+			this.RequireOverwriteAllowed();
 			TextBuffer url = new TextBuffer();
 
 			try {
@@ -1100,22 +1100,22 @@ namespace CloudStorage2
 				url.AppendCharacter('/');
 				url.AppendUrlEncoded(resourceId);
 				url.AppendText("/export");
-				R("mimeType", mimeType);
-				R("supportsAllDrives", "true");
-				u("Range", "bytes=0-");
-				u("Accept-Encoding", "identity");
+				PutQueryParameter("mimeType", mimeType);
+				PutQueryParameter("supportsAllDrives", "true");
+				AddHeaderValue("Range", "bytes=0-");
+				AddHeaderValue("Accept-Encoding", "identity");
 				keepRequestOpen = true;
-				a(url.AsString(), 3, "", false);
+				SendRequestBody(url.AsString(), 3, "", false);
 				keepRequestOpen = false;
-				J(false, base.ParseLong(nG("Content-Length")));
-				a(url.AsString(), 1, "", false);
+				StartDownloadSized(false, base.ParseLong(ResponseHeader("Content-Length")));
+				SendRequestBody(url.AsString(), 1, "", false);
 			} finally {
 				keepRequestOpen = false;
-				this.yM();
+				this.AbortTransfer();
 			}
 
 			if (LocalFilePath.CharCount() == 0 && DownloadStream == null) {
-				nc(transferBuffer);
+				CopyResponseData(transferBuffer);
 			}
 		}
 
@@ -1274,7 +1274,7 @@ namespace CloudStorage2
 		{
 			try {
 				InBatch = true;
-				this.yJ();
+				this.DropRawData();
 				FetchResourceMetadata(resourceId, fields, md);
 			} finally {
 				InBatch = false;
@@ -1288,16 +1288,16 @@ namespace CloudStorage2
 			url.AppendCharacter('/');
 			url.AppendUrlEncoded(resourceId);
 			
-			Z("fields", fields);
+			PutQueryParameterIfSet("fields", fields);
 			
 			if (revisionId.CharCount() > 0) {
 				url.AppendText("/revisions/");
 				url.AppendUrlEncoded(revisionId.AsString());
 			} else {
-				R("supportsAllDrives", "true");
+				PutQueryParameter("supportsAllDrives", "true");
 			}
 			
-			l(url.AsString(), 1, "");
+			SendRequestBody(url.AsString(), 1, "");
 			
 			if (revisionId.CharCount() > 0)
 				ParseRevision("/json", md);
@@ -1311,21 +1311,21 @@ namespace CloudStorage2
 				throw new CryptoException(604, "SharedDrive must be set to a valid shared drive Id when ListResourcesScope is set to 2.");
 
 			TextBuffer corpora = new TextBuffer();
-			R("supportsAllDrives", "true");
+			PutQueryParameter("supportsAllDrives", "true");
 			GetCorporaName(listResourcesScope, corpora);
-			R("corpora", corpora.AsString());
+			PutQueryParameter("corpora", corpora.AsString());
 			SetFieldsParameter("files(copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType,modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed,viewedByMe,webViewLink),nextPageToken,incompleteSearch");
-			Z("pageToken", children ? childPageToken.AsString() : resourcesPageToken.AsString());
-			n(maxResults != -1, "pageSize", maxResults);
-			D(listResourcesScope >= 2 || includeItemsFromAllDrives, "includeItemsFromAllDrives", "true");
-			D(listResourcesScope == 2, "driveId", sharedDriveId.AsString());
+			PutQueryParameterIfSet("pageToken", children ? childPageToken.AsString() : resourcesPageToken.AsString());
+			PutQueryParameterIfInt(maxResults != -1, "pageSize", maxResults);
+			PutQueryParameterIf(listResourcesScope >= 2 || includeItemsFromAllDrives, "includeItemsFromAllDrives", "true");
+			PutQueryParameterIf(listResourcesScope == 2, "driveId", sharedDriveId.AsString());
 			if (listResourcesMode == 1) {
-				H(QueryParameterList, "q", "mimeType != 'application/vnd.google-apps.folder'", true);
+				PutEntry(QueryParameterList, "q", "mimeType != 'application/vnd.google-apps.folder'", true);
 			} else if (listResourcesMode == 2) {
-				H(QueryParameterList, "q", "mimeType = 'application/vnd.google-apps.folder'", true);
+				PutEntry(QueryParameterList, "q", "mimeType = 'application/vnd.google-apps.folder'", true);
 			}
 
-			l("/drive/v3/files", 1, "");
+			SendRequestBody("/drive/v3/files", 1, "");
 			
 			if (children && (!AccumulatePages || childPageToken.CharCount() == 0)) {
 				childResources.Clear();
@@ -1349,8 +1349,8 @@ namespace CloudStorage2
 			TextBuffer removeList = new TextBuffer();
 			TextBuffer addList = new TextBuffer();
 
-			G(removeIds, ",", removeList);
-			G(addIds, ",", addList);
+			NormalizeValues(removeIds, ",", removeList);
+			NormalizeValues(addIds, ",", addList);
 			if (removeList.CharCount() == 0 && addList.CharCount() == 0)
 				return;
 
@@ -1358,17 +1358,17 @@ namespace CloudStorage2
 			url.SetTo("/drive/v3/files");
 			url.AppendCharacter('/');
 			url.AppendUrlEncoded(resourceId);
-			R("supportsAllDrives", "true");
-			R("fields", "id,parents");
-			Z("removeParents", removeList.AsString());
-			Z("addParents", addList.AsString());
+			PutQueryParameter("supportsAllDrives", "true");
+			PutQueryParameter("fields", "id,parents");
+			PutQueryParameterIfSet("removeParents", removeList.AsString());
+			PutQueryParameterIfSet("addParents", addList.AsString());
 			base.IsUseCustomAWTEventQueue();
 			if (clientModifiedTime.CharCount() > 0) {
 				PrimaryTree.cj();
 				AddStringIfPresent("modifiedTime", clientModifiedTime.AsString(), 2);
 				PrimaryTree.cE();
 			}
-			l(url.AsString(), 7, PrimaryTree.E());
+			SendRequestBody(url.AsString(), 7, PrimaryTree.E());
 		}
 
 		private void ParseChanges()
@@ -1563,7 +1563,7 @@ namespace CloudStorage2
 					AppendIndex(parentsPath.AsString(), index);
 					ids.AddText(this.GetTimeoutSeconds());
 				}
-				u(ids, ",", parentsPath);
+				JoinList(ids, ",", parentsPath);
 				md.SetKeywords(parentsPath.AsString());
 			}
 			if (this.PathExistsWithSuffix(path, "/driveId")) {
@@ -1687,7 +1687,7 @@ namespace CloudStorage2
 			TextBuffer status = new TextBuffer();
 			status.SetTo(GetStatusLine());
 			if (status.IndexOfText("308") > 0) {
-				raw.SetTo(nG("Range"));
+				raw.SetTo(ResponseHeader("Range"));
 				if (raw.CharCount() > 0) {
 					int pos = raw.IndexOfText("-");
 					if (pos > 0) {
@@ -1734,17 +1734,17 @@ namespace CloudStorage2
 				url.AppendUrlEncoded(resourceId);
 			}
 			
-			R("supportsAllDrives", "true");
-			R("uploadType", "resumable");
+			PutQueryParameter("supportsAllDrives", "true");
+			PutQueryParameter("uploadType", "resumable");
 
 			SetOtherHeaders(requestHeaders.AsString());
 			try {
-				a(url.AsString(), ((CryptoBase)this).GetStringLength(resourceId) == 0 ? 2 : 7, PrimaryTree.E(), false);
+				SendRequestBody(url.AsString(), ((CryptoBase)this).GetStringLength(resourceId) == 0 ? 2 : 7, PrimaryTree.E(), false);
 			} finally {
 				SetOtherHeaders(requestHeadersBkp.AsString());
 			}
 			
-			resumeUrl.SetTo(nG("Location"));
+			resumeUrl.SetTo(ResponseHeader("Location"));
 
 			if (resumeUrl.CharCount() == 0)
 				throw new CryptoException(600, "Failed to create upload session.");
@@ -1755,12 +1755,12 @@ namespace CloudStorage2
 			if (UseResumableUpload && StartByte > 0L && resumeUrl.CharCount() == 0)
 				throw new CryptoException(609, "ResumeURL must be set before attempting to resume an upload.");
 				
-			this.yh();
+			this.RequireReadableLocalFile();
 			TextBuffer tempFile = new TextBuffer();
 			bool tempFileCreated = false;
-			long size = ni(transferBuffer);
+			long size = UploadLength(transferBuffer);
 			if ((size > 0L || UploadStream != null) && u()) {
-				nd(tempFile);
+				MakeTempFileName(tempFile);
 				this.E(tempFile.AsString(), true, transferBuffer, UploadStream);
 				tempFileCreated = true;
 				size = base.nH(tempFile.AsString());
@@ -1774,7 +1774,7 @@ namespace CloudStorage2
 				contentTypeBkp.SetTo(GetContentType());
 				requestHeadersBkp.SetTo(GetOtherHeaders());
 
-				this.yJ();
+				this.DropRawData();
 				InBatch = true;
 				
 				if (updateExisting) {
@@ -1794,10 +1794,10 @@ namespace CloudStorage2
 							staticURL.AppendUrlEncoded(revisionId.AsString());
 						}
 					} else {
-						nX(0L);
+						BeginUploadProgress(0L);
 					}
-					R("supportsAllDrives", "true");
-					l(staticURL.AsString(), updateExisting ? 7 : 2, PrimaryTree.E());
+					PutQueryParameter("supportsAllDrives", "true");
+					SendRequestBody(staticURL.AsString(), updateExisting ? 7 : 2, PrimaryTree.E());
 				} else {
 					if (!UseResumableUpload || StartByte <= 0L) {
 						CreateUploadSession(size, mimeType, updateExisting ? md.GetPublisher() : "");
@@ -1805,7 +1805,7 @@ namespace CloudStorage2
 					SetContentType(mimeType);
 					if (UseResumableUpload) {
 						SetFollowRedirects(0);
-						this.y(size, transferBuffer, tempFile.AsString());
+						this.SendFragments(size, transferBuffer, tempFile.AsString());
 					} else {
 						UploadFileContent(size, tempFile.AsString());
 					}
@@ -1829,13 +1829,13 @@ namespace CloudStorage2
 			url.SetTo("/drive/v3/files");
 			url.AppendCharacter('/');
 			url.AppendUrlEncoded(resourceId);
-			R("supportsAllDrives", "true");
-			R("fields", "id,trashed");
+			PutQueryParameter("supportsAllDrives", "true");
+			PutQueryParameter("fields", "id,trashed");
 			base.IsUseCustomAWTEventQueue();
 			PrimaryTree.cj();
 			AddBoolValue("trashed", trashed);
 			PrimaryTree.cE();
-			l(url.AsString(), 7, PrimaryTree.E());
+			SendRequestBody(url.AsString(), 7, PrimaryTree.E());
 		}
 
 		private void ResolveExportFormat(TextBuffer mimeType, TextBuffer extension)
@@ -1961,15 +1961,15 @@ namespace CloudStorage2
 				return;
 
 			try {
-				nX(size);
+				BeginUploadProgress(size);
 				useAbsoluteUrl = true;
 				if (hasData) {
 					OnData(resumeUrl.AsString(), 5, transferBuffer.ToBytes(), transferBuffer.Count(), true);
 				} else {
-					l(resumeUrl.AsString(), 5, "");
+					SendRequestBody(resumeUrl.AsString(), 5, "");
 				}
 			} finally {
-				this.yQ();
+				this.FinishProgress();
 			}
 		}
 
@@ -2023,7 +2023,7 @@ namespace CloudStorage2
 			queryIndex = -1;
 			if (query.CharCount() > 0) {
 				queryIndex = QueryParameterList.Count;
-				R("q", query.AsString());
+				PutQueryParameter("q", query.AsString());
 			}
 			
 			for (int filterIndex = 0; filterIndex < queryFilters.Count; filterIndex++) {
@@ -2044,7 +2044,7 @@ namespace CloudStorage2
 					}
 					queryIndex = QueryParameterList.Count;
 				}
-				R(filter.GetPrimary(), filter.GetSecondary());
+				PutQueryParameter(filter.GetPrimary(), filter.GetSecondary());
 			}
 		}
 		
@@ -2064,7 +2064,7 @@ namespace CloudStorage2
 			int queryPos = url.IndexOfChar('?');
 			if (queryPos > -1) {
 				ValueList pairs = new ValueList();
-				K(url.TextFrom(queryPos + 1), "&", pairs);
+				SplitList(url.TextFrom(queryPos + 1), "&", pairs);
 				url.KeepRange(0, queryPos);
 				TextBuffer name = new TextBuffer();
 				TextBuffer value = new TextBuffer();
@@ -2081,7 +2081,7 @@ namespace CloudStorage2
 						value.Reset();
 						if (eqPos > 0) name.KeepRange(0, eqPos);
 					}
-					R(name.AsString(), value.AsString());
+					PutQueryParameter(name.AsString(), value.AsString());
 				}
 			}
 			for (int i = 0; i < QueryParameterList.Count; i++) {
@@ -2110,11 +2110,11 @@ namespace CloudStorage2
 				BuildRequestUrl(path, requestPath);
 				base.SetUrl(requestPath.AsString());
 				this.SetPostDataRange(data, 0, length);
-				this.t(method, isFinal);
+				this.RunRequest(method, isFinal);
 			} finally {
 				if (!InBatch)
-					this.yJ();
-				this.ya();
+					this.DropRawData();
+				this.KeepRawData();
 				FinishRequest();
 			}
 		}

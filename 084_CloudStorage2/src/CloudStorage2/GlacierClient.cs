@@ -418,17 +418,17 @@ namespace CloudStorage2
             jobId.SetTo(job);
             ValidateVaultName(vault);
 
-            nJ(true);
+            StartDownload(true);
             contentBytes.Empty();
             // Always runs the cleanup call, even when the request throws.
-            try { DoRequest(); } finally { this.yM(); }
+            try { DoRequest(); } finally { this.AbortTransfer(); }
 
             TextBuffer contentType = new TextBuffer();
-            contentType.SetTo(nG("Content-Type"));
+            contentType.SetTo(ResponseHeader("Content-Type"));
             bool isText = !contentType.ContainsIgnoreCase("application/octet-stream");
             if (!isText)
             {
-                responseTreeHash.SetTo(nG("x-amz-sha256-tree-hash"));
+                responseTreeHash.SetTo(ResponseHeader("x-amz-sha256-tree-hash"));
             }
 
             // With no output file name and no output stream, the content is dropped only when
@@ -437,7 +437,7 @@ namespace CloudStorage2
             {
                 if (LocalFilePath.CharCount() > 0)
                 {
-                    this.yN();
+                    this.CreateLocalFile();
                     if (isText) { contentText.Reset(); } else { contentBytes.Empty(); }
                 }
             }
@@ -949,7 +949,7 @@ namespace CloudStorage2
                 items.AddText(result.AsString());
             }
             TextBuffer joined = new TextBuffer();
-            u(items, ",", joined);
+            JoinList(items, ",", joined);
             result.SetTo("["); result.AppendText(joined.AsString()); result.AppendText("]");
         }
 
@@ -1137,29 +1137,29 @@ namespace CloudStorage2
 
             RequestHeaderList.Clear();
             // The service API version header is sent with every request.
-            u("x-amz-glacier-version", "2012-06-01");
+            AddHeaderValue("x-amz-glacier-version", "2012-06-01");
 
             switch (operation)
             {
                 case 8:
-                    u("x-amz-archive-description", vaultDescription.AsString());
+                    AddHeaderValue("x-amz-archive-description", vaultDescription.AsString());
                     break;
                 case 12:
                     if (outputByteRange.CharCount() > 0)
                     {
                         value.SetTo("bytes="); value.AppendText(outputByteRange.AsString());
-                        u("Range", value.AsString());
+                        AddHeaderValue("Range", value.AsString());
                     }
                     break;
                 case 14:
                     // Converts the part size from MiB to bytes; the cast to long keeps large sizes
                     // from overflowing int.
                     value.AppendLongValue((long)partSize * 1024 * 1024);
-                    u("x-amz-archive-description", vaultDescription.AsString());
-                    u("x-amz-part-size", value.AsString());
+                    AddHeaderValue("x-amz-archive-description", vaultDescription.AsString());
+                    AddHeaderValue("x-amz-part-size", value.AsString());
                     break;
                 case 19:
-                    u("Content-Type", "application/octet-stream");
+                    AddHeaderValue("Content-Type", "application/octet-stream");
                     break;
                 // Completing a multipart upload uses the summed length and combined hash of all
                 // the parts.
@@ -1168,8 +1168,8 @@ namespace CloudStorage2
                         TextBuffer treeHash = new TextBuffer();
                         value.AppendLongValue(uploadLength);
                         ComputeCompleteTreeHash(treeHash);
-                        u("x-amz-sha256-tree-hash", treeHash.AsString());
-                        u("x-amz-archive-size", value.AsString());
+                        AddHeaderValue("x-amz-sha256-tree-hash", treeHash.AsString());
+                        AddHeaderValue("x-amz-archive-size", value.AsString());
                     }
                     break;
             }
@@ -1265,7 +1265,7 @@ namespace CloudStorage2
                 case 8:
                     ReadContent(body);
                     ComputeTreeHash(body, hash, true);
-                    u("x-amz-sha256-tree-hash", hash.AsString());
+                    AddHeaderValue("x-amz-sha256-tree-hash", hash.AsString());
                     break;
                 case 10:
                     if (jobType == 0)
@@ -1318,7 +1318,7 @@ namespace CloudStorage2
                     // is sent on this request.
                     partHashes.AddPrefix(partHash.AsString(), partHash.CharCount());
                     RequestSigner.HexOf(partHash, hash);
-                    u("x-amz-sha256-tree-hash", hash.AsString());
+                    AddHeaderValue("x-amz-sha256-tree-hash", hash.AsString());
 
                     partHash.SetTo("bytes ");
                     partHash.AppendLongValue(start);
@@ -1327,7 +1327,7 @@ namespace CloudStorage2
                     // The total length is left as "*" because it is not yet known while parts are
                     // being uploaded.
                     partHash.AppendText("/*");
-                    u("Content-Range", partHash.AsString());
+                    AddHeaderValue("Content-Range", partHash.AsString());
                     break;
             }
 
@@ -1340,7 +1340,7 @@ namespace CloudStorage2
             // Only archive and part uploads also send the payload hash as its own header.
             if (operation == 8 || operation == 19)
             {
-                u("x-amz-content-sha256", contentHash.AsString());
+                AddHeaderValue("x-amz-content-sha256", contentHash.AsString());
             }
         }
 
@@ -1357,7 +1357,7 @@ namespace CloudStorage2
             if (question>-1)
             {
                 ValueList pairs = new ValueList();
-                K(address.TextFrom(question+1), "&", pairs);
+                SplitList(address.TextFrom(question+1), "&", pairs);
                 address.KeepRange(0, question);
 
                 TextBuffer name = new TextBuffer();
@@ -1387,10 +1387,10 @@ namespace CloudStorage2
                     break;
                 case 4:
                     address.AppendText("/-/vaults");
-                    Z("marker", vaultMarker.AsString());
+                    PutQueryParameterIfSet("marker", vaultMarker.AsString());
                     // A limit is only sent for values from 1 to 999; zero, negative or larger
                     // values leave the server default in place.
-                    if (maxVaultResults>0 && maxVaultResults<1000) { this.E("limit", maxVaultResults); }
+                    if (maxVaultResults>0 && maxVaultResults<1000) { this.PutQueryParameterInt("limit", maxVaultResults); }
                     break;
                 case 5: case 6: case 7:
                     address.AppendText("/-/vaults/[VAULTNAME]/notification-configuration");
@@ -1406,10 +1406,10 @@ namespace CloudStorage2
                     break;
                 case 13:
                     address.AppendText("/-/vaults/[VAULTNAME]/jobs");
-                    Z("completed", GetCompletionFilterText());
-                    Z("marker", jobMarker.AsString());
-                    Z("statuscode", GetStatusFilterText());
-                    if (maxJobResults > 0 && maxJobResults < 1000) { this.E("limit", maxJobResults); }
+                    PutQueryParameterIfSet("completed", GetCompletionFilterText());
+                    PutQueryParameterIfSet("marker", jobMarker.AsString());
+                    PutQueryParameterIfSet("statuscode", GetStatusFilterText());
+                    if (maxJobResults > 0 && maxJobResults < 1000) { this.PutQueryParameterInt("limit", maxJobResults); }
                     break;
                 case 11:
                     address.AppendText("/-/vaults/[VAULTNAME]/jobs/[JOBID]");
@@ -1422,16 +1422,16 @@ namespace CloudStorage2
                     break;
                 case 18:
                     address.AppendText("/-/vaults/[VAULTNAME]/multipart-uploads");
-                    Z("marker", uploadMarker.AsString());
-                    if (maxUploadResults > 0 && maxUploadResults < 1000) { this.E("limit", maxUploadResults); }
+                    PutQueryParameterIfSet("marker", uploadMarker.AsString());
+                    if (maxUploadResults > 0 && maxUploadResults < 1000) { this.PutQueryParameterInt("limit", maxUploadResults); }
                     break;
                 case 15: case 16: case 19:
                     address.AppendText("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
                     break;
                 case 17:
                     address.AppendText("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
-                    Z("marker", partMarker.AsString());
-                    if (maxPartResults > 0 && maxPartResults < 1000) { this.E("limit", maxPartResults); }
+                    PutQueryParameterIfSet("marker", partMarker.AsString());
+                    if (maxPartResults > 0 && maxPartResults < 1000) { this.PutQueryParameterInt("limit", maxPartResults); }
                     break;
             }
 
@@ -1465,7 +1465,7 @@ namespace CloudStorage2
             TextBuffer fileName = new TextBuffer();
             if (GetMaxRevisionResults())
             {
-                nd(fileName);
+                MakeTempFileName(fileName);
                 this.E(fileName.AsString(), true, contentBytes, UploadStream);
                 ReadSource(content, fileName.AsString());
                 SetParentsQuery(fileName.AsString());
@@ -1491,7 +1491,7 @@ namespace CloudStorage2
                 }
             }
 
-            nX(content.CharCount());
+            BeginUploadProgress(content.CharCount());
         }
 
         /// <summary>
@@ -1609,14 +1609,14 @@ namespace CloudStorage2
                 ApplyHeaders();
                 ExecuteRequest(method, address.AsString());
             }
-            finally { this.yQ(); }
+            finally { this.FinishProgress(); }
 
             // The request id is read even for operations that return nothing else.
-            requestId.SetTo(nG("x-amzn-RequestId"));
+            requestId.SetTo(ResponseHeader("x-amzn-RequestId"));
             switch (operation)
             {
                 case 1:
-                    this.location.SetTo(nG("Location"));
+                    this.location.SetTo(ResponseHeader("Location"));
                     break;
                 case 2:
                     break;
@@ -1634,27 +1634,27 @@ namespace CloudStorage2
                 case 7:
                     break;
                 case 8:
-                    this.location.SetTo(nG("Location"));
-                    archiveId.SetTo(nG("x-amz-archive-id"));
+                    this.location.SetTo(ResponseHeader("Location"));
+                    archiveId.SetTo(ResponseHeader("x-amz-archive-id"));
                     break;
                 case 9:
                     break;
                 case 10:
-                    this.location.SetTo(nG("Location"));
-                    jobId.SetTo(nG("x-amz-job-id"));
+                    this.location.SetTo(ResponseHeader("Location"));
+                    jobId.SetTo(ResponseHeader("x-amz-job-id"));
                     break;
                 case 11:
                     ParseJob("/json/", true, false);
                     break;
                 case 12:
-                    contentType.SetTo(nG("Content-Type"));
+                    contentType.SetTo(ResponseHeader("Content-Type"));
                     if (contentType.ContainsIgnoreCase("application/octet-stream"))
                     {
                         if (!GetMaxRevisionResults())
                         {
-                            nc(contentBytes);
+                            CopyResponseData(contentBytes);
                             contentText.Reset();
-                            responseTreeHash.SetTo(nG("x-amz-sha256-tree-hash"));
+                            responseTreeHash.SetTo(ResponseHeader("x-amz-sha256-tree-hash"));
                         }
                     }
                     else
@@ -1667,12 +1667,12 @@ namespace CloudStorage2
                     ParseJobList();
                     break;
                 case 14:
-                    this.location.SetTo(nG("Location"));
-                    uploadId.SetTo(nG("x-amz-multipart-upload-id"));
+                    this.location.SetTo(ResponseHeader("Location"));
+                    uploadId.SetTo(ResponseHeader("x-amz-multipart-upload-id"));
                     break;
                 case 15:
-                    this.location.SetTo(nG("Location"));
-                    archiveId.SetTo(nG("x-amz-archive-id"));
+                    this.location.SetTo(ResponseHeader("Location"));
+                    archiveId.SetTo(ResponseHeader("x-amz-archive-id"));
                     break;
                 case 16:
                     break;
@@ -1683,7 +1683,7 @@ namespace CloudStorage2
                     ParseUploadList();
                     break;
                 case 19:
-                    responseTreeHash.SetTo(nG("x-amz-sha256-tree-hash"));
+                    responseTreeHash.SetTo(ResponseHeader("x-amz-sha256-tree-hash"));
                     break;
             }
 
@@ -1767,14 +1767,14 @@ namespace CloudStorage2
         private bool IsJsonResponse()
         {
             TextBuffer contentType = new TextBuffer();
-            contentType.SetTo(nG("Content-Type"));
+            contentType.SetTo(ResponseHeader("Content-Type"));
             return contentType.ContainsIgnoreCase("/json");
         }
 
         private bool IsXmlResponse()
         {
             TextBuffer contentType = new TextBuffer();
-            contentType.SetTo(nG("Content-Type"));
+            contentType.SetTo(ResponseHeader("Content-Type"));
             return contentType.ContainsIgnoreCase("/xml");
         }
 

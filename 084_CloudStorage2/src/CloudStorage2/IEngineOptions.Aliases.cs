@@ -21,69 +21,69 @@ namespace CloudStorage2 {
 		protected internal ObjectList QueryParameterList { get { return queryParameters; } }
 		protected internal ObjectList RequestHeaderList { get { return requestHeaders; } }
 
-		protected internal void l(string url, int method, string body) { SendTextBody(url, method, body); }
-		protected internal void a(string url, int method, string body, bool readResponse) { SendTextBody(url, method, body, readResponse); }
-		protected internal void t(int method, bool readResponse) { ExecuteRequest(method, readResponse); }
-		protected internal int n(string method, int defaultMethod) { return ParseHttpMethod(method, defaultMethod); }
+		protected internal void SendRequestBody(string url, int method, string body) { SendTextBody(url, method, body); }
+		protected internal void SendRequestBody(string url, int method, string body, bool readResponse) { SendTextBody(url, method, body, readResponse); }
+		protected internal void RunRequest(int method, bool readResponse) { ExecuteRequest(method, readResponse); }
+		protected internal int ToHttpMethod(string method, int defaultMethod) { return ParseHttpMethod(method, defaultMethod); }
 		protected internal void y(int method, TextBuffer name) { GetHttpMethodName(method, name); }
-		protected internal void ya() { CaptureRawData(); }
-		protected internal void yJ() { ClearRawData(); }
-		protected internal void yh() { CheckLocalFileReadable(); }
-		protected internal void yM() { CancelTransfer(); }
-		protected internal void yO() { CheckOverwrite(); }
-		protected internal void yN() { EnsureLocalFileCreated(); }
-		protected internal void yQ() { EndProgress(); }
-		protected internal void nX(long total) { StartUploadProgress(total); }
+		protected internal void KeepRawData() { CaptureRawData(); }
+		protected internal void DropRawData() { ClearRawData(); }
+		protected internal void RequireReadableLocalFile() { CheckLocalFileReadable(); }
+		protected internal void AbortTransfer() { CancelTransfer(); }
+		protected internal void RequireOverwriteAllowed() { CheckOverwrite(); }
+		protected internal void CreateLocalFile() { EnsureLocalFileCreated(); }
+		protected internal void FinishProgress() { EndProgress(); }
+		protected internal void BeginUploadProgress(long total) { StartUploadProgress(total); }
 		protected internal void jF(TextBuffer2 file) { OnLocalFileChanged(file); }
-		protected internal bool oR() { return GetCloseStreamAfterTransfer(); }
-		protected internal void Fq(bool value) { SetCloseStreamAfterTransfer(value); }
+		protected internal bool ClosesStreamAfterTransfer() { return GetCloseStreamAfterTransfer(); }
+		protected internal void SetClosesStreamAfterTransfer(bool value) { SetCloseStreamAfterTransfer(value); }
 		protected internal bool u() { return GetMaxRevisionResults(); }
-		protected internal void R(long position) { SeekUploadStream(position); }
+		protected internal void SeekUpload(long position) { SeekUploadStream(position); }
 
-		protected internal void nd(string value, string message) { RequireValue(value, message); }
-		protected internal void Z(string value, string message, bool missing) { RequireValue(value, message, missing); }
-		protected internal void nd(TextBuffer path) { CreateTempFileName(path); }
+		protected internal void EnsureValue(string value, string message) { RequireValue(value, message); }
+		protected internal void EnsureValue(string value, string message, bool missing) { RequireValue(value, message, missing); }
+		protected internal void MakeTempFileName(TextBuffer path) { CreateTempFileName(path); }
 		protected internal long nH(string path) { return ListPermissions(path); }
 		protected internal void ny(string path) { SetParentsQuery(path); }
 		protected internal bool nB(string path) { return DownloadResource(path); }
-		protected internal long ni(ByteBuffer data) { return GetUploadLength(data); }
+		protected internal long UploadLength(ByteBuffer data) { return GetUploadLength(data); }
 		protected internal void E(string file, bool encrypt, ByteBuffer data, StreamAdapter stream) { EncryptOrDecrypt(file, encrypt, data, stream); }
-		protected internal void E(string algorithm, string file, ByteBuffer data, ByteBuffer fallback, bool closeStream, bool hex, TextBuffer hash) { ComputeDataHash(algorithm, file, data, fallback, closeStream, hex, hash); }
-		protected internal void y(long size, ByteBuffer data, string file) { UploadFragments(size, data, file); }
-		protected internal static void y(string path, TextBuffer first, TextBuffer rest, bool fromStart) { SplitPath(path, first, rest, fromStart); }
+		protected internal void HashContent(string algorithm, string file, ByteBuffer data, ByteBuffer fallback, bool closeStream, bool hex, TextBuffer hash) { ComputeDataHash(algorithm, file, data, fallback, closeStream, hex, hash); }
+		protected internal void SendFragments(long size, ByteBuffer data, string file) { UploadFragments(size, data, file); }
+		protected internal static void SplitPathAt(string path, TextBuffer first, TextBuffer rest, bool fromStart) { SplitPath(path, first, rest, fromStart); }
 
-		protected internal void nq(bool decrypt) { PrepareResume(decrypt); }
-		protected internal void nJ(bool decrypt) { PrepareDownload(decrypt); }
-		protected internal void J(bool decrypt, long size) { PrepareDownload(decrypt, size); }
-		protected internal void C(bool decrypt, long size, bool progress) { PrepareDownload(decrypt, size, progress); }
-		protected internal void M(ByteBuffer data, bool decrypt) { CompleteDownload(data, decrypt); }
-		protected internal void nP(TextBuffer header) { BuildRangeHeader(header); }
-		protected internal void ns(TextBuffer text) { GetResponseText(text); }
-		protected internal void nc(ByteBuffer data) { CopyResponseBytes(data); }
-		protected internal string nG(string name) { return GetResponseHeader(name); }
-		protected internal void nE(TextBuffer id) { SetGeneratedId(id); }
-		protected internal string nJ() { return GetReturnedContentType(); }
+		protected internal void BeginResume(bool decrypt) { PrepareResume(decrypt); }
+		protected internal void StartDownload(bool decrypt) { PrepareDownload(decrypt); }
+		protected internal void StartDownloadSized(bool decrypt, long size) { PrepareDownload(decrypt, size); }
+		protected internal void StartDownloadWithProgress(bool decrypt, long size, bool progress) { PrepareDownload(decrypt, size, progress); }
+		protected internal void FinishDownload(ByteBuffer data, bool decrypt) { CompleteDownload(data, decrypt); }
+		protected internal void WriteRangeHeader(TextBuffer header) { BuildRangeHeader(header); }
+		protected internal void FetchResponseText(TextBuffer text) { GetResponseText(text); }
+		protected internal void CopyResponseData(ByteBuffer data) { CopyResponseBytes(data); }
+		protected internal string ResponseHeader(string name) { return GetResponseHeader(name); }
+		protected internal void StoreGeneratedId(TextBuffer id) { SetGeneratedId(id); }
+		protected internal string ReturnedMediaType() { return GetReturnedContentType(); }
 
 		// Query parameters.
-		protected internal void R(string name, string value) { SetQueryParameter(name, value); }
-		protected internal void Z(string name, string value) { SetQueryParameterIfSet(name, value); }
-		protected internal void E(string name, int value) { SetQueryParameter(name, value); }
-		protected internal void K(string name, long value) { SetQueryParameter(name, value); }
-		protected internal void n(bool condition, string name, int value) { SetQueryParameterIf(condition, name, value); }
-		protected internal void D(bool condition, string name, string value) { SetQueryParameterIf(condition, name, value); }
+		protected internal void PutQueryParameter(string name, string value) { SetQueryParameter(name, value); }
+		protected internal void PutQueryParameterIfSet(string name, string value) { SetQueryParameterIfSet(name, value); }
+		protected internal void PutQueryParameterInt(string name, int value) { SetQueryParameter(name, value); }
+		protected internal void PutQueryParameterLong(string name, long value) { SetQueryParameter(name, value); }
+		protected internal void PutQueryParameterIfInt(bool condition, string name, int value) { SetQueryParameterIf(condition, name, value); }
+		protected internal void PutQueryParameterIf(bool condition, string name, string value) { SetQueryParameterIf(condition, name, value); }
 		// Request headers.
-		protected internal void u(string name, string value) { AddHeader(name, value); }
-		protected internal void G(string name, string value) { AddHeaderIfSet(name, value); }
-		protected internal void f(string name, long value) { AddHeader(name, value); }
+		protected internal void AddHeaderValue(string name, string value) { AddHeader(name, value); }
+		protected internal void AddHeaderValueIfSet(string name, string value) { AddHeaderIfSet(name, value); }
+		protected internal void AddHeaderValueLong(string name, long value) { AddHeader(name, value); }
 
-		protected internal void H(ObjectList list, string name, string value, bool append) { AddEntry(list, name, value, append); }
-		protected internal bool nA(ObjectList list, string name) { return ContainsEntry(list, name); }
-		protected internal int nn(ObjectList list, string name) { return IndexOfEntry(list, name); }
-		protected internal bool ny(int value, int flags) { return HasFlags(value, flags); }
-		protected internal void u(ValueList values, string separator, TextBuffer text) { JoinValues(values, separator, text); }
-		protected internal void K(string text, string separator, ValueList values) { SplitValues(text, separator, values); }
-		protected internal void e(string text, string separator, ValueList values, bool trim, bool keepEmpty, bool keepDuplicates) { SplitValues(text, separator, values, trim, keepEmpty, keepDuplicates); }
-		protected internal void G(string text, string separator, TextBuffer result) { NormalizeList(text, separator, result); }
+		protected internal void PutEntry(ObjectList list, string name, string value, bool append) { AddEntry(list, name, value, append); }
+		protected internal bool HasEntry(ObjectList list, string name) { return ContainsEntry(list, name); }
+		protected internal int EntryIndex(ObjectList list, string name) { return IndexOfEntry(list, name); }
+		protected internal bool FlagsSet(int value, int flags) { return HasFlags(value, flags); }
+		protected internal void JoinList(ValueList values, string separator, TextBuffer text) { JoinValues(values, separator, text); }
+		protected internal void SplitList(string text, string separator, ValueList values) { SplitValues(text, separator, values); }
+		protected internal void SplitList(string text, string separator, ValueList values, bool trim, bool keepEmpty, bool keepDuplicates) { SplitValues(text, separator, values, trim, keepEmpty, keepDuplicates); }
+		protected internal void NormalizeValues(string text, string separator, TextBuffer result) { NormalizeList(text, separator, result); }
 
 		// The names FileServiceClient uses.
 		protected internal bool appendResults { get { return accumulatePages; } set { accumulatePages = value; } }

@@ -459,16 +459,16 @@ namespace CloudStorage2 {
       /// Sends DELETE to the session URL to cancel the upload, then clears the resume state.
       /// </summary>
       public void ResumeUpload() {
-        nd(uploadUrl.AsString(), "ResumeURL must be set before calling this method.");
+        EnsureValue(uploadUrl.AsString(), "ResumeURL must be set before calling this method.");
         decodeQuery = absoluteUrl = omitAuthorization = true;
-        a(uploadUrl.AsString(), 6, "", false);
+        SendRequestBody(uploadUrl.AsString(), 6, "", false);
         uploadUrl.Reset();
         uploadExpiration.Reset();
         StartByte = 0L;
       }
       
       public void AddQueryOption(string name, string value) {
-        H(queryOptions, name, value, false);
+        PutEntry(queryOptions, name, value, false);
       }
 
       public void SignIn() {
@@ -485,7 +485,7 @@ namespace CloudStorage2 {
       }
       
       public string CreateFolder(string folderName) {
-        nd(folderName, "FolderName must be specified when calling this method.");
+        EnsureValue(folderName, "FolderName must be specified when calling this method.");
         TextBuffer url = new TextBuffer();
         this.BuildSelectedItemUrl("children", "", url);
         this.UpdateConflictBehavior();
@@ -502,7 +502,7 @@ namespace CloudStorage2 {
         }
         base.PrimaryTree.S("folder", "{}", 0);
         base.PrimaryTree.cE();
-        l(url.AsString(), 2, base.PrimaryTree.E());
+        SendRequestBody(url.AsString(), 2, base.PrimaryTree.E());
         base.SetPath("/json/id");
         return this.GetTimeoutSeconds();
       }
@@ -516,7 +516,7 @@ namespace CloudStorage2 {
         base.PrimaryTree.S("type", readOnly ? "view" : "edit", 2);
         base.PrimaryTree.S("scope", linkScope.AsString(), 2);
         base.PrimaryTree.cE();
-        l(url.AsString(), 2, base.PrimaryTree.E());
+        SendRequestBody(url.AsString(), 2, base.PrimaryTree.E());
         base.SetPath("/json/link/webUrl");
         return this.GetTimeoutSeconds();
       }
@@ -525,7 +525,7 @@ namespace CloudStorage2 {
         CheckResourceSelected();
         TextBuffer url = new TextBuffer();
         this.BuildSelectedItemUrl("", "", url);
-        l(url.AsString(), 6, "");
+        SendRequestBody(url.AsString(), 6, "");
       }
       
       /// <summary>
@@ -550,7 +550,7 @@ namespace CloudStorage2 {
         TextBuffer url = new TextBuffer();
         ProfileState drive = new ProfileState();
         BuildDriveUrl(url);
-        l(url.AsString(), 1, "");
+        SendRequestBody(url.AsString(), 1, "");
         ReadDrive("/json", drive);
         ClearChildItems();
         AddChildItem(drive);
@@ -608,10 +608,10 @@ namespace CloudStorage2 {
             break;
           }
           if(maxResults > 0) {
-            ((IEngineOptions) this).E("$top", maxResults);
+            ((IEngineOptions) this).PutQueryParameterInt("$top", maxResults);
           }
         }
-        l(url.AsString(), 1, "");
+        SendRequestBody(url.AsString(), 1, "");
         // Results are kept across pages only when continuing a listing; a first page always starts
         // fresh.
         if(!AccumulatePages || drivesPageUrl.CharCount() == 0) {
@@ -627,7 +627,7 @@ namespace CloudStorage2 {
       
       public void MoveItem(string parentId) {
         CheckResourceSelected();
-        Z(parentId, "ParentId must be specified when calling this method.", true);
+        EnsureValue(parentId, "ParentId must be specified when calling this method.", true);
         CopyOrMoveItem(parentId, "", false);
       }
       
@@ -636,9 +636,9 @@ namespace CloudStorage2 {
       /// the percentage.
       /// </summary>
       public void PollCopyStatus() {
-        nd(this.copyStatusUrl.AsString(), "CopyStatusURL must be set before calling this method.");
+        EnsureValue(this.copyStatusUrl.AsString(), "CopyStatusURL must be set before calling this method.");
         decodeQuery = absoluteUrl = omitAuthorization = true;
-        l(this.copyStatusUrl.AsString(), 1, "");
+        SendRequestBody(this.copyStatusUrl.AsString(), 1, "");
         if(!this.TryReadValue("/json/percentageComplete", copyPercent) && !this.TryReadValue("/json/percentComplete", copyPercent)) {
           copyPercent.SetTo("0.0");
         }
@@ -659,9 +659,9 @@ namespace CloudStorage2 {
       }
       
       public void QueryUploadStatus() {
-        nd(uploadUrl.AsString(), "ResumeURL must be set before calling this method.");
+        EnsureValue(uploadUrl.AsString(), "ResumeURL must be set before calling this method.");
         decodeQuery = absoluteUrl = omitAuthorization = true;
-        l(uploadUrl.AsString(), 1, "");
+        SendRequestBody(uploadUrl.AsString(), 1, "");
         ReadUploadStatus();
       }
       
@@ -672,7 +672,7 @@ namespace CloudStorage2 {
       // * Sends a request with an arbitrary HTTP method.
       // *
       public void SendRawRequest(string method, string path, string body) {
-        int httpMethod = n(method, 1);
+        int httpMethod = ToHttpMethod(method, 1);
         if (httpMethod != 1 &&
             httpMethod != 3 &&
             httpMethod != 2 &&
@@ -698,12 +698,12 @@ namespace CloudStorage2 {
         }
         // The response is captured in full into content, and headers are passed to the completion
         // event when that is enabled.
-        this.C(false, -1L, false);
-        a(url.AsString(), httpMethod, body, false);
-        M(content, false);
+        this.StartDownloadWithProgress(false, -1L, false);
+        SendRequestBody(url.AsString(), httpMethod, body, false);
+        FinishDownload(content, false);
         if(GetCharsetName()) {
           TextBuffer headers = new TextBuffer();
-          ns(headers);
+          FetchResponseText(headers);
           OnComplete(headers);
         }
       }
@@ -731,7 +731,7 @@ namespace CloudStorage2 {
       }
       
       public string CreateFile(string fileName) {
-        nd(fileName, "FileName must be specified when calling this method.");
+        EnsureValue(fileName, "FileName must be specified when calling this method.");
         ProtectionSettings item = new ProtectionSettings();
         item.SetChecksum(fileName);
         this.UploadFile(item, true);
@@ -912,12 +912,12 @@ namespace CloudStorage2 {
         base.PrimaryTree.cE();
         try {
           SetOtherHeaders(requestHeaders.AsString());
-          l(url.AsString(), copy ? 2 : 7, base.PrimaryTree.E());
+          SendRequestBody(url.AsString(), copy ? 2 : 7, base.PrimaryTree.E());
         } finally {
           SetOtherHeaders(savedHeaders.AsString());
         }
         if(copy) {
-          this.copyStatusUrl.SetTo(nG("Location"));
+          this.copyStatusUrl.SetTo(ResponseHeader("Location"));
           if(this.copyStatusUrl.CharCount() == 0) {
             throw new CryptoException(600, "Server did not return copy status monitor URL.");
           }
@@ -936,25 +936,25 @@ namespace CloudStorage2 {
         savedHeaders.SetTo(GetOtherHeaders());
         try {
           this.BuildSelectedItemUrl("content", "", url);
-          nq(true);
+          BeginResume(true);
           if(StartByte > 0L || Range.CharCount() > 0) {
             rangeHeaders.SetTo(GetOtherHeaders());
             if(rangeHeaders.CharCount() > 0 && !rangeHeaders.HasSuffix("\r\n")) {
               rangeHeaders.AppendText("\r\n");
             }
-            nP(range);
+            WriteRangeHeader(range);
             rangeHeaders.AppendText("Range: ");
             rangeHeaders.l(range.ToByteArray());
             rangeHeaders.AppendText("\r\n");
             SetOtherHeaders(rangeHeaders.AsString());
           }
-          J(true, size);
-          a(url.AsString(), 1, "", false);
+          StartDownloadSized(true, size);
+          SendRequestBody(url.AsString(), 1, "", false);
         } finally {
           SetOtherHeaders(savedHeaders.AsString());
-          this.yM();
+          this.AbortTransfer();
         }
-        M(content, true);
+        FinishDownload(content, true);
       }
       
       private int ParseQuotaState(string state) {
@@ -997,7 +997,7 @@ namespace CloudStorage2 {
       protected internal void FetchItem(string itemId, string itemPath, string relative, ProtectionSettings item) {
         TextBuffer url = new TextBuffer();
         BuildItemUrl("", itemId, itemPath, relative, "", url);
-        l(url.AsString(), 1, "");
+        SendRequestBody(url.AsString(), 1, "");
         ReadResource("/json", item);
       }
       
@@ -1012,10 +1012,10 @@ namespace CloudStorage2 {
         if(siteId.CharCount() > 0) {
           url.AppendFormatted("/%s/sites", new object[] { siteId.AsString() });
         } else {
-          R("search", "");
+          PutQueryParameter("search", "");
         }
-        R("$select", "id");
-        l(url.AsString(), 1, "");
+        PutQueryParameter("$select", "id");
+        SendRequestBody(url.AsString(), 1, "");
         base.SetPath("/json/value");
         int count = base.GetCodePageMode();
         while(count > 0) {
@@ -1025,13 +1025,13 @@ namespace CloudStorage2 {
           }
           if(this.TryReadValue("/json/@odata.nextLink", url)) {
             absoluteUrl = skipQueryOptions = true;
-            l(url.AsString(), 1, "");
+            SendRequestBody(url.AsString(), 1, "");
             count = base.GetCodePageMode();
           } else {
             count = 0;
           }
         }
-        u(ids, ";", result);
+        JoinList(ids, ";", result);
       }
       
       /// <summary>
@@ -1045,8 +1045,8 @@ namespace CloudStorage2 {
         } else {
           url.SetTo("/me/memberOf");
         }
-        R("$select", "id");
-        l(url.AsString(), 1, "");
+        PutQueryParameter("$select", "id");
+        SendRequestBody(url.AsString(), 1, "");
         base.SetPath("/json/value");
         int count = base.GetCodePageMode();
         while(count > 0) {
@@ -1059,13 +1059,13 @@ namespace CloudStorage2 {
           }
           if(this.TryReadValue("/json/@odata.nextLink", url)) {
             absoluteUrl = skipQueryOptions = true;
-            l(url.AsString(), 1, "");
+            SendRequestBody(url.AsString(), 1, "");
             count = base.GetCodePageMode();
           } else {
             count = 0;
           }
         }
-        u(ids, ";", result);
+        JoinList(ids, ";", result);
       }
       
       /// <summary>
@@ -1081,7 +1081,7 @@ namespace CloudStorage2 {
           // The "latest" marker asks for a delta token that starts from now, not for a page URL,
           // so it is turned into a query parameter and cleared.
           if(changesPageUrl.EqualsExactly("latest")) {
-            R("token", "latest");
+            PutQueryParameter("token", "latest");
             changesPageUrl.Reset();
           }
           if(changesPageUrl.CharCount() > 0) {
@@ -1128,10 +1128,10 @@ namespace CloudStorage2 {
         // $top only goes on first-page requests; continuation links already carry their own
         // paging.
         if(!isContinuation && maxResults > 0) {
-          ((IEngineOptions) this).E("$top", maxResults);
+          ((IEngineOptions) this).PutQueryParameterInt("$top", maxResults);
         }
         absoluteUrl = skipQueryOptions = isContinuation;
-        l(url.AsString(), 1, "");
+        SendRequestBody(url.AsString(), 1, "");
         // Results gather across pages only when more results are being read for the same mode; any
         // new listing clears the collection first.
         if(!(AccumulatePages && lastListMode == mode) || !isContinuation) {
@@ -1378,7 +1378,7 @@ namespace CloudStorage2 {
         base.PrimaryTree.cE();
         try {
           SetOtherHeaders(requestHeaders.AsString());
-          l(url.AsString(), 2, base.PrimaryTree.E());
+          SendRequestBody(url.AsString(), 2, base.PrimaryTree.E());
         } finally {
           SetOtherHeaders(savedHeaders.AsString());
         }
@@ -1398,8 +1398,8 @@ namespace CloudStorage2 {
         TextBuffer url = new TextBuffer();
         BuildDriveUrl(url);
         url.AppendText("/root");
-        R("$select", "id");
-        l(url.AsString(), 1, "");
+        PutQueryParameter("$select", "id");
+        SendRequestBody(url.AsString(), 1, "");
         base.SetPath("/json/id");
         id.SetTo(this.GetTimeoutSeconds());
       }
@@ -1415,10 +1415,10 @@ namespace CloudStorage2 {
           throw new CryptoException(609, "ResumeURL must be set before attempting to resume an upload.");
         }
         
-        this.yh();
+        this.RequireReadableLocalFile();
         TextBuffer tempPath = new TextBuffer();
         bool usedTempFile = false;
-        long size = ni(content);
+        long size = UploadLength(content);
         // Folders are never uploaded, and an existing file with empty content is left unchanged.
         if(item.GetKeySize() != 0 || (size == 0L && !isNew)) {
           return;
@@ -1426,7 +1426,7 @@ namespace CloudStorage2 {
         // When content comes from a stream or buffer it is first written to a temporary file so
         // its size is known; the file is deleted in the finally block.
         if((size > 0L || UploadStream != null) && u()) {
-          nd(tempPath);
+          MakeTempFileName(tempPath);
           this.E(tempPath.AsString(), true, content, UploadStream);
           usedTempFile = true;
           size = nH(tempPath.AsString());
@@ -1437,19 +1437,19 @@ namespace CloudStorage2 {
         try {
           savedContentType.SetTo(GetContentType());
           savedHeaders.SetTo(GetOtherHeaders());
-          this.yJ();
+          this.DropRawData();
           InBatch = true;
           if(size == 0L) {
             TextBuffer url = new TextBuffer();
             this.BuildSelectedItemUrl("content", item.GetChecksum(), url);
             this.UpdateConflictBehavior();
-            R("@microsoft.graph.conflictBehavior", conflictBehavior.AsString());
+            PutQueryParameter("@microsoft.graph.conflictBehavior", conflictBehavior.AsString());
             SetContentType("application/octet-stream");
             try {
-              nX(0L);
-              l(url.AsString(), 5, "");
+              BeginUploadProgress(0L);
+              SendRequestBody(url.AsString(), 5, "");
             } finally {
-              this.yQ();
+              this.FinishProgress();
             }
           } else {
             // A new session is created unless a chunked upload is being resumed from a non-zero
@@ -1462,7 +1462,7 @@ namespace CloudStorage2 {
               // Redirects are turned off for chunked uploads and restored, along with the content
               // type and headers, in the finally block.
               SetFollowRedirects(0);
-              this.y(size, content, tempPath.AsString());
+              this.SendFragments(size, content, tempPath.AsString());
             } else {
               UploadFromFile(size, tempPath.AsString());
             }
@@ -1530,7 +1530,7 @@ namespace CloudStorage2 {
         base.PrimaryTree.cE();
         try {
           SetOtherHeaders(requestHeaders.AsString());
-          l(url.AsString(), 7, base.PrimaryTree.E());
+          SendRequestBody(url.AsString(), 7, base.PrimaryTree.E());
         } finally {
           SetOtherHeaders(savedHeaders.AsString());
         }
@@ -1554,15 +1554,15 @@ namespace CloudStorage2 {
           return;
         }
         try {
-          nX(size);
+          BeginUploadProgress(size);
           decodeQuery = absoluteUrl = omitAuthorization = true;
           if(loaded) {
             OnData(uploadUrl.AsString(), 5, content.ToBytes(), content.Count(), true);
           } else {
-            l(uploadUrl.AsString(), 5, "");
+            SendRequestBody(uploadUrl.AsString(), 5, "");
           }
         } finally {
-          this.yQ();
+          this.FinishProgress();
         }
       }
       
@@ -1619,14 +1619,14 @@ namespace CloudStorage2 {
         }
         for(int index = 0; index < queryOptions.Count; index++) {
           CompareKey option = (CompareKey) queryOptions[index];
-          R(option.GetPrimary(), option.GetSecondary());
+          PutQueryParameter(option.GetPrimary(), option.GetSecondary());
         }
         // Any query already in the path is split off and re-added as parameters, so it merges with
         // the added options into one '?...&...' string.
         int queryStart = url.IndexOfChar('?');
         if(queryStart > -1) {
           ValueList pairs = new ValueList();
-          K(url.TextFrom(queryStart + 1), "&", pairs);
+          SplitList(url.TextFrom(queryStart + 1), "&", pairs);
           url.KeepRange(0, queryStart);
           TextBuffer name = new TextBuffer();
           TextBuffer value = new TextBuffer();
@@ -1656,7 +1656,7 @@ namespace CloudStorage2 {
                 value.SetToUtf8(value.ToByteArray());
               }
             }
-            R(name.AsString(), value.AsString());
+            PutQueryParameter(name.AsString(), value.AsString());
           }
         }
         // The first parameter gets '?' and the rest '&'. For "$top"=5 and "token"="latest" this
@@ -1697,7 +1697,7 @@ namespace CloudStorage2 {
           this.BuildRequestUrl(path, url);
           SetUrl(url.AsString());
           this.SetPostDataRange(data, 0, length);
-          this.t(method, hasBody);
+          this.RunRequest(method, hasBody);
         } finally {
           // Only a non-empty saved value is restored, so when nothing was stashed the token stays
           // as it is.
@@ -1707,9 +1707,9 @@ namespace CloudStorage2 {
           // While an upload is in progress the upload state is kept across the chunk requests
           // instead of being reset after each one.
           if(!InBatch) {
-            this.yJ();
+            this.DropRawData();
           }
-          this.ya();
+          this.KeepRawData();
           FinishRequest();
         }
       }

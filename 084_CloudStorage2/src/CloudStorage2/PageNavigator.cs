@@ -96,7 +96,7 @@ namespace CloudStorage2
 			TextBuffer leafName = new TextBuffer();
 			// Splits targetPath into its parent folder and its leaf name. The leaf becomes the
 			// copy's name.
-			IEngineOptions.y(targetPath, parentPath, leafName, true);
+			IEngineOptions.SplitPathAt(targetPath, parentPath, leafName, true);
 			FetchItem("", path, "", source);
 			FetchItem("", parentPath.AsString(), "", target);
 

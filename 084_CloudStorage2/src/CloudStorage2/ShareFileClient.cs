@@ -381,7 +381,7 @@ namespace CloudStorage2
 
 		public void QueueRequestHeader(string name, string value)
 		{
-			H(queryParams, name, value, false);
+			PutEntry(queryParams, name, value, false);
 		}
 
 		public void RefreshAuthentication()
@@ -396,7 +396,7 @@ namespace CloudStorage2
 		{
 			string result = "";
 			EnsureSubdomain();
-			nd(id, "Item id must be set before calling this method.");
+			EnsureValue(id, "Item id must be set before calling this method.");
 			itemId.SetTo(id);
 			targetId.SetTo(target);
 			RunOperation(1);
@@ -408,7 +408,7 @@ namespace CloudStorage2
 		{
 			string result = "";
 			EnsureSubdomain();
-			nd(name, "Folder name must be set before calling this method.");
+			EnsureValue(name, "Folder name must be set before calling this method.");
 			if (((object) parentId) == null)
 				throw new CryptoException(202, "Parent id can not be null when calling this method.");
 			folderName.SetTo(name);
@@ -422,10 +422,10 @@ namespace CloudStorage2
 		{
 			string result = "";
 			EnsureSubdomain();
-			nd(ids, "ItemIds must be set before calling this method.");
+			EnsureValue(ids, "ItemIds must be set before calling this method.");
 			// The comma-separated ids are split into itemIds for the share body. The list is
 			// cleared in finally so a failed call does not carry ids into the next one.
-			K(ids, ",", itemIds);
+			SplitList(ids, ",", itemIds);
 			try
 			{
 				RunOperation(10);
@@ -442,13 +442,13 @@ namespace CloudStorage2
 		{
 			string result = "";
 			EnsureSubdomain();
-			nd(ids, "ItemIds must be set before calling this method.");
-			nd(emailList, "Emails must be set before calling this method.");
-			nd(subject, "Subject must be set before calling this method.");
+			EnsureValue(ids, "ItemIds must be set before calling this method.");
+			EnsureValue(emailList, "Emails must be set before calling this method.");
+			EnsureValue(subject, "Subject must be set before calling this method.");
 			shareSubject.SetTo(subject);
 			shareBody.SetTo(body);
-			K(ids, ",", itemIds);
-			K(emailList, ",", emails);
+			SplitList(ids, ",", itemIds);
+			SplitList(emailList, ",", emails);
 			try
 			{
 				RunOperation(30);
@@ -465,7 +465,7 @@ namespace CloudStorage2
 		{
 			string result = "";
 			EnsureSubdomain();
-			nd(folderId, "FolderId must be set before calling this method.");
+			EnsureValue(folderId, "FolderId must be set before calling this method.");
 			targetId.SetTo(folderId);
 			RunOperation(29);
 			result = shareUri.AsString();
@@ -475,13 +475,13 @@ namespace CloudStorage2
 		{
 			string result = "";
 			EnsureSubdomain();
-			nd(folderId, "FolderId must be set before calling this method.");
-			nd(emailList, "Emails must be set before calling this method.");
-			nd(subject, "Subject must be set before calling this method.");
+			EnsureValue(folderId, "FolderId must be set before calling this method.");
+			EnsureValue(emailList, "Emails must be set before calling this method.");
+			EnsureValue(subject, "Subject must be set before calling this method.");
 			targetId.SetTo(folderId);
 			shareSubject.SetTo(subject);
 			shareBody.SetTo(body);
-			K(emailList, ",", emails);
+			SplitList(emailList, ",", emails);
 			RunOperation(31);
 			result = shareUri.AsString();
 			return result;
@@ -491,9 +491,9 @@ namespace CloudStorage2
 		{
 			string result = "";
 			EnsureSubdomain();
-			nd(firstName, "FirstName must be set before calling this method.");
-			nd(lastName, "LastName must be set before calling this method.");
-			nd(email, "Email must be set before calling this method.");
+			EnsureValue(firstName, "FirstName must be set before calling this method.");
+			EnsureValue(lastName, "LastName must be set before calling this method.");
+			EnsureValue(email, "Email must be set before calling this method.");
 			if (((object) company) == null)
 				throw new CryptoException(202, "Company can not be null when calling this method.");
 			// The PersonRecord setters are paired by position, not by name: BuildRequestBody case
@@ -518,8 +518,8 @@ namespace CloudStorage2
 		public void SetAccessRecursive(string folderId, string user, bool isRecursive)
 		{
 			EnsureSubdomain();
-			nd(folderId, "Folder id must be set before calling this method.");
-			nd(user, "User id must be set before calling this method.");
+			EnsureValue(folderId, "Folder id must be set before calling this method.");
+			EnsureValue(user, "User id must be set before calling this method.");
 			itemId.SetTo(folderId);
 			userId.SetTo(user);
 			recursive = isRecursive;
@@ -529,7 +529,7 @@ namespace CloudStorage2
 		public void ParseLong(string id)
 		{
 			EnsureSubdomain();
-			nd(id, "Item id must be set before calling this method.");
+			EnsureValue(id, "Item id must be set before calling this method.");
 			itemId.SetTo(id);
 			RunOperation(3);
 		}
@@ -537,9 +537,9 @@ namespace CloudStorage2
 		public void DeleteItemsBulk(string parentId, string ids)
 		{
 			EnsureSubdomain();
-			nd(parentId, "Parent Id must be set before calling this method.");
-			nd(ids, "Item ids must be set before calling this method.");
-			K(ids, ",", itemIds);
+			EnsureValue(parentId, "Parent Id must be set before calling this method.");
+			EnsureValue(ids, "Item ids must be set before calling this method.");
+			SplitList(ids, ",", itemIds);
 			itemId.SetTo(parentId);
 			RunOperation(33);
 		}
@@ -547,7 +547,7 @@ namespace CloudStorage2
 		public void HasPath(string link)
 		{
 			EnsureSubdomain();
-			nd(link, "Link id must be set before calling this method.");
+			EnsureValue(link, "Link id must be set before calling this method.");
 			linkId.SetTo(link);
 			RunOperation(11);
 		}
@@ -555,8 +555,8 @@ namespace CloudStorage2
 		public void DeleteFolderUserAccess(string folderId, string user)
 		{
 			EnsureSubdomain();
-			nd(folderId, "Folder id must be set before calling this method.");
-			nd(user, "User id must be set before calling this method.");
+			EnsureValue(folderId, "Folder id must be set before calling this method.");
+			EnsureValue(user, "User id must be set before calling this method.");
 			itemId.SetTo(folderId);
 			userId.SetTo(user);
 			RunOperation(32);
@@ -565,7 +565,7 @@ namespace CloudStorage2
 		public void SetSslServerCaCerts(string user)
 		{
 			EnsureSubdomain();
-			nd(user, "Item id must be set before calling this method.");
+			EnsureValue(user, "Item id must be set before calling this method.");
 			userId.SetTo(user);
 			RunOperation(17);
 		}
@@ -573,13 +573,13 @@ namespace CloudStorage2
 		public void DownloadFile(string id)
 		{
 			EnsureSubdomain();
-			nd(id, "Item id must be set before calling this method.");
+			EnsureValue(id, "Item id must be set before calling this method.");
 			itemId.SetTo(id);
 			// Operation 28 reads FileSizeBytes first, so the transfer is set up with the expected
 			// size before operation 9 streams the content.
 			RunOperation(28);
-			J(true, downloadFileSize);
-			yJ();
+			StartDownloadSized(true, downloadFileSize);
+			DropRawData();
 			InBatch = true;
 			try
 			{
@@ -589,10 +589,10 @@ namespace CloudStorage2
 			{
 				// InBatch stays true only during the download so PerformRequest does not call yJ again
 				// mid-transfer. The finally resets it even when the request throws.
-				yM();
+				AbortTransfer();
 				InBatch = false;
 			}
-			M(transferData, true);
+			FinishDownload(transferData, true);
 		}
 
 		public void ConnectVia(string idOrPath)
@@ -619,7 +619,7 @@ namespace CloudStorage2
 		public void GetShare(string link)
 		{
 			EnsureSubdomain();
-			nd(link, "Link id must be set before calling this method.");
+			EnsureValue(link, "Link id must be set before calling this method.");
 			linkId.SetTo(link);
 			RunOperation(13);
 		}
@@ -653,8 +653,8 @@ namespace CloudStorage2
 		public void GetAccessControl(string folderId, string user)
 		{
 			EnsureSubdomain();
-			nd(folderId, "Folder id must be set before calling this method.");
-			nd(user, "User id must be set before calling this method.");
+			EnsureValue(folderId, "Folder id must be set before calling this method.");
+			EnsureValue(user, "User id must be set before calling this method.");
 			itemId.SetTo(folderId);
 			userId.SetTo(user);
 			RunOperation(23);
@@ -676,7 +676,7 @@ namespace CloudStorage2
 		public void GetRequestBytes(string link)
 		{
 			EnsureSubdomain();
-			nd(link, "Link id must be set before calling this method.");
+			EnsureValue(link, "Link id must be set before calling this method.");
 			linkId.SetTo(link);
 			RunOperation(15);
 		}
@@ -699,7 +699,7 @@ namespace CloudStorage2
 		public void MoveItem(string id, string parentId, string newName)
 		{
 			EnsureSubdomain();
-			nd(id, "Item id must be set before calling this method.");
+			EnsureValue(id, "Item id must be set before calling this method.");
 			if (((object) parentId) == null)
 				throw new CryptoException(202, "Parent id can not be null when calling this method.");
 			itemId.SetTo(id);
@@ -745,13 +745,13 @@ namespace CloudStorage2
 
 			// The reply is put into transferData, and a JSON reply is also raised through
 			// OnComplete.
-			C(false, - 1, false);
+			StartDownloadWithProgress(false, - 1, false);
 			RunOperation(26);
-			M(transferData, false);
+			FinishDownload(transferData, false);
 			if (GetCharsetName())
 			{
 				TextBuffer response = new TextBuffer();
-				ns(response);
+				FetchResponseText(response);
 				OnComplete(response);
 			}
 		}
@@ -788,7 +788,7 @@ namespace CloudStorage2
 		public void UpdateUser(string user, string firstName, string lastName, string email, string company)
 		{
 			EnsureSubdomain();
-			nd(user, "User id must be set before calling this method.");
+			EnsureValue(user, "User id must be set before calling this method.");
 			userId.SetTo(user);
 			userFirstName.SetTo(firstName);
 			userLastName.SetTo(lastName);
@@ -801,7 +801,7 @@ namespace CloudStorage2
 		{
 			string result = "";
 			EnsureSubdomain();
-			nd(name, "File name must be set before calling this method.");
+			EnsureValue(name, "File name must be set before calling this method.");
 			if (((object) parentId) == null)
 				throw new CryptoException(202, "Parent id can not be null when calling this method.");
 			fileName.SetTo(name);
@@ -854,7 +854,7 @@ namespace CloudStorage2
 
 		private void EnsureSubdomain()
 		{
-			nd(accountSubdomain.AsString(), "AccountSubdomain must be specified before performing this operation.");
+			EnsureValue(accountSubdomain.AsString(), "AccountSubdomain must be specified before performing this operation.");
 		}
 
 		/// <summary>
@@ -979,7 +979,7 @@ namespace CloudStorage2
 
 		private void ComputeHash(ByteBuffer data, string file, TextBuffer hash)
 		{
-			E("md5", file, data, transferData, false, false, hash);
+			HashContent("md5", file, data, transferData, false, false, hash);
 		}
 
 		private void ReadItem(string path, StateRecord item)
@@ -1295,7 +1295,7 @@ namespace CloudStorage2
 			// A resumable upload (UseResumableUpload) that has already sent bytes (StartByte above 0) is a resume. It
 			// reuses the existing temp file and does not request a new upload URI.
 			bool resuming = UseResumableUpload && StartByte > 0;
-			uploadFileSize = ni(transferData);
+			uploadFileSize = UploadLength(transferData);
 			bool usedTempFile = false;
 			if (uploadFileSize > 0 && GetMaxRevisionResults())
 			{
@@ -1304,13 +1304,13 @@ namespace CloudStorage2
 					// On a fresh upload the data is first written to a temp file, and the size is
 					// then taken from that file so chunking and fileSize agree with what is
 					// actually sent.
-					nd(tempFilePath);
+					MakeTempFileName(tempFilePath);
 					E(tempFilePath.AsString(), true, transferData, UploadStream);
 				}
 				usedTempFile = true;
 				uploadFileSize = ListPermissions(tempFilePath.AsString());
 			}
-			yJ();
+			DropRawData();
 			InBatch = true;
 			try
 			{
@@ -1328,7 +1328,7 @@ namespace CloudStorage2
 					{
 						ComputeHash((ByteBuffer) null, tempFilePath.AsString(), fileHash);
 					}
-					y(uploadFileSize, transferData, tempFilePath.AsString());
+					SendFragments(uploadFileSize, transferData, tempFilePath.AsString());
 				}
 				else
 				{
@@ -1340,7 +1340,7 @@ namespace CloudStorage2
 				// Non-resumable uploads close the transfer here, while resumable ones leave that
 				// state to the chunk machinery.
 				if (!UseResumableUpload)
-					yQ();
+					FinishProgress();
 				InBatch = false;
 			}
 			if (usedTempFile)
@@ -1451,7 +1451,7 @@ namespace CloudStorage2
 			if (queryStart > - 1)
 			{
 				ValueList pairs = new ValueList();
-				K(url.TextFrom(queryStart + 1), "&", pairs);
+				SplitList(url.TextFrom(queryStart + 1), "&", pairs);
 				url.KeepRange(0, queryStart);
 				TextBuffer pair = new TextBuffer();
 				TextBuffer value = new TextBuffer();
@@ -1517,7 +1517,7 @@ namespace CloudStorage2
 					SetQueryParameter("method", GetUploadMethod());
 					SetQueryParameter("canResume", UseResumableUpload ? "true" : "false");
 					SetQueryParameter("fileName", fileName.AsString());
-					K("fileSize", uploadFileSize);
+					PutQueryParameterLong("fileSize", uploadFileSize);
 					SetQueryParameter("raw", "true");
 					SetQueryParameter("overwrite", base.Overwrite ? "true" : "false");
 					break;
@@ -1529,11 +1529,11 @@ namespace CloudStorage2
 					// only on the last chunk.
 					if (UseResumableUpload)
 					{
-						((IEngineOptions) this).E("index", chunkIndex);
-						K("byteOffset", StartByte);
+						((IEngineOptions) this).PutQueryParameterInt("index", chunkIndex);
+						PutQueryParameterLong("byteOffset", StartByte);
 						SetQueryParameter("hash", chunkHash.AsString());
 						SetQueryParameter("finish", isLastChunk ? "true" : "false");
-						Z("filehash", isLastChunk ? fileHash.AsString() : "");
+						PutQueryParameterIfSet("filehash", isLastChunk ? fileHash.AsString() : "");
 					}
 					break;
 				}
@@ -1610,7 +1610,7 @@ namespace CloudStorage2
 				case 20:
 				{
 					url.AppendText("/Accounts/AddressBook");
-					Z("type", listUsersType.AsString());
+					PutQueryParameterIfSet("type", listUsersType.AsString());
 					break;
 				}
 				case 21:
@@ -1635,9 +1635,9 @@ namespace CloudStorage2
 				{
 					url.AppendText("/Items/Search");
 					SetQueryParameter("query", searchQuery.AsString());
-					((IEngineOptions) this).E("skip", searchSkip);
+					((IEngineOptions) this).PutQueryParameterInt("skip", searchSkip);
 					if (searchPageSize > 0)
-						((IEngineOptions) this).E("maxResults", searchPageSize);
+						((IEngineOptions) this).PutQueryParameterInt("maxResults", searchPageSize);
 					break;
 				}
 				case 26:
@@ -2098,7 +2098,7 @@ namespace CloudStorage2
 					// other body is used as is, and both are thrown as error 600. With no body,
 					// the original exception is rethrown.
 					base.UpdateDeadline();
-					ns(response);
+					FetchResponseText(response);
 					if (response.CharCount() != 0)
 					{
 						contentType.SetTo(GetReturnedContentType());
@@ -2137,13 +2137,13 @@ namespace CloudStorage2
 			contentType.SetTo(GetReturnedContentType());
 			if (contentType.ContainsIgnoreCase("application/json"))
 			{
-				ns(response);
+				FetchResponseText(response);
 				OnComplete(response);
 			}
 			// While a transfer is running (InBatch), this reset is left to the transfer code.
 			if (!InBatch)
-				yJ();
-			ya();
+				DropRawData();
+			KeepRawData();
 		}
 
 		private void LoadUploadBody(long size, string file)
@@ -2155,7 +2155,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				nX(size);
+				BeginUploadProgress(size);
 				bool loaded = DownloadResource(file);
 				if (loaded)
 				{

@@ -130,44 +130,44 @@ return base.ApplyConfigProperty(entry);
 return "";
 }
 public void CreateFile(string name, string value) {
-H(queryParameters, name, value, false);
+PutEntry(queryParameters, name, value, false);
 }
 public void SetTls13KeyShareGroups(string path) {
-Z(path, "FilePath must be specified when calling this method.", true);
+EnsureValue(path, "FilePath must be specified when calling this method.", true);
 UploadFile(path, true, false);
 }
 public void SetLocalCertName(string path) {
-Z(path, "Path must be specified when calling this method.", true);
+EnsureValue(path, "Path must be specified when calling this method.", true);
 TextBuffer url = new TextBuffer();
 BuildPath("DELETE", path, url);
 SetQueryParameter("recursive", recursiveDelete ? "true" : "false");
-l(url.AsString(), 6, "");
+SendRequestBody(url.AsString(), 6, "");
 }
 public void DownloadFile(string path) {
-Z(path, "FilePath must be specified when calling this method.", true);
+EnsureValue(path, "FilePath must be specified when calling this method.", true);
 Record2 info = new Record2();
 this.GetResourceInfo(path, info);
 if (info.GetOrder() == 1) throw new CryptoException(607, "The specified resource is a folder and cannot be downloaded");
 DownloadInternal(path);
 }
 public void ExecuteOperation(string httpMethod, string path, string op) {
-nd(op, "Op must be specified when calling this method.");
-int method = n(httpMethod, 1);
+EnsureValue(op, "Op must be specified when calling this method.");
+int method = ToHttpMethod(httpMethod, 1);
 bool invalid = !(method == 1 || method == 2 || method == 5 || method == 6);
 if (invalid) throw new CryptoException(202, "HttpMethod must be GET, POST, PUT, or DELETE.");
 TextBuffer url = new TextBuffer();
 BuildPath(op, path, url);
-l(url.AsString(), method, "");
+SendRequestBody(url.AsString(), method, "");
 if (base.GetCharsetName()) {
 TextBuffer response = new TextBuffer();
-ns(response);
+FetchResponseText(response);
 OnComplete(response);
 }
 }
 public void ParseLong(string path) {
 TextBuffer url = new TextBuffer();
 BuildPath("GETCONTENTSUMMARY", path, url);
-l(url.AsString(), 1, "");
+SendRequestBody(url.AsString(), 1, "");
 contentSummary.Reset();
 ParseContentSummary(contentSummary);
 }
@@ -179,15 +179,15 @@ resources.Add((object)info);
 FireResourceList(info.GetKey(), info.GetText(), info.GetOrder(), info.GetLength(), info.GetId(), info.GetStamp(), info.GetNote(), info.GetLabel(), info.GetName(), info.GetLevel());
 }
 public void SetCookie(string targetPath, string sourcePaths) {
-Z(targetPath, "TargetFilePath must be specified when calling this method", true);
-Z(sourcePaths, "SourceFilePaths must be specified when calling this method", true);
+EnsureValue(targetPath, "TargetFilePath must be specified when calling this method", true);
+EnsureValue(sourcePaths, "SourceFilePaths must be specified when calling this method", true);
 TextBuffer target = new TextBuffer();
 ValueList sources = new ValueList();
 if (ComparePrefix("/", targetPath, 1) != 0) {
 target.AppendCharacter('/');
 }
 target.AppendText(targetPath);
-e(sourcePaths, ",", sources, true, false, true);
+SplitList(sourcePaths, ",", sources, true, false, true);
 if (sources.GetCount() == 0) throw new CryptoException(202, "Invalid SourceFilePaths value; must contain at least one non-empty path.");
 TextBuffer url;
 for (int index = 0; index < sources.GetCount(); index++) {
@@ -197,90 +197,90 @@ ExtraData.AppendText(sources.GetText(index));
 sources.InsertAt(index, ExtraData.AsString());
 }
 }
-u(sources, ",", ExtraData);
+JoinList(sources, ",", ExtraData);
 url = new TextBuffer();
 BuildPath("CONCAT", target.AsString(), url);
 SetQueryParameter("sources", ExtraData.AsString());
-l(url.AsString(), 2, "");
+SendRequestBody(url.AsString(), 2, "");
 }
 public void SetSslServerCaCerts(string path) {
 TextBuffer url = new TextBuffer();
 BuildPath("LISTSTATUS", path, url);
-l(url.AsString(), 1, "");
+SendRequestBody(url.AsString(), 1, "");
 resources.Clear();
 ParseFileStatuses(path);
 }
 public string CreateDirectory(string path) {
-Z(path, "NewDirPath must be specified when calling this method.", true);
+EnsureValue(path, "NewDirPath must be specified when calling this method.", true);
 NormalizePath(path, ExtraData);
 TextBuffer url = new TextBuffer();
 BuildPath("MKDIRS", ExtraData.AsString(), url);
-Z("permission", createPermission.AsString());
-l(url.AsString(), 5, "");
+PutQueryParameterIfSet("permission", createPermission.AsString());
+SendRequestBody(url.AsString(), 5, "");
 CheckBooleanResult();
 return ExtraData.AsString();
 }
 public void RenamePath(string fromPath, string toPath) {
-Z(fromPath, "FromPath must be specified when calling this method.", true);
-Z(toPath, "ToPath must be specified when calling this method.", true);
+EnsureValue(fromPath, "FromPath must be specified when calling this method.", true);
+EnsureValue(toPath, "ToPath must be specified when calling this method.", true);
 TextBuffer url = new TextBuffer();
 BuildPath("RENAME", fromPath, url);
 SetQueryParameter("destination", toPath);
-l(url.AsString(), 5, "");
+SendRequestBody(url.AsString(), 5, "");
 CheckBooleanResult();
 }
 public void ConnectTo(string path, int replication) {
-Z(path, "FilePath must be specified when calling this method.", true);
+EnsureValue(path, "FilePath must be specified when calling this method.", true);
 if (replication < 0 || replication > 32767) throw new CryptoException(202, "Replication must be a value in the range 0-32767 (inclusive).");
 TextBuffer url = new TextBuffer();
 BuildPath("SETREPLICATION", path, url);
 if (replication > 0) {
-((IEngineOptions)this).E("replication", replication);
+((IEngineOptions)this).PutQueryParameterInt("replication", replication);
 }
-l(url.AsString(), 5, "");
+SendRequestBody(url.AsString(), 5, "");
 CheckBooleanResult();
 }
 public void SetOwner(string path, string owner, string group) {
-Z(path, "Path must be specified when calling this method.", true);
+EnsureValue(path, "Path must be specified when calling this method.", true);
 if (((CryptoBase)this).GetStringLength(owner) == 0 && ((CryptoBase)this).GetStringLength(group) == 0) return;
 TextBuffer url = new TextBuffer();
 BuildPath("SETOWNER", path, url);
-Z("owner", owner);
-Z("group", group);
-l(url.AsString(), 5, "");
+PutQueryParameterIfSet("owner", owner);
+PutQueryParameterIfSet("group", group);
+SendRequestBody(url.AsString(), 5, "");
 }
 public void SetPermission(string path, string permission) {
-Z(path, "Path must be specified when calling this method.", true);
+EnsureValue(path, "Path must be specified when calling this method.", true);
 TextBuffer url = new TextBuffer();
 BuildPath("SETPERMISSION", path, url);
-Z("permission", permission);
-l(url.AsString(), 5, "");
+PutQueryParameterIfSet("permission", permission);
+SendRequestBody(url.AsString(), 5, "");
 }
 public void SetTimes(string path, long modificationTime, long accessTime) {
-Z(path, "Path must be specified when calling this method.", true);
+EnsureValue(path, "Path must be specified when calling this method.", true);
 if (modificationTime < 0L && accessTime < 0L) return;
 TextBuffer url = new TextBuffer();
 BuildPath("SETTIMES", path, url);
 if (!(modificationTime < 0L)) {
-K("modificationtime", modificationTime);
+PutQueryParameterLong("modificationtime", modificationTime);
 }
 if (!(accessTime < 0L)) {
-K("accesstime", accessTime);
+PutQueryParameterLong("accesstime", accessTime);
 }
-l(url.AsString(), 5, "");
+SendRequestBody(url.AsString(), 5, "");
 }
 public bool TruncateFile(string path, long newSize) {
-Z(path, "FilePath must be specified when calling this method.", true);
+EnsureValue(path, "FilePath must be specified when calling this method.", true);
 if (newSize < 0L) throw new CryptoException(202, "NewSize must be greater than or equal to 0.");
 TextBuffer url = new TextBuffer();
 BuildPath("TRUNCATE", path, url);
-K("newlength", newSize);
-l(url.AsString(), 2, "");
+PutQueryParameterLong("newlength", newSize);
+SendRequestBody(url.AsString(), 2, "");
 SetPath("/json/boolean");
 return UpdateIdleMark();
 }
 public string ConnectVia(string path) {
-Z(path, "NewFilePath must be specified when calling this method.", true);
+EnsureValue(path, "NewFilePath must be specified when calling this method.", true);
 NormalizePath(path, ExtraData);
 UploadFile(ExtraData.AsString(), false, true);
 return ExtraData.AsString();
@@ -310,21 +310,21 @@ private void DownloadInternal(string path) {
 try {
 TextBuffer url = new TextBuffer();
 BuildPath("OPEN", path, url);
-nq(true);
+BeginResume(true);
 if (StartByte > 0L) {
-K("offset", StartByte);
+PutQueryParameterLong("offset", StartByte);
 }
 if (readLength > -1L) {
-K("length", readLength);
+PutQueryParameterLong("length", readLength);
 }
-nJ(true);
+StartDownload(true);
 SetFollowRedirects(1);
-a(url.AsString(), 1, "", false);
+SendRequestBody(url.AsString(), 1, "", false);
 }
 finally {
-this.yM();
+this.AbortTransfer();
 }
-M(buffer, true);
+FinishDownload(buffer, true);
 }
 private Record2 FindResource(string path) {
 for (int index = 0; index < resources.Count; index++) {
@@ -345,7 +345,7 @@ FetchFileStatus(path, info);
 private void GetHomeDirectory(TextBuffer result) {
 TextBuffer url = new TextBuffer();
 BuildPath("GETHOMEDIRECTORY", "", url);
-l(url.AsString(), 1, "");
+SendRequestBody(url.AsString(), 1, "");
 SetPath("/json/Path");
 result.SetTo(this.GetTimeoutSeconds());
 }
@@ -354,7 +354,7 @@ TextBuffer normalized = new TextBuffer();
 TextBuffer url = new TextBuffer();
 NormalizePath(path, normalized);
 BuildPath("GETFILESTATUS", normalized.AsString(), url);
-l(url.AsString(), 1, "");
+SendRequestBody(url.AsString(), 1, "");
 ParseFileStatus("/json/FileStatus", info);
 info.SetText(normalized.AsString());
 int slash;
@@ -471,19 +471,19 @@ else if (CompareOrdinal(op, "OPEN") == 0) method = 1;
 BuildPath(op, path, location);
 if (CompareOrdinal(op, "CREATE") == 0) {
 SetQueryParameter("overwrite", Overwrite ? "true" : "false");
-Z("permission", createPermission.AsString());
+PutQueryParameterIfSet("permission", createPermission.AsString());
 }
 SetQueryParameter("noredirect", "true");
-l(location.AsString(), method, "");
+SendRequestBody(location.AsString(), method, "");
 if (!this.TryReadValue("/json/Location", location) || location.CharCount() == 0) throw new CryptoException(600, "Server didn't redirect to a data node.");
 }
 private void UploadFile(string path, bool append, bool useLocalFile) {
-this.yh();
+this.RequireReadableLocalFile();
 TextBuffer localFile = new TextBuffer();
 bool created = false;
-long size = ni(buffer);
+long size = UploadLength(buffer);
 if (useLocalFile && (size > 0L || UploadStream != null) && GetMaxRevisionResults()) {
-nd(localFile);
+MakeTempFileName(localFile);
 this.E(localFile.AsString(), true, buffer, UploadStream);
 created = true;
 size = ListPermissions(localFile.AsString());
@@ -491,22 +491,22 @@ size = ListPermissions(localFile.AsString());
 try {
 InBatch = true;
 TextBuffer location = new TextBuffer();
-this.yJ();
+this.DropRawData();
 ResolveDataNode(path, append ? "APPEND" : "CREATE", location);
 bool hasData = DownloadResource(localFile.AsString());
 int method = append ? 2 : 5;
 useRawUrl = true;
-nX(size);
+BeginUploadProgress(size);
 if (hasData) {
 OnData(location.AsString(), method, buffer.ToBytes(), buffer.Count(), true);
 }
 else {
-l(location.AsString(), method, "");
+SendRequestBody(location.AsString(), method, "");
 }
 }
 finally {
 InBatch = false;
-this.yQ();
+this.FinishProgress();
 if (created) SetParentsQuery(localFile.AsString());
 FinishRequest();
 }
@@ -544,7 +544,7 @@ private void AddQueryParameters(bool skipExisting) {
 int index = 0;
 while (index < queryParameters.Count) {
 CompareKey parameter = (CompareKey)queryParameters[index];
-if (!(skipExisting && nA(QueryParameterList, parameter.GetPrimary()))) SetQueryParameter(parameter.GetPrimary(), parameter.GetSecondary());
+if (!(skipExisting && HasEntry(QueryParameterList, parameter.GetPrimary()))) SetQueryParameter(parameter.GetPrimary(), parameter.GetSecondary());
 index++;
 }
 }
@@ -559,7 +559,7 @@ AddQueryParameters(false);
 int query = url.IndexOfChar('?');
 if (query > -1) {
 ValueList pairs = new ValueList();
-K(url.TextFrom(query + 1), "&", pairs);
+SplitList(url.TextFrom(query + 1), "&", pairs);
 url.KeepRange(0, query);
 TextBuffer name = new TextBuffer();
 TextBuffer value = new TextBuffer();
@@ -599,11 +599,11 @@ BuildUrl(url, fullUrl);
 ApplyConfigProperty(ByteArrayHelper.IsAscii(fullUrl.AsString()) ? "EncodeURL=FALSE" : "EncodeURL=TRUE");
 base.SetUrl(fullUrl.AsString());
 this.SetPostDataRange(data, 0, length);
-this.t(method, flag);
+this.RunRequest(method, flag);
 }
 finally {
-if (!InBatch) this.yJ();
-this.ya();
+if (!InBatch) this.DropRawData();
+this.KeepRawData();
 FinishRequest();
 }
 }

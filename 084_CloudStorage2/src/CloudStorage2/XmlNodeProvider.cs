@@ -141,7 +141,7 @@ namespace CloudStorage2
 
 		protected internal bool GetCharsetName()
 		{
-			valueBuffer.SetTo(nJ());
+			valueBuffer.SetTo(ReturnedMediaType());
 			return valueBuffer.ContainsIgnoreCase("application/json");
 		}
 

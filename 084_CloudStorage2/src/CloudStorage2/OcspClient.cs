@@ -94,50 +94,50 @@ namespace CloudStorage2 {
         private static void WriteRequestorName(AsnCodec codec, string name) {
             bool empty = StringUtil.IsEmpty(name);
             if (!empty) {
-                int num = name.IndexOf(':');
-                bool flag = num < 0;
-                if (flag) {
+                int colonIndex = name.IndexOf(':');
+                bool noColon = colonIndex < 0;
+                if (noColon) {
                     // A name with no colon cannot be split into type and value.
                     throw new CodecException(202, "Bad format in RequestorName");
                 }
 
-                string text = StringUtil.Slice(name, 0, num).ToLower(System.Globalization.CultureInfo.InvariantCulture);
-                string text2 = StringUtil.TextFrom(name, num + 1);
-                int num2 = 0;
+                string nameType = StringUtil.Slice(name, 0, colonIndex).ToLower(System.Globalization.CultureInfo.InvariantCulture);
+                string nameValue = StringUtil.TextFrom(name, colonIndex + 1);
+                int tagNumber = 0;
                 GeneralName4 generalName = new GeneralName4();
-                generalName.TextValue = text2;
-                bool flag2 = text.StartsWith("email", StringComparison.Ordinal);
-                if (flag2) {
-                    num2 = 1;
+                generalName.TextValue = nameValue;
+                bool isEmail = nameType.StartsWith("email", StringComparison.Ordinal);
+                if (isEmail) {
+                    tagNumber = 1;
                 } else {
-                    bool flag3 = text.StartsWith("uri", StringComparison.Ordinal);
-                    if (flag3) {
-                        num2 = 6;
+                    bool isUri = nameType.StartsWith("uri", StringComparison.Ordinal);
+                    if (isUri) {
+                        tagNumber = 6;
                     } else {
-                        bool flag4 = text.StartsWith("dns", StringComparison.Ordinal);
-                        if (flag4) {
-                            num2 = 2;
+                        bool isDns = nameType.StartsWith("dns", StringComparison.Ordinal);
+                        if (isDns) {
+                            tagNumber = 2;
                         } else {
-                            bool flag5 = text.StartsWith("rid", StringComparison.Ordinal);
-                            if (flag5) {
-                                num2 = 8;
+                            bool isRegisteredId = nameType.StartsWith("rid", StringComparison.Ordinal);
+                            if (isRegisteredId) {
+                                tagNumber = 8;
                             } else {
-                                bool flag6 = text.StartsWith("ip", StringComparison.Ordinal);
-                                if (flag6) {
-                                    num2 = 7;
+                                bool isIpAddress = nameType.StartsWith("ip", StringComparison.Ordinal);
+                                if (isIpAddress) {
+                                    tagNumber = 7;
                                 } else {
-                                    bool flag7 = text.StartsWith("dirname", StringComparison.Ordinal);
-                                    if (flag7) {
-                                        num2 = 4;
-                                        throw new CodecException(202, text + " not supported.");
+                                    bool isDirectoryName = nameType.StartsWith("dirname", StringComparison.Ordinal);
+                                    if (isDirectoryName) {
+                                        tagNumber = 4;
+                                        throw new CodecException(202, nameType + " not supported.");
                                     }
 
-                                    bool flag8 = text.StartsWith("othername", StringComparison.Ordinal);
-                                    if (flag8) {
-                                        throw new CodecException(202, text + " not supported.");
+                                    bool isOtherName = nameType.StartsWith("othername", StringComparison.Ordinal);
+                                    if (isOtherName) {
+                                        throw new CodecException(202, nameType + " not supported.");
                                     }
 
-                                    throw new CodecException(202, text + " not supported.");
+                                    throw new CodecException(202, nameType + " not supported.");
                                 }
                             }
                         }
@@ -146,7 +146,7 @@ namespace CloudStorage2 {
 
                 // Setting bit 128 marks a context-specific tag, so email (1) is written as [1] and
                 // uri (6) as [6].
-                generalName.SetTagNumber(num2 | 128);
+                generalName.SetTagNumber(tagNumber | 128);
                 codec.WriteRaw(generalName.GetEncodedBytes());
             }
         }
@@ -239,27 +239,27 @@ namespace CloudStorage2 {
             this.Reset();
             OcspResponse response = new OcspResponse();
             response.DecodeFrom(new AsnParser(data));
-            bool flag = response.Status != 0;
-            if (flag) {
+            bool notSuccessful = response.Status != 0;
+            if (notSuccessful) {
                 throw new CodecException(280, response.GetStatusMessage());
             }
 
-            bool flag2 = response.ResponseBytes == null;
-            if (flag2) {
+            bool noResponseBytes = response.ResponseBytes == null;
+            if (noResponseBytes) {
                 throw new CodecException(280, "ResponseTypes field is missed");
             }
 
             // Only the basic OCSP response type is accepted.
-            bool flag3 = !response.ResponseBytes.ResponseType.Equals("1.3.6.1.5.5.7.48.1.1");
-            if (flag3) {
+            bool notBasicResponse = !response.ResponseBytes.ResponseType.Equals("1.3.6.1.5.5.7.48.1.1");
+            if (notBasicResponse) {
                 throw new CodecException(280, "Unknown ResponseType: " + response.ResponseBytes.ResponseType);
             }
 
             this.ProcessResponseData(response.ResponseBytes.BasicResponse);
             // Responses are matched to requests by position, so the count must equal the number of
             // certificates asked about.
-            bool flag4 = this.singleResponses.Count != this.certificates.Count;
-            if (flag4) {
+            bool countMismatch = this.singleResponses.Count != this.certificates.Count;
+            if (countMismatch) {
                 throw new CodecException(280, "Invalid response");
             }
 
@@ -268,16 +268,16 @@ namespace CloudStorage2 {
                 // Each identifier is rebuilt with the hash algorithm the responder chose, so it
                 // compares cleanly whatever hash was used in the request.
                 CertificateId expected = OcspClient.CreateCertificateId(HashOidMapper.HashNameFromOid(single.CertId.HashAlgorithm.Oid), this.issuerCertificate, (byte[])this.certificates[i]);
-                bool flag5 = !OcspClient.CertificateIdsMatch(single.CertId, expected);
-                if (flag5) {
+                bool idMismatch = !OcspClient.CertificateIdsMatch(single.CertId, expected);
+                if (idMismatch) {
                     throw new CodecException(280, "Invalid response");
                 }
             }
         }
 
         private void ProcessResponseData(OcspResponseData data) {
-            bool flag = data.ResponderId.ByName != null;
-            if (flag) {
+            bool byName = data.ResponderId.ByName != null;
+            if (byName) {
                 this.responderId = data.ResponderId.ByName.ToString();
             } else {
                 this.responderId = StringUtil.ToLowerHex(data.ResponderId.ByKeyHash);
@@ -289,11 +289,11 @@ namespace CloudStorage2 {
             // When a nonce was sent, the response must echo the same value or it is treated as
             // possibly replayed.
             X509Extension2 requestNonce = this.FindExtension(this.requestExtensions, "1.3.6.1.5.5.7.48.1.2");
-            bool flag2 = requestNonce != null;
-            if (flag2) {
+            bool nonceSent = requestNonce != null;
+            if (nonceSent) {
                 X509Extension2 responseNonce = this.FindExtension(this.responseExtensions, "1.3.6.1.5.5.7.48.1.2");
-                bool flag3 = responseNonce == null || !StringUtil.SameBytes(requestNonce.Value, responseNonce.Value);
-                if (flag3) {
+                bool nonceMismatch = responseNonce == null || !StringUtil.SameBytes(requestNonce.Value, responseNonce.Value);
+                if (nonceMismatch) {
                     throw new CodecException(280, "Invalid response Nonce");
                 }
             }
@@ -304,19 +304,19 @@ namespace CloudStorage2 {
             for (int i = 0; data.CertificateList != null && i < data.CertificateList.Count; i++) {
                 try {
                     X509Certificate3 certificate = data.CertificateList[i];
-                    bool flag4;
+                    bool notResponder;
                     // A 40-character responder ID is taken as a hex SHA-1 key hash (20 bytes);
                     // anything else is compared as a distinguished name.
                     if (this.responderId.Length == 40) {
                         byte[] keyHash = CryptoEngine.ComputeHash("SHA1", certificate.TbsCertificate.SubjectPublicKeyInfo.PublicKey);
-                        flag4 = !StringUtil.ToLowerHex(keyHash).Equals(this.responderId);
-                        if (flag4) {
+                        notResponder = !StringUtil.ToLowerHex(keyHash).Equals(this.responderId);
+                        if (notResponder) {
                             continue;
                         }
                     } else {
                         string subject = data.CertificateList[i].TbsCertificate.Subject.ToString();
-                        flag4 = !CertificateIssuer.ContainsDistinguishedName(subject, this.responderId);
-                        if (flag4) {
+                        notResponder = !CertificateIssuer.ContainsDistinguishedName(subject, this.responderId);
+                        if (notResponder) {
                             continue;
                         }
                     }
@@ -331,22 +331,22 @@ namespace CloudStorage2 {
 
             // A delegated responder certificate is checked against the issuer; with none found,
             // the issuer itself must have signed the response.
-            bool flag6 = array != null;
-            if (flag6) {
+            bool foundSigner = array != null;
+            if (foundSigner) {
                 OcspClient.VerifySigningCertificate(array, this.issuerCertificate);
             } else {
                 array = this.issuerCertificate;
             }
 
-            bool flag7 = array == null;
-            if (flag7) {
+            bool noSigner = array == null;
+            if (noSigner) {
                 throw new CodecException(280, "No certificate founded to verify the signature of the response");
             }
 
             Certificate2 cert = new Certificate2(array);
             try {
-                bool flag8 = !CertificateIssuer.CheckSignature(cert, data.ProducedAt, data.Version, data.HashAlgorithm);
-                if (flag8) {
+                bool badSignature = !CertificateIssuer.CheckSignature(cert, data.ProducedAt, data.Version, data.HashAlgorithm);
+                if (badSignature) {
                     throw new CodecException(280, "Invalid signature");
                 }
             } catch (CodecException ex) {

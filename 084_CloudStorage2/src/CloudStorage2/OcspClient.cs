@@ -182,8 +182,8 @@ namespace CloudStorage2 {
         }
 
         private static void WriteExtensions(AsnCodec codec, List<X509Extension2> extensions) {
-            bool flag = extensions.Count == 0;
-            if (!flag) {
+            bool noExtensions = extensions.Count == 0;
+            if (!noExtensions) {
                 Extensions encoded = new Extensions();
                 
                 foreach (X509Extension2 current in extensions) {
@@ -300,7 +300,7 @@ namespace CloudStorage2 {
 
             // Looks for the responder's own certificate among those in the response; entries that
             // fail to parse are skipped.
-            byte[] array = null;
+            byte[] signingCertificate = null;
             for (int i = 0; data.CertificateList != null && i < data.CertificateList.Count; i++) {
                 try {
                     X509Certificate3 certificate = data.CertificateList[i];
@@ -323,7 +323,7 @@ namespace CloudStorage2 {
 
                     AsnBuilder builder = new AsnBuilder();
                     certificate.EncodeTo(builder);
-                    array = builder.GetEncoded();
+                    signingCertificate = builder.GetEncoded();
                     break;
                 } catch (Exception) {
                 }
@@ -331,19 +331,19 @@ namespace CloudStorage2 {
 
             // A delegated responder certificate is checked against the issuer; with none found,
             // the issuer itself must have signed the response.
-            bool foundSigner = array != null;
+            bool foundSigner = signingCertificate != null;
             if (foundSigner) {
-                OcspClient.VerifySigningCertificate(array, this.issuerCertificate);
+                OcspClient.VerifySigningCertificate(signingCertificate, this.issuerCertificate);
             } else {
-                array = this.issuerCertificate;
+                signingCertificate = this.issuerCertificate;
             }
 
-            bool noSigner = array == null;
+            bool noSigner = signingCertificate == null;
             if (noSigner) {
                 throw new CodecException(280, "No certificate founded to verify the signature of the response");
             }
 
-            Certificate2 cert = new Certificate2(array);
+            Certificate2 cert = new Certificate2(signingCertificate);
             try {
                 bool badSignature = !CertificateIssuer.CheckSignature(cert, data.ProducedAt, data.Version, data.HashAlgorithm);
                 if (badSignature) {
@@ -364,17 +364,17 @@ namespace CloudStorage2 {
             try {
                 Certificate2 signerCertificate = new Certificate2(signer);
                 Certificate2 issuerCertificate = new Certificate2(issuer);
-                bool flag = CertificateIssuer.ContainsDistinguishedName(signerCertificate.GetSubjectName(), issuerCertificate.GetSubjectName());
-                if (!flag) {
+                bool signerIsIssuer = CertificateIssuer.ContainsDistinguishedName(signerCertificate.GetSubjectName(), issuerCertificate.GetSubjectName());
+                if (!signerIsIssuer) {
                     string usage = signerCertificate.GetEnhancedKeyUsage();
                     // This usage value marks certificates allowed to sign OCSP responses.
-                    bool flag2 = !usage.Contains("1.3.6.1.5.5.7.3.9");
-                    if (flag2) {
+                    bool lacksOcspSigning = !usage.Contains("1.3.6.1.5.5.7.3.9");
+                    if (lacksOcspSigning) {
                         throw new CodecException(280, "Untrusted certificate is used to sign the response");
                     }
 
-                    bool flag3 = !CertificateIssuer.ContainsDistinguishedName(signerCertificate.GetSubjectDisplay(), issuerCertificate.GetSubjectName());
-                    if (flag3) {
+                    bool subjectMismatch = !CertificateIssuer.ContainsDistinguishedName(signerCertificate.GetSubjectDisplay(), issuerCertificate.GetSubjectName());
+                    if (subjectMismatch) {
                         throw new CodecException(280, "Untrusted certificate is used to sign the response");
                     }
                 }
@@ -385,8 +385,8 @@ namespace CloudStorage2 {
 
         private X509Extension2 FindExtension(List<X509Extension2> extensions, string oid) {
             for (int i = 0; i < extensions.Count; i++) {
-                bool flag = extensions[i].Oid.Equals(oid);
-                if (flag) {
+                bool oidMatches = extensions[i].Oid.Equals(oid);
+                if (oidMatches) {
                     return extensions[i];
                 }
             }

@@ -169,16 +169,16 @@ internal sealed class PathNode : BaseCertificate
             }
             if ((start = step.IndexOf(":", StringComparison.Ordinal)) > -1)
             {
-                string str2 = this.LookupNamespace(ByteArrayHelper.SubstringBetween(step, 0, start).Trim());
-                if (str2.Length == 0)
+                string namespaceUri = this.LookupNamespace(ByteArrayHelper.SubstringBetween(step, 0, start).Trim());
+                if (namespaceUri.Length == 0)
                 {
                     return null;
                 }
-                if (!str2.EndsWith("/", StringComparison.Ordinal))
+                if (!namespaceUri.EndsWith("/", StringComparison.Ordinal))
                 {
-                    str2 = str2 + "/";
+                    namespaceUri = namespaceUri + "/";
                 }
-                step = str2 + ByteArrayHelper.SubstringStartingAt(step, start + 1).Trim();
+                step = namespaceUri + ByteArrayHelper.SubstringStartingAt(step, start + 1).Trim();
             }
 
             if (matchSelf && step.Length > 0)

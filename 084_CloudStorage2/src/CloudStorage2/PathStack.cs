@@ -4,19 +4,19 @@ namespace CloudStorage2
 	{
 		public void Push(string a)
 		{
-			bool flag = this.depth == this.capacity;
-			if (flag)
+			bool isFull = this.depth == this.capacity;
+			if (isFull)
 			{
 				this.capacity *= 2;
-				string[] array = new string[this.capacity];
-				ArrayHelper.ArrayCopy(this.names, 0, array, 0, this.depth);
-				this.names = array;
-				int[] array2 = new int[this.capacity];
-				ArrayHelper.ArrayCopy(this.marks, 0, array2, 0, this.depth);
-				this.marks = array2;
-				int[] array3 = new int[this.capacity];
-				ArrayHelper.ArrayCopy(this.indices, 0, array3, 0, this.depth);
-				this.indices = array3;
+				string[] newNames = new string[this.capacity];
+				ArrayHelper.ArrayCopy(this.names, 0, newNames, 0, this.depth);
+				this.names = newNames;
+				int[] newMarks = new int[this.capacity];
+				ArrayHelper.ArrayCopy(this.marks, 0, newMarks, 0, this.depth);
+				this.marks = newMarks;
+				int[] newIndices = new int[this.capacity];
+				ArrayHelper.ArrayCopy(this.indices, 0, newIndices, 0, this.depth);
+				this.indices = newIndices;
 			}
 			// The sibling counter at the new level is incremented before use, so the first child
 			// is 1, the second 2.

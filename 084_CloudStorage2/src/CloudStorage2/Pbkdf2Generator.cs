@@ -96,15 +96,15 @@ namespace CloudStorage2
 			}
 			// Whole blocks are computed and the last is cut; 32 bytes from SHA-1 needs ceil(32/20)
 			// = 2 blocks, and 8 bytes of the second are dropped.
-			int num = this.CeilDivide(length, len);
-			byte[] array = new byte[num * len];
-			int num2 = 0;
-			for (int i = 0; i < num; i++)
+			int blockCount = this.CeilDivide(length, len);
+			byte[] blocks = new byte[blockCount * len];
+			int blockOffset = 0;
+			for (int i = 0; i < blockCount; i++)
 			{
-				Pbkdf2Generator.ComputeBlock(hmac, keyBytes, saltBytes, iterationCount, i, array, num2);
-				num2 += len;
+				Pbkdf2Generator.ComputeBlock(hmac, keyBytes, saltBytes, iterationCount, i, blocks, blockOffset);
+				blockOffset += len;
 			}
-			ThreadWaiter.CopyArray(array, 0, this.derivedKey, 0, length);
+			ThreadWaiter.CopyArray(blocks, 0, this.derivedKey, 0, length);
 			return this.derivedKey;
 		}
 		
@@ -113,26 +113,26 @@ namespace CloudStorage2
 			// Block numbers start at 1 and are appended big-endian after the salt, so block 1 ends
 			// in 00 00 00 01.
 			blockIndex++;
-			byte[] array = new byte[saltBytes.Length + 4];
-			ThreadWaiter.CopyArray(saltBytes, 0, array, 0, saltBytes.Length);
-			array[saltBytes.Length] = (byte)((blockIndex & 4278190080L) >> 24);
-			array[saltBytes.Length + 1] = (byte)((blockIndex & 16711680) >> 16);
-			array[saltBytes.Length + 2] = (byte)((blockIndex & 65280) >> 8);
-			array[saltBytes.Length + 3] = (byte)(blockIndex & 255);
-			byte[] array2 = new byte[CryptoUtilities.GetHashSize(hmac) / 8];
+			byte[] hashInput = new byte[saltBytes.Length + 4];
+			ThreadWaiter.CopyArray(saltBytes, 0, hashInput, 0, saltBytes.Length);
+			hashInput[saltBytes.Length] = (byte)((blockIndex & 4278190080L) >> 24);
+			hashInput[saltBytes.Length + 1] = (byte)((blockIndex & 16711680) >> 16);
+			hashInput[saltBytes.Length + 2] = (byte)((blockIndex & 65280) >> 8);
+			hashInput[saltBytes.Length + 3] = (byte)(blockIndex & 255);
+			byte[] blockResult = new byte[CryptoUtilities.GetHashSize(hmac) / 8];
 			for (int i = 0; i < iterationCount; i++)
 			{
 				// The key is set again on each iteration so every HMAC starts from a fresh keyed
 				// state; U1 hashes salt || index, and each later U hashes the one before it.
 				hmac.Initialize();
 				CryptoUtilities.SetHashKey(hmac, keyBytes);
-				hmac.TransformFinalBlock(array, 0, array.Length);
-				array = CryptoUtilities.GetHashValue(hmac);
+				hmac.TransformFinalBlock(hashInput, 0, hashInput.Length);
+				hashInput = CryptoUtilities.GetHashValue(hmac);
 				// The block result is the XOR of all U values, so zero iterations leaves the block
 				// all zero.
-				Pbkdf2Generator.XorInto(array2, array);
+				Pbkdf2Generator.XorInto(blockResult, hashInput);
 			}
-			ThreadWaiter.CopyArray(array2, 0, output, outputOffset, array2.Length);
+			ThreadWaiter.CopyArray(blockResult, 0, output, outputOffset, blockResult.Length);
 		}
 		
 		private static void XorInto(byte[] target, byte[] source)

@@ -519,10 +519,10 @@ namespace CloudStorage2
         internal bool SkipToBoundary()
         {
             byte[] buffer = new byte[0x4e20];
-            int num2;
+            int readResult;
             try
             {
-                while ((num2 = this.ReadChunk(buffer)) >= 0)
+                while ((readResult = this.ReadChunk(buffer)) >= 0)
                 {
                 }
             }
@@ -532,16 +532,16 @@ namespace CloudStorage2
             }
             // Returns true when the skip stopped at a boundary and false when the source ended
             // first.
-            return (num2 == -2);
+            return (readResult == -2);
         }
 
         internal async Task<bool> SkipToBoundaryAsync()
         {
             byte[] buffer = new byte[0x4e20];
-            int num2;
+            int readResult;
             try
             {
-                while ((num2 = await this.ReadChunkAsync(buffer)) >= 0)
+                while ((readResult = await this.ReadChunkAsync(buffer)) >= 0)
                 {
                 }
             }
@@ -549,7 +549,7 @@ namespace CloudStorage2
             {
                 throw new CodecException(0x131, "Could not read file.");
             }
-            return (num2 == -2);
+            return (readResult == -2);
         }
 
         public override void Flush()

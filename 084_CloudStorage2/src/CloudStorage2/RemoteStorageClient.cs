@@ -198,15 +198,15 @@ namespace CloudStorage2
             if (name.CharCount() == 0) throw new CodecException(604, "Cannot upload files to the root of an AzureBlob account.");
             // The existence probe runs only when Overwrite is off. With Overwrite on, CreateBlobAsync is called
             // directly and no round trip is made to check for a clash.
-            bool flag = !this.GetOverwrite();
-            bool flag2 = flag;
-            if (flag2)
+            bool overwriteOff = !this.GetOverwrite();
+            bool nameTaken = overwriteOff;
+            if (nameTaken)
             {
-                flag2 = await this.ItemExistsAsync(name.AsString());
+                nameTaken = await this.ItemExistsAsync(name.AsString());
             }
             // Error 608 is raised only when Overwrite is off and the probe found an item under the
             // same name.
-            if (flag2) throw new CodecException(608, "Item with the same name already exists.");
+            if (nameTaken) throw new CodecException(608, "Item with the same name already exists.");
             await this.CreateBlobAsync(name.AsString(), 0, -1L);
         }
 

@@ -101,42 +101,42 @@ namespace CloudStorage2
 		
 		private static void SetupState(uint[] target, byte[] key, byte[] iv, ulong counter, int variantType)
 		{
-			bool flag = variantType == 1;
-			if (!flag && key.Length != 32 && key.Length != 16)
+			bool isXSalsa20 = variantType == 1;
+			if (!isXSalsa20 && key.Length != 32 && key.Length != 16)
 			{
 				throw new CryptographicException("salsa20 requires a 128 or 256 bit key");
 			}
-			if (flag && key.Length != 32)
+			if (isXSalsa20 && key.Length != 32)
 			{
 				throw new CryptographicException("xsalsa20 requires a 256 bit key");
 			}
-			if (!flag && iv.Length != 8)
+			if (!isXSalsa20 && iv.Length != 8)
 			{
 				throw new CryptographicException("salsa20 requires exactly 64 bit iv");
 			}
-			if (flag && iv.Length != 24)
+			if (isXSalsa20 && iv.Length != 24)
 			{
 				throw new CryptographicException("xsalsa20 requires exactly 192 bit iv");
 			}
 			// A 16-byte key uses the tau constants and fills both key slots with the same bytes.
-			bool flag2 = key.Length == 16;
+			bool isShortKey = key.Length == 16;
 			for (int i = 0; i < 4; i++)
 			{
-				target[i * 5] = (flag2 ? Salsa20Core2.tau[i] : Salsa20Core2.sigma[i]);
+				target[i * 5] = (isShortKey ? Salsa20Core2.tau[i] : Salsa20Core2.sigma[i]);
 			}
 			target[1] = Salsa20Core2.ReadUInt32(key, 0);
 			target[2] = Salsa20Core2.ReadUInt32(key, 4);
 			target[3] = Salsa20Core2.ReadUInt32(key, 8);
 			target[4] = Salsa20Core2.ReadUInt32(key, 12);
-			target[11] = Salsa20Core2.ReadUInt32(key, (!flag2) ? 16 : 0);
-			target[12] = Salsa20Core2.ReadUInt32(key, (!flag2) ? 20 : 4);
-			target[13] = Salsa20Core2.ReadUInt32(key, (!flag2) ? 24 : 8);
-			target[14] = Salsa20Core2.ReadUInt32(key, (!flag2) ? 28 : 12);
+			target[11] = Salsa20Core2.ReadUInt32(key, (!isShortKey) ? 16 : 0);
+			target[12] = Salsa20Core2.ReadUInt32(key, (!isShortKey) ? 20 : 4);
+			target[13] = Salsa20Core2.ReadUInt32(key, (!isShortKey) ? 24 : 8);
+			target[14] = Salsa20Core2.ReadUInt32(key, (!isShortKey) ? 28 : 12);
 			target[6] = Salsa20Core2.ReadUInt32(iv, 0);
 			target[7] = Salsa20Core2.ReadUInt32(iv, 4);
 			target[8] = (uint)counter;
 			target[9] = (uint)(counter >> 32);
-			if (!flag)
+			if (!isXSalsa20)
 			{
 				return;
 			}

@@ -481,94 +481,94 @@ byte[] SignPkcs1Hash(byte[] rgbHash, byte[] rgbOID) {
  if (modulus == null) {
   throw new CryptographicException("RSA parameters not set.");
  }
- int num = (modulus.GetBitLength() + 7) / 8;
- if (num < rgbOID.Length + rgbHash.Length + 11) {
+ int modulusLength = (modulus.GetBitLength() + 7) / 8;
+ if (modulusLength < rgbOID.Length + rgbHash.Length + 11) {
   throw new CryptographicException("RSA key too short to sign message.");
  }
- byte[] array = new byte[num];
- array[1] = 1;
+ byte[] encodedMessage = new byte[modulusLength];
+ encodedMessage[1] = 1;
  if (rgbOID != md5Sha1Marker) {
-  int num2 = num - rgbOID.Length - rgbHash.Length;
-  for (int j = 2; j < num2 - 1; j++) {
-   array[j] = byte.MaxValue;
+  int digestInfoOffset = modulusLength - rgbOID.Length - rgbHash.Length;
+  for (int j = 2; j < digestInfoOffset - 1; j++) {
+   encodedMessage[j] = byte.MaxValue;
   }
-  Array.Copy(rgbOID, 0, array, num2, rgbOID.Length);
-  Array.Copy(rgbHash, 0, array, num2 + rgbOID.Length, rgbHash.Length);
+  Array.Copy(rgbOID, 0, encodedMessage, digestInfoOffset, rgbOID.Length);
+  Array.Copy(rgbHash, 0, encodedMessage, digestInfoOffset + rgbOID.Length, rgbHash.Length);
  } else {
-  int num3 = num - rgbHash.Length - 3;
-  for (int k = 2; k < num3 + 2; k++) {
-   array[k] = byte.MaxValue;
+  int paddingLength = modulusLength - rgbHash.Length - 3;
+  for (int k = 2; k < paddingLength + 2; k++) {
+   encodedMessage[k] = byte.MaxValue;
   }
-  Array.Copy(rgbHash, 0, array, num3 + 3, rgbHash.Length);
+  Array.Copy(rgbHash, 0, encodedMessage, paddingLength + 3, rgbHash.Length);
  }
- byte[] rgb = PrivateTransform(array);
- return LeftPad(rgb, num);
+ byte[] signature = PrivateTransform(encodedMessage);
+ return LeftPad(signature, modulusLength);
 }
-byte[] LeftPad(byte[] a, int c) {
- if (a.Length < c) {
-  byte[] array = new byte[c];
-  Array.Copy(a, 0, array, c - a.Length, a.Length);
-  a = array;
+byte[] LeftPad(byte[] data, int length) {
+ if (data.Length < length) {
+  byte[] padded = new byte[length];
+  Array.Copy(data, 0, padded, length - data.Length, data.Length);
+  data = padded;
  }
- return a;
+ return data;
 }
-byte[] SignPss(byte[] a, object c, string e, int f) {
- if (e == null || e.Length == 0) {
+byte[] SignPss(byte[] rgbHash, object hashAlgorithm, string mgfHashName, int saltLength) {
+ if (mgfHashName == null || mgfHashName.Length == 0) {
   throw new ArgumentNullException("mgf1HashAlg");
  }
- if (a == null) {
+ if (rgbHash == null) {
   throw new ArgumentNullException("rgbHash");
  }
  if (modulus == null) {
   throw new CryptographicException("RSA parameters not set.");
  }
- byte[] rgb = EncodePss(a, c, e, modulus.GetBitLength() - 1, f);
- byte[] a2 = PrivateTransform(rgb);
- int c2 = (modulus.GetBitLength() + 7) / 8;
- return LeftPad(a2, c2);
+ byte[] encodedMessage = EncodePss(rgbHash, hashAlgorithm, mgfHashName, modulus.GetBitLength() - 1, saltLength);
+ byte[] signature = PrivateTransform(encodedMessage);
+ int modulusLength = (modulus.GetBitLength() + 7) / 8;
+ return LeftPad(signature, modulusLength);
 }
-byte[] EncodePss(byte[] a, object c, string e, int f, int l) {
- HashAlgorithm halg = ResolveHashAlgorithm(c);
- int i = (f + 7) / 8;
- if (l < 0) {
-  l = CryptoHelpers.GetHashSizeBits(halg) / 8;
+byte[] EncodePss(byte[] rgbHash, object hashAlgorithm, string mgfHashName, int emBits, int saltLength) {
+ HashAlgorithm halg = ResolveHashAlgorithm(hashAlgorithm);
+ int emLength = (emBits + 7) / 8;
+ if (saltLength < 0) {
+  saltLength = CryptoHelpers.GetHashSizeBits(halg) / 8;
  }
- if (i < a.Length + l + 2) {
+ if (emLength < rgbHash.Length + saltLength + 2) {
   throw new CryptographicException("RSA key too short to sign message.");
  }
- byte[] array = new byte[0];
- if (l > 0) {
-  array = CryptoHelpers.GenerateRandomBytes(l);
+ byte[] salt = new byte[0];
+ if (saltLength > 0) {
+  salt = CryptoHelpers.GenerateRandomBytes(saltLength);
  }
- byte[] array2 = new byte[a.Length];
- byte[] array3 = new byte[8];
- halg.TransformBlock(array3, 0, array3.Length, array2, 0);
- halg.TransformBlock(a, 0, a.Length, array2, 0);
- halg.TransformFinalBlock(array, 0, array.Length);
- array2 = halg.Hash;
- int num = i - a.Length - 1;
- MaskGenerator gL = new MaskGenerator();
+ byte[] messageHash = new byte[rgbHash.Length];
+ byte[] zeroPrefix = new byte[8];
+ halg.TransformBlock(zeroPrefix, 0, zeroPrefix.Length, messageHash, 0);
+ halg.TransformBlock(rgbHash, 0, rgbHash.Length, messageHash, 0);
+ halg.TransformFinalBlock(salt, 0, salt.Length);
+ messageHash = halg.Hash;
+ int dbLength = emLength - rgbHash.Length - 1;
+ MaskGenerator maskGenerator = new MaskGenerator();
  try {
-  gL.SetHashAlgorithm(e);
+  maskGenerator.SetHashAlgorithm(mgfHashName);
  } catch (Exception ex) {
   throw new CryptographicException(ex.Message);
  }
- byte[] array4 = gL.GenerateMask(array2, num);
- byte[] array5 = new byte[num];
- array5[num - l - 1] = 1;
- Array.Copy(array, 0, array5, num - l, l);
- for (int j = 0; j < num; j++) {
-  array5[j] ^= array4[j];
+ byte[] dbMask = maskGenerator.GenerateMask(messageHash, dbLength);
+ byte[] maskedDb = new byte[dbLength];
+ maskedDb[dbLength - saltLength - 1] = 1;
+ Array.Copy(salt, 0, maskedDb, dbLength - saltLength, saltLength);
+ for (int j = 0; j < dbLength; j++) {
+  maskedDb[j] ^= dbMask[j];
  }
  int num2 = modulus.GetBitLength() - 1 & 7;
  if (num2 > 0) {
-  array5[0] &= (byte)(255 >> 8 - num2);
+  maskedDb[0] &= (byte)(255 >> 8 - num2);
  }
- byte[] array6 = new byte[num + array2.Length + 1];
- Array.Copy(array5, 0, array6, 0, num);
- Array.Copy(array2, 0, array6, num, array2.Length);
- array6[array6.Length - 1] = 188;
- return array6;
+ byte[] encodedMessage = new byte[dbLength + messageHash.Length + 1];
+ Array.Copy(maskedDb, 0, encodedMessage, 0, dbLength);
+ Array.Copy(messageHash, 0, encodedMessage, dbLength, messageHash.Length);
+ encodedMessage[encodedMessage.Length - 1] = 188;
+ return encodedMessage;
 }
 public byte[] SignDataPkcs1(byte[] a, object c) {
  HashAlgorithm hashAlgorithm = ResolveHashAlgorithm(c);

@@ -456,7 +456,7 @@ namespace CloudStorage2
 			}
 			try
 			{
-				return storeProvider.GetCertificateChain(certInfo.v());
+				return storeProvider.GetCertificateChain(certInfo.GetStoreAlias());
 			}
 			catch (Exception ex)
 			{
@@ -781,7 +781,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				return certInfo.gK();
+				return certInfo.GetCertificateSubject();
 			}
 		}
 		public String GetIssuerName()
@@ -797,7 +797,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				return certInfo.b();
+				return certInfo.GetCertificateIssuer();
 			}
 		}
 		public String GetKeyStoreAlias()
@@ -808,7 +808,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				return storeProvider.GetKeyContainerName(certInfo.v());
+				return storeProvider.GetKeyContainerName(certInfo.GetStoreAlias());
 			}
 		}
 		public bool IsKeyStored()
@@ -819,7 +819,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				return storeProvider.HasPrivateKey(certInfo.v());
+				return storeProvider.HasPrivateKey(certInfo.GetStoreAlias());
 			}
 		}
 		public String GetDisplayName()
@@ -844,7 +844,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				return storeProvider.ExportPrivateKeyPem(certInfo.v());
+				return storeProvider.ExportPrivateKeyPem(certInfo.GetStoreAlias());
 			}
 		}
 		public String GetKeyName()
@@ -950,7 +950,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				return certInfo.W();
+				return certInfo.GetCertificateSerialNumber();
 			}
 		}
 		public String GetHashAlgorithm()
@@ -1041,7 +1041,7 @@ namespace CloudStorage2
 		}
 		public PublicKeyInfo GetPublicKey()
 		{
-			return storeProvider == null ? null : storeProvider.GetPrivateKeyParameters(certInfo.v());
+			return storeProvider == null ? null : storeProvider.GetPrivateKeyParameters(certInfo.GetStoreAlias());
 		}
 		public PrivateKeyInfo2 GetPrivateKey()
 		{

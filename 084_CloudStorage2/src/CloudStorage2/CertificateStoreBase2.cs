@@ -317,21 +317,21 @@ namespace CloudStorage2
 				result.t(FormatNotBefore(selected.Certificate));
 				result.R(this.FormatNotAfter(selected.Certificate));
 				result.f(this.GetExtensions(selected.Certificate));
-				result.D(GetIssuer(selected.Certificate));
+				result.SetCertificateIssuer(GetIssuer(selected.Certificate));
 				result.i(this.GetIssuerDisplayName(selected.Certificate));
-				result.y(selected.LocalKeyId);
+				result.SetStoreAlias(selected.LocalKeyId);
 				result.a(GetSignatureAlgorithmName(selected.Certificate));
 				result.M(GetSignatureAlgorithmId(selected.Certificate));
-				result.o(GetSerialNumberHex(selected.Certificate));
+				result.SetCertificateSerialNumber(GetSerialNumberHex(selected.Certificate));
 				result.l(GetPublicKeyAlgorithm(selected.Certificate));
-				result.G(SelectedAlias);
+				result.SetCertificateSubject(SelectedAlias);
 				result.W(GetSubjectDisplayName(selected.Certificate));
 				result.u(KeyCertificateCodec.DecryptToText("MD5", encoded));
 				result.J(KeyCertificateCodec.DecryptToText("SHA1", encoded));
 				result.P(KeyCertificateCodec.DecryptToText("SHA256", encoded));
 				result.VW(GetCertificateVersion(selected.Certificate));
 				result.b(selected.FriendlyName);
-				result.Vi(selected.IsPrivateKeyEntry);
+				result.SetPrivateKeyEntry(selected.IsPrivateKeyEntry);
 			}
 			else
 			{

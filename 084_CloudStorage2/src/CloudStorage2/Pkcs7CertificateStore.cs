@@ -154,14 +154,14 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
       settings.t(NotBeforeOf(match.CertificateValue));
       settings.R(NotAfterOf(match.CertificateValue));
       settings.f(ExtensionsOf(match.CertificateValue));
-      settings.D(IssuerOf(match.CertificateValue));
+      settings.SetCertificateIssuer(IssuerOf(match.CertificateValue));
       settings.i(IssuerDisplayNameOf(match.CertificateValue));
-      settings.y(match.KeyId);
+      settings.SetStoreAlias(match.KeyId);
       settings.a(SignatureAlgorithmNameOf(match.CertificateValue));
       settings.M(SignatureAlgorithmIdOf(match.CertificateValue));
-      settings.o(SerialNumberOf(match.CertificateValue));
+      settings.SetCertificateSerialNumber(SerialNumberOf(match.CertificateValue));
       settings.l(PublicKeyAlgorithmOf(match.CertificateValue));
-      settings.G(CurrentAlias);
+      settings.SetCertificateSubject(CurrentAlias);
       settings.W(CertificateStoreBase2.SubjectDisplayNameOf(match.CertificateValue));
       settings.u(KeyCertificateCodec.DecryptToText("MD5", encoded));
       settings.J(KeyCertificateCodec.DecryptToText("SHA1", encoded));

@@ -3,10 +3,10 @@ namespace CloudStorage2
 	/// <summary>
 	/// The certificate details that a certificate store hands back for the selected certificate,
 	/// under the names its callers use. Each value is set by one name and read by another:
-	/// encoded certificate K/GetEncoded, valid from t/GetEffectiveDate, valid to R/GetExpirationDate, extensions f/GetExtensions, issuer D/b (and its
-	/// other form i/GetIssuerEncoded), the store alias y/v, key algorithm a/GetPublicKeyAlgorithm, key size M/GetKeyUsageFlags, serial number o/W,
-	/// signature algorithm l/GetSignatureAlgorithm, subject G/gK (and its other form W/GetSubjectEncoded), MD5, SHA-1 and SHA-256
-	/// thumbprints u/GetThumbprintMD5, J/GetThumbprintSHA1, P/GetThumbprintSHA256, version VW/GetVersion, friendly name b/GetFriendlyName, key entry Vi/IsConstructed.
+	/// encoded certificate K/GetEncoded, valid from t/GetEffectiveDate, valid to R/GetExpirationDate, extensions f/GetExtensions, issuer SetCertificateIssuer/GetCertificateIssuer (and its
+	/// other form i/GetIssuerEncoded), the store alias SetStoreAlias/GetStoreAlias, key algorithm a/GetPublicKeyAlgorithm, key size M/GetKeyUsageFlags, serial number SetCertificateSerialNumber/GetCertificateSerialNumber,
+	/// signature algorithm l/GetSignatureAlgorithm, subject SetCertificateSubject/GetCertificateSubject (and its other form W/GetSubjectEncoded), MD5, SHA-1 and SHA-256
+	/// thumbprints u/GetThumbprintMD5, J/GetThumbprintSHA1, P/GetThumbprintSHA256, version VW/GetVersion, friendly name b/GetFriendlyName, key entry SetPrivateKeyEntry/IsConstructed.
 	/// </summary>
 	internal sealed partial class ProviderSettings
 	{
@@ -26,15 +26,15 @@ namespace CloudStorage2
 		public ObjectList GetExtensions() { return GetItems(); }
 		public void SetExtensions(ObjectList value) { SetItems(value); }
 
-		public void D(string value) { SetIssuer(value); }
-		public string b() { return GetIssuer(); }
+		public void SetCertificateIssuer(string value) { SetIssuer(value); }
+		public string GetCertificateIssuer() { return GetIssuer(); }
 
 		public void i(string value) { SetStoreName(value); }
 		public string GetIssuerEncoded() { return GetStoreName(); }
 		public void SetIssuerEncoded(string value) { SetStoreName(value); }
 
-		public void y(string value) { SetKeyId(value); }
-		public string v() { return GetKeyId(); }
+		public void SetStoreAlias(string value) { SetKeyId(value); }
+		public string GetStoreAlias() { return GetKeyId(); }
 		public void SetDisplayName(string value) { SetKeyId(value); }
 		public string GetDisplayName() { return GetKeyId(); }
 
@@ -46,15 +46,15 @@ namespace CloudStorage2
 		public int GetKeyUsageFlags() { return GetIndex(); }
 		public void SetKeyUsageFlags(int value) { SetIndex(value); }
 
-		public void o(string value) { SetSerialNumber(value); }
-		public string W() { return GetSerialNumber(); }
+		public void SetCertificateSerialNumber(string value) { SetSerialNumber(value); }
+		public string GetCertificateSerialNumber() { return GetSerialNumber(); }
 
 		public void l(string value) { SetHashAlgorithm(value); }
 		public string GetSignatureAlgorithm() { return GetHashAlgorithm(); }
 		public void SetSignatureAlgorithm(string value) { SetHashAlgorithm(value); }
 
-		public void G(string value) { SetSubject(value); }
-		public string gK() { return GetSubject(); }
+		public void SetCertificateSubject(string value) { SetSubject(value); }
+		public string GetCertificateSubject() { return GetSubject(); }
 
 		public void W(string value) { SetLocation(value); }
 		public string GetSubjectEncoded() { return GetLocation(); }
@@ -80,6 +80,6 @@ namespace CloudStorage2
 		public string GetFriendlyName() { return GetName(); }
 		public void SetFriendlyName(string value) { SetName(value); }
 
-		public void Vi(bool value) { SetConstructed(value); }
+		public void SetPrivateKeyEntry(bool value) { SetConstructed(value); }
 	}
 }

@@ -30,21 +30,21 @@ namespace CloudStorage2
 
 		private string keyAlgorithm = "";
 
-		public void Load(byte[] a, string b)
+		public void Load(byte[] pfxData, string pfxPassword)
 		{
-			if (a == null || a.Length == 0)
+			if (pfxData == null || pfxData.Length == 0)
 			{
 				return;
 			}
 			// Input that fails the StringUtil.fV check is first converted by StringUtil.DecodeFormat, so the
 			// decoder always receives a converted form.
-			if (!StringUtil.fV(a))
+			if (!StringUtil.fV(pfxData))
 			{
-				a = StringUtil.DecodeFormat(1, a);
+				pfxData = StringUtil.DecodeFormat(1, pfxData);
 			}
-			password = b;
+			password = pfxPassword;
 			EncryptedInfoSequence info = new EncryptedInfoSequence();
-			info.Decode(a);
+			info.Decode(pfxData);
 			ContentInfoList contentList = new ContentInfoList();
 			if (info.contentInfo.Trailer.Inner is DataContentInfo)
 			{
@@ -65,7 +65,7 @@ namespace CloudStorage2
 					ParseSafeContents(array);
 				}
 			}
-			RawData = a;
+			RawData = pfxData;
 			// A store without certificates is rejected even if it holds keys.
 			PrimaryCertificate = ((Certificates.Count == 0) ? null : new CertificateEntry2((ExtendedCertificateOrCertificate)Certificates[0]));
 			if (PrimaryCertificate == null)
@@ -107,10 +107,10 @@ namespace CloudStorage2
 			return null;
 		}
 
-		private void ParseSafeContents(byte[] a)
+		private void ParseSafeContents(byte[] safeContentsData)
 		{
 			SafeContentsSequence2 contents = new SafeContentsSequence2();
-			contents.Decode(a);
+			contents.Decode(safeContentsData);
 			for (int i = 0; i < contents.ChildCount(); i++)
 			{
 				SafeBagSequence bag = (SafeBagSequence)contents.GetChild(i);
@@ -138,31 +138,31 @@ namespace CloudStorage2
 			}
 		}
 
-		private string GetAttributeValue(ObjectList2 a, string b)
+		private string GetAttributeValue(ObjectList2 attributes, string attributeOid)
 		{
-			for (int i = 0; i < a.Count; i++)
+			for (int i = 0; i < attributes.Count; i++)
 			{
-				AttributeSetItem attribute = (AttributeSetItem)a[i];
-				if (attribute.versionPrimitive.oid.Equals(b))
+				AttributeSetItem attribute = (AttributeSetItem)attributes[i];
+				if (attribute.versionPrimitive.oid.Equals(attributeOid))
 				{
 					Asn1Element element = attribute.attrValues.GetChild(0);
 					byte[] content = element.content;
-					if (b.Equals("1.2.840.113549.1.9.21") && element.tagNumber == 4)
+					if (attributeOid.Equals("1.2.840.113549.1.9.21") && element.tagNumber == 4)
 					{
 						// A localKeyId is read only from an OCTET STRING (tag 4), and a friendly
 						// name only from a BMPString (tag 30). Any other tag yields an empty
 						// string.
 						return StringUtil.ReadBigEndianInt(content, 0, content.Length).ToString() ?? "";
 					}
-					if (b.Equals("1.2.840.113549.1.9.20") && element.tagNumber == 30)
+					if (attributeOid.Equals("1.2.840.113549.1.9.20") && element.tagNumber == 30)
 					{
-						string w = StringUtil.DecodeWith(content, "UTF-16BE");
+						string friendlyName = StringUtil.DecodeWith(content, "UTF-16BE");
 						// Trailing NUL characters are stripped from the UTF-16BE decoded name.
-						while (w.Length > 0 && w[w.Length - 1] == '\0')
+						while (friendlyName.Length > 0 && friendlyName[friendlyName.Length - 1] == '\0')
 						{
-							w = StringUtil.Slice(w, 0, w.Length - 1);
+							friendlyName = StringUtil.Slice(friendlyName, 0, friendlyName.Length - 1);
 						}
-						return w;
+						return friendlyName;
 					}
 				}
 			}
@@ -174,13 +174,13 @@ namespace CloudStorage2
 		/// yields invalid ASN.1, the other blank form is tried once, and its errors are ignored. A
 		/// non-blank password error, or a blank one whose retry also fails, is rethrown.
 		/// </summary>
-		private byte[] DecryptWithFallback(byte[] a, AlgorithmIdentifier3 b)
+		private byte[] DecryptWithFallback(byte[] encryptedData, AlgorithmIdentifier3 algorithm)
 		{
-			byte[] array = null;
+			byte[] decrypted = null;
 			Exception error = null;
 			try
 			{
-				array = DecryptData(a, b);
+				decrypted = DecryptData(encryptedData, algorithm);
 			}
 			catch (Exception ex)
 			{
@@ -190,16 +190,16 @@ namespace CloudStorage2
 				}
 				error = ex;
 			}
-			if ((password.Equals("") || password.Equals("\0")) && (array == null || !AsnCodec.IsValid(array)))
+			if ((password.Equals("") || password.Equals("\0")) && (decrypted == null || !AsnCodec.IsValid(decrypted)))
 			{
 				string saved = password;
 				try
 				{
 					password = ((!password.Equals("")) ? "" : "\0");
-					byte[] array2 = DecryptData(a, b);
-					if (AsnCodec.IsValid(array2))
+					byte[] retried = DecryptData(encryptedData, algorithm);
+					if (AsnCodec.IsValid(retried))
 					{
-						array = array2;
+						decrypted = retried;
 					}
 				}
 				catch (Exception)
@@ -212,22 +212,22 @@ namespace CloudStorage2
 					password = saved;
 				}
 			}
-			if (array == null && error != null)
+			if (decrypted == null && error != null)
 			{
 				throw error;
 			}
-			return array;
+			return decrypted;
 		}
 
-		private byte[] DecryptData(byte[] a, AlgorithmIdentifier3 b)
+		private byte[] DecryptData(byte[] encryptedData, AlgorithmIdentifier3 algorithm)
 		{
-			string oid = b.Oid;
+			string oid = algorithm.Oid;
 			int size;
 			// For PBES2, only HMAC-SHA256 is accepted as the PRF, and only AES-256-CBC,
 			// AES-128-CBC or DES-EDE3-CBC as the cipher. Anything else throws code 271.
 			if (oid.Equals("1.2.840.113549.1.5.13"))
 			{
-				KeyDerivationBlock block = (KeyDerivationBlock)b.ParsedParameters;
+				KeyDerivationBlock block = (KeyDerivationBlock)algorithm.ParsedParameters;
 				byte[] salt = block.Params.Salt;
 				int iterations = block.Params.IterationCount;
 				string prf = block.Params.Prf.Oid;
@@ -258,7 +258,7 @@ namespace CloudStorage2
 				{
 					throw new CodecException(271, "Cannot open certificate store: The specified encryption algorithm is not supported for PBES2, oid=" + scheme);
 				}
-				return CertificateIssuer.DecryptPrivateKeyCore(a, password, scheme, salt, false, prf, iterations, iv);
+				return CertificateIssuer.DecryptPrivateKeyCore(encryptedData, password, scheme, salt, false, prf, iterations, iv);
 			}
 			// In FIPS mode, every non-PBES2 scheme is rejected with code 9999.
 			if (CryptoProviderBase.useFipsCompliant)
@@ -292,7 +292,7 @@ namespace CloudStorage2
 			{
 				size = 40;
 			}
-			SizedBlob blob = (SizedBlob)b.ParsedParameters;
+			SizedBlob blob = (SizedBlob)algorithm.ParsedParameters;
 			Pkcs12KeyDerivation derivation = new Pkcs12KeyDerivation();
 			derivation.o(blob.Data);
 			derivation.n("SHA1");
@@ -322,7 +322,7 @@ namespace CloudStorage2
 				System.Security.Cryptography.CipherMode mode = System.Security.Cryptography.CipherMode.CBC;
 				System.Security.Cryptography.PaddingMode padding = System.Security.Cryptography.PaddingMode.PKCS7;
 				engine.InitializeSymmetric(op, key, iv, true, mode, padding);
-				return engine.DecryptBlocks(a, 0, a.Length, true);
+				return engine.DecryptBlocks(encryptedData, 0, encryptedData.Length, true);
 			}
 			catch (Exception ex)
 			{
@@ -344,12 +344,12 @@ namespace CloudStorage2
 		/// Returns an empty string when the id matches no key; callers test for that before
 		/// loading.
 		/// </summary>
-		public string GetPrivateKeyByLocalId(string a)
+		public string GetPrivateKeyByLocalId(string localKeyId)
 		{
 			for (int i = 0; i < KeyLocalKeyIds.Count; i++)
 			{
-				string text = (string)KeyLocalKeyIds[i];
-				if (text.Equals(a))
+				string keyId = (string)KeyLocalKeyIds[i];
+				if (keyId.Equals(localKeyId))
 				{
 					return (string)PrivateKeys[i];
 				}
@@ -357,19 +357,19 @@ namespace CloudStorage2
 			return "";
 		}
 
-		private byte[] DecryptPrivateKeyInfo(byte[] a)
+		private byte[] DecryptPrivateKeyInfo(byte[] encodedKey)
 		{
-			byte[] array = null;
-			if (a != null)
+			byte[] decryptedKey = null;
+			if (encodedKey != null)
 			{
 				Header header = new Header();
-				header.ReadHeader(new AsnParser(a));
-				array = DecryptWithFallback(header.Value, header.Parts);
+				header.ReadHeader(new AsnParser(encodedKey));
+				decryptedKey = DecryptWithFallback(header.Value, header.Parts);
 			}
 			TbsCertificate3 info = new TbsCertificate3();
 			try
 			{
-				info.Decode(array);
+				info.Decode(decryptedKey);
 			}
 			catch (Exception)
 			{

@@ -1070,7 +1070,7 @@ namespace CloudStorage2 {
                     this.googleDriveProvider.DeletePath(fullPath.AsString());
                     break;
                 case 9: 
-                    this.nineProvider.H(fullPath.AsString());
+                    this.nineProvider.DeleteAt(fullPath.AsString());
                     break;
                 case 10: 
                     this.tenProvider.DeletePath(fullPath.AsString());
@@ -1079,7 +1079,7 @@ namespace CloudStorage2 {
                     this.thirteenProvider.DeleteAt(fullPath.AsString());
                     break;
                 case 14: 
-                    this.fourteenProvider.J(fullPath.AsString());
+                    this.fourteenProvider.DeleteAt(fullPath.AsString());
                     break;
                 case 4: 
                     this.pageNavigator.SetRemotePath(fullPath.AsString());
@@ -1160,7 +1160,7 @@ namespace CloudStorage2 {
                     break;
                 case 9: 
                     this.nineProvider.E(this.downloadStream);
-                    this.nineProvider.i(fullPath.AsString());
+                    this.nineProvider.DownloadAt(fullPath.AsString());
                     break;
                 case 10: 
                     this.tenProvider.E(this.downloadStream);
@@ -1168,7 +1168,7 @@ namespace CloudStorage2 {
                     break;
                 case 13: 
                     this.thirteenProvider.E(this.downloadStream);
-                    this.thirteenProvider.J(fullPath.AsString());
+                    this.thirteenProvider.DownloadAt(fullPath.AsString());
                     break;
                 case 14: 
                     this.fourteenProvider.E(this.downloadStream);
@@ -1398,16 +1398,16 @@ namespace CloudStorage2 {
                     this.googleDriveProvider.CreateFolderPath(driveParent.AsString(), driveName.AsString());
                     break;
                 case 9: 
-                    this.nineProvider.P(fullPath.AsString());
+                    this.nineProvider.MakeDirectoryAt(fullPath.AsString());
                     break;
                 case 10: 
                     this.tenProvider.MakeDirectory(fullPath.AsString());
                     break;
                 case 13: 
-                    this.thirteenProvider.P(fullPath.AsString());
+                    this.thirteenProvider.MakeDirectoryAt(fullPath.AsString());
                     break;
                 case 14: 
-                    this.fourteenProvider.P(fullPath.AsString());
+                    this.fourteenProvider.MakeDirectoryAt(fullPath.AsString());
                     break;
                 case 4: 
                     TextBuffer pageParent = new TextBuffer();
@@ -1498,13 +1498,13 @@ namespace CloudStorage2 {
                     this.googleDriveProvider.RemoveFolderPath(fullPath.AsString());
                     break;
                 case 9: 
-                    this.nineProvider.J(fullPath.AsString());
+                    this.nineProvider.RemoveDirectoryAt(fullPath.AsString());
                     break;
                 case 10: 
                     this.tenProvider.RemoveFolderTree(fullPath.AsString());
                     break;
                 case 13: 
-                    this.thirteenProvider.y(fullPath.AsString());
+                    this.thirteenProvider.RemoveDirectoryAt(fullPath.AsString());
                     break;
                 case 14: 
                     this.fourteenProvider.RemoveDirectoryAt(fullPath.AsString());
@@ -1578,7 +1578,7 @@ namespace CloudStorage2 {
                     this.thirteenProvider.RenameAt(fullPath.AsString(), newName);
                     break;
                 case 14: 
-                    this.fourteenProvider.y(fullPath.AsString(), newName);
+                    this.fourteenProvider.RenameAt(fullPath.AsString(), newName);
                     break;
                 case 4: 
                     ((IEngineOptions)this.pageNavigator).IsAbsoluteTimeout().Clear();
@@ -1590,7 +1590,7 @@ namespace CloudStorage2 {
                     IEngineOptions.SplitPathAt(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
                     this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
-                    this.sevenProvider.H(sevenKey.AsString(), newName);
+                    this.sevenProvider.RenameObject(sevenKey.AsString(), newName);
                     break;
             }
         }
@@ -1817,17 +1817,17 @@ namespace CloudStorage2 {
                     this.googleDriveProvider.CopyPath(fullPath.AsString(), destination);
                     break;
                 case 9: 
-                    this.nineProvider.G(fullPath.AsString(), destination);
+                    this.nineProvider.CopyAt(fullPath.AsString(), destination);
                     break;
                 case 10: 
                     ((IEngineOptions)this.tenProvider).IsAbsoluteTimeout().Clear();
                     this.tenProvider.MovePath(fullPath.AsString(), destination);
                     break;
                 case 13: 
-                    this.thirteenProvider.G(fullPath.AsString(), destination);
+                    this.thirteenProvider.CopyAt(fullPath.AsString(), destination);
                     break;
                 case 14: 
-                    this.fourteenProvider.i(fullPath.AsString(), destination);
+                    this.fourteenProvider.CopyAt(fullPath.AsString(), destination);
                     break;
                 case 4: 
                     ((IEngineOptions)this.pageNavigator).IsAbsoluteTimeout().Clear();

@@ -40,7 +40,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Gets an OAuth token now (Authorize).
 		/// </summary>
-		public void l() {
+		public void Authorize() {
 			authenticator.AuthorizeRequest(true);
 			SetAuthorizationToken(authenticator.IsAbsoluteTimeout());
 		}
@@ -75,15 +75,15 @@ namespace CloudStorage2 {
 		public SevenProvider(object owner, object syncRoot) : base(owner, syncRoot, 3) {
 		}
 
-		public ProductRecord b() { return bucketCompliance; }
+		public ProductRecord GetBucketCompliance() { return bucketCompliance; }
 		public void AssignBucketCompliance(object value) { bucketCompliance = value as ProductRecord ?? new ProductRecord(); }
-		public ContactRecord R() { return objectCompliance; }
+		public ContactRecord GetObjectCompliance() { return objectCompliance; }
 		public void AssignObjectCompliance(object value) { objectCompliance = value as ContactRecord ?? new ContactRecord(); }
 
 		/// <summary>
 		/// Reads the bucket's compliance settings (empty object name) or the object's.
 		/// </summary>
-		public void E(string objectName) {
+		public void ReadCompliance(string objectName) {
 			RequireBucket();
 			System.Xml.XmlElement root = Send("GET", BucketSetting(), objectName ?? "", new string[] { "compliance", "" }, null);
 			if (string.IsNullOrEmpty(objectName)) {
@@ -131,7 +131,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Appends the upload data to the object.
 		/// </summary>
-		public void R(string objectName) {
+		public void AppendObject(string objectName) {
 			RequireBucket();
 			Send("PUT", BucketSetting(), objectName, new string[] { "append", "" }, UploadData());
 		}
@@ -143,7 +143,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Renames an object: a copy under the new name, then the old one deleted.
 		/// </summary>
-		public void H(string objectName, string newName) {
+		public void RenameObject(string objectName, string newName) {
 			CopyObject(objectName, BucketSetting(), newName);
 			DeleteObject(objectName);
 		}
@@ -152,13 +152,13 @@ namespace CloudStorage2 {
 		/// Renames a folder: every object under "folder/" is renamed to the same path under
 		/// "newName/".
 		/// </summary>
-		public void y(string folderName, string newName) {
+		public void RenameFolder(string folderName, string newName) {
 			string from = folderName.EndsWith("/") ? folderName : folderName + "/";
 			string to = newName.EndsWith("/") ? newName : newName + "/";
 			string prefix = ObjectPrefixSetting(), delimiter = DelimiterSetting(), marker = ObjectMarkerSetting();
 			List<string> keys = new List<string>();
 			try {
-				E(from);
+				ReadCompliance(from);
 				SetDelimiterSetting("");
 				SetObjectMarkerSetting("");
 				do {
@@ -166,17 +166,17 @@ namespace CloudStorage2 {
 					for (int i = 0; i < ListedObjects().Count; i++) keys.Add(((ProviderItem)ListedObjects()[i]).GetKey());
 				} while (ObjectMarkerSetting().Length > 0);
 			} finally {
-				E(prefix);
+				ReadCompliance(prefix);
 				SetDelimiterSetting(delimiter);
 				SetObjectMarkerSetting(marker);
 			}
-			foreach (string key in keys) H(key, to + key.Substring(from.Length));
+			foreach (string key in keys) RenameObject(key, to + key.Substring(from.Length));
 		}
 
 		/// <summary>
 		/// A bucket cannot be renamed through copies.
 		/// </summary>
-		public void n(string bucketName, string newName) {
+		public void RenameBucket(string bucketName, string newName) {
 			throw new CryptoException(601, "RenameBucket is not supported.");
 		}
 	}
@@ -358,14 +358,14 @@ namespace CloudStorage2 {
 		public NineProvider(object owner, object syncRoot, CloudTransferClient client) : base(owner, syncRoot) {
 		}
 
-		public new void H(string path) { DeletePath(path); }
-		public new void i(string path) { DownloadPath(path); }
+		public new void DeleteAt(string path) { DeletePath(path); }
+		public new void DownloadAt(string path) { DownloadPath(path); }
 		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
-		public void P(string path) { MakeDirectoryPath(path); }
-		public new void J(string path) { RemoveDirectoryPath(path); }
+		public void MakeDirectoryAt(string path) { MakeDirectoryPath(path); }
+		public new void RemoveDirectoryAt(string path) { RemoveDirectoryPath(path); }
 		public void RenameAt(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for GoogleStorage."); }
 		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
-		public void G(string path, string destination) { CopyPath(path, destination); }
+		public void CopyAt(string path, string destination) { CopyPath(path, destination); }
 	}
 
 	/// <summary>
@@ -376,13 +376,13 @@ namespace CloudStorage2 {
 		}
 
 		public void DeleteAt(string path) { DeletePath(path); }
-		public new void J(string path) { DownloadPath(path); }
+		public new void DownloadAt(string path) { DownloadPath(path); }
 		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
-		public void P(string path) { MakeDirectoryPath(path); }
-		public new void y(string path) { RemoveDirectoryPath(path); }
+		public void MakeDirectoryAt(string path) { MakeDirectoryPath(path); }
+		public new void RemoveDirectoryAt(string path) { RemoveDirectoryPath(path); }
 		public void RenameAt(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for IBMStorage."); }
 		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
-		public void G(string path, string destination) { CopyPath(path, destination); }
+		public void CopyAt(string path, string destination) { CopyPath(path, destination); }
 	}
 
 	/// <summary>
@@ -392,14 +392,14 @@ namespace CloudStorage2 {
 		public FourteenProvider(object owner, object syncRoot, CloudTransferClient client) : base(owner, syncRoot, 9) {
 		}
 
-		public new void J(string path) { DeletePath(path); }
+		public new void DeleteAt(string path) { DeletePath(path); }
 		public void DownloadAt(string path) { DownloadPath(path); }
 		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
-		public void P(string path) { MakeDirectoryPath(path); }
+		public void MakeDirectoryAt(string path) { MakeDirectoryPath(path); }
 		public void RemoveDirectoryAt(string path) { RemoveDirectoryPath(path); }
-		public void y(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for Linode."); }
+		public void RenameAt(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for Linode."); }
 		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
-		public void i(string path, string destination) { CopyPath(path, destination); }
+		public void CopyAt(string path, string destination) { CopyPath(path, destination); }
 	}
 
 	internal sealed class NineHost : ObjectStoreHost {

@@ -25,7 +25,7 @@ namespace CloudStorage2
 				case 1:
 					// After a retry request has been seen in TLS 1.3, the earlier transcript is
 					// kept; otherwise this message starts a new transcript.
-					if (!(isTls13 && pendingState != null && pendingState.ipn))
+					if (!(isTls13 && pendingState != null && pendingState.HelloRetryReceived))
 					{
 						handshakeMessages = new PacketBuffer();
 					}
@@ -144,11 +144,11 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task ProcessServerKeyAsync(PacketBuffer reader, int expectedLength)
 		{
-			if (pendingState.ipn)
+			if (pendingState.HelloRetryReceived)
 			{
 				await SendPlainAlertAsync(10, "HELLO_RETRY_REQUEST can only be sent once.");
 			}
-			pendingState.ipn = true;
+			pendingState.HelloRetryReceived = true;
 			// The two bytes read here are counted in the starting offset, so the extension list
 			// plus these two must equal the body length.
 			reader.ReadInt16();
@@ -197,7 +197,7 @@ namespace CloudStorage2
 				await SendPlainAlertAsync(50, "Cannot find a matching group id in HELLO_RETRY_REQUEST, the selected groupid is: " + groupId.ToString());
 			}
 			// The selected group is stored before the reply is sent, so the next step uses it.
-			pendingState.S = groupId;
+			pendingState.HelloRetryGroup = groupId;
 			await SendServerFinishedAsync();
 		}
 	}

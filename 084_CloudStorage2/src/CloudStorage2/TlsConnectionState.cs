@@ -673,11 +673,11 @@ namespace CloudStorage2 {
 		public byte[] ServerKey { get { return this.ServerWriteKey; } }
 		public byte[] PeerRandom { get { return this.ServerRandom; } }
 		/// <summary>Set once a HELLO_RETRY_REQUEST was received.</summary>
-		public bool ipn { get { return this.IsResumed; } set { this.IsResumed = value; } }
+		public bool HelloRetryReceived { get { return this.IsResumed; } set { this.IsResumed = value; } }
 		public bool ExtendedMaster { get { return this.UseExtendedMaster; } }
 		public bool ClientSide { get { return this.IsClient; } }
 		/// <summary>The key share group a HELLO_RETRY_REQUEST selected.</summary>
-		public int S { get { return this.HashAlgorithm; } set { this.HashAlgorithm = value; } }
+		public int HelloRetryGroup { get { return this.HashAlgorithm; } set { this.HashAlgorithm = value; } }
 		public bool PeerHasRsaKey() { return this.HasPeerRsaKey(); }
 		public bool LocalHasRsaKey() { return this.HasLocalRsaKey(); }
 		public bool IsDtlsOrTls12() { return this.IsDtlsOrTls12Plus(); }

@@ -564,7 +564,7 @@ namespace nsoftware.CloudStorage {
     public void Authorize() {
       RTKCheck();
       try {
-        obj.l();
+        obj.Authorize();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");

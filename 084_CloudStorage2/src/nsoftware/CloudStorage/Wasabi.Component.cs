@@ -784,7 +784,7 @@ Browsable(true),
 		public WasabiBucketCompliance BucketCompliance {
 			get {
 				try {
-					ProductRecord val = obj.b();
+					ProductRecord val = obj.GetBucketCompliance();
 					// A null record from the provider maps to null. Otherwise a new wrapper is
 					// returned on each read.
 					return val == null ? null : new WasabiBucketCompliance(val);
@@ -1139,7 +1139,7 @@ Browsable(true),
 		public WasabiObjectCompliance ObjectCompliance {
 			get {
 				try {
-					ContactRecord val = obj.R();
+					ContactRecord val = obj.GetObjectCompliance();
 					return val == null ? null : new WasabiObjectCompliance(val);
 				}
 				catch(CryptoException cex) {
@@ -1985,7 +1985,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void AppendObject(string objectName) {
 			RTKCheck();
 			try {
-				obj.R(objectName);
+				obj.AppendObject(objectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2145,7 +2145,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void GetCompliance(string objectName) {
 			RTKCheck();
 			try {
-				obj.E(objectName);
+				obj.ReadCompliance(objectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2235,7 +2235,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void RenameBucket(string bucketName, string newName) {
 			RTKCheck();
 			try {
-				obj.n(bucketName, newName);
+				obj.RenameBucket(bucketName, newName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2244,7 +2244,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void RenameFolder(string folderName, string newName) {
 			RTKCheck();
 			try {
-				obj.y(folderName, newName);
+				obj.RenameFolder(folderName, newName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2253,7 +2253,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void RenameObject(string objectName, string newName) {
 			RTKCheck();
 			try {
-				obj.H(objectName, newName);
+				obj.RenameObject(objectName, newName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}

@@ -16,43 +16,43 @@ namespace CloudStorage2
 
 		public ObjectList2 Extensions = new ObjectList2();
 
-		public void Parse(byte[] a, int[] b)
+		public void Parse(byte[] data, int[] position)
 		{
-			PacketBuffer dW = new PacketBuffer(a, b[0], checked(a.Length - b[0]));
-			ClientHello.EnsureAvailable(dW, 35);
-			this.Version = dW.ReadUInt16();
-			this.Random = dW.ReadBytes(32);
-			int sessionIdLength = dW.ReadByte();
-			ClientHello.EnsureAvailable(dW, checked(sessionIdLength + 2));
-			this.SessionId = dW.ReadBytes(sessionIdLength);
+			PacketBuffer reader = new PacketBuffer(data, position[0], checked(data.Length - position[0]));
+			ClientHello.EnsureAvailable(reader, 35);
+			this.Version = reader.ReadUInt16();
+			this.Random = reader.ReadBytes(32);
+			int sessionIdLength = reader.ReadByte();
+			ClientHello.EnsureAvailable(reader, checked(sessionIdLength + 2));
+			this.SessionId = reader.ReadBytes(sessionIdLength);
 			checked
 			{
-				int suitesLength = dW.ReadUInt16();
-				ClientHello.EnsureAvailable(dW, suitesLength + 1);
+				int suitesLength = reader.ReadUInt16();
+				ClientHello.EnsureAvailable(reader, suitesLength + 1);
 				this.CipherSuites = new int[suitesLength / 2 - 1 + 1];
 				int num = 0;
-				int num2 = this.CipherSuites.Length - 1;
+				int lastSuiteIndex = this.CipherSuites.Length - 1;
 				int i = num;
-				while (i <= num2)
+				while (i <= lastSuiteIndex)
 				{
-					this.CipherSuites[i] = (int)dW.ReadUInt16();
+					this.CipherSuites[i] = (int)reader.ReadUInt16();
 					i++;
 				}
-				int compressionLength = (int)dW.ReadByte();
-				ClientHello.EnsureAvailable(dW, compressionLength);
+				int compressionLength = (int)reader.ReadByte();
+				ClientHello.EnsureAvailable(reader, compressionLength);
 				this.CompressionMethods = new byte[compressionLength - 1 + 1];
 				int num3 = 0;
 				int num4 = this.CompressionMethods.Length - 1;
 				int j = num3;
 				while (j <= num4)
 				{
-					this.CompressionMethods[j] = dW.ReadByte();
+					this.CompressionMethods[j] = reader.ReadByte();
 					j++;
 				}
-				if (dW.Remaining() >= 2)
+				if (reader.Remaining() >= 2)
 				{
-					int num5 = dW.ReadUInt16();
-					ClientHello.EnsureAvailable(dW, num5);
+					int num5 = reader.ReadUInt16();
+					ClientHello.EnsureAvailable(reader, num5);
 					while (num5 > 0)
 					{
 						if (num5 < 4)
@@ -60,38 +60,38 @@ namespace CloudStorage2
 							throw new CodecException("Malformed handshake message.");
 						}
 						TlsExtension2 extension = new TlsExtension2();
-						extension.ExtensionType = dW.ReadUInt16();
-						int extensionLength = dW.ReadUInt16();
+						extension.ExtensionType = reader.ReadUInt16();
+						int extensionLength = reader.ReadUInt16();
 						if (extensionLength > num5 - 4)
 						{
 							throw new CodecException("Malformed handshake message.");
 						}
-						extension.Data = dW.ReadBytes(extensionLength);
+						extension.Data = reader.ReadBytes(extensionLength);
 						this.Extensions.Add(extension);
 						num5 = num5 - 2 - 2 - extension.Data.Length;
 					}
 				}
-				b[0] += dW.GetPosition();
+				position[0] += reader.GetPosition();
 			}
 		}
 
-		private static void EnsureAvailable(PacketBuffer a, int b)
+		private static void EnsureAvailable(PacketBuffer buffer, int count)
 		{
-			if (b < 0 || a.Remaining() < b)
+			if (count < 0 || buffer.Remaining() < count)
 			{
 				throw new CodecException("Malformed handshake message.");
 			}
 		}
 
-		public static TlsExtension2 FindExtension(ObjectList2 a, int b)
+		public static TlsExtension2 FindExtension(ObjectList2 extensions, int extensionType)
 		{
 			checked
 			{
 				TlsExtension2 result;
-				for (int i = 0; i < a.Count; i++)
+				for (int i = 0; i < extensions.Count; i++)
 				{
-					TlsExtension2 extension = (TlsExtension2)a[i];
-					if (extension.ExtensionType == b)
+					TlsExtension2 extension = (TlsExtension2)extensions[i];
+					if (extension.ExtensionType == extensionType)
 					{
 						result = extension;
 						return result;

@@ -42,33 +42,33 @@ namespace CloudStorage2
 				ClientHello.EnsureAvailable(reader, compressionLength);
 				this.CompressionMethods = new byte[compressionLength - 1 + 1];
 				int num3 = 0;
-				int num4 = this.CompressionMethods.Length - 1;
+				int lastMethodIndex = this.CompressionMethods.Length - 1;
 				int j = num3;
-				while (j <= num4)
+				while (j <= lastMethodIndex)
 				{
 					this.CompressionMethods[j] = reader.ReadByte();
 					j++;
 				}
 				if (reader.Remaining() >= 2)
 				{
-					int num5 = reader.ReadUInt16();
-					ClientHello.EnsureAvailable(reader, num5);
-					while (num5 > 0)
+					int extensionsLength = reader.ReadUInt16();
+					ClientHello.EnsureAvailable(reader, extensionsLength);
+					while (extensionsLength > 0)
 					{
-						if (num5 < 4)
+						if (extensionsLength < 4)
 						{
 							throw new CodecException("Malformed handshake message.");
 						}
 						TlsExtension2 extension = new TlsExtension2();
 						extension.ExtensionType = reader.ReadUInt16();
 						int extensionLength = reader.ReadUInt16();
-						if (extensionLength > num5 - 4)
+						if (extensionLength > extensionsLength - 4)
 						{
 							throw new CodecException("Malformed handshake message.");
 						}
 						extension.Data = reader.ReadBytes(extensionLength);
 						this.Extensions.Add(extension);
-						num5 = num5 - 2 - 2 - extension.Data.Length;
+						extensionsLength = extensionsLength - 2 - 2 - extension.Data.Length;
 					}
 				}
 				position[0] += reader.GetPosition();

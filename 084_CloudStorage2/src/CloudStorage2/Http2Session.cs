@@ -190,7 +190,7 @@ namespace CloudStorage2
         {
             // The connection preface must go out before any frame, so settings and window update
             // follow it.
-            await this.owner.X("PRI * HTTP/2.0\r\n\r\nSM\r\n\r\n");
+            await this.owner.SendRawTextAsync("PRI * HTTP/2.0\r\n\r\nSM\r\n\r\n");
 
             StatusMessage settings = new StatusMessage();
             // Advertises the local stream limit and per-stream window in the first settings frame.

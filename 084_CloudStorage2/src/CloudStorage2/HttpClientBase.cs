@@ -127,7 +127,7 @@ namespace CloudStorage2
 		protected internal long bytesReceived = 0L;
 		protected internal long bytesReceived2 = 0L;
 		protected internal long contentOffset = 0L;
-		protected internal long A = 0L;
+		protected internal long platformBytesReceived = 0L;
 		protected internal byte[] crlfBuffer = new byte[2];
 		protected internal bool isChunked = false;
 		protected internal bool closeAfterSend = false;
@@ -448,13 +448,13 @@ namespace CloudStorage2
 		}
 
 		// ProxyExceptionsList of the connection.
-		protected internal string Gk()
+		protected internal string GetProxyExceptionsList()
 		{
 			return GetSessionId();
 		}
 
 		// MaskSensitiveData of the connection: the authorization header is masked in the log.
-		protected internal bool Gu()
+		protected internal bool ShouldMaskSensitiveData()
 		{
 			return IsValidated();
 		}
@@ -488,7 +488,7 @@ namespace CloudStorage2
 			return syncObject;
 		}
 
-		internal Task X(string text)
+		internal Task SendRawTextAsync(string text)
 		{
 			return SendInChunksAsync(text, 1);
 		}

@@ -78,7 +78,7 @@ namespace CloudStorage2 {
 					if (uploadSize > 0L || (allowAutoRedirect && requestHeaders.Contains("Transfer-Encoding: chunked"))) {
 						LogDetail("Upload Size: " + uploadSize.ToString(), "Info");
 						transferProgress[0].X = uploadSize;
-						base.A = 0L;
+						base.platformBytesReceived = 0L;
 						// Transfer events fire only when no redirect location is pending, unless
 						// the request is chunked.
 						if (redirectLocation.Length == 0 || isChunked) {
@@ -243,7 +243,7 @@ namespace CloudStorage2 {
 				if (hasUpload) {
 					LogDetail("Upload Size: " + contentLength.ToString(), "Info");
 					transferProgress[0].X = contentLength;
-					base.A = 0L;
+					base.platformBytesReceived = 0L;
 					if (redirectLocation.Length == 0 || isChunked) {
 						FireStartTransfer(0);
 					}

@@ -276,7 +276,7 @@ namespace CloudStorage2
 								throw new CodecException((Exception)ex6, 151, "Cannot open AttachedFile: " + CodecException.FormatMessage(ex6));
 							}
 						}
-						((HttpClientBase)this).A = 0L;
+						((HttpClientBase)this).platformBytesReceived = 0L;
 						// The expected upload size is the in-memory body plus the source stream
 						// length. Start/end transfer events fire only when that total is non-zero
 						// or the transfer is chunked.
@@ -311,8 +311,8 @@ namespace CloudStorage2
 									{
 										this.RequestHeaders.AppendBytes(this.bodyBytes, startIndex, chunkSize);
 									}
-									((HttpClientBase)this).A += chunkSize;
-									this.ReceiveData(0, ((HttpClientBase)this).A, this.bodyBytes);
+									((HttpClientBase)this).platformBytesReceived += chunkSize;
+									this.ReceiveData(0, ((HttpClientBase)this).platformBytesReceived, this.bodyBytes);
 									remaining -= chunkSize;
 									startIndex += chunkSize;
 									chunkSize = Math.Min(remaining, 4096);
@@ -338,8 +338,8 @@ namespace CloudStorage2
 								{
 									this.RequestHeaders.AppendBytes(buf, 0, bytesRead);
 								}
-								((HttpClientBase)this).A += bytesRead;
-								this.FireTransferPart(0, ((HttpClientBase)this).A, buf, 0, bytesRead);
+								((HttpClientBase)this).platformBytesReceived += bytesRead;
+								this.FireTransferPart(0, ((HttpClientBase)this).platformBytesReceived, buf, 0, bytesRead);
 							}
 						}
 						catch (IOException ex10)

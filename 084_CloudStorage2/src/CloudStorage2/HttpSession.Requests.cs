@@ -311,7 +311,7 @@ namespace CloudStorage2
 					}
 				}
 			}
-			bool bypassed = ProxyAuthenticator.MatchesBypassList(Gk(), pathText, port, hostName);
+			bool bypassed = ProxyAuthenticator.MatchesBypassList(GetProxyExceptionsList(), pathText, port, hostName);
 			firewall.SetEnabled(!bypassed);
 			ProxyManager.SetEnabled(!bypassed);
 			if (ProxyManager.GetHost().Length > 0 && ProxyManager.GetModeOrDefault(secure) != 3 && !bypassed)

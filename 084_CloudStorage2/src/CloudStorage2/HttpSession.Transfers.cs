@@ -105,7 +105,7 @@ namespace CloudStorage2 {
 				// Under the method-override mode the request line always says POST and the real
 				// verb travels in X-HTTP-Method-Override, added further down.
 				headerWriter.Add((UsesHttp1() ? "POST" : method) + " ");
-				bool proxied = ProxyAuthenticator.MatchesBypassList(Gk(), pathText, port, hostName);
+				bool proxied = ProxyAuthenticator.MatchesBypassList(GetProxyExceptionsList(), pathText, port, hostName);
 				if (ProxyManager.GetHost().Length > 0 && ProxyManager.GetModeOrDefault(StringUtil.EqualsNoCase(hostName, SecureScheme)) != 3 && !proxied) {
 					headerWriter.Add(hostName + "://" + pathText);
 					if (!isDefaultPort) headerWriter.Add(":" + port.ToString());

@@ -50,7 +50,7 @@ namespace CloudStorage2 {
 			// Masking happens only when the text actually holds the current authorization header
 			// and Gu() agrees. An empty header would match every string, so the length check has
 			// to come first.
-			if (authorizationHeader.Length > 0 && ae.Contains(authorizationHeader) && Gu()) {
+			if (authorizationHeader.Length > 0 && ae.Contains(authorizationHeader) && ShouldMaskSensitiveData()) {
 				string bh = "";
 				// The scheme name is kept only for Basic, Digest, NTLM and Negotiate values. Any
 				// other header value is replaced entirely by asterisks, so an unknown scheme word

@@ -1583,8 +1583,8 @@ namespace CloudStorage2 {
             CodecException error = null;
 
             isJsonResponse = false;
-            jsonReader.o();
-            jsonReader.D(true);
+            jsonReader.BeginParse();
+            jsonReader.SetBuildDomOption(true);
             xmlParser.ResetParser();
             xmlParser.SetBuildDom(true);
             try {
@@ -1613,7 +1613,7 @@ namespace CloudStorage2 {
                 if (responseText.CharCount() > 0) {
                     isJsonResponse = IsJsonResponse();
                     if (isJsonResponse) {
-                        await jsonReader.aD(responseText.AsString());
+                        await jsonReader.FeedTextAsync(responseText.AsString());
                         TextBuilder3 value = new TextBuilder3();
                         ReadValue("/json/code", value);
                         if (value.CharCount() > 0) {
@@ -1648,7 +1648,7 @@ namespace CloudStorage2 {
                 // empty fields.
                 isJsonResponse = IsJsonResponse();
                 if (isJsonResponse) {
-                    await jsonReader.aD(StringUtil.Utf8Text(GetOutputBytes()));
+                    await jsonReader.FeedTextAsync(StringUtil.Utf8Text(GetOutputBytes()));
                 } else if (IsXmlResponse()) {
                     await xmlParser.AppendChunkAsync(StringUtil.Utf8Text(GetOutputBytes()));
                 }
@@ -1677,9 +1677,9 @@ namespace CloudStorage2 {
         private void ReadValue(string path, TextBuilder3 value) {
             value.Reset();
             if (isJsonResponse) {
-                if (jsonReader.aN(path)) {
-                    jsonReader.aK(path);
-                    value.SetTo(jsonReader.tk());
+                if (jsonReader.ContainsNode(path)) {
+                    jsonReader.MoveToNode(path);
+                    value.SetTo(jsonReader.SelectedNodeValue());
                     if (value.EqualsNoCase("null")) {
                         value.Reset();
                     }
@@ -1696,8 +1696,8 @@ namespace CloudStorage2 {
         /// </summary>
         private int CountElements(string path) {
             if (isJsonResponse) {
-                jsonReader.aK(path);
-                return jsonReader.tI();
+                jsonReader.MoveToNode(path);
+                return jsonReader.SelectedCount();
             } else {
                 xmlParser.ValidateXPath(path);
                 return xmlParser.GetNodeLevel();

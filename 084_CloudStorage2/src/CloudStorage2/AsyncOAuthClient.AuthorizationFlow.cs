@@ -216,22 +216,22 @@ namespace CloudStorage2 {
       if (error != null && IsNullOrEmpty(p)) throw error;
       p = p.Trim();
       if (p.StartsWith("{", StringComparison.Ordinal)) {
-        jsonCursor.t();
-        jsonCursor.D(true);
-        jsonCursor.H(true);
-        await jsonCursor.aD(p);
+        jsonCursor.ResetCursor();
+        jsonCursor.SetBuildDomOption(true);
+        jsonCursor.SetQuotedEscapesOption(true);
+        await jsonCursor.FeedTextAsync(p);
       } else {
         throw new CodecException(811, "Unexpected response: " + p);
       }
 
       var group = "/json" + "/" + "value";
-      if (jsonCursor.aN(group)) {
-        jsonCursor.aK(group);
-        int cnt = jsonCursor.tI();
+      if (jsonCursor.ContainsNode(group)) {
+        jsonCursor.MoveToNode(group);
+        int cnt = jsonCursor.SelectedCount();
         // Array slots are addressed from 1 up to the count.
         for (int i = 1; i <= cnt; i++) {
           var slot = group + "/" + "[" + i.ToString() + "]";
-          jsonCursor.aK(slot);
+          jsonCursor.MoveToNode(slot);
           var capability = ResolvePath("capability");
           var apiVersion = ResolvePath("serviceApiVersion");
 
@@ -279,15 +279,15 @@ namespace CloudStorage2 {
 
       p = p.Trim();
       if (p.StartsWith("{", StringComparison.Ordinal)) {
-        jsonCursor.t();
-        jsonCursor.D(true);
-        jsonCursor.H(true);
-        await jsonCursor.aD(p);
+        jsonCursor.ResetCursor();
+        jsonCursor.SetBuildDomOption(true);
+        jsonCursor.SetQuotedEscapesOption(true);
+        await jsonCursor.FeedTextAsync(p);
       } else {
         throw new CodecException(811, "Unexpected response: " + p);
       }
 
-      jsonCursor.aK("/");
+      jsonCursor.MoveToNode("/");
 
       JsonNode item = jsonCursor.Current.FirstChild();
       while (item != null) {
@@ -328,11 +328,11 @@ namespace CloudStorage2 {
               continue;
             }
 
-            responseCursor.t();
-            responseCursor.D(true);
-            responseCursor.H(true);
+            responseCursor.ResetCursor();
+            responseCursor.SetBuildDomOption(true);
+            responseCursor.SetQuotedEscapesOption(true);
 
-            await responseCursor.aD(lastResponse);
+            await responseCursor.FeedTextAsync(lastResponse);
           }
         } else if (nm.Equals("refresh_token")) {
           AccessToken(element.GetSecond());

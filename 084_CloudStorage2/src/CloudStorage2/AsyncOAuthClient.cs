@@ -324,8 +324,8 @@ namespace CloudStorage2
 					json = StringUtil.Utf8Text(data);
 				}
 				cursor = new JsonCursor(null, new object());
-				cursor.D(true);
-				cursor.H(true);
+				cursor.SetBuildDomOption(true);
+				cursor.SetQuotedEscapesOption(true);
 				cursor.af(json);
 				keyValue = ReadJsonString(cursor, "/json/private_key");
 				if (keyValue.Length > 0) {
@@ -468,47 +468,47 @@ namespace CloudStorage2
 		
 		protected internal string CurrentPath()
 		{
-			return responseCursor.tk();
+			return responseCursor.SelectedNodeValue();
 		}
 		
 		protected internal string CurrentKey()
 		{
-			return responseCursor.tu();
+			return responseCursor.SelectedPath();
 		}
 		
 		protected internal void NavigateTo(string path) {
-			responseCursor.aK(path);
+			responseCursor.MoveToNode(path);
 		}
 		
 		protected internal int ChildCount()
 		{
-			return responseCursor.tI();
+			return responseCursor.SelectedCount();
 		}
 		
 		protected internal string GetChildName(int index)
 		{
 			// The index must be below ChildCount() for the current cursor node.
-			return ((JsonNode)responseCursor.tS()[index]).R();
+			return ((JsonNode)responseCursor.SelectedNodeInfo()[index]).R();
 		}
 		
 		protected internal string GetChildValue(int index)
 		{
-			return ((JsonNode)responseCursor.tS()[index]).Z();
+			return ((JsonNode)responseCursor.SelectedNodeInfo()[index]).Z();
 		}
 		
 		protected internal string CurrentText()
 		{
-			return responseCursor.tl();
+			return responseCursor.CapturedContainer();
 		}
 		
 		protected internal string CurrentType()
 		{
-			return responseCursor.tG();
+			return responseCursor.SelectedParentName();
 		}
 		
 		protected internal string CurrentNamespace()
 		{
-			return responseCursor.tA();
+			return responseCursor.SelectedText();
 		}
 		
 		protected internal string CustomHeader()
@@ -751,12 +751,12 @@ namespace CloudStorage2
 		private string ResolvePath(string path)
 		{
 			string result = "";
-			if (jsonCursor.aN(path)) {
-				jsonCursor.aK(path);
-				result = jsonCursor.tk();
+			if (jsonCursor.ContainsNode(path)) {
+				jsonCursor.MoveToNode(path);
+				result = jsonCursor.SelectedNodeValue();
 				// Moving back to the parent keeps the shared cursor at the same level for the next
 				// lookup.
-				jsonCursor.aK("..");
+				jsonCursor.MoveToNode("..");
 			}
 			return result;
 		}
@@ -904,9 +904,9 @@ namespace CloudStorage2
 		/// </summary>
 		private static string ReadJsonString(JsonCursor cursor, string path) {
 			try {
-				if (cursor.aN(path)) {
-					cursor.aK(path);
-					return cursor.tk();
+				if (cursor.ContainsNode(path)) {
+					cursor.MoveToNode(path);
+					return cursor.SelectedNodeValue();
 				}
 			} catch (Exception) {
 			}

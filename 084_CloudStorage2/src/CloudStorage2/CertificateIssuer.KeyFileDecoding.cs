@@ -659,13 +659,13 @@ namespace CloudStorage2
         public static void ParseJwk(KeyStore key, string json)
         {
             JsonCursor reader = new JsonCursor(null, new object());
-            reader.l(1);
-            reader.aS(true);
-            reader.D(true);
+            reader.SetReadOptionsValue(1);
+            reader.SetAllowEmptyValuesOption(true);
+            reader.SetBuildDomOption(true);
             reader.af(json);
-            if (reader.aj("/json/kty"))
+            if (reader.TryMoveToNode("/json/kty"))
             {
-                string kty = reader.tk();
+                string kty = reader.SelectedNodeValue();
                 if (kty.Equals("RSA"))
                 {
                     key.keyType = 1;
@@ -688,14 +688,14 @@ namespace CloudStorage2
                 throw new CodecException(271, "No 'kty' found.");
             }
 
-            reader.aK("/json/");
-            ObjectList2 members = reader.tS();
+            reader.MoveToNode("/json/");
+            ObjectList2 members = reader.SelectedNodeInfo();
             for (int i = 0; i < members.Count; i++)
             {
                 JsonNode node = (JsonNode)members[i];
                 string name = node.R();
-                reader.aK("/json/" + name);
-                string value = reader.tk();
+                reader.MoveToNode("/json/" + name);
+                string value = reader.SelectedNodeValue();
                 if (key.keyType == 3)
                 {
                     // ECDSA key.

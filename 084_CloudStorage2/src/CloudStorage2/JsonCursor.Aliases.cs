@@ -4,25 +4,25 @@ namespace CloudStorage2 {
 	// The names under which JsonStreamConverter, AsyncOAuthClient and AsyncGlacierClient start a parse, feed
 	// the text, move to a path, read the node there and set the reader's options.
 	internal sealed partial class JsonCursor {
-		public void o() { RestartParse(); }
-		public void t() { Reset(); }
-		public void D(bool value) { SetBuildDom(value); }
-		public Task aD(string text) { return WriteTextAsync(text); }
-		public Task K(char[] chars, int offset, int count) { return WriteCharsAsync(chars, offset, count); }
-		public bool aN(string path) { return HasNode(path); }
-		public void aK(string path) { SelectNode(path); }
-		public string tk() { return GetSelectedValue(); }
-		public int tI() { return GetSelectedCount(); }
-		public ObjectList2 tS() { return GetNodeInfo(); }
-		public string tu() { return GetSelectedPath(); }
-		public bool aj(string path) { return TrySelectNode(path); }
-		public string tl() { return GetCapturedContainer(); }
-		public string tG() { return GetParentName(); }
-		public string tA() { return GetSelectedText(); }
-		public string ty() { return GetScopePath(); }
-		public ComponentStack tN() { return GetScopeStack(); }
-		public string tx() { return SerializeIndented(); }
-		public string tp() { return SerializeCompact(); }
+		public void BeginParse() { RestartParse(); }
+		public void ResetCursor() { Reset(); }
+		public void SetBuildDomOption(bool value) { SetBuildDom(value); }
+		public Task FeedTextAsync(string text) { return WriteTextAsync(text); }
+		public Task FeedCharsAsync(char[] chars, int offset, int count) { return WriteCharsAsync(chars, offset, count); }
+		public bool ContainsNode(string path) { return HasNode(path); }
+		public void MoveToNode(string path) { SelectNode(path); }
+		public string SelectedNodeValue() { return GetSelectedValue(); }
+		public int SelectedCount() { return GetSelectedCount(); }
+		public ObjectList2 SelectedNodeInfo() { return GetNodeInfo(); }
+		public string SelectedPath() { return GetSelectedPath(); }
+		public bool TryMoveToNode(string path) { return TrySelectNode(path); }
+		public string CapturedContainer() { return GetCapturedContainer(); }
+		public string SelectedParentName() { return GetParentName(); }
+		public string SelectedText() { return GetSelectedText(); }
+		public string ScopePath() { return GetScopePath(); }
+		public ComponentStack CurrentScopeStack() { return GetScopeStack(); }
+		public string ToIndentedJson() { return SerializeIndented(); }
+		public string ToCompactJson() { return SerializeCompact(); }
 		public Task ParseAsync(string text) { return WriteTextAsync(text); }
 		public void SetXPath(string path) { SelectNode(path); }
 		public string GetXPath() { return GetSelectedPath(); }
@@ -34,43 +34,43 @@ namespace CloudStorage2 {
 		public ObjectList2 GetChildren() { return GetNodeInfo(); }
 		public JsonNode Current { get { return SelectedNode; } }
 		public void SetKeepEmpty(bool value) { SetAllowEmptyValues(value); }
-		public void u(string name, string value, int valueType, int placement) { InsertNamedNode(name, value, valueType, placement); }
+		public void InsertNamedNodeAt(string name, string value, int valueType, int placement) { InsertNamedNode(name, value, valueType, placement); }
 
 		// The settings, paired by the names JsonStreamConverter gives them: BuildDOM, CacheContent,
 		// ReturnRawString (inverse), StringProcessingOptions, IgnoreExtraChars, FireEventsOnBrackets,
 		// XPathZeroBased, TrackNameStackIndexes, FireEndElementBeforeStackUpdate, XpathNotation,
 		// ShowXTextForComplexElement, RecordStart/EndDelimiter, InputFormat, FireEventsForXML.
-		public bool l() { return GetBuildDom(); }
-		public bool tm() { return GetRetainBuffer(); }
-		public void f(bool value) { SetRetainBuffer(value); }
-		public bool G() { return HasQuotedEscapes(); }
-		public void H(bool value) { SetQuotedEscapes(value); }
-		public int u() { return GetReadOptions(); }
-		public void l(int value) { SetReadOptions(value); }
-		public bool R() { return GetIgnoreExtraChars(); }
-		public void M(bool value) { SetIgnoreExtraChars(value); }
-		public bool D() { return GetWriteStructure(); }
-		public void u(bool value) { SetWriteStructure(value); }
-		public bool tv() { return GetMatchExact(); }
-		public void Q(bool value) { SetMatchExact(value); }
-		public bool b() { return GetCollapseArrays(); }
-		public void y(bool value) { SetCollapseArrays(value); }
-		public bool tt() { return GetSuppressHandlers(); }
-		public void X(bool value) { SetSuppressHandlers(value); }
-		public int y() { return GetPathKind(); }
-		public void C(int value) { SetPathKind(value); }
-		public bool to() { return GetAllowEmptyValues(); }
-		public void aS(bool value) { SetAllowEmptyValues(value); }
-		public string H() { return GetRecordStartDelimiter(); }
-		public void a(string value) { SetRecordStartDelimiter(value); }
-		public string S() { return GetRecordEndDelimiter(); }
-		public void K(string value) { SetRecordEndDelimiter(value); }
-		public int Q() { return GetInputFormat(); }
-		public void S(int value) { SetInputFormat(value); }
-		public bool tQ() { return GetCaptureContainer(); }
-		public void aa(bool value) { SetCaptureContainer(value); }
+		public bool BuildDomOption() { return GetBuildDom(); }
+		public bool RetainBufferOption() { return GetRetainBuffer(); }
+		public void SetRetainBufferOption(bool value) { SetRetainBuffer(value); }
+		public bool QuotedEscapesOption() { return HasQuotedEscapes(); }
+		public void SetQuotedEscapesOption(bool value) { SetQuotedEscapes(value); }
+		public int ReadOptionsValue() { return GetReadOptions(); }
+		public void SetReadOptionsValue(int value) { SetReadOptions(value); }
+		public bool IgnoreExtraCharsOption() { return GetIgnoreExtraChars(); }
+		public void SetIgnoreExtraCharsOption(bool value) { SetIgnoreExtraChars(value); }
+		public bool WriteStructureOption() { return GetWriteStructure(); }
+		public void SetWriteStructureOption(bool value) { SetWriteStructure(value); }
+		public bool MatchExactOption() { return GetMatchExact(); }
+		public void SetMatchExactOption(bool value) { SetMatchExact(value); }
+		public bool CollapseArraysOption() { return GetCollapseArrays(); }
+		public void SetCollapseArraysOption(bool value) { SetCollapseArrays(value); }
+		public bool SuppressHandlersOption() { return GetSuppressHandlers(); }
+		public void SetSuppressHandlersOption(bool value) { SetSuppressHandlers(value); }
+		public int PathKindOption() { return GetPathKind(); }
+		public void SetPathKindOption(int value) { SetPathKind(value); }
+		public bool AllowEmptyValuesOption() { return GetAllowEmptyValues(); }
+		public void SetAllowEmptyValuesOption(bool value) { SetAllowEmptyValues(value); }
+		public string RecordStartDelimiterOption() { return GetRecordStartDelimiter(); }
+		public void SetRecordStartDelimiterOption(string value) { SetRecordStartDelimiter(value); }
+		public string RecordEndDelimiterOption() { return GetRecordEndDelimiter(); }
+		public void SetRecordEndDelimiterOption(string value) { SetRecordEndDelimiter(value); }
+		public int InputFormatOption() { return GetInputFormat(); }
+		public void SetInputFormatOption(int value) { SetInputFormat(value); }
+		public bool CaptureContainerOption() { return GetCaptureContainer(); }
+		public void SetCaptureContainerOption(bool value) { SetCaptureContainer(value); }
 
-		public static string H(string text, bool escapeHigh, bool escapeSlash) { return EscapeJsonCore(text, escapeHigh, escapeSlash); }
-		public static string NS(string text) { return NormalizeNumber(text); }
+		public static string EscapeJsonText(string text, bool escapeHigh, bool escapeSlash) { return EscapeJsonCore(text, escapeHigh, escapeSlash); }
+		public static string NormalizeNumberText(string text) { return NormalizeNumber(text); }
 	}
 }

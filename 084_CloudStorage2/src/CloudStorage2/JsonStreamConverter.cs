@@ -43,11 +43,11 @@ namespace CloudStorage2
         }
         public bool IsRunning()
         {
-            return reader.l();
+            return reader.BuildDomOption();
         }
         public void SetEnabled(bool value)
         {
-            reader.D(value);
+            reader.SetBuildDomOption(value);
         }
         public void SetInputPath(string value)
         {
@@ -59,15 +59,15 @@ namespace CloudStorage2
         }
         public ObjectList2 GetNodeContext()
         {
-            return reader.tS();
+            return reader.SelectedNodeInfo();
         }
         public int GetLevel()
         {
-            return reader.tI();
+            return reader.SelectedCount();
         }
         public string GetElementName()
         {
-            return reader.tl();
+            return reader.CapturedContainer();
         }
         public JsonNode GetState()
         {
@@ -79,39 +79,39 @@ namespace CloudStorage2
         }
         public string GetXPath()
         {
-            return reader.tG();
+            return reader.SelectedParentName();
         }
         public string GetNamespace()
         {
-            return reader.tu();
+            return reader.SelectedPath();
         }
         public void SetElementName(string value)
         {
-            reader.aK(value);
+            reader.MoveToNode(value);
         }
         public string GetLastError()
         {
-            return reader.tA();
+            return reader.SelectedText();
         }
         public string GetErrorMessage()
         {
-            return reader.tk();
+            return reader.SelectedNodeValue();
         }
         public int GetStringOptions()
         {
-            return reader.u();
+            return reader.ReadOptionsValue();
         }
         public bool IsXTextShown()
         {
-            return reader.to();
+            return reader.AllowEmptyValuesOption();
         }
         public void SetStringOptions(int value)
         {
-            reader.l(value);
+            reader.SetReadOptionsValue(value);
         }
         public void SetXTextShown(bool value)
         {
-            reader.aS(value);
+            reader.SetAllowEmptyValuesOption(value);
         }
         /// <summary>
         /// Reads or writes a named configuration setting. request.t() selects reading, where the
@@ -123,53 +123,53 @@ namespace CloudStorage2
             string result = "";
             if (request.NameEquals("CacheContent")) {
                 if (request.AsksForValue()) {
-                    result = reader.tm().ToString() ?? "";
+                    result = reader.RetainBufferOption().ToString() ?? "";
                 } else {
-                    reader.f(request.ValueAsBool());
+                    reader.SetRetainBufferOption(request.ValueAsBool());
                 }
             } else {
                 if (request.NameEquals("ReturnRawString")) {
                     if (request.AsksForValue()) {
                         // ReturnRawString is stored inverted in the reader, so it is negated on
                         // both get and set.
-                        result = (!reader.G()).ToString() ?? "";
+                        result = (!reader.QuotedEscapesOption()).ToString() ?? "";
                     } else {
-                        reader.H(!request.ValueAsBool());
+                        reader.SetQuotedEscapesOption(!request.ValueAsBool());
                     }
                 } else {
                     if (request.NameEquals("IgnoreExtraChars")) {
                         if (request.AsksForValue()) {
-                            result = reader.R().ToString() ?? "";
+                            result = reader.IgnoreExtraCharsOption().ToString() ?? "";
                         } else {
-                            reader.M(request.ValueAsBool());
+                            reader.SetIgnoreExtraCharsOption(request.ValueAsBool());
                         }
                     } else {
                         if (request.NameEquals("FireEventsOnBrackets")) {
                             if (request.AsksForValue()) {
-                                result = reader.D().ToString() ?? "";
+                                result = reader.WriteStructureOption().ToString() ?? "";
                             } else {
-                                reader.u(request.ValueAsBool());
+                                reader.SetWriteStructureOption(request.ValueAsBool());
                             }
                         } else {
                             if (request.NameEquals("XPathZeroBased")) {
                                 if (request.AsksForValue()) {
-                                    result = reader.tv().ToString() ?? "";
+                                    result = reader.MatchExactOption().ToString() ?? "";
                                 } else {
-                                    reader.Q(request.ValueAsBool());
+                                    reader.SetMatchExactOption(request.ValueAsBool());
                                 }
                             } else {
                                 if (request.NameEquals("TrackNameStackIndexes")) {
                                     if (request.AsksForValue()) {
-                                        result = reader.b().ToString() ?? "";
+                                        result = reader.CollapseArraysOption().ToString() ?? "";
                                     } else {
-                                        reader.y(request.ValueAsBool());
+                                        reader.SetCollapseArraysOption(request.ValueAsBool());
                                     }
                                 } else {
                                     if (request.NameEquals("FireEndElementBeforeStackUpdate")) {
                                         if (request.AsksForValue()) {
-                                            result = reader.tt().ToString() ?? "";
+                                            result = reader.SuppressHandlersOption().ToString() ?? "";
                                         } else {
-                                            reader.X(request.ValueAsBool());
+                                            reader.SetSuppressHandlersOption(request.ValueAsBool());
                                         }
                                     } else {
                                         if (request.NameEquals("StringProcessingOptions")) {
@@ -181,9 +181,9 @@ namespace CloudStorage2
                                         } else {
                                             if (request.NameEquals("XpathNotation")) {
                                                 if (request.AsksForValue()) {
-                                                    result = reader.y().ToString() ?? "";
+                                                    result = reader.PathKindOption().ToString() ?? "";
                                                 } else {
-                                                    reader.C(request.ValueAsInt());
+                                                    reader.SetPathKindOption(request.ValueAsInt());
                                                 }
                                             } else {
                                                 if (request.NameEquals("CloseInputStreamAfterProcess")) {
@@ -209,30 +209,30 @@ namespace CloudStorage2
                                                         } else {
                                                             if (request.NameEquals("ShowXTextForComplexElement")) {
                                                                 if (request.AsksForValue()) {
-                                                                    result = reader.to().ToString() ?? "";
+                                                                    result = reader.AllowEmptyValuesOption().ToString() ?? "";
                                                                 } else {
-                                                                    reader.aS(request.ValueAsBool());
+                                                                    reader.SetAllowEmptyValuesOption(request.ValueAsBool());
                                                                 }
                                                             } else {
                                                                 if (request.NameEquals("RecordStartDelimiter")) {
                                                                     if (request.AsksForValue()) {
-                                                                        result = reader.H();
+                                                                        result = reader.RecordStartDelimiterOption();
                                                                     } else {
-                                                                        reader.a(request.ValueString());
+                                                                        reader.SetRecordStartDelimiterOption(request.ValueString());
                                                                     }
                                                                 } else {
                                                                     if (request.NameEquals("RecordEndDelimiter")) {
                                                                         if (request.AsksForValue()) {
-                                                                            result = reader.S();
+                                                                            result = reader.RecordEndDelimiterOption();
                                                                         } else {
-                                                                            reader.K(request.ValueString());
+                                                                            reader.SetRecordEndDelimiterOption(request.ValueString());
                                                                         }
                                                                     } else {
                                                                         if (request.NameEquals("InputFormat")) {
                                                                             if (request.AsksForValue()) {
-                                                                                result = reader.Q().ToString() ?? "";
+                                                                                result = reader.InputFormatOption().ToString() ?? "";
                                                                             } else {
-                                                                                reader.S(request.ValueAsInt());
+                                                                                reader.SetInputFormatOption(request.ValueAsInt());
                                                                             }
                                                                         } else {
                                                                             if (request.NameEquals("PrettyPrint")) {
@@ -253,16 +253,16 @@ namespace CloudStorage2
                                                                                     // it falls through to the later branches and,
                                                                                     // finally, to the base class.
                                                                                     if (request.NameEquals("ElementXPath") && request.AsksForValue()) {
-                                                                                        result = reader.ty();
+                                                                                        result = reader.ScopePath();
                                                                                     } else {
                                                                                         if (request.NameEquals("FireEventsForXML")) {
                                                                                             if (request.AsksForValue()) {
-                                                                                                result = reader.tQ().ToString() ?? "";
+                                                                                                result = reader.CaptureContainerOption().ToString() ?? "";
                                                                                             } else {
                                                                                                 // FireEventsForXML also sets the same reader flag as
                                                                                                 // FireEventsOnBrackets.
-                                                                                                reader.u(request.ValueAsBool());
-                                                                                                reader.aa(request.ValueAsBool());
+                                                                                                reader.SetWriteStructureOption(request.ValueAsBool());
+                                                                                                reader.SetCaptureContainerOption(request.ValueAsBool());
                                                                                             }
                                                                                         } else {
                                                                                             result = await base.GetSetting(request);
@@ -361,7 +361,7 @@ namespace CloudStorage2
             firstWrite = true;
             closeInput = false;
             closeOutput = false;
-            reader.t();
+            reader.ResetCursor();
             history.Reset();
         }
         /// <summary>
@@ -379,12 +379,12 @@ namespace CloudStorage2
             firstWrite = true;
             closeInput = false;
             closeOutput = false;
-            reader.t();
+            reader.ResetCursor();
             history.Reset();
         }
         public bool ContainsName(string name)
         {
-            return reader.aj(name);
+            return reader.TryMoveToNode(name);
         }
         /// <summary>
         /// A file name takes priority over an assigned stream. Only when neither is set is the
@@ -394,15 +394,15 @@ namespace CloudStorage2
         {
             // Non-single input formats cannot be combined with the running/DOM mode, so this check
             // runs before any input is touched.
-            if (reader.Q() != 0) {
+            if (reader.InputFormatOption() != 0) {
                 if (IsRunning()) throw new CodecException(202, "When InputFormat is not SINGLE(0), BuildDOM should be set to false.");
             }
             if (!(inputStream != null ? true : GetCharCount(inputFile) > 0)) {
-                await reader.aD(inputData);
+                await reader.FeedTextAsync(inputData);
             } else {
                 // The parser state is cleared before streamed input, so chunks from an earlier run
                 // are not mixed in.
-                reader.t();
+                reader.ResetCursor();
                 if (GetCharCount(inputFile) > 0) {
                     inputStream = new FileChunkReader(inputFile);
                     // A file opened here is always closed. A caller's stream follows the
@@ -418,7 +418,7 @@ namespace CloudStorage2
                     // never need to be held whole in memory.
                     buffer = new char[131072];
                     for (int count = 0; (count = await textReader.ReadAsync(buffer, 0, buffer.Length)) > 0; ) {
-                        await reader.K(buffer, 0, count);
+                        await reader.FeedCharsAsync(buffer, 0, count);
                     }
                     textReader = null;
                     buffer = null;
@@ -439,23 +439,23 @@ namespace CloudStorage2
             // When a target path is set after parsing, it is applied through aK. If aN reports a
             // problem, the reader's message is raised as error code 0.
             if (targetXPath.Length > 0) {
-                if (reader.aN(targetXPath)) {
-                    reader.aK(targetXPath);
-                    throw new CodecException(0, reader.tk());
+                if (reader.ContainsNode(targetXPath)) {
+                    reader.MoveToNode(targetXPath);
+                    throw new CodecException(0, reader.SelectedNodeValue());
                 }
             }
         }
         public async System.Threading.Tasks.Task<int> GetIntValueAsync(int index)
         {
-            return reader.tN().FlagAt(index);
+            return reader.CurrentScopeStack().FlagAt(index);
         }
         public async System.Threading.Tasks.Task<string> GetStringValueAsync(int index)
         {
-            return reader.tN().NameAt(index);
+            return reader.CurrentScopeStack().NameAt(index);
         }
         public async System.Threading.Tasks.Task<int> GetCountAsync()
         {
-            return reader.tN().LevelCount();
+            return reader.CurrentScopeStack().LevelCount();
         }
         public async System.Threading.Tasks.Task<int> GetFlagAsync()
         {
@@ -497,12 +497,12 @@ namespace CloudStorage2
         }
         public async System.Threading.Tasks.Task WriteCharsAsync(char[] buffer, int offset, int count)
         {
-            await reader.K(buffer, offset, count);
+            await reader.FeedCharsAsync(buffer, offset, count);
         }
         public async System.Threading.Tasks.Task WriteValueAsync()
         {
             OpenOutput();
-            await WriteToOutputAsync(prettyPrint ? reader.tx() : reader.tp());
+            await WriteToOutputAsync(prettyPrint ? reader.ToIndentedJson() : reader.ToCompactJson());
             await CloseOutputAsync();
         }
         public async System.Threading.Tasks.Task WriteCloseBracketAsync()
@@ -583,16 +583,16 @@ namespace CloudStorage2
                 // Names are escaped with the same options as string values and carry their
                 // trailing colon. For example, a/b becomes "a\/b": when forward slashes are
                 // escaped.
-                token = "\"" + JsonCursor.H(token, escape8BitAscii, escapeForwardSlashes) + "\":";
+                token = "\"" + JsonCursor.EscapeJsonText(token, escape8BitAscii, escapeForwardSlashes) + "\":";
                 break;
             case 5:
                 // A null string value is written as an empty quoted string, not as the null
                 // literal.
                 if (token == null) token = "";
-                token = "\"" + JsonCursor.H(token, escape8BitAscii, escapeForwardSlashes) + "\"";
+                token = "\"" + JsonCursor.EscapeJsonText(token, escape8BitAscii, escapeForwardSlashes) + "\"";
                 break;
             case 6:
-                token = JsonCursor.NS(token);
+                token = JsonCursor.NormalizeNumberText(token);
                 break;
             case 7:
                 // The bool check is exact and case-sensitive. WriteKeywordAsync lowercases and
@@ -811,15 +811,15 @@ namespace CloudStorage2
         }
         public async System.Threading.Tasks.Task ProcessAsync(string first, string second, int third, int fourth)
         {
-            reader.u(first, second, third, fourth);
+            reader.InsertNamedNodeAt(first, second, third, fourth);
         }
         public async System.Threading.Tasks.Task<bool> CheckNameAsync(string name)
         {
-            return reader.aN(name);
+            return reader.ContainsNode(name);
         }
         public async System.Threading.Tasks.Task<bool> ContainsNameAsync(string name)
         {
-            return reader.aj(name);
+            return reader.TryMoveToNode(name);
         }
         public async System.Threading.Tasks.Task SetStreamAsync(ContentStream stream)
         {

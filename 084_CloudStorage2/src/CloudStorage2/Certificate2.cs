@@ -969,8 +969,8 @@ namespace CloudStorage2 {
 						if (rsaKey != null)
 						{
 							blob.WriteString("ssh-rsa");
-							blob.WriteLengthPrefixed(rsaKey.LU().ToSignedBytes());
-							blob.WriteLengthPrefixed(rsaKey.Lj().ToSignedBytes());
+							blob.WriteLengthPrefixed(rsaKey.ReadPublicExponent().ToSignedBytes());
+							blob.WriteLengthPrefixed(rsaKey.ReadModulus().ToSignedBytes());
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 2) // DSA
@@ -979,10 +979,10 @@ namespace CloudStorage2 {
 						if (dsaKey != null)
 						{
 							blob.WriteString("");
-							blob.WriteLengthPrefixed(dsaKey.Lc().Lr().ToSignedBytes());
-							blob.WriteLengthPrefixed(dsaKey.Lc().LN().ToSignedBytes());
-							blob.WriteLengthPrefixed(dsaKey.Lc().LO().ToSignedBytes());
-							blob.WriteLengthPrefixed(dsaKey.LA().ToSignedBytes());
+							blob.WriteLengthPrefixed(dsaKey.ReadDomain().ReadPrime().ToSignedBytes());
+							blob.WriteLengthPrefixed(dsaKey.ReadDomain().ReadSubPrime().ToSignedBytes());
+							blob.WriteLengthPrefixed(dsaKey.ReadDomain().ReadGenerator().ToSignedBytes());
+							blob.WriteLengthPrefixed(dsaKey.ReadPublicValue().ToSignedBytes());
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 3) // ECDSA
@@ -991,9 +991,9 @@ namespace CloudStorage2 {
 						if (ecKey != null)
 						{
 							EcParams ecParams = new EcParams();
-							ecParams.curveId = EcKeyData.GetCurveIdFromParameters(ecKey.Ls());
-							ecParams.publicX = EcParams.ResizeBigEndian(EcKeyData.ToUnsignedBytes(ecKey.Lz().o()), ecParams.FieldSize());
-							ecParams.publicY = EcParams.ResizeBigEndian(EcKeyData.ToUnsignedBytes(ecKey.Lz().b()), ecParams.FieldSize());
+							ecParams.curveId = EcKeyData.GetCurveIdFromParameters(ecKey.ReadCurveParameters());
+							ecParams.publicX = EcParams.ResizeBigEndian(EcKeyData.ToUnsignedBytes(ecKey.ReadPoint().ReadX()), ecParams.FieldSize());
+							ecParams.publicY = EcParams.ResizeBigEndian(EcKeyData.ToUnsignedBytes(ecKey.ReadPoint().ReadY()), ecParams.FieldSize());
 							string x = EcKeyData.GetCurveName(ecParams.curveId);
 							blob.WriteString("ecdsa-sha2-" + x);
 							blob.WriteString(x);

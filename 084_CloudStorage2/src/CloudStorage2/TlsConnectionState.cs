@@ -510,18 +510,18 @@ namespace CloudStorage2 {
 			}
 			IRsaPrivateKey privateKey = (IRsaPrivateKey)certificate.GetPrivateKeyObject();
 			RSAParameters rsaparameters = default(RSAParameters);
-			rsaparameters.Modulus = this.ToUnsignedBytes(privateKey.Lj());
-			rsaparameters.D = this.ToUnsignedBytes(privateKey.Lq());
+			rsaparameters.Modulus = this.ToUnsignedBytes(privateKey.ReadModulus());
+			rsaparameters.D = this.ToUnsignedBytes(privateKey.ReadPrivateExponent());
 			bool flag2 = privateKey is IRsaCrtKey;
 			if (flag2)
 			{
 				IRsaCrtKey crtKey = (IRsaCrtKey)privateKey;
-				rsaparameters.Exponent = this.ToUnsignedBytes(crtKey.LY());
-				rsaparameters.P = this.ToUnsignedBytes(crtKey.Lh());
-				rsaparameters.Q = this.ToUnsignedBytes(crtKey.Lk());
-				rsaparameters.DP = this.ToUnsignedBytes(crtKey.LI());
-				rsaparameters.DQ = this.ToUnsignedBytes(crtKey.Ld());
-				rsaparameters.InverseQ = this.ToUnsignedBytes(crtKey.LF());
+				rsaparameters.Exponent = this.ToUnsignedBytes(crtKey.ReadPublicExponent());
+				rsaparameters.P = this.ToUnsignedBytes(crtKey.ReadPrimeP());
+				rsaparameters.Q = this.ToUnsignedBytes(crtKey.ReadPrimeQ());
+				rsaparameters.DP = this.ToUnsignedBytes(crtKey.ReadPrimeExponentP());
+				rsaparameters.DQ = this.ToUnsignedBytes(crtKey.ReadPrimeExponentQ());
+				rsaparameters.InverseQ = this.ToUnsignedBytes(crtKey.ReadCrtCoefficient());
 			}
 			return rsaparameters;
 		}
@@ -544,8 +544,8 @@ namespace CloudStorage2 {
 					bool flag3 = publicKey != null;
 					if (flag3)
 					{
-						rsaparameters.Modulus = this.ToUnsignedBytes(publicKey.Lj());
-						rsaparameters.Exponent = this.ToUnsignedBytes(publicKey.LU());
+						rsaparameters.Modulus = this.ToUnsignedBytes(publicKey.ReadModulus());
+						rsaparameters.Exponent = this.ToUnsignedBytes(publicKey.ReadPublicExponent());
 					}
 					result = rsaparameters;
 				}
@@ -567,15 +567,15 @@ namespace CloudStorage2 {
 			bool flag2 = privateKey != null;
 			if (flag2)
 			{
-				result.X = this.ToUnsignedBytes(privateKey.Le());
-				domain = privateKey.Lc();
+				result.X = this.ToUnsignedBytes(privateKey.ReadPrivateValue());
+				domain = privateKey.ReadDomain();
 			}
 			bool flag3 = domain != null;
 			if (flag3)
 			{
-				result.P = this.ToUnsignedBytes(domain.Lr());
-				result.G = this.ToUnsignedBytes(domain.LO());
-				result.Q = this.ToUnsignedBytes(domain.LN());
+				result.P = this.ToUnsignedBytes(domain.ReadPrime());
+				result.G = this.ToUnsignedBytes(domain.ReadGenerator());
+				result.Q = this.ToUnsignedBytes(domain.ReadSubPrime());
 			}
 			return result;
 		}
@@ -594,15 +594,15 @@ namespace CloudStorage2 {
 					bool flag3 = publicKey != null;
 					if (flag3)
 					{
-						result.Y = this.ToUnsignedBytes(publicKey.LA());
-						domain = publicKey.Lc();
+						result.Y = this.ToUnsignedBytes(publicKey.ReadPublicValue());
+						domain = publicKey.ReadDomain();
 					}
 					bool flag4 = domain != null;
 					if (flag4)
 					{
-						result.P = this.ToUnsignedBytes(domain.Lr());
-						result.G = this.ToUnsignedBytes(domain.LO());
-						result.Q = this.ToUnsignedBytes(domain.LN());
+						result.P = this.ToUnsignedBytes(domain.ReadPrime());
+						result.G = this.ToUnsignedBytes(domain.ReadGenerator());
+						result.Q = this.ToUnsignedBytes(domain.ReadSubPrime());
 					}
 					return result;
 				}

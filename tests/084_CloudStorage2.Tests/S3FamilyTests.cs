@@ -100,18 +100,18 @@ namespace CloudStorage2.Tests
             {
                 StoreEvents events = new StoreEvents();
                 ListingState<TextRecord2, StorageObject, BlockEntry> engine = AsyncEngine(component, events);
-                await engine.k("URL=" + server.Url);
+                await engine.SendConfigAsync("URL=" + server.Url);
                 engine.SetAccessKeySetting("S3RVER");
                 engine.SetSecretKeySetting("S3RVER");
                 engine.SetBucketSetting("photos");
                 await engine.CreateBucketAsync();
-                engine.l(Encoding.UTF8.GetBytes("first file"));
+                engine.SetObjectDataBytes(Encoding.UTF8.GetBytes("first file"));
                 await engine.CreateObjectAsync("a.txt");
-                engine.l(Encoding.UTF8.GetBytes("second, longer file"));
+                engine.SetObjectDataBytes(Encoding.UTF8.GetBytes("second, longer file"));
                 await engine.CreateObjectAsync("b.txt");
                 await engine.ListObjects();
                 Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Objects);
-                engine.l(new byte[0]);
+                engine.SetObjectDataBytes(new byte[0]);
                 await engine.GetObjectAsync("b.txt");
                 Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.ObjectDataBytes()));
 
@@ -122,12 +122,12 @@ namespace CloudStorage2.Tests
                 Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Objects);
 
                 string uploadId = await engine.StartMultipartUploadAsync("big.bin");
-                engine.l(Part());
+                engine.SetObjectDataBytes(Part());
                 await engine.UploadPartAsync("big.bin", 1, uploadId);
-                engine.l(Encoding.UTF8.GetBytes("tail"));
+                engine.SetObjectDataBytes(Encoding.UTF8.GetBytes("tail"));
                 await engine.UploadPartAsync("big.bin", 2, uploadId);
                 await engine.CompleteMultipartUploadAsync("big.bin", uploadId);
-                engine.l(new byte[0]);
+                engine.SetObjectDataBytes(new byte[0]);
                 await engine.GetObjectAsync("big.bin");
                 Assert.Equal(Part().Length + 4, engine.ObjectDataBytes().Length);
             }

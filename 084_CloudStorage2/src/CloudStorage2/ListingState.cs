@@ -1038,10 +1038,10 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	}
 
 	// ---- settings under the names the components use ----
-	public async Task<string> k(string configurationString) { return await SendRequestAsync(new ApiRequest(configurationString)); }
-	public async Task Y() { await Task.Yield(); }
-	public async Task px() { await InterruptAsync(); }
-	public void ol() { TaskHelper.AwaitResult(InterruptAsync()); }
+	public async Task<string> SendConfigAsync(string configurationString) { return await SendRequestAsync(new ApiRequest(configurationString)); }
+	public async Task YieldAsync() { await Task.Yield(); }
+	public async Task InterruptListingAsync() { await InterruptAsync(); }
+	public void InterruptListing() { TaskHelper.AwaitResult(InterruptAsync()); }
 	public async Task ResetHeadersAsync()
 	{
 		contentType.Reset();
@@ -1051,90 +1051,90 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		queryParams.Clear();
 		Range.Reset();
 	}
-	public async Task gJ(ContentStream stream) { await SetInputStreamAsync(stream); }
-	public async Task gl(ContentStream stream) { await SetOutputStreamAsync(stream); }
+	public async Task AttachInputStreamAsync(ContentStream stream) { await SetInputStreamAsync(stream); }
+	public async Task AttachOutputStreamAsync(ContentStream stream) { await SetOutputStreamAsync(stream); }
 
-	public void D(int value) { accessPolicy = value; }
-	public string P() { return bucketName.AsString(); }
-	public string X() { return contentDisposition.AsString(); }
-	public void b(string value) { contentDisposition.SetTo(value); }
-	public string t() { return contentType.AsString(); }
-	public void J(string value) { contentType.SetTo(value); }
-	public ObjectList2 f() { return metadata; }
-	public void l(byte[] value) { objectData.Empty(); objectData.SetContent(value); }
-	public string K() { return delimiter.AsString(); }
-	public string nn() { return otherHeaders.AsString(); }
-	public void Z(string value) { otherHeaders.SetTo(value); }
-	public string nd() { return partMarker.AsString(); }
-	public void oe(string value) { partMarker.SetTo(value); }
+	public void SetAccessPolicySetting(int value) { accessPolicy = value; }
+	public string BucketSetting() { return bucketName.AsString(); }
+	public string ContentDispositionSetting() { return contentDisposition.AsString(); }
+	public void SetContentDispositionSetting(string value) { contentDisposition.SetTo(value); }
+	public string ContentTypeSetting() { return contentType.AsString(); }
+	public void SetContentTypeSetting(string value) { contentType.SetTo(value); }
+	public ObjectList2 MetadataSetting() { return metadata; }
+	public void SetObjectDataBytes(byte[] value) { objectData.Empty(); objectData.SetContent(value); }
+	public string DelimiterSetting() { return delimiter.AsString(); }
+	public string OtherHeadersSetting() { return otherHeaders.AsString(); }
+	public void SetOtherHeadersSetting(string value) { otherHeaders.SetTo(value); }
+	public string PartMarkerSetting() { return partMarker.AsString(); }
+	public void SetPartMarkerSetting(string value) { partMarker.SetTo(value); }
 	public ObjectList2 ny() { return GetParts(); }
-	public ObjectList2 ni() { return queryParams; }
-	public string nP() { return Range.AsString(); }
-	public void oV(string value) { Range.SetTo(value); }
-	public string nq() { return region.AsString(); }
-	public void oD(string value) { region.SetTo(value); }
-	public bool ns() { return useVirtualHosting; }
-	public void oI(bool value) { useVirtualHosting = value; }
-	public string nc() { return versionId.AsString(); }
-	public void ob(string value) { versionId.SetTo(value); }
-	public string nv() { return versionMarker.AsString(); }
-	public void oJ(string value) { versionMarker.SetTo(value); }
-	public bool nu() { return useSsl; }
-	public void of(bool value) { useSsl = value; }
-	public string nH() { return googleProjectId.AsString(); }
-	public Task a(string name, string value) { metadata.Add(new StringPair2(name, value)); return Task.FromResult(0); }
-	public Task M(string name, string value) { queryParams.Add(new StringPair2(name, value)); return Task.FromResult(0); }
+	public ObjectList2 QueryParamsSetting() { return queryParams; }
+	public string RangeSetting() { return Range.AsString(); }
+	public void SetRangeSetting(string value) { Range.SetTo(value); }
+	public string RegionSetting() { return region.AsString(); }
+	public void SetRegionSetting(string value) { region.SetTo(value); }
+	public bool UseVirtualHostingSetting() { return useVirtualHosting; }
+	public void SetUseVirtualHostingSetting(bool value) { useVirtualHosting = value; }
+	public string VersionIdSetting() { return versionId.AsString(); }
+	public void SetVersionIdSetting(string value) { versionId.SetTo(value); }
+	public string VersionMarkerSetting() { return versionMarker.AsString(); }
+	public void SetVersionMarkerSetting(string value) { versionMarker.SetTo(value); }
+	public bool UseSslSetting() { return useSsl; }
+	public void SetUseSslSetting(bool value) { useSsl = value; }
+	public string ProjectIdSetting() { return googleProjectId.AsString(); }
+	public Task AddMetadataAsync(string name, string value) { metadata.Add(new StringPair2(name, value)); return Task.FromResult(0); }
+	public Task AddQueryParamAsync(string name, string value) { queryParams.Add(new StringPair2(name, value)); return Task.FromResult(0); }
 
 	// ---- the long names of the same settings and operations ----
 	public string GetAccessKey() { return AccessKeySetting(); }
 	public void SetAccessKey(string value) { SetAccessKeySetting(value); }
 	public int GetAccessPolicy() { return AccessPolicySetting(); }
-	public void SetAccessPolicy(int value) { D(value); }
-	public string GetBucket() { return P(); }
-	public string GetContentDisposition() { return X(); }
-	public void SetContentDisposition(string value) { b(value); }
-	public string GetContentType() { return t(); }
-	public void SetContentType(string value) { J(value); }
+	public void SetAccessPolicy(int value) { SetAccessPolicySetting(value); }
+	public string GetBucket() { return BucketSetting(); }
+	public string GetContentDisposition() { return ContentDispositionSetting(); }
+	public void SetContentDisposition(string value) { SetContentDispositionSetting(value); }
+	public string GetContentType() { return ContentTypeSetting(); }
+	public void SetContentType(string value) { SetContentTypeSetting(value); }
 	public int GetEncryptionAlgorithm() { return GetPostData(); }
-	public ObjectList2 GetMetadata() { return f(); }
+	public ObjectList2 GetMetadata() { return MetadataSetting(); }
 	public byte[] GetObjectData() { return ObjectDataBytes(); }
-	public void SetObjectData(byte[] value) { l(value); }
-	public string GetObjectDelimiter() { return K(); }
+	public void SetObjectData(byte[] value) { SetObjectDataBytes(value); }
+	public string GetObjectDelimiter() { return DelimiterSetting(); }
 	public void SetObjectDelimiter(string value) { SetDelimiterSetting(value); }
 	public string GetObjectMarker() { return MarkerSetting(); }
 	public void SetObjectMarker(string value) { SetMarkerSetting(value); }
 	public string GetObjectPrefix() { return PrefixSetting(); }
 	public void SetObjectPrefix(string value) { SetPrefixSetting(value); }
-	public string GetOtherHeaders() { return nn(); }
-	public void SetOtherHeaders(string value) { Z(value); }
-	public string GetPartMarker() { return nd(); }
-	public void SetPartMarker(string value) { oe(value); }
-	public ObjectList2 GetQueryParams() { return ni(); }
-	public string GetRange() { return nP(); }
-	public void SetRange(string value) { oV(value); }
-	public string GetRegion() { return nq(); }
-	public void SetRegion(string value) { oD(value); }
+	public string GetOtherHeaders() { return OtherHeadersSetting(); }
+	public void SetOtherHeaders(string value) { SetOtherHeadersSetting(value); }
+	public string GetPartMarker() { return PartMarkerSetting(); }
+	public void SetPartMarker(string value) { SetPartMarkerSetting(value); }
+	public ObjectList2 GetQueryParams() { return QueryParamsSetting(); }
+	public string GetRange() { return RangeSetting(); }
+	public void SetRange(string value) { SetRangeSetting(value); }
+	public string GetRegion() { return RegionSetting(); }
+	public void SetRegion(string value) { SetRegionSetting(value); }
 	public string GetSecretKey() { return SecretKeySetting(); }
 	public void SetSecretKey(string value) { SetSecretKeySetting(value); }
 	public int GetServiceProvider() { return serviceProvider; }
 	public void SetServiceProvider(int value) { serviceProvider = value; }
-	public bool GetUseSSL() { return nu(); }
-	public void SetUseSSL(bool value) { of(value); }
-	public bool GetUseVirtualHosting() { return ns(); }
-	public void SetUseVirtualHosting(bool value) { oI(value); }
-	public string GetVersionId() { return nc(); }
-	public void SetVersionId(string value) { ob(value); }
-	public string GetVersionMarker() { return nv(); }
-	public void SetVersionMarker(string value) { oJ(value); }
+	public bool GetUseSSL() { return UseSslSetting(); }
+	public void SetUseSSL(bool value) { SetUseSslSetting(value); }
+	public bool GetUseVirtualHosting() { return UseVirtualHostingSetting(); }
+	public void SetUseVirtualHosting(bool value) { SetUseVirtualHostingSetting(value); }
+	public string GetVersionId() { return VersionIdSetting(); }
+	public void SetVersionId(string value) { SetVersionIdSetting(value); }
+	public string GetVersionMarker() { return VersionMarkerSetting(); }
+	public void SetVersionMarker(string value) { SetVersionMarkerSetting(value); }
 
 	public Task AbortMultipartUpload(string key, string uploadId) { return AbortMultipartUploadAsync(key, uploadId); }
-	public Task AddMetadata(string name, string value) { a(name, value); return Task.FromResult(0); }
-	public Task AddQueryParam(string name, string value) { M(name, value); return Task.FromResult(0); }
+	public Task AddMetadata(string name, string value) { AddMetadataAsync(name, value); return Task.FromResult(0); }
+	public Task AddQueryParam(string name, string value) { AddQueryParamAsync(name, value); return Task.FromResult(0); }
 	public Task AppendObject(string key) { return AppendObjectAsync(key); }
 	public Task<bool> BucketExists() { return BucketExistsAsync(); }
 	public Task<bool> CheckVersioningEnabled() { return CheckVersioningEnabledAsync(); }
 	public Task CompleteMultipartUpload(string key, string uploadId) { return CompleteMultipartUploadAsync(key, uploadId); }
-	public Task<string> Config(string configurationString) { return k(configurationString); }
+	public Task<string> Config(string configurationString) { return SendConfigAsync(configurationString); }
 	public Task CopyObject(string key, string targetBucket, string targetKey) { return CopyObjectAsync(key, targetBucket, targetKey); }
 	public Task CopyPart(string key, string targetBucket, string targetKey, int partNumber, string uploadId) { return CopyPartAsync(key, targetBucket, targetKey, partNumber, uploadId); }
 	public Task CreateObject(string key) { return CreateObjectAsync(key); }
@@ -1146,7 +1146,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public Task<string> GetLink(string key, int expires) { return GetLinkAsync(key, expires); }
 	public Task GetObject(string key) { return GetObjectAsync(key); }
 	public Task GetObjectInfo(string key) { return GetObjectInfoAsync(key); }
-	public Task Interrupt() { return px(); }
+	public Task Interrupt() { return InterruptListingAsync(); }
 	public Task ListBuckets() { return ListBucketsAsync(); }
 }
 }

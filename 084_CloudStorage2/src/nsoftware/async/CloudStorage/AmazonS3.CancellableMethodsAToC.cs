@@ -31,7 +31,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) await AddMetadataGuard.WaitAsync(cancellationToken);
 			try {
 				obj.UseCancellationToken(cancellationToken);
-				await obj.a(name, value);
+				await obj.AddMetadataAsync(name, value);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -59,7 +59,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
 			try {
 				obj.UseCancellationToken(cancellationToken);
-				await obj.M(name, value);
+				await obj.AddQueryParamAsync(name, value);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);

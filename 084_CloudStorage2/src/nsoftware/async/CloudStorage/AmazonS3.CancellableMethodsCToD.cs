@@ -89,7 +89,7 @@ namespace nsoftware.@async.CloudStorage {
                     obj.UseCancellationToken(cancellationToken);
                     // The result is returned from inside the try, so the finally block resets the
                     // token and frees the gate before the caller gets the string.
-                    return await obj.k(configurationString).ConfigureAwait(false);
+                    return await obj.SendConfigAsync(configurationString).ConfigureAwait(false);
                 } finally {
                     obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) ConfigGuard.Release();
@@ -283,7 +283,7 @@ namespace nsoftware.@async.CloudStorage {
                 if (!disposed) await DoEventsGuard.WaitAsync(cancellationToken);
                 try {
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.Y().ConfigureAwait(false);
+                    await obj.YieldAsync().ConfigureAwait(false);
                 } finally {
                     obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) DoEventsGuard.Release();

@@ -164,7 +164,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.UseCancellationToken(cancellationToken);
-        await obj.px();
+        await obj.InterruptListingAsync();
       }
       catch (CodecException e) {
         caughtException = e;

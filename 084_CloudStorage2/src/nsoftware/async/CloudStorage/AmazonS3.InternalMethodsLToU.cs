@@ -120,7 +120,7 @@ namespace nsoftware.async.CloudStorage {
 			// The stream must really be a ContentStream. Otherwise the cast throws
 			// InvalidCastException, which is not a CodecException and so reaches the caller
 			// unwrapped.
-			await obj.gJ((ContentStream)downloadStream);
+			await obj.AttachInputStreamAsync((ContentStream)downloadStream);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
@@ -137,7 +137,7 @@ namespace nsoftware.async.CloudStorage {
 			if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.UseCancellationToken(cancellationToken);
-			await obj.gl((ContentStream)uploadStream);
+			await obj.AttachOutputStreamAsync((ContentStream)uploadStream);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");

@@ -43,7 +43,7 @@ namespace nsoftware.@async.CloudStorage{
 				// The token is handed to obj only after the guard is held, so a cancelled wait
 				// never touches obj's token set by another caller.
 				obj.UseCancellationToken(cancellationToken);
-				string res = await obj.k(configurationString);
+				string res = await obj.SendConfigAsync(configurationString);
 				return res;
 			}
 			catch (CloudStorage2.CodecException ex)
@@ -225,7 +225,7 @@ namespace nsoftware.@async.CloudStorage{
 			try
 			{
 				obj.UseCancellationToken(cancellationToken);
-				await obj.Y();
+				await obj.YieldAsync();
 			}
 			catch (CloudStorage2.CodecException ex)
 			{

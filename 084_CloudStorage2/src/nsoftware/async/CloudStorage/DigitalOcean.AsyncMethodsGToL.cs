@@ -116,7 +116,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
    // guard does not wait on that guard.
    if(!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.UseCancellationToken(cancellationToken);
-  await obj.px();
+  await obj.InterruptListingAsync();
  }
  catch(CloudStorage2.CodecException ex) {
   CheckCancelException(ex);

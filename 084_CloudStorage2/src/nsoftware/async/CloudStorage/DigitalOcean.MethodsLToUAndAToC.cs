@@ -257,7 +257,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.UseCancellationToken(cancellationToken);
-				await obj.gJ((CloudStorage2.ContentStream)downloadStream);
+				await obj.AttachInputStreamAsync((CloudStorage2.ContentStream)downloadStream);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -282,7 +282,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.UseCancellationToken(cancellationToken);
-				await obj.gl((CloudStorage2.ContentStream)uploadStream);
+				await obj.AttachOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -413,7 +413,7 @@ namespace nsoftware.@async.CloudStorage {
 			// while another action holds the inner object; it still clears the token in finally,
 			// which also drops the token of any action still in progress.
 			try  {
-				await obj.px();
+				await obj.InterruptListingAsync();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -482,7 +482,7 @@ namespace nsoftware.@async.CloudStorage {
 				// still run at the same time on the shared inner object.
 				if(!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.a(name, value);
+				await obj.AddMetadataAsync(name, value);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -503,7 +503,7 @@ namespace nsoftware.@async.CloudStorage {
 			try  {
 				if(!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.M(name, value);
+				await obj.AddQueryParamAsync(name, value);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);

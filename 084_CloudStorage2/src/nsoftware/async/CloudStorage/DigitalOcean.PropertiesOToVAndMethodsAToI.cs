@@ -51,9 +51,9 @@ namespace nsoftware.@async.CloudStorage {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [Browsable(false)]
     public string OtherHeaders {
-      get { try { return obj.nn(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return obj.OtherHeadersSetting(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
       // OtherHeaders is stored as one string on the inner object and sent with later requests.
-      set { try { obj.Z(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetOtherHeadersSetting(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -92,10 +92,10 @@ namespace nsoftware.@async.CloudStorage {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [Browsable(false)]
     public string PartMarker {
-      get { try { return obj.nd(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return obj.PartMarkerSetting(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
       // PartMarker pages the Parts listing in the same way. An empty string starts from the first
       // page.
-      set { try { obj.oe(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetPartMarkerSetting(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -144,7 +144,7 @@ namespace nsoftware.@async.CloudStorage {
       // Unlike the other list wrappers, this one is built with false as its second argument.
       // Designer serialization is Content, so the designer writes the entries rather than
       // replacing the collection.
-      get { try { return new QueryParamList(obj.ni(), false); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return new QueryParamList(obj.QueryParamsSetting(), false); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -156,9 +156,9 @@ namespace nsoftware.@async.CloudStorage {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [Browsable(false)]
     public string Range {
-      get { try { return obj.nP(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return obj.RangeSetting(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
       // A Range set here stays in force for later requests until it is cleared.
-      set { try { obj.oV(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetRangeSetting(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -172,8 +172,8 @@ namespace nsoftware.@async.CloudStorage {
     public string Region {
       // Region and UseVirtualHosting both change how requests are addressed, so set both before
       // making any request.
-      get { try { return obj.nq(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
-      set { try { obj.oD(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return obj.RegionSetting(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetRegionSetting(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -331,8 +331,8 @@ namespace nsoftware.@async.CloudStorage {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [Browsable(false)]
     public bool UseVirtualHosting {
-      get { try { return obj.ns(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
-      set { try { obj.oI(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return obj.UseVirtualHostingSetting(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetUseVirtualHostingSetting(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -344,10 +344,10 @@ namespace nsoftware.@async.CloudStorage {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [Browsable(false)]
     public string VersionId {
-      get { try { return obj.nc(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return obj.VersionIdSetting(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
       // VersionId likewise persists across calls and applies to every later object request until
       // it is reset.
-      set { try { obj.ob(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetVersionIdSetting(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -359,10 +359,10 @@ namespace nsoftware.@async.CloudStorage {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [Browsable(false)]
     public string VersionMarker {
-      get { try { return obj.nv(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return obj.VersionMarkerSetting(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
       // Set VersionMarker from the previous page to continue a listing. An empty marker starts
       // from the beginning.
-      set { try { obj.oJ(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetVersionMarkerSetting(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     #endregion // Properties

@@ -437,7 +437,7 @@ namespace nsoftware.@async.CloudStorage {
       set {
         try {
           // The enum is passed to the engine as its underlying int.
-          obj.D((int)value);
+          obj.SetAccessPolicySetting((int)value);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -457,7 +457,7 @@ namespace nsoftware.@async.CloudStorage {
     public string Bucket {
       get {
         try {
-          return obj.P();
+          return obj.BucketSetting();
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -506,7 +506,7 @@ namespace nsoftware.@async.CloudStorage {
     public string ContentDisposition {
       get {
         try {
-          return obj.X();
+          return obj.ContentDispositionSetting();
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -514,7 +514,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.b(value);
+          obj.SetContentDispositionSetting(value);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -534,7 +534,7 @@ namespace nsoftware.@async.CloudStorage {
     public string ContentType {
       get {
         try {
-          return obj.t();
+          return obj.ContentTypeSetting();
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -542,7 +542,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.J(value);
+          obj.SetContentTypeSetting(value);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -764,7 +764,7 @@ namespace nsoftware.@async.CloudStorage {
 
         try {
           // The second argument is false here, while Buckets passes true.
-          return new S3MetadataList(obj.f(), false);
+          return new S3MetadataList(obj.MetadataSetting(), false);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -794,7 +794,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The setter clones the caller's array, so later changes the caller makes to value do
           // not reach the data to be uploaded. Null is passed through unchanged.
-          obj.l(value != null ? (byte[])value.Clone() : null);
+          obj.SetObjectDataBytes(value != null ? (byte[])value.Clone() : null);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -826,7 +826,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // This encodes with the same charset that the getter uses, so a set followed by a get
           // with no charset change returns the same text.
-          obj.l(CloudStorage2.TextEncoding.EncodeText(value, ((CryptoProviderBase) obj).GetCharset()));
+          obj.SetObjectDataBytes(CloudStorage2.TextEncoding.EncodeText(value, ((CryptoProviderBase) obj).GetCharset()));
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -841,7 +841,7 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public void SetObjectData(byte[] value, int offset, int length) {
       try {
-        obj.l(CloudStorage2.StringUtil.SliceBytes(value, offset, length));
+        obj.SetObjectDataBytes(CloudStorage2.StringUtil.SliceBytes(value, offset, length));
       }
       catch (CloudStorage2.CodecException ye) {
         throw new CloudStorageException(ye, "DigitalOcean");
@@ -860,7 +860,7 @@ namespace nsoftware.@async.CloudStorage {
     public string ObjectDelimiter {
       get {
         try {
-          return obj.K();
+          return obj.DelimiterSetting();
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");

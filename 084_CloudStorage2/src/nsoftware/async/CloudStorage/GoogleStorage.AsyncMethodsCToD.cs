@@ -232,7 +232,7 @@ namespace nsoftware.@async.CloudStorage {
 			storageClient.UseCancellationToken(cancellationToken);
 			// Any key not answered above goes to the client under the guard. For a query it
 			// returns the value, and for an assignment it applies the setting.
-			return await storageClient.k(configurationString);
+			return await storageClient.SendConfigAsync(configurationString);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");

@@ -21,7 +21,7 @@ try {
 // client holds one callback at a time, overlapping calls of different kinds each replace the
 // other's token.
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.Y();
+await storageClient.YieldAsync();
 } catch (CloudStorage2.CodecException ex) {
 // Gives a cancelled call the chance to surface as a cancellation instead of a
 // CloudStorageException. Only CodecException is caught; any other exception passes through
@@ -126,7 +126,7 @@ RTKCheck();
 if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.px();
+await storageClient.InterruptListingAsync();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");

@@ -110,7 +110,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.UseCancellationToken(cancellationToken);
-				await storageClient.px();
+				await storageClient.InterruptListingAsync();
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);

@@ -87,7 +87,7 @@ namespace nsoftware.@async.CloudStorage {
 					// The cast throws InvalidCastException for any stream that is not a
 					// ContentStream. That exception is not a CodecException, so it passes through
 					// unwrapped.
-					await storageClient.gJ((ContentStream)downloadStream);
+					await storageClient.AttachInputStreamAsync((ContentStream)downloadStream);
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -105,7 +105,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					storageClient.UseCancellationToken(cancellationToken);
 					// Same cast rule as SetDownloadStream: the stream must be a ContentStream.
-					await storageClient.gl((ContentStream)uploadStream);
+					await storageClient.AttachOutputStreamAsync((ContentStream)uploadStream);
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");

@@ -21,7 +21,7 @@ namespace nsoftware.async.CloudStorage {
 				try {
 					// The return value comes straight from storageClient. Nothing is checked or
 					// transformed here.
-					return storageClient.K();
+					return storageClient.DelimiterSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					// The original CodecException is passed in, so its details stay available on
@@ -120,7 +120,7 @@ namespace nsoftware.async.CloudStorage {
 		public string OtherHeaders {
 			get {
 				try {
-					return storageClient.nn();
+					return storageClient.OtherHeadersSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -128,7 +128,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.Z( value) ;
+					storageClient.SetOtherHeadersSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -189,7 +189,7 @@ namespace nsoftware.async.CloudStorage {
 		public string PartMarker {
 			get {
 				try {
-					return storageClient.nd();
+					return storageClient.PartMarkerSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -197,7 +197,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.oe( value) ;
+					storageClient.SetPartMarkerSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -229,7 +229,7 @@ namespace nsoftware.async.CloudStorage {
 		public string ProjectId {
 			get {
 				try {
-					return storageClient.nH();
+					return storageClient.ProjectIdSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -292,7 +292,7 @@ namespace nsoftware.async.CloudStorage {
 				try {
 					// Additions go through the returned collection, because there is no setter. A
 					// new wrapper is built on each read.
-					return new QueryParamList(storageClient.ni(), false);
+					return new QueryParamList(storageClient.QueryParamsSetting(), false);
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -308,7 +308,7 @@ namespace nsoftware.async.CloudStorage {
 		public string Range {
 			get {
 				try {
-					return storageClient.nP();
+					return storageClient.RangeSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -316,7 +316,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.oV( value) ;
+					storageClient.SetRangeSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -332,7 +332,7 @@ namespace nsoftware.async.CloudStorage {
 		public string Region {
 			get {
 				try {
-					return storageClient.nq();
+					return storageClient.RegionSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -340,7 +340,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.oD( value) ;
+					storageClient.SetRegionSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -539,7 +539,7 @@ namespace nsoftware.async.CloudStorage {
 		public bool UseSSL {
 			get {
 				try {
-					return storageClient.nu();
+					return storageClient.UseSslSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -547,7 +547,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.of( value) ;
+					storageClient.SetUseSslSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -566,7 +566,7 @@ namespace nsoftware.async.CloudStorage {
 		public bool UseVirtualHosting {
 			get {
 				try {
-					return storageClient.ns();
+					return storageClient.UseVirtualHostingSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -574,7 +574,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.oI( value) ;
+					storageClient.SetUseVirtualHostingSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -593,7 +593,7 @@ namespace nsoftware.async.CloudStorage {
 		public string VersionId {
 			get {
 				try {
-					return storageClient.nc();
+					return storageClient.VersionIdSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -601,7 +601,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.ob( value) ;
+					storageClient.SetVersionIdSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -617,7 +617,7 @@ namespace nsoftware.async.CloudStorage {
 		public string VersionMarker {
 			get {
 				try {
-					return storageClient.nv();
+					return storageClient.VersionMarkerSetting();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -625,7 +625,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.oJ( value) ;
+					storageClient.SetVersionMarkerSetting( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");

@@ -153,7 +153,7 @@ namespace nsoftware.async.CloudStorage {
       try {
         if (!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); guardAcquired = true; }
         storageClient.UseCancellationToken(cancellationToken);
-        await storageClient.a(name, value);
+        await storageClient.AddMetadataAsync(name, value);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -169,7 +169,7 @@ namespace nsoftware.async.CloudStorage {
       try {
         if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); guardAcquired = true; }
         storageClient.UseCancellationToken(cancellationToken);
-        await storageClient.M(name, value);
+        await storageClient.AddQueryParamAsync(name, value);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");

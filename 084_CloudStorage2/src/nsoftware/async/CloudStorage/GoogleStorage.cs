@@ -32,7 +32,7 @@ namespace nsoftware.@async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.D((int) value);
+					storageClient.SetAccessPolicySetting((int) value);
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -74,7 +74,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String Bucket {
 			get {
 				try {
-					return storageClient.P();
+					return storageClient.BucketSetting();
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -118,7 +118,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String ContentDisposition {
 			get {
 				try {
-					return storageClient.X();
+					return storageClient.ContentDispositionSetting();
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -126,7 +126,7 @@ namespace nsoftware.@async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.b(value);
+					storageClient.SetContentDispositionSetting(value);
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -143,7 +143,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String ContentType {
 			get {
 				try {
-					return storageClient.t();
+					return storageClient.ContentTypeSetting();
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -151,7 +151,7 @@ namespace nsoftware.@async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.J(value);
+					storageClient.SetContentTypeSetting(value);
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -352,7 +352,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Wraps the client's metadata in a new list on each read. The property has no
 					// setter, so callers change the metadata through the returned list.
-					return new S3MetadataList(storageClient.f(), false);
+					return new S3MetadataList(storageClient.MetadataSetting(), false);
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -404,7 +404,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Stores a clone, so later changes to the caller's array do not affect the
 					// data to be uploaded. A null value is passed through as null.
-					storageClient.l(value != null ? (byte[]) value.Clone() : null);
+					storageClient.SetObjectDataBytes(value != null ? (byte[]) value.Clone() : null);
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -433,7 +433,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Encodes the string with the client's current charset before storing it. This
 					// setter and ObjectDataB share the same buffer, so whichever is set last wins.
-					storageClient.l(TextEncoding.EncodeText(value, ((CryptoProviderBase) storageClient).GetCharset()));
+					storageClient.SetObjectDataBytes(TextEncoding.EncodeText(value, ((CryptoProviderBase) storageClient).GetCharset()));
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -448,7 +448,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				// Stores only the slice of length bytes starting at offset, so the caller can pass
 				// part of a larger buffer.
-				storageClient.l(StringUtil.SliceBytes(value, offset, length));
+				storageClient.SetObjectDataBytes(StringUtil.SliceBytes(value, offset, length));
 			}
 			catch (CodecException ex) {
 				throw new CloudStorageException(ex, "GoogleStorage");

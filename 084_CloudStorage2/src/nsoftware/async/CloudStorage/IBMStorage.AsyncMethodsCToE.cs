@@ -68,7 +68,7 @@ namespace nsoftware.@async.CloudStorage {
 				// This keeps a waiting call from replacing the token of the call that is currently
 				// running.
 				this.obj.UseCancellationToken(cancellationToken);	
-				string retVal = await this.obj.k(configurationString).ConfigureAwait(false);
+				string retVal = await this.obj.SendConfigAsync(configurationString).ConfigureAwait(false);
 				return retVal;
 			}
 			catch (CodecException ex) {
@@ -313,7 +313,7 @@ if (locked && !this.disposed) this.DisableVersioningGuard.Release();
 					locked = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);	
-				await this.obj.Y().ConfigureAwait(false);
+				await this.obj.YieldAsync().ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
 				this.CheckCancelException(ex);

@@ -131,7 +131,7 @@ namespace nsoftware.@async.CloudStorage {
 				// call.
 				if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.px();
+				await obj.InterruptListingAsync();
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				CheckCancelException(_ex);

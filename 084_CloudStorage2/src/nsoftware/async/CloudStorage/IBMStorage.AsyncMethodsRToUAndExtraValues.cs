@@ -55,7 +55,7 @@ namespace nsoftware.@async.CloudStorage {
           // The cast throws InvalidCastException for any stream that is not a ContentStream. That
           // exception is not a CodecException, so it passes the catch unwrapped while the guard is
           // still released.
-          await obj.gJ((ContentStream)downloadStream);
+          await obj.AttachInputStreamAsync((ContentStream)downloadStream);
         }
         catch (CodecException _e) {
           CodecException e = (CodecException)_e;
@@ -79,7 +79,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           obj.UseCancellationToken(cancellationToken);
           // The same cast rule applies here: a plain Stream fails before obj is reached.
-          await obj.gl((ContentStream)uploadStream);
+          await obj.AttachOutputStreamAsync((ContentStream)uploadStream);
         }
         catch (CodecException _e) {
           CodecException e = (CodecException)_e;

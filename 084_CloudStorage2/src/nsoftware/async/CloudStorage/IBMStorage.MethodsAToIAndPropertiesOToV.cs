@@ -60,7 +60,7 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 if (!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.UseCancellationToken(cancellationToken);
-                await obj.a(name, value);
+                await obj.AddMetadataAsync(name, value);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
@@ -86,7 +86,7 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.UseCancellationToken(cancellationToken);
-                await obj.M(name, value);
+                await obj.AddQueryParamAsync(name, value);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");

@@ -184,7 +184,7 @@ namespace nsoftware.@async.CloudStorage {
 			obj.UseCancellationToken(cancellationToken);
 			// The call takes one Stream argument, which tells it apart from the three-argument
 			// call used by UploadPart.
-			await obj.gJ((CloudStorage2.ContentStream)downloadStream);
+			await obj.AttachInputStreamAsync((CloudStorage2.ContentStream)downloadStream);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.SetDownloadStreamGuard.Release();}
 		}
 		public System.Threading.Tasks.Task SetUploadStream(System.IO.Stream uploadStream) { return SetUploadStream(uploadStream, new System.Threading.CancellationToken()); }
@@ -203,7 +203,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) await this.SetUploadStreamGuard.WaitAsync(cancellationToken);
 			try {
 			obj.UseCancellationToken(cancellationToken);
-			await obj.gl((CloudStorage2.ContentStream)uploadStream);
+			await obj.AttachOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.SetUploadStreamGuard.Release();}
 		}
 		public System.Threading.Tasks.Task<string> StartMultipartUpload(string objectName) { return StartMultipartUpload(objectName, new System.Threading.CancellationToken()); }

@@ -169,7 +169,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await DoEventsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
-				await obj.Y();
+				await obj.YieldAsync();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");

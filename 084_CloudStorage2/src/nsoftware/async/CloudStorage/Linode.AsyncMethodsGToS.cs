@@ -74,7 +74,7 @@ namespace nsoftware.@async.CloudStorage
                 }
 
                 obj.UseCancellationToken(cancellationToken);
-                await obj.px();
+                await obj.InterruptListingAsync();
             }
             catch (CodecException ex)
             {
@@ -342,7 +342,7 @@ namespace nsoftware.@async.CloudStorage
                 // A downloadStream that is not a ContentStream throws InvalidCastException here.
                 // That exception is not a CodecException, so it is not wrapped as a storage error.
                 // A null stream passes the cast unchanged.
-                await obj.gJ((ContentStream)downloadStream);
+                await obj.AttachInputStreamAsync((ContentStream)downloadStream);
             }
             catch (CodecException ex)
             {
@@ -371,7 +371,7 @@ namespace nsoftware.@async.CloudStorage
 
                 obj.UseCancellationToken(cancellationToken);
                 // The stream is forwarded without a cast, so any Stream type is accepted here.
-                await obj.gl((CloudStorage2.ContentStream)uploadStream);
+                await obj.AttachOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
             }
             catch (CodecException ex)
             {

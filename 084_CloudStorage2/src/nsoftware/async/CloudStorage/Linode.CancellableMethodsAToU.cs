@@ -34,14 +34,14 @@ namespace nsoftware.@async.CloudStorage {
         public async Task AddMetadata(string name,string value, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await AddMetadataGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.a(name,value);
+                    await obj.AddMetadataAsync(name,value);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) AddMetadataGuard.Release();}}
 
         public async Task AddQueryParam(string name,string value, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await AddQueryParamGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.M(name,value);
+                    await obj.AddQueryParamAsync(name,value);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) AddQueryParamGuard.Release();}}
 
@@ -83,7 +83,7 @@ namespace nsoftware.@async.CloudStorage {
                     obj.UseCancellationToken(cancellationToken);
                     // Strings not answered above are passed to obj.k unchanged, and its result is
                     // returned as is.
-                    rVal=await obj.k(configurationString);
+                    rVal=await obj.SendConfigAsync(configurationString);
                     return rVal;
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) ConfigGuard.Release();}}
@@ -134,7 +134,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
                     obj.UseCancellationToken(cancellationToken);
                     // The stream is handed to obj, and the caller keeps it. The call opens and
                     // closes nothing.
-                    await obj.gJ((CloudStorage2.ContentStream)downloadStream);
+                    await obj.AttachInputStreamAsync((CloudStorage2.ContentStream)downloadStream);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) SetDownloadStreamGuard.Release();}}
 
@@ -143,7 +143,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
         public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.gl((CloudStorage2.ContentStream)uploadStream);
+                    await obj.AttachOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) SetUploadStreamGuard.Release();}}
 

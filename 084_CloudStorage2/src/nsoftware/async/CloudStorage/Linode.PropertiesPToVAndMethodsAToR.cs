@@ -42,8 +42,8 @@ namespace nsoftware.async.CloudStorage {
 		[DefaultValue("")]
 		public string PartMarker
 		{
-			get { try {return obj.nd();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
-			set { try { obj.oe(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try {return obj.PartMarkerSetting();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetPartMarkerSetting(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 
 		/// <summary>
@@ -96,7 +96,7 @@ namespace nsoftware.async.CloudStorage {
 		{
 			// This wrapper is built with false, while ParsedHeaders and Parts pass true. The flag
 			// differs by design of the list type, so keep it as shown.
-			get { try { return new QueryParamList(obj.ni(), false);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try { return new QueryParamList(obj.QueryParamsSetting(), false);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 
 		/// <summary>
@@ -109,8 +109,8 @@ namespace nsoftware.async.CloudStorage {
 		[DefaultValue("")]
 		public string Range
 		{
-			get { try {return obj.nP();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
-			set { try { obj.oV(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try {return obj.RangeSetting();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetRangeSetting(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 
 		/// <summary>
@@ -123,8 +123,8 @@ namespace nsoftware.async.CloudStorage {
 		[DefaultValue("us-east-1")]
 		public string Region
 		{
-			get { try {return obj.nq();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
-			set { try { obj.oD(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try {return obj.RegionSetting();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetRegionSetting(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 
 		/// <summary>
@@ -263,8 +263,8 @@ namespace nsoftware.async.CloudStorage {
 		[DefaultValue(true)]
 		public bool UseVirtualHosting
 		{
-			get { try {return obj.ns();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
-			set { try { obj.oI(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try {return obj.UseVirtualHostingSetting();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetUseVirtualHostingSetting(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 
 		/// <summary>
@@ -277,8 +277,8 @@ namespace nsoftware.async.CloudStorage {
 		[DefaultValue("")]
 		public string VersionId
 		{
-			get { try {return obj.nc();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
-			set { try { obj.ob(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try {return obj.VersionIdSetting();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetVersionIdSetting(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 
 		/// <summary>
@@ -291,8 +291,8 @@ namespace nsoftware.async.CloudStorage {
 		[DefaultValue("")]
 		public string VersionMarker
 		{
-			get { try {return obj.nv();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
-			set { try { obj.oJ(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try {return obj.VersionMarkerSetting();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetVersionMarkerSetting(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 		#endregion
 

@@ -484,7 +484,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// The enum crosses into obj as a plain int; values outside the declared
 					// members are passed through unchanged.
-					obj.D((int) value);
+					obj.SetAccessPolicySetting((int) value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -502,7 +502,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String Bucket {
 			get {
 				try {
-					return obj.P();
+					return obj.BucketSetting();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -547,7 +547,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String ContentDisposition {
 			get {
 				try {
-					return obj.X();
+					return obj.ContentDispositionSetting();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -555,7 +555,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.b(value);
+					obj.SetContentDispositionSetting(value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -573,7 +573,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String ContentType {
 			get {
 				try {
-					return obj.t();
+					return obj.ContentTypeSetting();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -581,7 +581,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.J(value);
+					obj.SetContentTypeSetting(value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -781,7 +781,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Each read returns a new wrapper, created with false, over the current
 					// metadata collection.
-					return new S3MetadataList(obj.f(), false);
+					return new S3MetadataList(obj.MetadataSetting(), false);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -808,7 +808,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// The array is cloned, so later changes to the caller's array do not alter the
 					// data that is stored.
-					obj.l((value == null) ? null : (byte[]) value.Clone());
+					obj.SetObjectDataBytes((value == null) ? null : (byte[]) value.Clone());
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -838,7 +838,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// Encoded with the current charset, so changing the charset afterwards changes
 					// how ObjectData reads back but not the stored bytes.
-					obj.l(TextEncoding.EncodeText(value, ((CryptoProviderBase)obj).GetCharset()));
+					obj.SetObjectDataBytes(TextEncoding.EncodeText(value, ((CryptoProviderBase)obj).GetCharset()));
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -851,7 +851,7 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public void SetObjectData(byte[] value, int offset, int length) {
 			try {
-				obj.l(StringUtil.SliceBytes(value, offset, length));
+				obj.SetObjectDataBytes(StringUtil.SliceBytes(value, offset, length));
 			} catch (CodecException ex) {
 				throw new CloudStorageException(ex, "Linode");
 			}
@@ -868,7 +868,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String ObjectDelimiter {
 			get {
 				try {
-					return obj.K();
+					return obj.DelimiterSetting();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -963,7 +963,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String OtherHeaders {
 			get {
 				try {
-					return obj.nn();
+					return obj.OtherHeadersSetting();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -971,7 +971,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.Z(value);
+					obj.SetOtherHeadersSetting(value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}

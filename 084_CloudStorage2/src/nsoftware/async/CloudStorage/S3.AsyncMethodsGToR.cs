@@ -180,7 +180,7 @@ namespace nsoftware.@async.CloudStorage {
                 // The interrupt itself receives this token, so cancelling it stops the interrupt
                 // request rather than the work being interrupted.
                 obj.UseCancellationToken(cancellationToken);
-                await obj.px();
+                await obj.InterruptListingAsync();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");

@@ -65,7 +65,7 @@ namespace nsoftware.async.CloudStorage {
         obj.UseCancellationToken(cancellationToken);
         // The cast throws InvalidCastException for any stream that is not a ContentStream; that
         // exception is not wrapped as CloudStorageException.
-        await obj.gJ((ContentStream)downloadStream);
+        await obj.AttachInputStreamAsync((ContentStream)downloadStream);
       } catch (CodecException e) {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
@@ -91,7 +91,7 @@ namespace nsoftware.async.CloudStorage {
         }
 
         obj.UseCancellationToken(cancellationToken);
-        await obj.gl((ContentStream)uploadStream);
+        await obj.AttachOutputStreamAsync((ContentStream)uploadStream);
       } catch (CodecException e) {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");

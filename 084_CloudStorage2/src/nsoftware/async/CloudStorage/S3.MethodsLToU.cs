@@ -242,7 +242,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         obj.UseCancellationToken(cancellationToken);
         // The stream is handed to obj as given; this method does not check it for null.
-        await obj.gJ((CloudStorage2.ContentStream)downloadStream);
+        await obj.AttachInputStreamAsync((CloudStorage2.ContentStream)downloadStream);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -273,7 +273,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         obj.UseCancellationToken(cancellationToken);
         // The stream is handed to obj as given; this method does not check it for null.
-        await obj.gl((CloudStorage2.ContentStream)uploadStream);
+        await obj.AttachOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);

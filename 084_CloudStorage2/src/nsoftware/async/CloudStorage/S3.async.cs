@@ -52,7 +52,7 @@ namespace nsoftware.@async.CloudStorage
 				// governs this call's own work rather than an earlier call still holding the
 				// guard.
 				obj.UseCancellationToken(cancellationToken);
-				string _ = await obj.k(configurationString);
+				string _ = await obj.SendConfigAsync(configurationString);
 				return _;
 			} catch (CloudStorage2.CodecException ex) {
 				// A codec error caused by cancellation is surfaced as cancellation by this check;
@@ -232,7 +232,7 @@ namespace nsoftware.@async.CloudStorage
 				obj.UseCancellationToken(cancellationToken);
 				// Events are processed under DoEventsGuard, so concurrent callers of this method
 				// are serialized like any other operation.
-				await obj.Y();
+				await obj.YieldAsync();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");

@@ -80,7 +80,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await DoEventsGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.Y();
+        await obj.YieldAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -254,7 +254,7 @@ namespace nsoftware.async.CloudStorage {
         obj.CancellationToken = cancellationToken;
         // Runs with this call's token on obj, which replaces any token another operation placed on
         // the same obj.
-        await obj.px();
+        await obj.InterruptListingAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");

@@ -440,7 +440,7 @@ namespace nsoftware.@async.CloudStorage
                     // Stream, such as a FileStream, throws InvalidCastException at this cast. That
                     // exception is not a CodecException, so it is not wrapped. A null argument
                     // passes the cast as null.
-                    await obj.gJ((CloudStorage2.ContentStream)downloadStream).ConfigureAwait(false);
+                    await obj.AttachInputStreamAsync((CloudStorage2.ContentStream)downloadStream).ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -479,7 +479,7 @@ namespace nsoftware.@async.CloudStorage
                 {
                     // The same cast rule applies to the upload stream. Only a
                     // CloudStorage2.ContentStream or null gets past this line.
-                    await obj.gl((CloudStorage2.ContentStream)uploadStream).ConfigureAwait(false);
+                    await obj.AttachOutputStreamAsync((CloudStorage2.ContentStream)uploadStream).ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {

@@ -300,7 +300,7 @@ namespace nsoftware.async.CloudStorage{
 				obj.UseCancellationToken(cancellationToken);
 				// The token set just before this belongs to the Interrupt call itself, not to the
 				// operation being interrupted.
-				await obj.px();
+				await obj.InterruptListingAsync();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -707,7 +707,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.gJ((CloudStorage2.ContentStream)downloadStream);
+				await obj.AttachInputStreamAsync((CloudStorage2.ContentStream)downloadStream);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -741,7 +741,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.gl((CloudStorage2.ContentStream)uploadStream);
+				await obj.AttachOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);

@@ -34,7 +34,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The setter encodes with the current charset. A character the charset cannot represent
           // surfaces as the wrapped CloudStorageException, not as an encoding exception.
-          obj.l(QCHTTP.TextEncoding.EncodeText(value, ((QCHTTP.CryptoProviderBase)obj).GetCharset()));
+          obj.SetObjectDataBytes(QCHTTP.TextEncoding.EncodeText(value, ((QCHTTP.CryptoProviderBase)obj).GetCharset()));
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -44,7 +44,7 @@ namespace nsoftware.@async.CloudStorage {
     /// <summary>The byte data (optional).</summary>
     public void SetObjectData(byte[] value, int offset, int length) {
       try {
-        obj.l(QCHTTP.StringUtil.SliceBytes(value, offset, length));
+        obj.SetObjectDataBytes(QCHTTP.StringUtil.SliceBytes(value, offset, length));
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -61,7 +61,7 @@ namespace nsoftware.@async.CloudStorage {
     public String ObjectDelimiter {
       get {
         try {
-          return obj.K();
+          return obj.DelimiterSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -163,7 +163,7 @@ namespace nsoftware.@async.CloudStorage {
     public String OtherHeaders {
       get {
         try {
-          return obj.nn();
+          return obj.OtherHeadersSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -171,7 +171,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.Z(value);
+          obj.SetOtherHeadersSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -234,7 +234,7 @@ namespace nsoftware.@async.CloudStorage {
     public String PartMarker {
       get {
         try {
-          return obj.nd();
+          return obj.PartMarkerSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -242,7 +242,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.oe(value);
+          obj.SetPartMarkerSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -313,7 +313,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // Parameters added through AddQueryParam appear here, because the list wraps the live
           // source on each read instead of a copy taken at some earlier point.
-          return new QueryParamList(obj.ni(), false);
+          return new QueryParamList(obj.QueryParamsSetting(), false);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -331,7 +331,7 @@ namespace nsoftware.@async.CloudStorage {
     public String Range {
       get {
         try {
-          return obj.nP();
+          return obj.RangeSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -339,7 +339,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.oV(value);
+          obj.SetRangeSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -358,7 +358,7 @@ namespace nsoftware.@async.CloudStorage {
     public String Region {
       get {
         try {
-          return obj.nq();
+          return obj.RegionSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -366,7 +366,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.oD(value);
+          obj.SetRegionSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -596,7 +596,7 @@ namespace nsoftware.@async.CloudStorage {
     public bool UseSSL {
       get {
         try {
-          return obj.nu();
+          return obj.UseSslSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -604,7 +604,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.of(value);
+          obj.SetUseSslSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -622,7 +622,7 @@ namespace nsoftware.@async.CloudStorage {
     public bool UseVirtualHosting {
       get {
         try {
-          return obj.ns();
+          return obj.UseVirtualHostingSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -630,7 +630,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.oI(value);
+          obj.SetUseVirtualHostingSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -648,7 +648,7 @@ namespace nsoftware.@async.CloudStorage {
     public String VersionId {
       get {
         try {
-          return obj.nc();
+          return obj.VersionIdSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -656,7 +656,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.ob(value);
+          obj.SetVersionIdSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -671,7 +671,7 @@ namespace nsoftware.@async.CloudStorage {
     public String VersionMarker {
       get {
         try {
-          return obj.nv();
+          return obj.VersionMarkerSetting();
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -679,7 +679,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.oJ(value);
+          obj.SetVersionMarkerSetting(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -704,7 +704,7 @@ namespace nsoftware.@async.CloudStorage {
     public async Task AbortMultipartUpload(String objectName, String uploadId,
       CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         await obj.AbortMultipartUploadAsync(objectName, uploadId);
       }
@@ -731,9 +731,9 @@ namespace nsoftware.@async.CloudStorage {
     public async Task AddMetadata(String name, String value,
       CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
-        await obj.a(name, value);
+        await obj.AddMetadataAsync(name, value);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -752,9 +752,9 @@ namespace nsoftware.@async.CloudStorage {
     public async Task AddQueryParam(String name, String value,
       CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
-        await obj.M(name, value);
+        await obj.AddQueryParamAsync(name, value);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -775,7 +775,7 @@ namespace nsoftware.@async.CloudStorage {
     public async Task AppendObject(String objectName,
       CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         await obj.AppendObjectAsync(objectName);
       }
@@ -796,7 +796,7 @@ namespace nsoftware.@async.CloudStorage {
 
     public async Task<bool> BucketExists(CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         // The result of the awaited call is returned as is. Only a CodecException is turned into
         // an error, so a false result is a normal outcome, not a failure.
@@ -816,7 +816,7 @@ namespace nsoftware.@async.CloudStorage {
 
     public async Task<bool> CheckVersioningEnabled(CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         return await obj.CheckVersioningEnabledAsync();
       }
@@ -835,7 +835,7 @@ namespace nsoftware.@async.CloudStorage {
     public async Task CompleteMultipartUpload(String objectName, String uploadId,
       CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         await obj.CompleteMultipartUploadAsync(objectName, uploadId);
       }
@@ -854,7 +854,7 @@ namespace nsoftware.@async.CloudStorage {
     public async Task ComposeObjects(String composedObjectName,
       CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         await obj.ComposeObjectAsync(composedObjectName);
       }
@@ -877,11 +877,11 @@ namespace nsoftware.@async.CloudStorage {
     public async Task<String> Config(String configurationString,
       CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         // The same entry point both sets and queries settings. The returned string is whatever
         // obj.UF produces for the given configuration string.
-        return await obj.k(configurationString);
+        return await obj.SendConfigAsync(configurationString);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -902,7 +902,7 @@ namespace nsoftware.@async.CloudStorage {
     public async Task CopyObject(String srcObjectName, String destBucket,
       String destObjectName, CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         await obj.CopyObjectAsync(srcObjectName, destBucket, destObjectName);
       }
@@ -929,7 +929,7 @@ namespace nsoftware.@async.CloudStorage {
       String destObjectName, int destPartNumber, String destUploadId,
       CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         await obj.CopyPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
       }
@@ -950,7 +950,7 @@ namespace nsoftware.@async.CloudStorage {
 
     public async Task CreateBucket(CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         await obj.CreateBucketAsync();
       }
@@ -973,7 +973,7 @@ namespace nsoftware.@async.CloudStorage {
     public async Task CreateObject(String objectName,
       CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         // This calls UJ with one argument, while AddMetadata calls UJ with two. These are separate
         // overloads, and the argument count selects which one runs.
@@ -996,7 +996,7 @@ namespace nsoftware.@async.CloudStorage {
 
     public async Task DeleteBucket(CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         // UK is called with no arguments here, while AddQueryParam calls UK with two. Keep the
         // argument lists intact when editing, or the wrong operation runs.
@@ -1021,7 +1021,7 @@ namespace nsoftware.@async.CloudStorage {
     public async Task DeleteObject(String objectName,
       CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         await obj.DeleteObjectAsync(objectName);
       }
@@ -1039,7 +1039,7 @@ namespace nsoftware.@async.CloudStorage {
 
     public async Task DisableVersioning(CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         await obj.DisableVersioningAsync();
       }
@@ -1060,11 +1060,11 @@ namespace nsoftware.@async.CloudStorage {
 
     public async Task DoEvents(CancellationToken cancellationToken) {
       CancellationTokenRegistration cancellationTokenRegistration =
-        cancellationToken.Register(() => { obj.ol(); });
+        cancellationToken.Register(() => { obj.InterruptListing(); });
       try {
         // This is awaited like any request, so the registration and the exception wrapping apply
         // here as well.
-        await obj.Y();
+        await obj.YieldAsync();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");

@@ -414,7 +414,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // Only the integer form is passed down. Any range check happens in the underlying
           // object.
-          obj.D((int) value);
+          obj.SetAccessPolicySetting((int) value);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -430,7 +430,7 @@ namespace nsoftware.@async.CloudStorage {
     public string Bucket {
       get {
         try {
-          return obj.P();
+          return obj.BucketSetting();
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -506,7 +506,7 @@ namespace nsoftware.@async.CloudStorage {
     public string ContentDisposition {
       get {
         try {
-          return obj.X();
+          return obj.ContentDispositionSetting();
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -514,7 +514,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.b(value);
+          obj.SetContentDispositionSetting(value);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -530,7 +530,7 @@ namespace nsoftware.@async.CloudStorage {
     public string ContentType {
       get {
         try {
-          return obj.t();
+          return obj.ContentTypeSetting();
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -538,7 +538,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.J(value);
+          obj.SetContentTypeSetting(value);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -732,7 +732,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // Unlike Buckets, the wrapper here is created with false. It is still rebuilt on every
           // read.
-          return new S3MetadataList(obj.f(), false);
+          return new S3MetadataList(obj.MetadataSetting(), false);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -791,7 +791,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The array is cloned on set, so a caller changing its own buffer afterwards does not
           // change the data to upload. The getter returns what the object holds without cloning.
-          obj.l((value != null) ? (byte[]) value.Clone() : null);
+          obj.SetObjectDataBytes((value != null) ? (byte[]) value.Clone() : null);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");

@@ -326,7 +326,7 @@ namespace CloudStorage2
 				cursor = new JsonCursor(null, new object());
 				cursor.SetBuildDomOption(true);
 				cursor.SetQuotedEscapesOption(true);
-				cursor.af(json);
+				cursor.FeedText(json);
 				keyValue = ReadJsonString(cursor, "/json/private_key");
 				if (keyValue.Length > 0) {
 					privateKeyPem = keyValue;

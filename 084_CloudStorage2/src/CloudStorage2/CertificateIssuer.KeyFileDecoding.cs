@@ -662,7 +662,7 @@ namespace CloudStorage2
             reader.SetReadOptionsValue(1);
             reader.SetAllowEmptyValuesOption(true);
             reader.SetBuildDomOption(true);
-            reader.af(json);
+            reader.FeedText(json);
             if (reader.TryMoveToNode("/json/kty"))
             {
                 string kty = reader.SelectedNodeValue();
@@ -822,7 +822,7 @@ namespace CloudStorage2
                     }
                 }
 
-                NetHelpers.SyncSet(key.metadata, "JWK_" + reader.tH().ToString() + "_" + name, value);
+                NetHelpers.SyncSet(key.metadata, "JWK_" + reader.TokenStartPosition().ToString() + "_" + name, value);
             }
 
             if (key.keyType == 1)

@@ -71,11 +71,11 @@ namespace CloudStorage2
         }
         public JsonNode GetState()
         {
-            return reader.grs;
+            return reader.SelectedJsonNode;
         }
         public int GetPosition()
         {
-            return reader.tH();
+            return reader.TokenStartPosition();
         }
         public string GetXPath()
         {
@@ -459,11 +459,11 @@ namespace CloudStorage2
         }
         public async System.Threading.Tasks.Task<int> GetFlagAsync()
         {
-            return reader.tj();
+            return reader.CurrentNodeKind();
         }
         public async System.Threading.Tasks.Task FlushAsync()
         {
-            reader.tR();
+            reader.CheckEndState();
             // Flush is refused while a document is partly written. It is allowed before anything
             // is written, or after the top-level item has closed.
             if (!history.IsEmpty() && !(history.CurrentMode() == 4)) throw new CodecException(10232, "Invalid Action: Flush operation is not permitted in the current state.");
@@ -477,7 +477,7 @@ namespace CloudStorage2
         }
         public async System.Threading.Tasks.Task SetElementAsync(string value)
         {
-            reader.aH(value);
+            reader.RenameSelectedNode(value);
         }
         public async System.Threading.Tasks.Task WriteOpenBraceAsync()
         {
@@ -493,7 +493,7 @@ namespace CloudStorage2
         }
         public async System.Threading.Tasks.Task ClearAsync()
         {
-            reader.tD();
+            reader.RemoveSelectedNode();
         }
         public async System.Threading.Tasks.Task WriteCharsAsync(char[] buffer, int offset, int count)
         {
@@ -794,11 +794,11 @@ namespace CloudStorage2
         }
         public async System.Threading.Tasks.Task SetOptionAsync(string name, int value)
         {
-            reader.W(name, value);
+            reader.ReplaceSelectedNode(name, value);
         }
         public async System.Threading.Tasks.Task WriteSpanAsync(string text, int offset, int count)
         {
-            reader.M(text, offset, count);
+            reader.InsertArrayNode(text, offset, count);
         }
         /// <summary>
         /// The name and value go through separate checks. A rejected value leaves the name already

@@ -63,8 +63,8 @@ namespace CloudStorage2 {
         // *** cache functions ***
 
         private int cachedProtocol;
-        private bool cachedFlag1;
-        private bool cachedFlag2;
+        private bool cachedIsClient;
+        private bool cachedRequireClientCert;
         private bool cachedFlag3;
         private int cachedOptions;
         private string cachedKeyLabel;
@@ -74,14 +74,14 @@ namespace CloudStorage2 {
         /// <summary>
         /// Records the options the handle was created with, for later comparison by HasSameOptions.
         /// </summary>
-        public void Configure(int protocol, bool flag1, bool flag2, bool flag3, int options, string keyLabel, string compatLabel, IntPtr certStore) {
-            cachedProtocol = protocol; cachedFlag1 = flag1; cachedFlag2 = flag2; cachedFlag3 = flag3; cachedOptions = options; cachedKeyLabel = keyLabel; cachedCompatLabel = compatLabel; cachedCertStore = certStore;
+        public void Configure(int protocol, bool isClient, bool requireClientCert, bool flag3, int options, string keyLabel, string compatLabel, IntPtr certStore) {
+            cachedProtocol = protocol; cachedIsClient = isClient; cachedRequireClientCert = requireClientCert; cachedFlag3 = flag3; cachedOptions = options; cachedKeyLabel = keyLabel; cachedCompatLabel = compatLabel; cachedCertStore = certStore;
         }
 
-        public bool HasSameOptions(int protocol, bool flag1, bool flag2, bool flag3, int options, string keyLabel, string compatLabel, IntPtr certStore) {
+        public bool HasSameOptions(int protocol, bool isClient, bool requireClientCert, bool flag3, int options, string keyLabel, string compatLabel, IntPtr certStore) {
             // Labels match when both are null or equal by ordinal string comparison; the store
             // matches only when it is the same pointer value, not an equivalent store.
-            return (((cachedProtocol == protocol) && (cachedFlag1 == flag1) && (cachedFlag2 == flag2) && (cachedFlag3 == flag3) && (cachedOptions == options) &&
+            return (((cachedProtocol == protocol) && (cachedIsClient == isClient) && (cachedRequireClientCert == requireClientCert) && (cachedFlag3 == flag3) && (cachedOptions == options) &&
                     ((cachedKeyLabel == null && keyLabel == null) || ((cachedKeyLabel != null) && (cachedKeyLabel.Equals(keyLabel)))) &&
                     ((cachedCompatLabel == null && compatLabel == null) || ((cachedCompatLabel != null) && (cachedCompatLabel.Equals(compatLabel)))) &&
                     (cachedCertStore == certStore)));

@@ -61,8 +61,8 @@ namespace CloudStorage2
 				else if (item.Enveloped != null)
 				{
 					EnvelopedHeader header = item.Enveloped;
-					byte[] array = DecryptWithFallback(header.Content.Values.ToBytes(), header.Content.Attributes);
-					ParseSafeContents(array);
+					byte[] safeContents = DecryptWithFallback(header.Content.Values.ToBytes(), header.Content.Attributes);
+					ParseSafeContents(safeContents);
 				}
 			}
 			RawData = pfxData;
@@ -380,45 +380,45 @@ namespace CloudStorage2
 			keyAlgorithm = info.SerialNumber.algorithmIdentifier.oid;
 			if (keyAlgorithm.Equals("1.2.840.113549.1.1.1"))
 			{
-				byte[] array2 = StringUtil.Duplicate(info.SignatureAlgorithm.content);
+				byte[] privateKey = StringUtil.Duplicate(info.SignatureAlgorithm.content);
 				info = new TbsCertificate3();
 				info.Version.value = 0;
 				info.SerialNumber.algorithmIdentifier.oid = keyAlgorithm;
-				info.SignatureAlgorithm.content = array2;
+				info.SignatureAlgorithm.content = privateKey;
 				return StringUtil.Duplicate(info.GetEncodedBytes());
 			}
 			if (keyAlgorithm.Equals("1.2.840.10040.4.1"))
 			{
-				byte[] array3 = StringUtil.Duplicate(info.SignatureAlgorithm.content);
+				byte[] privateKey = StringUtil.Duplicate(info.SignatureAlgorithm.content);
 				TbsCertificate3 info2 = new TbsCertificate3();
 				info2.Version.value = 0;
 				info2.SerialNumber = info.SerialNumber;
-				info2.SignatureAlgorithm.content = array3;
+				info2.SignatureAlgorithm.content = privateKey;
 				return StringUtil.Duplicate(info2.GetEncodedBytes());
 			}
 			if (keyAlgorithm.Equals("1.2.840.10045.2.1"))
 			{
-				byte[] array4 = StringUtil.Duplicate(info.SignatureAlgorithm.content);
+				byte[] privateKey = StringUtil.Duplicate(info.SignatureAlgorithm.content);
 				TbsCertificate3 info3 = new TbsCertificate3();
 				info3.Version.value = 0;
 				info3.SerialNumber = info.SerialNumber;
-				info3.SignatureAlgorithm.content = array4;
+				info3.SignatureAlgorithm.content = privateKey;
 				return StringUtil.Duplicate(info3.GetEncodedBytes());
 			}
 			// Ed25519, Ed448, X25519 and X448 keys are written as version 1. When no public key is
 			// stored, it is derived from the private key and attached with context tag 129.
 			if (keyAlgorithm.Equals("1.3.101.112") || keyAlgorithm.Equals("1.3.101.113"))
 			{
-				byte[] array5 = StringUtil.Duplicate(info.SignatureAlgorithm.content);
+				byte[] privateKey = StringUtil.Duplicate(info.SignatureAlgorithm.content);
 				TbsCertificate3 info4 = new TbsCertificate3();
 				info4.Version.value = 1;
 				info4.SerialNumber = info.SerialNumber;
-				info4.SignatureAlgorithm.content = array5;
+				info4.SignatureAlgorithm.content = privateKey;
 				if (info.TrailingBytes == null || info.TrailingBytes.Length == 0)
 				{
 					EcParams ecParams = new EcParams();
 					ecParams.SelectCurve(info.SerialNumber.algorithmIdentifier.oid);
-					AsnCodec reader = new AsnCodec(array5);
+					AsnCodec reader = new AsnCodec(privateKey);
 					ecParams.edPrivateValue = reader.ReadContent();
 					ecParams.ComputePublicPoint();
 					AsnCodec writer = new AsnCodec();
@@ -430,16 +430,16 @@ namespace CloudStorage2
 			}
 			if (keyAlgorithm.Equals("1.3.101.110") || keyAlgorithm.Equals("1.3.101.111"))
 			{
-				byte[] array6 = StringUtil.Duplicate(info.SignatureAlgorithm.content);
+				byte[] privateKey = StringUtil.Duplicate(info.SignatureAlgorithm.content);
 				TbsCertificate3 info5 = new TbsCertificate3();
 				info5.Version.value = 1;
 				info5.SerialNumber = info.SerialNumber;
-				info5.SignatureAlgorithm.content = array6;
+				info5.SignatureAlgorithm.content = privateKey;
 				if (info.TrailingBytes == null || info.TrailingBytes.Length == 0)
 				{
 					EcParams ecParams2 = new EcParams();
 					ecParams2.SelectCurve(info.SerialNumber.algorithmIdentifier.oid);
-					AsnCodec reader2 = new AsnCodec(array6);
+					AsnCodec reader2 = new AsnCodec(privateKey);
 					ecParams2.edPrivateValue = reader2.ReadContent();
 					ecParams2.ComputePublicPoint();
 					AsnCodec writer2 = new AsnCodec();

@@ -593,7 +593,7 @@ namespace CloudStorage2
 				content = padded;
 			}
 
-			return StringUtil.tE(content);
+			return StringUtil.ReadInt32(content);
 		}
 
 		// Read a BOOLEAN element.

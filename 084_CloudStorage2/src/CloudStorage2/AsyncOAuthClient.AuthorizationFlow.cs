@@ -311,7 +311,7 @@ namespace CloudStorage2 {
 
           // Only a token with exactly three dot-separated segments has its middle segment decoded.
           // Other tokens are stored without decoding.
-          if (parts.Length == 3 && StringUtil.fB(StringUtil.Utf8Bytes(parts[1]))) {
+          if (parts.Length == 3 && StringUtil.IsBase64(StringUtil.Utf8Bytes(parts[1]))) {
             // Restores base64 padding the payload segment may lack. A length of 22 (22 % 4 == 2)
             // gets "==" to reach 24, and 23 gets "=". A remainder of 0 needs nothing.
             if (parts[1].Length % 4 == 2) {

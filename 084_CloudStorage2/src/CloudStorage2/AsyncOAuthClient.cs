@@ -822,7 +822,7 @@ namespace CloudStorage2
 			if (!IsNullOrEmpty(signingAlgorithm) && StringUtil.EqualsNoCase(signingAlgorithm, "RS256")) {
 				// The signature covers exactly "header.claims" as built so far. It must be
 				// appended last.
-				assertion = assertion + "." + StringUtil.Utf8Text(StringUtil.b(14, SignPayload(assertion, keyFormat, privateKeyPem, privateKeyPassword, keyUsage)));
+				assertion = assertion + "." + StringUtil.Utf8Text(StringUtil.EncodeAs(14, SignPayload(assertion, keyFormat, privateKeyPem, privateKeyPassword, keyUsage)));
 			} else {
 				throw new CodecException(814, "Invalid JWT signature algorithm.");
 			}

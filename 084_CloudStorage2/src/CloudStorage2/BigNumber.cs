@@ -45,7 +45,7 @@ namespace CloudStorage2
             for (int index = 0; index < wordCount; index++)
             {
                 CryptoHelpers.FillRandom(generator, buffer);
-                number.Words[index] = (uint)StringUtil.tE(buffer);
+                number.Words[index] = (uint)StringUtil.ReadInt32(buffer);
             }
             number.Length = wordCount;
             number.Montgomery = true;

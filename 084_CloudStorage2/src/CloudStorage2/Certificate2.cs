@@ -1035,7 +1035,7 @@ namespace CloudStorage2 {
 					else
 						hashAlgorithm = 6;
 
-					byte[] hex = StringUtil.b(8, StringUtil.b(hashAlgorithm, keyBlob));
+					byte[] hex = StringUtil.EncodeAs(8, StringUtil.EncodeAs(hashAlgorithm, keyBlob));
 
 					// Break up the hash and format it with ':'.
 					int n = 0;

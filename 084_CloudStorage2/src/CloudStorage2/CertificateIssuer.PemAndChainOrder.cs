@@ -324,7 +324,7 @@ namespace CloudStorage2 {
 			if (attemptTextDecode) {
 				// Only short text input (under 1024 bytes) that does not start with a PEM marker
 				// is tested as a file reference. Larger input is always parsed as data.
-				if (bytes.Length < 1024 && StringUtil.tO(bytes)) {
+				if (bytes.Length < 1024 && StringUtil.IsPrintable(bytes)) {
 					var dtb = StringUtil.Utf8Text(bytes);
 					if (!dtb.StartsWith("-----BEGIN ", StringComparison.Ordinal) && NetHelpers.IsValidFormat(dtb)) {
 						if (eD != null) eD.Add("Input data is in file format.\r\n");
@@ -336,7 +336,7 @@ namespace CloudStorage2 {
 			}
 
 			var s = StringUtil.DecodeUtf8Bytes(bytes);
-			var isa = StringUtil.tO(bytes);
+			var isa = StringUtil.IsPrintable(bytes);
 			var xmlCertificates = new ObjectList2();
 			var xmlKeys = new ObjectList2();
 			var pemHeadStrings = new ObjectList2();

@@ -272,7 +272,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 				readSize = 0x11;
 				break;
 			default:
-				throw new CodecException(118, "Firewall error. " + StringUtil.fO(firewallAddress) + ".");
+				throw new CodecException(118, "Firewall error. " + StringUtil.RawText(firewallAddress) + ".");
 		}
 		if (isActionHeld) {
 			authHeader = prefix;

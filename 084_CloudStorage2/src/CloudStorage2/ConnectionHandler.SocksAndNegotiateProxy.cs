@@ -207,7 +207,7 @@ namespace CloudStorage2
 			}
 			catch (Exception)
 			{
-				throw new CodecException(118, "Firewall error. " + StringUtil.fO(firewallAddress) + ".");
+				throw new CodecException(118, "Firewall error. " + StringUtil.RawText(firewallAddress) + ".");
 			}
 			if (localHostName.Length == 0)
 			{

@@ -332,7 +332,7 @@ namespace CloudStorage2
 				// and Y use the key length from the header.
 				int keyLength = (int)StringUtil.ReadLittleEndian(array, offset, 4); // Key length
 				offset += 4;
-				result.Counter = (int)StringUtil.S(array, offset, 4);
+				result.Counter = (int)StringUtil.ReadInt64BigEndian(array, offset, 4);
 				offset += 4;
 				result.Seed = new byte[20];
 				Array.Copy(array, offset, result.Seed, 0, 20);
@@ -365,7 +365,7 @@ namespace CloudStorage2
 				offset += 4;
 				int groupSize = (int)StringUtil.ReadLittleEndian(array, offset, 4);
 				offset += 4;
-				result.Counter = (int)StringUtil.S(array, offset, 4);
+				result.Counter = (int)StringUtil.ReadInt64BigEndian(array, offset, 4);
 				offset += 4;
 				result.Seed = new byte[seedLength];
 				Array.Copy(array, offset, result.Seed, 0, seedLength);

@@ -413,7 +413,7 @@ namespace CloudStorage2
 		internal string DecodeBytes(byte[] bytes, int offset, int length)
 		{
             // An empty charset counts as unset and uses the default decoding.
-            return !(charset == null || charset.Length <= 0) ? StringUtil.S(bytes, offset, length, charset) : StringUtil.Utf8Decode(bytes, offset, length);
+            return !(charset == null || charset.Length <= 0) ? StringUtil.DecodeRangeWith(bytes, offset, length, charset) : StringUtil.Utf8Decode(bytes, offset, length);
 		}
         /// <summary>Decodes a byte array, using the charset when one is set.</summary>
         /// <param name="bytes">The input bytes.</param>

@@ -1160,7 +1160,7 @@ namespace CloudStorage2
                     // A boundary is generated only when none is set. It is "boundary" followed by
                     // text derived from a random 31-bit value, so each write gets a fresh boundary
                     // unless one was set earlier.
-                    SetBoundary(boundaryPrefix + StringUtil.DecodeUtf8Bytes(StringUtil.b(1, StringUtil.Int32ToBigEndian(CryptoEngine.NextRandomUInt31()))));
+                    SetBoundary(boundaryPrefix + StringUtil.DecodeUtf8Bytes(StringUtil.EncodeAs(1, StringUtil.Int32ToBigEndian(CryptoEngine.NextRandomUInt31()))));
                 }
             }
 

@@ -692,7 +692,7 @@ namespace CloudStorage2 {
 			if (StringUtil.IsEmpty(Charset) && GetMessageFlag()) {
 				byte[] b = GetBody();
 				if (b != null && b.Length != 0) {
-					return StringUtil.E(b);
+					return StringUtil.TextFromUtf8(b);
 				}
 			}
 			return Charset;

@@ -38,7 +38,7 @@ namespace CloudStorage2
 			}
 			// Input that fails the StringUtil.fV check is first converted by StringUtil.DecodeFormat, so the
 			// decoder always receives a converted form.
-			if (!StringUtil.fV(pfxData))
+			if (!StringUtil.IsBinary(pfxData))
 			{
 				pfxData = StringUtil.DecodeFormat(1, pfxData);
 			}

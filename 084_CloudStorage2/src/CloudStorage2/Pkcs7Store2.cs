@@ -66,7 +66,7 @@ namespace CloudStorage2 {
 
                 data = StringUtil.DecodeFormat(1, StringUtil.SliceBytes(data, content, end - content + 1));
             }
-            else if (StringUtil.tO(data)) {
+            else if (StringUtil.IsPrintable(data)) {
                 string text = StringUtil.Utf8Text(data);
                 int start = text.IndexOf("-----BEGIN PKCS #7 SIGNED DATA-----", StringComparison.Ordinal);
 

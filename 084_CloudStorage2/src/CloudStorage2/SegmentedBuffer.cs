@@ -8,10 +8,10 @@ namespace CloudStorage2
 
 				public byte[] Bytes = null;
 
-				public Segment(long a, byte[] b)
+				public Segment(long start, byte[] bytes)
 				{
-					this.Start = a;
-					this.Bytes = b;
+					this.Start = start;
+					this.Bytes = bytes;
 				}
 
 				public long GetEnd()
@@ -41,50 +41,50 @@ namespace CloudStorage2
 			/// added at the end (new bytes are in content), and 1 when data was stored ahead of a
 			/// gap.
 			/// </summary>
-			public int WriteAt(long a, byte[] b)
+			public int WriteAt(long offset, byte[] data)
 			{
 				this.content = null;
-				long num = a;
-				long num2 = (long)b.Length;
-				if (num + num2 > this.length)
+				long position = offset;
+				long count = (long)data.Length;
+				if (position + count > this.length)
 				{
 					// Cuts off the part that overlaps the current length. For example, length 10
 					// with a write of 8 bytes at 6 keeps the last 4 bytes, starting at 10.
-					if (num < this.length)
+					if (position < this.length)
 					{
-						int num3 = (int)(this.length - num);
-						num2 -= (long)num3;
-						b = ByteArrayHelper.CopyBytes(b, num3, (int)num2);
-						num = this.length;
+						int overlap = (int)(this.length - position);
+						count -= (long)overlap;
+						data = ByteArrayHelper.CopyBytes(data, overlap, (int)count);
+						position = this.length;
 					}
-					if (num == this.length)
+					if (position == this.length)
 					{
-						// Fast path: no held segment touches the new end, so b is the whole new
+						// Fast path: no held segment touches the new end, so data is the whole new
 						// content.
-						if (this.pending.IsListEmpty() || ((SegmentedBuffer.Segment)this.pending.GetFirst().Value).Start > num + num2)
+						if (this.pending.IsListEmpty() || ((SegmentedBuffer.Segment)this.pending.GetFirst().Value).Start > position + count)
 						{
-							this.length += num2;
-							this.content = b;
+							this.length += count;
+							this.content = data;
 							return 0;
 						}
 						BitWriter writer = new BitWriter();
-						writer.Add(b);
-						long num4 = num + num2;
+						writer.Add(data);
+						long end = position + count;
 						LinkedNodeList.Node node = this.pending.GetFirst();
 						// Adds held segments that the new end reaches, skipping bytes already
 						// covered, until the next gap.
 						while (node != null)
 						{
 							SegmentedBuffer.Segment segment = (SegmentedBuffer.Segment)node.Value;
-							if (num4 < segment.Start)
+							if (end < segment.Start)
 							{
 								break;
 							}
-							if (num4 >= segment.Start && num4 < segment.GetEnd())
+							if (end >= segment.Start && end < segment.GetEnd())
 							{
-								int b2 = (int)(num4 - segment.Start);
+								int b2 = (int)(end - segment.Start);
 								writer.WriteRange(segment.Bytes, b2, segment.Bytes.Length);
-								num4 = segment.GetEnd();
+								end = segment.GetEnd();
 							}
 							node = node.Previous;
 						}
@@ -98,14 +98,14 @@ namespace CloudStorage2
 						{
 							this.pending.ClearAll();
 						}
-						this.length = num4;
+						this.length = end;
 						this.content = writer.GetBytes();
 						return 0;
 					}
 					else
 					{
-						SegmentedBuffer.Segment a2 = new SegmentedBuffer.Segment(num, b);
-						this.pending.InsertByKey(num, a2);
+						SegmentedBuffer.Segment segment = new SegmentedBuffer.Segment(position, data);
+						this.pending.InsertByKey(position, segment);
 						return 1;
 					}
 				}

@@ -41,7 +41,7 @@ namespace CloudStorage2
         public static string DecodeWith(byte[] data, string charset) { return ByteArrayHelper.DecodeText(data, charset); }
         public static string DecodeCharset(byte[] data, string charset) { return ByteArrayHelper.DecodeText(data, charset); }
         public static string DecodeString(byte[] data, string charset) { return ByteArrayHelper.DecodeText(data, charset); }
-        public static string S(byte[] data, int offset, int length, string charset) { return Encoding.GetEncoding(charset).GetString(data, offset, length); }
+        public static string DecodeRangeWith(byte[] data, int offset, int length, string charset) { return Encoding.GetEncoding(charset).GetString(data, offset, length); }
 
         public static Encoding DefaultEncoding() { return ByteArrayHelper.DefaultEncoding(); }
         public static Encoding GetDefaultEncoding() { return ByteArrayHelper.DefaultEncoding(); }
@@ -99,7 +99,7 @@ namespace CloudStorage2
         public static byte[] DecodeBase64(string text) { return Convert.FromBase64String(text); }
         public static byte[] FromBase64(string text) { return Convert.FromBase64String(text); }
         public static string ToBase64Url(byte[] data) { return ByteArrayHelper.ToBase64Url(data); }
-        public static bool fB(byte[] data) { return ByteArrayHelper.IsBase64(data); }
+        public static bool IsBase64(byte[] data) { return ByteArrayHelper.IsBase64(data); }
         public static byte[] FromHex(string hex) { return ByteArrayHelper.HexToBytes(hex); }
         public static string UrlDecode(string text) { return ByteArrayHelper.UrlDecode(text); }
 
@@ -123,7 +123,7 @@ namespace CloudStorage2
         public static long UnixSeconds() { return ByteArrayHelper.UnixSeconds(); }
 
         // Fixed-width integers: big-endian (ToBigEndian, ToBigEndianBytes, Int32ToBigEndian, IntToBytes(int), PutNumber, WriteLong,
-        // GetNumber, ReadBigEndianInt, C, S, ReadNumber) and little-endian (ToLittleEndian, IntToBytes(int, int), PutNumberReversed,
+        // GetNumber, ReadBigEndianInt, ReadInt32BigEndian, ReadInt64BigEndian, ReadNumber) and little-endian (ToLittleEndian, IntToBytes(int, int), PutNumberReversed,
         // WriteInt, CopyLong, GetNumberReversed, ReadInteger, ReadLittleEndian).
         public static byte[] ToBigEndian(long value, int length) { return ByteArrayHelper.BigEndianBytes(value, length); }
         public static byte[] ToBigEndianBytes(long value, int length) { return ByteArrayHelper.BigEndianBytes(value, length); }
@@ -138,8 +138,8 @@ namespace CloudStorage2
         public static void CopyLong(long value, byte[] target, int offset, int length) { ByteArrayHelper.PutLittleEndian(value, target, offset, length); }
         public static long GetNumber(byte[] data, int offset, int length) { return ByteArrayHelper.ReadNumber(data, offset, length, true); }
         public static int ReadBigEndianInt(byte[] data, int offset, int length) { return (int)ByteArrayHelper.ReadNumber(data, offset, length, true); }
-        public static int C(byte[] data, int offset, int length) { return (int)ByteArrayHelper.ReadNumber(data, offset, length, true); }
-        public static long S(byte[] data, int offset, int length) { return ByteArrayHelper.ReadNumber(data, offset, length, true); }
+        public static int ReadInt32BigEndian(byte[] data, int offset, int length) { return (int)ByteArrayHelper.ReadNumber(data, offset, length, true); }
+        public static long ReadInt64BigEndian(byte[] data, int offset, int length) { return ByteArrayHelper.ReadNumber(data, offset, length, true); }
         public static long ReadNumber(byte[] data, int offset, int length, bool bigEndian) { return ByteArrayHelper.ReadNumber(data, offset, length, bigEndian); }
         public static long GetNumberReversed(byte[] data, int offset, int length) { return ByteArrayHelper.ReadNumber(data, offset, length, false); }
         public static long ReadInteger(byte[] data, int offset, int length) { return ByteArrayHelper.ReadNumber(data, offset, length, false); }
@@ -147,7 +147,7 @@ namespace CloudStorage2
 
         public static byte[] FromBase64Text(string base64) { return ByteArrayHelper.DecodeFormat(1, ByteArrayHelper.Utf8Bytes(base64)); }
         public static byte[] DecodeFormat(int format, byte[] data) { return ByteArrayHelper.DecodeFormat(format, data); }
-        public static byte[] b(int format, byte[] data) { return ByteArrayHelper.EncodeAs(format, data); }
+        public static byte[] EncodeAs(int format, byte[] data) { return ByteArrayHelper.EncodeAs(format, data); }
         public static string EncodeInFormat(int format, string text) { return ByteArrayHelper.Encode(format, text); }
         public static byte[] DecodeBase64Url(string base64Url) { return ByteArrayHelper.FromBase64Url(base64Url); }
         public static byte[] Encode(int format, byte[] data, int offset, int count) { return ByteArrayHelper.Transcode(format, data, offset, count, true); }
@@ -155,12 +155,12 @@ namespace CloudStorage2
         public static byte[] EncodeBytes(int format, byte[] data, int offset, int count, bool upperCase) { return ByteArrayHelper.EncodeFormat(format, ByteArrayHelper.CopyBytes(data, offset, count), upperCase); }
         public static string FormatLogText(byte[] data) { return ByteArrayHelper.ToRawString(data); }
         public static byte[] DecodePemOrBase64(byte[] data, string label) { return ByteArrayHelper.PemOrBase64(data, label); }
-        public static bool fV(byte[] data) { return ByteArrayHelper.IsBinary(data); }
-        public static bool tO(byte[] data) { return ByteArrayHelper.IsPrintable(data); }
-        public static int tE(byte[] data) { return ByteArrayHelper.ReadInt32(data); }
-        public static int fM(string hex) { return ByteArrayHelper.ParseHex(hex); }
-        public static string fO(byte[] data) { return ByteArrayHelper.RawText(data); }
-        public static string E(byte[] data) { return ByteArrayHelper.Utf8Text(data); }
+        public static bool IsBinary(byte[] data) { return ByteArrayHelper.IsBinary(data); }
+        public static bool IsPrintable(byte[] data) { return ByteArrayHelper.IsPrintable(data); }
+        public static int ReadInt32(byte[] data) { return ByteArrayHelper.ReadInt32(data); }
+        public static int ParseHex(string hex) { return ByteArrayHelper.ParseHex(hex); }
+        public static string RawText(byte[] data) { return ByteArrayHelper.RawText(data); }
+        public static string TextFromUtf8(byte[] data) { return ByteArrayHelper.Utf8Text(data); }
         public static bool IsUnsignedForm(byte[] data) { return ByteArrayHelper.IsUnsignedForm(data); }
         public static byte[] PrependZeros(int count, byte[] data) { return ByteArrayHelper.PrependZeros(count, data); }
         public static byte[] FormatPem(byte[] der, string label, int dashes, int lineLength, string headers) { return ByteArrayHelper.FormatPem(der, label, dashes, lineLength, headers); }

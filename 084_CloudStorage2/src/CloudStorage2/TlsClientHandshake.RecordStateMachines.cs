@@ -582,7 +582,7 @@ namespace CloudStorage2
 						// Needs at least 4 bytes so the 3-byte length after the type byte can be
 						// read; e.g. 9 remaining bytes with length 5 form one whole 9-byte
 						// message.
-						this.recordLength = StringUtil.C(this.buffer.GetSegment(this.buffer.GetPosition() + 1, 3), 0, 3);
+						this.recordLength = StringUtil.ReadInt32BigEndian(this.buffer.GetSegment(this.buffer.GetPosition() + 1, 3), 0, 3);
 						// A partial message stays in the buffer and is saved to pendingBytes
 						// below, to be joined with the next input.
 						if (this.buffer.Remaining() < this.recordLength + 4)

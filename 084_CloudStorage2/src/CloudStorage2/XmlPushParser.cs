@@ -1361,7 +1361,7 @@ namespace CloudStorage2 {
                     // '#x' gives a hex reference and '#' a decimal one. Values above 0xFFFF are
                     // truncated by the cast to char.
                     if (source[start + 1] == 'x') {
-                        result.Add((char)StringUtil.fM(source.ToString(start + 2, end - (start + 2))));
+                        result.Add((char)StringUtil.ParseHex(source.ToString(start + 2, end - (start + 2))));
                     }
                     else {
                         result.Add((char)int.Parse(source.ToString(start + 1, end - (start + 1))));

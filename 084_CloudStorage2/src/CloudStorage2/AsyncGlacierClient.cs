@@ -1093,7 +1093,7 @@ namespace CloudStorage2 {
                 if (colon >= 0) {
                     header = new NameValue();
                     header.SetFirstAt(value.AsString(), colon);
-                    value.Vl(colon + 1);
+                    value.DropFirst(colon + 1);
                     value.TrimWhiteSpace();
                     header.SetSecond(value.AsString());
                     RequestHeaders2.Add(header);

@@ -170,7 +170,7 @@ namespace CloudStorage2 {
                     // Otherwise the raw text from the listing is kept.
                     if (this.encodeBlockIds) {
                         ((TransferEngine)this).ContentBuffer.SetTo(((XmlNavigatorBase)this).GetProgressStep());
-                        ((TransferEngine)this).ContentBuffer.S();
+                        ((TransferEngine)this).ContentBuffer.TrimBoth();
                         currentBlock.SetLabel(((TransferEngine)this).ContentBuffer.AsString());
                     }
                     else {

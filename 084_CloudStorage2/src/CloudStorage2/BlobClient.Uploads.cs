@@ -78,7 +78,7 @@ namespace CloudStorage2
       // The block id builder is cleared first so an id from an earlier block cannot carry over.
       BlockWriter.Reset();
       if (encodeBlockIds)
-        BlockWriter.Z(BlockName, GetCharCount(BlockName));
+        BlockWriter.AddUpTo(BlockName, GetCharCount(BlockName));
       else
         BlockWriter.SetTo(BlockName);
       AddCustomHeader("blockid", BlockWriter.AsString());

@@ -16,48 +16,48 @@ namespace CloudStorage2
 			/// applies to which type swaps with quicConnection.GetCharsetName(). The id is allowed only while
 			/// the number of open streams of that type is below that limit.
 			/// </summary>
-			private bool IsWithinLimit(long a)
+			private bool IsWithinLimit(long streamId)
 			{
-				int num = (int)(a & 3L);
-				int num2 = CountOfType(num);
-				long num3 = 0L;
-				if (num == 0)
+				int type = (int)(streamId & 3L);
+				int openCount = CountOfType(type);
+				long limit = 0L;
+				if (type == 0)
 				{
-					num3 = (this.quicConnection.GetCharsetName() ? this.GetLimitC() : this.GetLimitA());
+					limit = (this.quicConnection.GetCharsetName() ? this.GetLimitC() : this.GetLimitA());
 				}
-				else if (num == 1)
+				else if (type == 1)
 				{
-					num3 = (this.quicConnection.GetCharsetName() ? this.GetLimitA() : this.GetLimitC());
+					limit = (this.quicConnection.GetCharsetName() ? this.GetLimitA() : this.GetLimitC());
 				}
-				else if (num == 2)
+				else if (type == 2)
 				{
-					num3 = (this.quicConnection.GetCharsetName() ? this.GetLimitD() : this.GetLimitB());
+					limit = (this.quicConnection.GetCharsetName() ? this.GetLimitD() : this.GetLimitB());
 				}
-				else if (num == 3)
+				else if (type == 3)
 				{
-					num3 = (this.quicConnection.GetCharsetName() ? this.GetLimitB() : this.GetLimitD());
+					limit = (this.quicConnection.GetCharsetName() ? this.GetLimitB() : this.GetLimitD());
 				}
 				// All limits start at zero, so every CreateEntry returns null until a setter
 				// raises the matching limit.
-				return (long)num2 < num3;
+				return (long)openCount < limit;
 			}
 
 			/// <summary>
 			/// Counts only streams still in the table; retired ids do not count toward a limit.
 			/// </summary>
-			private int CountOfType(int a)
+			private int CountOfType(int type)
 			{
-				int num = 0;
+				int count = 0;
 				System.Collections.IEnumerator enumerator = ThreadWaiter.KeysOf(this.streams);
 				while (enumerator.MoveNext())
 				{
-					long num2 = (long)enumerator.Current;
-					if ((num2 & 3L) == (long)a)
+					long id = (long)enumerator.Current;
+					if ((id & 3L) == (long)type)
 					{
-						num++;
+						count++;
 					}
 				}
-				return num;
+				return count;
 			}
 
 			private long NextId(bool a, bool b)
@@ -80,7 +80,7 @@ namespace CloudStorage2
 				return num;
 			}
 
-			public SequenceCache(QuicConnection a)
+			public SequenceCache(QuicConnection connection)
 			{
 				this.streams = new System.Collections.Hashtable();
 				this.nextSequence = new long[4];
@@ -90,7 +90,7 @@ namespace CloudStorage2
 				this.limitB = 0L;
 				this.limitC = 0L;
 				this.limitD = 0L;
-				this.quicConnection = a;
+				this.quicConnection = connection;
 			}
 
 			public QuicStream CreateFromFlags(bool a, bool b)
@@ -102,20 +102,20 @@ namespace CloudStorage2
 			/// <summary>
 			/// Returns null, and stores nothing, when the type is already at its limit.
 			/// </summary>
-			public QuicStream CreateEntry(long a)
+			public QuicStream CreateEntry(long streamId)
 			{
-				if (!this.IsWithinLimit(a))
+				if (!this.IsWithinLimit(streamId))
 				{
 					return null;
 				}
-				QuicStream stream = new QuicStream(this.quicConnection, a);
-				ThreadWaiter.Store(this.streams, a, stream);
+				QuicStream stream = new QuicStream(this.quicConnection, streamId);
+				ThreadWaiter.Store(this.streams, streamId, stream);
 				return stream;
 			}
 
-			public QuicStream GetEntry(long a)
+			public QuicStream GetEntry(long streamId)
 			{
-				return (QuicStream)ThreadWaiter.Lookup(this.streams, a);
+				return (QuicStream)ThreadWaiter.Lookup(this.streams, streamId);
 			}
 
 			public ObjectList GetAllEntries()
@@ -132,10 +132,10 @@ namespace CloudStorage2
 			/// <summary>
 			/// The id is kept in the retired list so IsRetired can still report it after removal.
 			/// </summary>
-			public void RemoveEntry(long a)
+			public void RemoveEntry(long streamId)
 			{
-				this.streams.Remove(a);
-				this.retired.Add(a);
+				this.streams.Remove(streamId);
+				this.retired.Add(streamId);
 			}
 
 			public void ClearAll()
@@ -151,12 +151,12 @@ namespace CloudStorage2
 			/// <summary>
 			/// Linear scan; the retired list only grows, so this slows as more streams close.
 			/// </summary>
-			public bool IsRetired(long a)
+			public bool IsRetired(long streamId)
 			{
 				for (int i = 0; i < this.retired.Count; i++)
 				{
 					long num = (long)this.retired[i];
-					if (num == a)
+					if (num == streamId)
 					{
 						return true;
 					}
@@ -169,9 +169,9 @@ namespace CloudStorage2
 				return this.limitA;
 			}
 
-			public void SetLimitA(long a)
+			public void SetLimitA(long value)
 			{
-				this.limitA = a;
+				this.limitA = value;
 			}
 
 			public long GetLimitB()
@@ -179,9 +179,9 @@ namespace CloudStorage2
 				return this.limitB;
 			}
 
-			public void SetLimitB(long a)
+			public void SetLimitB(long value)
 			{
-				this.limitB = a;
+				this.limitB = value;
 			}
 
 			public long GetLimitC()
@@ -189,9 +189,9 @@ namespace CloudStorage2
 				return this.limitC;
 			}
 
-			public void SetLimitC(long a)
+			public void SetLimitC(long value)
 			{
-				this.limitC = a;
+				this.limitC = value;
 			}
 
 			public long GetLimitD()
@@ -199,9 +199,9 @@ namespace CloudStorage2
 				return this.limitD;
 			}
 
-			public void SetLimitD(long a)
+			public void SetLimitD(long value)
 			{
-				this.limitD = a;
+				this.limitD = value;
 			}
 	}
 }

@@ -26,7 +26,7 @@ namespace CloudStorage2
 		public string GetValue() { return text.ToString(); }
 		public string Value() { return text.ToString(); }
 		public string ToText() { return text.ToString(); }
-		public string Va() { return text.ToString(); }
+		public string AsText() { return text.ToString(); }
 		public int CharCount() { return text.Length; }
 		public int Length() { return text.Length; }
 		public int GetLength() { return text.Length; }
@@ -65,7 +65,7 @@ namespace CloudStorage2
 
 		// appending
 		public void Add(string value) { text.Append(value); }
-		public void Z(string value, int length) { Add(value, length); }
+		public void AddUpTo(string value, int length) { Add(value, length); }
 		public void Add(string value, int length) { if (value != null) text.Append(value, 0, Math.Min(length, value.Length)); }
 		public void Add(byte[] value, int length) { text.Append(FromBytes(value, length)); }
 		public int Append(string value) { text.Append(value); return text.Length; }
@@ -129,7 +129,7 @@ namespace CloudStorage2
 		public void SetSubstring(int begin, int end) { KeepRange(begin, end); }
 		/// <summary>Drops the first count chars.</summary>
 		public void DropStart(int count) { text.Remove(0, Math.Min(Math.Max(count, 0), text.Length)); }
-		public void Vl(int count) { DropStart(count); }
+		public void DropFirst(int count) { DropStart(count); }
 		public void KeepFrom(int start) { DropStart(start); }
 		public void RemoveFirst(int count) { DropStart(count); }
 		public void RemovePrefix(int count) { DropStart(count); }
@@ -147,7 +147,7 @@ namespace CloudStorage2
 		public void TrimWhiteSpace() { SetTo(text.ToString().Trim()); }
 		public void TrimSpaces() { TrimWhiteSpace(); }
 		public void Strip() { TrimWhiteSpace(); }
-		public void S() { TrimWhiteSpace(); }
+		public void TrimBoth() { TrimWhiteSpace(); }
 		public void Trim() { TrimWhiteSpace(); }
 		public void Normalize() { TrimWhiteSpace(); }
 		/// <summary>Strips the char from both ends.</summary>

@@ -13,13 +13,13 @@ namespace CloudStorage2
 				int[] result;
 				if (this.ExtensionType == 43)
 				{
-					PacketBuffer dW = new PacketBuffer(Data);
-					if (dW.Remaining() < 1)
+					PacketBuffer reader = new PacketBuffer(Data);
+					if (reader.Remaining() < 1)
 					{
 						throw new CodecException("Malformed handshake message.");
 					}
-					int listLength = dW.ReadByte();
-					if (listLength > dW.Remaining())
+					int listLength = reader.ReadByte();
+					if (listLength > reader.Remaining())
 					{
 						throw new CodecException("Malformed handshake message.");
 					}
@@ -29,7 +29,7 @@ namespace CloudStorage2
 					int i = num;
 					while (i <= num2)
 					{
-						array[i] = dW.ReadInt16() & 65535;
+						array[i] = reader.ReadInt16() & 65535;
 						i++;
 					}
 					result = array;
@@ -68,20 +68,20 @@ namespace CloudStorage2
 				if (this.ExtensionType == 16)
 				{
 					string text = "";
-					PacketBuffer dW = new PacketBuffer(this.Data);
-					if (dW.Remaining() < 2)
+					PacketBuffer reader = new PacketBuffer(this.Data);
+					if (reader.Remaining() < 2)
 					{
 						throw new CodecException("Malformed handshake message.");
 					}
-					int num = dW.ReadUInt16();
-					if (num > dW.Remaining())
+					int bytesLeft = reader.ReadUInt16();
+					if (bytesLeft > reader.Remaining())
 					{
 						throw new CodecException("Malformed handshake message.");
 					}
-					while (num > 0)
+					while (bytesLeft > 0)
 					{
-						int num2 = dW.ReadByte();
-						if (num2 > num - 1 || num2 > dW.Remaining())
+						int nameLength = reader.ReadByte();
+						if (nameLength > bytesLeft - 1 || nameLength > reader.Remaining())
 						{
 							throw new CodecException("Malformed handshake message.");
 						}
@@ -89,8 +89,8 @@ namespace CloudStorage2
 						{
 							text += ",";
 						}
-						text += StringUtil.Utf8Text(dW.ReadBytes(num2));
-						num = num - num2 - 1;
+						text += StringUtil.Utf8Text(reader.ReadBytes(nameLength));
+						bytesLeft = bytesLeft - nameLength - 1;
 					}
 					result = text;
 				}

@@ -108,9 +108,9 @@ namespace CloudStorage2
 		public void SetUseTcpForKdc(bool value) { SetUseTcp(value); }
 		public string GetCredentialCacheFile() { return GetCachePath(); }
 		public void SetCredentialCacheFile(string value) { SetCachePath(value); }
-		public new string GetClientRealm() { return realm; }
+		public string GetClientRealm() { return realm; }
 		public void SetClientRealm(string value) { SetRealmName(value); }
-		public new string GetServiceRealm() { return tgsRealm; }
+		public string GetServiceRealm() { return tgsRealm; }
 		public int GetKdcTicketOptions() { return GetTicketFlags(); }
 		public void SetKdcTicketOptions(int value) { SetTicketFlags(value); }
 		public void SetServiceRealm(string value) { SetTgsRealm(value); }

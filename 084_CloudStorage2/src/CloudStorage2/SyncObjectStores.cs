@@ -358,11 +358,11 @@ namespace CloudStorage2 {
 		public NineProvider(object owner, object syncRoot, CloudTransferClient client) : base(owner, syncRoot) {
 		}
 
-		public new void DeleteAt(string path) { DeletePath(path); }
-		public new void DownloadAt(string path) { DownloadPath(path); }
+		public void DeleteAt(string path) { DeletePath(path); }
+		public void DownloadAt(string path) { DownloadPath(path); }
 		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
 		public void MakeDirectoryAt(string path) { MakeDirectoryPath(path); }
-		public new void RemoveDirectoryAt(string path) { RemoveDirectoryPath(path); }
+		public void RemoveDirectoryAt(string path) { RemoveDirectoryPath(path); }
 		public void RenameAt(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for GoogleStorage."); }
 		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
 		public void CopyAt(string path, string destination) { CopyPath(path, destination); }
@@ -376,10 +376,10 @@ namespace CloudStorage2 {
 		}
 
 		public void DeleteAt(string path) { DeletePath(path); }
-		public new void DownloadAt(string path) { DownloadPath(path); }
+		public void DownloadAt(string path) { DownloadPath(path); }
 		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
 		public void MakeDirectoryAt(string path) { MakeDirectoryPath(path); }
-		public new void RemoveDirectoryAt(string path) { RemoveDirectoryPath(path); }
+		public void RemoveDirectoryAt(string path) { RemoveDirectoryPath(path); }
 		public void RenameAt(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for IBMStorage."); }
 		public void UploadAt(string path, bool overwrite) { UploadPath(path, overwrite); }
 		public void CopyAt(string path, string destination) { CopyPath(path, destination); }
@@ -392,7 +392,7 @@ namespace CloudStorage2 {
 		public FourteenProvider(object owner, object syncRoot, CloudTransferClient client) : base(owner, syncRoot, 9) {
 		}
 
-		public new void DeleteAt(string path) { DeletePath(path); }
+		public void DeleteAt(string path) { DeletePath(path); }
 		public void DownloadAt(string path) { DownloadPath(path); }
 		public void ListAt(string path, bool recursive) { ListPath(path, recursive); }
 		public void MakeDirectoryAt(string path) { MakeDirectoryPath(path); }

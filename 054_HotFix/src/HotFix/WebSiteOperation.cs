@@ -198,8 +198,7 @@ namespace HotFix
         {
             SiteState result = SiteState.Unknown;
 
-            int serverstate = state;
-            switch (serverstate)
+            switch (state)
             {
                 case 1:
                     result = SiteState.Starting;
@@ -235,8 +234,7 @@ namespace HotFix
         static SiteState GetSiteState(ObjectState state)
         {
             SiteState result = SiteState.Unknown;
-            ObjectState serverstate = state;
-            switch (serverstate)
+            switch (state)
             {
                 case ObjectState.Starting:
                     result = SiteState.Starting;

@@ -58,7 +58,7 @@ namespace GRPCClient.ThreadManager
             {
                 // Stores the native thread id, not a handle. GetThreadTime later casts it back to
                 // uint.
-                gRPCClientThread.UnmanagedThreadPtr = (IntPtr)(GetCurrentThreadId());
+                gRPCClientThread.UnmanagedThreadPtr = (IntPtr)GetCurrentThreadId();
                 GRPCClientThreadManager.AddThread(gRPCClientThread); // Has to be called after we've set the UnmanagedThreadId value as it uses it to index internal lists
 
                 try

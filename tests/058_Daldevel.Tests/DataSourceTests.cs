@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Xunit;
 
 namespace Daldevel.Tests
@@ -43,6 +44,22 @@ namespace Daldevel.Tests
                 Assert.Contains("AllowOfflineMode = True", output);
                 Assert.Contains("> roaming Favorites\nServers", output);
                 Assert.Equal(0, client.ExitCode);
+            }
+        }
+
+        [Fact]
+        public void SqliteSettingsHistoryListsTheSavedSettings()
+        {
+            using (var client = new Client())
+            {
+                var dataSource = new SQLiteConnectionDataSource { Name = "Local", FileName = Path.Combine(client.Folder, "entries.db") };
+                dataSource.UpgradeSchema();
+                dataSource.SaveDataSourceSettings(dataSource.GetDataSourceSettings());
+
+                var history = dataSource.GetDataSourceSettingHistories();
+
+                Assert.NotEmpty(history);
+                Assert.False(history[0].EventProcessed);
             }
         }
 

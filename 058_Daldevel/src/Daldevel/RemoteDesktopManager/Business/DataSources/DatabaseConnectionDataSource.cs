@@ -269,7 +269,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
         public override DataSourceSettingHistoryEntity[] GetDataSourceSettingHistories()
         {
-            string sql = "select ID, ModifiedDate, ModifiedUserName, ModifiedLoggedUserName, Data from " + SQLTablePrefix + @"tbDataSourceSetting order by ModifiedDate desc";
+            string sql = "select ID, ModifiedDate, ModifiedUserName, ModifiedLoggedUserName, Data, EventProcessed from " + SQLTablePrefix + @"tbDataSourceSetting order by ModifiedDate desc";
             DataTable dt = this.GetData(sql);
             dt.TableName = "tbDataSourceSetting";
 
@@ -279,7 +279,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             {
                 list.Add(new DataSourceSettingHistoryEntity()
                 {
-                    ID = (int)row["ID"],
+                    ID = Convert.ToInt32(row["ID"]),
                     ModifiedDate = (DateTime)row["ModifiedDate"],
                     ModifiedUserName = row["ModifiedUserName"].ToString(),
                     ModifiedLoggedUserName = row["ModifiedLoggedUserName"].ToString(),

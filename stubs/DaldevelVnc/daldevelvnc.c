@@ -101,7 +101,7 @@ void transport_layer_free(Transport *t) { free(t); }
 
 void *access_rights_new(void) { return calloc(1, sizeof(AccessRights)); }
 void access_rights_free(AccessRights *r) { free(r); }
-bool access_rights_get_flag(AccessRights *r, uint8_t mask) { return mask && (r->flags & mask) == mask; }
+bool access_rights_get_flag(AccessRights *r, uint32_t mask) { return mask && (r->flags & mask) == mask; }
 bool access_rights_is_empty(AccessRights *r) { return r->flags == 0; }
 void access_rights_copy(AccessRights *dst, AccessRights *src) { *dst = *src; }
 

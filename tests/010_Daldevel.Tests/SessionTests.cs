@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using Daldevel.Ard;
 using Daldevel.Ard.Native;
@@ -175,6 +176,22 @@ namespace Daldevel.Ard.Tests
             Assert.True(connected.WaitOne(10000));
             Assert.True(session.SendPowerManagementCommand(Unattended.PowerManagement.Restart));
             Assert.True(disconnected.WaitOne(5000));
+        }
+
+        [Fact]
+        public void RightsAboveTheLowByteAreRead()
+        {
+            IntPtr native = Marshal.AllocHGlobal(4);
+            try
+            {
+                Marshal.WriteInt32(native, unchecked((int)0x80000101));
+                Assert.Equal(AccessRights.AccessRightsFlags.Chat | AccessRights.AccessRightsFlags.ObserverAndControlInverted | AccessRights.AccessRightsFlags.Encrypted,
+                    new AccessRights(native).Flags);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(native);
+            }
         }
 
         [Theory]

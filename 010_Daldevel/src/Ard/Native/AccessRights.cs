@@ -10,7 +10,7 @@ namespace Daldevel.Ard.Native
     {
         public AccessRightsFlags Flags { get; private set; }
 
-        private bool GetFlag(byte mask) => Ffi.GetFlag(Handle, mask);
+        private bool GetFlag(uint mask) => Ffi.GetFlag(Handle, mask);
 
         /// <summary>
         /// Makes a new owned native object and copies the source into it, so this copy is freed on
@@ -35,7 +35,7 @@ namespace Daldevel.Ard.Native
                 // Each flag is probed separately through the native getter and OR-ed into Flags.
                 foreach (AccessRightsFlags e in Enum.GetValues(typeof(AccessRightsFlags)))
                 {
-                    if (GetFlag((byte)e))
+                    if (GetFlag((uint)e))
                     {
                         Flags |= e;
                     }
@@ -114,8 +114,8 @@ namespace Daldevel.Ard.Native
             /// </summary>
             [DllImport("DaldevelVnc.dylib", CallingConvention = CallingConvention.Cdecl)]
             [return: MarshalAs(UnmanagedType.U1)]
-            internal static extern bool access_rights_get_flag(IntPtr ctx, byte mask);
-            internal static bool GetFlag(IntPtr ctx, byte mask) => access_rights_get_flag(ctx, mask);
+            internal static extern bool access_rights_get_flag(IntPtr ctx, uint mask);
+            internal static bool GetFlag(IntPtr ctx, uint mask) => access_rights_get_flag(ctx, mask);
 
             /// <summary>
             /// Same one-byte bool marshalling as the flag getter.

@@ -406,6 +406,12 @@ namespace dradaria.agent.module.WinEventLogModule
                     }
                 }
             }
+            // The saved record was never met (the log was cleared or rolled over), so the next scan
+            // reads from the start instead of skipping every record again.
+            if (!useSignature)
+            {
+                firstSignatureSeen = "0";
+            }
             if (Logger.IsWarnEnabled)
             {
                 Logger.WarnFormat("Stop reading records: no more events avaliable or limit reached");

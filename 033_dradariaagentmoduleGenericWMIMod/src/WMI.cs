@@ -54,8 +54,8 @@ namespace dradaria.agent.module.GenericWMIModule
                 // The first call has already parsed the task and cleared its first-scan flag, so
                 // this second call reads the cached matrix and compares against the old values
                 // stored by the first pass. A second WaitForNextPollingException here is not
-                // caught.
-                returnData = ExecuteWMITask(ref taskParameter, false);
+                // caught; a COM error gives a 201 response, as after the COM retry below.
+                returnData = ExecuteWMITask(ref taskParameter, true);
             }
             catch (COMExceptionSpecialHandlingRequired ex)
             {

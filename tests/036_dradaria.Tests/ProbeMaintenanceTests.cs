@@ -129,6 +129,25 @@ namespace dradaria.tunnel.Tests
         }
 
         [Fact]
+        public void SharedFolderDescriptionHoldingOtherTypesIsNotRead()
+        {
+            string source = Path.Combine(agent.Data, "foreign-source"), destination = Path.Combine(agent.Data, "foreign-destination");
+            Directory.CreateDirectory(source);
+            Directory.CreateDirectory(destination);
+            File.WriteAllText(Path.Combine(source, "module.dll"), "new module");
+            Hashtable info = new Hashtable { { "SourceDirectory", source }, { "DestDirectory", destination }, { "FileList", new[] { "module.dll" } }, { "Origin", new Uri("http://127.0.0.1/update") } };
+            string description = Path.Combine(shared, "foreign.xml");
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new SoapFormatter().Serialize(stream, info);
+                File.WriteAllBytes(description, stream.ToArray());
+            }
+
+            AgentFixture.WaitFor(() => !File.Exists(description), 120, "the description removed");
+            Assert.False(File.Exists(Path.Combine(destination, "module.dll")));
+        }
+
+        [Fact]
         public void CodeDropAppliedByTheProbeServiceIsReportedByTheAgent()
         {
             string staging = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Temp", "CodeDropTmp");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.IO;
 using System.ServiceProcess;
@@ -102,6 +103,7 @@ namespace dradaria.agent.UpdateClient
                         using (FileStream fstream = new FileStream(finfo.FullName, FileMode.Open))
                         {
                             SoapFormatter sFormatter = new SoapFormatter();
+                            sFormatter.Binder = new UpdateInfoBinder();
                             Hashtable info = (Hashtable)sFormatter.Deserialize(fstream);
 
                             UpdateInfo uInfo = new UpdateInfo(info, finfo.FullName);
@@ -143,6 +145,20 @@ namespace dradaria.agent.UpdateClient
             }
 
         }   // end of update
+
+        /// <summary>
+        /// Binds only the types an update description holds: a Hashtable of strings and string arrays.
+        /// </summary>
+        private class UpdateInfoBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = typeof(Hashtable).Assembly.GetType(typeName);
+                if (type != typeof(Hashtable) && type != typeof(String) && type != typeof(String[]) && type != typeof(Object[]))
+                    throw new SerializationException("Unexpected type in update description: " + typeName);
+                return type;
+            }
+        }
 
 
         /// <summary>

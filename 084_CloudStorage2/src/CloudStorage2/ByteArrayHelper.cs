@@ -363,8 +363,8 @@ namespace CloudStorage2
         public static byte[] Int32Bytes(int value) { return new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value }; }
         public static byte[] FromInt(int value) { return Int32Bytes(value); }
 
-        /// <summary>A four-byte value, most significant byte first.</summary>
-        public static int ReadInt32(byte[] data) { return (int)ReadNumber(data, 0, 4, true); }
+        /// <summary>A value of up to four bytes, most significant byte first.</summary>
+        public static int ReadInt32(byte[] data) { return (int)ReadNumber(data, 0, data.Length, true); }
         public static int ToInt32(byte[] data) { return ReadInt32(data); }
 
         /// <summary>A hexadecimal number (a character reference such as "&amp;#x41;").</summary>

@@ -173,6 +173,52 @@ namespace CloudStorage2.Tests
             Assert.Equal(new byte[] { 0x12, 0x34 }, (byte[])parsed.SerialNumbers[0]);
         }
 
+        private static Org.BouncyCastle.X509.X509Certificate Issue(string subject, AsymmetricCipherKeyPair key, string issuer, AsymmetricCipherKeyPair signer, bool ocspSigning)
+        {
+            X509V3CertificateGenerator builder = new X509V3CertificateGenerator();
+            builder.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
+            builder.SetSubjectDN(new X509Name(subject));
+            builder.SetIssuerDN(new X509Name(issuer));
+            builder.SetNotBefore(DateTime.UtcNow.AddDays(-1));
+            builder.SetNotAfter(DateTime.UtcNow.AddDays(1));
+            builder.SetPublicKey(key.Public);
+            if (ocspSigning)
+            {
+                builder.AddExtension(X509Extensions.ExtendedKeyUsage, false, new ExtendedKeyUsage(KeyPurposeID.id_kp_OCSPSigning));
+            }
+            return builder.Generate(new Asn1SignatureFactory("SHA256WITHRSA", signer.Private));
+        }
+
+        [Fact]
+        public void OcspResponseIsTakenOnlyFromAResponderTheIssuerSigned()
+        {
+            AsymmetricCipherKeyPair caKey = NewKey();
+            AsymmetricCipherKeyPair responderKey = NewKey();
+            Org.BouncyCastle.X509.X509Certificate ca = Issue("CN=Storage Test CA", caKey, "CN=Storage Test CA", caKey, false);
+            Org.BouncyCastle.X509.X509Certificate leaf = Issue("CN=Storage Test Leaf", NewKey(), "CN=Storage Test CA", caKey, false);
+            Org.BouncyCastle.X509.X509Certificate delegated = Issue("CN=Storage Test Responder", responderKey, "CN=Storage Test CA", caKey, true);
+            // Named like the CA, but signed by its own key only.
+            Org.BouncyCastle.X509.X509Certificate forged = Issue("CN=Storage Test CA", responderKey, "CN=Storage Test CA", responderKey, true);
+            Func<Org.BouncyCastle.X509.X509Certificate, byte[]> respond = responder =>
+            {
+                Org.BouncyCastle.Ocsp.BasicOcspRespGenerator basic = new Org.BouncyCastle.Ocsp.BasicOcspRespGenerator(new Org.BouncyCastle.Ocsp.RespID(responder.SubjectDN));
+                basic.AddResponse(new Org.BouncyCastle.Ocsp.CertificateID(Org.BouncyCastle.Ocsp.CertificateID.HashSha1, ca, leaf.SerialNumber), Org.BouncyCastle.Ocsp.CertificateStatus.Good);
+                return new Org.BouncyCastle.Ocsp.OCSPRespGenerator().Generate(0, basic.Generate(new Asn1SignatureFactory("SHA256WITHRSA", responderKey.Private), new[] { responder }, DateTime.UtcNow)).GetEncoded();
+            };
+            OcspRequest request = new OcspRequest();
+            request.SetIssuerKeyHash(ca.GetEncoded());
+            request.AddSerialNumber(leaf.GetEncoded());
+            OcspClient client = new OcspClient();
+            client.SetIssuerCertificate(ca.GetEncoded());
+            client.AddSerialNumber(leaf.GetEncoded());
+
+            request.ParseResponse(respond(delegated));
+            client.ParseResponse(respond(delegated));
+
+            Assert.Throws<CryptoException>(() => request.ParseResponse(respond(forged)));
+            Assert.Throws<CodecException>(() => client.ParseResponse(respond(forged)));
+        }
+
         [Fact]
         public void SubjectAltNamesBesideADirectoryNameAreRead()
         {

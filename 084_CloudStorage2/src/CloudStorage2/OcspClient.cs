@@ -364,7 +364,7 @@ namespace CloudStorage2 {
             try {
                 Certificate2 signerCertificate = new Certificate2(signer);
                 Certificate2 issuerCertificate = new Certificate2(issuer);
-                bool signerIsIssuer = CertificateIssuer.ContainsDistinguishedName(signerCertificate.GetSubjectName(), issuerCertificate.GetSubjectName());
+                bool signerIsIssuer = StringUtil.SameBytes(signer, issuer);
                 if (!signerIsIssuer) {
                     string usage = signerCertificate.GetEnhancedKeyUsage();
                     // This usage value marks certificates allowed to sign OCSP responses.
@@ -373,7 +373,7 @@ namespace CloudStorage2 {
                         throw new CodecException(280, "Untrusted certificate is used to sign the response");
                     }
 
-                    bool subjectMismatch = !CertificateIssuer.ContainsDistinguishedName(signerCertificate.GetSubjectDisplay(), issuerCertificate.GetSubjectName());
+                    bool subjectMismatch = !CertificateIssuer.ContainsDistinguishedName(signerCertificate.GetSubjectDisplay(), issuerCertificate.GetSubjectName()) || !CertificateIssuer.VerifyEncodedCertificate(signer, issuer);
                     if (subjectMismatch) {
                         throw new CodecException(280, "Untrusted certificate is used to sign the response");
                     }

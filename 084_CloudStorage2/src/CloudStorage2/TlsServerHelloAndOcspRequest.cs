@@ -390,13 +390,13 @@ namespace CloudStorage2 {
 			try {
 				Certificate4 responder = new Certificate4(certificate);
 				Certificate4 issuer = new Certificate4(issuer_certificate);
-				if (KeyCertificateCodec.ContainsDistinguishedName(responder.GetSubjectName(), issuer.GetSubjectName())) {
+				if (ByteArrayHelper.BytesEqual(certificate, issuer_certificate)) {
 					return;
 				}
 				// verify OCSPResponder is certified by issuer
 				string eu = responder.GetExtendedKeyUsage();
 				if (!eu.Contains("1.3.6.1.5.5.7.3.9")) throw new CryptoException(280, "Untrusted certificate is used to sign the response");
-				if (!KeyCertificateCodec.ContainsDistinguishedName(responder.GetIssuerName(), issuer.GetSubjectName())) throw new CryptoException(280, "Untrusted certificate is used to sign the response");
+				if (!KeyCertificateCodec.ContainsDistinguishedName(responder.GetIssuerName(), issuer.GetSubjectName()) || !KeyCertificateCodec.IsCertificateSignedBy(certificate, issuer_certificate)) throw new CryptoException(280, "Untrusted certificate is used to sign the response");
 			} catch (System.Exception) {
 				throw new CryptoException(280, "Failed to verify the signing certificate");
 			}

@@ -220,6 +220,31 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task RevocationListIsRefusedWhenTheIssuerToCheckItsSignatureIsMissing()
+        {
+            AsymmetricCipherKeyPair forger = NewKey();
+            X509V2CrlGenerator crl = new X509V2CrlGenerator();
+            crl.SetIssuerDN(new X509Name("CN=Storage Test CA"));
+            crl.SetThisUpdate(DateTime.UtcNow.Date);
+            byte[] forged = crl.Generate(new Asn1SignatureFactory("SHA256WITHRSA", forger.Private)).GetEncoded();
+            using (LoopbackServer server = new LoopbackServer("HTTP/1.1 200 OK\r\nContent-Length: " + forged.Length + "\r\nConnection: close\r\n\r\n" + System.Text.Encoding.GetEncoding(28591).GetString(forged)))
+            {
+                X509V3CertificateGenerator builder = new X509V3CertificateGenerator();
+                builder.SetSerialNumber(BigInteger.ValueOf(0x1234));
+                builder.SetSubjectDN(new X509Name("CN=Storage Test Leaf"));
+                builder.SetIssuerDN(new X509Name("CN=Storage Test CA"));
+                builder.SetNotBefore(DateTime.UtcNow.AddDays(-1));
+                builder.SetNotAfter(DateTime.UtcNow.AddDays(1));
+                builder.SetPublicKey(forger.Public);
+                DistributionPointName url = new DistributionPointName(new BcGeneralNames(new BcGeneralName(BcGeneralName.UniformResourceIdentifier, "http://127.0.0.1:" + server.Port + "/ca.crl")));
+                builder.AddExtension(X509Extensions.CrlDistributionPoints, false, new CrlDistPoint(new[] { new DistributionPoint(url, null, null) }));
+                Certificate2 leaf = new Certificate2(builder.Generate(new Asn1SignatureFactory("SHA256WITHRSA", NewKey().Private)).GetEncoded());
+
+                await Assert.ThrowsAsync<CodecException>(() => new CertificateValidator().CheckCrlAsync(new System.Collections.Generic.List<Certificate2> { leaf }, false, null));
+            }
+        }
+
+        [Fact]
         public void SubjectAltNamesBesideADirectoryNameAreRead()
         {
             // The server-name check reads the names this way when the subject's common name differs from the host.

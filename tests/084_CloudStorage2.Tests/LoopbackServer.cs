@@ -44,7 +44,7 @@ namespace CloudStorage2.Tests
                     stream = ssl;
                 }
                 string request = await ReadRequestAsync(stream);
-                byte[] reply = Encoding.ASCII.GetBytes(response);
+                byte[] reply = Encoding.GetEncoding(28591).GetBytes(response);
                 await stream.WriteAsync(reply, 0, reply.Length);
                 await stream.FlushAsync();
                 return request;

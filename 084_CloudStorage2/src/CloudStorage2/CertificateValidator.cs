@@ -459,16 +459,15 @@ internal sealed class CertificateValidator {
 				CertificateListParser crl;
 				crl = new CertificateListParser();
 				crl.Parse(data);
-				if (issuer != null) {
-					bool flag;
-					flag = false;
-					try {
-						flag = CertificateIssuer.CheckSignature(issuer, crl.SignatureBytes, crl.TbsBytes, crl.AlgorithmParameters);
-					} catch (Exception) {
-					}
-
-					if (!flag) throw new CodecException(280, "Invalid signature over the CRL.");
+				if (issuer == null) throw new CodecException(280, "Failed to find the issuer of the certificate: " + certificate.GetSubjectName());
+				bool flag;
+				flag = false;
+				try {
+					flag = CertificateIssuer.CheckSignature(issuer, crl.SignatureBytes, crl.TbsBytes, crl.AlgorithmParameters);
+				} catch (Exception) {
 				}
+
+				if (!flag) throw new CodecException(280, "Invalid signature over the CRL.");
 
 				byte[] array;
 				array = StringUtil.FromHex(certificate.GetSignatureAlgorithm());

@@ -245,6 +245,40 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void NtlmUnsealRefusesAMessageWhoseSignatureDoesNotMatch()
+        {
+            // A message the server sealed with extended session security and key exchange, sequence number 0.
+            byte[] sealKey = Hex("00112233445566778899aabbccddeeff");
+            byte[] signKey = Hex("ffeeddccbbaa99887766554433221100");
+            byte[] plain = System.Text.Encoding.ASCII.GetBytes("issued proof key");
+            Org.BouncyCastle.Crypto.Engines.RC4Engine rc4 = new Org.BouncyCastle.Crypto.Engines.RC4Engine();
+            rc4.Init(true, new Org.BouncyCastle.Crypto.Parameters.KeyParameter(sealKey));
+            byte[] message = new byte[16 + plain.Length];
+            message[0] = 1;
+            rc4.ProcessBytes(plain, 0, plain.Length, message, 16);
+            Org.BouncyCastle.Crypto.Macs.HMac hmac = new Org.BouncyCastle.Crypto.Macs.HMac(new Org.BouncyCastle.Crypto.Digests.MD5Digest());
+            hmac.Init(new Org.BouncyCastle.Crypto.Parameters.KeyParameter(signKey));
+            hmac.BlockUpdate(new byte[4], 0, 4);
+            hmac.BlockUpdate(plain, 0, plain.Length);
+            byte[] mac = new byte[16];
+            hmac.DoFinal(mac, 0);
+            rc4.ProcessBytes(mac, 0, 8, message, 4);
+            Func<NtlmAuthenticator2> client = () =>
+            {
+                NtlmAuthenticator2 ntlm = new NtlmAuthenticator2(false, false, false);
+                System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                typeof(NtlmAuthenticator2).GetField("negotiatedFlags", flags).SetValue(ntlm, 0x40080030);
+                typeof(NtlmAuthenticator2).GetField("serverSealKey", flags).SetValue(ntlm, sealKey);
+                typeof(NtlmAuthenticator2).GetField("serverSigningKey", flags).SetValue(ntlm, signKey);
+                return ntlm;
+            };
+
+            Assert.Equal(plain, client().UnsealMessage(message, 0, new bool[1]));
+            message[20] ^= 1;
+            Assert.Throws<CryptoException>(() => client().UnsealMessage(message, 0, new bool[1]));
+        }
+
+        [Fact]
         public void SubjectAltNamesBesideADirectoryNameAreRead()
         {
             // The server-name check reads the names this way when the subject's common name differs from the host.

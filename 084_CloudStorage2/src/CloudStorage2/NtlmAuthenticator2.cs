@@ -374,7 +374,14 @@ namespace CloudStorage2
 			} // if (a server).
 			try {
 				if (seal != null) {
-					return seal.DecryptBlock (buffer, header.Length, buffer.Length-header.Length, false);
+					byte [] message = seal.DecryptBlock (buffer, header.Length, buffer.Length-header.Length, false);
+					byte [] signing_key = this.serverSide ? this.clientSigningKey : this.serverSigningKey;
+					if (signing_key != null) { // signature: HMAC-MD5 of sequence number and message, RC4-encrypted with key exchange
+						byte [] checksum = ByteArrayHelper.CopyBytes (NtlmAuthenticator2.HmacMd5 (ByteArrayHelper.Concat (ByteArrayHelper.CopyBytes (header, 12, 4), message), signing_key), 0, 8);
+						if ((this.negotiatedFlags & KeyExchange) == KeyExchange) checksum = seal.DecryptBlock (checksum, 0, 8, false);
+						if (!ByteArrayHelper.BytesEqual (checksum, ByteArrayHelper.CopyBytes (header, 4, 8))) throw new CryptoException (0, "Could not unseal message: invalid message signature.");
+					} // if (signing key).
+					return message;
 				}
 			}
 			catch (System.Exception e) {

@@ -4204,7 +4204,7 @@ namespace CloudStorage2
             ((SslEngine)stream).SetTlsOptions(certOptions);
             ((SslEngine)stream).SetServerModeFlag(serverModeFlag);
             ((SslEngine)stream).SetTrustedCaFile(serverCaCerts);
-            ((SslEngine)stream).SetTrustedCaPath(sslKeyLogFile);
+            ((SslEngine)stream).SetKeyLogFile(sslKeyLogFile);
             if (sessionObject != null && !(sessionObject is SessionEntry)) sessionObject = null;
 
             FireSSLStatus("Using internal security API.");

@@ -46,7 +46,7 @@ namespace CloudStorage2 {
 		public void SetRecordStateEnabled(bool value) {
 			recordStateEnabled = value;
 		}
-		public void SetTrustedCaPath(string value) {
+		public void SetKeyLogFile(string value) { // SSLKeyLogFile
 			keyLogFile = value;
 		}
 		public void SetTls12SupportedGroups(string value) { // TLS12SupportedCurves

@@ -83,6 +83,29 @@ namespace Daldevel.Tests
         }
 
         [Fact]
+        public void AGatewayWhoseVaultKeyIsNotFoundIsStillTakenOnTheWay()
+        {
+            using (var client = new Client())
+            {
+                File.WriteAllText(Path.Combine(client.Folder, "in.rdm"), "<?xml version=\"1.0\"?><ArrayOfConnection><Connection><Name>web01</Name><ConnectionType>SSHShell</ConnectionType><Terminal><UseSSHGateway>true</UseSSHGateway><SSHGateways><TerminalSSHGateway><Host>127.0.0.1</Host><Port>" + Port + "</Port><CredentialModeInfo><CredentialSource>Specific</CredentialSource><UserName>" + Environment.UserName + "</UserName></CredentialModeInfo><PrivateKeyType>PrivateConnection</PrivateKeyType><PrivateKeyPrivateVaultString>jump-key</PrivateKeyPrivateVaultString></TerminalSSHGateway></SSHGateways></Terminal></Connection></ArrayOfConnection>");
+                var output = client.Run(
+                    "add-sqlite Local " + Path.Combine(client.Folder, "entries.db"),
+                    "open Local",
+                    "import-rdm " + Path.Combine(client.Folder, "in.rdm"),
+                    "set web01 host 127.0.0.1:" + Port,
+                    "set web01 user " + Environment.UserName,
+                    "set web01 agent on",
+                    "set web01 command echo gateway-$((2+3))",
+                    "agent-start",
+                    "agent-add " + Path.Combine(Folder, "user"),
+                    "terminal web01");
+
+                Assert.Contains("Through " + Environment.UserName + "@127.0.0.1:" + Port, output);
+                Assert.Contains("\ngateway-5\n", output);
+            }
+        }
+
+        [Fact]
         public void TypingMacrosGoToTheOpenTerminalElseToTheKeyboard()
         {
             using (var client = new Client())

@@ -1435,14 +1435,11 @@ namespace Daldevel.RemoteDesktopManager.Managers
                                 {
                                     LogManager.LogDebug("Unable to find private credential connection");
                                 }
-
-                                // If a private vault key cannot be found, the whole setup stops
-                                // here. No jumps, forwards, proxy or terminal settings are applied
-                                // after it.
-                                return;
                             }
-
-                            connectionPk = EngineCurrencyManager.PrivateVaultEngine.FindConnection(privateKeyConnectionID);
+                            else
+                            {
+                                connectionPk = EngineCurrencyManager.PrivateVaultEngine.FindConnection(privateKeyConnectionID);
+                            }
                         }
 
                         if (connectionPk != null)

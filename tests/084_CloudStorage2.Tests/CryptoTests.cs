@@ -173,7 +173,7 @@ namespace CloudStorage2.Tests
             Assert.Equal(new byte[] { 0x12, 0x34 }, (byte[])parsed.SerialNumbers[0]);
         }
 
-        private static Org.BouncyCastle.X509.X509Certificate Issue(string subject, AsymmetricCipherKeyPair key, string issuer, AsymmetricCipherKeyPair signer, bool ocspSigning)
+        private static Org.BouncyCastle.X509.X509Certificate Issue(string subject, AsymmetricCipherKeyPair key, string issuer, AsymmetricCipherKeyPair signer, DerObjectIdentifier extension = null, Asn1Encodable value = null)
         {
             X509V3CertificateGenerator builder = new X509V3CertificateGenerator();
             builder.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
@@ -182,9 +182,9 @@ namespace CloudStorage2.Tests
             builder.SetNotBefore(DateTime.UtcNow.AddDays(-1));
             builder.SetNotAfter(DateTime.UtcNow.AddDays(1));
             builder.SetPublicKey(key.Public);
-            if (ocspSigning)
+            if (extension != null)
             {
-                builder.AddExtension(X509Extensions.ExtendedKeyUsage, false, new ExtendedKeyUsage(KeyPurposeID.id_kp_OCSPSigning));
+                builder.AddExtension(extension, false, value);
             }
             return builder.Generate(new Asn1SignatureFactory("SHA256WITHRSA", signer.Private));
         }
@@ -194,11 +194,12 @@ namespace CloudStorage2.Tests
         {
             AsymmetricCipherKeyPair caKey = NewKey();
             AsymmetricCipherKeyPair responderKey = NewKey();
-            Org.BouncyCastle.X509.X509Certificate ca = Issue("CN=Storage Test CA", caKey, "CN=Storage Test CA", caKey, false);
-            Org.BouncyCastle.X509.X509Certificate leaf = Issue("CN=Storage Test Leaf", NewKey(), "CN=Storage Test CA", caKey, false);
-            Org.BouncyCastle.X509.X509Certificate delegated = Issue("CN=Storage Test Responder", responderKey, "CN=Storage Test CA", caKey, true);
+            Org.BouncyCastle.X509.X509Certificate ca = Issue("CN=Storage Test CA", caKey, "CN=Storage Test CA", caKey);
+            Org.BouncyCastle.X509.X509Certificate leaf = Issue("CN=Storage Test Leaf", NewKey(), "CN=Storage Test CA", caKey);
+            ExtendedKeyUsage ocspSigning = new ExtendedKeyUsage(KeyPurposeID.id_kp_OCSPSigning);
+            Org.BouncyCastle.X509.X509Certificate delegated = Issue("CN=Storage Test Responder", responderKey, "CN=Storage Test CA", caKey, X509Extensions.ExtendedKeyUsage, ocspSigning);
             // Named like the CA, but signed by its own key only.
-            Org.BouncyCastle.X509.X509Certificate forged = Issue("CN=Storage Test CA", responderKey, "CN=Storage Test CA", responderKey, true);
+            Org.BouncyCastle.X509.X509Certificate forged = Issue("CN=Storage Test CA", responderKey, "CN=Storage Test CA", responderKey, X509Extensions.ExtendedKeyUsage, ocspSigning);
             Func<Org.BouncyCastle.X509.X509Certificate, byte[]> respond = responder =>
             {
                 Org.BouncyCastle.Ocsp.BasicOcspRespGenerator basic = new Org.BouncyCastle.Ocsp.BasicOcspRespGenerator(new Org.BouncyCastle.Ocsp.RespID(responder.SubjectDN));
@@ -229,16 +230,8 @@ namespace CloudStorage2.Tests
             byte[] forged = crl.Generate(new Asn1SignatureFactory("SHA256WITHRSA", forger.Private)).GetEncoded();
             using (LoopbackServer server = new LoopbackServer("HTTP/1.1 200 OK\r\nContent-Length: " + forged.Length + "\r\nConnection: close\r\n\r\n" + System.Text.Encoding.GetEncoding(28591).GetString(forged)))
             {
-                X509V3CertificateGenerator builder = new X509V3CertificateGenerator();
-                builder.SetSerialNumber(BigInteger.ValueOf(0x1234));
-                builder.SetSubjectDN(new X509Name("CN=Storage Test Leaf"));
-                builder.SetIssuerDN(new X509Name("CN=Storage Test CA"));
-                builder.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-                builder.SetNotAfter(DateTime.UtcNow.AddDays(1));
-                builder.SetPublicKey(forger.Public);
                 DistributionPointName url = new DistributionPointName(new BcGeneralNames(new BcGeneralName(BcGeneralName.UniformResourceIdentifier, "http://127.0.0.1:" + server.Port + "/ca.crl")));
-                builder.AddExtension(X509Extensions.CrlDistributionPoints, false, new CrlDistPoint(new[] { new DistributionPoint(url, null, null) }));
-                Certificate2 leaf = new Certificate2(builder.Generate(new Asn1SignatureFactory("SHA256WITHRSA", NewKey().Private)).GetEncoded());
+                Certificate2 leaf = new Certificate2(Issue("CN=Storage Test Leaf", forger, "CN=Storage Test CA", NewKey(), X509Extensions.CrlDistributionPoints, new CrlDistPoint(new[] { new DistributionPoint(url, null, null) })).GetEncoded());
 
                 await Assert.ThrowsAsync<CodecException>(() => new CertificateValidator().CheckCrlAsync(new System.Collections.Generic.List<Certificate2> { leaf }, false, null));
             }

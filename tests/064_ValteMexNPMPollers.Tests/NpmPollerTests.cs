@@ -147,6 +147,18 @@ namespace ValteMex.NPM.Pollers.Tests
             Assert.Equal(FCSensorType.Fan, management.Sensors["1.1"].Type);
             Assert.Equal("5.2(1)", management.Revisions["1.1"].RevisionID);
         }
+
+        [Fact]
+        public void FibreChannelUnitIdsAndPortWwnsAreReadAsHex()
+        {
+            var alliance = (FibreChannelPollerResult)Agents.Poll("N.FibreChannel.SNMP.Alliance", Sim, "switch");
+            var management = (FibreChannelPollerResult)Agents.Poll("N.FibreChannel.SNMP.Management", Sim, "switch");
+
+            Assert.Equal("10:00:00:05:30:00:00:02", alliance.Units["1"].ConnUnitID);
+            Assert.Equal("20:01:00:05:30:00:00:02", alliance.Ports["1.1"].WWN);
+            Assert.Equal("10:00:00:05:30:00:00:01", management.Units["1"].ConnUnitID);
+            Assert.Equal("20:01:00:05:30:00:00:01", management.Ports["1.1"].WWN);
+        }
     }
 
     /// <summary>The blade-chassis poller on the manager stand-in.</summary>

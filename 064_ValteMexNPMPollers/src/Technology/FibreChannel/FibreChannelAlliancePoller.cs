@@ -38,7 +38,7 @@ namespace ValteMex.NPM.Pollers.Technology.FibreChannel
         /// </summary>
         private class Unit
         {
-            [PropertyOID("1.3.6.1.2.1.8888.1.1.3.1.1")]
+            [PropertyOID("1.3.6.1.2.1.8888.1.1.3.1.1", HexValue = true)]
             public string connUnitId;
             [PropertyOID("1.3.6.1.2.1.8888.1.1.3.1.3")]
             public FCUnitType connUnitType;
@@ -62,7 +62,7 @@ namespace ValteMex.NPM.Pollers.Technology.FibreChannel
             public int connUnitPortIndex;
             [PropertyOID("1.3.6.1.2.1.8888.1.1.6.1.2")]
             public FCPortType connUnitPortType;
-            [PropertyOID("1.3.6.1.2.1.8888.1.1.6.1.9")]
+            [PropertyOID("1.3.6.1.2.1.8888.1.1.6.1.9", HexValue = true)]
             public string connUnitPortWwn;
             [PropertyOID("1.3.6.1.2.1.8888.1.1.6.1.14")]
             public int connUnitPortSpeedKBps;

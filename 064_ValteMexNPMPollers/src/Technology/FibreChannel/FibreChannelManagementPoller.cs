@@ -195,7 +195,7 @@ namespace ValteMex.NPM.Pollers.Technology.FibreChannel
 
         private class Unit
         {
-            [PropertyOID(FC_UNIT_ID)]
+            [PropertyOID(FC_UNIT_ID, HexValue = true)]
             public string connUnitId;
             [PropertyOID(FC_UNIT_TYPE)]
             public FCUnitType connUnitType;
@@ -219,7 +219,7 @@ namespace ValteMex.NPM.Pollers.Technology.FibreChannel
             public int connUnitPortIndex;
             [PropertyOID(FC_PORT_TYPE)]
             public FCPortType connUnitPortType;
-            [PropertyOID(FC_PORT_WWN)]
+            [PropertyOID(FC_PORT_WWN, HexValue = true)]
             public string connUnitPortWwn;
             [PropertyOID(FC_PORT_SPEED)]
             public int connUnitPortSpeedKBps;

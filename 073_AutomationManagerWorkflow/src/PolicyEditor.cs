@@ -92,13 +92,13 @@ namespace AutomationManager.Workflow
         }
 
         /// <summary>
-        /// Variables are matched by name only, across the whole workflow, so the first variable
-        /// with that name in any scope is removed.
+        /// Variables are matched by name within the Variables of the variable's own sequence, so a
+        /// variable of the same name in another scope is kept.
         /// </summary>
         public void Delete(VariableDescription variable)
         {
             var variableModelItems =
-                _rawPolicyData.WorkflowModel.Find(_rawPolicyData.WorkflowModel.Root, typeof(Variable));
+                _rawPolicyDataFormat.SequenceAccessor.FindSequenceModelItem(variable.Parent, _rawPolicyData).Properties["Variables"].Collection;
 
             var modelItem = variableModelItems.FirstOrDefault(vi => ((Variable)vi.GetCurrentValue()).Name == variable.Name);
 

@@ -85,7 +85,7 @@ namespace AutomationManager.Workflow
         /// global activities and the activity named "ErrorActivity" are skipped because they are
         /// not children of that sequence in the model.
         /// </summary>
-        private ModelItem FindSequenceModelItem(SequenceDescription sequence, RawPolicyData rawPolicyData)
+        internal ModelItem FindSequenceModelItem(SequenceDescription sequence, RawPolicyData rawPolicyData)
         {
             var firstNonStartActivity = sequence.Activities.FirstOrDefault(activityDescription => !activityDescription.IsGlobal && activityDescription.DisplayName != "ErrorActivity");
 

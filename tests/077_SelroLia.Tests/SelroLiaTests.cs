@@ -67,6 +67,18 @@ namespace SelroLia.Tests
         }
 
         [Fact]
+        public void SingleThreadBackupEndsWhenOneExportFails()
+        {
+            string share = Share("backup");
+            Directory.CreateDirectory(Path.Combine(Folder, "backup", "bob.pst"));
+
+            string ini = Command("077_SelroLia.exe", "BACKUP", "/singlethread:yes /accounts:alice,bob /folder:" + share);
+
+            Assert.Equal("EXP_ERR", Value(ini, "STATUS", "ErrorID"));
+            Assert.StartsWith("Failed|", Value(ini, "BACKUP", "Status_bob"));
+        }
+
+        [Fact]
         public void SingleRestoreImportsOneFileIntoTheTargetFolder()
         {
             string share = Share("backup");

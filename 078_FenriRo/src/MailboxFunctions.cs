@@ -698,12 +698,12 @@ namespace FenriRo
                         }
                         else
                         {
-                            Errors = pipeline.Error.Read() as Collection<ErrorRecord>;
+                            Errors.Add(pipeline.Error.Read() as ErrorRecord);
 
                             varglobal.flagfail = true;
 
                             varglobal.ini.IniWriteValue("STATUS", "LastWrite", DateTime.Now.ToString("yyyyMMddHHmmss"));
-                            varglobal.ini.IniWriteValue("BACKUP", "Status_" + boxnames[i], "Failed|" + Errors.FirstOrDefault().Exception.Message);
+                            varglobal.ini.IniWriteValue("BACKUP", "Status_" + boxnames[i], "Failed|" + (error_i == 0 ? "" : Errors.FirstOrDefault().Exception.Message));
                         }
                     }
 
@@ -954,13 +954,13 @@ namespace FenriRo
                     }
                     else
                     {
-                        Errors = pipeline.Error.Read() as Collection<ErrorRecord>;
+                        Errors.Add(pipeline.Error.Read() as ErrorRecord);
 
                         varglobal.flagfail = true;
 
                         varglobal.ini.IniWriteValue("STATUS", "LastWrite", DateTime.Now.ToString("yyyyMMddHHmmss"));
                         varglobal.ini.IniWriteValue("SINGLERESTORE", "Status_" + sNomeCasella, "Failed");
-                        varglobal.ini.IniWriteValue("MAILBOXES_STATUS", "Restore_" + sNomeCasella, "Failed" + "|100|" + Errors.FirstOrDefault().Exception.Message);
+                        varglobal.ini.IniWriteValue("MAILBOXES_STATUS", "Restore_" + sNomeCasella, "Failed" + "|100|" + (error_i == 0 ? "" : Errors.FirstOrDefault().Exception.Message));
                     }
 
                     if (varglobal.remoteRunspace != null)
@@ -1174,12 +1174,12 @@ namespace FenriRo
                         }
                         else
                         {
-                            Errors = pipeline.Error.Read() as Collection<ErrorRecord>;
+                            Errors.Add(pipeline.Error.Read() as ErrorRecord);
 
                             varglobal.flagfail = true;
                             varglobal.ini.IniWriteValue("STATUS", "LastWrite", DateTime.Now.ToString("yyyyMMddHHmmss"));
                             varglobal.ini.IniWriteValue("MULTIRESTORE", "Status_" + pstfiles[i], "Failed");
-                            varglobal.ini.IniWriteValue("MAILBOXES_STATUS", "Restore_" + mailboxes[i], "Failed" + "|100|" + Errors.FirstOrDefault().Exception.Message);
+                            varglobal.ini.IniWriteValue("MAILBOXES_STATUS", "Restore_" + mailboxes[i], "Failed" + "|100|" + (error_i == 0 ? "" : Errors.FirstOrDefault().Exception.Message));
                         }
                     }
 

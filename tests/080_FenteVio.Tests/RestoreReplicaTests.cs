@@ -77,6 +77,23 @@ namespace FenteVio.Tests
         }
 
         [Fact]
+        public void TheOlderWindowsTestOfTwoMachinesReportsEachMachinesOwnError()
+        {
+            Directory.CreateDirectory(Path.Combine(backup, "A"));
+            Directory.Move(Path.Combine(backup, "Virtual Machines"), Path.Combine(backup, "A", "Virtual Machines"));
+            Directory.CreateDirectory(Path.Combine(backup, "B", "Virtual Machines"));
+            string status = Path.Combine(lab.Folder, "test079.ini");
+            Environment.SetEnvironmentVariable("WMI_REPOSITORY", lab.Repository);
+            ObtaTix.varglobal.ini = new ObtaTix.IniFile(status);
+
+            ObtaTix.TestBackup.TestBKP(backup, "admin", "secret", "localhost", "", "A,B", "", "no", false, "", "", "YES");
+
+            string ini = File.ReadAllText(status);
+            Assert.Equal("The host names no default folders for virtual machines.", Lab.Value(ini, "REPORT_0", "TEST_ERROR"));
+            Assert.EndsWith("was not found.", Lab.Value(ini, "REPORT_1", "TEST_ERROR"));
+        }
+
+        [Fact]
         public void ReplicaRefusesATargetHostWhoseReplicaIsRunning()
         {
             File.WriteAllText(lab.Repository, File.ReadAllText(lab.Repository).Replace("ElementName=\"web01-replica\" EnabledState=\"3\"", "ElementName=\"web01-replica\" EnabledState=\"2\""));

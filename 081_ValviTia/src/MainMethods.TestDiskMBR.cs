@@ -162,7 +162,7 @@ namespace ValviTia
 
 
                                 //Controllo se la verifica debba essere effettuata su questo disco e non convenga calcolare prima l'hash
-                                if (source_disk_index == diskIndex_uint)
+                                if (!string.IsNullOrEmpty(CheckFile) && source_disk_index == diskIndex_uint)
                                 {
 
                                     verification_consent = true;
@@ -635,7 +635,7 @@ namespace ValviTia
 
                                 }
                                 //Controllo se la verifica debba essere effettuata su questo disco e non convenga calcolare prima l'hash
-                                if (source_disk_index == diskIndex_uint)
+                                if (!string.IsNullOrEmpty(CheckFile) && source_disk_index == diskIndex_uint)
                                 {
 
                                     verification_consent = true;

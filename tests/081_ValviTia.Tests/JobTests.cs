@@ -103,6 +103,18 @@ namespace ValviTia.Tests
         }
 
         [Fact]
+        public void Test_WithoutACheckFileImagesAGptDiskWhoseFirstPartitionIsFat()
+        {
+            using (var m = new Machine())
+            {
+                m.EfiDisk0();
+                string data = m.Volumes(0).Split(',')[1];
+                string test = m.Run("TEST", "/sourcedisk:0 /srcdisktype:GPT /partitions:1,2 " + Machine.Quote("/volumes:," + data) + " /outputvdformat:VHD /vdpath:" + Path.Combine(m.Folder, "disk0.vhd"));
+                Assert.Equal("O", Machine.Value(test, "STATUS", "Result"));
+            }
+        }
+
+        [Fact]
         public void Update_CopiesTheDiskChangesIntoItsImage()
         {
             using (var m = new Machine())

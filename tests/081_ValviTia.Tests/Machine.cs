@@ -54,6 +54,20 @@ namespace ValviTia.Tests
 
         public string DiskFile(int number) => Path.Combine(Devices, "PhysicalDrive" + number + ".img");
 
+        /// <summary>Makes disk 0 a GPT disk whose first partition is a FAT EFI system partition and whose second is NTFS (DATA: data\a.txt).</summary>
+        public void EfiDisk0()
+        {
+            using (var file = File.Create(DiskFile(0)))
+            {
+                var disk = DiscUtils.Raw.Disk.Initialize(file, Ownership.None, 64L << 20);
+                var table = GuidPartitionTable.Initialize(disk);
+                table.Create(2048, 2048 + (24L << 11) - 1, GuidPartitionTypes.EfiSystem, 0, "EFI system partition");
+                table.Create(2048 + (24L << 11), 2048 + (56L << 11) - 1, GuidPartitionTypes.WindowsBasicData, 0, "Basic data partition");
+                DiscUtils.Fat.FatFileSystem.FormatPartition(disk, 0, "EFI").Dispose();
+                Format(disk, 1, "DATA", "data\\a.txt", "on the efi disk");
+            }
+        }
+
         private static void Format(VirtualDisk disk, int volume, string label, string path, string text)
         {
             using (var ntfs = NtfsFileSystem.Format(VolumeManager.GetPhysicalVolumes(disk)[volume], label))

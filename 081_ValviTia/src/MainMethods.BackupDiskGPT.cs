@@ -913,7 +913,7 @@ namespace ValviTia
                                 // Here the source hash is taken outside the try. A failure to open
                                 // the partition or file system is therefore not caught locally,
                                 // and it ends the whole backup.
-                                if (diskForVerification == diskNumberLong)
+                                if (!string.IsNullOrEmpty(CheckFile) && diskForVerification == diskNumberLong)
                                 {
                                     verification = true;
 

@@ -650,12 +650,13 @@ namespace ValviTia
                                 break;
                             #endregion
                         }
+                        varglobal.verificationStatus = verifResult;
                     }
                 }
 
                 Utilities.log("Backup completed successfully");
-                // Both result fields are set to "O" for success. verifResult is not reported to
-                // either of them.
+                // Both result fields are set to "O" for success. verifResult goes to
+                // varglobal.verificationStatus instead.
                 varglobal.Risultato = "O";
                 varglobal.result = "O";
                 varglobal.ini.IniWriteValue("STATUS", "LastWrite", DateTime.Now.ToString("yyyyMMddHHmmss"));

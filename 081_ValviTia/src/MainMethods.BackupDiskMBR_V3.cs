@@ -672,7 +672,7 @@ namespace ValviTia
 
                         // The written image is reopened, and the same file in the same partition
                         // index is hashed. The backup counts as successful whether or not the
-                        // hashes match. Only the log and verificationCompleted differ.
+                        // hashes match. Only the log and varglobal.verificationStatus differ.
                         if (checkSumTheFile)
                         {
                             Utilities.log("Verifying backupped disk...");
@@ -736,6 +736,7 @@ namespace ValviTia
                                     vhdxDisk.Dispose();
                                 }
                             }
+                            varglobal.verificationStatus = verificationCompleted;
                         }
 
                     }

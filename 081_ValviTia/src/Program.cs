@@ -102,6 +102,8 @@ namespace ValviTia
                         if (varglobal.result != "O")
                             failed.Add(operation.DiskIndex);
                     }
+                    if (!string.IsNullOrEmpty(p.CheckFile))
+                        varglobal.ini.IniWriteValue("STATUS", "VerificationStatus", varglobal.verificationStatus.ToString());
                     varglobal.status = "F";
                     varglobal.Risultato = failed.Count == 0 ? "O" : "E";
                     if (failed.Count > 0)

@@ -51,6 +51,18 @@ namespace ValviTia.Tests
         }
 
         [Fact]
+        public void Backup_WithACheckFileReportsItsVerification()
+        {
+            using (var m = new Machine())
+            {
+                string backup = m.Run("BACKUP", "/diskguids:" + m.DiskId + " " + Machine.Quote("/volumes:0;Y;" + m.Volumes(0)) + " /srcdisktype:MBR /folder:" + Path.Combine(m.Folder, "backup", "PC-Disk0.vhd")
+                    + " /outputvdformat:VHD /nofcopies:3 /backuptype:I /jobname:job1 " + Machine.Quote("/checkfile:0|1|docs\\readme.txt"));
+                Assert.Equal("O", Machine.Value(backup, "STATUS", "Result"));
+                Assert.Equal("True", Machine.Value(backup, "STATUS", "VerificationStatus"));
+            }
+        }
+
+        [Fact]
         public void Restore_RebuildsTheDiskAtTheIncrementalCopy()
         {
             using (var m = new Machine())

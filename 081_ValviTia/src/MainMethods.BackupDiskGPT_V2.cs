@@ -713,6 +713,7 @@ namespace ValviTia
                                     break;
                                 }
                         }
+                        varglobal.verificationStatus = matchHash;
                     }
                     #endregion
                 }

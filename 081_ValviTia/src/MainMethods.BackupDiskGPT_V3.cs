@@ -677,9 +677,9 @@ namespace ValviTia
                             {
                                 case "VHDX":
                                     // The image just written is reopened and the same file is
-                                    // hashed inside it. verificationDone records the outcome
-                                    // locally; only the patch and incremental paths set
-                                    // varglobal.verificationStatus.
+                                    // hashed inside it. verificationDone records the outcome,
+                                    // which goes to varglobal.verificationStatus after the
+                                    // switch.
                                     using (DiscUtils.Vhdx.Disk vhdxDisk = new DiscUtils.Vhdx.Disk(outputPath, FileAccess.ReadWrite))
                                     {
                                         using (SparseStream whs = SparseStream.FromStream(vhdxDisk.Partitions.Partitions[regPartitionIndex].Open(), Ownership.None))
@@ -753,6 +753,7 @@ namespace ValviTia
                                     break;
 
                             }
+                            ValviTia.Utility.varglobal.verificationStatus = verificationDone;
                         }
 
 

@@ -63,6 +63,18 @@ namespace ValviTia.Tests
         }
 
         [Fact]
+        public void Backup_OfAGptDiskWithACheckFileReportsItsVerification()
+        {
+            using (var m = new Machine())
+            {
+                string backup = m.Run("BACKUP", "/diskguids:" + m.DiskId + " " + Machine.Quote("/volumes:1;Y;" + m.Volumes(1)) + " /srcdisktype:GPT /folder:" + Path.Combine(m.Folder, "backup", "PC-Disk1.vhd")
+                    + " /outputvdformat:VHD /nofcopies:3 /backuptype:I /jobname:job1 " + Machine.Quote("/checkfile:1|1|boot.txt"));
+                Assert.Equal("O", Machine.Value(backup, "STATUS", "Result"));
+                Assert.Equal("True", Machine.Value(backup, "STATUS", "VerificationStatus"));
+            }
+        }
+
+        [Fact]
         public void Restore_RebuildsTheDiskAtTheIncrementalCopy()
         {
             using (var m = new Machine())

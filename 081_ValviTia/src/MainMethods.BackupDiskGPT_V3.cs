@@ -1194,10 +1194,11 @@ namespace ValviTia
                                                             UInt64 localBytesRead = 0;
                                                             // Here extents are applied to the whole-disk content
                                                             // of both source and image, not to a partition
-                                                            // stream. The same offsets are used on both sides.
-                                                            bkpDisk.Content.Position = diffSerie[i].Start;
-                                                            builderVhd.Content.Position = diffSerie[i].Start;
-                                                            long end = diffSerie[i].Start + diffSerie[i].Length;
+                                                            // stream, so the volume's start on the disk is added
+                                                            // to them. The same offsets are used on both sides.
+                                                            bkpDisk.Content.Position = pVolume.SourceExtent.StartingOffset + diffSerie[i].Start;
+                                                            builderVhd.Content.Position = pVolume.SourceExtent.StartingOffset + diffSerie[i].Start;
+                                                            long end = pVolume.SourceExtent.StartingOffset + diffSerie[i].Start + diffSerie[i].Length;
                                                             while (bkpDisk.Content.Position < end)
                                                             {
                                                                 // The buffer size comes from DiffCopyBufferSize; the
@@ -1239,9 +1240,9 @@ namespace ValviTia
                                                         for (int i = 0; i < diffSerieLen; i++)
                                                         {
                                                             UInt64 localBytesRead = 0;
-                                                            bkpDisk.Content.Position = diffSerie[i].Start;
-                                                            builderVhdx.Content.Position = diffSerie[i].Start;
-                                                            long end = diffSerie[i].Start + diffSerie[i].Length;
+                                                            bkpDisk.Content.Position = pVolume.SourceExtent.StartingOffset + diffSerie[i].Start;
+                                                            builderVhdx.Content.Position = pVolume.SourceExtent.StartingOffset + diffSerie[i].Start;
+                                                            long end = pVolume.SourceExtent.StartingOffset + diffSerie[i].Start + diffSerie[i].Length;
                                                             while (bkpDisk.Content.Position < end)
                                                             {
                                                                 byte[] tempBuffer = new byte[ValviTia.Utility.varglobal.DiffCopyBufferSize];

@@ -1036,11 +1036,11 @@ namespace ValviTia
                                             {
                                                 ulong patchBytesTransferred = 0;
                                                 // Source and image are positioned at the same
-                                                // offset, so both streams share one address space
-                                                // for the extents.
-                                                rawDisk.Content.Position = extentsArray[i].Start;
-                                                vhdFile.Content.Position = extentsArray[i].Start;
-                                                long writeEndPosition = extentsArray[i].Start + extentsArray[i].Length;
+                                                // offset, the volume's start on the disk plus the
+                                                // extent's start in the volume.
+                                                rawDisk.Content.Position = currCbtVol.SourceExtent.StartingOffset + extentsArray[i].Start;
+                                                vhdFile.Content.Position = currCbtVol.SourceExtent.StartingOffset + extentsArray[i].Start;
+                                                long writeEndPosition = currCbtVol.SourceExtent.StartingOffset + extentsArray[i].Start + extentsArray[i].Length;
 
                                                 while (rawDisk.Content.Position < writeEndPosition)
                                                 {
@@ -1076,9 +1076,9 @@ namespace ValviTia
                                             for (int i = 0; i < numberOfExtents; i++)
                                             {
                                                 ulong patchBytesTransferred = 0;
-                                                rawDisk.Content.Position = extentsArray[i].Start;
-                                                vhdxFile.Content.Position = extentsArray[i].Start;
-                                                long writeEndPosition = extentsArray[i].Start + extentsArray[i].Length;
+                                                rawDisk.Content.Position = currCbtVol.SourceExtent.StartingOffset + extentsArray[i].Start;
+                                                vhdxFile.Content.Position = currCbtVol.SourceExtent.StartingOffset + extentsArray[i].Start;
+                                                long writeEndPosition = currCbtVol.SourceExtent.StartingOffset + extentsArray[i].Start + extentsArray[i].Length;
 
                                                 while (rawDisk.Content.Position < writeEndPosition)
                                                 {

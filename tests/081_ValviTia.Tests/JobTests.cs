@@ -139,6 +139,33 @@ namespace ValviTia.Tests
         }
 
         [Fact]
+        public void DiskPartition_TakesItsOwnPropertiesFromWmi()
+        {
+            string repository = Path.Combine(Path.GetTempPath(), "ValviTia-wmi-" + System.Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(repository, @"<repository><host name="".""><namespace name=""root\cimv2"">
+  <class name=""Win32_DiskPartition"" key=""DeviceID""><property name=""LastErrorCode"" type=""uint32""/></class>
+  <Win32_DiskPartition DeviceID=""Disk #0, Partition #0"" ErrorDescription=""The device is not ready."" LastErrorCode=""21""/>
+</namespace></host></repository>");
+            string before = System.Environment.GetEnvironmentVariable("WMI_REPOSITORY");
+            System.Environment.SetEnvironmentVariable("WMI_REPOSITORY", repository);
+            try
+            {
+                using (var searcher = new System.Management.ManagementObjectSearcher(@"root\cimv2", "SELECT * FROM Win32_DiskPartition"))
+                {
+                    var partition = (ValviTia.WMIWin32Classes.Win32_DiskPartition)searcher.Get().Cast<System.Management.ManagementObject>().Single();
+                    Assert.Equal("The device is not ready.", partition.ErrorDescription);
+                    Assert.Equal(21u, partition.LastErrorCode);
+                    Assert.Null(partition.MaxQuiesceTime);
+                }
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("WMI_REPOSITORY", before);
+                File.Delete(repository);
+            }
+        }
+
+        [Fact]
         public void Update_CopiesTheDiskChangesIntoItsImage()
         {
             using (var m = new Machine())

@@ -110,9 +110,9 @@ namespace ValviTia.WMIWin32Classes
             partition.ErrorDescription = (System.String)v["ErrorDescription"];
             partition.ErrorMethodology = (System.String)v["ErrorMethodology"];
             partition.Index = (Nullable<System.UInt32>)v["Index"];
-            partition.IdentifyingDescriptions = (string[])v["ErrorDescription"];
+            partition.IdentifyingDescriptions = (string[])v["IdentifyingDescriptions"];
             partition.LastErrorCode = (Nullable<System.UInt32>)v["LastErrorCode"];
-            partition.MaxQuiesceTime = (Nullable<System.UInt64>)v["LastErrorCode"];
+            partition.MaxQuiesceTime = (Nullable<System.UInt64>)v["MaxQuiesceTime"];
             partition.Name = (System.String)v["Name"];
             partition.NumberOfBlocks = (Nullable<System.UInt64>)v["NumberOfBlocks"];
             partition.PNPDeviceID = (System.String)v["PNPDeviceID"];

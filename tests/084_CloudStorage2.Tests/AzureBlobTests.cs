@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using System.Threading.Tasks;
 using Xunit;
@@ -28,9 +29,9 @@ namespace CloudStorage2.Tests
             public void FirePrefixList(string name) { }
         }
 
-        private static ServedProcess StartServer()
+        private static ServedProcess StartServer(string options = "")
         {
-            return new ServedProcess("azurite-blob", "--blobHost 127.0.0.1 --blobPort {0} -l {1} --silent --skipApiVersionCheck --disableTelemetry", "AZURITE_ACCOUNTS", "testacct:" + Key);
+            return new ServedProcess("azurite-blob", "--blobHost 127.0.0.1 --blobPort {0} -l {1} --silent --skipApiVersionCheck --disableTelemetry" + options, "AZURITE_ACCOUNTS", "testacct:" + Key);
         }
 
         private static BlobClient Engine(ServedProcess server, BlobEvents events, string key = Key)
@@ -79,6 +80,22 @@ namespace CloudStorage2.Tests
                 engine.SetBlobData(new byte[0]);
                 await engine.GetBlobAsync("blocks.txt");
                 Assert.Equal("block one block two", Encoding.UTF8.GetString(engine.GetBlobData()));
+            }
+        }
+
+        [Fact]
+        public async Task PageWriteSendsItsRangeInBytes()
+        {
+            // The server logs each request's headers; the page blob is not there, so the write is refused.
+            using (ServedProcess server = StartServer(" -d {1}/debug.log"))
+            {
+                BlobClient engine = Engine(server, new BlobEvents());
+                engine.SetContainer("disks");
+                await engine.CreateContainerAsync();
+                engine.SetBlobData(new byte[512]);
+                await Assert.ThrowsAsync<CodecException>(() => engine.PutPagesAsync("target.vhd", 1024));
+                string log = File.ReadAllText(Path.Combine(server.Folder, "debug.log"));
+                Assert.Contains("\"x-ms-range\":\"bytes=1024-1535\"", log);
             }
         }
 

@@ -56,7 +56,7 @@ namespace CloudStorage2
 		public void SetToBytes(byte[] value) { SetTo(value); }
 		public void SetToNumber(long value) { SetTo(value.ToString(CultureInfo.InvariantCulture)); }
 		public void SetToStart(string value, int length) { SetTo(value == null ? null : value.Substring(0, Math.Min(length, value.Length))); }
-		public void SetFormatted(string format, params object[] args) { SetTo(FormatText(format, args)); }
+		public void SetFormatted(string format, params object[] args) { SetTo(FormatPrintf(format, args)); }
 		public void Format(string format, params object[] args) { SetFormatted(format, args); }
 		public void SetFormat(string format, params object[] args) { SetFormatted(format, args); }
 		public void Reset() { text.Length = 0; }

@@ -100,6 +100,26 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public async Task PageCopyWithAnOpenRangeEndsAtTheSourcesLastByte()
+        {
+            // The server logs each request's headers; it does not carry out page copies itself.
+            using (ServedProcess server = StartServer(" -d {1}/debug.log"))
+            {
+                BlobClient engine = Engine(server, new BlobEvents());
+                engine.SetContainer("disks");
+                await engine.CreateContainerAsync();
+                engine.SetBlobData(new byte[1024]);
+                await engine.CreateBlobAsync("source.vhd", 0, 0);
+                await engine.GetConfigValueAsync("CopySourceURL=http://testacct.blob.test/disks/source.vhd");
+                engine.SetRange("512-");
+                await Assert.ThrowsAsync<CodecException>(() => engine.PutPagesAsync("target.vhd", 0));
+                string log = File.ReadAllText(Path.Combine(server.Folder, "debug.log"));
+                Assert.Contains("\"x-ms-source-range\":\"bytes=512-1023\"", log);
+                Assert.Contains("\"x-ms-range\":\"bytes=0-511\"", log);
+            }
+        }
+
+        [Fact]
         public async Task WrongKeyIsRefused()
         {
             using (ServedProcess server = StartServer())

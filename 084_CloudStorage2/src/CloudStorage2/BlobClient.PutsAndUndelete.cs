@@ -175,7 +175,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
       }
 
       RequestContext Pd = (RequestContext) blobs[0];
-      payloadSize = Pd.GetTimestamp();
+      payloadSize = Pd.GetTimestamp() - startByte;
     }
 
     rangeHeader.SetFormatted("bytes=%lld-%lld", new object[]{startOffset, startOffset + payloadSize - 1L});

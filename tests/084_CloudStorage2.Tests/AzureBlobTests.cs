@@ -120,6 +120,19 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void ClonedPropertiesKeepTheirOwnText()
+        {
+            BlobProperties properties = new BlobProperties();
+            properties.SetPath("disks/a.vhd");
+            properties.SetSize(512);
+            BlobProperties copy = (BlobProperties)properties.Clone();
+            copy.SetPath("disks/b.vhd");
+            Assert.Equal("disks/a.vhd", properties.GetPath());
+            Assert.Equal("disks/b.vhd", copy.GetPath());
+            Assert.Equal(512, copy.GetSize());
+        }
+
+        [Fact]
         public async Task WrongKeyIsRefused()
         {
             using (ServedProcess server = StartServer())

@@ -84,7 +84,14 @@ namespace CloudStorage2
 
         public object Clone()
         {
-            return this.MemberwiseClone();
+            BlobProperties copy = new BlobProperties();
+            copy.SetSize(size);
+            copy.SetPath(GetPath());
+            copy.SetContentDisposition(GetContentDisposition());
+            copy.SetContentEncoding(GetContentEncoding());
+            copy.SetCacheControl(GetCacheControl());
+            copy.SetLastModified(GetLastModified());
+            return copy;
         }
 
         #endregion

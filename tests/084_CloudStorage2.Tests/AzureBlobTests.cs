@@ -120,6 +120,19 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public async Task PageCopyFromAMissingSourceKeepsTheContainer()
+        {
+            using (ServedProcess server = StartServer())
+            {
+                BlobClient engine = Engine(server, new BlobEvents());
+                engine.SetContainer("disks");
+                await engine.GetConfigValueAsync("CopySourceURL=http://testacct.blob.test/images/missing.vhd");
+                await Assert.ThrowsAsync<CodecException>(() => engine.PutPagesAsync("target.vhd", 0));
+                Assert.Equal("disks", engine.GetContainer());
+            }
+        }
+
+        [Fact]
         public void ClonedPropertiesKeepTheirOwnText()
         {
             BlobProperties properties = new BlobProperties();

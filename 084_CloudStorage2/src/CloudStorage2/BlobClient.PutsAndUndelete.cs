@@ -159,12 +159,16 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
       TransferEngine.SplitPath(signatureResource.AsString(), sourceContainer, signature, true);
 
       // GetBlobInfoAsync works on containerName, so the field is pointed at the source container for that call
-      // and then put back. If GetBlobInfoAsync throws, the field keeps the source container name.
+      // and then put back, also when GetBlobInfoAsync throws.
       string saveContainer = containerName.AsString();
       containerName.SetTo(sourceContainer.AsString());
 
-      await GetBlobInfoAsync(signature.AsString());
-      containerName.SetTo(saveContainer);
+      try {
+        await GetBlobInfoAsync(signature.AsString());
+      }
+      finally {
+        containerName.SetTo(saveContainer);
+      }
 
       // An empty result means the source could not be read, so there is no length to build the
       // ranges from.

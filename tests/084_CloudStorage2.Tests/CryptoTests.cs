@@ -14,6 +14,7 @@ using Xunit;
 using BigInteger = Org.BouncyCastle.Math.BigInteger;
 using BcGeneralName = Org.BouncyCastle.Asn1.X509.GeneralName;
 using BcGeneralNames = Org.BouncyCastle.Asn1.X509.GeneralNames;
+using BcAlgorithmIdentifier = Org.BouncyCastle.Asn1.X509.AlgorithmIdentifier;
 
 namespace CloudStorage2.Tests
 {
@@ -291,6 +292,28 @@ namespace CloudStorage2.Tests
             choice.ReadDataChoice(new AsnParser(Hex("a10c300506032b6570030300aabb")));
 
             Assert.Equal(Hex("aabb"), choice.Sequence.Tail);
+        }
+
+        [Fact]
+        public void BcfksStoreWhoseMacKeyLengthIsLeftOutPassesItsIntegrityCheck()
+        {
+            byte[] salt = Hex("000102030405060708090a0b0c0d0e0f");
+            BcAlgorithmIdentifier hmac = new BcAlgorithmIdentifier(new DerObjectIdentifier("1.2.840.113549.2.11"), DerNull.Instance);
+            DerSequence storeData = new DerSequence(
+                new BcAlgorithmIdentifier(new DerObjectIdentifier("1.2.840.113549.1.5.13"), new DerSequence(
+                    new DerSequence(new DerObjectIdentifier("1.2.840.113549.1.5.12"), new DerSequence(new DerOctetString(salt), new DerInteger(1000), new DerInteger(32), hmac)),
+                    new DerSequence(new DerObjectIdentifier("2.16.840.1.101.3.4.1.47"), new DerSequence(new DerOctetString(new byte[12]), new DerInteger(16))))),
+                new DerOctetString(new byte[32]));
+            Pkcs5S2ParametersGenerator kdf = new Pkcs5S2ParametersGenerator(new Org.BouncyCastle.Crypto.Digests.Sha512Digest());
+            kdf.Init(Org.BouncyCastle.Utilities.Arrays.Concatenate(PbeParametersGenerator.Pkcs12PasswordToBytes("secret".ToCharArray()), PbeParametersGenerator.Pkcs12PasswordToBytes("INTEGRITY_CHECK".ToCharArray())), salt, 1000);
+            byte[] mac = new HMACSHA512(((Org.BouncyCastle.Crypto.Parameters.KeyParameter)kdf.GenerateDerivedMacParameters(512)).GetKey()).ComputeHash(storeData.GetEncoded());
+            DerSequence store = new DerSequence(storeData, new DerSequence(hmac,
+                new BcAlgorithmIdentifier(new DerObjectIdentifier("1.2.840.113549.1.5.12"), new DerSequence(new DerOctetString(salt), new DerInteger(1000), hmac)),
+                new DerOctetString(mac)));
+
+            CryptoException error = Assert.Throws<CryptoException>(() => new BcfksReader().LoadBcfks(store.GetEncoded(), "secret"));
+
+            Assert.Equal("Decrypted failed.", error.Message);
         }
     }
 }

@@ -122,7 +122,7 @@ internal sealed class BcfksReader {
     private byte[] ComputeMac(byte[] data, string macOid, AlgorithmIdentifier kdfAlgorithm) {
         byte[] salt = null;
         int iterations = 0;
-        int keyLength = 0;
+        int keyLength = 64;
         AlgorithmIdentifier prf = new AlgorithmIdentifier();
         if (!kdfAlgorithm.algorithmOid.Oid.Equals("1.2.840.113549.1.5.12")) throw new CryptoException("BCFKS KeyStore: unrecognized MAC PBKD.");
         Asn1Builder kdfParams = new Asn1Builder(kdfAlgorithm.parameters.GetEncoded());
@@ -130,7 +130,7 @@ internal sealed class BcfksReader {
         salt = kdfParams.Child(0).ContentBytes();
         iterations = kdfParams.Child(1).IntegerValue();
         // Three parameters mean salt, iterations and PRF; four add a key length before the PRF.
-        // Otherwise keyLength stays 0.
+        // Otherwise keyLength stays 64, the size of an HMAC-SHA512 result.
         if (kdfParams.NumberOfChildren() == 3) {
             prf.ReadAll(kdfParams.Child(2).RawData());
         } else if (kdfParams.NumberOfChildren() == 4) {

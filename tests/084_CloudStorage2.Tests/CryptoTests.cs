@@ -295,6 +295,34 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void ImprintGivenInPiecesIsReadWhenTheRestArrives()
+        {
+            byte[] full = Hex("3011300b0609608648016503040201" + "0402aabb");
+            AlgorithmIdentifier5 imprint = new AlgorithmIdentifier5();
+
+            int offset = imprint.DecodeFrom(StringUtil.SliceBytes(full, 0, 10), 0);
+            Assert.False(imprint.complete);
+            imprint.DecodeFrom(full, offset);
+
+            Assert.True(imprint.complete);
+            Assert.Equal(Hex("aabb"), imprint.Parameters.content);
+        }
+
+        [Fact]
+        public void TimeStampInfoGivenInPiecesKeepsItsImprintAndSerial()
+        {
+            byte[] full = Hex("042f302d" + "020101" + "06032a0304" + "3011300b06096086480165030402010402aabb" + "020105" + "170d3234303130313030303030305a");
+            EncodedKeyHolder holder = new EncodedKeyHolder();
+
+            int offset = holder.DecodeFrom(StringUtil.SliceBytes(full, 0, 20), 0);
+            holder.DecodeFrom(full, offset);
+
+            Assert.True(holder.complete);
+            Assert.Equal(Hex("aabb"), holder.KeyPayload.AlgorithmParams.Parameters.content);
+            Assert.Equal(Hex("05"), holder.KeyPayload.Modulus.content);
+        }
+
+        [Fact]
         public void BcfksStoreWhoseMacKeyLengthIsLeftOutPassesItsIntegrityCheck()
         {
             byte[] salt = Hex("000102030405060708090a0b0c0d0e0f");

@@ -26,7 +26,15 @@ namespace CloudStorage2
         protected internal override int DecodeContent(byte[] b, int c)
         {
             c = this.Algorithm.DecodeFrom(b, c);
+            if (!this.Algorithm.complete)
+            {
+                return c;
+            }
             c = Parameters.DecodeFrom(b, c);
+            if (!Parameters.complete)
+            {
+                return c;
+            }
             c = ReadEndOfContents(b, c);
             return c;
         }

@@ -17,6 +17,10 @@ namespace CloudStorage2
         protected internal override int DecodeContent(byte[] b, int c)
         {
             c = KeyPayload.DecodeFrom(b, c);
+            if (!KeyPayload.complete)
+            {
+                return c;
+            }
             c = ReadEndOfContents(b, c);
             // This runs after the end of the wrapper is read, so the inner key's content position
             // is already settled.

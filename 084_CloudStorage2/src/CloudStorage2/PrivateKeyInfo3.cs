@@ -28,6 +28,10 @@ namespace CloudStorage2
             d = Version.DecodeFrom(c, d);
             d = AlgorithmOid.DecodeFrom(c, d);
             d = AlgorithmParams.DecodeFrom(c, d);
+            if (!AlgorithmParams.complete)
+            {
+                return d;
+            }
             d = Modulus.DecodeFrom(c, d);
             d = BitString.DecodeFrom(c, d);
             // The optional parts are checked in a fixed order: sequence 48, boolean 1, integer 2,

@@ -180,5 +180,27 @@ namespace FenteVio.Tests
             Assert.Equal("quarterly numbers: 42", File.ReadAllText(Path.Combine(output, "report.txt")));
             Assert.Equal("hello from the guest", File.ReadAllText(Path.Combine(output, "readme.txt")));
         }
+
+        [Fact]
+        public void OpeningAFileThatIsNoDiskNorChangeFileSaysSo()
+        {
+            string path = Path.Combine(lab.Folder, "notes.ibc");
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    new ValdaNor.VhdxClass.VhdxFile(path);
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(60000));
+            Assert.Equal("File type not recognized: " + path, failure.Message);
+        }
     }
 }

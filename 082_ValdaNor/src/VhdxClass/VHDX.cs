@@ -80,7 +80,7 @@ namespace ValdaNor.VhdxClass
         /// <summary>
         /// Construtor of the VhdxFile class
         /// </summary>
-        /// <param name="path">The path of the file (.vhdx, .vhd, .ibc or .ibct)</param>
+        /// <param name="path">The path of the file (.vhdx, .avhdx, .vhd or .ibct)</param>
         public VhdxFile (string path )
         {
             string fullPathFile = "";
@@ -185,7 +185,7 @@ namespace ValdaNor.VhdxClass
             {
                 string DiskName = "";
                 // Any path that is neither .vhd* nor .ibct skips this block, leaving DiskName
-                // empty, so no case in the switch below matches and VhdxDisk is never assigned.
+                // empty, so no case in the switch below matches and the file is refused there.
                 if(path.ToUpper().Contains(".IBCT"))
                 {
                     Utilities.log("Selected file has .ibct extension.");
@@ -217,6 +217,8 @@ namespace ValdaNor.VhdxClass
                         VhdxDisk = new IxlebexVDL.Vhd.IbctDisk(fullPathAssociatedFile, path, fullBackupId, fullPathFile, FileAccess.Read);
                         FullBackupType = VirtualDiskExtension.VHD;
                         break;
+                    default:
+                        throw new Exception("File type not recognized: " + path);
                 }
                 LoadingWindow lw = new LoadingWindow(ref VhdxDisk, Path.GetExtension(DiskName).ToUpper());
                 lw.ShowDialog();

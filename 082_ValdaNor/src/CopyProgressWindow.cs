@@ -105,6 +105,14 @@ namespace ValdaNor
             this.bgwCopy.RunWorkerAsync(input);
             this.bgwCopy.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.BgwCopy_RunWorkerCompleted);
 
+            // The result is known only once the worker has finished; the window's messages are
+            // handled meanwhile, so its bar, its cancel button and the completed handler still run.
+            while (this.bgwCopy.IsBusy)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+
             return copyResult;
         }
 

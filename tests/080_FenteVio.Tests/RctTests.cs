@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using DiscUtils;
+using ValdaNor;
 using Xunit;
 
 namespace FenteVio.Tests
@@ -179,6 +181,46 @@ namespace FenteVio.Tests
             Assert.Null(failure);
             Assert.Equal("quarterly numbers: 42", File.ReadAllText(Path.Combine(output, "report.txt")));
             Assert.Equal("hello from the guest", File.ReadAllText(Path.Combine(output, "readme.txt")));
+        }
+
+        [Fact]
+        public void CopyJobTellsOfTheCopyOnceItIsDone()
+        {
+            string output = Path.Combine(lab.Folder, "readme-copy.txt");
+            bool copied = false;
+            var thread = new Thread(() =>
+            {
+                using (var disk = new DiscUtils.Vhdx.Disk(Path.Combine(Copy("FULL"), "Virtual Hard Disks", "web01.vhdx"), FileAccess.Read))
+                {
+                    VolumeInfo volume = VolumeManager.GetPhysicalVolumes(disk)[0];
+                    volume.FileSystem = "NTFS";
+                    var progress = new ValdaNor.CopyProgressWindow();
+                    // Mono hands every window's worker messages to the first thread that made a window,
+                    // which may be another test's; here they go to this thread.
+                    SynchronizationContext.SetSynchronizationContext(new ThreadContext());
+                    copied = progress.CopyJob(volume, "docs\\readme.txt", output);
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(120000));
+            Assert.True(copied);
+            Assert.Equal("hello from the guest", File.ReadAllText(output));
+        }
+
+        private sealed class ThreadContext : SynchronizationContext
+        {
+            private readonly Control control = new Control();
+
+            public ThreadContext()
+            {
+                control.CreateControl();
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                control.BeginInvoke(d, state);
+            }
         }
 
         [Fact]

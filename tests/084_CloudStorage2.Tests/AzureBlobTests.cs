@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Xunit;
@@ -96,6 +97,23 @@ namespace CloudStorage2.Tests
                 await Assert.ThrowsAsync<CodecException>(() => engine.PutPagesAsync("target.vhd", 1024));
                 string log = File.ReadAllText(Path.Combine(server.Folder, "debug.log"));
                 Assert.Contains("\"x-ms-range\":\"bytes=1024-1535\"", log);
+            }
+        }
+
+        [Fact]
+        public async Task PageBlobIsCreatedWithItsSizeAndWritten()
+        {
+            using (ServedProcess server = StartServer())
+            {
+                BlobClient engine = Engine(server, new BlobEvents());
+                engine.SetContainer("disks");
+                await engine.CreateContainerAsync();
+                await engine.CreateBlobAsync("disk.vhd", 1, 1024);
+                engine.SetBlobData(Enumerable.Repeat((byte)7, 512).ToArray());
+                await engine.PutPagesAsync("disk.vhd", 512);
+                engine.SetBlobData(new byte[0]);
+                await engine.GetBlobAsync("disk.vhd");
+                Assert.Equal(new byte[512].Concat(Enumerable.Repeat((byte)7, 512)), engine.GetBlobData());
             }
         }
 

@@ -295,7 +295,7 @@ namespace CloudStorage2
       return;
     }
 
-    internal async System.Threading.Tasks.Task AddLongHeader(string name, long number)
+    internal async System.Threading.Tasks.Task SetLongValueAsync(string name, long number)
     {
       await WriteElementAsync(name, (number + ""));
       return;

@@ -323,7 +323,8 @@ namespace DiscUtils.Vhdx
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing)
+            // A second Dispose finds the file closed already and leaves it.
+            if (disposing && file.CanSeek)
             {
                 file.Flush();
                 if (ownership == Ownership.Dispose)

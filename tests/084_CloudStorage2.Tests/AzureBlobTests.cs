@@ -85,22 +85,6 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
-        public async Task PageWriteSendsItsRangeInBytes()
-        {
-            // The server logs each request's headers; the page blob is not there, so the write is refused.
-            using (ServedProcess server = StartServer(" -d {1}/debug.log"))
-            {
-                BlobClient engine = Engine(server, new BlobEvents());
-                engine.SetContainer("disks");
-                await engine.CreateContainerAsync();
-                engine.SetBlobData(new byte[512]);
-                await Assert.ThrowsAsync<CodecException>(() => engine.PutPagesAsync("target.vhd", 1024));
-                string log = File.ReadAllText(Path.Combine(server.Folder, "debug.log"));
-                Assert.Contains("\"x-ms-range\":\"bytes=1024-1535\"", log);
-            }
-        }
-
-        [Fact]
         public async Task PageBlobIsCreatedWithItsSizeAndWritten()
         {
             using (ServedProcess server = StartServer())

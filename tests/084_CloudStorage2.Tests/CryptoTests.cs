@@ -128,6 +128,16 @@ namespace CloudStorage2.Tests
             Assert.Contains(Convert.ToBase64String(key.Modulus), parsed.GetPublicKeyPem());
         }
 
+        [Fact]
+        public void CertificateThatCannotBeExportedFailsEachTimeItIsAsked()
+        {
+            X509Certificate2 made = TestCertificate.Create("CN=Storage Test Subject", "CN=Storage Test Subject");
+            Certificate2 parsed = new Certificate2(9, made.RawData, "", "*", "InitMyCertStore=false");
+
+            Assert.Throws<CodecException>(() => parsed.ExportCertificate());
+            Assert.Throws<CodecException>(() => parsed.ExportCertificate());
+        }
+
         private static AsymmetricCipherKeyPair NewKey()
         {
             RsaKeyPairGenerator generator = new RsaKeyPairGenerator();

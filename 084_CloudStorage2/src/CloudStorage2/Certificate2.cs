@@ -296,6 +296,7 @@ namespace CloudStorage2 {
 					catch (Exception) { }
 				}
 
+				exportable = null;
 				throw new CodecException(288, @"Cannot export certificate.");
 			}
 			else {

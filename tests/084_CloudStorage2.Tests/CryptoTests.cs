@@ -138,6 +138,24 @@ namespace CloudStorage2.Tests
             Assert.Throws<CodecException>(() => parsed.ExportCertificate());
         }
 
+        [Fact]
+        public void DsaKeyExportedAsPpkOrSshPublicKeyNamesItsAlgorithmInTheKeyBlob()
+        {
+            KeyStore key = new KeyStore();
+            key.keyType = 2;
+            key.DsaParameters = new DSACryptoServiceProvider(1024).ExportParameters(true);
+            string[] ppk = StringUtil.FromUtf8(CertificateIssuer.ExportPpkFile(key, "", "storage test")).Split(new[] { "\r\n" }, StringSplitOptions.None);
+            string sshLine = CertificateIssuer.ExportSshPublicKey(key, false, 0, "");
+
+            foreach (string blob in new[] { string.Join("", ppk, 4, int.Parse(ppk[3].Substring("Public-Lines: ".Length))), sshLine.Split(' ')[1] })
+            {
+                KeyStore read = new KeyStore();
+                CertificateIssuer.ParseSshPublicKeyBlob(read, Convert.FromBase64String(blob));
+                Assert.Equal(2, read.keyType);
+                Assert.Equal(key.DsaParameters.Y, read.DsaParameters.Y);
+            }
+        }
+
         private static AsymmetricCipherKeyPair NewKey()
         {
             RsaKeyPairGenerator generator = new RsaKeyPairGenerator();

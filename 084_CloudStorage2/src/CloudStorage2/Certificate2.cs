@@ -979,7 +979,7 @@ namespace CloudStorage2 {
 						DsaPublicKey dsaKey = (DsaPublicKey)publicKey;
 						if (dsaKey != null)
 						{
-							blob.WriteString("");
+							blob.WriteString("ssh-dss");
 							blob.WriteLengthPrefixed(dsaKey.ReadDomain().ReadPrime().ToSignedBytes());
 							blob.WriteLengthPrefixed(dsaKey.ReadDomain().ReadSubPrime().ToSignedBytes());
 							blob.WriteLengthPrefixed(dsaKey.ReadDomain().ReadGenerator().ToSignedBytes());

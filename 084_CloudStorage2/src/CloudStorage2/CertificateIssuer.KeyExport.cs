@@ -276,7 +276,7 @@ namespace CloudStorage2
 				algorithmName = "ssh-dss";
 				if (keyComment.Length == 0)
 					keyComment = "dsa-key-" + now.FormatUtc("yyyyMMdd");
-				publicBlob.WriteString("");
+				publicBlob.WriteString("ssh-dss");
 				publicBlob.WriteLengthPrefixed(keyStore.DsaParameters.P);
 				publicBlob.WriteLengthPrefixed(keyStore.DsaParameters.Q);
 				publicBlob.WriteLengthPrefixed(keyStore.DsaParameters.G);
@@ -669,7 +669,7 @@ namespace CloudStorage2
 			}
 			else if (keyStore.keyType == 2)
 			{
-				blob.WriteString("");
+				blob.WriteString("ssh-dss");
 				blob.WriteLengthPrefixed(keyStore.DsaParameters.P);
 				blob.WriteLengthPrefixed(keyStore.DsaParameters.Q);
 				blob.WriteLengthPrefixed(keyStore.DsaParameters.G);

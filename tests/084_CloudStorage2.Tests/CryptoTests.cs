@@ -183,6 +183,18 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void CertificateRequestDescriptionGivesThePublicExponent()
+        {
+            AsymmetricCipherKeyPair key = NewKey();
+            Pkcs10CertificationRequest csr = new Pkcs10CertificationRequest("SHA256WITHRSA", new X509Name("CN=Storage Test Request"), key.Public, new DerSet(), key.Private);
+            string[] description = new string[1];
+
+            CertificateIssuer.ParseCertificateRequest("-----BEGIN CERTIFICATE REQUEST-----\r\n" + Convert.ToBase64String(csr.GetEncoded()) + "\r\n-----END CERTIFICATE REQUEST-----\r\n", description);
+
+            Assert.Contains("Exponent: 65537 (0x10001)\n", description[0]);
+        }
+
+        [Fact]
         public void RevocationListWithNextUpdateFrom2050KeepsItsRevokedSerials()
         {
             // From 2050 on, the next update is written as a GeneralizedTime.

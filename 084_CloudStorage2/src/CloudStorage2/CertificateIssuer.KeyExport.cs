@@ -37,8 +37,8 @@ namespace CloudStorage2
 					builder.Append(FormatHex(((PublicKeyPairSequence)key).First.content, indent + "    ", ":", false, bytesPerLine, lineEnd));
 					builder.Append(indent + "Exponent: ");
 					BigNumber4 exponent = new BigNumber4(1, ((PublicKeyPairSequence)key).Second.content);
-					builder.Append(exponent.Signum().ToString() + " (0x");
-					builder.Append(StringUtil.IntToText(exponent.Signum()));
+					builder.Append(exponent.ToString() + " (0x");
+					builder.Append(exponent.ToRadixString(16));
 					builder.Append(")\n");
 				}
 				catch (Exception)

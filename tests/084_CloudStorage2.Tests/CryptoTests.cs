@@ -335,6 +335,23 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void TimesWithZoneOrOffsetAreRead()
+        {
+            Func<int, string, DateTime> read = (tag, text) =>
+            {
+                byte[] element = new byte[2 + text.Length];
+                element[0] = (byte)tag;
+                element[1] = (byte)text.Length;
+                System.Text.Encoding.ASCII.GetBytes(text, 0, text.Length, element, 2);
+                return new AsnParser(element).ReadTime().GetDateTime().ToUniversalTime();
+            };
+
+            Assert.Equal(new DateTime(2024, 1, 1, 12, 34, 56), read(23, "240101123456Z"));
+            Assert.Equal(new DateTime(2024, 1, 1, 11, 4, 0), read(23, "2401011234+0130"));
+            Assert.Equal(new DateTime(2024, 1, 1, 14, 34, 56, 500), read(24, "20240101123456.5-0200"));
+        }
+
+        [Fact]
         public void ImprintGivenInPiecesIsReadWhenTheRestArrives()
         {
             byte[] full = Hex("3011300b0609608648016503040201" + "0402aabb");

@@ -35,11 +35,11 @@ namespace CloudStorage2
                 {
                     if (length == 13)
                     {
-                        return result.ParseInto("", text);
+                        return result.ParseInto("yyyyMMddHHmmZ", text);
                     }
                     else if (length == 15)
                     {
-                        return result.ParseInto("", text);
+                        return result.ParseInto("yyyyMMddHHmmssZ", text);
                     }
                     else
                         throw new CodecException(202, "Invalid UTCTime '" + original + "'");
@@ -48,11 +48,11 @@ namespace CloudStorage2
                 {
                     if (length == 17)
                     {
-                        return result.ParseInto("", text);
+                        return result.ParseInto("yyyyMMddHHmmzzz", text);
                     }
                     else if (length == 19)
                     {
-                        return result.ParseInto("", text);
+                        return result.ParseInto("yyyyMMddHHmmsszzz", text);
                     }
                     else
                         throw new CodecException(202, "Invalid UTCTime '" + original + "'");
@@ -103,27 +103,27 @@ namespace CloudStorage2
                 {
                     if (textLength == 15)
                     {
-                        return result.ParseInto("", text);
+                        return result.ParseInto("yyyyMMddHHzzz", text);
                     }
                     else if (textLength == 17)
                     {
-                        return result.ParseInto("", text);
+                        return result.ParseInto("yyyyMMddHHmmzzz", text);
                     }
                     else if (textLength == 19)
                     {
-                        return result.ParseInto("", text);
+                        return result.ParseInto("yyyyMMddHHmmsszzz", text);
                     }
                     else if (textLength == 21)
                     {
-                        return result.ParseInto("", text);
+                        return result.ParseInto("yyyyMMddHHmmss.fzzz", text);
                     }
                     else if (textLength == 22)
                     {
-                        return result.ParseInto("", text);
+                        return result.ParseInto("yyyyMMddHHmmss.ffzzz", text);
                     }
                     else if (textLength == 23)
                     {
-                        return result.ParseInto("", text);
+                        return result.ParseInto("yyyyMMddHHmmss.fffzzz", text);
                     }
                     else
                         throw new CodecException(202, "Invalid UTCTime '" + original + "'");

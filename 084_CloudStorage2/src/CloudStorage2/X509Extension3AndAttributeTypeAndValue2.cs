@@ -31,10 +31,10 @@ namespace CloudStorage2
 					Value = reader.ReadUtf8String();
 					break;
 				case 22:
-					Value = reader.ReadPrintableString();
+					Value = reader.ReadIA5String();
 					break;
 				case 20:
-					Value = reader.ReadIA5String();
+					Value = reader.ReadAsciiString();
 					break;
 				case 30:
 					Value = reader.ReadBmpString();

@@ -54,6 +54,19 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void DispositionFileNameInPartsIsJoinedInPartOrder()
+        {
+            MimePart2 part = new MimePart2();
+
+            part.ParseDispositionParameters("attachment; filename*0*=utf-8''a; filename*1*=b; filename*2*=c; filename*3*=d; filename*4*=e;"
+                + " filename*5*=f; filename*6*=g; filename*7*=h; filename*8*=i; filename*9*=j; filename*10*=k");
+            Assert.Equal("abcdefghijk", part.GetFileName());
+
+            part.ParseDispositionParameters("attachment; filename*0=a; filename*1=b");
+            Assert.Equal("ab", part.GetFileName());
+        }
+
+        [Fact]
         public async Task HtmlCommentEndingInThreeDashesEndsTheComment()
         {
             XmlPushParser xml = new XmlPushParser(null, new object());

@@ -183,7 +183,7 @@ namespace CloudStorage2
 						}
 						i++;
 					}
-					// Parts are ordered by ordinal key comparison, so "*10" sorts before "*2".
+					// Parts are ordered by their number, so "*2" sorts before "*10".
 					KeyValueEntry.SortByKey(parts);
 					string merged = KeyValueEntry.DecodeExtendedValue(parts);
 					result.Add(new KeyValueEntry(baseName, merged));
@@ -209,9 +209,9 @@ namespace CloudStorage2
 			{
 				for (int j = i + 1; j < entries.Count; j++)
 				{
-					string first = ((KeyValueEntry)entries[i]).GetKey();
-					string second = ((KeyValueEntry)entries[j]).GetKey();
-					if (string.Compare(first, second, StringComparison.Ordinal) > 0)
+					string first = ((KeyValueEntry)entries[i]).GetKey().TrimEnd('*');
+					string second = ((KeyValueEntry)entries[j]).GetKey().TrimEnd('*');
+					if (first.Length != second.Length ? first.Length > second.Length : string.Compare(first, second, StringComparison.Ordinal) > 0)
 					{
 						object temp = entries[i];
 						entries.SetAt(entries[j], i);
@@ -229,7 +229,7 @@ namespace CloudStorage2
 		private static string DecodeExtendedValue(ObjectList2 parts)
 		{
 			string text = "";
-			string charset = "";
+			string charset = "utf-8";
 			string language = "";
 			for (int i = 0; i < parts.Count; i++)
 			{

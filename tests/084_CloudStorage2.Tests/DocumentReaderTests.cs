@@ -67,6 +67,13 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void NamespaceDeclarationFormatsAsAnXmlnsAttribute()
+        {
+            Assert.Equal("xmlns:p=\"urn:a\"", new NamespaceDeclaration("urn:a", "p").ToString());
+            Assert.Equal("xmlns=\"urn:a\"", new NamespaceDeclaration("urn:a", "").ToString());
+        }
+
+        [Fact]
         public async Task HtmlCommentEndingInThreeDashesEndsTheComment()
         {
             XmlPushParser xml = new XmlPushParser(null, new object());

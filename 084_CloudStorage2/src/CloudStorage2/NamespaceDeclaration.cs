@@ -108,8 +108,8 @@ internal sealed class NamespaceDeclaration : BaseCertificate
     public override string ToString()
     {
         TextBuilder a = new TextBuilder();
-        a.Add("");
-        if (!prefix.Equals("xmlns"))
+        a.Add("xmlns");
+        if (prefix.Length > 0)
         {
             a.Add(":" + prefix);
         }

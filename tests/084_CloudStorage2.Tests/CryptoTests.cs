@@ -71,6 +71,17 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void DefaultProviderCreatesEachSymmetricAlgorithmItLists()
+        {
+            CryptoProvider provider = new DefaultCryptoProvider();
+
+            foreach (string name in provider.GetSignatureNames())
+            {
+                Assert.NotNull(provider.CreateSymmetricAlgorithmByName(name));
+            }
+        }
+
+        [Fact]
         public void RsaPublicExportHoldsOnlyTheKeySizedModulusAndExponent()
         {
             ManagedRsa rsa = new ManagedRsa();

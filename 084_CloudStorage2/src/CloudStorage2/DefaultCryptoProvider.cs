@@ -63,7 +63,7 @@ namespace CloudStorage2 {
 
 			// Symmetric algorithms.
 			symmetricNames.Add("aes");
-			symmetricNames.Add("aesgcm");
+			symmetricNames.Add("aes-gcm");
 			symmetricNames.Add("3des");
 			symmetricNames.Add("tripledes");
 			symmetricNames.Add("des");

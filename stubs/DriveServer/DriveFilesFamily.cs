@@ -259,6 +259,11 @@ namespace DriveServer
             {
                 item.Trashed = true.Equals(body["trashed"]);
             }
+
+            if (body.ContainsKey("copyRequiresWriterPermission"))
+            {
+                item.CopyRestricted = true.Equals(body["copyRequiresWriterPermission"]);
+            }
         }
 
         private Item Parent(Dictionary<string, object> body)
@@ -308,6 +313,7 @@ namespace DriveServer
                 { "createdTime", Time(item.Created) },
                 { "modifiedTime", Time(item.Modified) },
                 { "trashed", item.Trashed },
+                { "copyRequiresWriterPermission", item.CopyRestricted },
                 { "starred", false },
                 { "owners", new List<object> { new Dictionary<string, object> { { "displayName", "Test User" }, { "emailAddress", "user@example.test" } } } },
             };

@@ -19,6 +19,7 @@ namespace DriveServer
         public bool Folder;
         public string Link;
         public bool Trashed;
+        public bool CopyRestricted;
         public DateTime Created = DateTime.UtcNow;
         public DateTime Modified = DateTime.UtcNow;
 

@@ -93,11 +93,14 @@ namespace CloudStorage2.Tests
             DetailRecord entry = (DetailRecord)engine.GetResourceList()[0];
             Assert.StartsWith("https://", entry.GetNotes());
 
+            // The copy restriction (copyRequiresWriterPermission) that an update sets is read back as set.
             entry.SetSubtitle("quarterly notes");
+            entry.SetFlagA(true);
             engine.SetUploadBuffer(new byte[0]);
             engine.DownloadResource(file);
             engine.ListResources(file);
             Assert.Equal("quarterly notes", ((DetailRecord)engine.GetResourceList()[0]).GetSubtitle());
+            Assert.True(((DetailRecord)engine.GetResourceList()[0]).GetFlagA());
 
             engine.SetUploadBuffer(Encoding.UTF8.GetBytes("version two"));
             engine.DownloadResource(file);
@@ -175,10 +178,12 @@ namespace CloudStorage2.Tests
             Assert.StartsWith("https://", entry.Comment());
 
             entry.Author("quarterly notes");
+            entry.IsPublished(true);
             engine.SetUploadBuffer(new byte[0]);
             await engine.UpdateResource(file);
             await engine.GetResourceInfo(file);
             Assert.Equal("quarterly notes", ((Document)engine.GetPermissions()[0]).Author());
+            Assert.True(((Document)engine.GetPermissions()[0]).IsPublished());
 
             engine.SetUploadBuffer(Encoding.UTF8.GetBytes("version two"));
             await engine.UpdateResource(file);

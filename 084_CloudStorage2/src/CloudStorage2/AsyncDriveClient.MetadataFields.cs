@@ -6,9 +6,8 @@ namespace CloudStorage2 {
 		/// fields leave the record's current value unchanged.
 		/// </summary>
 		private async System.Threading.Tasks.Task ReadFileFieldsAsync(string jsonPath, Document resource) {
-			// The record's published flag is the inverse of copyRequiresWriterPermission.
 			if (await ExistsPathAsync(jsonPath, "/copyRequiresWriterPermission"))
-				resource.IsPublished(!IsTrue());
+				resource.IsPublished(IsTrue());
 
 			if (await ExistsPathAsync(jsonPath, "/createdTime"))
 				resource.Title(GetEncryptionKey());

@@ -1515,7 +1515,7 @@ namespace CloudStorage2
 		private void ParseFile(string path, DetailRecord md)
 		{
 			if (this.PathExistsWithSuffix(path, "/copyRequiresWriterPermission")) {
-				md.SetFlagA(!base.UpdateIdleMark());
+				md.SetFlagA(base.UpdateIdleMark());
 			}
 			if (this.PathExistsWithSuffix(path, "/createdTime")) {
 				md.SetTitle(this.GetTimeoutSeconds());

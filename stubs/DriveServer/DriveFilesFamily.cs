@@ -2,8 +2,9 @@
 // GoogleDrive component (both layers): files and folders by id under /drive/v3/files (a folder is a
 // file of the folder MIME type; an item lists its parents), listing filtered by the "q" query
 // ("'id' in parents", name, mimeType, trashed; and, or, not), metadata, copy, parent changes,
-// trash, delete, permissions (type "anyone" shares the item's view link), revisions and their
-// content, the account; uploads in resumable sessions under /upload/drive/v3/files.
+// trash, delete, export of an editor file (which is not downloaded as it is), permissions (type
+// "anyone" shares the item's view link), revisions and their content, the account; uploads in
+// resumable sessions under /upload/drive/v3/files.
 // Errors are {"error":{"code","message"}}.
 namespace DriveServer
 {
@@ -101,6 +102,16 @@ namespace DriveServer
 
             Item item = this.Find(path[1]);
             string tail = string.Join("/", path.Skip(2));
+            if (request.Query["alt"] == "media" && tail == "" && this.Type(item).StartsWith("application/vnd.google-apps.", StringComparison.Ordinal))
+            {
+                throw new Failure(403, "Only files with binary content can be downloaded. Use Export with Docs Editors files.");
+            }
+
+            if (tail == "export" && !string.IsNullOrEmpty(request.Query["mimeType"]))
+            {
+                return new Response(200) { ContentType = request.Query["mimeType"], Body = item.Data };
+            }
+
             if (tail == "" && method == "GET")
             {
                 return request.Query["alt"] == "media" ? Response.Data(item.Data) : Response.Json(this.File(item));

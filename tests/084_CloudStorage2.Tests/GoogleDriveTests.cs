@@ -112,6 +112,21 @@ namespace CloudStorage2.Tests
             engine.DownloadFile(file, "");
             Assert.Equal("version one", Encoding.UTF8.GetString(engine.GetUploadBuffer()));
         }
+
+        // A drawing is downloaded as its export in the type that DrawingsExportFormat names.
+        [Fact]
+        public void DrawingDownloadsAsItsSvgExport()
+        {
+            DriveEvents events = new DriveEvents();
+            DriveClient engine = Engine(fixture, events);
+            engine.RefreshAccessToken();
+            engine.SetUploadBuffer(Encoding.UTF8.GetBytes("<svg/>"));
+            string drawing = engine.RenameFile("plan", "application/vnd.google-apps.drawing");
+            engine.ApplyConfigProperty("DrawingsExportFormat=svg");
+            engine.SetUploadBuffer(new byte[0]);
+            engine.DownloadFile(drawing, "");
+            Assert.Equal("<svg/>", Encoding.UTF8.GetString(engine.GetUploadBuffer()));
+        }
     
         // The async component's UploadFile also takes the parents from the first entry of its Resources collection.
         private static async Task<string> UploadAsync(AsyncDriveClient engine, string name, string text, string parent)

@@ -99,7 +99,7 @@ namespace CloudStorage2
         else if (CompareIgnoreCase(format.AsString(), "png") == 0)
           mimeType.SetTo("image/png");
         else if (CompareIgnoreCase(format.AsString(), "svg") == 0)
-          mimeType.SetTo("");
+          mimeType.SetTo("image/svg+xml");
         else
           throw new CodecException(202, "Invalid value set for DrawingsExportFormat setting.");
       }

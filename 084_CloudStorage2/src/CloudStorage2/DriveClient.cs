@@ -1887,7 +1887,7 @@ namespace CloudStorage2
 					} else if (CompareIgnoreCase(ext.AsString(), "png") == 0) {
 						mimeType.SetTo("image/png");
 					} else if (CompareIgnoreCase(ext.AsString(), "svg") == 0) {
-						mimeType.SetTo("");
+						mimeType.SetTo("image/svg+xml");
 					} else
 						throw new CryptoException(202, "Invalid value set for DrawingsExportFormat setting.");
 				}

@@ -45,8 +45,11 @@ namespace CloudStorage2.Tests
             engine.SearchResources("", "b.txt");
             Assert.Equal(new[] { second }, events.Ids);
 
+            // A download from the first byte leaves the caller's extra headers (OtherHeaders) as they were set.
+            engine.SetOtherHeaders("X-Request-Tag: reports");
             engine.ParseStatusText("/reports/b.txt");
             Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.GetReadLength()));
+            Assert.Equal("X-Request-Tag: reports\r\n", engine.GetOtherHeaders());
 
             engine.CopyResource("/reports/a.txt", "/archive/c.txt");
             engine.MoveResource(second, "/archive/b.txt");

@@ -162,9 +162,12 @@ namespace CloudStorage2.Tests
             await engine.AddQueryParam("q", "");
             Assert.Equal(new[] { second }, events.Ids);
 
+            // A download from the first byte leaves the caller's extra headers as they were set.
+            engine.SetExtraHeaders("X-Request-Tag: reports\r\n");
             engine.SetUploadBuffer(new byte[0]);
             await engine.DownloadFileAsync(second, "");
             Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.GetUploadBuffer()));
+            Assert.Equal("X-Request-Tag: reports\r\n", engine.GetExtraHeaders());
 
             await engine.CopyFileAsync(first, "three.txt", archive);
             await engine.MoveResource(second, archive);

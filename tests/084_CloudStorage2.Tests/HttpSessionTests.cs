@@ -129,6 +129,21 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void ANewIdleTimerEndsTheWaitOfTheOneBefore()
+        {
+            // Two idle timers in a row, as when a send and a read finish together: only the newer one may time out.
+            Session session = new Session();
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            System.Reflection.MethodInfo startTimer = typeof(ConnectionHandler).GetMethod("SetProtocolAsync", flags);
+            System.Reflection.FieldInfo signal = typeof(ConnectionHandler).GetField("readSignal", flags);
+            startTimer.Invoke(session, new object[] { 1 });
+            TaskCompletionSource<int> older = (TaskCompletionSource<int>)signal.GetValue(session);
+            startTimer.Invoke(session, new object[] { 1 });
+
+            Assert.True(older.Task.IsCompleted);
+        }
+
+        [Fact]
         public void QuicFramesAfterAnEcnAckAndAnEmptyStreamFrameAreRead()
         {
             // ACK with ECN counts (5 acked, counts 2, 0, 0), STREAM with an explicit length of 0, PING.

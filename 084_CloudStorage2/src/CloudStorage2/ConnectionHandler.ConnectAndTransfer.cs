@@ -336,10 +336,14 @@ namespace CloudStorage2
 						else
 						{
 							this.signal = new TaskCompletionSource<int>();
-							// The new signal replaces the owner's current one. Completing the
-							// swapped-out signal elsewhere is how a newer timer or incoming
-							// activity ends an older wait early.
+							// The new signal replaces the owner's current one, and the swapped-out
+							// signal is completed, so an older timer still waiting ends early, as
+							// incoming activity ends it.
 							this.previous = Interlocked.Exchange<TaskCompletionSource<int>>(ref this.Owner.readSignal, this.signal);
+							if (this.previous != null)
+							{
+								this.previous.TrySetResult(0);
+							}
 							// Seconds is taken as whole seconds; zero makes the delay finish at
 							// once, so the timer fires on the next check if still connected.
 							this.delay = Task.Delay(this.Seconds * 1000);
@@ -368,7 +372,7 @@ namespace CloudStorage2
 							Interlocked.CompareExchange<TaskCompletionSource<int>>(ref this.Owner.readSignal, null, this.signal);
 							// Completes this signal so nothing later waits on a timer that has
 							// already fired.
-							this.signal.SetResult(1);
+							this.signal.TrySetResult(1);
 							TaskAwaiter awaiter = this.Owner.WaitForTimeoutAsync().GetAwaiter();
 							if (!awaiter.IsCompleted)
 							{

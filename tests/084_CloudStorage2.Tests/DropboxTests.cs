@@ -1,4 +1,5 @@
 using System.Text;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace CloudStorage2.Tests
@@ -91,6 +92,23 @@ namespace CloudStorage2.Tests
             engine.RestoreRevision(events.Versions[1], "/shared/notes.txt");
             engine.ParseStatusText("/shared/notes.txt");
             Assert.Equal("version one", Encoding.UTF8.GetString(engine.GetReadLength()));
+        }
+
+        [Fact(Timeout = 60000)]
+        public async Task UploadKeepsThePathRootTheCallerSet()
+        {
+            // The CloudStorage component's Dropbox engine sends an upload chunk with the caller's own path root; the next
+            // chunks and the finish go out with the extra headers as they were.
+            using (LoopbackServer server = new LoopbackServer("HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: 2\r\nConnection: close\r\n\r\n{}"))
+            {
+                DropboxClient engine = new DropboxClient(null, new object());
+                string pathRoot = "Dropbox-API-Path-Root: {\".tag\": \"namespace_id\", \"namespace_id\": \"7\"}\r\n";
+                engine.SetExtraHeaders(pathRoot);
+                await engine.UploadFragment("http://127.0.0.1:" + server.Port + "/2/files/upload_session/start", 2, Encoding.UTF8.GetBytes("chunk"), -1, false);
+
+                Assert.Contains(pathRoot, await server.Request);
+                Assert.Equal(pathRoot, engine.GetExtraHeaders());
+            }
         }
     }
 }

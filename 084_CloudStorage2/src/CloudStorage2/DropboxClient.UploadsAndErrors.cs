@@ -86,10 +86,10 @@ namespace CloudStorage2 {
 
                 // Set global headers
                 headers.SetTo(this.GetExtraHeaders());
+                savedHeaders.SetTo(this.GetExtraHeaders());
                 // A path-root header already set by the caller is left as is. Otherwise one is
                 // added: an explicit root id wins over a namespace id, and home is the default.
                 if (!headers.ContainsIgnoreCase("Dropbox-API-Path-Root:")) {
-                    savedHeaders.SetTo(this.GetExtraHeaders());
                     if (headers.CharCount() > 0) {
                         headers.Add("\r\n");
                     }
@@ -121,8 +121,7 @@ namespace CloudStorage2 {
                 if (savedMethod.CharCount() > 0) {
                     this.SetRequestContentType(savedMethod.AsString());
                 }
-                // This restores the header text from before the path-root line was added. When the
-                // caller had already set the header, savedHeaders is empty here.
+                // This restores the header text from before the path-root line was added.
                 this.SetExtraHeaders(savedHeaders.AsString());
                 if (!((TransferEngine)this).LogTransfers) this.ClearTraceBuffers();
                 this.LogTransfer();

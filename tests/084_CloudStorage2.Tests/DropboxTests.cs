@@ -110,5 +110,22 @@ namespace CloudStorage2.Tests
                 Assert.Equal(pathRoot, engine.GetExtraHeaders());
             }
         }
+
+        [Fact(Timeout = 60000)]
+        public async Task UploadAddsTheHomePathRootAsAHeaderLine()
+        {
+            // Beside a header of the caller's, the engine adds the home path root as a line of its own and the header
+            // block ends before the chunk.
+            using (LoopbackServer server = new LoopbackServer("HTTP/1.1 200 OK\r\nContent-Type: application/json\r\nContent-Length: 2\r\nConnection: close\r\n\r\n{}"))
+            {
+                DropboxClient engine = new DropboxClient(null, new object());
+                engine.SetBlockingTimeout(10);
+                engine.SetExtraHeaders("X-Trace: 7\r\n");
+                await engine.UploadFragment("http://127.0.0.1:" + server.Port + "/2/files/upload_session/start", 2, Encoding.UTF8.GetBytes("chunk"), -1, false);
+
+                Assert.EndsWith("\r\nX-Trace: 7\r\nDropbox-API-Path-Root: {\".tag\": \"home\"}\r\n\r\nchunk", await server.Request);
+                Assert.Equal("X-Trace: 7\r\n", engine.GetExtraHeaders());
+            }
+        }
     }
 }

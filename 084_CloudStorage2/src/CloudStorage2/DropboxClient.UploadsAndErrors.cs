@@ -90,7 +90,7 @@ namespace CloudStorage2 {
                 // A path-root header already set by the caller is left as is. Otherwise one is
                 // added: an explicit root id wins over a namespace id, and home is the default.
                 if (!headers.ContainsIgnoreCase("Dropbox-API-Path-Root:")) {
-                    if (headers.CharCount() > 0) {
+                    if (headers.CharCount() > 0 && !headers.HasSuffix("\r\n")) {
                         headers.Add("\r\n");
                     }
                     if (this.pendingUploadId.CharCount() > 0) {
@@ -102,6 +102,7 @@ namespace CloudStorage2 {
                     else {
                         headers.Add("Dropbox-API-Path-Root: {\".tag\": \"home\"}");
                     }
+                    headers.Add("\r\n");
                     this.SetExtraHeaders(headers.AsString());
                 }
 

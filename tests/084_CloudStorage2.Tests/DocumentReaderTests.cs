@@ -67,10 +67,15 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
-        public void NamespaceDeclarationFormatsAsAnXmlnsAttribute()
+        public void NamespaceDeclarationsFormatAsXmlnsAttributes()
         {
             Assert.Equal("xmlns:p=\"urn:a\"", new NamespaceDeclaration("urn:a", "p").ToString());
             Assert.Equal("xmlns=\"urn:a\"", new NamespaceDeclaration("urn:a", "").ToString());
+            Assert.Equal("xmlns=\"urn:a\"", new Attribute("urn:a", "").ToString());
+            DocumentWriter writer = new DocumentWriter(null, new object());
+            writer.WriteStartElement("p:a", "urn:a");
+            writer.CloseDocument();
+            Assert.Contains("<p:a xmlns:p=\"urn:a\"", writer.GetOutputText());
         }
 
         [Fact]

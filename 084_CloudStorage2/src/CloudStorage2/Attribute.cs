@@ -73,8 +73,8 @@ namespace CloudStorage2
         public override string ToString()
         {
             System.Text.StringBuilder builder = new System.Text.StringBuilder();
-            builder.Append("");
-            if (!this.prefix.Equals("xmlns"))
+            builder.Append("xmlns");
+            if (this.prefix.Length > 0)
             {
                 builder.Append(":" + this.prefix);
             }

@@ -307,7 +307,7 @@ namespace CloudStorage2 {
 				NamespaceDeclaration wb = (NamespaceDeclaration) wa.Bindings[i];
 				if (!wb.IsMarked()) {
 					wb.SetMarked(true);
-					WriteRaw(" ");
+					WriteRaw(" xmlns");
 					if (wb.GetPrefix().Length > 0) WriteRaw(":" + wb.GetPrefix());
 					WriteRaw("=");
 					WriteQuoted(wb.GetUri());

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Org.BouncyCastle.Asn1;
@@ -150,18 +152,34 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
-        public void DsaKeyExportedAsPpkOrSshPublicKeyNamesItsAlgorithmInTheKeyBlob()
+        public void CertificateThumbprintIsTheHashOfItsSshKeyBlob()
+        {
+            X509Certificate2 made = TestCertificate.Create("CN=Storage Test Subject", "CN=Storage Test Subject");
+            RSAParameters key = made.GetRSAPublicKey().ExportParameters(false);
+            Func<byte[], byte[]> part = b => BitConverter.GetBytes(b.Length).Reverse().Concat(b).ToArray();
+            byte[] blob = part(Encoding.ASCII.GetBytes("ssh-rsa")).Concat(part(key.Exponent)).Concat(part(new byte[] { 0 }.Concat(key.Modulus).ToArray())).ToArray();
+
+            Certificate2 parsed = new Certificate2(9, made.RawData, "", "*", "InitMyCertStore=false");
+            Assert.Equal(BitConverter.ToString(SHA256.Create().ComputeHash(blob)).Replace('-', ':'), parsed.GetSha256Thumbprint(), ignoreCase: true);
+        }
+
+        [Fact]
+        public void DsaKeyExportedAsPpkSshPublicKeyOrOpenSshKeyNamesItsAlgorithmInTheKeyBlob()
         {
             KeyStore key = new KeyStore();
             key.keyType = 2;
             key.DsaParameters = new DSACryptoServiceProvider(1024).ExportParameters(true);
             string[] ppk = StringUtil.FromUtf8(CertificateIssuer.ExportPpkFile(key, "", "storage test")).Split(new[] { "\r\n" }, StringSplitOptions.None);
             string sshLine = CertificateIssuer.ExportSshPublicKey(key, false, 0, "");
+            byte[] openSsh = CertificateIssuer.EncodeOpenSshPrivateKey(key, "", "storage test", "", 0);
+            int at = "openssh-key-v1".Length + 1 + 8 + 8 + 4 + 4; // magic, cipher and kdf "none", empty kdf options, key count
+            byte[] openSshBlob = new byte[(openSsh[at] << 24) | (openSsh[at + 1] << 16) | (openSsh[at + 2] << 8) | openSsh[at + 3]];
+            Array.Copy(openSsh, at + 4, openSshBlob, 0, openSshBlob.Length);
 
-            foreach (string blob in new[] { string.Join("", ppk, 4, int.Parse(ppk[3].Substring("Public-Lines: ".Length))), sshLine.Split(' ')[1] })
+            foreach (byte[] blob in new[] { Convert.FromBase64String(string.Join("", ppk, 4, int.Parse(ppk[3].Substring("Public-Lines: ".Length)))), Convert.FromBase64String(sshLine.Split(' ')[1]), openSshBlob })
             {
                 KeyStore read = new KeyStore();
-                CertificateIssuer.ParseSshPublicKeyBlob(read, Convert.FromBase64String(blob));
+                CertificateIssuer.ParseSshPublicKeyBlob(read, blob);
                 Assert.Equal(2, read.keyType);
                 Assert.Equal(key.DsaParameters.Y, read.DsaParameters.Y);
             }

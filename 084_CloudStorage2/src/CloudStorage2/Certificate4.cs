@@ -1097,7 +1097,7 @@ namespace CloudStorage2
 						IRecordReader dsaKey = (IRecordReader)key;
 						if (dsaKey != null)
 						{
-							writer.WriteLengthPrefixedString("");
+							writer.WriteLengthPrefixedString("ssh-dss");
 							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetPrime().ToSignedBytes());
 							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetSubprime().ToSignedBytes());
 							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetGenerator().ToSignedBytes());

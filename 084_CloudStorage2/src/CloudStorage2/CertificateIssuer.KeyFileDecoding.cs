@@ -93,7 +93,7 @@ namespace CloudStorage2
                 }
                 else if (key.IsDsa())
                 {
-                    publicBlob.WriteString("");
+                    publicBlob.WriteString("ssh-dss");
                     System.Security.Cryptography.DSAParameters dsa = key.ExportDsaPrivateParameters();
                     publicBlob.WriteLengthPrefixed(dsa.P);
                     publicBlob.WriteLengthPrefixed(dsa.Q);
@@ -102,7 +102,7 @@ namespace CloudStorage2
 
                     output.WriteLengthPrefixed(publicBlob.ToArray());
 
-                    privateBlob.WriteString("");
+                    privateBlob.WriteString("ssh-dss");
                     privateBlob.WriteLengthPrefixed(dsa.P);
                     privateBlob.WriteLengthPrefixed(dsa.Q);
                     privateBlob.WriteLengthPrefixed(dsa.G);

@@ -371,7 +371,7 @@ namespace CloudStorage2.Tests
                 byte[] element = new byte[2 + text.Length];
                 element[0] = (byte)tag;
                 element[1] = (byte)text.Length;
-                System.Text.Encoding.ASCII.GetBytes(text, 0, text.Length, element, 2);
+                Encoding.ASCII.GetBytes(text, 0, text.Length, element, 2);
                 return new AsnParser(element).ReadTime().GetDateTime().ToUniversalTime();
             };
 

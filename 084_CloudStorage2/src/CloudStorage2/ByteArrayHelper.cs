@@ -249,11 +249,11 @@ namespace CloudStorage2
                 case 1: return Encoding.ASCII.GetBytes(Convert.ToBase64String(data));
                 case 2: return EncodeQuotedPrintable(data);
                 case 3: return Encoding.ASCII.GetBytes(TextBuilder3.UrlEncode(data));
-                case 6: return System.Security.Cryptography.MD5.Create().ComputeHash(data);
-                case 7: return System.Security.Cryptography.SHA1.Create().ComputeHash(data);
+                case 6: return CryptoEngine.ComputeHash("MD5", data);
+                case 7: return CryptoEngine.ComputeHash("SHA1", data);
                 case 8: return ToHexBytes(data, !upperCase);
-                case 15: return System.Security.Cryptography.SHA256.Create().ComputeHash(data);
                 case 14: return Encoding.ASCII.GetBytes(Convert.ToBase64String(data).TrimEnd('=').Replace('+', '-').Replace('/', '_'));
+                case 15: return CryptoEngine.ComputeHash("SHA256", data);
                 default: throw new CryptoException(0, "Unsupported encoding: " + format + ".");
             }
         }

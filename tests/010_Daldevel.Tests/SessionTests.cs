@@ -40,9 +40,10 @@ namespace Daldevel.Ard.Tests
             Directory.Delete(root, true);
         }
 
-        Session Connect(string password = "secret")
+        Session Connect(string password = "secret", Session.OnNotificationEventHandler notified = null)
         {
             session = new Session(new TransportLayer(), "localhost", 3283, "admin", password);
+            session.OnNotification += notified;
             session.OnSessionStateChanged += (s, state) =>
             {
                 if (state == Session.SessionStates.Connected) connected.Set();
@@ -57,7 +58,7 @@ namespace Daldevel.Ard.Tests
         public void SignsInAndReadsTheMachineFacts()
         {
             var notified = 0;
-            Connect().OnNotification += (s, e) => Interlocked.Increment(ref notified);
+            Connect(notified: (s, e) => Interlocked.Increment(ref notified));
             Assert.True(connected.WaitOne(10000));
             Assert.True(SpinWait.SpinUntil(() => notified == 8, 5000));
             Assert.Equal("admin", session.Username);

@@ -89,7 +89,8 @@ namespace HFWizard.Tests
         [Fact]
         public void InstallReplacesTheFileAndSetsTheValueFromAWizardProperty()
         {
-            Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
+                key.SetValue("PatchLevel", "2");
             Plan();
 
             string output = Run("PATCHLEVEL=3", "HF_VALUE", @"HKEY_CURRENT_USER\" + Key);
@@ -151,7 +152,8 @@ namespace HFWizard.Tests
         [Fact]
         public void ACustomPageFromADialogAssemblyChecksItsPropertyBeforeTheWizardGoesOn()
         {
-            Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
+                key.SetValue("PatchLevel", "2");
             Plan(general: "<dialog file=\"" + Path.Combine(Bin, "039_HFWizard.Tests.exe") + "\" namespace=\"HFWizard.Tests.Dialogs\" />");
 
             string refused = Run("PATCHLEVEL=3");
@@ -167,7 +169,8 @@ namespace HFWizard.Tests
         [Fact]
         public void AnErrorNotificationIsShownAndTheWizardGoesOn()
         {
-            Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
+                key.SetValue("PatchLevel", "2");
             Plan();
 
             string output = Run("PATCHLEVEL=3", "HF_NOTIFY", "Service demo cannot be started.");
@@ -180,7 +183,8 @@ namespace HFWizard.Tests
         [Fact]
         public void NoRebootClosesTheWizardWithoutOfferingTheRestart()
         {
-            Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
+                key.SetValue("PatchLevel", "2");
             Plan();
 
             string output = Run("/noreboot PATCHLEVEL=3", "HF_REBOOT", "1");
@@ -281,7 +285,8 @@ namespace HFWizard.Tests
                 Assert.Contains("state=\"Started\"", File.ReadAllText(config));
                 Assert.Equal(new[] { "MsiUninstall " + wmiServer, "MsiInstall " + wmiServer, "MsiUninstall " + wmiServer, "MsiInstall " + wmiServer }, File.ReadAllLines(Path.Combine(m_folder, "WmiServer", "wmi-installer.log")));
 
-                Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
+                    key.SetValue("PatchLevel", "2");
                 string installed = Run("PATCHLEVEL=3", "MONO_REGISTRY_PATH", registry, "MONO_GAC_PREFIX", gac, "HF_VALUE", @"HKEY_CURRENT_USER\" + Key);
                 Assert.Contains("has been installed successfully", installed);
                 Assert.Contains("value: 3", installed);

@@ -160,8 +160,9 @@ namespace GRPCServices.Tests
 
             protected override void ThreadMain()
             {
-                DateTime end = DateTime.UtcNow.AddMilliseconds(300);
-                while (DateTime.UtcNow < end)
+                // Spins until the thread has had the CPU for 150 ms, however busy the machine is.
+                DateTime end = DateTime.UtcNow.AddSeconds(30);
+                while (GetThreadTime() < TimeSpan.FromMilliseconds(150) && DateTime.UtcNow < end)
                 {
                 }
                 CpuTime = GetThreadTime();

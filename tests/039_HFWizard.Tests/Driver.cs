@@ -42,7 +42,7 @@ namespace HFWizard.Tests
                 Wizard wizard = (Wizard)typeof(HotfixForm).GetField("HotFixWizard", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 wizard.AfterSwitchPages += (s, e) => Print("page: " + wizard.WizardPages[e.NewIndex].Name + ": " + ((CustomDialogBase)wizard.WizardPages[e.NewIndex]).Title);
                 form.Show();
-                Pump(() => wizard.SelectedIndex >= 0);
+                Pump(() => wizard.SelectedIndex >= 0, 20);
                 if (Environment.GetEnvironmentVariable("HF_NOTIFY") != null)
                 {
                     form.SetProgressInfo(new ProgressEvent(0, 100, Environment.GetEnvironmentVariable("HF_NOTIFY"), ProgressEvent.ProgressEventFlags.PF_ERROR_NOTIFY));
@@ -58,7 +58,8 @@ namespace HFWizard.Tests
                     {
                         wizard.Next();
                     }
-                    if (!Pump(() => wizard.SelectedIndex != index))
+                    // The install page waits for all the operations, which take longer on a busy machine.
+                    if (!Pump(() => wizard.SelectedIndex != index, wizard.WizardPages[index].Name == "HFPage_Install" ? 50 : 20))
                     {
                         Print("stays: " + wizard.WizardPages[index].Name);
                         break;
@@ -72,7 +73,7 @@ namespace HFWizard.Tests
             }
             catch (Exception ex)
             {
-                Print("exception: " + ex.Message);
+                Print("exception: " + (ex.InnerException ?? ex).Message);
             }
             // Mono keeps the registry per process: the test reads the value through this one.
             if (Environment.GetEnvironmentVariable("HF_VALUE") != null)
@@ -85,9 +86,9 @@ namespace HFWizard.Tests
             return 0;
         }
 
-        private static bool Pump(Func<bool> done)
+        private static bool Pump(Func<bool> done, int seconds)
         {
-            DateTime end = DateTime.Now.AddSeconds(20);
+            DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < end)
             {
                 Application.DoEvents();

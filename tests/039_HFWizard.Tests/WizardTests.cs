@@ -41,6 +41,13 @@ namespace HFWizard.Tests
             get { return AppDomain.CurrentDomain.BaseDirectory; }
         }
 
+        // Closing the key writes it at once, before a wizard process reads it; Mono writes a changed key 3 s later.
+        private static void SetPatchLevel(string value)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
+                key.SetValue("PatchLevel", value);
+        }
+
         private void Catalogue(string product)
         {
             File.WriteAllText(Path.Combine(m_folder, "catalogue"),
@@ -89,8 +96,7 @@ namespace HFWizard.Tests
         [Fact]
         public void InstallReplacesTheFileAndSetsTheValueFromAWizardProperty()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
-                key.SetValue("PatchLevel", "2");
+            SetPatchLevel("2");
             Plan();
 
             string output = Run("PATCHLEVEL=3", "HF_VALUE", @"HKEY_CURRENT_USER\" + Key);
@@ -152,8 +158,7 @@ namespace HFWizard.Tests
         [Fact]
         public void ACustomPageFromADialogAssemblyChecksItsPropertyBeforeTheWizardGoesOn()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
-                key.SetValue("PatchLevel", "2");
+            SetPatchLevel("2");
             Plan(general: "<dialog file=\"" + Path.Combine(Bin, "039_HFWizard.Tests.exe") + "\" namespace=\"HFWizard.Tests.Dialogs\" />");
 
             string refused = Run("PATCHLEVEL=3");
@@ -169,8 +174,7 @@ namespace HFWizard.Tests
         [Fact]
         public void AnErrorNotificationIsShownAndTheWizardGoesOn()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
-                key.SetValue("PatchLevel", "2");
+            SetPatchLevel("2");
             Plan();
 
             string output = Run("PATCHLEVEL=3", "HF_NOTIFY", "Service demo cannot be started.");
@@ -183,8 +187,7 @@ namespace HFWizard.Tests
         [Fact]
         public void NoRebootClosesTheWizardWithoutOfferingTheRestart()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
-                key.SetValue("PatchLevel", "2");
+            SetPatchLevel("2");
             Plan();
 
             string output = Run("/noreboot PATCHLEVEL=3", "HF_REBOOT", "1");
@@ -285,8 +288,7 @@ namespace HFWizard.Tests
                 Assert.Contains("state=\"Started\"", File.ReadAllText(config));
                 Assert.Equal(new[] { "MsiUninstall " + wmiServer, "MsiInstall " + wmiServer, "MsiUninstall " + wmiServer, "MsiInstall " + wmiServer }, File.ReadAllLines(Path.Combine(m_folder, "WmiServer", "wmi-installer.log")));
 
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Key))
-                    key.SetValue("PatchLevel", "2");
+                SetPatchLevel("2");
                 string installed = Run("PATCHLEVEL=3", "MONO_REGISTRY_PATH", registry, "MONO_GAC_PREFIX", gac, "HF_VALUE", @"HKEY_CURRENT_USER\" + Key);
                 Assert.Contains("has been installed successfully", installed);
                 Assert.Contains("value: 3", installed);

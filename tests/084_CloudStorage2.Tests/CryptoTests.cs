@@ -342,6 +342,20 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void NtlmV1LmKeyIsTheSpecKeyExchangeKey()
+        {
+            // The NTLMv1 example of the NTLM specification: password "Password", server challenge 0123456789abcdef, LM response.
+            NtlmAuthenticator2 ntlm = new NtlmAuthenticator2(false, false, false);
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            typeof(NtlmAuthenticator2).GetField("userPassword", flags).SetValue(ntlm, "Password");
+            typeof(NtlmAuthenticator2).GetField("negotiatedFlags", flags).SetValue(ntlm, 0x80);
+
+            object key = typeof(NtlmAuthenticator2).GetMethod("ComputeLmSessionKey", flags).Invoke(ntlm, new object[] { null, Hex("98def7b87f88aa5dafe2df779688a172def11c7d5ccdef13"), Hex("0123456789abcdef") });
+
+            Assert.Equal(Hex("b09e379f7fbecb1eaf0afdcb0383c8a0"), key);
+        }
+
+        [Fact]
         public void SubjectAltNamesBesideADirectoryNameAreRead()
         {
             // The server-name check reads the names this way when the subject's common name differs from the host.
@@ -392,6 +406,20 @@ namespace CloudStorage2.Tests
 
             Assert.True(imprint.complete);
             Assert.Equal(Hex("aabb"), imprint.Parameters.content);
+        }
+
+        [Fact]
+        public void SafeBagGivenInPiecesKeepsItsCertificateAndAttributes()
+        {
+            byte[] full = new SafeBag(PkcsObjectIdentifiers.CertBag, new CertBag(PkcsObjectIdentifiers.X509Certificate, new DerOctetString(Hex("aabbccdd"))).ToAsn1Object(), new DerSet(new AttributePkcs(PkcsObjectIdentifiers.Pkcs9AtFriendlyName, new DerSet(new DerBmpString("a"))))).GetEncoded();
+            SafeBagEntry bag = new SafeBagEntry();
+
+            int offset = bag.ReadFrom(StringUtil.SliceBytes(full, 0, 35), 0); // ends inside the certificate's bytes
+            bag.ReadFrom(full, offset);
+
+            Assert.True(bag.IsComplete);
+            Assert.Equal(Hex("aabbccdd"), ((X509CertificateOid)((CertBagContent)bag.Content2.wrappedValue).CertValue.wrappedValue).Content);
+            Assert.True(bag.Attributes.IsDecoded());
         }
 
         [Fact]

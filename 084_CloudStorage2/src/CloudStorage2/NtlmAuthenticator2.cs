@@ -857,9 +857,9 @@ namespace CloudStorage2
 				byte [] LM_HASH = ByteArrayHelper.CopyBytes (lm_hash, 0, 7);
 				byte [] CC = ByteArrayHelper.CopyBytes (response, 0, 8); 
 				byte [] hash1 = new byte[8];
-				NtlmAuthenticator2.DesEncrypt (LM_HASH, CC, hash1, 0);
+				NtlmAuthenticator2.DesEncrypt (NtlmAuthenticator2.ExpandDesKey (LM_HASH), CC, hash1, 0);
 				byte [] hash2 = new byte[8];
-				NtlmAuthenticator2.DesEncrypt (ByteArrayHelper.Concat (LM_HASH, new byte [] { 0xBD, 0xBD, 0xBD, 0xBD }), CC, hash2, 0);
+				NtlmAuthenticator2.DesEncrypt (NtlmAuthenticator2.ExpandDesKey (new byte [] { lm_hash [7], 0xBD, 0xBD, 0xBD, 0xBD, 0xBD, 0xBD }), CC, hash2, 0);
 				response_short = ByteArrayHelper.Concat (hash1, hash2);
 			} 
 			else if ((this.negotiatedFlags & NonNtSessionKey) == NonNtSessionKey) { // Non-NT session key.

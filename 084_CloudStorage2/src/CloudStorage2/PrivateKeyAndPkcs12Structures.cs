@@ -847,17 +847,17 @@ namespace CloudStorage2
 			if (BagType.Oid.Equals("1.2.840.113549.1.12.10.1.2"))
 			{
 				offset = Content2.ReadWrapped(data, offset, new ShroudedKeyBagContent());
-				if (!BagType.IsComplete) return offset;
+				if (!Content2.IsComplete) return offset;
 			}
 			else if (BagType.Oid.Equals("1.2.840.113549.1.12.10.1.3"))
 			{
 				offset = Content2.ReadWrapped(data, offset, new CertBagContent());
-				if (!BagType.IsComplete) return offset;
+				if (!Content2.IsComplete) return offset;
 			}
 			else if (BagType.Oid.Equals("1.2.840.113549.1.12.10.1.1"))
 			{
 				offset = Content2.ReadWrapped(data, offset, new KeyBagContent());
-				if (!BagType.IsComplete) return offset;
+				if (!Content2.IsComplete) return offset;
 			}
 			else 
 			{

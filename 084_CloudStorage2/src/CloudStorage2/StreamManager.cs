@@ -46,8 +46,8 @@ namespace CloudStorage2 {
         }
 
         public void CloseStream(long id) {
-            // Removal is not synchronised, unlike the NetHelpers accesses elsewhere.
-            streams.Remove(id);
+            lock (streams.SyncRoot)
+                streams.Remove(id);
             closedStreamIds.Add(id);
         }
 
@@ -56,7 +56,8 @@ namespace CloudStorage2 {
             while (keys.MoveNext()) {
                 closedStreamIds.Add(keys.Current);
             }
-            streams.Clear();
+            lock (streams.SyncRoot)
+                streams.Clear();
         }
 
         public bool IsClosedStream(long id) {

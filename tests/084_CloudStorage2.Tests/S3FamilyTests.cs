@@ -36,6 +36,16 @@ namespace CloudStorage2.Tests
             }
         }
 
+        [Fact]
+        public void ClonedBucketRecordKeepsItsOwnText()
+        {
+            TextRecord2 record = new TextRecord2("photos", "2024-01-01", "", "");
+            TextRecord2 copy = (TextRecord2)record.Clone();
+            copy.SetFirst("videos");
+            Assert.Equal("photos", record.GetFirst());
+            Assert.Equal("2024-01-01", copy.GetSecond());
+        }
+
         private static byte[] Part()
         {
             byte[] part = new byte[5 * 1024 * 1024];

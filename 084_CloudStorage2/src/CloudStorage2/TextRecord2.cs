@@ -74,13 +74,12 @@ namespace CloudStorage2
     }
 
     /// <summary>
-    /// MemberwiseClone copies only the field references, so a clone shares its four TextBuilder3
-    /// holders with the original, and a Set call on either object changes the value the other
-    /// returns.
+    /// The clone gets four holders of its own with the same values, so a Set call on either object
+    /// leaves the other as it was.
     /// </summary>
     public object Clone()
     {
-      return MemberwiseClone();
+      return new TextRecord2(GetFirst(), GetSecond(), GetThird(), GetFourth());
     }
   }
 }

@@ -148,6 +148,19 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void ClonedPagingStateKeepsItsOwnPosition()
+        {
+            PagingState state = new PagingState();
+            state.SetContinuationToken("page2");
+            PagingState copy = (PagingState)state.Clone();
+            copy.SetContinuationToken("page3");
+            copy.SetNextRowKey("row9");
+            Assert.Equal("page2", state.GetContinuationToken());
+            Assert.Equal("", state.GetNextRowKey());
+            Assert.Equal("page3", copy.GetContinuationToken());
+        }
+
+        [Fact]
         public async Task WrongKeyIsRefused()
         {
             using (ServedProcess server = StartServer())

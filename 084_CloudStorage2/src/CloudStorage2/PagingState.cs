@@ -74,7 +74,14 @@ namespace CloudStorage2
 
         public object Clone()
         {
-            return this.MemberwiseClone();
+            PagingState copy = (PagingState)this.MemberwiseClone();
+            copy.nextPartitionKey = new TextBuffer();
+            copy.nextRowKey = new TextBuffer();
+            copy.continuationToken = new TextBuffer();
+            copy.SetNextPartitionKey(this.GetNextPartitionKey());
+            copy.SetNextRowKey(this.GetNextRowKey());
+            copy.SetContinuationToken(this.GetContinuationToken());
+            return copy;
         }
 
         #endregion

@@ -32,11 +32,11 @@ namespace nsoftware.async.CloudStorage {
 								if (state == 0) {
 									TaskAwaiter guardAwaiter = awaiter;
 									awaiter = default(TaskAwaiter);
-									// The state is set back to -1 before GetResult so that the
-									// finally block releases the guard if the resumed await
-									// throws.
+									// The state is set back to -1 before GetResult, and guardHeld
+									// only after it, so a cancelled wait is not released.
 									State = state = -1;
 									guardAwaiter.GetResult();
+									guardHeld = true;
 								} else if (!Owner.disposed) {
 									// When the owner is disposed, the guard is never awaited, and
 									// the finally block does not release it either.
@@ -52,6 +52,7 @@ namespace nsoftware.async.CloudStorage {
 										return;
 									}
 									guardAwaiter.GetResult();
+									guardHeld = true;
 								}
 								// The caller's token is attached before the upload starts, and the
 								// finally block resets it to None afterwards.
@@ -79,9 +80,9 @@ namespace nsoftware.async.CloudStorage {
 						}
 					} finally {
 						// A negative state means the method is finishing rather than suspending.
-						// Only then are the token reset and the guard released, so each successful
-						// wait is paired with exactly one release.
-						if (state < 0) {
+						// Only then, and only once the wait succeeded, are the token reset and the
+						// guard released, so each successful wait is paired with exactly one release.
+						if (state < 0 && guardHeld) {
 							Owner.obj.UseCancellationToken(CancellationToken.None);
 							if (!Owner.disposed) Owner.UploadPartGuard.Release();
 						}

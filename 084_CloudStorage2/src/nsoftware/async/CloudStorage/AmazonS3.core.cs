@@ -140,6 +140,7 @@ namespace nsoftware.async.CloudStorage {
       public string uploadId;
       public CancellationToken cancellationToken;
       public AmazonS3 Owner;
+      private bool guardHeld;
       private CodecException exception;
       private System.Runtime.CompilerServices.TaskAwaiter awaiter;
     }

@@ -48,6 +48,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							awaiter = default(TaskAwaiter);
 							num = (State = -1);
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						else if (!Owner.disposed)
 						{
@@ -66,6 +67,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 								return;
 							}
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						// The token is handed to the inner object before the call so the call can
 						// observe cancellation. It is reset in the finally.
@@ -93,9 +95,10 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				}
 				finally
 				{
-					// num is negative only when this step did not suspend, so release runs once,
-					// after the call finishes or fails, and not at each await.
-					if (num < 0)
+					// num is negative only when this step did not suspend, and guardHeld only once the
+					// wait succeeded, so release runs once, after the call finishes or fails, and not
+					// at each await nor for a cancelled wait.
+					if (num < 0 && guardHeld)
 					{
 						// The token is reset to None so a later call on the shared object does not
 						// see this caller's token.
@@ -150,6 +153,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 		public long validityDuration;
 		public CancellationToken cancellationToken;
 		public BackblazeB2 Owner;
+		private bool guardHeld;
 		private string result;
 		private CodecException caughtException;
 
@@ -192,6 +196,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							num = (State = -1);
 							// Rethrows if the guard wait was cancelled or faulted.
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						else if (!Owner.disposed)
 						{
@@ -204,6 +209,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 								return;
 							}
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						// The token is bound for the duration of the key call and reset to None in
 						// the finally.
@@ -230,9 +236,9 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				}
 				finally
 				{
-					// This skips cleanup while suspended in state 0 or 1. It releases the guard
-					// once, after completion or failure.
-					if (num < 0)
+					// This skips cleanup while suspended in state 0 or 1, or when the guard was never
+					// taken. It releases the guard once, after completion or failure.
+					if (num < 0 && guardHeld)
 					{
 						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
@@ -270,6 +276,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 		public string kind;
 		public CancellationToken cancellationToken;
 		public BackblazeB2 Owner;
+		private bool guardHeld;
 		private string result;
 		private CodecException caughtException;
 
@@ -306,6 +313,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							awaiter = default(TaskAwaiter);
 							num = (State = -1);
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						else if (!Owner.disposed)
 						{
@@ -318,6 +326,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 								return;
 							}
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						Owner.obj.UseCancellationToken(cancellationToken);
 						// This call runs only after the guard has been entered, or skipped when
@@ -343,7 +352,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				finally
 				{
 					// The guard is not released while this machine is suspended.
-					if (num < 0)
+					if (num < 0 && guardHeld)
 					{
 						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
@@ -380,6 +389,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 		public string keyId;
 		public CancellationToken cancellationToken;
 		public BackblazeB2 Owner;
+		private bool guardHeld;
 		private CodecException caughtException;
 
 		private TaskAwaiter awaiter;
@@ -411,6 +421,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							awaiter = default(TaskAwaiter);
 							num = (State = -1);
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						else if (!Owner.disposed)
 						{
@@ -423,6 +434,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 								return;
 							}
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						Owner.obj.UseCancellationToken(cancellationToken);
 						// The same awaiter field serves both awaits, because the guard wait and
@@ -448,7 +460,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				{
 					// Reached on every exit from the inner try, including a return after
 					// suspending. The num test limits cleanup to a real finish.
-					if (num < 0)
+					if (num < 0 && guardHeld)
 					{
 						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
@@ -485,6 +497,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 		public string bucketId;
 		public CancellationToken cancellationToken;
 		public BackblazeB2 Owner;
+		private bool guardHeld;
 		private CodecException caughtException;
 
 		private TaskAwaiter awaiter;
@@ -516,6 +529,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							awaiter = default(TaskAwaiter);
 							num = (State = -1);
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						else if (!Owner.disposed)
 						{
@@ -528,6 +542,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 								return;
 							}
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						Owner.obj.UseCancellationToken(cancellationToken);
 						// The id is passed through unchanged. Null or empty values are left to the
@@ -551,7 +566,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				}
 				finally
 				{
-					if (num < 0)
+					if (num < 0 && guardHeld)
 					{
 						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
@@ -588,6 +603,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 		public string fileName;
 		public CancellationToken cancellationToken;
 		public BackblazeB2 Owner;
+		private bool guardHeld;
 		private CodecException caughtException;
 
 		private TaskAwaiter awaiter;
@@ -619,6 +635,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							awaiter = default(TaskAwaiter);
 							num = (State = -1);
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						else if (!Owner.disposed)
 						{
@@ -631,6 +648,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 								return;
 							}
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						Owner.obj.UseCancellationToken(cancellationToken);
 						// Both the bucket id and the file name are passed through without checks.
@@ -653,7 +671,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				}
 				finally
 				{
-					if (num < 0)
+					if (num < 0 && guardHeld)
 					{
 						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
@@ -689,6 +707,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 		public string fileId;
 		public CancellationToken cancellationToken;
 		public BackblazeB2 Owner;
+		private bool guardHeld;
 		private CodecException caughtException;
 
 		private TaskAwaiter awaiter;
@@ -720,6 +739,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							awaiter = default(TaskAwaiter);
 							num = (State = -1);
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						else if (!Owner.disposed)
 						{
@@ -732,6 +752,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 								return;
 							}
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						Owner.obj.UseCancellationToken(cancellationToken);
 						// A codec failure here is wrapped as a storage error after the
@@ -755,7 +776,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				}
 				finally
 				{
-					if (num < 0)
+					if (num < 0 && guardHeld)
 					{
 						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
@@ -793,6 +814,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 		public string fileName;
 		public CancellationToken cancellationToken;
 		public BackblazeB2 Owner;
+		private bool guardHeld;
 		private CodecException caughtException;
 
 		private TaskAwaiter awaiter;
@@ -824,6 +846,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							awaiter = default(TaskAwaiter);
 							num = (State = -1);
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						else if (!Owner.disposed)
 						{
@@ -836,6 +859,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 								return;
 							}
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						Owner.obj.UseCancellationToken(cancellationToken);
 						// The task completes with no value, so any downloaded data is delivered
@@ -859,7 +883,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				}
 				finally
 				{
-					if (num < 0)
+					if (num < 0 && guardHeld)
 					{
 						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
@@ -895,6 +919,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 		public string fileId;
 		public CancellationToken cancellationToken;
 		public BackblazeB2 Owner;
+		private bool guardHeld;
 		private CodecException caughtException;
 
 		private TaskAwaiter awaiter;
@@ -926,6 +951,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							awaiter = default(TaskAwaiter);
 							num = (State = -1);
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						else if (!Owner.disposed)
 						{
@@ -938,6 +964,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 								return;
 							}
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						Owner.obj.UseCancellationToken(cancellationToken);
 						// Only the file id is supplied; no bucket is given.
@@ -960,7 +987,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				}
 				finally
 				{
-					if (num < 0)
+					if (num < 0 && guardHeld)
 					{
 						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
@@ -997,6 +1024,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 		public string bucketId;
 		public CancellationToken cancellationToken;
 		public BackblazeB2 Owner;
+		private bool guardHeld;
 		private CodecException caughtException;
 
 		private TaskAwaiter awaiter;
@@ -1028,6 +1056,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							awaiter = default(TaskAwaiter);
 							num = (State = -1);
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						else if (!Owner.disposed)
 						{
@@ -1040,6 +1069,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 								return;
 							}
 							waiter.GetResult();
+							guardHeld = true;
 						}
 						Owner.obj.UseCancellationToken(cancellationToken);
 						// Runs with the caller's token bound. The token is reset to None even if
@@ -1063,7 +1093,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				}
 				finally
 				{
-					if (num < 0)
+					if (num < 0 && guardHeld)
 					{
 						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
@@ -1106,6 +1136,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 		public int validityDuration;
 		public CancellationToken cancellationToken;
 		public BackblazeB2 Owner;
+		private bool guardHeld;
 		private string Result;
 		private CodecException ApiError;
 

@@ -133,6 +133,7 @@ namespace nsoftware.async.CloudStorage {
       public int partNumber;
       public CancellationToken cancellationToken;
       public BackblazeB2 Owner;
+      private bool guardHeld;
       private CodecException cancelError;
       private System.Runtime.CompilerServices.TaskAwaiter awaiter;
     }
@@ -159,6 +160,7 @@ namespace nsoftware.async.CloudStorage {
                 GuardAwaiter = default(TaskAwaiter);
                 num = (State = -1);
                 waiter.GetResult();
+                guardHeld = true;
               }
               else if (!Owner.disposed) {
                 waiter = Owner.GetDownloadAuthTokenGuard.WaitAsync(cancellationToken).GetAwaiter();
@@ -169,6 +171,7 @@ namespace nsoftware.async.CloudStorage {
                   return;
                 }
                 waiter.GetResult();
+                guardHeld = true;
               }
               Owner.obj.UseCancellationToken(cancellationToken);
               tokenWaiter = Owner.obj.GetDownloadAuthorizationAsync(allowedBucketId, allowedPrefix, validityDuration).GetAwaiter();
@@ -188,7 +191,7 @@ namespace nsoftware.async.CloudStorage {
             throw new CloudStorageException(ApiError, "BackblazeB2");
           }
           finally {
-            if (num < 0) {
+            if (num < 0 && guardHeld) {
               Owner.obj.UseCancellationToken(CancellationToken.None);
               if (!Owner.disposed) Owner.GetDownloadAuthTokenGuard.Release();
             }

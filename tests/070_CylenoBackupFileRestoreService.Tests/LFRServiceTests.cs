@@ -1,6 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.ServiceProcess;
+using System.Threading;
 using Cyleno.Backup.FileRestore.Service;
 using Xunit;
 
@@ -38,9 +41,13 @@ namespace Cyleno.Backup.FileRestore.Service.Tests
 
         private void InstallAndStart()
         {
+            int[] machinesBefore = Process.GetProcessesByName("evteto-vmx").Select(p => p.Id).ToArray();
             LFRService.Install(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VMPlayer.exe"), Path.Combine(folder, "flr.vmx"), folder);
             LFRService.Start();
             new ServiceController("FLR").WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
+            // The player starts its virtual machine a moment after the service runs; a stop before then finds none to end.
+            for (int i = 0; i < 300 && Process.GetProcessesByName("evteto-vmx").All(p => machinesBefore.Contains(p.Id)); i++)
+                Thread.Sleep(100);
         }
 
         private string NewLog()
